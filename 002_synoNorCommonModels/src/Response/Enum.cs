@@ -1,0 +1,36 @@
+using System.ComponentModel;
+
+namespace synoNor.Common.Models.Response
+{
+    public enum ResponseStatus
+    {
+        [Description("Success")]
+        Success = 0,
+
+        [Description("Failed")]
+        Failure = 1,
+
+        [Description("Invalid Input")]
+        InvalidInput = 2,
+
+        [Description("Exception")]
+        Exception = 3
+    }
+
+    public enum MaterialType
+    {
+        [Description("Charging")]
+        Charging = 1,
+
+        [Description("BOQ")]
+        BOQ = 2,
+
+        [Description("Molding")]
+        Molding = 3,
+
+        [Description("Issue As Consumed")]
+        IssueAsConsumed = 4
+    }
+
+    
+}

@@ -1,0 +1,44 @@
+using synoNor.Common.Helper.Interface;
+using synoNor.Common.Models.Response;
+using synoNor.Db.EF;
+using synoNor.Servicie.Interface;
+using DAL;
+using DAL.Models;
+using DAL.Models.Request;
+using AutoMapper;
+using CommonUtilities;
+using synoNor.Common.Models;
+using static synoNor.Common.Helper.GlobleFunctionsHelper;
+using static synoNor.Common.Helper.EnumHelper;
+using Resources;
+using static synoNor.Common.Helper.ResponseMessageHelper;
+using synoNor.Common.Handler.Interface;
+using synoNor.Common.Handler;
+using synoNor.Resource;
+namespace synoNor.Servicie.Concrete
+{
+    /// <summary>
+    /// Holds the query service and core data provider for core operations. Neither dependency is
+    /// used in the members shown here.
+    /// </summary>
+    public class CoreServiceAsync : ServiceBase, ICoreServiceAsync
+    {
+        private IGenericQueryServiceAsync _QueryService;
+        private CoreDataProvider _coreDataProvider;
+        /// <summary>
+        /// Both dependencies are stored unchecked, so a null argument only fails when a member
+        /// first uses it.
+        /// </summary>
+        public CoreServiceAsync(
+             IMapper mapper,
+             IGenericQueryServiceAsync QueryService,
+             CoreDataProvider CoreDataProvider) : base(mapper)
+        {
+            _QueryService = QueryService;
+            _coreDataProvider = CoreDataProvider;
+
+
+        }
+       
+    }
+}
