@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
-using synoNor.Common.Extensions;
-using synoNor.Enums;
-using synoNor.Extensions;
 using synoNor.Models;
-using synoNor.Common.Helpers;
 using static synoNor.Common.Models.Request.InsertProcessStockTransfer;
 using synoNor.Common.Models.Response;
 

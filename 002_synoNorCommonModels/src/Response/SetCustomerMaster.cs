@@ -1,4 +1,5 @@
 using synoNor.Common.Models.Request;
+using synoNor.Models;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using synoNor.Common.Models.Enums;
 using synoNor.Common.Models.Request;
 using synoNor.Common.Models.Response;
 using synoNor.Common.Other;

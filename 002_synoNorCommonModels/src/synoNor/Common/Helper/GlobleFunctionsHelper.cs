@@ -1,6 +1,5 @@
 #region "Namespace"
 
-using DAL.Constants;
 using synoNor.Common.App_Code;
 using synoNor.Common.Models;
 using Newtonsoft.Json;

@@ -1,6 +1,6 @@
 using System;
 
-namespace synoNor.API.Models
+namespace DatabaseConnector
 {
     [Serializable]
     public class SqlConnectionDetails

@@ -1,0 +1,1 @@
+-- Seed data the jobs need: an entity, a plant, a user to sign in with (added with the sign-in module).
