@@ -1,0 +1,1 @@
+<%@ Application Inherits="synoNor.API.WebApiApplication" Language="C#" %>
