@@ -126,12 +126,12 @@ namespace synoNor.Common.App_Code
                     System.Data.DataTable clientTable = new System.Data.DataTable();
                     string masterConn =System.Configuration.ConfigurationManager.ConnectionStrings["MasterDB"].ConnectionString;
 
-                    using (var sqlCon = new System.Data.SqlClient.SqlConnection(masterConn))
-                    using (var sqlCmd = new System.Data.SqlClient.SqlCommand("GetClientByClientCode", sqlCon))
+                    using (var sqlCon = new MySqlConnector.MySqlConnection(masterConn))
+                    using (var sqlCmd = new MySqlConnector.MySqlCommand("GetClientByClientCode", sqlCon))
                     {
                         sqlCmd.CommandType = System.Data.CommandType.StoredProcedure;
                         sqlCmd.Parameters.AddWithValue("@ClientCode", subdomain);
-                        using (var sda = new System.Data.SqlClient.SqlDataAdapter(sqlCmd))
+                        using (var sda = new MySqlConnector.MySqlDataAdapter(sqlCmd))
                         {
                             sda.Fill(clientTable);
                         }
@@ -351,10 +351,10 @@ public static string GetConnectionString()
                 if (string.IsNullOrWhiteSpace(masterConn))
                     return null;
 
-                using (var sqlCon = new System.Data.SqlClient.SqlConnection(masterConn))
+                using (var sqlCon = new MySqlConnector.MySqlConnection(masterConn))
                 {
                     sqlCon.Open();
-                    using (var sqlCmd = new System.Data.SqlClient.SqlCommand("GetClientByClientCode", sqlCon))
+                    using (var sqlCmd = new MySqlConnector.MySqlCommand("GetClientByClientCode", sqlCon))
                     {
                         sqlCmd.CommandType = System.Data.CommandType.StoredProcedure;
                         sqlCmd.Parameters.AddWithValue("@ClientCode", tenantCode);
@@ -376,7 +376,7 @@ public static string GetConnectionString()
             return null;
         }
 
-        private static TenantInfo MapReaderToTenantInfo(System.Data.SqlClient.SqlDataReader reader, string tenantCode)
+        private static TenantInfo MapReaderToTenantInfo(MySqlConnector.MySqlDataReader reader, string tenantCode)
         {
             return new TenantInfo
             {
