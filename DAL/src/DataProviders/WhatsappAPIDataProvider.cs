@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 
 namespace DAL
 {
-    public class WhatsappAPIDataProvider : DataProviderBase
+    public partial class WhatsappAPIDataProvider : DataProviderBase
     {
         public WhatsappAPIDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
         {

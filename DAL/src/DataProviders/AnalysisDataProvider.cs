@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class AnalysisDataProvider : DataProviderBase
+    {
+        public AnalysisDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

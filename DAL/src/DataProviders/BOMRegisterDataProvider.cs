@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class BOMRegisterDataProvider : DataProviderBase
+    {
+        public BOMRegisterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class BOQConsumptionRegisterDataProvider : DataProviderBase
+    {
+        public BOQConsumptionRegisterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

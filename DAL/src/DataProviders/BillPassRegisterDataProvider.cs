@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class BillPassRegisterDataProvider : DataProviderBase
+    {
+        public BillPassRegisterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

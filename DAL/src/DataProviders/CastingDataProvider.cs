@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class CastingDataProvider : DataProviderBase
+    {
+        public CastingDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class CastingFinalRejectionDataProvider : DataProviderBase
+    {
+        public CastingFinalRejectionDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class CastingMasterDataProvider : DataProviderBase
+    {
+        public CastingMasterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class CastingOnHoldRegisterDataProvider : DataProviderBase
+    {
+        public CastingOnHoldRegisterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class CastingPurchaseInwardDataProvider : DataProviderBase
+    {
+        public CastingPurchaseInwardDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class CastingStockDataProvider : DataProviderBase
+    {
+        public CastingStockDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

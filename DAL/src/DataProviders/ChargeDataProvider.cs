@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class ChargeDataProvider : DataProviderBase
+    {
+        public ChargeDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

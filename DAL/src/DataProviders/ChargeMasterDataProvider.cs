@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class ChargeMasterDataProvider : DataProviderBase
+    {
+        public ChargeMasterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class CommonDataProvider : DataProviderBase
+    {
+        public CommonDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class CompanyDataProvider : DataProviderBase
+    {
+        public CompanyDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

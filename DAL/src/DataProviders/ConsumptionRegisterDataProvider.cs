@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class ConsumptionRegisterDataProvider : DataProviderBase
+    {
+        public ConsumptionRegisterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

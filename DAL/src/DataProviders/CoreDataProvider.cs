@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class CoreDataProvider : DataProviderBase
+    {
+        public CoreDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

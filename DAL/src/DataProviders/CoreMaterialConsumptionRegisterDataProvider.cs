@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class CoreMaterialConsumptionRegisterDataProvider : DataProviderBase
+    {
+        public CoreMaterialConsumptionRegisterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class CoreProductionRegisterDataProvider : DataProviderBase
+    {
+        public CoreProductionRegisterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

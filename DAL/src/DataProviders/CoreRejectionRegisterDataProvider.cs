@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class CoreRejectionRegisterDataProvider : DataProviderBase
+    {
+        public CoreRejectionRegisterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

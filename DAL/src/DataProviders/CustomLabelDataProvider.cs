@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class CustomLabelDataProvider : DataProviderBase
+    {
+        public CustomLabelDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class CustomerDataProvider : DataProviderBase
+    {
+        public CustomerDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class CustomerOrderDataProvider : DataProviderBase
+    {
+        public CustomerOrderDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

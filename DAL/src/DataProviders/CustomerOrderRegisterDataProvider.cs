@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class CustomerOrderRegisterDataProvider : DataProviderBase
+    {
+        public CustomerOrderRegisterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

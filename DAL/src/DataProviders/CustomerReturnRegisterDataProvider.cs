@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class CustomerReturnRegisterDataProvider : DataProviderBase
+    {
+        public CustomerReturnRegisterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class DashboardDataProvider : DataProviderBase
+    {
+        public DashboardDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class EmployeeDataProvider : DataProviderBase
+    {
+        public EmployeeDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

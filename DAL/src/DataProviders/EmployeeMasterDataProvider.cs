@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class EmployeeMasterDataProvider : DataProviderBase
+    {
+        public EmployeeMasterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

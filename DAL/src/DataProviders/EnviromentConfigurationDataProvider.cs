@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class EnviromentConfigurationDataProvider : DataProviderBase
+    {
+        public EnviromentConfigurationDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class EvaluationDataProvider : DataProviderBase
+    {
+        public EvaluationDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

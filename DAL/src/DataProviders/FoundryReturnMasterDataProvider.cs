@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class FoundryReturnMasterDataProvider : DataProviderBase
+    {
+        public FoundryReturnMasterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class FoundryReturnsRegisterDataProvider : DataProviderBase
+    {
+        public FoundryReturnsRegisterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class GRNDataProvider : DataProviderBase
+    {
+        public GRNDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

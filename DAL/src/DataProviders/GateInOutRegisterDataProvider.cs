@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class GateInOutRegisterDataProvider : DataProviderBase
+    {
+        public GateInOutRegisterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class GatepassInOutRegisterDataProvider : DataProviderBase
+    {
+        public GatepassInOutRegisterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class HeatPropertiesDataProvider : DataProviderBase
+    {
+        public HeatPropertiesDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class HeatTratmentRegisterDataProvider : DataProviderBase
+    {
+        public HeatTratmentRegisterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

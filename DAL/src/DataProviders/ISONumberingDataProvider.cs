@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class ISONumberingDataProvider : DataProviderBase
+    {
+        public ISONumberingDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

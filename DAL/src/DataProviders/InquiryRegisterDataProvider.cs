@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class InquiryRegisterDataProvider : DataProviderBase
+    {
+        public InquiryRegisterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

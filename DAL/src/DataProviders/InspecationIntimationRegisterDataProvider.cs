@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class InspecationIntimationRegisterDataProvider : DataProviderBase
+    {
+        public InspecationIntimationRegisterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class InterplantCoreITransferRegisterDataProvider : DataProviderBase
+    {
+        public InterplantCoreITransferRegisterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

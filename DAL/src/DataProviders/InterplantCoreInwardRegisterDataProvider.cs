@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class InterplantCoreInwardRegisterDataProvider : DataProviderBase
+    {
+        public InterplantCoreInwardRegisterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class InterplantMoldInwardRegisterDataProvider : DataProviderBase
+    {
+        public InterplantMoldInwardRegisterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

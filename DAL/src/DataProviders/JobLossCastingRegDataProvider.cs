@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class JobLossCastingRegDataProvider : DataProviderBase
+    {
+        public JobLossCastingRegDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

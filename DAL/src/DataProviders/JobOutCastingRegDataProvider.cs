@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class JobOutCastingRegDataProvider : DataProviderBase
+    {
+        public JobOutCastingRegDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class JobReturnForOtherRegDataProvider : DataProviderBase
+    {
+        public JobReturnForOtherRegDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

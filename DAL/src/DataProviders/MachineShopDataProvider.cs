@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class MachineShopDataProvider : DataProviderBase
+    {
+        public MachineShopDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class MachineShopRejectionDataProvider : DataProviderBase
+    {
+        public MachineShopRejectionDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

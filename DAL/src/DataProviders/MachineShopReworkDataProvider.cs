@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class MachineShopReworkDataProvider : DataProviderBase
+    {
+        public MachineShopReworkDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

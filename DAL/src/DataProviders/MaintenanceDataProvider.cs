@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class MaintenanceDataProvider : DataProviderBase
+    {
+        public MaintenanceDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class MarketingDashboardDataProvider : DataProviderBase
+    {
+        public MarketingDashboardDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class MasterUploadDataProvider : DataProviderBase
+    {
+        public MasterUploadDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class MaterialDataProvider : DataProviderBase
+    {
+        public MaterialDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class MaterialRequisitionRegisterDataProvider : DataProviderBase
+    {
+        public MaterialRequisitionRegisterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class MaterialReturnRegisterDataProvider : DataProviderBase
+    {
+        public MaterialReturnRegisterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

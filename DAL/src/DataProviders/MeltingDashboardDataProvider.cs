@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class MeltingDashboardDataProvider : DataProviderBase
+    {
+        public MeltingDashboardDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

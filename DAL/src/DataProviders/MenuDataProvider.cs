@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class MenuDataProvider : DataProviderBase
+    {
+        public MenuDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class MoldLineDataProvider : DataProviderBase
+    {
+        public MoldLineDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class MoldingRejectionRegisterDataProvider : DataProviderBase
+    {
+        public MoldingRejectionRegisterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

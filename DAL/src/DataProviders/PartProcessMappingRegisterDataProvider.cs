@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class PartProcessMappingRegisterDataProvider : DataProviderBase
+    {
+        public PartProcessMappingRegisterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

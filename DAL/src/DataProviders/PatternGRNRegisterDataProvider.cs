@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class PatternGRNRegisterDataProvider : DataProviderBase
+    {
+        public PatternGRNRegisterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

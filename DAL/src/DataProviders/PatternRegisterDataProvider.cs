@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class PatternRegisterDataProvider : DataProviderBase
+    {
+        public PatternRegisterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class PatternReworkRegisterDataProvider : DataProviderBase
+    {
+        public PatternReworkRegisterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class PowerConsumptionRegisterDataProvider : DataProviderBase
+    {
+        public PowerConsumptionRegisterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class PowerDataProvider : DataProviderBase
+    {
+        public PowerDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

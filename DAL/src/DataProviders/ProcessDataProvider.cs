@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class ProcessDataProvider : DataProviderBase
+    {
+        public ProcessDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

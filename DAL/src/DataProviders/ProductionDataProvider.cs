@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class ProductionDataProvider : DataProviderBase
+    {
+        public ProductionDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class ProductionRegisterDataProvider : DataProviderBase
+    {
+        public ProductionRegisterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

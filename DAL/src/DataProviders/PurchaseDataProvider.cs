@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class PurchaseDataProvider : DataProviderBase
+    {
+        public PurchaseDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

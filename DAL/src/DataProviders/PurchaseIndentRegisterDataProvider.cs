@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class PurchaseIndentRegisterDataProvider : DataProviderBase
+    {
+        public PurchaseIndentRegisterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

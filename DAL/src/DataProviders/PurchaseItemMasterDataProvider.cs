@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class PurchaseItemMasterDataProvider : DataProviderBase
+    {
+        public PurchaseItemMasterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class QuotationCompareRegisterDataProvider : DataProviderBase
+    {
+        public QuotationCompareRegisterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class RFQRegisterDataProvider : DataProviderBase
+    {
+        public RFQRegisterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

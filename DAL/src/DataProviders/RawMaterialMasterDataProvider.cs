@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class RawMaterialMasterDataProvider : DataProviderBase
+    {
+        public RawMaterialMasterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class RawMaterialRejectionRegisterDataProvider : DataProviderBase
+    {
+        public RawMaterialRejectionRegisterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class ReasonMasterDataProvider : DataProviderBase
+    {
+        public ReasonMasterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

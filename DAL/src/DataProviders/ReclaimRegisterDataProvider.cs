@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class ReclaimRegisterDataProvider : DataProviderBase
+    {
+        public ReclaimRegisterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

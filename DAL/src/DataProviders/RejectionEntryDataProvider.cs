@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class RejectionEntryDataProvider : DataProviderBase
+    {
+        public RejectionEntryDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

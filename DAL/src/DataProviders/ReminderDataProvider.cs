@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class ReminderDataProvider : DataProviderBase
+    {
+        public ReminderDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class ReportCastingRateHistoryDataProvider : DataProviderBase
+    {
+        public ReportCastingRateHistoryDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class RouteCardMasterDataProvider : DataProviderBase
+    {
+        public RouteCardMasterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

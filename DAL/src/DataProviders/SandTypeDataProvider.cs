@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class SandTypeDataProvider : DataProviderBase
+    {
+        public SandTypeDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

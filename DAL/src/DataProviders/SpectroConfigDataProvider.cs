@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class SpectroConfigDataProvider : DataProviderBase
+    {
+        public SpectroConfigDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class SupplierApprovalRegisterDataProvider : DataProviderBase
+    {
+        public SupplierApprovalRegisterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

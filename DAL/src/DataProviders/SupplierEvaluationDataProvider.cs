@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class SupplierEvaluationDataProvider : DataProviderBase
+    {
+        public SupplierEvaluationDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

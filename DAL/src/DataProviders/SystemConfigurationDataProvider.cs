@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class SystemConfigurationDataProvider : DataProviderBase
+    {
+        public SystemConfigurationDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class TestCertificateDataProvider : DataProviderBase
+    {
+        public TestCertificateDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

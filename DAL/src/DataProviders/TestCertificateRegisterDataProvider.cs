@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class TestCertificateRegisterDataProvider : DataProviderBase
+    {
+        public TestCertificateRegisterDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

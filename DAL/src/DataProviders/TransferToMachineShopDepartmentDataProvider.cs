@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class TransferToMachineShopDepartmentDataProvider : DataProviderBase
+    {
+        public TransferToMachineShopDepartmentDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class UserConfigurationDataProvider : DataProviderBase
+    {
+        public UserConfigurationDataProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}
