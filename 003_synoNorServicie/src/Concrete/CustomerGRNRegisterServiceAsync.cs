@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using AutoMapper;
 using DAL;
-using DAL.Implementation;
 using DAL.Models;
 using synoNor.Common;
 using synoNor.Common.Helper;

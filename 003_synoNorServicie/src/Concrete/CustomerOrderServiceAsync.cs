@@ -1,25 +1,19 @@
 using AutoMapper;
 using DAL;
 using DAL.Models.Request;
-using synoNor.Common.Handler;
-using synoNor.Common.Handler.Interface;
 using synoNor.Common.Helper;
 using synoNor.Common.Models;
 using synoNor.Common.Models.Request;
-using synoNor.Db.EF;
 using synoNor.Servicie.Interface;
-using synoNor.Resource;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using static synoNor.Common.Helper.EnumHelper;
 using System.Threading.Tasks;
 using System.Net.Http;
 using System.Net;
 using Newtonsoft.Json;
 using System.Linq;
 using static synoNor.Common.Helper.GlobleFunctionsHelper;
-using static synoNor.Common.Helper.ResponseMessageHelper;
 
 namespace synoNor.Servicie.Concrete
 {

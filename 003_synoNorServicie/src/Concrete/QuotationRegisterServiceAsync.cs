@@ -1,6 +1,5 @@
 using DAL;
 using DAL.Models.Request;
-using DAL.Models.Response;
 using Newtonsoft.Json;
 using AutoMapper;
 using System;

@@ -2,12 +2,15 @@ using DAL;
 using synoNor.Servicie.Interface;
 using AutoMapper;
 using synoNor.Common.Helper;
+using synoNor.Db.Entities;
+using System.Collections.Generic;
+using System.Threading.Tasks;
 
 namespace synoNor.Servicie.Concrete
 {
     /// <summary>
-    /// Holds the casting rate history provider and query service for marketing reports; it declares
-    /// no members of its own.
+    /// Holds the casting rate history provider and query service for marketing reports; it lists the
+    /// customers for the report filters.
     /// </summary>
     public class ReportMarketingServiceAsync : ServiceBase, IReportMarketingServiceAsync
     {
@@ -19,6 +22,11 @@ namespace synoNor.Servicie.Concrete
         {
             _QueryService = QueryService;
             _ReportCastingRateHistoryProvider = reportCastingRateHistoryProvider;
+        }
+
+        public async Task<IEnumerable<CustomerMaster>> GetReportMarketingCustomer(int entityId, string plantId, string customerFlag, bool codeOrName, int IsAllCustomers)
+        {
+            return await _ReportCastingRateHistoryProvider.GetReportMarketingCustomer(entityId, plantId, customerFlag, codeOrName, IsAllCustomers);
         }
     }
 }

@@ -6,15 +6,13 @@ using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using synoNor.Servicie.Interface;
-using synoNor.DAL.Models;
-using synoNor.DAL;
+using DAL.Models;
+using DAL;
 using synoNor.Common.Helper;
-using synoNor.DAL.Models.Request;
-using synoNor.DAL.Models.Response;
+using DAL.Models.Request;
 using Reports;
 using ReportViewer;
 using synoNor.Common.Models;
-using synoNor.Servicie.Helper;
 
 namespace synoNor.Servicie.Concrete
 {

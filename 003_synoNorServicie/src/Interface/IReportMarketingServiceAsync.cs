@@ -1,5 +1,4 @@
 using synoNor.Db.Entities;
-using synoNor.Servicie.Models;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 

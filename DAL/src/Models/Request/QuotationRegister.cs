@@ -1,0 +1,10 @@
+using System;
+
+namespace DAL.Models.Request
+{
+    public partial class QuotationRegister
+    {
+        public long QuotationId { get; set; }
+        public int UserId { get; set; }
+    }
+}
