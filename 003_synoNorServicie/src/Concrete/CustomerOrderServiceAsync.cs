@@ -160,7 +160,7 @@ namespace synoNor.Servicie.Concrete
                 if (orderData == null || !orderData.Any()) return "No pending orders to transfer";
 
 
-                string nodezeApiUrl = "https://app.nodeze.com/api/actionscripts/run?script=27&deploy=24";
+                string nodezeApiUrl = System.Configuration.ConfigurationManager.AppSettings["NodezeApiUrl"];
 
                 using (var httpClient = new HttpClient())
                 {
