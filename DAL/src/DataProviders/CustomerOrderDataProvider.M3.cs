@@ -45,6 +45,7 @@ namespace DAL
             p.AddWithValue("@CustomerId", obj.CustomerId);
             p.AddWithValue("@CustomerOrderNo", obj.CustomerOrderNo);
             p.AddWithValue("@CustomerOrderDate", obj.CustomerOrderDate);
+            p.AddWithValue("@QuotationId", obj.QuotationId);
             p.AddWithValue("@CondOfSupply", obj.CondOfSupply);
             p.AddWithValue("@Remarks", obj.Remarks);
             p.AddWithValue("@UserId", obj.UserId);

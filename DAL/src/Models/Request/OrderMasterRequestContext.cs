@@ -15,6 +15,7 @@ namespace DAL.Models.Request
         public Guid CustomerId { get; set; }
         public string CustomerOrderNo { get; set; }
         public DateTime CustomerOrderDate { get; set; }
+        public long QuotationId { get; set; }
         public int CondOfSupply { get; set; }
         public string Remarks { get; set; }
         public int UserId { get; set; }

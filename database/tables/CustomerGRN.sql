@@ -1,0 +1,11 @@
+CREATE TABLE IF NOT EXISTS CustomerGRN (
+    GRNId BIGINT NOT NULL AUTO_INCREMENT,
+    GRNNo VARCHAR(50),
+    GRNDate DATETIME,
+    CustomerId CHAR(36),
+    EntityId INT NOT NULL,
+    PlantId INT,
+    ChallanNo VARCHAR(100),
+    Remarks VARCHAR(1000),
+    PRIMARY KEY (GRNId)
+);

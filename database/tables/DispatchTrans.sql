@@ -1,0 +1,11 @@
+CREATE TABLE IF NOT EXISTS DispatchTrans (
+    DispatchTransId BIGINT NOT NULL AUTO_INCREMENT,
+    DispatchID INT NOT NULL,
+    OrderID BIGINT,
+    CastingId CHAR(36),
+    HeatNo VARCHAR(50),
+    Qty DECIMAL(18,3) NOT NULL DEFAULT 0,
+    Weight DECIMAL(18,3) NOT NULL DEFAULT 0,
+    Rate DECIMAL(18,4) NOT NULL DEFAULT 0,
+    PRIMARY KEY (DispatchTransId)
+);

@@ -1,0 +1,18 @@
+CREATE TABLE IF NOT EXISTS InquiryMaster (
+    InquiryId BIGINT NOT NULL AUTO_INCREMENT,
+    InquiryNo VARCHAR(50),
+    InquiryDate DATETIME,
+    CustomerId CHAR(36),
+    EntityId INT NOT NULL,
+    PlantId INT,
+    SeriesId INT,
+    InquiryType VARCHAR(100),
+    InquiryAbout VARCHAR(100),
+    Amount DECIMAL(18,2) NOT NULL DEFAULT 0,
+    IsClosed TINYINT(1) NOT NULL DEFAULT 0,
+    IsRegret TINYINT(1) NOT NULL DEFAULT 0,
+    IsActive TINYINT(1) NOT NULL DEFAULT 1,
+    Notes VARCHAR(2000),
+    CreatedOn DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    PRIMARY KEY (InquiryId)
+);

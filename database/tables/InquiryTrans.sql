@@ -1,0 +1,11 @@
+CREATE TABLE IF NOT EXISTS InquiryTrans (
+    InquiryTransId BIGINT NOT NULL AUTO_INCREMENT,
+    InquiryId BIGINT NOT NULL,
+    ItemName VARCHAR(200),
+    CastingId CHAR(36),
+    MetalId INT,
+    Qty DECIMAL(18,3) NOT NULL DEFAULT 0,
+    Weight DECIMAL(18,3) NOT NULL DEFAULT 0,
+    TargetRate DECIMAL(18,4) NOT NULL DEFAULT 0,
+    PRIMARY KEY (InquiryTransId)
+);

@@ -1,0 +1,8 @@
+CREATE TABLE IF NOT EXISTS PaymentReceipt (
+    ReceiptId BIGINT NOT NULL AUTO_INCREMENT,
+    DispatchID INT NOT NULL,
+    EntityId INT NOT NULL,
+    Amount DECIMAL(18,2) NOT NULL DEFAULT 0,
+    ReceiptDate DATETIME,
+    PRIMARY KEY (ReceiptId)
+);
