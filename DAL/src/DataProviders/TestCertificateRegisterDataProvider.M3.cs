@@ -36,7 +36,7 @@ namespace DAL
         public Task<DataTable> FetchCompanyByEntityIdAsync(int entityId) => Table("FetchCompanyByEntityId", p => p.AddWithValue("@EntityId", entityId));
         public Task<DataTable> FetchCustomLabelTextAsync(int entityId) => Table("FetchCustomLabelText_ForTC", p => p.AddWithValue("@EntityId", entityId));
         public Task<DataTable> FetchMicrostructureGradePropertyAsync(TestCertificateRegisterRequestContext obj) => Table("FetchMicrostructureGradeProperty", p => p.AddWithValue("@MetalId", obj.MetalId));
-        public Task<DataTable> FetchTCMicrostructureGradePropertyAsync(TestCertificateRegisterRequestContext obj) => Table("FetchTCMicrostructureGradeProperty", p => p.AddWithValue("@MetalId", obj.MetalId));
+        public Task<DataTable> FetchTCMicrostructureGradePropertyAsync(TestCertificateRegisterRequestContext obj) => Table("FetchTCMicrostructureGradeProperty", p => { p.AddWithValue("@CastingId", obj.CastingId); p.AddWithValue("@MetalId", obj.MetalId); });
         public Task<DataTable> FetchHeatTreatmentCycleNamesAsync(TestCertificateRegisterRequestContext obj) => Table("FetchHeatTreatmentCycleNames", p => p.AddWithValue("@TestCertificateId", obj.TestCertificateId));
         public Task<DataTable> FetchHeatTreatmentCycleDetailsAsync(TestCertificateRegisterRequestContext obj) =>
             Table("FetchHeatTreatmentCycleDetails", p => { p.AddWithValue("@TestCertificateId", obj.TestCertificateId); p.AddWithValue("@CycleId", obj.CycleId); });
