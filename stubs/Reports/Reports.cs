@@ -67,10 +67,8 @@ namespace Reports
     }
 }
 
-namespace synoNor.DAL
+namespace Reports
 {
-    using Reports;
-
     // Reads a report's title, parameters and data tables out as text lines.
     internal static class ReportDataReader
     {
@@ -97,7 +95,6 @@ namespace synoNor.DAL
 namespace ReportViewer
 {
     using Reports;
-    using synoNor.DAL;
 
     public class Viewer
     {

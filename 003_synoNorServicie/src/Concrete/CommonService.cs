@@ -12,8 +12,6 @@ using synoNor.Common;
 using synoNor.Common.Helper;
 using DAL.Models.Request;
 using System.Linq;
-using synoNor.Common.Models.ProductionModule;
-using synoNor.Common.Models.Rest.Response.ProductionModule;
 using BAL;
 using System.Net.Http;
 using System.Threading.Tasks;

@@ -1,4 +1,3 @@
-using DAL.Models;
 using System.Threading.Tasks;
 
 namespace synoNor.Servicie.Interface

@@ -1,4 +1,4 @@
-namespace DAL
+namespace DAL.DataProviders.ProductionModule
 {
     public partial class PouringDataProvider : DataProviderBase
     {

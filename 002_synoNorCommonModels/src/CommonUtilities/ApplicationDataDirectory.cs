@@ -1,0 +1,7 @@
+namespace CommonUtilities
+{
+    public enum ApplicationDataDirectory
+    {
+        CommonApplicationData
+    }
+}

@@ -1,0 +1,6 @@
+namespace DAL.Models
+{
+    public partial class InsertInhouseProcess
+    {
+    }
+}
