@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
+using synoNor.Common;
 using synoNor.Common.Extension;
 using synoNor.Common.Helper;
 
@@ -18,6 +20,11 @@ namespace synoNor
             return EncryptionDecryptionHelper.DecryptData(input, key);
         }
 
+        public static bool IsNullOrEmpty(this string value)
+        {
+            return string.IsNullOrEmpty(value);
+        }
+
         public static bool IsNullOrEmpty(this DataTable table)
         {
             return table == null || table.Rows.Count == 0;
@@ -26,6 +33,16 @@ namespace synoNor
         public static bool IsNullOrEmpty<T>(this ICollection<T> collection)
         {
             return collection == null || collection.Count == 0;
+        }
+
+        public static bool IsNullOrEmpty<T>(this IEnumerable<T> items)
+        {
+            return items == null || !items.Any();
+        }
+
+        public static DataTable ToDataTable<T>(this IEnumerable<T> items)
+        {
+            return ApplicationHelper.ToDataTable(items);
         }
 
         /// <summary>
