@@ -6,12 +6,12 @@ namespace CommonUtilities
     public static class AssemblyHelper
     {
         /// <summary>
-        /// The selected value of the assembly's attribute T, or an empty string when the assembly has none.
+        /// Reads a value of the assembly's attribute of type T; empty when the assembly has no such attribute.
         /// </summary>
         public static string GetAssemblyAttribute<T>(Assembly assembly, Func<T, string> value) where T : Attribute
         {
             T attribute = assembly.GetCustomAttribute<T>();
-            return attribute == null ? string.Empty : value(attribute) ?? string.Empty;
+            return attribute == null ? string.Empty : value(attribute);
         }
     }
 }

@@ -1,17 +1,18 @@
 using System;
-using System.IO;
+using synoNor.Common;
 
 namespace CommonUtilities
 {
     public static class DirectoryHelper
     {
         /// <summary>
-        /// The application's data folder, App_Data under the application's base directory (the
-        /// system-wide folders are not writable for the web server here); created if missing.
+        /// The machine's folder for application data: per user (Local) or shared by all users (Common).
         /// </summary>
-        public static string GetApplicationDataDirectoryPath(ApplicationDataDirectory directory)
+        public static string GetApplicationDataDirectoryPath(ApplicationDataDirectory applicationDataDirectory)
         {
-            return Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "App_Data")).FullName;
+            return Environment.GetFolderPath(applicationDataDirectory == ApplicationDataDirectory.Local
+                ? Environment.SpecialFolder.LocalApplicationData
+                : Environment.SpecialFolder.CommonApplicationData);
         }
     }
 }

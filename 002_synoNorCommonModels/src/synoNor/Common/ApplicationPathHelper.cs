@@ -5,8 +5,9 @@ using System.Text;
 namespace synoNor.Common
 {
     /// <summary>
-    /// Folders the program reads and writes: report layouts under the application, data files
-    /// under its application-data folder. Each folder is created when first asked for.
+    /// Folders the program reads and writes: report layouts and casting files under the
+    /// application, company files under the machine's common application-data folder. The
+    /// application's folders are created when first asked for.
     /// </summary>
     public static class ApplicationPathHelper
     {
@@ -17,7 +18,7 @@ namespace synoNor.Common
 
         public static string GetCommonApplicationDataDirectoryPath()
         {
-            return CommonUtilities.DirectoryHelper.GetApplicationDataDirectoryPath(CommonUtilities.ApplicationDataDirectory.CommonApplicationData);
+            return CommonUtilities.DirectoryHelper.GetApplicationDataDirectoryPath(ApplicationDataDirectory.Common);
         }
 
         /// <summary>
@@ -25,7 +26,7 @@ namespace synoNor.Common
         /// </summary>
         public static string GetCastingFilePath()
         {
-            return Directory.CreateDirectory(Path.Combine(GetCommonApplicationDataDirectoryPath(), "CastingFiles")).FullName + Path.DirectorySeparatorChar;
+            return Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "App_Data", "CastingFiles")).FullName + Path.DirectorySeparatorChar;
         }
 
         /// <summary>

@@ -1,7 +1,0 @@
-namespace CommonUtilities
-{
-    public enum ApplicationDataDirectory
-    {
-        CommonApplicationData
-    }
-}
