@@ -15,3 +15,13 @@ BEGIN
 END //
 
 DELIMITER ;
+
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetServerPath //
+CREATE PROCEDURE GetServerPath()
+BEGIN
+    SELECT sc.ServerPath FROM ServerConfiguration sc ORDER BY sc.ServerConfigurationId LIMIT 1;
+END //
+
+DELIMITER ;

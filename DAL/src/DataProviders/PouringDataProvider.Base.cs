@@ -10,7 +10,7 @@ namespace DAL.DataProviders.ProductionModule
         /// The charge the batch was melted with (ChargeName).
         /// </summary>
         public Task<DataTable> GetDataForConsumptionEditqty(PouringRequestContext obj) =>
-            Task.FromResult(GetDataTable("GetDataForConsumptionEditqty", p => { p.AddWithValue("@BatchId", obj.BatchId); p.AddWithValue("@EntityId", obj.EntityId); }));
+            Task.FromResult(GetDataTable("GetDataForConsumptionEditqty", p => p.AddWithValue("@BatchId", obj.BatchId)));
 
         /// <summary>
         /// The items of the named charge with their type (R: runner and riser return) and ratio, and their stock.
@@ -22,19 +22,19 @@ namespace DAL.DataProviders.ProductionModule
         /// The runner and riser return quantities booked against the batch (RRQty).
         /// </summary>
         public Task<DataTable> GetDataForRREditQtyMeltingPouring(PouringRequestContext obj) =>
-            Task.FromResult(GetDataTable("GetDataForRREditQtyMeltingPouring", p => { p.AddWithValue("@BatchId", obj.BatchId); p.AddWithValue("@EntityId", obj.EntityId); }));
+            Task.FromResult(GetDataTable("GetDataForRREditQtyMeltingPouring", p => p.AddWithValue("@BatchId", obj.BatchId)));
 
         /// <summary>
         /// The batch's total charged quantity and its loss in kg and per cent.
         /// </summary>
         public Task<DataTable> GetDataForConsumptionEdit(PouringRequestContext obj) =>
-            Task.FromResult(GetDataTable("GetDataForConsumptionEdit", p => { p.AddWithValue("@BatchId", obj.BatchId); p.AddWithValue("@EntityId", obj.EntityId); }));
+            Task.FromResult(GetDataTable("GetDataForConsumptionEdit", p => p.AddWithValue("@BatchId", obj.BatchId)));
 
         /// <summary>
         /// The batch's runner and riser returns (returnqty).
         /// </summary>
         public Task<DataTable> FetchDataForRREditQtyAsync(PouringRequestContext obj) =>
-            Task.FromResult(GetDataTable("FetchDataForRREditQty", p => { p.AddWithValue("@BatchId", obj.BatchId); p.AddWithValue("@EntityId", obj.EntityId); }));
+            Task.FromResult(GetDataTable("FetchDataForRREditQty", p => p.AddWithValue("@BatchId", obj.BatchId)));
 
         /// <summary>
         /// The yield of the castings in CastingidString (quoted ids, comma separated) for the metal in MetalIDString.

@@ -1,0 +1,9 @@
+CREATE TABLE IF NOT EXISTS ChargeDetail (
+    ChargeDetailId INT NOT NULL AUTO_INCREMENT,
+    ChargeId INT NOT NULL,
+    PurchaseItemId CHAR(36) NOT NULL,
+    Type CHAR(1) NOT NULL,
+    Ratio DOUBLE NOT NULL DEFAULT 0,
+    RRType INT NOT NULL DEFAULT 1,
+    PRIMARY KEY (ChargeDetailId)
+);

@@ -1,0 +1,7 @@
+CREATE TABLE IF NOT EXISTS CurrencyMaster (
+    CurrencyID INT NOT NULL AUTO_INCREMENT,
+    Currency VARCHAR(100) NOT NULL,
+    Symbol VARCHAR(10),
+    IsDefault TINYINT(1) NOT NULL DEFAULT 0,
+    PRIMARY KEY (CurrencyID)
+);

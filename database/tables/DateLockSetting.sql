@@ -1,0 +1,6 @@
+CREATE TABLE IF NOT EXISTS DateLockSetting (
+    PageCode VARCHAR(50) NOT NULL,
+    DaysBefore INT NOT NULL DEFAULT 0,
+    DaysForward INT NOT NULL DEFAULT 0,
+    PRIMARY KEY (PageCode)
+);
