@@ -1,9 +1,9 @@
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS GetHeaderFooterImage //
-CREATE PROCEDURE GetHeaderFooterImage(IN ImageType VARCHAR(50), IN EntityId INT)
+CREATE PROCEDURE GetHeaderFooterImage(IN ImageType VARCHAR(100), IN EntityId INT)
 BEGIN
-    SELECT ci.Image FROM CompanyImage ci WHERE ci.EntityId = EntityId AND ci.ImageType = ImageType;
+    SELECT i.ImageData FROM CompanyImage i WHERE i.ImageType = ImageType AND i.EntityId = EntityId;
 END //
 
 DELIMITER ;
