@@ -14,7 +14,13 @@ namespace synoNor.Common.Models.Response
         InvalidInput = 2,
 
         [Description("Exception")]
-        Exception = 3
+        Exception = 3,
+
+        // Other names the controllers answer with, each standing for one of the four above.
+        OK = Success, Ok = Success, SUCCESS = Success, Data = Success, Normal = Success,
+        Failed = Failure, FAILURE = Failure, FAIL = Failure, Warning = Failure,
+        BadRequest = InvalidInput, INVALID_DATA = InvalidInput, InValidData = InvalidInput, ValidationError = InvalidInput, NotFound = InvalidInput,
+        Error = Exception, ServerError = Exception, INTERNAL_ERROR = Exception, UnknownError = Exception, ApplicationException = Exception
     }
 
     public enum MaterialType

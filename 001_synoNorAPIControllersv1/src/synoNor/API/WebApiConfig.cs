@@ -1,6 +1,5 @@
 using AutoMapper;
 using synoNor.API.Controllers;
-using synoNor.Repository.Implementation;
 using synoNor.Repository.Interface;
 using synoNor.Servicie;
 using synoNor.Servicie.Interface;
@@ -17,9 +16,8 @@ using System.Data.Sql;
 using System.Collections.Concurrent;
 using Unity;
 using synoNor.Common;
-using synoNor.API.Models;
+using DatabaseConnector;
 using System.IO;
-using synoNor.Common.Enum;
 using Microsoft.Owin.Security.Jwt;
 using Newtonsoft.Json.Serialization;
 using System.Net.Http.Formatting;
@@ -112,7 +110,7 @@ namespace synoNor.API
             }
             else
             {
-                SqlConnectionDetails configurationSettings = SerializeDeserializeHelper.XmlDeserializeToObject<SqlConnectionDetails>(filePath, XmlInputType.File);
+                SqlConnectionDetails configurationSettings = SerializeDeserializeHelper.XmlDeserializeToObject<SqlConnectionDetails>(filePath, XmlInputType.XmlFile);
                 return configurationSettings;
             }
 

@@ -96,7 +96,7 @@ namespace synoNor.API.Controllers
         private string GetApplicationDirectoryPath()
         {
             Assembly assembly = typeof(ControllerBase).GetTypeInfo().Assembly;
-            string applicationPath = CommonUtilities.DirectoryHelper.GetApplicationDataDirectoryPath(CommonUtilities.ApplicationDataDirectory.CommonApplicationData);
+            string applicationPath = CommonUtilities.DirectoryHelper.GetApplicationDataDirectoryPath(Common.ApplicationDataDirectory.Common);
             string companyName = CommonUtilities.AssemblyHelper.GetAssemblyAttribute<AssemblyCompanyAttribute>(assembly, (x) => x.Company);
             string productName = CommonUtilities.AssemblyHelper.GetAssemblyAttribute<AssemblyProductAttribute>(assembly, (x) => x.Product);
 

@@ -1,6 +1,5 @@
 using System.Data.SqlClient;
 using System.Net.NetworkInformation;
-using synoNor.API.Models;
 using Newtonsoft.Json;
 
 namespace synoNor.API.Repositories
@@ -9,7 +8,7 @@ namespace synoNor.API.Repositories
     {
         protected string GetConnectionString()
         {
-            return string.Empty;
+            return synoNor.Common.App_Code.WebApiConfig.GetConnectionString();
         }
     }
 }

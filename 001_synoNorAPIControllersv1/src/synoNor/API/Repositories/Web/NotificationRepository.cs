@@ -2,7 +2,7 @@ using synoNor.Common.Models.Request;
 using synoNor.Common.Models.Response;
 using System;
 using System.Data;
-using System.Data.SqlClient;
+using MySqlConnector;
 using System.Threading.Tasks;
 
 namespace synoNor.API.Repositories.Web
@@ -28,9 +28,9 @@ namespace synoNor.API.Repositories.Web
         {
             bool result = false;
 
-            using (SqlConnection cn = new SqlConnection(GetConnectionString()))
+            using (MySqlConnection cn = new MySqlConnection(GetConnectionString()))
             {
-                using (SqlCommand cmd = new SqlCommand())
+                using (MySqlCommand cmd = new MySqlCommand())
                 {
                     await cn.OpenAsync();
 
@@ -55,9 +55,9 @@ namespace synoNor.API.Repositories.Web
         {
             bool result = false;
 
-            using (SqlConnection cn = new SqlConnection(GetConnectionString()))
+            using (MySqlConnection cn = new MySqlConnection(GetConnectionString()))
             {
-                using (SqlCommand cmd = new SqlCommand())
+                using (MySqlCommand cmd = new MySqlCommand())
                 {
                     await cn.OpenAsync();
 
