@@ -19,7 +19,7 @@ namespace synoNor.API.Controllers.v1
     /// and the authorization filter applied to the whole class.
     /// </summary>
     [RoutePrefix("api/{namespace}/SupplierApprovalRegister")]
-    [CustomAuthorizationFilterAttribute]
+    [CustomAuthorizationFilter]
     public class SupplierApprovalRegisterController : ControllerBase
     {
         /// <summary>

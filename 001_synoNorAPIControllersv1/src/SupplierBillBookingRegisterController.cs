@@ -19,7 +19,7 @@ namespace synoNor.API.Controllers.v1
     /// URL.
     /// </summary>
     [RoutePrefix("api/{namespace}/SupplierBillBookingRegister")]
-    [CustomAuthorizationFilterAttribute]
+    [CustomAuthorizationFilter]
     public class SupplierBillBookingRegisterController : ControllerBase
     {
         /// <summary>
@@ -233,7 +233,7 @@ namespace synoNor.API.Controllers.v1
         /// Repeats the filter the class already carries, so the check is declared at both class and
         /// action level for this one action.
         /// </summary>
-        [CustomAuthorizationFilterAttribute]
+        [CustomAuthorizationFilter]
         [HttpPost]
         [Route("PurchaseInvoiceRegisterExport")]
         public async Task<HttpResponseMessage> PurchaseInvoiceRegisterExport([FromBody] SupplierBillBookingRegisterRequestContext requestContext)

@@ -16,11 +16,11 @@ namespace synoNor.Common.Models.Response
         [Description("Exception")]
         Exception = 3,
 
-        // Other names the controllers answer with, each standing for one of the four above.
-        OK = Success, Ok = Success, SUCCESS = Success, Data = Success, Normal = Success,
-        Failed = Failure, FAILURE = Failure, FAIL = Failure, Warning = Failure,
-        BadRequest = InvalidInput, INVALID_DATA = InvalidInput, InValidData = InvalidInput, ValidationError = InvalidInput, NotFound = InvalidInput,
-        Error = Exception, ServerError = Exception, INTERNAL_ERROR = Exception, UnknownError = Exception, ApplicationException = Exception
+        // Other names the controllers answer with; HttpResponse treats each as one of the four above.
+        OK, Ok, SUCCESS, Data, Normal,
+        Failed, FAILURE, FAIL,
+        BadRequest, INVALID_DATA, InValidData, ValidationError, NotFound, Warning,
+        Error, ServerError, INTERNAL_ERROR, UnknownError, ApplicationException
     }
 
     public enum MaterialType

@@ -19,22 +19,22 @@ namespace synoNor.Common.Models.Response
             Status = responseStatus.ToString();
             switch (responseStatus)
             {
-                case ResponseStatus.Success:
+                case ResponseStatus.Success: case ResponseStatus.OK: case ResponseStatus.Ok: case ResponseStatus.SUCCESS: case ResponseStatus.Data: case ResponseStatus.Normal:
                     IsSuccess = true;
                     StatusCode = HttpStatusCode.OK;
                     break;
                 // A failure still returns 200, so clients must check IsSuccess and not the status
                 // code alone.
-                case ResponseStatus.Failure:
+                case ResponseStatus.Failure: case ResponseStatus.Failed: case ResponseStatus.FAILURE: case ResponseStatus.FAIL:
                     IsSuccess = false;
                     StatusCode = HttpStatusCode.OK;
                     break;
-                case ResponseStatus.InvalidInput:
+                case ResponseStatus.InvalidInput: case ResponseStatus.BadRequest: case ResponseStatus.INVALID_DATA: case ResponseStatus.InValidData: case ResponseStatus.ValidationError: case ResponseStatus.NotFound: case ResponseStatus.Warning:
                     IsSuccess = false;
                     StatusCode = HttpStatusCode.BadRequest;
                     break;
                 // Only this case sets IsExceptionOccured; any other status leaves it false.
-                case ResponseStatus.Exception:
+                case ResponseStatus.Exception: case ResponseStatus.Error: case ResponseStatus.ServerError: case ResponseStatus.INTERNAL_ERROR: case ResponseStatus.UnknownError: case ResponseStatus.ApplicationException:
                     IsSuccess = false;
                     IsExceptionOccured = true;
                     StatusCode = HttpStatusCode.InternalServerError;
