@@ -18,6 +18,11 @@ namespace synoNor
             return EncryptionDecryptionHelper.DecryptData(input, key);
         }
 
+        public static bool IsNullOrEmpty(this string value)
+        {
+            return string.IsNullOrEmpty(value);
+        }
+
         public static bool IsNullOrEmpty(this DataTable table)
         {
             return table == null || table.Rows.Count == 0;
