@@ -48,9 +48,10 @@ namespace synoNor.API
 
         private static void CreateDbEntitiesToResponseModelsMap(IMapperConfigurationExpression configuration)
         {
-            // Same-type maps let the mapper produce copies of these entities.
-            configuration.CreateMap<MenuParameter, MenuParameter>();
-            configuration.CreateMap<ProductionBatch, ProductionBatch>();
+            configuration.CreateMap<UserMaster, User>();
+            configuration.CreateMap<Db.Entities.MenuParameter, Common.Models.Response.MenuParameter>();
+            configuration.CreateMap<Db.Entities.ProductionBatch, Common.Models.Response.ProductionBatch>();
+            configuration.CreateMap<Db.Entities.ProductionBatch, ProductionBatch1>();
         }
     }
 }
