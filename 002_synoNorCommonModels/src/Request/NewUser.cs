@@ -3,7 +3,7 @@ using System;
 namespace synoNor.Common.Models.Request
 {
     /// <summary>
-    /// New user payload; AutoMapperProfile maps it to the UserMaster row that CreateUser adds.
+    /// A user to create.
     /// </summary>
     public class NewUser
     {
@@ -12,6 +12,7 @@ namespace synoNor.Common.Models.Request
         public int UserType { get; set; }
         public int CreatedBy { get; set; }
         public DateTime CreatedOn { get; set; }
+        public bool IsDeleted { get; set; }
         public string MenuXml { get; set; }
     }
 }

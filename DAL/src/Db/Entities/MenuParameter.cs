@@ -5,7 +5,7 @@ namespace synoNor.Db.Entities
     /// <summary>
     /// A row of the MenuParameter table: a key and value set for a menu.
     /// </summary>
-    public class MenuParameter : EntityBase
+    public partial class MenuParameter : EntityBase
     {
         [Key]
         public int MenuParameterId { get; set; }

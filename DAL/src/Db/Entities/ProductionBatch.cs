@@ -5,7 +5,7 @@ namespace synoNor.Db.Entities
     /// <summary>
     /// A row of the ProductionBatch table: a production batch and its heat.
     /// </summary>
-    public class ProductionBatch : EntityBase
+    public partial class ProductionBatch : EntityBase
     {
         [Key]
         public long BatchId { get; set; }

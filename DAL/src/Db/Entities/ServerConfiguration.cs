@@ -3,9 +3,9 @@ using System.ComponentModel.DataAnnotations;
 namespace synoNor.Db.Entities
 {
     /// <summary>
-    /// A row of the ServerConfiguration table: where database backups are written.
+    /// The server's settings: backup folder, address and port; table ServerConfiguration.
     /// </summary>
-    public class ServerConfiguration : EntityBase
+    public partial class ServerConfiguration : EntityBase
     {
         [Key]
         public int ServerConfigurationId { get; set; }

@@ -4,9 +4,9 @@ using System.ComponentModel.DataAnnotations;
 namespace synoNor.Db.Entities
 {
     /// <summary>
-    /// A row of the UserMaster table: the users that UserServiceAsync reads, creates, updates and soft-deletes.
+    /// A user who signs in; table UserMaster.
     /// </summary>
-    public class UserMaster : EntityBase
+    public partial class UserMaster : EntityBase
     {
         [Key]
         public int UserId { get; set; }

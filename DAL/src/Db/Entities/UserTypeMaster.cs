@@ -3,11 +3,12 @@ using System.ComponentModel.DataAnnotations;
 namespace synoNor.Db.Entities
 {
     /// <summary>
-    /// A row of the UserTypeMaster table.
+    /// A kind of user (Admin, ...); table UserTypeMaster.
     /// </summary>
-    public class UserTypeMaster : EntityBase
+    public partial class UserTypeMaster : EntityBase
     {
         [Key]
         public int UserTypeId { get; set; }
+        public string UserType { get; set; }
     }
 }
