@@ -64,7 +64,7 @@ namespace synoNor.API
                 // The connection string is read each time a DbContext is built rather than
                 // captured once at startup, so each resolve picks up whatever tenant connection
                 // WebApiConfig returns at that moment.
-                var _connectionString = WebApiConfig.GetConnectionString();
+                var _connectionString = synoNor.Common.App_Code.WebApiConfig.GetConnectionString();
                 // The container creates this SqlConnection but does not dispose of objects with a
                 // PerResolve lifetime, so closing it is left to DbContext or its callers.
                 return new DbContext(new SqlConnection(_connectionString));
