@@ -1,6 +1,8 @@
 CREATE TABLE IF NOT EXISTS ProductionBatch (
     BatchId BIGINT NOT NULL AUTO_INCREMENT,
     BatchNo VARCHAR(100),
+    HeatNo VARCHAR(100),
+    HMA INT NOT NULL DEFAULT 0,
     EntityId INT,
     PlantId INT,
     MetalId INT,
