@@ -14,7 +14,13 @@ namespace synoNor.Common.Models.Response
         InvalidInput = 2,
 
         [Description("Exception")]
-        Exception = 3
+        Exception = 3,
+
+        // Other names the controllers answer with; HttpResponse treats each as one of the four above.
+        OK, Ok, SUCCESS, Data, Normal,
+        Failed, FAILURE, FAIL,
+        BadRequest, INVALID_DATA, InValidData, ValidationError, NotFound, Warning,
+        Error, ServerError, INTERNAL_ERROR, UnknownError, ApplicationException
     }
 
     public enum MaterialType
