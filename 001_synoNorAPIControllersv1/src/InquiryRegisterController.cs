@@ -1,6 +1,5 @@
 using DAL.Models.Request;
 using synoNor.API.CustomAuthorization;
-using synoNor.Common.Common;
 using synoNor.Common.Models.Response;
 using synoNor.Servicie.Interface;
 using Newtonsoft.Json;
@@ -8,7 +7,6 @@ using System;
 using System.Net.Http;
 using System.Threading.Tasks;
 using System.Web.Http;
-using synoNor.Common.Models.AppSettingsModel;
 
 namespace synoNor.API.Controllers.v1
 {

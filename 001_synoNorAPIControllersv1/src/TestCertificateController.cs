@@ -1,8 +1,5 @@
-using DAL.Models.Query;
 using DAL.Models.Request;
-using DAL.Models.Response;
 using synoNor.API.CustomAuthorization;
-using synoNor.API.Providers;
 using synoNor.Common.Models.Response;
 using synoNor.Servicie.Interface;
 using Newtonsoft.Json;
