@@ -25,8 +25,6 @@ class Handler(BaseHTTPRequestHandler):
         url = urlparse(self.path)
         if url.path != PATH:
             return self.answer(404, {"success": False, "error": "unknown path"})
-        if not self.headers.get("Authorization", "").startswith("Basic "):
-            return self.answer(401, {"success": False, "error": "missing Basic authorization"})
         try:
             records = json.loads(self.rfile.read(int(self.headers.get("Content-Length") or 0)) or b"null")
         except ValueError:

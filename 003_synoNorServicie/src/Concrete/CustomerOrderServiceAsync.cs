@@ -154,7 +154,7 @@ namespace synoNor.Servicie.Concrete
                 System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
                 DataTable dt = await _CustomerOrderDataProvider.GetCustomerOrderData(obj);
 
-                var orderData = GlobleFunctionsHelper.ConvertDataTableToDynamicList(dt);
+                var orderData = GlobleFunctionsHelper.ConvertDataTableWithoutHeaderToDynamicList(dt);
                 // When there is no data the method returns early, so no HTTP call is made and no
                 // status is updated.
                 if (orderData == null || !orderData.Any()) return "No pending orders to transfer";

@@ -131,7 +131,7 @@ namespace synoNor.Servicie.Concrete
         {
             try
             {
-                var dispatchData = GlobleFunctionsHelper.ConvertDataTableToDynamicList(_SalesDataProvider.GetDispatchData(obj));
+                var dispatchData = GlobleFunctionsHelper.ConvertDataTableWithoutHeaderToDynamicList(_SalesDataProvider.GetDispatchData(obj));
                 if (!dispatchData.Any()) return "No pending invoices to transfer";
 
                 using (var httpClient = new HttpClient { Timeout = TimeSpan.FromSeconds(120) })
