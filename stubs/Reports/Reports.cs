@@ -67,7 +67,7 @@ namespace Reports
     }
 }
 
-namespace synoNor.DAL
+namespace Reports.Data
 {
     using Reports;
 
@@ -97,7 +97,7 @@ namespace synoNor.DAL
 namespace ReportViewer
 {
     using Reports;
-    using synoNor.DAL;
+    using Reports.Data;
 
     public class Viewer
     {

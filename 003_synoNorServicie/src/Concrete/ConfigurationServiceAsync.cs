@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
-using static CommonUtilities.SQLExtensions;
 
 namespace synoNor.Servicie.Concrete
 {

@@ -8,9 +8,7 @@ using synoNor.Repository;
 using synoNor.Servicie.Interface;
 using System.IO;
 using System.Web;
-using synoNor.Common.Constant;
 using synoNor.Common.Helper;
-using synoNor.UserManagement.Helper;
 using System.Drawing.Imaging;
 
 namespace synoNor.Servicie.Concrete

@@ -1,7 +1,6 @@
 using synoNor.Db;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using static synoNor.Common.CommonUtilities.CommonEnum;
 using synoNor.Common;
 using AutoMapper.Configuration.Conventions;
 using synoNor.Common.Models.Response;

@@ -1,0 +1,9 @@
+using System.Data;
+
+namespace DAL
+{
+    public partial class CommonDataProvider
+    {
+        public DataTable GetServerConfigurations() => GetDataTable("GetServerConfigurations");
+    }
+}

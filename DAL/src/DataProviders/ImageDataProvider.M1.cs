@@ -1,0 +1,11 @@
+namespace DAL
+{
+    public partial class ImageDataProvider
+    {
+        /// <summary>
+        /// The entity's stored image of the type (LetterHead, Logo, ...); null when there is none.
+        /// </summary>
+        public byte[] GetHeaderFooterImage(string imageType, int entityId) =>
+            ExecuteScalar("GetHeaderFooterImage", p => { p.AddWithValue("@ImageType", imageType); p.AddWithValue("@EntityId", entityId); }) as byte[];
+    }
+}
