@@ -1,0 +1,43 @@
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetFurnaceList //
+CREATE PROCEDURE GetFurnaceList()
+BEGIN
+    SELECT f.FurnaceId, f.FurnaceName FROM FurnaceMaster f WHERE f.IsDeleted = 0 ORDER BY f.FurnaceName;
+END //
+
+DROP PROCEDURE IF EXISTS GetFurnaceWiseLiningNo //
+CREATE PROCEDURE GetFurnaceWiseLiningNo(IN FurnaceId BIGINT)
+BEGIN
+    SELECT l.FurnaceId, f.FurnaceName, l.LiningNo FROM FurnaceLining l JOIN FurnaceMaster f ON f.FurnaceId = l.FurnaceId
+    WHERE l.FurnaceId = FurnaceId ORDER BY l.LiningNo;
+END //
+
+DROP PROCEDURE IF EXISTS GetEmpoyeeNameCodeAccordingtoProcess //
+CREATE PROCEDURE GetEmpoyeeNameCodeAccordingtoProcess(IN MenuId BIGINT, IN DepartmentCode VARCHAR(50), IN EmployeeType INT, IN IsDepartmentwiseDataEnable TINYINT)
+BEGIN
+    SELECT e.EmployeeId AS OperatorID, e.EmployeeName AS OperatorName, e.EmployeeId, e.EmployeeName
+    FROM EmployeeMaster e LEFT JOIN MenuMaster m ON m.MenuId = MenuId
+    WHERE e.EmployeeType = EmployeeType AND e.IsActive = 1 AND e.IsDeleted = 0
+      AND (IsDepartmentwiseDataEnable = 0 OR e.DepartmentCode = DepartmentCode)
+      AND (m.ProcessId IS NULL OR e.ProcessId IS NULL OR e.ProcessId = m.ProcessId)
+    ORDER BY e.EmployeeName;
+END //
+
+DROP PROCEDURE IF EXISTS GetPOSeries //
+CREATE PROCEDURE GetPOSeries(IN Dispatch_ID INT, IN SeriesType INT, IN IsRejection INT, IN IsExport INT, IN IsCasting INT, IN PlantId VARCHAR(500),
+    IN IsMatInwForJobWork INT, IN IsSRNDetailWiseSeries TINYINT, IN IsInwardForPlant TINYINT, IN EntityId INT, IN pi_PlantID INT,
+    IN IsPOImport TINYINT, IN IsReturnAgainstTransfer TINYINT, IN IsSeriesActive TINYINT)
+BEGIN
+    SELECT s.InvoiceSeriesName, s.SeriesId, s.IsDefault, s.IsRejection
+    FROM InvoiceSeriesMaster s
+    WHERE s.IsDeleted = 0 AND s.EntityId = EntityId AND s.SeriesType = SeriesType AND s.IsRejection = IsRejection
+      AND s.IsExport = IsExport AND s.IsCasting = IsCasting AND s.IsMatInwForJobWork = IsMatInwForJobWork
+      AND s.IsSRNDetailWiseSeries = IsSRNDetailWiseSeries AND s.IsInwardForPlant = IsInwardForPlant
+      AND s.IsPOImport = IsPOImport AND s.IsReturnAgainstTransfer = IsReturnAgainstTransfer AND s.IsActive = IsSeriesActive
+      AND (pi_PlantID = 0 OR s.PlantId = pi_PlantID)
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(s.PlantId, PlantId) > 0)
+    ORDER BY s.IsDefault DESC, s.InvoiceSeriesName;
+END //
+
+DELIMITER ;

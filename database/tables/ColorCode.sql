@@ -1,0 +1,6 @@
+CREATE TABLE IF NOT EXISTS ColorCode (
+    ColorCodeId INT NOT NULL AUTO_INCREMENT,
+    ColorName VARCHAR(100) NOT NULL,
+    ColorCode VARCHAR(20) NOT NULL,
+    PRIMARY KEY (ColorCodeId)
+);

@@ -1,0 +1,8 @@
+CREATE TABLE IF NOT EXISTS CompanyImage (
+    EntityId INT NOT NULL,
+    ImageType VARCHAR(100) NOT NULL,
+    ImageData LONGBLOB,
+    FileName VARCHAR(300),
+    CreatedOn DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    PRIMARY KEY (EntityId, ImageType)
+);

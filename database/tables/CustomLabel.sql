@@ -1,0 +1,8 @@
+CREATE TABLE IF NOT EXISTS CustomLabel (
+    LabelId INT NOT NULL AUTO_INCREMENT,
+    PageName VARCHAR(200) NOT NULL,
+    LabelKey VARCHAR(200) NOT NULL,
+    LabelText VARCHAR(500),
+    EntityId INT NOT NULL DEFAULT 0,
+    PRIMARY KEY (LabelId)
+);

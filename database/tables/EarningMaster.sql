@@ -1,0 +1,7 @@
+CREATE TABLE IF NOT EXISTS EarningMaster (
+    EarningId INT NOT NULL AUTO_INCREMENT,
+    EarningName VARCHAR(200) NOT NULL,
+    TemplateId INT NOT NULL DEFAULT 0,
+    EntityId INT NOT NULL DEFAULT 0,
+    PRIMARY KEY (EarningId)
+);

@@ -1,0 +1,7 @@
+CREATE TABLE IF NOT EXISTS FurnaceMaster (
+    FurnaceId BIGINT NOT NULL AUTO_INCREMENT,
+    FurnaceName VARCHAR(200) NOT NULL,
+    EntityId INT NOT NULL DEFAULT 0,
+    IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+    PRIMARY KEY (FurnaceId)
+);

@@ -1,0 +1,12 @@
+CREATE TABLE IF NOT EXISTS NotificationLog (
+    NotificationId CHAR(36) NOT NULL,
+    UserId INT NOT NULL DEFAULT 0,
+    UserIdTo INT NOT NULL DEFAULT 0,
+    Title VARCHAR(300),
+    Note TEXT,
+    NotificationType VARCHAR(100),
+    IsRead TINYINT(1) NOT NULL DEFAULT 0,
+    ReadOn DATETIME,
+    CreatedOn DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    PRIMARY KEY (NotificationId)
+);

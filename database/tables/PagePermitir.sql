@@ -1,0 +1,6 @@
+CREATE TABLE IF NOT EXISTS PagePermitir (
+    PageName VARCHAR(200) NOT NULL,
+    Code VARCHAR(50),
+    Permitir INT NOT NULL DEFAULT 0,
+    PRIMARY KEY (PageName)
+);

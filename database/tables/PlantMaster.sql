@@ -1,0 +1,7 @@
+CREATE TABLE IF NOT EXISTS PlantMaster (
+    PlantId INT NOT NULL AUTO_INCREMENT,
+    PlantName VARCHAR(200) NOT NULL,
+    EntityId INT NOT NULL,
+    IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+    PRIMARY KEY (PlantId)
+);

@@ -1,0 +1,9 @@
+CREATE TABLE IF NOT EXISTS SalaryPayOut (
+    PayOutId INT NOT NULL AUTO_INCREMENT,
+    MonthNo INT NOT NULL,
+    YearNo INT NOT NULL,
+    EntityId INT NOT NULL,
+    IsPayOutDone TINYINT(1) NOT NULL DEFAULT 0,
+    PayOutOn DATETIME,
+    PRIMARY KEY (PayOutId)
+);

@@ -1,0 +1,8 @@
+CREATE TABLE IF NOT EXISTS SpectroElement (
+    ElementId INT NOT NULL AUTO_INCREMENT,
+    ElementName VARCHAR(100) NOT NULL,
+    ElementType VARCHAR(20) NOT NULL,
+    IsActive TINYINT(1) NOT NULL DEFAULT 1,
+    DisplayOrder INT NOT NULL DEFAULT 0,
+    PRIMARY KEY (ElementId)
+);

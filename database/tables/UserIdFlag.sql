@@ -1,0 +1,6 @@
+CREATE TABLE IF NOT EXISTS UserIdFlag (
+    UserId INT NOT NULL,
+    PageName VARCHAR(200) NOT NULL,
+    Flag TINYINT(1) NOT NULL DEFAULT 0,
+    PRIMARY KEY (UserId, PageName)
+);

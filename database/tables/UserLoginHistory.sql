@@ -1,0 +1,11 @@
+CREATE TABLE IF NOT EXISTS UserLoginHistory (
+    UserLoginHistoryId INT NOT NULL AUTO_INCREMENT,
+    UserId BIGINT NOT NULL,
+    EntityId BIGINT NOT NULL,
+    MACAddress VARCHAR(100),
+    MachineName VARCHAR(200),
+    LoginOn DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    LogoutOn DATETIME,
+    IsAutoLogout TINYINT(1) NOT NULL DEFAULT 0,
+    PRIMARY KEY (UserLoginHistoryId)
+);

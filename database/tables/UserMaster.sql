@@ -1,0 +1,16 @@
+CREATE TABLE IF NOT EXISTS UserMaster (
+    UserId INT NOT NULL AUTO_INCREMENT,
+    UserName VARCHAR(100) NOT NULL,
+    Password VARCHAR(100),
+    UserType INT NOT NULL DEFAULT 0,
+    EmployeeId BIGINT NOT NULL DEFAULT 0,
+    EntityId INT NOT NULL DEFAULT 0,
+    PrintCustomerCode TINYINT(1) NOT NULL DEFAULT 0,
+    CreatedBy INT NOT NULL DEFAULT 0,
+    CreatedOn DATETIME,
+    ModifiedBy INT,
+    ModifiedOn DATETIME,
+    IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+    MenuXml TEXT,
+    PRIMARY KEY (UserId)
+);

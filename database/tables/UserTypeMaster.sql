@@ -1,0 +1,7 @@
+CREATE TABLE IF NOT EXISTS UserTypeMaster (
+    UserTypeId INT NOT NULL AUTO_INCREMENT,
+    UserType VARCHAR(100) NOT NULL,
+    DashboardId INT NOT NULL DEFAULT 0,
+    MenuXml TEXT,
+    PRIMARY KEY (UserTypeId)
+);
