@@ -9,7 +9,6 @@ using DAL;
 using System.Linq;
 using System.Threading.Tasks;
 using synoNor.Common.Models;
-using DAL.Models.Response;
 using System.Data;
 
 namespace synoNor.Servicie.Concrete

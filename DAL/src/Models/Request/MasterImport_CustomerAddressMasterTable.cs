@@ -1,0 +1,14 @@
+namespace DAL.Models.Request
+{
+    /// <summary>
+    /// One row of the customer address sheet.
+    /// </summary>
+    public partial class MasterImport_CustomerAddressMasterTable
+    {
+        public string CompanyName { get; set; }
+        public string AddressLine1 { get; set; }
+        public string AddressLine2 { get; set; }
+        public string City { get; set; }
+        public string Pincode { get; set; }
+    }
+}
