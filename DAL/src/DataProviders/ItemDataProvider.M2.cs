@@ -1,0 +1,11 @@
+using System.Data;
+using DAL.Models;
+
+namespace DAL
+{
+    public partial class ItemDataProvider
+    {
+        public DataTable GetItemCode(ItemRequestContext obj) =>
+            GetDataTable("GetItemCode", p => { p.AddWithValue("@EntityId", obj.EntityId); p.AddWithValue("@OnlyPurchaseItem", obj.OnlyPurchaseItem); });
+    }
+}

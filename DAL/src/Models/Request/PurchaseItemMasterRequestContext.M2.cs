@@ -1,0 +1,7 @@
+namespace DAL.Models.Request
+{
+    public partial class PurchaseItemMasterRequestContext
+    {
+        public int IsAll { get; set; }
+    }
+}
