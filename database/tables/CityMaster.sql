@@ -1,0 +1,6 @@
+CREATE TABLE IF NOT EXISTS CityMaster (
+    CityId INT NOT NULL AUTO_INCREMENT,
+    CityName VARCHAR(200) NOT NULL,
+    StateId INT NOT NULL,
+    PRIMARY KEY (CityId)
+);

@@ -1,0 +1,5 @@
+CREATE TABLE IF NOT EXISTS CountryMaster (
+    CountryId INT NOT NULL AUTO_INCREMENT,
+    CountryName VARCHAR(200) NOT NULL,
+    PRIMARY KEY (CountryId)
+);

@@ -1,0 +1,20 @@
+CREATE TABLE IF NOT EXISTS CustomerMaster (
+    CustomerId CHAR(36) NOT NULL,
+    EntityId INT NOT NULL,
+    PlantId INT,
+    CustomerFlag VARCHAR(1) NOT NULL,
+    CustomerName VARCHAR(300) NOT NULL,
+    CustomerCode VARCHAR(100),
+    VendorCode VARCHAR(100),
+    CustomerTypeId CHAR(36),
+    CustomerCategoryId CHAR(36),
+    CustomerGroupId CHAR(36),
+    PAN VARCHAR(20),
+    GST VARCHAR(20),
+    PaymentTermsInDays INT,
+    LedgerGroupId INT,
+    IsActive TINYINT(1) NOT NULL DEFAULT 1,
+    CreatedBy INT,
+    CreatedOn DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    PRIMARY KEY (CustomerId)
+);

@@ -1,0 +1,7 @@
+CREATE TABLE IF NOT EXISTS PatternIssue (
+    PatternIssueId CHAR(36) NOT NULL,
+    PatternIssueCode VARCHAR(100) NOT NULL,
+    SupplierId CHAR(36),
+    IsReturned TINYINT(1) NOT NULL DEFAULT 0,
+    PRIMARY KEY (PatternIssueId)
+);

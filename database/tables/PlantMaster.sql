@@ -1,0 +1,7 @@
+CREATE TABLE IF NOT EXISTS PlantMaster (
+    PlantId INT NOT NULL AUTO_INCREMENT,
+    EntityId INT NOT NULL,
+    PlantName VARCHAR(300) NOT NULL,
+    PlantCode VARCHAR(50),
+    PRIMARY KEY (PlantId)
+);

@@ -1,0 +1,6 @@
+CREATE TABLE IF NOT EXISTS StateMaster (
+    StateId INT NOT NULL AUTO_INCREMENT,
+    StateName VARCHAR(200) NOT NULL,
+    CountryId INT NOT NULL,
+    PRIMARY KEY (StateId)
+);

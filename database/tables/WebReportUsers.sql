@@ -1,0 +1,6 @@
+CREATE TABLE IF NOT EXISTS WebReportUsers (
+    ReportID INT NOT NULL,
+    UserID INT NOT NULL,
+    CanView TINYINT(1) NOT NULL DEFAULT 0,
+    PRIMARY KEY (ReportID, UserID)
+);
