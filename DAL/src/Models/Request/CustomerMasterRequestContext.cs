@@ -23,7 +23,7 @@ namespace DAL.Models.Request
         public Guid CustomerCategoryId { get; set; }
         public Guid CustomerGroupId { get; set; }
         public int LedgerGroupId { get; set; }
-        public bool IsActive { get; set; }
+        public bool IsActive { get; set; } = true;
 
         public Guid LocationId { get; set; }
         public string Street { get; set; }

@@ -1,0 +1,10 @@
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetItemCode //
+CREATE PROCEDURE GetItemCode(IN EntityId INT, IN OnlyPurchaseItem TINYINT(1))
+BEGIN
+    SELECT i.PurchaseItemID, i.ItemCode, i.ItemName FROM PurchaseItemMaster i
+    WHERE i.EntityId = EntityId AND (OnlyPurchaseItem = 0 OR i.IsPurchaseItem = 1) ORDER BY i.ItemCode;
+END //
+
+DELIMITER ;
