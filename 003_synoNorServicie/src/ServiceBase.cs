@@ -5,7 +5,7 @@ namespace synoNor.Servicie
     /// <summary>
     /// Base of the services: holds the application's mapper.
     /// </summary>
-    public abstract class ServiceBase
+    public abstract partial class ServiceBase
     {
         protected IMapper Mapper { get; private set; }
 

@@ -10,6 +10,7 @@ using synoNor.Common;
 using synoNor.Common.Models;
 using System.Threading.Tasks;
 using synoNor.Common.Models.Request;
+using synoNor.Models;
 using System.Collections.Generic;
 using DAL.Models.Request;
 

@@ -17,6 +17,6 @@ namespace synoNor.Servicie.Interface
         /// flagType is passed through to the implementation to choose how the batch is handled.
         /// </summary>
         Task<ResponseVM> InsertSuppliers(List<InsertSupplier> insertCustomer, string flagType);
-        Task<CommonResponse> InsertGRNs(InsertGRN insertGRN);
+        Task<synoNor.Common.Models.Response.CommonResponse> InsertGRNs(InsertGRN insertGRN);
     }
 }
