@@ -150,8 +150,8 @@ BEGIN
     END IF;
     INSERT INTO CustomerMaster (CustomerId, EntityId, PlantId, CustomerFlag, CustomerName, CustomerCode, VendorCode, CustomerTypeId,
         CustomerCategoryId, CustomerGroupId, PAN, GST, PaymentTermsInDays, LedgerGroupId, IsActive, CreatedBy)
-    VALUES (vId, EntityId, NULLIF(PlantId, 0), CustomerFlag, CustomerName, CustomerCode, VendorCode, CustomerTypeId,
-        CustomerCategoryId, CustomerGroupId, PAN, GST, PaymentTermsInDays, NULLIF(LedgerGroupId, 0), IFNULL(IsActive, 1), UserId);
+    VALUES (vId, EntityId, NULLIF(PlantId, 0), CustomerFlag, CustomerName, CustomerCode, VendorCode, NULLIF(CustomerTypeId, '00000000-0000-0000-0000-000000000000'),
+        NULLIF(CustomerCategoryId, '00000000-0000-0000-0000-000000000000'), NULLIF(CustomerGroupId, '00000000-0000-0000-0000-000000000000'), PAN, GST, PaymentTermsInDays, NULLIF(LedgerGroupId, 0), IFNULL(IsActive, 1), UserId);
 END //
 
 DROP PROCEDURE IF EXISTS UpdateCustomerMaster //
@@ -163,8 +163,8 @@ CREATE PROCEDURE UpdateCustomerMaster(IN CustomerId CHAR(36), IN EntityId INT, I
     IN IFSCCode VARCHAR(20), IN MICRCode VARCHAR(20))
 BEGIN
     UPDATE CustomerMaster c SET c.PlantId = NULLIF(PlantId, 0), c.CustomerName = CustomerName, c.CustomerCode = CustomerCode,
-        c.VendorCode = VendorCode, c.CustomerTypeId = CustomerTypeId, c.CustomerCategoryId = CustomerCategoryId,
-        c.CustomerGroupId = CustomerGroupId, c.PAN = PAN, c.GST = GST, c.PaymentTermsInDays = PaymentTermsInDays,
+        c.VendorCode = VendorCode, c.CustomerTypeId = NULLIF(CustomerTypeId, '00000000-0000-0000-0000-000000000000'), c.CustomerCategoryId = NULLIF(CustomerCategoryId, '00000000-0000-0000-0000-000000000000'),
+        c.CustomerGroupId = NULLIF(CustomerGroupId, '00000000-0000-0000-0000-000000000000'), c.PAN = PAN, c.GST = GST, c.PaymentTermsInDays = PaymentTermsInDays,
         c.LedgerGroupId = NULLIF(LedgerGroupId, 0), c.IsActive = IsActive
     WHERE c.CustomerId = CustomerId;
 END //
