@@ -5,7 +5,6 @@ using DAL.Models;
 using Newtonsoft.Json;
 using synoNor.API.CustomAuthorization;
 using synoNor.Servicie.Interface;
-using synoNor.Common.Extensions;
 using synoNor.Common.Models.Response;
 using DAL.Models.Request;
 

@@ -1,5 +1,3 @@
-using synoNor.API.Models;
-using synoNor.API.Utilities;
 using synoNor.Common.Models.Request;
 using synoNor.Servicie.Concrete;
 using synoNor.Servicie.Interface;
