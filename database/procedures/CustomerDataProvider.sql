@@ -45,13 +45,13 @@ END //
 DROP PROCEDURE IF EXISTS ValidateEntityName //
 CREATE PROCEDURE ValidateEntityName(IN EntityName VARCHAR(300))
 BEGIN
-    SELECT e.EntityId FROM EntityMaster e WHERE e.EntityName = EntityName LIMIT 1;
+    SELECT e.EntityId FROM CompanyMaster e WHERE e.NameOfOrganization = EntityName AND e.IsDeleted = 0 LIMIT 1;
 END //
 
 DROP PROCEDURE IF EXISTS ValidatePlantName //
 CREATE PROCEDURE ValidatePlantName(IN PlantName VARCHAR(300))
 BEGIN
-    SELECT p.PlantId FROM PlantMaster p WHERE p.PlantName = PlantName LIMIT 1;
+    SELECT p.PlantId FROM PlantMaster p WHERE p.PlantName = PlantName AND p.IsDeleted = 0 LIMIT 1;
 END //
 
 DROP PROCEDURE IF EXISTS ValidateCity //
@@ -63,25 +63,25 @@ END //
 DROP PROCEDURE IF EXISTS ValidateCompanyCode //
 CREATE PROCEDURE ValidateCompanyCode(IN CompanyCode VARCHAR(50))
 BEGIN
-    SELECT e.EntityId FROM EntityMaster e WHERE e.CompanyCode = CompanyCode LIMIT 1;
+    SELECT e.EntityId FROM CompanyMaster e WHERE e.CompanyCode = CompanyCode AND e.IsDeleted = 0 LIMIT 1;
 END //
 
 DROP PROCEDURE IF EXISTS ValidatePlantCode //
 CREATE PROCEDURE ValidatePlantCode(IN PlantCode VARCHAR(50))
 BEGIN
-    SELECT p.PlantId FROM PlantMaster p WHERE p.PlantCode = PlantCode LIMIT 1;
+    SELECT p.PlantId FROM PlantMaster p WHERE p.PlantCode = PlantCode AND p.IsDeleted = 0 LIMIT 1;
 END //
 
 -- Four result sets: masters, addresses, contacts, banks (each row named both as customer and as supplier).
 DROP PROCEDURE IF EXISTS GetCustomers //
 CREATE PROCEDURE GetCustomers(IN EntityId BIGINT, IN CustomerFlag VARCHAR(10))
 BEGIN
-    SELECT c.CustomerId, c.CustomerId AS SupplierId, e.EntityName AS CompanyName, p.PlantName,
+    SELECT c.CustomerId, c.CustomerId AS SupplierId, e.NameOfOrganization AS CompanyName, p.PlantName,
         c.CustomerName, c.CustomerName AS SupplierName, t.TypeName AS CustomerType, t.TypeName AS SupplierType,
         k.CategoryName AS CustomerCategory, k.CategoryName AS SupplierCategory, g.GroupName AS CustomerGroup, g.GroupName AS SupplierGroup,
         c.CustomerCode, c.CustomerCode AS SupplierCode, c.VendorCode, c.PAN AS PANNo, c.GST AS GSTNo, c.PaymentTermsInDays
     FROM CustomerMaster c
-    LEFT JOIN EntityMaster e ON e.EntityId = c.EntityId
+    LEFT JOIN CompanyMaster e ON e.EntityId = c.EntityId
     LEFT JOIN PlantMaster p ON p.PlantId = c.PlantId
     LEFT JOIN CustomerTypeMaster t ON t.CustomerTypeId = c.CustomerTypeId
     LEFT JOIN CustomerCategoryMaster k ON k.CustomerCategoryId = c.CustomerCategoryId

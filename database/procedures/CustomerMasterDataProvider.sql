@@ -449,21 +449,21 @@ END //
 DROP PROCEDURE IF EXISTS FetchProcessNameCode //
 CREATE PROCEDURE FetchProcessNameCode()
 BEGIN
-    SELECT p.ProcessId, p.ProcessCode, p.ProcessName FROM ProcessMaster p WHERE p.IsActive = 1 ORDER BY p.SequenceNo, p.ProcessName;
+    SELECT p.ProcessId, p.ProcessCode, p.ProcessName FROM ProcessMaster p WHERE p.IsDeleted = 0 ORDER BY p.Sequence, p.ProcessName;
 END //
 
 DROP PROCEDURE IF EXISTS Fetch_ProcessName //
 CREATE PROCEDURE Fetch_ProcessName(IN DepartmentId INT, IN EntityId INT)
 BEGIN
-    SELECT p.ProcessId, p.ProcessCode, p.ProcessName, p.DepartmentId, p.SequenceNo FROM ProcessMaster p
-    WHERE p.IsActive = 1 AND (IFNULL(DepartmentId, 0) = 0 OR p.DepartmentId = DepartmentId) AND (IFNULL(EntityId, 0) = 0 OR p.EntityId = EntityId)
-    ORDER BY p.SequenceNo, p.ProcessName;
+    SELECT p.ProcessId, p.ProcessCode, p.ProcessName, p.DepartmentId, p.Sequence FROM ProcessMaster p
+    WHERE p.IsDeleted = 0 AND (IFNULL(DepartmentId, 0) = 0 OR p.DepartmentId = DepartmentId) AND (IFNULL(EntityId, 0) = 0 OR p.EntityId = EntityId)
+    ORDER BY p.Sequence, p.ProcessName;
 END //
 
 DROP PROCEDURE IF EXISTS FetchProcessName //
 CREATE PROCEDURE FetchProcessName(IN ProcessId CHAR(36))
 BEGIN
-    SELECT p.ProcessId, p.ProcessCode, p.ProcessName, p.DepartmentId, d.DepartmentName, p.SequenceNo, p.IsInspection, p.IsFoundryReturn, p.IsActive
+    SELECT p.ProcessId, p.ProcessCode, p.ProcessName, p.DepartmentId, d.DepartmentName, p.Sequence, p.IsInspection, p.IsFoundryReturn, p.IsDeleted
     FROM ProcessMaster p LEFT JOIN DepartmentMaster d ON d.DepartmentId = p.DepartmentId WHERE p.ProcessId = ProcessId;
 END //
 
@@ -477,28 +477,28 @@ END //
 DROP PROCEDURE IF EXISTS FetchProcessParameterMapping //
 CREATE PROCEDURE FetchProcessParameterMapping(IN ProcessId CHAR(36))
 BEGIN
-    SELECT pp.ProcessParameterId, pp.ProcessId, pp.ParameterName FROM ProcessParameter pp WHERE pp.ProcessId = ProcessId ORDER BY pp.ParameterName;
+    SELECT pp.ParameterId, pp.ProcessId, pp.ParameterName FROM ProcessParameter pp WHERE pp.ProcessId = ProcessId ORDER BY pp.ParameterName;
 END //
 
 -- The next free sequence number of the entity's processes.
 DROP PROCEDURE IF EXISTS Fetch_SequenceNo //
 CREATE PROCEDURE Fetch_SequenceNo(IN EntityId INT)
 BEGIN
-    SELECT IFNULL(MAX(p.SequenceNo), 0) + 1 AS SequenceNo FROM ProcessMaster p WHERE IFNULL(EntityId, 0) = 0 OR p.EntityId = EntityId;
+    SELECT IFNULL(MAX(p.Sequence), 0) + 1 AS SequenceNo FROM ProcessMaster p WHERE IFNULL(EntityId, 0) = 0 OR p.EntityId = EntityId;
 END //
 
 DROP PROCEDURE IF EXISTS FetchProcessDetails //
 CREATE PROCEDURE FetchProcessDetails(IN EntityId INT)
 BEGIN
-    SELECT p.ProcessId, p.ProcessCode, p.ProcessName, p.DepartmentId, d.DepartmentName, p.SequenceNo, p.IsInspection, p.IsFoundryReturn, p.IsActive
+    SELECT p.ProcessId, p.ProcessCode, p.ProcessName, p.DepartmentId, d.DepartmentName, p.Sequence, p.IsInspection, p.IsFoundryReturn, p.IsDeleted
     FROM ProcessMaster p LEFT JOIN DepartmentMaster d ON d.DepartmentId = p.DepartmentId
-    WHERE IFNULL(EntityId, 0) = 0 OR p.EntityId = EntityId ORDER BY p.SequenceNo, p.ProcessName;
+    WHERE IFNULL(EntityId, 0) = 0 OR p.EntityId = EntityId ORDER BY p.Sequence, p.ProcessName;
 END //
 
 DROP PROCEDURE IF EXISTS FetchFoundryReturnDetais //
 CREATE PROCEDURE FetchFoundryReturnDetais()
 BEGIN
-    SELECT p.ProcessId, p.ProcessCode, p.ProcessName FROM ProcessMaster p WHERE p.IsFoundryReturn = 1 AND p.IsActive = 1 ORDER BY p.ProcessName;
+    SELECT p.ProcessId, p.ProcessCode, p.ProcessName FROM ProcessMaster p WHERE p.IsFoundryReturn = 1 AND p.IsDeleted = 0 ORDER BY p.ProcessName;
 END //
 
 DROP PROCEDURE IF EXISTS CheckProcessCodeExist //
@@ -517,7 +517,7 @@ END //
 DROP PROCEDURE IF EXISTS CheckMenuNameExist //
 CREATE PROCEDURE CheckMenuNameExist(IN MenuName VARCHAR(200))
 BEGIN
-    SELECT COUNT(*) FROM MenuMaster m WHERE m.MenuName = MenuName;
+    SELECT COUNT(*) FROM MenuMaster m WHERE m.Name = MenuName;
 END //
 
 DROP PROCEDURE IF EXISTS InsertProcessMaster //
@@ -526,9 +526,9 @@ CREATE PROCEDURE InsertProcessMaster(IN ProcessId CHAR(36), IN ProcessCode VARCH
 BEGIN
     DECLARE vId CHAR(36) DEFAULT UUID();
     IF IFNULL(ParameterName, '') <> '' THEN
-        INSERT INTO ProcessParameter (ProcessParameterId, ProcessId, ParameterName) VALUES (UUID(), vId, ParameterName);
+        INSERT INTO ProcessParameter (ProcessId, ParameterName) VALUES (vId, ParameterName);
     END IF;
-    INSERT INTO ProcessMaster (ProcessId, EntityId, ProcessCode, ProcessName, DepartmentId, SequenceNo, IsInspection, IsFoundryReturn)
+    INSERT INTO ProcessMaster (ProcessId, EntityId, ProcessCode, ProcessName, DepartmentId, Sequence, IsInspection, IsFoundryReturn)
     VALUES (vId, EntityId, ProcessCode, ProcessName, NULLIF(DepartmentId, 0), SequenceNo, IsInspection, IsFoundryReturn);
 END //
 
@@ -538,10 +538,10 @@ CREATE PROCEDURE UpdateProcessMaster(IN ProcessId CHAR(36), IN ProcessCode VARCH
     IN SequenceNo INT, IN IsInspection TINYINT(1), IN IsFoundryReturn TINYINT(1), IN ParameterName VARCHAR(200), IN EntityId INT)
 BEGIN
     IF IFNULL(ParameterName, '') <> '' THEN
-        INSERT INTO ProcessParameter (ProcessParameterId, ProcessId, ParameterName) VALUES (UUID(), ProcessId, ParameterName);
+        INSERT INTO ProcessParameter (ProcessId, ParameterName) VALUES (ProcessId, ParameterName);
     END IF;
     UPDATE ProcessMaster p SET p.ProcessCode = ProcessCode, p.ProcessName = ProcessName, p.DepartmentId = NULLIF(DepartmentId, 0),
-        p.SequenceNo = SequenceNo, p.IsInspection = IsInspection, p.IsFoundryReturn = IsFoundryReturn
+        p.Sequence = SequenceNo, p.IsInspection = IsInspection, p.IsFoundryReturn = IsFoundryReturn
     WHERE p.ProcessId = ProcessId;
 END //
 
@@ -554,13 +554,13 @@ END //
 DROP PROCEDURE IF EXISTS DeleteProcessMaster //
 CREATE PROCEDURE DeleteProcessMaster(IN ProcessId CHAR(36))
 BEGIN
-    UPDATE ProcessMaster p SET p.IsActive = 0 WHERE p.ProcessId = ProcessId;
+    UPDATE ProcessMaster p SET p.IsDeleted = 1 WHERE p.ProcessId = ProcessId;
 END //
 
 DROP PROCEDURE IF EXISTS UnblockProcessMaster //
 CREATE PROCEDURE UnblockProcessMaster(IN ProcessId CHAR(36))
 BEGIN
-    UPDATE ProcessMaster p SET p.IsActive = 1 WHERE p.ProcessId = ProcessId;
+    UPDATE ProcessMaster p SET p.IsDeleted = 0 WHERE p.ProcessId = ProcessId;
 END //
 
 -- Units of measurement; deleting blocks a unit, unblocking brings it back -------------------

@@ -3,7 +3,7 @@ DELIMITER //
 DROP PROCEDURE IF EXISTS GetInspectionSeq //
 CREATE PROCEDURE GetInspectionSeq()
 BEGIN
-    SELECT p.ProcessId, p.ProcessName, p.SequenceNo FROM ProcessMaster p WHERE p.IsInspection = 1 AND p.IsActive = 1 ORDER BY p.SequenceNo;
+    SELECT p.ProcessId, p.ProcessName, p.Sequence FROM ProcessMaster p WHERE p.IsInspection = 1 AND p.IsDeleted = 0 ORDER BY p.Sequence;
 END //
 
 DROP PROCEDURE IF EXISTS CheckInspProcessIsUsed //
@@ -15,14 +15,14 @@ END //
 DROP PROCEDURE IF EXISTS CheckProcessIsInspection //
 CREATE PROCEDURE CheckProcessIsInspection(IN ProcessId CHAR(36))
 BEGIN
-    SELECT p.ProcessId, p.ProcessName, p.IsInspection, p.SequenceNo FROM ProcessMaster p WHERE p.ProcessId = ProcessId AND p.IsInspection = 1;
+    SELECT p.ProcessId, p.ProcessName, p.IsInspection, p.Sequence FROM ProcessMaster p WHERE p.ProcessId = ProcessId AND p.IsInspection = 1;
 END //
 
 -- How many blocked processes hold the same sequence number as the one given.
 DROP PROCEDURE IF EXISTS CheckSeqAlreadyExistSameAsBlockProcess //
 CREATE PROCEDURE CheckSeqAlreadyExistSameAsBlockProcess(IN ProcessId CHAR(36), IN SequenceNo INT)
 BEGIN
-    SELECT COUNT(*) FROM ProcessMaster p WHERE p.SequenceNo = SequenceNo AND p.IsActive = 0 AND p.ProcessId <> ProcessId;
+    SELECT COUNT(*) FROM ProcessMaster p WHERE p.Sequence = SequenceNo AND p.IsDeleted = 1 AND p.ProcessId <> ProcessId;
 END //
 
 DELIMITER ;

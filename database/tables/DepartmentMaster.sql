@@ -1,7 +1,7 @@
 CREATE TABLE IF NOT EXISTS DepartmentMaster (
-    DepartmentId INT NOT NULL AUTO_INCREMENT,
+    DepartmentId BIGINT NOT NULL AUTO_INCREMENT,
     DepartmentName VARCHAR(200) NOT NULL,
     SysDepartmentId INT,
-    EntityId INT,
+    EntityId INT NOT NULL,
     PRIMARY KEY (DepartmentId)
 );

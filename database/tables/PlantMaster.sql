@@ -1,7 +1,8 @@
 CREATE TABLE IF NOT EXISTS PlantMaster (
     PlantId INT NOT NULL AUTO_INCREMENT,
-    EntityId INT NOT NULL,
-    PlantName VARCHAR(300) NOT NULL,
+    PlantName VARCHAR(200) NOT NULL,
     PlantCode VARCHAR(50),
+    EntityId INT NOT NULL,
+    IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
     PRIMARY KEY (PlantId)
 );

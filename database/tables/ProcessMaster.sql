@@ -1,12 +1,17 @@
 CREATE TABLE IF NOT EXISTS ProcessMaster (
     ProcessId CHAR(36) NOT NULL,
-    EntityId INT,
-    ProcessCode VARCHAR(50) NOT NULL,
+    ProcessCode VARCHAR(50),
     ProcessName VARCHAR(200) NOT NULL,
-    DepartmentId INT,
-    SequenceNo INT,
+    Title VARCHAR(200),
+    ParentProcessId CHAR(36),
+    DepartmentId BIGINT,
+    Sequence INT NOT NULL DEFAULT 0,
+    IsDefault TINYINT(1) NOT NULL DEFAULT 0,
     IsInspection TINYINT(1) NOT NULL DEFAULT 0,
     IsFoundryReturn TINYINT(1) NOT NULL DEFAULT 0,
-    IsActive TINYINT(1) NOT NULL DEFAULT 1,
+    EntityId INT NOT NULL DEFAULT 0,
+    IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+    CreatedBy INT,
+    CreatedOn DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
     PRIMARY KEY (ProcessId)
 );

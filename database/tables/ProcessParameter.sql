@@ -1,6 +1,6 @@
 CREATE TABLE IF NOT EXISTS ProcessParameter (
-    ProcessParameterId CHAR(36) NOT NULL,
+    ParameterId BIGINT NOT NULL AUTO_INCREMENT,
     ProcessId CHAR(36) NOT NULL,
     ParameterName VARCHAR(200) NOT NULL,
-    PRIMARY KEY (ProcessParameterId)
+    PRIMARY KEY (ParameterId)
 );

@@ -3,7 +3,7 @@ CREATE TABLE IF NOT EXISTS ProductionProcessMapping (
     CastingId CHAR(36),
     ProcessId CHAR(36) NOT NULL,
     SequenceNo INT,
-    EmployeeId CHAR(36),
+    EmployeeId BIGINT,
     EquipmentName VARCHAR(200),
     SpRequirementId CHAR(36),
     PRIMARY KEY (MappingId)

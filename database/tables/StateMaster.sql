@@ -1,6 +1,7 @@
 CREATE TABLE IF NOT EXISTS StateMaster (
     StateId INT NOT NULL AUTO_INCREMENT,
-    StateName VARCHAR(200) NOT NULL,
-    CountryId INT NOT NULL,
+    StateName VARCHAR(100) NOT NULL,
+    CountryId INT,
+    IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
     PRIMARY KEY (StateId)
 );

@@ -1,6 +1,0 @@
-CREATE TABLE IF NOT EXISTS EntityMaster (
-    EntityId INT NOT NULL AUTO_INCREMENT,
-    EntityName VARCHAR(300) NOT NULL,
-    CompanyCode VARCHAR(50),
-    PRIMARY KEY (EntityId)
-);

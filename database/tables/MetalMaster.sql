@@ -1,6 +1,0 @@
-CREATE TABLE IF NOT EXISTS MetalMaster (
-    MetalId INT NOT NULL AUTO_INCREMENT,
-    EntityId INT,
-    MetalName VARCHAR(200) NOT NULL,
-    PRIMARY KEY (MetalId)
-);
