@@ -24,11 +24,10 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS FetchCityAll //
-CREATE PROCEDURE FetchCityAll(IN CountryId INT)
+CREATE PROCEDURE FetchCityAll()
 BEGIN
     SELECT ci.CityId, ci.CityName, s.StateId, s.StateName, c.CountryId, c.CountryName
-    FROM CityMaster ci JOIN StateMaster s ON s.StateId = ci.StateId JOIN CountryMaster c ON c.CountryId = s.CountryId
-    WHERE IFNULL(CountryId, 0) = 0 OR c.CountryId = CountryId
+    FROM CityMaster ci LEFT JOIN StateMaster s ON s.StateId = ci.StateId LEFT JOIN CountryMaster c ON c.CountryId = s.CountryId
     ORDER BY ci.CityName;
 END //
 
@@ -87,7 +86,7 @@ BEGIN
     INSERT INTO StateMaster (StateName, CountryId) VALUES (StateName, CountryId);
 END //
 
--- Customer master -------------------------------------------------------------------------
+-- Customer master; the name and code checks cover customers and suppliers alike -----------
 
 DROP PROCEDURE IF EXISTS FetchMetalNameWithFilters //
 CREATE PROCEDURE FetchMetalNameWithFilters(IN EntityId INT, IN MetalName VARCHAR(200))
@@ -170,17 +169,17 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS CheckCustomerOrSupplierName //
-CREATE PROCEDURE CheckCustomerOrSupplierName(IN CustomerName VARCHAR(300), IN CustomerFlag VARCHAR(10), IN EntityId INT, IN CustomerId CHAR(36))
+CREATE PROCEDURE CheckCustomerOrSupplierName(IN CustomerName VARCHAR(300), IN EntityId INT, IN CustomerId CHAR(36))
 BEGIN
     SELECT COUNT(*) FROM CustomerMaster c
-    WHERE c.CustomerName = CustomerName AND c.CustomerFlag = CustomerFlag AND c.EntityId = EntityId AND c.CustomerId <> IFNULL(CustomerId, '');
+    WHERE c.CustomerName = CustomerName AND c.EntityId = EntityId AND c.CustomerId <> IFNULL(CustomerId, '');
 END //
 
 DROP PROCEDURE IF EXISTS CheckCustomerOrSupplierCode //
-CREATE PROCEDURE CheckCustomerOrSupplierCode(IN CustomerCode VARCHAR(100), IN CustomerFlag VARCHAR(10), IN EntityId INT, IN CustomerId CHAR(36))
+CREATE PROCEDURE CheckCustomerOrSupplierCode(IN CustomerCode VARCHAR(100), IN EntityId INT, IN CustomerId CHAR(36))
 BEGIN
     SELECT COUNT(*) FROM CustomerMaster c
-    WHERE c.CustomerCode = CustomerCode AND c.CustomerFlag = CustomerFlag AND c.EntityId = EntityId AND c.CustomerId <> IFNULL(CustomerId, '');
+    WHERE c.CustomerCode = CustomerCode AND c.EntityId = EntityId AND c.CustomerId <> IFNULL(CustomerId, '');
 END //
 
 DROP PROCEDURE IF EXISTS FetchLocationDetailsById //

@@ -17,7 +17,7 @@ namespace DAL
         public Task<DataTable> FetchCountryByStateAsync(CustomerMasterRequestContext obj) => Table("FetchCountryByState", p => p.AddWithValue("@StateId", obj.StateId));
         public Task<DataTable> FetchStateFromCityIDAsync(CustomerMasterRequestContext obj) => Table("FetchStateFromCityID", p => p.AddWithValue("@CityId", obj.CityId));
         public Task<DataTable> FetchCityAsync(CustomerMasterRequestContext obj) => Table("FetchCity", p => p.AddWithValue("@StateId", obj.StateId));
-        public Task<DataTable> FetchCityAllAsync(CustomerMasterRequestContext obj) => Table("FetchCityAll", p => p.AddWithValue("@CountryId", obj.CountryId));
+        public Task<DataTable> FetchCityAllAsync(CustomerMasterRequestContext obj) => Table("FetchCityAll");
         public Task<DataTable> FetchCountryAsync() => Table("FetchCountry");
         public Task<DataTable> FetchStateAsync(CustomerMasterRequestContext obj) => Table("FetchState", p => p.AddWithValue("@CountryId", obj.CountryId));
         public Task<DataTable> FetchStateByStateIdAsync(CustomerMasterRequestContext obj) => Table("FetchStateByStateId", p => p.AddWithValue("@StateId", obj.StateId));
@@ -36,8 +36,8 @@ namespace DAL
         public Task<DataTable> FetchTestingChargesAsync(CustomerMasterRequestContext obj) => Table("FetchTestingCharges", p => p.AddWithValue("@CustomerId", obj.CustomerId));
         public Task<int> InsertCustomerMasterAsync(CustomerMasterRequestContext obj) => Execute("InsertCustomerMaster", p => CustomerParameters(p, obj));
         public Task<int> UpdateCustomerMasterAsync(CustomerMasterRequestContext obj) => Execute("UpdateCustomerMaster", p => CustomerParameters(p, obj));
-        public Task<bool> CheckCustomerOrSupplierNameAsync(CustomerMasterRequestContext obj) => Exists("CheckCustomerOrSupplierName", p => { p.AddWithValue("@CustomerName", obj.CustomerName); p.AddWithValue("@CustomerFlag", obj.CustomerFlag); p.AddWithValue("@EntityId", obj.EntityId); p.AddWithValue("@CustomerId", obj.CustomerId); });
-        public Task<bool> CheckCustomerOrSupplierCodeAsync(CustomerMasterRequestContext obj) => Exists("CheckCustomerOrSupplierCode", p => { p.AddWithValue("@CustomerCode", obj.CustomerCode); p.AddWithValue("@CustomerFlag", obj.CustomerFlag); p.AddWithValue("@EntityId", obj.EntityId); p.AddWithValue("@CustomerId", obj.CustomerId); });
+        public Task<bool> CheckCustomerOrSupplierNameAsync(CustomerMasterRequestContext obj) => Exists("CheckCustomerOrSupplierName", p => { p.AddWithValue("@CustomerName", obj.CustomerName); p.AddWithValue("@EntityId", obj.EntityId); p.AddWithValue("@CustomerId", obj.CustomerId); });
+        public Task<bool> CheckCustomerOrSupplierCodeAsync(CustomerMasterRequestContext obj) => Exists("CheckCustomerOrSupplierCode", p => { p.AddWithValue("@CustomerCode", obj.CustomerCode); p.AddWithValue("@EntityId", obj.EntityId); p.AddWithValue("@CustomerId", obj.CustomerId); });
         public Task<DataTable> FetchLocationDetailsByIdAsync(CustomerMasterRequestContext obj) => Table("FetchLocationDetailsById", p => p.AddWithValue("@LocationId", obj.LocationId));
         public Task<DataTable> FetchLocationDetails(CustomerMasterRequestContext obj) => Table("FetchLocationDetails", p => p.AddWithValue("@CustomerId", obj.CustomerId));
         public Task<DataTable> LedgerGroupSelectAsync(CustomerMasterRequestContext obj) => Table("LedgerGroupSelect", p => p.AddWithValue("@EntityId", obj.EntityId));
