@@ -40,10 +40,6 @@ DROP PROCEDURE IF EXISTS GetUqcData //
 CREATE PROCEDURE GetUqcData()
 BEGIN
     SELECT u.Id, u.UQC, u.UQCDisplayName FROM UQCMaster u;
-DROP PROCEDURE IF EXISTS GetServerConfigurations //
-CREATE PROCEDURE GetServerConfigurations()
-BEGIN
-    SELECT s.ServerConfigurationId, s.DatabaseBackupFilePath, s.StaticIP, s.Port FROM ServerConfiguration s ORDER BY s.ServerConfigurationId;
 END //
 
 DELIMITER ;
