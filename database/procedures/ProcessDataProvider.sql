@@ -1,0 +1,54 @@
+DELIMITER //
+
+-- Machine tools consumed per machine and casting between the dates.
+DROP PROCEDURE IF EXISTS MachiningConsumableReport //
+CREATE PROCEDURE MachiningConsumableReport(IN MachineId CHAR(36), IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN FromDate DATETIME,
+    IN ToDate DATETIME, IN PlantIdString VARCHAR(500), IN EntityId INT)
+BEGIN
+    SELECT e.EquipmentName AS Machine, c.CastingCode, c.CastingName, i.ItemCode, i.ItemName, SUM(t.Qty) AS Qty
+    FROM MachineToolConsumption t
+    LEFT JOIN Equipment e ON e.EquipmentId = t.MachineId
+    LEFT JOIN CastingMaster c ON c.CastingId = t.CastingId
+    LEFT JOIN PurchaseItem i ON i.PurchaseItemId = t.PurchaseItemId
+    WHERE t.EntityId = EntityId AND t.ConsumptionDate >= DATE(FromDate) AND t.ConsumptionDate <= DATE(ToDate)
+      AND (IFNULL(PlantIdString, '') = '' OR FIND_IN_SET(t.PlantId, PlantIdString))
+      AND (IFNULL(MachineId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR t.MachineId = MachineId)
+      AND (IFNULL(CastingId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR t.CastingId = CastingId)
+      AND (IFNULL(CastingName, '') = '' OR c.CastingName LIKE CONCAT('%', CastingName, '%'))
+    GROUP BY e.EquipmentName, c.CastingCode, c.CastingName, i.ItemCode, i.ItemName
+    ORDER BY e.EquipmentName, c.CastingName, i.ItemName;
+END //
+
+-- Target against machined quantity per casting and process; ProcessId empty takes every process.
+DROP PROCEDURE IF EXISTS ProductionTargetVSActual //
+CREATE PROCEDURE ProductionTargetVSActual(IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN FromDate DATETIME, IN ToDate DATETIME,
+    IN PlantIdString VARCHAR(500), IN EntityId INT, IN ProcessId CHAR(36))
+BEGIN
+    SELECT c.CastingCode, c.CastingName, pr.ProcessName, SUM(x.TargetQty) AS TargetQty, SUM(x.ActualQty) AS ActualQty,
+        SUM(x.ActualQty) - SUM(x.TargetQty) AS Difference
+    FROM (
+        SELECT t.CastingId, t.ProcessId, t.TargetQty, 0 AS ActualQty FROM ProductionTarget t
+        WHERE t.EntityId = EntityId AND t.TargetDate >= DATE(FromDate) AND t.TargetDate <= DATE(ToDate)
+          AND (IFNULL(PlantIdString, '') = '' OR FIND_IN_SET(t.PlantId, PlantIdString))
+        UNION ALL
+        SELECT ms.CastingId, ms.ProcessId, 0, ms.ProcessQty FROM MachineShopEntry ms
+        WHERE ms.EntityId = EntityId AND ms.EntryDate >= DATE(FromDate) AND ms.EntryDate <= DATE(ToDate)
+          AND (IFNULL(PlantIdString, '') = '' OR FIND_IN_SET(ms.PlantId, PlantIdString))
+    ) x
+    LEFT JOIN CastingMaster c ON c.CastingId = x.CastingId
+    LEFT JOIN Process pr ON pr.ProcessId = x.ProcessId
+    WHERE (IFNULL(CastingId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR x.CastingId = CastingId)
+      AND (IFNULL(CastingName, '') = '' OR c.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND (IFNULL(ProcessId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR x.ProcessId = ProcessId)
+    GROUP BY c.CastingCode, c.CastingName, pr.ProcessName
+    ORDER BY c.CastingName, pr.ProcessName;
+END //
+
+DROP PROCEDURE IF EXISTS MachiningTargetVSActual //
+CREATE PROCEDURE MachiningTargetVSActual(IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN FromDate DATETIME, IN ToDate DATETIME,
+    IN PlantIdString VARCHAR(500), IN EntityId INT)
+BEGIN
+    CALL ProductionTargetVSActual(CastingId, CastingName, FromDate, ToDate, PlantIdString, EntityId, NULL);
+END //
+
+DELIMITER ;

@@ -1,0 +1,57 @@
+DELIMITER //
+
+-- Core stock per core, summed over the plants.
+DROP PROCEDURE IF EXISTS FetchCoreInventoryData //
+CREATE PROCEDURE FetchCoreInventoryData(IN PatternId CHAR(36), IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN IncludeZero TINYINT(1),
+    IN EntityId INT, IN UsedForProduction TINYINT(1))
+BEGIN
+    SELECT cs.CoreId, cs.CoreName, c.CastingCode, c.CastingName, SUM(cs.Qty) AS Stock
+    FROM CoreStock cs LEFT JOIN CastingMaster c ON c.CastingId = cs.CastingId
+    WHERE cs.EntityId = EntityId AND cs.UsedForProduction = UsedForProduction
+      AND (IFNULL(PatternId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR cs.PatternId = PatternId)
+      AND (IFNULL(CastingId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR cs.CastingId = CastingId)
+      AND (IFNULL(CastingName, '') = '' OR c.CastingName LIKE CONCAT('%', CastingName, '%'))
+    GROUP BY cs.CoreId, cs.CoreName, c.CastingCode, c.CastingName
+    HAVING IncludeZero = 1 OR SUM(cs.Qty) <> 0
+    ORDER BY c.CastingName, cs.CoreName;
+END //
+
+-- One core's stock in each plant.
+DROP PROCEDURE IF EXISTS FetchCoreInventoryByPlantId //
+CREATE PROCEDURE FetchCoreInventoryByPlantId(IN CoreId CHAR(36))
+BEGIN
+    SELECT cs.CoreId, cs.CoreName, cs.PlantId, cs.Qty AS Stock FROM CoreStock cs WHERE cs.CoreId = CoreId ORDER BY cs.PlantId;
+END //
+
+-- Mould stock per pattern and casting.
+DROP PROCEDURE IF EXISTS FetchMoldingInventoryData //
+CREATE PROCEDURE FetchMoldingInventoryData(IN PatternId CHAR(36), IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN EntityId INT,
+    IN PlantId VARCHAR(500), IN ProcessEntryStartFromMolding TINYINT(1))
+BEGIN
+    SELECT ms.PatternId, ms.CastingId, c.CastingCode, c.CastingName, SUM(ms.Qty) AS Stock
+    FROM MoldStock ms LEFT JOIN CastingMaster c ON c.CastingId = ms.CastingId
+    WHERE ms.EntityId = EntityId AND ms.ProcessEntryStartFromMolding = ProcessEntryStartFromMolding
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(ms.PlantId, PlantId))
+      AND (IFNULL(PatternId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR ms.PatternId = PatternId)
+      AND (IFNULL(CastingId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR ms.CastingId = CastingId)
+      AND (IFNULL(CastingName, '') = '' OR c.CastingName LIKE CONCAT('%', CastingName, '%'))
+    GROUP BY ms.PatternId, ms.CastingId, c.CastingCode, c.CastingName
+    ORDER BY c.CastingName;
+END //
+
+-- One pattern's moulds by sand and moulding type.
+DROP PROCEDURE IF EXISTS FetchMoldInventoryByPlantId //
+CREATE PROCEDURE FetchMoldInventoryByPlantId(IN PatternId CHAR(36), IN SandTypeId CHAR(36), IN MoldingTypeId CHAR(36), IN PlantId VARCHAR(500),
+    IN ProcessEntryStartFromMolding TINYINT(1))
+BEGIN
+    SELECT ms.PlantId, ms.SandTypeId, ms.MoldingTypeId, SUM(ms.Qty) AS Stock
+    FROM MoldStock ms
+    WHERE ms.PatternId = PatternId AND ms.ProcessEntryStartFromMolding = ProcessEntryStartFromMolding
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(ms.PlantId, PlantId))
+      AND (IFNULL(SandTypeId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR ms.SandTypeId = SandTypeId)
+      AND (IFNULL(MoldingTypeId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR ms.MoldingTypeId = MoldingTypeId)
+    GROUP BY ms.PlantId, ms.SandTypeId, ms.MoldingTypeId
+    ORDER BY ms.PlantId;
+END //
+
+DELIMITER ;

@@ -1,0 +1,38 @@
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetOnlySampleItemNameCode //
+CREATE PROCEDURE GetOnlySampleItemNameCode(IN EntityId INT)
+BEGIN
+    SELECT i.PurchaseItemId, i.ItemCode, i.ItemName FROM PurchaseItem i
+    WHERE i.EntityId = EntityId AND i.IsSample = 1 AND i.IsDeleted = 0 ORDER BY i.ItemName;
+END //
+
+-- GRNs that received sample items.
+DROP PROCEDURE IF EXISTS SampleInspectionGetGRNNo //
+CREATE PROCEDURE SampleInspectionGetGRNNo(IN EntityId INT)
+BEGIN
+    SELECT DISTINCT g.GRNId, g.GRNNo
+    FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId JOIN PurchaseItem i ON i.PurchaseItemId = gi.PurchaseItemId
+    WHERE g.EntityId = EntityId AND i.IsSample = 1 ORDER BY g.GRNId DESC;
+END //
+
+-- Sample items received, with their inspection where one was made.
+DROP PROCEDURE IF EXISTS GetMaterialSampleInspectionDetail //
+CREATE PROCEDURE GetMaterialSampleInspectionDetail(IN EntityId INT, IN PlantId VARCHAR(500), IN FromDate DATETIME, IN ToDate DATETIME,
+    IN PurchaseItemId CHAR(36), IN GRNNo VARCHAR(50))
+BEGIN
+    SELECT g.GRNNo, DATE_FORMAT(g.GRNDate, '%d-%m-%Y') AS GRNDate, sp.SupplierName, i.ItemCode, i.ItemName, gi.Qty, i.UOM,
+        DATE_FORMAT(s.InspectionDate, '%d-%m-%Y') AS InspectionDate, IFNULL(s.Result, 'Pending') AS Result, s.Remarks, s.InspectedBy, s.ImagePathId
+    FROM GRN g
+    JOIN GRNItem gi ON gi.GRNId = g.GRNId
+    JOIN PurchaseItem i ON i.PurchaseItemId = gi.PurchaseItemId
+    LEFT JOIN Supplier sp ON sp.SupplierId = g.SupplierId
+    LEFT JOIN SampleMaterialInspection s ON s.GRNItemId = gi.GRNItemId
+    WHERE g.EntityId = EntityId AND i.IsSample = 1 AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(g.PlantId, PlantId))
+      AND (FromDate IS NULL OR g.GRNDate >= DATE(FromDate)) AND (ToDate IS NULL OR g.GRNDate <= DATE(ToDate))
+      AND (IFNULL(PurchaseItemId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR gi.PurchaseItemId = PurchaseItemId)
+      AND (IFNULL(GRNNo, '') = '' OR g.GRNNo = GRNNo)
+    ORDER BY g.GRNDate DESC, g.GRNId DESC, gi.GRNItemId;
+END //
+
+DELIMITER ;

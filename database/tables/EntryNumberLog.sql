@@ -1,0 +1,7 @@
+CREATE TABLE IF NOT EXISTS EntryNumberLog (
+    EntryNumberLogId BIGINT NOT NULL AUTO_INCREMENT,
+    EntityId INT NOT NULL,
+    ModuleCode VARCHAR(10) NOT NULL,
+    EntryNo VARCHAR(50) NOT NULL,
+    PRIMARY KEY (EntryNumberLogId)
+);

@@ -1,0 +1,7 @@
+CREATE TABLE IF NOT EXISTS GatePassItem (
+    GatePassItemId BIGINT NOT NULL AUTO_INCREMENT,
+    GatePassId BIGINT NOT NULL,
+    PurchaseItemId CHAR(36),
+    Qty DECIMAL(18,3) NOT NULL DEFAULT 0,
+    PRIMARY KEY (GatePassItemId)
+);

@@ -1,0 +1,7 @@
+CREATE TABLE IF NOT EXISTS GatePassReturnItem (
+    GatePassReturnItemId BIGINT NOT NULL AUTO_INCREMENT,
+    GatePassReturnId BIGINT NOT NULL,
+    GatePassItemId BIGINT NOT NULL,
+    Qty DECIMAL(18,3) NOT NULL DEFAULT 0,
+    PRIMARY KEY (GatePassReturnItemId)
+);

@@ -1,0 +1,5 @@
+CREATE TABLE IF NOT EXISTS ImagePath (
+    ImagePathId BIGINT NOT NULL AUTO_INCREMENT,
+    Photo VARCHAR(300),
+    PRIMARY KEY (ImagePathId)
+);

@@ -1,0 +1,20 @@
+CREATE TABLE IF NOT EXISTS MaintenanceEntry (
+    MaintenanceEntryId BIGINT NOT NULL AUTO_INCREMENT,
+    EntryNo VARCHAR(50),
+    EquipmentId CHAR(36),
+    FromDate DATE,
+    FromTime VARCHAR(10),
+    ToDate DATE,
+    ToTime VARCHAR(10),
+    ReasonID INT,
+    Details VARCHAR(1000),
+    Operator VARCHAR(200),
+    RepairingFlag INT NOT NULL DEFAULT 0,
+    IsRepairing TINYINT(1) NOT NULL DEFAULT 0,
+    EntityId INT NOT NULL,
+    CreatedBy BIGINT,
+    CreatedOn DATETIME,
+    ModifiedBy BIGINT,
+    ModifiedOn DATETIME,
+    PRIMARY KEY (MaintenanceEntryId)
+);

@@ -1,0 +1,10 @@
+CREATE TABLE IF NOT EXISTS MaterialIssueItem (
+    IssueItemId BIGINT NOT NULL AUTO_INCREMENT,
+    IssueId BIGINT NOT NULL,
+    PurchaseItemId CHAR(36),
+    BatchNo VARCHAR(50),
+    HeatNo VARCHAR(50),
+    Qty DECIMAL(18,3) NOT NULL DEFAULT 0,
+    Rate DECIMAL(18,2) NOT NULL DEFAULT 0,
+    PRIMARY KEY (IssueItemId)
+);

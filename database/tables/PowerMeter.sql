@@ -1,0 +1,7 @@
+CREATE TABLE IF NOT EXISTS PowerMeter (
+    MeterId BIGINT NOT NULL AUTO_INCREMENT,
+    MeterName VARCHAR(100),
+    EntityId INT NOT NULL,
+    PlantId INT,
+    PRIMARY KEY (MeterId)
+);

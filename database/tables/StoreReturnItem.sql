@@ -1,0 +1,8 @@
+CREATE TABLE IF NOT EXISTS StoreReturnItem (
+    ReturnItemId BIGINT NOT NULL AUTO_INCREMENT,
+    ReturnId BIGINT NOT NULL,
+    PurchaseItemId CHAR(36),
+    BatchNo VARCHAR(50),
+    Qty DECIMAL(18,3) NOT NULL DEFAULT 0,
+    PRIMARY KEY (ReturnItemId)
+);
