@@ -6,8 +6,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using DAL.Models.Request;
 using synoNor.Common.Helper;
-using DAL.Models.Response;
-using synoNor.Common.Utilities;
 using Newtonsoft.Json;
 
 namespace synoNor.Servicie.Concrete

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using DAL.Models.Request;
 using synoNor.Common.Helper;
-using DAL.Models.Response;
 
 
 namespace synoNor.Servicie.Concrete
