@@ -1,4 +1,3 @@
-using synoNor.Common.CommonUtilities;
 using synoNor.Common.Models.Request;
 using synoNor.Common.Models.Response;
 using System;

@@ -1,5 +1,4 @@
 using synoNor.Common;
-using synoNor.Common.CommonUtilities;
 using synoNor.Common.Models.Request;
 using synoNor.Common.Models.Response;
 using System;
