@@ -37,4 +37,10 @@ BEGIN
     FROM EmployeeMaster e WHERE e.IsActive = 1 AND e.IsDeleted = 0 ORDER BY e.EmployeeName;
 END //
 
+DROP PROCEDURE IF EXISTS FetchShift_ShiftType //
+CREATE PROCEDURE FetchShift_ShiftType(IN EntityId INT)
+BEGIN
+    SELECT s.ShiftId, s.ShiftName FROM Shift s WHERE s.EntityId = EntityId ORDER BY s.ShiftId;
+END //
+
 DELIMITER ;
