@@ -42,6 +42,15 @@ BEGIN
     SELECT u.Id, u.UQC, u.UQCDisplayName FROM UQCMaster u;
 END //
 
+-- Next entry number of a module: ModuleCode and the running number padded to PaddingZeros digits.
+-- Saves log the numbers they take in EntryNumberLog.
+DROP PROCEDURE IF EXISTS GetEntryNumber //
+CREATE PROCEDURE GetEntryNumber(IN Module VARCHAR(100), IN ModuleCode VARCHAR(10), IN PaddingZeros VARCHAR(5), IN EntityId BIGINT, IN `Month` BIGINT)
+BEGIN
+    SELECT CONCAT(ModuleCode, LPAD(COUNT(*) + 1, CAST(IFNULL(NULLIF(PaddingZeros, ''), '5') AS UNSIGNED), '0')) AS EntryNo
+    FROM EntryNumberLog l WHERE l.EntityId = EntityId AND l.ModuleCode = ModuleCode;
+END //
+
 DELIMITER ;
 
 DELIMITER //
@@ -98,22 +107,6 @@ BEGIN
       AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR o.OrderDate >= DATE(StartDate))
       AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR o.OrderDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY)) AND o.IsCancel = 0
     ORDER BY o.OrderID DESC;
-END //
-
-DROP PROCEDURE IF EXISTS GetEntryNumber //
-CREATE PROCEDURE GetEntryNumber(IN Module VARCHAR(100),
-    IN ModuleCode VARCHAR(20),
-    IN PaddingZeros INT,
-    IN EntryDate DATETIME,
-    IN EditMode TINYINT(1),
-    IN EditIdInt INT,
-    IN EntityId INT,
-    IN Month INT,
-    IN SeriesId INT)
-BEGIN
-    SELECT CONCAT(IFNULL((SELECT s.Prefix FROM InvoiceSeriesMaster s WHERE s.SeriesId = SeriesId), ModuleCode),
-                  LPAD(COUNT(*) + IF(IFNULL(EditMode, 0) = 1, 0, 1), IFNULL(NULLIF(PaddingZeros, 0), 5), '0')) AS EntryNo
-    FROM EntryNumberLog l WHERE l.EntityId = EntityId AND l.ModuleCode = ModuleCode;
 END //
 
 DELIMITER ;

@@ -22,8 +22,8 @@ BEGIN
     WHERE ot.OrderID = OrderID ORDER BY ot.OrderItemId;
 END //
 
-DROP PROCEDURE IF EXISTS FetchProcessDetails //
-CREATE PROCEDURE FetchProcessDetails(IN OrderID BIGINT)
+DROP PROCEDURE IF EXISTS FetchOrderProcessDetails //
+CREATE PROCEDURE FetchOrderProcessDetails(IN OrderID BIGINT)
 BEGIN
     SELECT dm.DispatchID, dm.DispatchSlipNo, dm.DispatchDate, d.CastingId, cm.CastingName, d.HeatNo, d.Qty, d.Rate
     FROM DispatchTrans d JOIN DispatchMaster dm ON dm.DispatchID = d.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = d.CastingId

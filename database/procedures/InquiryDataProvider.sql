@@ -1,5 +1,15 @@
 DELIMITER //
 
+DROP PROCEDURE IF EXISTS GetImage //
+CREATE PROCEDURE GetImage(IN ImagePathId BIGINT)
+BEGIN
+    SELECT ip.ImagePathId, ip.Photo FROM ImagePath ip WHERE ip.ImagePathId = ImagePathId;
+END //
+
+DELIMITER ;
+
+DELIMITER //
+
 DROP PROCEDURE IF EXISTS GetClosedInquiryRecords //
 CREATE PROCEDURE GetClosedInquiryRecords(IN PageNumber INT,
     IN PageSize INT,

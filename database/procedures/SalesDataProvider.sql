@@ -190,8 +190,8 @@ BEGIN
     WHERE dm.DispatchID = DispatchID ORDER BY l.SrNo;
 END //
 
-DROP PROCEDURE IF EXISTS Fetch_CustomLabelText //
-CREATE PROCEDURE Fetch_CustomLabelText(IN EntityId BIGINT,
+DROP PROCEDURE IF EXISTS Fetch_CustomLabelTextByModule //
+CREATE PROCEDURE Fetch_CustomLabelTextByModule(IN EntityId BIGINT,
     IN ModuleName VARCHAR(200))
 BEGIN
     SET @cols = (SELECT GROUP_CONCAT(DISTINCT CONCAT('MAX(IF(l.LabelKey = ', QUOTE(l.LabelKey), ', l.LabelText, NULL)) AS `', REPLACE(l.LabelKey, '`', ''), '`'))

@@ -1,7 +1,5 @@
 using System;
 using System.Data;
-using System.Threading.Tasks;
-using DAL.Models;
 
 namespace DAL
 {
@@ -17,21 +15,6 @@ namespace DAL
 
         public DataTable GetOANo(string pageName, int entityId, string plantId, DateTime startDate, DateTime endDate) =>
             GetDataTable("GetOANo", p => AddOrderNoFilters(p, pageName, entityId, plantId, startDate, endDate));
-
-        /// <summary>Next entry number (column EntryNo) of a module's series for the entry's financial year.</summary>
-        public Task<DataTable> GetEntryNumber(EntryNumber obj) =>
-            Task.FromResult(GetDataTable("GetEntryNumber", p =>
-            {
-                p.AddWithValue("@Module", obj.Module);
-                p.AddWithValue("@ModuleCode", obj.ModuleCode);
-                p.AddWithValue("@PaddingZeros", Convert.ToInt32(obj.PaddingZeros));
-                p.AddWithValue("@EntryDate", obj.Date);
-                p.AddWithValue("@EditMode", obj.EditMode);
-                p.AddWithValue("@EditIdInt", obj.EditIdInt);
-                p.AddWithValue("@EntityId", obj.EntityId);
-                p.AddWithValue("@Month", obj.Month);
-                p.AddWithValue("@SeriesId", obj.SeriesId);
-            }));
 
         private static void AddOrderNoFilters(MySqlConnector.MySqlParameterCollection p, string pageName, int entityId, string plantId, DateTime startDate, DateTime endDate)
         {

@@ -18,7 +18,7 @@ namespace DAL
             Task.FromResult(GetDataTable("FetchItemDetails", p => p.AddWithValue("@OrderID", obj.OrderID)));
 
         public Task<DataTable> FetchProcessDetailsAsync(CustomerOrderRegisterRequestContext obj) =>
-            Task.FromResult(GetDataTable("FetchProcessDetails", p => p.AddWithValue("@OrderID", obj.OrderID)));
+            Task.FromResult(GetDataTable("FetchOrderProcessDetails", p => p.AddWithValue("@OrderID", obj.OrderID)));
 
         public Task<DataTable> FetchRequirementDetailAsync(CustomerOrderRegisterRequestContext obj) =>
             Task.FromResult(GetDataTable("FetchRequirementDetail", p => p.AddWithValue("@OrderID", obj.OrderID)));

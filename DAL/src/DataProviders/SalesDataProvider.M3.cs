@@ -97,7 +97,7 @@ namespace DAL
         public DataTable Fetch_APCDetails(long dispatchId) => GetDataTable("Fetch_APCDetails", p => p.AddWithValue("@DispatchID", dispatchId));
 
         public DataTable Fetch_CustomLabelText(long entityId, string moduleName) =>
-            GetDataTable("Fetch_CustomLabelText", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@ModuleName", moduleName); });
+            GetDataTable("Fetch_CustomLabelTextByModule", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@ModuleName", moduleName); });
 
         public DataTable Fetch_CompanyDetail(long entityId) => GetDataTable("Fetch_CompanyDetail", p => p.AddWithValue("@EntityId", entityId));
 
