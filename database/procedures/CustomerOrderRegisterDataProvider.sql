@@ -34,7 +34,7 @@ DROP PROCEDURE IF EXISTS FetchRequirementDetail //
 CREATE PROCEDURE FetchRequirementDetail(IN OrderID BIGINT)
 BEGIN
     SELECT ot.OrderItemId, ot.CastingId, cm.CastingName, ot.Qty AS OrderQty, IFNULL((SELECT SUM(d.Qty) FROM DispatchTrans d JOIN DispatchMaster dm ON dm.DispatchID = d.DispatchID WHERE d.OrderID = ot.OrderID AND d.CastingId = ot.CastingId AND dm.IsDeleted = 0 AND dm.IsCancel = 0), 0) AS DispatchedQty, ot.Qty - IFNULL((SELECT SUM(d.Qty) FROM DispatchTrans d JOIN DispatchMaster dm ON dm.DispatchID = d.DispatchID WHERE d.OrderID = ot.OrderID AND d.CastingId = ot.CastingId AND dm.IsDeleted = 0 AND dm.IsCancel = 0), 0) AS PendingQty,
-           IFNULL((SELECT SUM(s.Qty) FROM FinishedGoodsStock s WHERE s.CastingId = ot.CastingId), 0) AS StockQty, ot.DeliveryDate
+           IFNULL((SELECT SUM(s.Qty) FROM CastingStock s WHERE s.CastingId = ot.CastingId AND s.Stage = 'FG'), 0) AS StockQty, ot.DeliveryDate
     FROM OrderTrans ot LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId
     WHERE ot.OrderID = OrderID AND ot.IsShortClose = 0 ORDER BY ot.DeliveryDate;
 END //

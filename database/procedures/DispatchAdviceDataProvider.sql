@@ -94,10 +94,10 @@ CREATE PROCEDURE FetchHeatwiseStockBreakup(IN CastingId CHAR(36),
     IN EntityId INT,
     IN PlantId INT)
 BEGIN
-    SELECT s.HeatNo, s.HeatCode, s.MetalId, SUM((s.Qty - IFNULL((SELECT SUM(d.Qty) FROM DispatchTrans d JOIN DispatchMaster dm ON dm.DispatchID = d.DispatchID WHERE d.CastingId = s.CastingId AND d.HeatNo = s.HeatNo AND dm.IsDeleted = 0 AND dm.IsCancel = 0), 0))) AS StockQty
-    FROM FinishedGoodsStock s
-    WHERE s.CastingId = CastingId AND s.EntityId = EntityId AND (IFNULL(PlantId, 0) = 0 OR s.PlantId = PlantId)
-    GROUP BY s.HeatNo, s.HeatCode, s.MetalId
+    SELECT s.HeatNo, s.HeatCode, SUM((s.Qty - IFNULL((SELECT SUM(d.Qty) FROM DispatchTrans d JOIN DispatchMaster dm ON dm.DispatchID = d.DispatchID WHERE d.CastingId = s.CastingId AND d.HeatNo = s.HeatNo AND dm.IsDeleted = 0 AND dm.IsCancel = 0), 0))) AS StockQty
+    FROM CastingStock s
+    WHERE s.Stage = 'FG' AND s.CastingId = CastingId AND s.EntityId = EntityId AND (IFNULL(PlantId, 0) = 0 OR s.PlantId = PlantId)
+    GROUP BY s.HeatNo, s.HeatCode
     HAVING StockQty > 0
     ORDER BY s.HeatNo;
 END //
@@ -139,7 +139,7 @@ DROP PROCEDURE IF EXISTS Fetch_DispatchHeatwiseStock //
 CREATE PROCEDURE Fetch_DispatchHeatwiseStock(IN DispatchID INT)
 BEGIN
     SELECT t.DispatchTransId, t.CastingId, cm.CastingName, t.HeatNo, t.Qty AS DispatchQty,
-           IFNULL((SELECT SUM((s.Qty - IFNULL((SELECT SUM(d.Qty) FROM DispatchTrans d JOIN DispatchMaster dm ON dm.DispatchID = d.DispatchID WHERE d.CastingId = s.CastingId AND d.HeatNo = s.HeatNo AND dm.IsDeleted = 0 AND dm.IsCancel = 0), 0))) FROM FinishedGoodsStock s WHERE s.CastingId = t.CastingId AND s.HeatNo = t.HeatNo), 0) + t.Qty AS AvailableQty
+           IFNULL((SELECT SUM((s.Qty - IFNULL((SELECT SUM(d.Qty) FROM DispatchTrans d JOIN DispatchMaster dm ON dm.DispatchID = d.DispatchID WHERE d.CastingId = s.CastingId AND d.HeatNo = s.HeatNo AND dm.IsDeleted = 0 AND dm.IsCancel = 0), 0))) FROM CastingStock s WHERE s.Stage = 'FG' AND s.CastingId = t.CastingId AND s.HeatNo = t.HeatNo), 0) + t.Qty AS AvailableQty
     FROM DispatchTrans t LEFT JOIN CastingMaster cm ON cm.CastingId = t.CastingId
     WHERE t.DispatchID = DispatchID AND IFNULL(t.HeatNo, '') <> '' ORDER BY t.DispatchTransId;
 END //
@@ -236,7 +236,7 @@ CREATE PROCEDURE FetchCastingGradeStock(IN CastingId CHAR(36),
     IN MetalId INT,
     IN EntityId INT)
 BEGIN
-    SELECT IFNULL(SUM((s.Qty - IFNULL((SELECT SUM(d.Qty) FROM DispatchTrans d JOIN DispatchMaster dm ON dm.DispatchID = d.DispatchID WHERE d.CastingId = s.CastingId AND d.HeatNo = s.HeatNo AND dm.IsDeleted = 0 AND dm.IsCancel = 0), 0))), 0) FROM FinishedGoodsStock s WHERE s.CastingId = CastingId AND s.EntityId = EntityId AND (IFNULL(MetalId, 0) = 0 OR s.MetalId = MetalId);
+    SELECT IFNULL(SUM((s.Qty - IFNULL((SELECT SUM(d.Qty) FROM DispatchTrans d JOIN DispatchMaster dm ON dm.DispatchID = d.DispatchID WHERE d.CastingId = s.CastingId AND d.HeatNo = s.HeatNo AND dm.IsDeleted = 0 AND dm.IsCancel = 0), 0))), 0) FROM CastingStock s JOIN CastingMaster cm ON cm.CastingId = s.CastingId WHERE s.Stage = 'FG' AND s.CastingId = CastingId AND s.EntityId = EntityId AND (IFNULL(MetalId, 0) = 0 OR cm.MetalId = MetalId);
 END //
 
 DELIMITER ;

@@ -114,7 +114,7 @@ CREATE PROCEDURE TestCertificate_HeatnoAndCode(IN Parameter INT,
 BEGIN
     SELECT DISTINCT IF(Parameter = 1, tt.HeatNo, s.HeatCode) AS HeatNo
     FROM TestCertificate t JOIN TestCertificateTrans tt ON tt.TestCertificateId = t.TestCertificateId
-    LEFT JOIN FinishedGoodsStock s ON s.HeatNo = tt.HeatNo AND s.CastingId = t.CastingId
+    LEFT JOIN CastingStock s ON s.HeatNo = tt.HeatNo AND s.CastingId = t.CastingId AND s.Stage = 'FG'
     WHERE t.IsDeleted = 0 AND t.EntityId = EntityId
       AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(t.PlantId, PlantId) > 0)
       AND (IFNULL(FromDate, '0001-01-01') < '1901-01-01' OR t.TCDate >= DATE(FromDate))

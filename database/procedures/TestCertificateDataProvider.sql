@@ -74,7 +74,7 @@ CREATE PROCEDURE Fetch_ProductionDetails_ForTC(IN DispatchID INT,
     IN CastingId CHAR(36))
 BEGIN
     SELECT t.HeatNo, MAX(s.HeatCode) AS HeatCode, MAX(s.ProductionDate) AS ProductionDate, SUM(t.Qty) AS Qty
-    FROM DispatchTrans t LEFT JOIN FinishedGoodsStock s ON s.CastingId = t.CastingId AND s.HeatNo = t.HeatNo
+    FROM DispatchTrans t LEFT JOIN CastingStock s ON s.CastingId = t.CastingId AND s.HeatNo = t.HeatNo AND s.Stage = 'FG'
     WHERE t.DispatchID = DispatchID AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR t.CastingId = CastingId) AND IFNULL(t.HeatNo, '') <> ''
     GROUP BY t.HeatNo ORDER BY t.HeatNo;
 END //

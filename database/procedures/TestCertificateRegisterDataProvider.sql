@@ -73,7 +73,7 @@ BEGIN
       AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR t.CustomerId = CustomerId)
       AND (IFNULL(InvoiceNo, 0) = 0 OR t.DispatchID = InvoiceNo)
       AND (IFNULL(HeatNo, '') = '' OR EXISTS (SELECT 1 FROM TestCertificateTrans tt WHERE tt.TestCertificateId = t.TestCertificateId AND tt.HeatNo = HeatNo))
-      AND (IFNULL(HeatCode, '') = '' OR EXISTS (SELECT 1 FROM TestCertificateTrans tt JOIN FinishedGoodsStock s ON s.HeatNo = tt.HeatNo AND s.CastingId = t.CastingId WHERE tt.TestCertificateId = t.TestCertificateId AND s.HeatCode = HeatCode))
+      AND (IFNULL(HeatCode, '') = '' OR EXISTS (SELECT 1 FROM TestCertificateTrans tt JOIN CastingStock s ON s.HeatNo = tt.HeatNo AND s.CastingId = t.CastingId AND s.Stage = 'FG' WHERE tt.TestCertificateId = t.TestCertificateId AND s.HeatCode = HeatCode))
       AND (IFNULL(SeriesId, 0) = 0 OR t.SeriesId = SeriesId)
       AND (IFNULL(MetalId, 0) = 0 OR t.MetalId = MetalId)
     ORDER BY t.TCDate DESC, t.TestCertificateId DESC
@@ -103,7 +103,7 @@ BEGIN
       AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR t.CustomerId = CustomerId)
       AND (IFNULL(InvoiceNo, 0) = 0 OR t.DispatchID = InvoiceNo)
       AND (IFNULL(HeatNo, '') = '' OR EXISTS (SELECT 1 FROM TestCertificateTrans tt WHERE tt.TestCertificateId = t.TestCertificateId AND tt.HeatNo = HeatNo))
-      AND (IFNULL(HeatCode, '') = '' OR EXISTS (SELECT 1 FROM TestCertificateTrans tt JOIN FinishedGoodsStock s ON s.HeatNo = tt.HeatNo AND s.CastingId = t.CastingId WHERE tt.TestCertificateId = t.TestCertificateId AND s.HeatCode = HeatCode))
+      AND (IFNULL(HeatCode, '') = '' OR EXISTS (SELECT 1 FROM TestCertificateTrans tt JOIN CastingStock s ON s.HeatNo = tt.HeatNo AND s.CastingId = t.CastingId AND s.Stage = 'FG' WHERE tt.TestCertificateId = t.TestCertificateId AND s.HeatCode = HeatCode))
       AND (IFNULL(SeriesId, 0) = 0 OR t.SeriesId = SeriesId)
       AND (IFNULL(MetalId, 0) = 0 OR t.MetalId = MetalId);
 END //
@@ -138,7 +138,7 @@ BEGIN
       AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR t.CustomerId = CustomerId)
       AND (IFNULL(InvoiceNo, 0) = 0 OR t.DispatchID = InvoiceNo)
       AND (IFNULL(HeatNo, '') = '' OR EXISTS (SELECT 1 FROM TestCertificateTrans tt WHERE tt.TestCertificateId = t.TestCertificateId AND tt.HeatNo = HeatNo))
-      AND (IFNULL(HeatCode, '') = '' OR EXISTS (SELECT 1 FROM TestCertificateTrans tt JOIN FinishedGoodsStock s ON s.HeatNo = tt.HeatNo AND s.CastingId = t.CastingId WHERE tt.TestCertificateId = t.TestCertificateId AND s.HeatCode = HeatCode))
+      AND (IFNULL(HeatCode, '') = '' OR EXISTS (SELECT 1 FROM TestCertificateTrans tt JOIN CastingStock s ON s.HeatNo = tt.HeatNo AND s.CastingId = t.CastingId AND s.Stage = 'FG' WHERE tt.TestCertificateId = t.TestCertificateId AND s.HeatCode = HeatCode))
       AND (IFNULL(SeriesId, 0) = 0 OR t.SeriesId = SeriesId)
       AND (IFNULL(MetalId, 0) = 0 OR t.MetalId = MetalId)
     ORDER BY t.TCDate DESC, t.TestCertificateId DESC;
