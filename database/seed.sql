@@ -19,5 +19,7 @@ INSERT IGNORE INTO BreakReason (BreakReasonId, BreakReason) VALUES (1, 'Tea brea
 INSERT IGNORE INTO Department (DepartmentId, DepartmentName, DepartmentCode) VALUES (1, 'Stores', 'ST');
 INSERT IGNORE INTO Series (SeriesId, SeriesName, Module, IsSalesReturn, EntityId) VALUES (1, 'MI', 'Material Issue', 0, 1);
 
--- Customers and suppliers (M2): the plant's code, which the supplier GRN import names.
+-- Customers and suppliers (M2): the plant code and the GRN series the supplier GRN import needs.
 UPDATE PlantMaster p SET p.PlantCode = 'MP' WHERE p.PlantId = 1 AND p.PlantCode IS NULL;
+INSERT INTO Series (SeriesName, Module, IsSalesReturn, EntityId)
+SELECT 'GRN', 'GRN', 0, 1 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM Series s WHERE s.Module = 'GRN' AND s.EntityId = 1);

@@ -88,7 +88,7 @@ namespace DAL
         public DataTable GetSupplierByNameAndCode(string supplierName, string venderCode, int entityId) =>
             GetDataTable("GetSupplierByNameAndCode", p => { p.AddWithValue("@SupplierName", supplierName); p.AddWithValue("@VenderCode", venderCode); p.AddWithValue("@EntityId", entityId); });
 
-        /// <summary>Answers 1 when stored.</summary>
+        /// <summary>Answers 1 when stored, -3 when the entity has no GRN series.</summary>
         public int InsertGRN(Guid customerId, Guid materialTypeId, string itemCode, DateTime transactionDate, decimal transactionQuantity,
             Guid transactionUnitOfMeasurementId, decimal rate, string invoiceNumber, int entityId, int plantId, int updatedBy) =>
             Convert.ToInt32(ExecuteScalar("InsertGRN", p =>
