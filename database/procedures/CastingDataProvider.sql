@@ -67,10 +67,6 @@ BEGIN
     ORDER BY cs.HeatNo, cs.Stage;
 END //
 
-DELIMITER ;
-
-DELIMITER //
-
 DROP PROCEDURE IF EXISTS GetCastingRateHistory //
 CREATE PROCEDURE GetCastingRateHistory(IN CastingId CHAR(36),
     IN CastingName VARCHAR(200),

@@ -51,10 +51,6 @@ BEGIN
     FROM EntryNumberLog l WHERE l.EntityId = EntityId AND l.ModuleCode = ModuleCode;
 END //
 
-DELIMITER ;
-
-DELIMITER //
-
 DROP PROCEDURE IF EXISTS GetOtherName //
 CREATE PROCEDURE GetOtherName()
 BEGIN

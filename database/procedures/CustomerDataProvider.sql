@@ -376,10 +376,6 @@ BEGIN
     SELECT ROW_COUNT() AS Result;
 END //
 
-DELIMITER ;
-
-DELIMITER //
-
 DROP PROCEDURE IF EXISTS GetCustomerAddressDetail //
 CREATE PROCEDURE GetCustomerAddressDetail(IN CustomerId CHAR(36))
 BEGIN

@@ -6,10 +6,6 @@ BEGIN
     SELECT ip.ImagePathId, ip.Photo FROM ImagePath ip WHERE ip.ImagePathId = ImagePathId;
 END //
 
-DELIMITER ;
-
-DELIMITER //
-
 DROP PROCEDURE IF EXISTS GetClosedInquiryRecords //
 CREATE PROCEDURE GetClosedInquiryRecords(IN PageNumber INT,
     IN PageSize INT,

@@ -7,10 +7,6 @@ BEGIN
     WHERE i.EntityId = EntityId AND (OnlyPurchaseItem = 0 OR i.IsPurchaseItem = 1) ORDER BY i.ItemCode;
 END //
 
-DELIMITER ;
-
-DELIMITER //
-
 DROP PROCEDURE IF EXISTS GetEvaluationNumber //
 CREATE PROCEDURE GetEvaluationNumber()
 BEGIN

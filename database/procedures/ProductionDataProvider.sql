@@ -73,10 +73,6 @@ BEGIN
     ORDER BY ms.PlantId;
 END //
 
-DELIMITER ;
-
-DELIMITER //
-
 DROP PROCEDURE IF EXISTS GetHeatNo_CustomerReturn_Register //
 CREATE PROCEDURE GetHeatNo_CustomerReturn_Register(IN EntityId INT,
     IN DateFrom DATETIME,
