@@ -1,7 +1,6 @@
 using AutoMapper;
 using DAL;
 using DAL.Models.Request;
-using synoNor.Common.Constant;
 using synoNor.Common.Helper;
 using synoNor.Repository;
 using synoNor.Servicie.Interface;

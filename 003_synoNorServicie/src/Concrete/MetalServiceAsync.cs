@@ -3,8 +3,6 @@ using synoNor.Common.Helper;
 using synoNor.Common.Models.Request;
 using synoNor.Common.Models.Response;
 using synoNor.Servicie.Interface;
-using synoNor.Servicie.Model.Request;
-using synoNor.Servicie.Utilities;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.Data;
@@ -13,11 +11,9 @@ using System.Threading.Tasks;
 using System;
 using CommonUtilities;
 using synoNor.Common.Models;
-using synoNor.Resources;
 using Drawing = System.Drawing;
 using System.Web;
 using Newtonsoft.Json.Linq;
-using synoNor.Common.Enums;
 namespace synoNor.Servicie.Concrete
 {
     #region Master

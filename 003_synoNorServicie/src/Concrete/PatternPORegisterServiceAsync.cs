@@ -6,18 +6,16 @@ namespace synoNor.Servicie.Concrete
     using System.Data;
 
     using synoNor.Servicie.Interface;
-    using synoNor.Common.Enum;
-    using synoNor.Common.Extensions;
     using synoNor.Common.Helper;
     using synoNor.DAL;
-    using synoNor.DAL.Models;
+    using global::DAL;
 
     using System.Threading.Tasks;
     using System.Collections.Generic;
 
     using AutoMapper;
     using System.Web;
-    using synoNor.DAL.Models.Request;
+    using global::DAL.Models.Request;
     using System.IO;
     using Reports;
     using ReportViewer;

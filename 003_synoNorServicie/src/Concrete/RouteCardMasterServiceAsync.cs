@@ -115,7 +115,7 @@ namespace synoNor.Servicie.Concrete
         {
             // The request's detail list is used directly, so a null list reaches the table helper
             // as null.
-            var dt = GlobalFunctionHelper.ToDataTable(obj.RouteCardDetailsList);
+            var dt = Common.ApplicationHelper.ToDataTable(obj.RouteCardDetailsList);
             return _processDataProvider.CheckInspectionProcessIsInseq(dt);
         }
     }

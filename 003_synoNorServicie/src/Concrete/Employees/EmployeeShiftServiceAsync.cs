@@ -1,12 +1,10 @@
 using AutoMapper;
 using DAL;
 using DAL.Models.Request.Employee;
-using DAL.Models.Resource.Employees;
-using synoNor.Common.Constants;
 using synoNor.Common.Models;
 using synoNor.Common.Models.Request.EmployeeShift;
 using synoNor.Common.Models.Response;
-using synoNor.Common.Resources;
+using CommonResponse = synoNor.Common.Models.Response.CommonResponse;
 using synoNor.Repository.Interface;
 using synoNor.Servicie.Interface;
 using synoNor.Servicie.Interface.Employees;

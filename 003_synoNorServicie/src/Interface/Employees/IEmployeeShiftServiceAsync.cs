@@ -1,7 +1,5 @@
 using synoNor.Common.Models.Request.EmployeeShift;
 using synoNor.Common.Models.Response;
-using synoNor.Common.Models.Response.Employees;
-using synoNor.Common.Models.Response.Employees.EmployeeShift;
 using System.Threading.Tasks;
 
 namespace synoNor.Servicie.Interface.Employees

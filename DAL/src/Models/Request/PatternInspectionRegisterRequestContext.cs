@@ -1,0 +1,17 @@
+using System;
+
+namespace DAL.Models.Request
+{
+    public partial class PatternInspectionRegisterRequestContext
+    {
+        public Guid InspectionId { get; set; }
+        public Guid InwardId { get; set; }
+        public Guid PatternId { get; set; }
+        public DateTime DateFrom { get; set; }
+        public DateTime DateTo { get; set; }
+        public int PageNumber { get; set; }
+        public int PageSize { get; set; }
+        public int EntityId { get; set; }
+        public string PlantId { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+CREATE TABLE IF NOT EXISTS CastingComponent (
+    ComponentId CHAR(36) NOT NULL,
+    CastingId CHAR(36) NOT NULL,
+    PartId CHAR(36) NOT NULL,
+    Quantity DECIMAL(18,3) NOT NULL DEFAULT 1,
+    CreatedBy INT,
+    CreatedOn DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    PRIMARY KEY (ComponentId)
+);

@@ -1,0 +1,7 @@
+CREATE TABLE IF NOT EXISTS CastingImage (
+    ImageId BIGINT NOT NULL AUTO_INCREMENT,
+    CastingId CHAR(36) NOT NULL,
+    FileName VARCHAR(260) NOT NULL,
+    FilePath VARCHAR(500),
+    PRIMARY KEY (ImageId)
+);

@@ -1,0 +1,7 @@
+CREATE TABLE IF NOT EXISTS ElementMaster (
+    ElementId BIGINT NOT NULL AUTO_INCREMENT,
+    ElementName VARCHAR(100) NOT NULL,
+    ElementType CHAR(1) NOT NULL DEFAULT 'C',
+    Seq INT NOT NULL DEFAULT 0,
+    PRIMARY KEY (ElementId)
+);

@@ -1,0 +1,7 @@
+CREATE TABLE IF NOT EXISTS EquivalentEquation (
+    EquationId BIGINT NOT NULL AUTO_INCREMENT,
+    MetalId BIGINT NOT NULL,
+    EquationName VARCHAR(100) NOT NULL,
+    Equation VARCHAR(1000) NOT NULL,
+    PRIMARY KEY (EquationId)
+);

@@ -1,0 +1,12 @@
+CREATE TABLE IF NOT EXISTS FurnaceMaster (
+    FurnaceId BIGINT NOT NULL AUTO_INCREMENT,
+    FurnaceName VARCHAR(200) NOT NULL,
+    ShortCode VARCHAR(50),
+    Capacity DECIMAL(18,3) NOT NULL DEFAULT 0,
+    EntityId INT NOT NULL,
+    PlantId INT,
+    IsDelete TINYINT(1) NOT NULL DEFAULT 0,
+    CreatedBy INT,
+    CreatedOn DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    PRIMARY KEY (FurnaceId)
+);

@@ -1,0 +1,20 @@
+CREATE TABLE IF NOT EXISTS PatternMaster (
+    PatternId CHAR(36) NOT NULL,
+    PatternCode VARCHAR(100) NOT NULL,
+    CastingId CHAR(36),
+    DieCode VARCHAR(100),
+    MatchPlateSize VARCHAR(100),
+    StoreLocation VARCHAR(200),
+    StoreId BIGINT,
+    MoldLineId CHAR(36),
+    MoldBoxSize VARCHAR(100),
+    Dimension VARCHAR(200),
+    Specification VARCHAR(500),
+    CavityCount INT NOT NULL DEFAULT 1,
+    IsCoreBox TINYINT(1) NOT NULL DEFAULT 0,
+    EntityId INT NOT NULL,
+    PlantId INT,
+    IsActive TINYINT(1) NOT NULL DEFAULT 1,
+    CreatedOn DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    PRIMARY KEY (PatternId)
+);

@@ -1,0 +1,14 @@
+CREATE TABLE IF NOT EXISTS ProcessMaster (
+    ProcessId CHAR(36) NOT NULL,
+    ProcessName VARCHAR(200) NOT NULL,
+    Title VARCHAR(200),
+    ParentProcessId CHAR(36),
+    Sequence INT NOT NULL DEFAULT 0,
+    IsDefault TINYINT(1) NOT NULL DEFAULT 0,
+    IsInspection TINYINT(1) NOT NULL DEFAULT 0,
+    EntityId INT NOT NULL,
+    IsDelete TINYINT(1) NOT NULL DEFAULT 0,
+    CreatedBy INT,
+    CreatedOn DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    PRIMARY KEY (ProcessId)
+);
