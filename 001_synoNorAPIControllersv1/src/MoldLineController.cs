@@ -1,6 +1,5 @@
 using synoNor.API.CustomAuthorization;
 using synoNor.BusinessLogic;
-using synoNor.DAL;
 using synoNor.Repository;
 using synoNor.Servicie;
 using synoNor.Servicie.Interface;

@@ -1,7 +1,6 @@
 using synoNor.API.CustomAuthorization;
 using synoNor.BusinessLogic;
 using synoNor.Common.Models.Request;
-using synoNor.DAL;
 using synoNor.Repository;
 using synoNor.Servicie;
 using synoNor.Servicie.Interface;

@@ -4,7 +4,7 @@ DROP PROCEDURE IF EXISTS FetchMetalNameFromMetalType //
 CREATE PROCEDURE FetchMetalNameFromMetalType(IN MetalType VARCHAR(100), IN EntityId INT)
 BEGIN
     SELECT m.MetalId, m.MetalName FROM MetalMaster m
-    WHERE m.EntityId = EntityId AND m.IsDelete = 0 AND (MetalType IS NULL OR MetalType = '' OR m.MetalType = MetalType)
+    WHERE m.EntityId = EntityId AND m.IsDeleted = 0 AND (MetalType IS NULL OR MetalType = '' OR m.MetalType = MetalType)
     ORDER BY m.MetalName;
 END //
 
@@ -12,7 +12,7 @@ DROP PROCEDURE IF EXISTS FetchComponent //
 CREATE PROCEDURE FetchComponent(IN CastingId CHAR(36), IN EntityId INT)
 BEGIN
     SELECT c.CastingId AS PartId, c.CastingCode, c.CastingName, c.NetWeight FROM CastingMaster c
-    WHERE c.EntityId = EntityId AND c.IsDelete = 0 AND c.CastingId <> CastingId
+    WHERE c.EntityId = EntityId AND c.IsDeleted = 0 AND c.CastingId <> CastingId
     ORDER BY c.CastingCode;
 END //
 
@@ -59,7 +59,7 @@ DROP PROCEDURE IF EXISTS FetchComponentCode //
 CREATE PROCEDURE FetchComponentCode(IN SearchText VARCHAR(200), IN EntityId INT)
 BEGIN
     SELECT c.CastingId AS PartId, c.CastingCode FROM CastingMaster c
-    WHERE c.EntityId = EntityId AND c.IsDelete = 0 AND (SearchText IS NULL OR c.CastingCode LIKE CONCAT('%', SearchText, '%'))
+    WHERE c.EntityId = EntityId AND c.IsDeleted = 0 AND (SearchText IS NULL OR c.CastingCode LIKE CONCAT('%', SearchText, '%'))
     ORDER BY c.CastingCode;
 END //
 
@@ -94,7 +94,7 @@ DROP PROCEDURE IF EXISTS GetCastingDetails //
 CREATE PROCEDURE GetCastingDetails(IN CastingId CHAR(36), IN EntityId INT)
 BEGIN
     SELECT c.CastingId, c.CastingCode, c.CastingName, c.MetalId, m.MetalName, c.CustomerId, cu.CustomerName, c.DrawingNo,
-        c.GrossWeight, c.NetWeight, c.Specification, c.IsDelete
+        c.GrossWeight, c.NetWeight, c.Specification, c.IsDeleted
     FROM CastingMaster c LEFT JOIN MetalMaster m ON m.MetalId = c.MetalId LEFT JOIN CustomerMaster cu ON cu.CustomerId = c.CustomerId
     WHERE c.EntityId = EntityId AND (CastingId IS NULL OR CastingId = '00000000-0000-0000-0000-000000000000' OR c.CastingId = CastingId)
     ORDER BY c.CastingCode;
@@ -103,14 +103,14 @@ END //
 DROP PROCEDURE IF EXISTS GetCastingMetalGrades //
 CREATE PROCEDURE GetCastingMetalGrades(IN EntityId INT)
 BEGIN
-    SELECT m.MetalId, m.MetalName, m.MetalType FROM MetalMaster m WHERE m.EntityId = EntityId AND m.IsDelete = 0 ORDER BY m.MetalName;
+    SELECT m.MetalId, m.MetalName, m.MetalType FROM MetalMaster m WHERE m.EntityId = EntityId AND m.IsDeleted = 0 ORDER BY m.MetalName;
 END //
 
 DROP PROCEDURE IF EXISTS GetCastingProcess //
 CREATE PROCEDURE GetCastingProcess(IN EntityId INT)
 BEGIN
     SELECT p.ProcessId, p.ProcessName, p.Sequence FROM ProcessMaster p
-    WHERE p.EntityId = EntityId AND p.IsDelete = 0 AND p.ParentProcessId IS NULL ORDER BY p.Sequence, p.ProcessName;
+    WHERE p.EntityId = EntityId AND p.IsDeleted = 0 AND p.ParentProcessId IS NULL ORDER BY p.Sequence, p.ProcessName;
 END //
 
 DROP PROCEDURE IF EXISTS GetCastingSpecification //
@@ -136,11 +136,11 @@ DROP PROCEDURE IF EXISTS GetProcessAndRouteCard //
 CREATE PROCEDURE GetProcessAndRouteCard(IN CastingId CHAR(36), IN EntityId INT)
 BEGIN
     SELECT p.ProcessId, p.ProcessName, p.Sequence, p.IsInspection FROM ProcessMaster p
-    WHERE p.EntityId = EntityId AND p.IsDelete = 0 AND p.ParentProcessId IS NULL ORDER BY p.Sequence;
+    WHERE p.EntityId = EntityId AND p.IsDeleted = 0 AND p.ParentProcessId IS NULL ORDER BY p.Sequence;
     SELECT r.CastingId, r.ProcessId, p.ProcessName, r.Sequence FROM CastingRouteCard r JOIN ProcessMaster p ON p.ProcessId = r.ProcessId
     WHERE r.CastingId = CastingId ORDER BY r.Sequence;
     SELECT s.ProcessId AS SubProcessId, s.ProcessName AS SubProcessName, s.ParentProcessId AS ProcessId FROM ProcessMaster s
-    WHERE s.EntityId = EntityId AND s.IsDelete = 0 AND s.ParentProcessId IS NOT NULL ORDER BY s.Sequence;
+    WHERE s.EntityId = EntityId AND s.IsDeleted = 0 AND s.ParentProcessId IS NOT NULL ORDER BY s.Sequence;
     SELECT pp.ParameterId, pp.ProcessId, pp.ParameterName FROM ProcessParameter pp
     JOIN ProcessMaster p ON p.ProcessId = pp.ProcessId WHERE p.EntityId = EntityId ORDER BY pp.ParameterId;
 END //
@@ -163,7 +163,7 @@ DROP PROCEDURE IF EXISTS Fetch_Code_Name_With_Filters //
 CREATE PROCEDURE Fetch_Code_Name_With_Filters(IN SearchText VARCHAR(200), IN CustomerId CHAR(36), IN EntityId INT)
 BEGIN
     SELECT c.CastingId, c.CastingCode, c.CastingName FROM CastingMaster c
-    WHERE c.EntityId = EntityId AND c.IsDelete = 0
+    WHERE c.EntityId = EntityId AND c.IsDeleted = 0
       AND (SearchText IS NULL OR c.CastingCode LIKE CONCAT('%', SearchText, '%') OR c.CastingName LIKE CONCAT('%', SearchText, '%'))
       AND (CustomerId IS NULL OR CustomerId = '00000000-0000-0000-0000-000000000000' OR c.CustomerId = CustomerId)
     ORDER BY c.CastingCode;

@@ -8,7 +8,7 @@ BEGIN
         IF(ci.IsRR, 'RR', 'RM') AS Type, i.UOM
     FROM ChargeMaster c JOIN ChargeMasterItem ci ON ci.ChargeId = c.ChargeId JOIN ItemMaster i ON i.ItemId = ci.ItemId
     LEFT JOIN ItemStock s ON s.ItemId = ci.ItemId AND s.PlantId = PlantId
-    WHERE c.MetalId = MetalId AND c.IsDelete = 0 AND (IF(InitialLoad = 1, c.IsDefault = 1, c.ChargeName = ChargeName));
+    WHERE c.MetalId = MetalId AND c.IsDeleted = 0 AND (IF(InitialLoad = 1, c.IsDefault = 1, c.ChargeName = ChargeName));
 END //
 
 DROP PROCEDURE IF EXISTS GetPlanWiseChargeEntryDetails //
@@ -22,7 +22,7 @@ BEGIN
     FROM ChargeMaster c JOIN ChargeMasterItem ci ON ci.ChargeId = c.ChargeId JOIN ItemMaster i ON i.ItemId = ci.ItemId
     LEFT JOIN ItemStock s ON s.ItemId = ci.ItemId AND s.PlantId = PlantId
     LEFT JOIN ChargeConsumption cc ON cc.BatchId = BatchId AND cc.ItemId = ci.ItemId
-    WHERE c.MetalId = MetalId AND c.EntityId = EntityId AND c.IsDelete = 0 AND (IF(InitialLoad = 1, c.IsDefault = 1, c.ChargeName = ChargeName));
+    WHERE c.MetalId = MetalId AND c.EntityId = EntityId AND c.IsDeleted = 0 AND (IF(InitialLoad = 1, c.IsDefault = 1, c.ChargeName = ChargeName));
 END //
 
 DELIMITER ;

@@ -3,7 +3,7 @@ DELIMITER //
 DROP PROCEDURE IF EXISTS FetchChargingMaterial //
 CREATE PROCEDURE FetchChargingMaterial(IN EntityId INT)
 BEGIN
-    SELECT i.ItemId, i.ItemCode, i.ItemName, i.UOM FROM ItemMaster i WHERE i.EntityId = EntityId AND i.IsDelete = 0 ORDER BY i.ItemName;
+    SELECT i.ItemId, i.ItemCode, i.ItemName, i.UOM FROM ItemMaster i WHERE i.EntityId = EntityId AND i.IsDeleted = 0 ORDER BY i.ItemName;
 END //
 
 DROP PROCEDURE IF EXISTS FetchItemQualityPeraMapping //
@@ -43,13 +43,13 @@ DROP PROCEDURE IF EXISTS FetchChargeIsDefault //
 CREATE PROCEDURE FetchChargeIsDefault(IN MetalId BIGINT, IN ChargeId BIGINT, IN EntityId INT)
 BEGIN
     SELECT c.ChargeId, c.ChargeName FROM ChargeMaster c
-    WHERE c.MetalId = MetalId AND c.EntityId = EntityId AND c.IsDefault = 1 AND c.IsDelete = 0 AND c.ChargeId <> ChargeId;
+    WHERE c.MetalId = MetalId AND c.EntityId = EntityId AND c.IsDefault = 1 AND c.IsDeleted = 0 AND c.ChargeId <> ChargeId;
 END //
 
 DROP PROCEDURE IF EXISTS FetchAllChargeData //
 CREATE PROCEDURE FetchAllChargeData(IN EntityId INT)
 BEGIN
-    SELECT c.ChargeId, c.ChargeName, c.MetalId, m.MetalName, c.IsDefault, c.RRType, c.IsDelete
+    SELECT c.ChargeId, c.ChargeName, c.MetalId, m.MetalName, c.IsDefault, c.RRType, c.IsDeleted
     FROM ChargeMaster c LEFT JOIN MetalMaster m ON m.MetalId = c.MetalId WHERE c.EntityId = EntityId ORDER BY c.ChargeName;
 END //
 
@@ -76,7 +76,7 @@ END //
 DROP PROCEDURE IF EXISTS SetChargeDeleted //
 CREATE PROCEDURE SetChargeDeleted(IN ChargeId BIGINT, IN IsDelete TINYINT(1))
 BEGIN
-    UPDATE ChargeMaster c SET c.IsDelete = IsDelete WHERE c.ChargeId = ChargeId;
+    UPDATE ChargeMaster c SET c.IsDeleted = IsDelete WHERE c.ChargeId = ChargeId;
 END //
 
 DROP PROCEDURE IF EXISTS FetchGradeForFilter //

@@ -9,7 +9,7 @@ END //
 DROP PROCEDURE IF EXISTS FetchMetalDetails //
 CREATE PROCEDURE FetchMetalDetails()
 BEGIN
-    SELECT m.MetalId, m.MetalName, m.MetalType, m.InvoiceGroup, m.Density, m.HTCycleId, h.HTCycleName, m.EntityId, m.IsDelete
+    SELECT m.MetalId, m.MetalName, m.MetalType, m.InvoiceGroup, m.Density, m.HTCycleId, h.HTCycleName, m.EntityId, m.IsDeleted
     FROM MetalMaster m LEFT JOIN HTCycleMaster h ON h.HTCycleId = m.HTCycleId ORDER BY m.MetalName;
 END //
 
@@ -61,7 +61,7 @@ END //
 DROP PROCEDURE IF EXISTS SetMetalMasterDeleted //
 CREATE PROCEDURE SetMetalMasterDeleted(IN MetalId BIGINT, IN IsDelete TINYINT(1), IN UserId INT)
 BEGIN
-    UPDATE MetalMaster m SET m.IsDelete = IsDelete WHERE m.MetalId = MetalId;
+    UPDATE MetalMaster m SET m.IsDeleted = IsDelete WHERE m.MetalId = MetalId;
 END //
 
 DROP PROCEDURE IF EXISTS FetchMetalMasterLastDensity //
@@ -74,7 +74,7 @@ DROP PROCEDURE IF EXISTS FetchProductionGrade //
 CREATE PROCEDURE FetchProductionGrade(IN MetalType VARCHAR(100), IN EntityId INT)
 BEGIN
     SELECT m.MetalId, m.MetalName FROM MetalMaster m
-    WHERE m.EntityId = EntityId AND m.IsDelete = 0 AND m.IsAssembly = 0 AND (MetalType IS NULL OR MetalType = '' OR m.MetalType = MetalType)
+    WHERE m.EntityId = EntityId AND m.IsDeleted = 0 AND m.IsAssembly = 0 AND (MetalType IS NULL OR MetalType = '' OR m.MetalType = MetalType)
     ORDER BY m.MetalName;
 END //
 

@@ -10,7 +10,7 @@ CREATE TABLE IF NOT EXISTS CastingMaster (
     Specification VARCHAR(500),
     EntityId INT NOT NULL,
     PlantId INT,
-    IsDelete TINYINT(1) NOT NULL DEFAULT 0,
+    IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
     CreatedBy INT,
     CreatedOn DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
     UpdatedBy INT,

@@ -4,6 +4,6 @@ CREATE TABLE IF NOT EXISTS CustomerMaster (
     CustomerName VARCHAR(200) NOT NULL,
     CustomerFlag VARCHAR(10),
     EntityId INT NOT NULL,
-    IsDelete TINYINT(1) NOT NULL DEFAULT 0,
+    IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
     PRIMARY KEY (CustomerId)
 );

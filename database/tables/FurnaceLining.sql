@@ -1,6 +1,6 @@
 CREATE TABLE IF NOT EXISTS FurnaceLining (
-    LiningId BIGINT NOT NULL AUTO_INCREMENT,
+    FurnaceLiningId BIGINT NOT NULL AUTO_INCREMENT,
     FurnaceId BIGINT NOT NULL,
-    LiningNo VARCHAR(100) NOT NULL,
-    PRIMARY KEY (LiningId)
+    LiningNo INT NOT NULL,
+    PRIMARY KEY (FurnaceLiningId)
 );

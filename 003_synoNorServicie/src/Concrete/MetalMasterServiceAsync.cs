@@ -1,6 +1,5 @@
 using AutoMapper;
 using DAL;
-using DAL.Helper;
 using DAL.Models.Request;
 using synoNor.Common;
 using synoNor.Common.Helper;

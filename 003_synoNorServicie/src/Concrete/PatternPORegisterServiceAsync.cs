@@ -7,15 +7,15 @@ namespace synoNor.Servicie.Concrete
 
     using synoNor.Servicie.Interface;
     using synoNor.Common.Helper;
-    using synoNor.DAL;
-    using global::DAL;
+    using DAL;
+    using DAL.Models;
 
     using System.Threading.Tasks;
     using System.Collections.Generic;
 
     using AutoMapper;
     using System.Web;
-    using global::DAL.Models.Request;
+    using DAL.Models.Request;
     using System.IO;
     using Reports;
     using ReportViewer;

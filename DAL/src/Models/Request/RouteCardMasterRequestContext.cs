@@ -20,6 +20,5 @@ namespace DAL.Models.Request
     {
         public Guid ProcessId { get; set; }
         public int Sequence { get; set; }
-        public bool IsInspection { get; set; }
     }
 }

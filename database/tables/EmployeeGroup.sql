@@ -1,0 +1,7 @@
+CREATE TABLE IF NOT EXISTS EmployeeGroup (
+    GroupId BIGINT NOT NULL AUTO_INCREMENT,
+    GroupName VARCHAR(200) NOT NULL,
+    EntityId INT NOT NULL,
+    CreatedBy INT,
+    PRIMARY KEY (GroupId)
+);
