@@ -2,6 +2,7 @@ CREATE TABLE IF NOT EXISTS PatternMaster (
     PatternId CHAR(36) NOT NULL,
     PatternCode VARCHAR(100) NOT NULL,
     CastingId CHAR(36),
+    ParentPatternId CHAR(36),
     DieCode VARCHAR(100),
     MatchPlateSize VARCHAR(100),
     StoreLocation VARCHAR(200),

@@ -1,0 +1,7 @@
+CREATE TABLE IF NOT EXISTS ExcelReportMaster (
+    ReportId BIGINT NOT NULL AUTO_INCREMENT,
+    PageCode VARCHAR(50) NOT NULL,
+    ReportName VARCHAR(200) NOT NULL,
+    EntityId INT NOT NULL,
+    PRIMARY KEY (ReportId)
+);

@@ -1,0 +1,6 @@
+CREATE TABLE IF NOT EXISTS StoreMaster (
+    StoreId BIGINT NOT NULL AUTO_INCREMENT,
+    StoreName VARCHAR(200) NOT NULL,
+    EntityId INT NOT NULL,
+    PRIMARY KEY (StoreId)
+);
