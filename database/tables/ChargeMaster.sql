@@ -1,10 +1,10 @@
 CREATE TABLE IF NOT EXISTS ChargeMaster (
-    ChargeId BIGINT NOT NULL AUTO_INCREMENT,
+    ChargeId INT NOT NULL AUTO_INCREMENT,
+    EntityId INT,
     ChargeName VARCHAR(200) NOT NULL,
     MetalId BIGINT NOT NULL,
     IsDefault TINYINT(1) NOT NULL DEFAULT 0,
     RRType VARCHAR(100),
-    EntityId INT NOT NULL,
     PlantId INT,
     IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
     CreatedBy INT,

@@ -5,6 +5,7 @@ using synoNor.Common.Helper;
 using synoNor.Common.Models;
 using synoNor.Common.Models.Response;
 using synoNor.Db.Entities;
+using FurnaceMaster = synoNor.Common.Models.Response.FurnaceMaster;
 using synoNor.Repository.Interface;
 using synoNor.Servicie.Interface;
 using System;
@@ -12,7 +13,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
-using static CommonUtilities.SQLExtensions;
 
 namespace synoNor.Servicie.Concrete
 {

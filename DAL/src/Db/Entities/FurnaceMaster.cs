@@ -9,6 +9,6 @@ namespace synoNor.Db.Entities
         public string FurnaceName { get; set; }
         public string ShortCode { get; set; }
         public decimal Capacity { get; set; }
-        public string LiningNo { get; set; }
+        public int LiningNo { get; set; }
     }
 }
