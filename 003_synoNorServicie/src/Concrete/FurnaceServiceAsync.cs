@@ -5,6 +5,7 @@ using synoNor.Common.Helper;
 using synoNor.Common.Models;
 using synoNor.Common.Models.Response;
 using synoNor.Db.Entities;
+using FurnaceMaster = synoNor.Db.Entities.FurnaceMaster;
 using synoNor.Repository.Interface;
 using synoNor.Servicie.Interface;
 using System;

@@ -23,7 +23,7 @@ using System.Xml;
 
 namespace synoNor.Common.Helper
 {
-    public static class GlobleFunctionsHelper
+    public static partial class GlobleFunctionsHelper
     {
         public static string Fetch_DynamicRdlcName(string PageCode)
         {
