@@ -1,5 +1,4 @@
 using DAL.Models.Request;
-using synoNor.API.Common;
 using synoNor.API.CustomAuthorization;
 using synoNor.Common.Models.Response;
 using synoNor.Servicie.Interface;

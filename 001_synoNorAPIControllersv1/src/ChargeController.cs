@@ -13,7 +13,6 @@ using Newtonsoft.Json;
 using synoNor.Servicie;
 using synoNor.API.CustomAuthorization;
 
-using synoNor.API.HttpResponses;
 using synoNor.Common;
 
 namespace synoNor.API.Controllers.v1

@@ -1,5 +1,4 @@
 using synoNor.API.CustomAuthorization;
-using synoNor.BusinessLogic;
 using synoNor.Common.Models.Request;
 using synoNor.Repository;
 using synoNor.Servicie;

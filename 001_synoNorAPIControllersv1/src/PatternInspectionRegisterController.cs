@@ -4,15 +4,11 @@ using System.Net.Http;
 using System.Threading.Tasks;
 
 using System.Web.Http;
-using DAL.Msql.Data.EF.Admin;
 using System;
 using DAL.Models.Request;
 using synoNor.Servicie.Interface;
-using DAL.Models.Response;
-using synoNor.Model.Admin;
 using synoNor.Common.Models.Response;
 using Newtonsoft.Json;
-using Attributes;
 
 namespace synoNor.API.Controllers.v1
 {

@@ -2,8 +2,6 @@ using System;
 using System.Net.Http;
 using System.Threading.Tasks;
 using System.Web.Http;
-using synoNor.API.Models;
-using synoNor.API.Utilities;
 using synoNor.API.CustomAuthorization;
 using synoNor.Common.Models.Request;
 using synoNor.Servicie.Interface;
