@@ -10,7 +10,7 @@ END //
 DROP PROCEDURE IF EXISTS Fetch_Casting_Stock_WithProcess //
 CREATE PROCEDURE Fetch_Casting_Stock_WithProcess(IN CastingId CHAR(36), IN ProcessId CHAR(36), IN PlantId INT)
 BEGIN
-    SELECT COALESCE(SUM(s.Quantity), 0) FROM CastingStock s
+    SELECT COALESCE(SUM(s.Qty), 0) FROM CastingStock s
     WHERE s.CastingId = CastingId AND s.ProcessId = ProcessId AND (PlantId = 0 OR s.PlantId = PlantId);
 END //
 
@@ -28,7 +28,7 @@ END //
 DROP PROCEDURE IF EXISTS DeleteRouteCard //
 CREATE PROCEDURE DeleteRouteCard(IN CastingId CHAR(36), IN ProcessId CHAR(36))
 BEGIN
-    IF EXISTS (SELECT 1 FROM CastingStock s WHERE s.CastingId = CastingId AND s.ProcessId = ProcessId AND s.Quantity <> 0) THEN
+    IF EXISTS (SELECT 1 FROM CastingStock s WHERE s.CastingId = CastingId AND s.ProcessId = ProcessId AND s.Qty <> 0) THEN
         SELECT 'Stock exists at the process; it can not be removed.';
     ELSE
         DELETE r FROM CastingRouteCard r WHERE r.CastingId = CastingId AND r.ProcessId = ProcessId;

@@ -14,10 +14,6 @@ BEGIN
     VALUES (TemplateName, MobileNo, UserName, ReasonPhrase, StatusCode, EntityId, TemplateId);
 END //
 
-DELIMITER ;
-
-DELIMITER //
-
 DROP PROCEDURE IF EXISTS GetServerPath //
 CREATE PROCEDURE GetServerPath()
 BEGIN

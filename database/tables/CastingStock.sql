@@ -1,7 +1,11 @@
 CREATE TABLE IF NOT EXISTS CastingStock (
-    CastingId CHAR(36) NOT NULL,
-    ProcessId CHAR(36) NOT NULL,
-    PlantId INT NOT NULL,
-    Quantity INT NOT NULL DEFAULT 0,
-    PRIMARY KEY (CastingId, ProcessId, PlantId)
+    CastingStockId BIGINT NOT NULL AUTO_INCREMENT,
+    CastingId CHAR(36),
+    HeatNo VARCHAR(50),
+    Stage VARCHAR(30),
+    Qty DECIMAL(18,3) NOT NULL DEFAULT 0,
+    EntityId INT NOT NULL,
+    PlantId INT,
+    ProcessId CHAR(36),
+    PRIMARY KEY (CastingStockId)
 );
