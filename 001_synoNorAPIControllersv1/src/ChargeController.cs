@@ -121,10 +121,8 @@ namespace synoNor.API.Controllers.v1
             {
                 
                     // Only this endpoint logs failures: the request body as JSON plus the
-                    // exception, to a file under the site's Logs folder. HttpContext.Current can
-                    // be null after the awaited call resumes without the request context, which
-                    // would throw before logging.
-                    IExceptionLogger _ExceptionLogger = new FileExceptionLogger("Api-Error-", Path.Combine(HttpContext.Current.Server.MapPath("~"), "Logs"));
+                    // exception, to a file under the site's Logs folder.
+                    IExceptionLogger _ExceptionLogger = new FileExceptionLogger("Api-Error-", Path.Combine(System.Web.Hosting.HostingEnvironment.MapPath("~"), "Logs"));
                 _ExceptionLogger.Log(JsonConvert.SerializeObject(getchargedetail), ex);
                 throw ex;
             }

@@ -172,7 +172,7 @@ namespace synoNor.Servicie.Concrete
 
             // The folder is shared by every export, and each call empties it first, so a file from
             // an earlier export can be deleted while it is still in use.
-            string directoryPath = System.Web.HttpContext.Current.Server.MapPath("~/AttechmentPDF/");
+            string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
             if (!System.IO.Directory.Exists(directoryPath))
                 System.IO.Directory.CreateDirectory(directoryPath);
             else
