@@ -3,13 +3,14 @@ DELIMITER //
 DROP PROCEDURE IF EXISTS FetchChargingMaterial //
 CREATE PROCEDURE FetchChargingMaterial(IN EntityId INT)
 BEGIN
-    SELECT i.ItemId, i.ItemCode, i.ItemName, i.UOM FROM ItemMaster i WHERE i.EntityId = EntityId AND i.IsDeleted = 0 ORDER BY i.ItemName;
+    SELECT i.PurchaseItemID AS ItemId, i.ItemCode, i.ItemName, u.UOM FROM PurchaseItemMaster i LEFT JOIN UOMMaster u ON u.UOMId = i.UOMId
+    WHERE i.EntityId = EntityId AND i.IsDeleted = 0 ORDER BY i.ItemName;
 END //
 
 DROP PROCEDURE IF EXISTS FetchItemQualityPeraMapping //
 CREATE PROCEDURE FetchItemQualityPeraMapping(IN MetalId BIGINT)
 BEGIN
-    SELECT mm.MetalId, mm.ItemId, i.ItemCode, i.ItemName FROM MetalMaterialMapping mm JOIN ItemMaster i ON i.ItemId = mm.ItemId
+    SELECT mm.MetalId, mm.ItemId, i.ItemCode, i.ItemName FROM MetalMaterialMapping mm JOIN PurchaseItemMaster i ON i.PurchaseItemID = mm.ItemId
     WHERE mm.MetalId = MetalId ORDER BY i.ItemName;
 END //
 
@@ -29,12 +30,12 @@ BEGIN
         SET vId = LAST_INSERT_ID();
     ELSE
         UPDATE ChargeMaster c SET c.ChargeName = ChargeName, c.MetalId = MetalId, c.IsDefault = IsDefault, c.RRType = RRType WHERE c.ChargeId = vId;
-        DELETE ci FROM ChargeMasterItem ci WHERE ci.ChargeId = vId;
+        DELETE cd FROM ChargeDetail cd WHERE cd.ChargeId = vId;
     END IF;
     WHILE i <= n DO
-        INSERT INTO ChargeMasterItem (ChargeId, ItemId, Ratio, IsRR)
-        VALUES (vId, ExtractValue(Items, CONCAT('/rows/row[', i, ']/ItemId')), ExtractValue(Items, CONCAT('/rows/row[', i, ']/Ratio')),
-            ExtractValue(Items, CONCAT('/rows/row[', i, ']/IsRR')) = 'true');
+        INSERT INTO ChargeDetail (ChargeId, PurchaseItemId, Type, Ratio)
+        VALUES (vId, ExtractValue(Items, CONCAT('/rows/row[', i, ']/ItemId')),
+            IF(ExtractValue(Items, CONCAT('/rows/row[', i, ']/IsRR')) = 'true', 'R', 'M'), ExtractValue(Items, CONCAT('/rows/row[', i, ']/Ratio')));
         SET i = i + 1;
     END WHILE;
 END //
@@ -68,9 +69,9 @@ END //
 DROP PROCEDURE IF EXISTS FetchDataForChargeEdit //
 CREATE PROCEDURE FetchDataForChargeEdit(IN ChargeId BIGINT)
 BEGIN
-    SELECT c.ChargeId, c.ChargeName, c.MetalId, c.IsDefault, c.RRType, ci.ItemId, i.ItemCode, i.ItemName, ci.Ratio, ci.IsRR
-    FROM ChargeMaster c LEFT JOIN ChargeMasterItem ci ON ci.ChargeId = c.ChargeId LEFT JOIN ItemMaster i ON i.ItemId = ci.ItemId
-    WHERE c.ChargeId = ChargeId ORDER BY ci.IsRR, i.ItemName;
+    SELECT c.ChargeId, c.ChargeName, c.MetalId, c.IsDefault, c.RRType, cd.PurchaseItemId AS ItemId, i.ItemCode, i.ItemName, cd.Ratio, cd.Type = 'R' AS IsRR
+    FROM ChargeMaster c LEFT JOIN ChargeDetail cd ON cd.ChargeId = c.ChargeId LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemID = cd.PurchaseItemId
+    WHERE c.ChargeId = ChargeId ORDER BY cd.ChargeDetailId;
 END //
 
 DROP PROCEDURE IF EXISTS SetChargeDeleted //
@@ -88,9 +89,9 @@ END //
 DROP PROCEDURE IF EXISTS FetchItemByChargeName //
 CREATE PROCEDURE FetchItemByChargeName(IN ChargeName VARCHAR(200), IN IsRR TINYINT(1), IN EntityId INT)
 BEGIN
-    SELECT c.ChargeId, c.ChargeName, ci.ItemId, i.ItemCode, i.ItemName, ci.Ratio
-    FROM ChargeMaster c JOIN ChargeMasterItem ci ON ci.ChargeId = c.ChargeId JOIN ItemMaster i ON i.ItemId = ci.ItemId
-    WHERE c.EntityId = EntityId AND c.ChargeName = ChargeName AND ci.IsRR = IsRR ORDER BY i.ItemName;
+    SELECT c.ChargeId, c.ChargeName, cd.PurchaseItemId AS ItemId, i.ItemCode, i.ItemName, cd.Ratio
+    FROM ChargeMaster c JOIN ChargeDetail cd ON cd.ChargeId = c.ChargeId JOIN PurchaseItemMaster i ON i.PurchaseItemID = cd.PurchaseItemId
+    WHERE c.EntityId = EntityId AND c.ChargeName = ChargeName AND (cd.Type = 'R') = IsRR ORDER BY cd.ChargeDetailId;
 END //
 
 DROP PROCEDURE IF EXISTS FetchChargeNameForFilter //
@@ -102,7 +103,8 @@ END //
 DROP PROCEDURE IF EXISTS FetchChargeItemForFilter //
 CREATE PROCEDURE FetchChargeItemForFilter(IN EntityId INT)
 BEGIN
-    SELECT DISTINCT i.ItemId, i.ItemName FROM ChargeMaster c JOIN ChargeMasterItem ci ON ci.ChargeId = c.ChargeId JOIN ItemMaster i ON i.ItemId = ci.ItemId
+    SELECT DISTINCT i.PurchaseItemID AS ItemId, i.ItemName FROM ChargeMaster c JOIN ChargeDetail cd ON cd.ChargeId = c.ChargeId
+    JOIN PurchaseItemMaster i ON i.PurchaseItemID = cd.PurchaseItemId
     WHERE c.EntityId = EntityId ORDER BY i.ItemName;
 END //
 

@@ -10,7 +10,7 @@ END //
 DROP PROCEDURE IF EXISTS FurnaceUsed //
 CREATE PROCEDURE FurnaceUsed(IN FurnaceId BIGINT)
 BEGIN
-    SELECT b.BatchId, b.BatchNo FROM MeltingBatch b WHERE b.FurnaceId = FurnaceId;
+    SELECT b.BatchId, b.BatchNo FROM ProductionBatch b WHERE b.FurnaceId = FurnaceId;
 END //
 
 DROP PROCEDURE IF EXISTS GetDuplicateFurnaceShortCode //

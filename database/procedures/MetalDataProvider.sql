@@ -59,8 +59,8 @@ END //
 DROP PROCEDURE IF EXISTS GetMetalIDReport //
 CREATE PROCEDURE GetMetalIDReport(IN BatchId INT)
 BEGIN
-    SELECT b.BatchId, b.BatchNo, b.HeatCode, b.MetalId, m.MetalName, m.MetalType, b.ProductionDate
-    FROM MeltingBatch b JOIN MetalMaster m ON m.MetalId = b.MetalId WHERE b.BatchId = BatchId;
+    SELECT b.BatchId, b.BatchNo, b.HeatNo AS HeatCode, b.MetalId, m.MetalName, m.MetalType, b.ProductionDate
+    FROM ProductionBatch b JOIN MetalMaster m ON m.MetalId = b.MetalId WHERE b.BatchId = BatchId;
 END //
 
 DELIMITER ;

@@ -54,7 +54,7 @@ END //
 DROP PROCEDURE IF EXISTS FetchMetalMaterialMapping //
 CREATE PROCEDURE FetchMetalMaterialMapping(IN MetalId BIGINT)
 BEGIN
-    SELECT mm.MetalId, mm.ItemId, i.ItemCode, i.ItemName FROM MetalMaterialMapping mm JOIN ItemMaster i ON i.ItemId = mm.ItemId
+    SELECT mm.MetalId, mm.ItemId, i.ItemCode, i.ItemName FROM MetalMaterialMapping mm JOIN PurchaseItemMaster i ON i.PurchaseItemID = mm.ItemId
     WHERE mm.MetalId = MetalId ORDER BY i.ItemName;
 END //
 

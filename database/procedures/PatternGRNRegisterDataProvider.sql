@@ -14,7 +14,7 @@ BEGIN
     DECLARE vSize INT DEFAULT IF(PageSize > 0, PageSize, 2147483647);
     DECLARE vSkip INT DEFAULT IF(PageNumber > 1, (PageNumber - 1) * vSize, 0);
     SELECT i.InwardId, i.InwardNo, i.InwardDate, s.CustomerName AS SupplierName, po.PONo, pm.PatternCode, i.Quantity, i.Rate, i.Quantity * i.Rate AS Amount
-    FROM PatternInward i LEFT JOIN CustomerMaster s ON s.CustomerId = i.SupplierId LEFT JOIN PurchaseOrder po ON po.PurchaseOrderId = i.PurchaseOrderId
+    FROM PatternInward i LEFT JOIN CustomerMaster s ON s.CustomerId = i.SupplierId LEFT JOIN PurchaseOrderMaster po ON po.PurchaseOrderId = i.PurchaseOrderId
     LEFT JOIN PatternMaster pm ON pm.PatternId = i.PatternId
     WHERE i.EntityId = EntityId AND (InwardId IS NULL OR InwardId = '00000000-0000-0000-0000-000000000000' OR i.InwardId = InwardId) AND (PatternId IS NULL OR PatternId = '00000000-0000-0000-0000-000000000000' OR i.PatternId = PatternId) AND (SupplierId IS NULL OR SupplierId = '00000000-0000-0000-0000-000000000000' OR i.SupplierId = SupplierId)
       AND (PurchaseOrderId IS NULL OR PurchaseOrderId = '00000000-0000-0000-0000-000000000000' OR i.PurchaseOrderId = PurchaseOrderId) AND (CustomerFlag IS NULL OR CustomerFlag = '' OR s.CustomerFlag = CustomerFlag)
@@ -35,7 +35,7 @@ END //
 DROP PROCEDURE IF EXISTS PatternGRN_GetPONo //
 CREATE PROCEDURE PatternGRN_GetPONo(IN SupplierId CHAR(36), IN EntityId INT)
 BEGIN
-    SELECT DISTINCT po.PurchaseOrderId, po.PONo FROM PatternInward i JOIN PurchaseOrder po ON po.PurchaseOrderId = i.PurchaseOrderId
+    SELECT DISTINCT po.PurchaseOrderId, po.PONo FROM PatternInward i JOIN PurchaseOrderMaster po ON po.PurchaseOrderId = i.PurchaseOrderId
     WHERE i.EntityId = EntityId AND (SupplierId IS NULL OR SupplierId = '00000000-0000-0000-0000-000000000000' OR i.SupplierId = SupplierId) ORDER BY po.PONo;
 END //
 
@@ -63,7 +63,7 @@ CREATE PROCEDURE PatternGRN_GetInwardRegisterReport(IN InwardId CHAR(36), IN Pat
     IN DateFrom DATETIME, IN DateTo DATETIME, IN EntityId INT, IN PlantId VARCHAR(200))
 BEGIN
     SELECT i.InwardNo, i.InwardDate, s.CustomerName AS SupplierName, po.PONo, pm.PatternCode, i.Quantity, i.Rate, i.Quantity * i.Rate AS Amount
-    FROM PatternInward i LEFT JOIN CustomerMaster s ON s.CustomerId = i.SupplierId LEFT JOIN PurchaseOrder po ON po.PurchaseOrderId = i.PurchaseOrderId
+    FROM PatternInward i LEFT JOIN CustomerMaster s ON s.CustomerId = i.SupplierId LEFT JOIN PurchaseOrderMaster po ON po.PurchaseOrderId = i.PurchaseOrderId
     LEFT JOIN PatternMaster pm ON pm.PatternId = i.PatternId
     WHERE i.EntityId = EntityId AND (InwardId IS NULL OR InwardId = '00000000-0000-0000-0000-000000000000' OR i.InwardId = InwardId) AND (PatternId IS NULL OR PatternId = '00000000-0000-0000-0000-000000000000' OR i.PatternId = PatternId) AND (SupplierId IS NULL OR SupplierId = '00000000-0000-0000-0000-000000000000' OR i.SupplierId = SupplierId)
       AND (PurchaseOrderId IS NULL OR PurchaseOrderId = '00000000-0000-0000-0000-000000000000' OR i.PurchaseOrderId = PurchaseOrderId) AND (CustomerFlag IS NULL OR CustomerFlag = '' OR s.CustomerFlag = CustomerFlag)

@@ -92,7 +92,7 @@ END //
 DROP PROCEDURE IF EXISTS GetProductionWiseMetal //
 CREATE PROCEDURE GetProductionWiseMetal(IN EntityId BIGINT)
 BEGIN
-    SELECT DISTINCT m.MetalId, m.MetalName FROM MeltingBatch b JOIN MetalMaster m ON m.MetalId = b.MetalId WHERE b.EntityId = EntityId ORDER BY m.MetalName;
+    SELECT DISTINCT m.MetalId, m.MetalName FROM ProductionBatch b JOIN MetalMaster m ON m.MetalId = b.MetalId WHERE b.EntityId = EntityId ORDER BY m.MetalName;
 END //
 
 DROP PROCEDURE IF EXISTS GetPlanningMetal //

@@ -7,17 +7,17 @@ CREATE PROCEDURE GetPurchaseOrderDetails(IN OrderStatus TINYINT(1), IN ShowAll T
 BEGIN
     DECLARE vSize INT DEFAULT IF(PageSize > 0, PageSize, 2147483647);
     DECLARE vSkip INT DEFAULT IF(PageNumber > 1, (PageNumber - 1) * vSize, 0);
-    SELECT po.PurchaseOrderId, po.PONo, po.OrderDate, s.CustomerName AS SupplierName, po.CustomerOrderNo, po.Status, po.AmendNo,
-        SUM(pi.Quantity) AS Quantity, SUM(pi.ReceivedQty) AS ReceivedQty, SUM(pi.Quantity * pi.Rate) AS Amount
-    FROM PurchaseOrder po JOIN PurchaseOrderItem pi ON pi.PurchaseOrderId = po.PurchaseOrderId JOIN ItemMaster i ON i.ItemId = pi.ItemId
+    SELECT po.PurchaseOrderId, po.PONo, po.OrderDate, s.CustomerName AS SupplierName, po.IsClosed, po.IsCancel, po.IsApprove,
+        SUM(pi.Qty) AS Quantity, SUM(pi.Qty * pi.Rate) AS Amount
+    FROM PurchaseOrderMaster po JOIN PurchaseOrderTrans pi ON pi.PurchaseOrderId = po.PurchaseOrderId JOIN PurchaseItemMaster i ON i.PurchaseItemID = pi.PurchaseItemId
     LEFT JOIN CustomerMaster s ON s.CustomerId = po.SupplierId
-    WHERE po.EntityId = EntityId AND ((OrderStatus = 1 AND po.Status = 'P') OR (ShowAll = 1 AND po.Status = 'R') OR (CancelStatus = 1 AND po.Status = 'C')
+    WHERE po.EntityId = EntityId AND po.IsDeleted = 0 AND ((OrderStatus = 1 AND po.IsClosed = 0 AND po.IsCancel = 0) OR (ShowAll = 1 AND po.IsClosed = 1) OR (CancelStatus = 1 AND po.IsCancel = 1)
           OR (OrderStatus = 0 AND ShowAll = 0 AND CancelStatus = 0))
-      AND (ItemId IS NULL OR ItemId = '00000000-0000-0000-0000-000000000000' OR pi.ItemId = ItemId) AND (CustomerId IS NULL OR CustomerId = '00000000-0000-0000-0000-000000000000' OR po.SupplierId = CustomerId) AND (PurchaseOrderId IS NULL OR PurchaseOrderId = '00000000-0000-0000-0000-000000000000' OR po.PurchaseOrderId = PurchaseOrderId)
+      AND (ItemId IS NULL OR ItemId = '00000000-0000-0000-0000-000000000000' OR pi.PurchaseItemId = ItemId) AND (CustomerId IS NULL OR CustomerId = '00000000-0000-0000-0000-000000000000' OR po.SupplierId = CustomerId) AND (PurchaseOrderId IS NULL OR PurchaseOrderId = '00000000-0000-0000-0000-000000000000' OR po.PurchaseOrderId = PurchaseOrderId)
       AND (ItemName IS NULL OR ItemName = '' OR i.ItemName LIKE CONCAT('%', ItemName, '%'))
-      AND (CustomerOrderNo IS NULL OR CustomerOrderNo = '' OR po.CustomerOrderNo = CustomerOrderNo)
+      AND (CustomerOrderNo IS NULL OR CustomerOrderNo = '' OR po.PONo = CustomerOrderNo)
       AND (SeriesId = 0 OR po.SeriesId = SeriesId) AND (DateFrom < '1900-01-02' OR po.OrderDate >= DateFrom) AND (DateTo < '1900-01-02' OR po.OrderDate < DATE_ADD(DateTo, INTERVAL 1 DAY)) AND (PlantId IS NULL OR PlantId = '' OR FIND_IN_SET(po.PlantId, PlantId))
-    GROUP BY po.PurchaseOrderId, po.PONo, po.OrderDate, s.CustomerName, po.CustomerOrderNo, po.Status, po.AmendNo
+    GROUP BY po.PurchaseOrderId, po.PONo, po.OrderDate, s.CustomerName, po.IsClosed, po.IsCancel, po.IsApprove
     ORDER BY po.OrderDate DESC LIMIT vSkip, vSize;
 END //
 
@@ -27,40 +27,41 @@ CREATE PROCEDURE GetPurchaseOrderDetailsTotalRecords(IN OrderStatus TINYINT(1), 
     IN CustomerOrderNo VARCHAR(100), IN PurchaseOrderId CHAR(36))
 BEGIN
     SELECT COUNT(DISTINCT po.PurchaseOrderId)
-    FROM PurchaseOrder po JOIN PurchaseOrderItem pi ON pi.PurchaseOrderId = po.PurchaseOrderId JOIN ItemMaster i ON i.ItemId = pi.ItemId
-    WHERE po.EntityId = EntityId AND ((OrderStatus = 1 AND po.Status = 'P') OR (ShowAll = 1 AND po.Status = 'R') OR (CancelStatus = 1 AND po.Status = 'C')
+    FROM PurchaseOrderMaster po JOIN PurchaseOrderTrans pi ON pi.PurchaseOrderId = po.PurchaseOrderId JOIN PurchaseItemMaster i ON i.PurchaseItemID = pi.PurchaseItemId
+    WHERE po.EntityId = EntityId AND po.IsDeleted = 0 AND ((OrderStatus = 1 AND po.IsClosed = 0 AND po.IsCancel = 0) OR (ShowAll = 1 AND po.IsClosed = 1) OR (CancelStatus = 1 AND po.IsCancel = 1)
           OR (OrderStatus = 0 AND ShowAll = 0 AND CancelStatus = 0))
-      AND (ItemId IS NULL OR ItemId = '00000000-0000-0000-0000-000000000000' OR pi.ItemId = ItemId) AND (CustomerId IS NULL OR CustomerId = '00000000-0000-0000-0000-000000000000' OR po.SupplierId = CustomerId) AND (PurchaseOrderId IS NULL OR PurchaseOrderId = '00000000-0000-0000-0000-000000000000' OR po.PurchaseOrderId = PurchaseOrderId)
+      AND (ItemId IS NULL OR ItemId = '00000000-0000-0000-0000-000000000000' OR pi.PurchaseItemId = ItemId) AND (CustomerId IS NULL OR CustomerId = '00000000-0000-0000-0000-000000000000' OR po.SupplierId = CustomerId) AND (PurchaseOrderId IS NULL OR PurchaseOrderId = '00000000-0000-0000-0000-000000000000' OR po.PurchaseOrderId = PurchaseOrderId)
       AND (ItemName IS NULL OR ItemName = '' OR i.ItemName LIKE CONCAT('%', ItemName, '%'))
-      AND (CustomerOrderNo IS NULL OR CustomerOrderNo = '' OR po.CustomerOrderNo = CustomerOrderNo)
+      AND (CustomerOrderNo IS NULL OR CustomerOrderNo = '' OR po.PONo = CustomerOrderNo)
       AND (SeriesId = 0 OR po.SeriesId = SeriesId) AND (DateFrom < '1900-01-02' OR po.OrderDate >= DateFrom) AND (DateTo < '1900-01-02' OR po.OrderDate < DATE_ADD(DateTo, INTERVAL 1 DAY)) AND (PlantId IS NULL OR PlantId = '' OR FIND_IN_SET(po.PlantId, PlantId));
 END //
 
 DROP PROCEDURE IF EXISTS GetPurchaseOrderReason //
 CREATE PROCEDURE GetPurchaseOrderReason(IN PurchaseOrderId CHAR(36))
 BEGIN
-    SELECT po.PurchaseOrderId, po.PONo, po.CancelReason FROM PurchaseOrder po WHERE po.PurchaseOrderId = PurchaseOrderId;
+    SELECT po.PurchaseOrderId, po.PONo, po.Reason FROM PurchaseOrderMaster po WHERE po.PurchaseOrderId = PurchaseOrderId;
 END //
 
 DROP PROCEDURE IF EXISTS GetAmendLetterDetail //
 CREATE PROCEDURE GetAmendLetterDetail(IN PurchaseOrderId CHAR(36))
 BEGIN
-    SELECT po.PurchaseOrderId, po.PONo, po.OrderDate, po.AmendNo, po.AmendDate, s.CustomerName AS SupplierName
-    FROM PurchaseOrder po LEFT JOIN CustomerMaster s ON s.CustomerId = po.SupplierId WHERE po.PurchaseOrderId = PurchaseOrderId;
-    SELECT i.ItemCode, i.ItemName, pi.Quantity, pi.Rate, pi.Quantity * pi.Rate AS Amount
-    FROM PurchaseOrderItem pi JOIN ItemMaster i ON i.ItemId = pi.ItemId WHERE pi.PurchaseOrderId = PurchaseOrderId ORDER BY i.ItemName;
+    SELECT po.PurchaseOrderId, po.PONo, po.OrderDate, po.SupplierAddress, s.CustomerName AS SupplierName
+    FROM PurchaseOrderMaster po LEFT JOIN CustomerMaster s ON s.CustomerId = po.SupplierId WHERE po.PurchaseOrderId = PurchaseOrderId;
+    SELECT i.ItemCode, i.ItemName, pi.Qty AS Quantity, pi.Rate, pi.Qty * pi.Rate AS Amount
+    FROM PurchaseOrderTrans pi JOIN PurchaseItemMaster i ON i.PurchaseItemID = pi.PurchaseItemId WHERE pi.PurchaseOrderId = PurchaseOrderId ORDER BY i.ItemName;
 END //
 
 DROP PROCEDURE IF EXISTS GetPurchaseOrderDetailsDownload //
 CREATE PROCEDURE GetPurchaseOrderDetailsDownload(IN OrderStatus TINYINT(1), IN ShowAll TINYINT(1), IN CancelStatus TINYINT(1), IN ItemId CHAR(36), IN CustomerId CHAR(36),
     IN ItemName VARCHAR(200), IN DateFrom DATETIME, IN DateTo DATETIME, IN SeriesId INT, IN EntityId INT, IN PlantId VARCHAR(200), IN PurchaseOrderId CHAR(36))
 BEGIN
-    SELECT po.PONo, po.OrderDate, s.CustomerName AS SupplierName, i.ItemCode, i.ItemName, pi.Quantity, pi.ReceivedQty, pi.Rate, pi.Quantity * pi.Rate AS Amount, po.Status
-    FROM PurchaseOrder po JOIN PurchaseOrderItem pi ON pi.PurchaseOrderId = po.PurchaseOrderId JOIN ItemMaster i ON i.ItemId = pi.ItemId
+    SELECT po.PONo, po.OrderDate, s.CustomerName AS SupplierName, i.ItemCode, i.ItemName, pi.Qty AS Quantity, pi.Rate, pi.Qty * pi.Rate AS Amount,
+        IF(po.IsCancel, 'Cancel', IF(po.IsClosed, 'Received', 'Pending')) AS Status
+    FROM PurchaseOrderMaster po JOIN PurchaseOrderTrans pi ON pi.PurchaseOrderId = po.PurchaseOrderId JOIN PurchaseItemMaster i ON i.PurchaseItemID = pi.PurchaseItemId
     LEFT JOIN CustomerMaster s ON s.CustomerId = po.SupplierId
-    WHERE po.EntityId = EntityId AND ((OrderStatus = 1 AND po.Status = 'P') OR (ShowAll = 1 AND po.Status = 'R') OR (CancelStatus = 1 AND po.Status = 'C')
+    WHERE po.EntityId = EntityId AND po.IsDeleted = 0 AND ((OrderStatus = 1 AND po.IsClosed = 0 AND po.IsCancel = 0) OR (ShowAll = 1 AND po.IsClosed = 1) OR (CancelStatus = 1 AND po.IsCancel = 1)
           OR (OrderStatus = 0 AND ShowAll = 0 AND CancelStatus = 0))
-      AND (ItemId IS NULL OR ItemId = '00000000-0000-0000-0000-000000000000' OR pi.ItemId = ItemId) AND (CustomerId IS NULL OR CustomerId = '00000000-0000-0000-0000-000000000000' OR po.SupplierId = CustomerId) AND (PurchaseOrderId IS NULL OR PurchaseOrderId = '00000000-0000-0000-0000-000000000000' OR po.PurchaseOrderId = PurchaseOrderId)
+      AND (ItemId IS NULL OR ItemId = '00000000-0000-0000-0000-000000000000' OR pi.PurchaseItemId = ItemId) AND (CustomerId IS NULL OR CustomerId = '00000000-0000-0000-0000-000000000000' OR po.SupplierId = CustomerId) AND (PurchaseOrderId IS NULL OR PurchaseOrderId = '00000000-0000-0000-0000-000000000000' OR po.PurchaseOrderId = PurchaseOrderId)
       AND (ItemName IS NULL OR ItemName = '' OR i.ItemName LIKE CONCAT('%', ItemName, '%'))
       AND (SeriesId = 0 OR po.SeriesId = SeriesId) AND (DateFrom < '1900-01-02' OR po.OrderDate >= DateFrom) AND (DateTo < '1900-01-02' OR po.OrderDate < DATE_ADD(DateTo, INTERVAL 1 DAY)) AND (PlantId IS NULL OR PlantId = '' OR FIND_IN_SET(po.PlantId, PlantId))
     ORDER BY po.OrderDate DESC, i.ItemName;
@@ -69,24 +70,25 @@ END //
 DROP PROCEDURE IF EXISTS GetItem_PORegister //
 CREATE PROCEDURE GetItem_PORegister(IN EntityId INT, IN PlantId VARCHAR(200))
 BEGIN
-    SELECT DISTINCT i.ItemId, i.ItemCode, i.ItemName FROM PurchaseOrder po JOIN PurchaseOrderItem pi ON pi.PurchaseOrderId = po.PurchaseOrderId
-    JOIN ItemMaster i ON i.ItemId = pi.ItemId WHERE po.EntityId = EntityId AND (PlantId IS NULL OR PlantId = '' OR FIND_IN_SET(po.PlantId, PlantId)) ORDER BY i.ItemName;
+    SELECT DISTINCT i.PurchaseItemID AS ItemId, i.ItemCode, i.ItemName FROM PurchaseOrderMaster po JOIN PurchaseOrderTrans pi ON pi.PurchaseOrderId = po.PurchaseOrderId
+    JOIN PurchaseItemMaster i ON i.PurchaseItemID = pi.PurchaseItemId WHERE po.EntityId = EntityId AND po.IsDeleted = 0 AND (PlantId IS NULL OR PlantId = '' OR FIND_IN_SET(po.PlantId, PlantId)) ORDER BY i.ItemName;
 END //
 
 DROP PROCEDURE IF EXISTS GetPONo //
-CREATE PROCEDURE GetPONo(IN EntityId INT, IN PlantId VARCHAR(200), IN OrderDateFrom DATETIME, IN OrderDateTo DATETIME)
+CREATE PROCEDURE GetPONo(IN EntityId INT, IN PlantId VARCHAR(500), IN OrderDateFrom DATETIME, IN OrderDateTo DATETIME)
 BEGIN
-    SELECT po.PurchaseOrderId, po.PONo FROM PurchaseOrder po
-    WHERE po.EntityId = EntityId AND (PlantId IS NULL OR PlantId = '' OR FIND_IN_SET(po.PlantId, PlantId)) AND (OrderDateFrom < '1900-01-02' OR po.OrderDate >= OrderDateFrom)
-      AND (OrderDateTo < '1900-01-02' OR po.OrderDate < DATE_ADD(OrderDateTo, INTERVAL 1 DAY))
-    ORDER BY po.OrderDate DESC;
+    SELECT o.PurchaseOrderId, o.PONo, c.CustomerName, DATE_FORMAT(o.OrderDate, '%d %b %Y') AS OrderDate
+    FROM PurchaseOrderMaster o LEFT JOIN CustomerMaster c ON c.CustomerId = o.SupplierId
+    WHERE o.IsDeleted = 0 AND o.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR o.PlantId IS NULL OR FIND_IN_SET(o.PlantId, PlantId))
+      AND (OrderDateFrom < '1900-01-01' OR o.OrderDate >= DATE(OrderDateFrom)) AND (OrderDateTo < '1900-01-01' OR o.OrderDate <= DATE(OrderDateTo))
+    ORDER BY o.PONo;
 END //
 
 DROP PROCEDURE IF EXISTS GetPurchaseOrderItemDetails //
 CREATE PROCEDURE GetPurchaseOrderItemDetails(IN PurchaseOrderId CHAR(36))
 BEGIN
-    SELECT pi.ItemId, i.ItemCode, i.ItemName, i.UOM, pi.Quantity, pi.ReceivedQty, pi.Quantity - pi.ReceivedQty AS PendingQty, pi.Rate
-    FROM PurchaseOrderItem pi JOIN ItemMaster i ON i.ItemId = pi.ItemId WHERE pi.PurchaseOrderId = PurchaseOrderId ORDER BY i.ItemName;
+    SELECT pi.PurchaseItemId AS ItemId, i.ItemCode, i.ItemName, u.UOM, pi.Qty AS Quantity, pi.Rate
+    FROM PurchaseOrderTrans pi JOIN PurchaseItemMaster i ON i.PurchaseItemID = pi.PurchaseItemId LEFT JOIN UOMMaster u ON u.UOMId = i.UOMId WHERE pi.PurchaseOrderId = PurchaseOrderId ORDER BY i.ItemName;
 END //
 
 DELIMITER ;

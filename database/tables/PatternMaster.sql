@@ -6,7 +6,7 @@ CREATE TABLE IF NOT EXISTS PatternMaster (
     DieCode VARCHAR(100),
     MatchPlateSize VARCHAR(100),
     StoreLocation VARCHAR(200),
-    StoreId BIGINT,
+    StoreId CHAR(36),
     MoldLineId CHAR(36),
     MoldBoxSize VARCHAR(100),
     Dimension VARCHAR(200),

@@ -7,5 +7,7 @@ CREATE TABLE IF NOT EXISTS ProductionBatch (
     PlantId INT,
     MetalId INT,
     ChargeName VARCHAR(200),
+    FurnaceId BIGINT,
+    ProductionDate DATETIME,
     PRIMARY KEY (BatchId)
 );

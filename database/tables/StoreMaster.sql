@@ -1,6 +1,8 @@
 CREATE TABLE IF NOT EXISTS StoreMaster (
-    StoreId BIGINT NOT NULL AUTO_INCREMENT,
-    StoreName VARCHAR(200) NOT NULL,
+    StoreId CHAR(36) NOT NULL,
     EntityId INT NOT NULL,
+    StoreCode VARCHAR(50),
+    StoreName VARCHAR(200) NOT NULL,
+    IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
     PRIMARY KEY (StoreId)
 );

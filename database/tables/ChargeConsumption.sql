@@ -1,7 +1,0 @@
-CREATE TABLE IF NOT EXISTS ChargeConsumption (
-    ConsumptionId BIGINT NOT NULL AUTO_INCREMENT,
-    BatchId BIGINT NOT NULL,
-    ItemId CHAR(36) NOT NULL,
-    Quantity DECIMAL(18,3) NOT NULL DEFAULT 0,
-    PRIMARY KEY (ConsumptionId)
-);

@@ -1,7 +1,0 @@
-CREATE TABLE IF NOT EXISTS ChargeMasterItem (
-    ChargeId BIGINT NOT NULL,
-    ItemId CHAR(36) NOT NULL,
-    Ratio DECIMAL(18,4) NOT NULL DEFAULT 0,
-    IsRR TINYINT(1) NOT NULL DEFAULT 0,
-    PRIMARY KEY (ChargeId, ItemId)
-);

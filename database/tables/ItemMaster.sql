@@ -1,9 +1,0 @@
-CREATE TABLE IF NOT EXISTS ItemMaster (
-    ItemId CHAR(36) NOT NULL,
-    ItemCode VARCHAR(100),
-    ItemName VARCHAR(200) NOT NULL,
-    UOM VARCHAR(50),
-    EntityId INT NOT NULL,
-    IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
-    PRIMARY KEY (ItemId)
-);

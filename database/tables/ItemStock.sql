@@ -1,6 +1,0 @@
-CREATE TABLE IF NOT EXISTS ItemStock (
-    ItemId CHAR(36) NOT NULL,
-    PlantId INT NOT NULL,
-    Quantity DECIMAL(18,3) NOT NULL DEFAULT 0,
-    PRIMARY KEY (ItemId, PlantId)
-);
