@@ -170,10 +170,10 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS Fetch_Customer_Name_With_Filters //
-CREATE PROCEDURE Fetch_Customer_Name_With_Filters(IN SearchText VARCHAR(200), IN EntityId INT)
+CREATE PROCEDURE Fetch_Customer_Name_With_Filters(IN EntityId INT, IN SearchText VARCHAR(200))
 BEGIN
-    SELECT DISTINCT cu.CustomerId, cu.CustomerName FROM CustomerMaster cu JOIN CastingMaster c ON c.CustomerId = cu.CustomerId
-    WHERE c.EntityId = EntityId AND (SearchText IS NULL OR cu.CustomerName LIKE CONCAT('%', SearchText, '%')) ORDER BY cu.CustomerName;
+    SELECT c.CustomerId, c.CustomerName FROM CustomerMaster c WHERE c.EntityId = EntityId AND c.CustomerFlag = 'C' AND c.IsActive = 1
+      AND (IFNULL(SearchText, '') = '' OR c.CustomerName LIKE CONCAT('%', SearchText, '%')) ORDER BY c.CustomerName;
 END //
 
 DELIMITER ;
