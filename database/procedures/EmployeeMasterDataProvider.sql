@@ -84,10 +84,4 @@ BEGIN
     SELECT COUNT(*) FROM EmployeeGroup g WHERE g.EntityId = EntityId AND g.GroupName = GroupName AND g.GroupId <> GroupId;
 END //
 
-DROP PROCEDURE IF EXISTS FetchDepartment //
-CREATE PROCEDURE FetchDepartment(IN EntityId INT)
-BEGIN
-    SELECT d.DepartmentId, d.DepartmentName FROM DepartmentMaster d WHERE d.EntityId = EntityId ORDER BY d.DepartmentName;
-END //
-
 DELIMITER ;
