@@ -136,4 +136,17 @@ BEGIN
     ORDER BY cm.CastingName, c.CustomerName, o.OrderDate DESC;
 END //
 
+DROP PROCEDURE IF EXISTS CheckCastingPartFurtherUsed //
+CREATE PROCEDURE CheckCastingPartFurtherUsed(IN PartId CHAR(36), IN CastingId CHAR(36))
+BEGIN
+    SELECT COUNT(*) FROM CastingComponent cc WHERE cc.PartId = PartId AND cc.CastingId <> CastingId;
+END //
+
+DROP PROCEDURE IF EXISTS GetAllMetalList //
+CREATE PROCEDURE GetAllMetalList(IN EntityId BIGINT, IN AssemblyNotFetch INT)
+BEGIN
+    SELECT m.MetalId, m.MetalName FROM MetalMaster m
+    WHERE m.EntityId = EntityId AND m.IsDeleted = 0 AND (AssemblyNotFetch = 0 OR m.IsAssembly = 0) ORDER BY m.MetalName;
+END //
+
 DELIMITER ;

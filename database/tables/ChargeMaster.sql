@@ -2,5 +2,12 @@ CREATE TABLE IF NOT EXISTS ChargeMaster (
     ChargeId INT NOT NULL AUTO_INCREMENT,
     EntityId INT,
     ChargeName VARCHAR(200) NOT NULL,
+    MetalId BIGINT NOT NULL,
+    IsDefault TINYINT(1) NOT NULL DEFAULT 0,
+    RRType VARCHAR(100),
+    PlantId INT,
+    IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+    CreatedBy INT,
+    CreatedOn DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
     PRIMARY KEY (ChargeId)
 );
