@@ -364,11 +364,16 @@ BEGIN
     WHERE c.CustomerFlag = 'S' AND c.CustomerName = SupplierName AND c.VendorCode = VenderCode AND c.EntityId = EntityId;
 END //
 
+-- Answers 1 when stored, -3 when the entity has no GRN series.
 DROP PROCEDURE IF EXISTS InsertGRN //
 CREATE PROCEDURE InsertGRN(IN CustomerId CHAR(36), IN MaterialTypeId CHAR(36), IN ItemCode VARCHAR(100), IN TransactionDate DATETIME,
     IN TransactionQuantity DECIMAL(18,3), IN TransactionUnitOfMeasurementId CHAR(36), IN Rate DECIMAL(18,2), IN InvoiceNumber VARCHAR(100),
     IN EntityId INT, IN PlantId INT, IN UpdatedBy INT)
-BEGIN
+proc: BEGIN
+    IF NOT EXISTS (SELECT 1 FROM Series s WHERE s.EntityId = EntityId AND s.Module = 'GRN') THEN
+        SELECT -3 AS Result;
+        LEAVE proc;
+    END IF;
     INSERT INTO GRNTransaction (GRNTransactionId, CustomerId, MaterialTypeId, ItemCode, TransactionDate, TransactionQuantity,
         TransactionUnitOfMeasurementId, Rate, InvoiceNumber, EntityId, PlantId, UpdatedBy)
     VALUES (UUID(), CustomerId, MaterialTypeId, ItemCode, TransactionDate, TransactionQuantity,
