@@ -4,7 +4,8 @@
 #   scripts/host.sh start | stop | status
 # Env: PORT (nginx on 127.0.0.1, default 8080), WEB_DIR (web folder, default
 # 001_synoNorAPIControllersv1), RUN_DIR (config, logs, pids, socket; default <repo>/run),
-# START_TIMEOUT (seconds to wait for the first answer, default 120).
+# START_TIMEOUT (seconds to wait for the first answer, default 120). Also starts the order-intake
+# stand-in stubs/Nodeze on 127.0.0.1:8091.
 # Web.config's ApiConnection is "..\config", relative: the server is started from the web
 # folder, so the code (which appends "\SQLConnector.xml"; MONO_IOMAP=all maps the
 # backslashes) reads <repo>/config/SQLConnector.xml. Nothing is patched.
@@ -19,7 +20,7 @@ alive() { [ -f "$RUN/$1.pid" ] && kill -0 "$(cat "$RUN/$1.pid")" 2>/dev/null; }
 
 stop() {
   local n pid i
-  for n in nginx mono; do
+  for n in nginx mono nodeze; do
     alive $n || { rm -f "$RUN/$n.pid"; continue; }
     pid=$(cat "$RUN/$n.pid"); kill "$pid"
     for i in $(seq 50); do kill -0 "$pid" 2>/dev/null || break; sleep 0.2; done
@@ -57,6 +58,9 @@ EOF
   (cd "$WEB_DIR" && MONO_IOMAP=all exec setsid fastcgi-mono-server4 /applications=/:"$WEB_DIR" \
     /socket=unix:"$RUN/fcgi.sock" > "$RUN/mono.log" 2>&1 < /dev/null) &
   echo $! > "$RUN/mono.pid"
+  # The order-intake stand-in that Web.config's NodezeApiUrl names (stubs/Nodeze).
+  python3 "$ROOT/stubs/Nodeze/nodeze.py" --store "$RUN/nodeze-received.jsonl" > "$RUN/nodeze.log" 2>&1 < /dev/null &
+  echo $! > "$RUN/nodeze.pid"
   nginx -p "$RUN/" -c "$RUN/nginx.conf" -e "$RUN/nginx-error.log" || { stop; return 1; }
   local code i
   for i in $(seq "${START_TIMEOUT:-120}"); do
@@ -69,7 +73,7 @@ EOF
   stop; return 1
 }
 
-status() { for n in nginx mono; do alive $n && echo "$n running ($(cat "$RUN/$n.pid"))" || echo "$n stopped"; done; }
+status() { for n in nginx mono nodeze; do alive $n && echo "$n running ($(cat "$RUN/$n.pid"))" || echo "$n stopped"; done; }
 
 case ${1:-} in
   start|stop|status) "$1" ;;
