@@ -1,7 +1,6 @@
 using DAL.Models.Request;
 using synoNor.API.CustomAuthorization;
 using synoNor.Common.Models.Response;
-using synoNor.Repository.Models.Request;
 using synoNor.Servicie.Interface;
 using Newtonsoft.Json;
 using System;

@@ -14,6 +14,7 @@ CREATE TABLE IF NOT EXISTS CastingMaster (
     GrossWeight DECIMAL(18,3) NOT NULL DEFAULT 0,
     NetWeight DECIMAL(18,3) NOT NULL DEFAULT 0,
     Specification VARCHAR(500),
+    Remark VARCHAR(500),
     PlantId INT,
     IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
     CreatedBy INT,

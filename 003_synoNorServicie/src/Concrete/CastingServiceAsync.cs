@@ -19,6 +19,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Web;
 using static synoNor.Common.Extension.DataTableExtension;
+using CommonResponse = synoNor.Common.Models.CommonResponse;
 
 namespace synoNor.Servicie.Concrete
 {

@@ -3,24 +3,18 @@ using DAL;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DAL.Models.Masters;
 using AutoMapper;
 using System.Data;
 using DAL.Models.Request;
 using synoNor.Servicie.Interface;
 using System.Threading.Tasks;
 using DAL.Models;
-using Helper;
-using DAL.Models.Production;
 using synoNor.Common.Models;
 using BAL.Production;
 using synoNor.Common.Helper;
 using synoNor.Common;
 using System.IO;
 #endregion
-using DAL.DataProviders.Masters;
-using DAL.DataProviders.Production;
-using synoNor.Common.Utilitys;
 using DAL.DataProviders.ProductionModule;
 
 namespace synoNor.Servicie.Concrete

@@ -3,7 +3,6 @@ using DAL;
 using DAL.DataProviders.ProductionModule;
 using DAL.Models.Request;
 using synoNor.Common.Helper;
-using synoNor.Common.Utilities;
 using synoNor.Servicie.Interface;
 using Newtonsoft.Json;
 using System;

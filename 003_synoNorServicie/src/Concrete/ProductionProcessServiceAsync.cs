@@ -4,7 +4,6 @@ using synoNor.Common;
 using synoNor.Common.Helper;
 using synoNor.Common.Models;
 using synoNor.Common.Models.Request;
-using synoNor.Common.Models.Request.Production;
 using synoNor.Common.Models.Response;
 using synoNor.Db;
 using synoNor.Repository;
@@ -25,6 +24,7 @@ using DAL.Models;
 using DataTable = System.Data.DataTable;
 using System.Globalization;
 using System.Xml;
+using InsertInhouseProcess = synoNor.Common.Models.Request.InsertInhouseProcess;
 using ProductionTransfer = synoNor.Common.Models.Request.GetMachineShopEntry;
 using static CommonUtilities.SQLExtensions;
 
@@ -1675,7 +1675,7 @@ namespace synoNor.Servicie.Concrete
                     {
                         if (dt_BatchStock.Columns.Contains("ExistConsumQty"))
                         {
-                            if (synoNor.Common.Extensions.IsNullOrEmpty(Convert.ToString(dr["ExistConsumQty"])) != true)
+                            if (string.IsNullOrEmpty(Convert.ToString(dr["ExistConsumQty"])) != true)
                             {
                                 if (Convert.ToDouble(dr["ExistConsumQty"]) > 0)
                                 {

@@ -59,7 +59,7 @@ namespace synoNor.Servicie.Interface
         /// <summary>
         /// Insert returns a CommonResponse, not a count.
         /// </summary>
-        Task<CommonResponse> InsertCastings(RequestCastingMetal castingMetal);
+        Task<synoNor.Common.Models.CommonResponse> InsertCastings(RequestCastingMetal castingMetal);
         Task<IEnumerable<SetCastingConvertPart>> GetConvertParts(Guid castingId, long metalId, Guid processId);
         Task<SetCastingMetalDetail> GetCastingMetalDetails(Guid castingId);
         /// <summary>

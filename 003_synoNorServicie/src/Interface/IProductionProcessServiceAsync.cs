@@ -1,8 +1,5 @@
-using CommonUtilities.Services;
 using synoNor.Common.Models.Request;
 using synoNor.Common.Models.Response;
-using synoNor.Servicie.Utils;
-using synoNor.Utils;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;

@@ -2,15 +2,12 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using synoNor.Servicie.Interface;
 using synoNor.Common.Models.Request;
-using synoNor.Servicie.Utils;
 using System.Net.Http;
 using Newtonsoft.Json;
 using System.Net.Http.Headers;
 using synoNor.Common.Models.Response;
-using synoNor.Utils;
 using System.Web;
 using Newtonsoft.Json.Linq;
-using CommonUtilities.Services;
 using DAL.Models.Request;
 using synoNor.Db;
 

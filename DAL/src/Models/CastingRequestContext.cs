@@ -1,0 +1,9 @@
+using System;
+using System.Collections.Generic;
+
+namespace DAL.Models
+{
+    public partial class CastingRequestContext
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+using System.Collections.Generic;
+
+namespace DAL.Models.Request
+{
+    public partial class dt_batch
+    {
+    }
+}
