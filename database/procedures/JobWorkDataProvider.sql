@@ -94,3 +94,19 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- M9: job-out challans for the on-hold register
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetJobOutNumberDate //
+CREATE PROCEDURE GetJobOutNumberDate(IN IsPending TINYINT(1), IN EntityId INT, IN PlantId VARCHAR(200), IN PageType VARCHAR(50), IN DateFrom DATETIME, IN DateTo DATETIME)
+BEGIN
+    SELECT j.JobOutChallanId, j.ChallanNo, j.ChallanDate, j.CastingId, j.Qty, j.ReturnedQty FROM JobOutChallan j
+    WHERE j.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(j.PlantId, PlantId) > 0)
+      AND (IFNULL(IsPending, 0) = 0 OR j.Qty > j.ReturnedQty)
+      AND (DateFrom IS NULL OR DateFrom < '1901-01-01' OR j.ChallanDate >= DATE(DateFrom))
+      AND (DateTo IS NULL OR DateTo < '1901-01-01' OR j.ChallanDate <= DATE(DateTo))
+    ORDER BY j.ChallanDate DESC, j.ChallanNo;
+END //
+
+DELIMITER ;

@@ -144,3 +144,16 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- M9: castings, production, rejection
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetRejectionHeatNo //
+CREATE PROCEDURE GetRejectionHeatNo(IN EntityId INT, IN PageType VARCHAR(50))
+BEGIN
+    SELECT DISTINCT re.HeatNo FROM RejectionEntry re
+    WHERE re.EntityId = EntityId AND re.IsDeleted = 0 AND re.HeatNo IS NOT NULL AND (IFNULL(PageType, '') = '' OR re.PageType = PageType)
+    ORDER BY re.HeatNo;
+END //
+
+DELIMITER ;

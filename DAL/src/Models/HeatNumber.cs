@@ -1,9 +1,8 @@
-using System;
-using System.Collections.Generic;
-
 namespace DAL.Models
 {
     public partial class HeatNumber
     {
+        public int EntityId { get; set; }
+        public string PageType { get; set; }
     }
 }
