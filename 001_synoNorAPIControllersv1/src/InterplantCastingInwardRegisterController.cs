@@ -7,7 +7,6 @@ using System;
 using System.Threading.Tasks;
 using System.Net.Http;
 using System.Web.Http;
-using DAL.Models.Response;
 
 namespace synoNor.API.Controllers.v1
 {

@@ -236,3 +236,73 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- M9: dispatch register and transfers between plants (a transfer is a dispatch with ToPlantId)
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetDispatchRecords //
+CREATE PROCEDURE GetDispatchRecords(IN CustomerId CHAR(36), IN CastingId CHAR(36), IN DispatchId INT, IN ChallanNo VARCHAR(100), IN CastingName VARCHAR(200), IN SeriesId INT, IN DateFrom DATETIME, IN DateTo DATETIME, IN IsExport TINYINT(1), IN EntityId INT, IN PlantId VARCHAR(200), IN PageName VARCHAR(100), IN IsCancel TINYINT(1), IN CondOfSupply INT, IN PurchaseItemId CHAR(36), IN ItemName VARCHAR(200), IN IsProforma INT, IN FromPlant INT, IN ToPlant INT, IN HeatNo VARCHAR(100), IN HeatCode VARCHAR(50), IN InitialLoad INT, IN IsCustomerCode TINYINT(1), IN PageNumber INT, IN PageSize INT)
+BEGIN
+    DECLARE lim BIGINT UNSIGNED DEFAULT IF(IFNULL(PageSize, 0) <= 0, 18446744073709551615, PageSize);
+    DECLARE off BIGINT UNSIGNED DEFAULT IF(IFNULL(PageSize, 0) <= 0 OR IFNULL(PageNumber, 0) <= 1, 0, (PageNumber - 1) * PageSize);
+    SELECT dm.DispatchID, dm.DispatchSlipNo, dm.DispatchDate, dm.ChallanNo, dm.CustomerId, cu.CustomerName, dm.PlantId AS FromPlant, fp.PlantName AS FromPlantName, dm.ToPlantId AS ToPlant, tp.PlantName AS ToPlantName, dm.SeriesId, dm.VehicleNo, dm.TransporterName, dm.IsCancel, dm.InwardNo, dm.InwardDate,
+           (SELECT SUM(t.Qty) FROM DispatchTrans t WHERE t.DispatchID = dm.DispatchID) AS TotalQty,
+           (SELECT SUM(t.Weight) FROM DispatchTrans t WHERE t.DispatchID = dm.DispatchID) AS TotalWeight
+    FROM DispatchMaster dm LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN PlantMaster fp ON fp.PlantId = dm.PlantId LEFT JOIN PlantMaster tp ON tp.PlantId = dm.ToPlantId
+    WHERE dm.EntityId = EntityId AND dm.IsDeleted = 0 AND dm.IsCancel = IFNULL(IsCancel, 0)
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dm.CustomerId = CustomerId) AND (IFNULL(DispatchId, 0) = 0 OR dm.DispatchID = DispatchId)
+      AND (IFNULL(ChallanNo, '') = '' OR dm.ChallanNo LIKE CONCAT('%', ChallanNo, '%')) AND (IFNULL(SeriesId, 0) = 0 OR dm.SeriesId = SeriesId)
+      AND (DateFrom IS NULL OR DateFrom < '1901-01-01' OR dm.DispatchDate >= DATE(DateFrom)) AND (DateTo IS NULL OR DateTo < '1901-01-01' OR dm.DispatchDate < DATE(DateTo) + INTERVAL 1 DAY)
+      AND dm.IsExport = IFNULL(IsExport, 0) AND dm.IsProforma = IFNULL(IsProforma, 0) AND (IFNULL(CondOfSupply, 0) = 0 OR dm.CondOfSupply = CondOfSupply)
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(dm.PlantId, PlantId) > 0 OR FIND_IN_SET(dm.ToPlantId, PlantId) > 0)
+      AND (IFNULL(FromPlant, 0) = 0 OR dm.PlantId = FromPlant) AND (IFNULL(ToPlant, 0) = 0 OR dm.ToPlantId = ToPlant)
+      AND (IFNULL(PageName, '') <> 'Transfer' OR dm.ToPlantId IS NOT NULL)
+      AND EXISTS (SELECT 1 FROM DispatchTrans t LEFT JOIN CastingMaster c ON c.CastingId = t.CastingId WHERE t.DispatchID = dm.DispatchID
+                  AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR t.CastingId = CastingId) AND (IFNULL(CastingName, '') = '' OR c.CastingName LIKE CONCAT('%', CastingName, '%'))
+                  AND (IFNULL(HeatNo, '') = '' OR t.HeatNo = HeatNo) AND (IFNULL(HeatCode, '') = '' OR t.HeatCode = HeatCode))
+    ORDER BY dm.DispatchDate DESC, dm.DispatchID DESC
+    LIMIT lim OFFSET off;
+END //
+
+DROP PROCEDURE IF EXISTS GetDispatchTotalRecordsCount //
+CREATE PROCEDURE GetDispatchTotalRecordsCount(IN CustomerId CHAR(36), IN CastingId CHAR(36), IN DispatchId INT, IN ChallanNo VARCHAR(100), IN CastingName VARCHAR(200), IN SeriesId INT, IN DateFrom DATETIME, IN DateTo DATETIME, IN IsExport TINYINT(1), IN EntityId INT, IN PlantId VARCHAR(200), IN PageName VARCHAR(100), IN IsCancel TINYINT(1), IN CondOfSupply INT, IN PurchaseItemId CHAR(36), IN ItemName VARCHAR(200), IN IsProforma INT, IN FromPlant INT, IN ToPlant INT, IN HeatNo VARCHAR(100), IN HeatCode VARCHAR(50))
+BEGIN
+    SELECT COUNT(*) FROM DispatchMaster dm
+    WHERE dm.EntityId = EntityId AND dm.IsDeleted = 0 AND dm.IsCancel = IFNULL(IsCancel, 0)
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dm.CustomerId = CustomerId) AND (IFNULL(DispatchId, 0) = 0 OR dm.DispatchID = DispatchId)
+      AND (IFNULL(ChallanNo, '') = '' OR dm.ChallanNo LIKE CONCAT('%', ChallanNo, '%')) AND (IFNULL(SeriesId, 0) = 0 OR dm.SeriesId = SeriesId)
+      AND (DateFrom IS NULL OR DateFrom < '1901-01-01' OR dm.DispatchDate >= DATE(DateFrom)) AND (DateTo IS NULL OR DateTo < '1901-01-01' OR dm.DispatchDate < DATE(DateTo) + INTERVAL 1 DAY)
+      AND dm.IsExport = IFNULL(IsExport, 0) AND dm.IsProforma = IFNULL(IsProforma, 0) AND (IFNULL(CondOfSupply, 0) = 0 OR dm.CondOfSupply = CondOfSupply)
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(dm.PlantId, PlantId) > 0 OR FIND_IN_SET(dm.ToPlantId, PlantId) > 0)
+      AND (IFNULL(FromPlant, 0) = 0 OR dm.PlantId = FromPlant) AND (IFNULL(ToPlant, 0) = 0 OR dm.ToPlantId = ToPlant)
+      AND (IFNULL(PageName, '') <> 'Transfer' OR dm.ToPlantId IS NOT NULL)
+      AND EXISTS (SELECT 1 FROM DispatchTrans t LEFT JOIN CastingMaster c ON c.CastingId = t.CastingId WHERE t.DispatchID = dm.DispatchID
+                  AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR t.CastingId = CastingId) AND (IFNULL(CastingName, '') = '' OR c.CastingName LIKE CONCAT('%', CastingName, '%'))
+                  AND (IFNULL(HeatNo, '') = '' OR t.HeatNo = HeatNo) AND (IFNULL(HeatCode, '') = '' OR t.HeatCode = HeatCode));
+END //
+
+DROP PROCEDURE IF EXISTS DispatchDownloadReport //
+CREATE PROCEDURE DispatchDownloadReport(IN DispatchId INT, IN EntityId INT, IN SeriesId INT, IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN DateFrom DATETIME, IN DateTo DATETIME, IN Type VARCHAR(50), IN FromPlant INT, IN ToPlant INT, IN HeatNo VARCHAR(100), IN HeatCode VARCHAR(50))
+BEGIN
+    SELECT dm.DispatchID, dm.DispatchSlipNo, dm.DispatchDate, dm.ChallanNo, dm.CustomerId, cu.CustomerName, dm.PlantId AS FromPlant, fp.PlantName AS FromPlantName, dm.ToPlantId AS ToPlant, tp.PlantName AS ToPlantName, dm.SeriesId, dm.VehicleNo, dm.TransporterName, dm.IsCancel, dm.InwardNo, dm.InwardDate, t.CastingId, c.CastingCode, c.CastingName, t.HeatNo, t.HeatCode, t.Qty, t.Weight
+    FROM DispatchMaster dm LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN PlantMaster fp ON fp.PlantId = dm.PlantId LEFT JOIN PlantMaster tp ON tp.PlantId = dm.ToPlantId JOIN DispatchTrans t ON t.DispatchID = dm.DispatchID LEFT JOIN CastingMaster c ON c.CastingId = t.CastingId
+    WHERE dm.EntityId = EntityId AND dm.IsDeleted = 0 AND (IFNULL(DispatchId, 0) = 0 OR dm.DispatchID = DispatchId) AND (IFNULL(SeriesId, 0) = 0 OR dm.SeriesId = SeriesId)
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR t.CastingId = CastingId) AND (IFNULL(CastingName, '') = '' OR c.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND (DateFrom IS NULL OR DateFrom < '1901-01-01' OR dm.DispatchDate >= DATE(DateFrom)) AND (DateTo IS NULL OR DateTo < '1901-01-01' OR dm.DispatchDate < DATE(DateTo) + INTERVAL 1 DAY)
+      AND (IFNULL(Type, '') <> 'Transfer' OR dm.ToPlantId IS NOT NULL)
+      AND (IFNULL(FromPlant, 0) = 0 OR dm.PlantId = FromPlant) AND (IFNULL(ToPlant, 0) = 0 OR dm.ToPlantId = ToPlant)
+      AND (IFNULL(HeatNo, '') = '' OR t.HeatNo = HeatNo) AND (IFNULL(HeatCode, '') = '' OR t.HeatCode = HeatCode)
+    ORDER BY dm.DispatchDate DESC, dm.DispatchID DESC, t.DispatchTransId;
+END //
+
+DROP PROCEDURE IF EXISTS GetRejDispatchRecords //
+CREATE PROCEDURE GetRejDispatchRecords(IN EntityId INT, IN DispatchId INT)
+BEGIN
+    SELECT t.DispatchID, t.CastingId, c.CastingCode, c.CastingName, t.HeatNo, t.Qty, SUM(re.Quantity) AS RejectedQty
+    FROM DispatchTrans t JOIN DispatchMaster dm ON dm.DispatchID = t.DispatchID LEFT JOIN CastingMaster c ON c.CastingId = t.CastingId
+    JOIN RejectionEntry re ON re.CastingId = t.CastingId AND IFNULL(re.HeatNo, '') = IFNULL(t.HeatNo, '') AND re.IsDeleted = 0
+    WHERE dm.EntityId = EntityId AND t.DispatchID = DispatchId
+    GROUP BY t.DispatchTransId, t.DispatchID, t.CastingId, c.CastingCode, c.CastingName, t.HeatNo, t.Qty ORDER BY c.CastingCode;
+END //
+
+DELIMITER ;

@@ -4,6 +4,7 @@ CREATE TABLE IF NOT EXISTS DispatchTrans (
     OrderID BIGINT,
     CastingId CHAR(36),
     HeatNo VARCHAR(50),
+    HeatCode VARCHAR(50),
     Qty DECIMAL(18,3) NOT NULL DEFAULT 0,
     Weight DECIMAL(18,3) NOT NULL DEFAULT 0,
     Rate DECIMAL(18,4) NOT NULL DEFAULT 0,
