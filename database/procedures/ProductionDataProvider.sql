@@ -156,4 +156,18 @@ BEGIN
     ORDER BY re.HeatNo;
 END //
 
+DROP PROCEDURE IF EXISTS GetMaterialProductionConsumptionReport //
+CREATE PROCEDURE GetMaterialProductionConsumptionReport(IN CastingId CHAR(36), IN MetalId INT, IN DateFrom DATETIME, IN DateTo DATETIME, IN EntityId INT, IN PlantId VARCHAR(200))
+BEGIN
+    SELECT b.BatchId, b.BatchNo, b.HeatNo, b.ProductionDate, m.MetalName, c.CastingCode, c.CastingName, SUM(cp.OKQty) AS ProducedQty, SUM(cp.Weight) AS ProducedWeight,
+           (SELECT GROUP_CONCAT(CONCAT(pi.ItemName, ': ', bc.ChargingQty - bc.ReturnQty) ORDER BY pi.ItemName SEPARATOR ', ')
+            FROM BatchChargeConsumption bc LEFT JOIN PurchaseItemMaster pi ON pi.PurchaseItemID = bc.PurchaseItemId WHERE bc.BatchId = b.BatchId) AS MaterialConsumed,
+           (SELECT SUM(bc.ChargingQty - bc.ReturnQty) FROM BatchChargeConsumption bc WHERE bc.BatchId = b.BatchId) AS ConsumedQty
+    FROM CastingProduction cp JOIN ProductionBatch b ON b.BatchId = cp.BatchId LEFT JOIN CastingMaster c ON c.CastingId = cp.CastingId LEFT JOIN MetalMaster m ON m.MetalId = b.MetalId
+    WHERE cp.EntityId = EntityId AND cp.IsDeleted = 0 AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cp.CastingId = CastingId) AND (IFNULL(MetalId, 0) = 0 OR b.MetalId = MetalId)
+      AND (DateFrom IS NULL OR DateFrom < '1901-01-01' OR cp.ProductionDate >= DATE(DateFrom)) AND (DateTo IS NULL OR DateTo < '1901-01-01' OR cp.ProductionDate < DATE(DateTo) + INTERVAL 1 DAY) AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(cp.PlantId, PlantId) > 0)
+    GROUP BY b.BatchId, b.BatchNo, b.HeatNo, b.ProductionDate, m.MetalName, c.CastingCode, c.CastingName
+    ORDER BY b.ProductionDate DESC, b.BatchNo, c.CastingCode;
+END //
+
 DELIMITER ;
