@@ -13,7 +13,6 @@ using synoNor.Servicie.Interface;
 
 using DAL.Models;
 using DAL.Models.Request;
-using DAL.Models.Response;
 
 namespace synoNor.API.Controllers.v1
 {

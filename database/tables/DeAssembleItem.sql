@@ -1,0 +1,9 @@
+CREATE TABLE IF NOT EXISTS DeAssembleItem (
+    DeAssembleItemId BIGINT NOT NULL AUTO_INCREMENT,
+    DeAssembleId BIGINT NOT NULL,
+    PurchaseItemId CHAR(36) NOT NULL,
+    RawBatchId INT,
+    Qty DECIMAL(18,3) NOT NULL DEFAULT 0,
+    Rate DECIMAL(18,4) NOT NULL DEFAULT 0,
+    PRIMARY KEY (DeAssembleItemId)
+);
