@@ -171,3 +171,247 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- M9: rejection reports and charts over RejectionDetailView (rejection entries with their casting, batch, reason and process)
+DELIMITER ;
+
+CREATE OR REPLACE VIEW RejectionDetailView AS
+SELECT re.RejectionId, re.RejectionDate, re.BatchId, b.BatchNo, IFNULL(b.ProductionDate, re.RejectionDate) AS ProductionDate, b.FurnaceId, re.HeatNo, re.HeatCode,
+       re.CastingId, c.CastingCode, c.CastingName, c.CustomerId, cu.CustomerName, c.MetalId, m.MetalName, m.MetalType, m.InvoiceGroup AS MetalGroup, c.PatternId,
+       re.ReasonId, r.ReasonName, re.Quantity AS RejQty, re.Quantity * c.NetWeight AS RejWeight, re.ProcessId, pm.ProcessName, re.MachineId, re.OperatorId AS EmployeeId,
+       re.Status, re.PageType, re.EntityId, re.PlantId
+FROM RejectionEntry re
+LEFT JOIN ProductionBatch b ON b.BatchId = re.BatchId
+LEFT JOIN CastingMaster c ON c.CastingId = re.CastingId
+LEFT JOIN CustomerMaster cu ON cu.CustomerId = c.CustomerId
+LEFT JOIN MetalMaster m ON m.MetalId = c.MetalId
+LEFT JOIN ReasonMaster r ON r.ReasonId = re.ReasonId
+LEFT JOIN ProcessMaster pm ON pm.ProcessId = re.ProcessId
+WHERE re.IsDeleted = 0;
+
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetDefectWisePareToChart //
+CREATE PROCEDURE GetDefectWisePareToChart(IN CustomerId CHAR(36), IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN Furnace VARCHAR(200), IN Shift VARCHAR(200), IN MetalId INT, IN EmployeeId INT, IN IsProductionDate TINYINT(1), IN DateFrom DATETIME, IN DateTo DATETIME, IN EntityId INT, IN PlantId VARCHAR(200), IN MetalType VARCHAR(100), IN ComponentId CHAR(36), IN HeatCode VARCHAR(50), IN BatchId INT, IN isInhouse INT, IN IsCastingWise TINYINT(1), IN ShowData INT, IN isQtywise INT)
+BEGIN
+    SELECT t.*, ROUND(t.Value * 100 / NULLIF(SUM(t.Value) OVER (), 0), 2) AS Percentage,
+           ROUND(SUM(t.Value) OVER (ORDER BY t.Value DESC, t.ReasonName ROWS UNBOUNDED PRECEDING) * 100 / NULLIF(SUM(t.Value) OVER (), 0), 2) AS CumulativePercentage
+    FROM (SELECT v.ReasonId, v.ReasonName, IF(IsCastingWise, v.CastingId, NULL) AS CastingId, IF(IsCastingWise, MIN(v.CastingCode), NULL) AS CastingCode,
+                 SUM(v.RejQty) AS RejQty, SUM(v.RejWeight) AS RejWeight, IF(IFNULL(isQtywise, 0) = 1, SUM(v.RejQty), SUM(v.RejWeight)) AS Value
+          FROM RejectionDetailView v
+          WHERE v.EntityId = EntityId AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CustomerId = CustomerId) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CastingId = CastingId)
+      AND (IFNULL(CastingName, '') = '' OR v.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND (IFNULL(Furnace, '') = '' OR FIND_IN_SET(v.FurnaceId, Furnace) > 0)
+      AND (IFNULL(Shift, '') = '' OR EXISTS (SELECT 1 FROM CastingProduction cp WHERE cp.BatchId = v.BatchId AND cp.CastingId = v.CastingId AND FIND_IN_SET(cp.ShiftId, Shift) > 0))
+      AND (IFNULL(MetalId, 0) = 0 OR v.MetalId = MetalId) AND (IFNULL(EmployeeId, 0) = 0 OR v.EmployeeId = EmployeeId)
+      AND (DateFrom IS NULL OR DateFrom < '1901-01-01' OR IF(IsProductionDate, v.ProductionDate, v.RejectionDate) >= DATE(DateFrom))
+      AND (DateTo IS NULL OR DateTo < '1901-01-01' OR IF(IsProductionDate, v.ProductionDate, v.RejectionDate) < DATE(DateTo) + INTERVAL 1 DAY)
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(v.PlantId, PlantId) > 0) AND (IFNULL(MetalType, '') = '' OR v.MetalType = MetalType)
+      AND (IFNULL(ComponentId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR EXISTS (SELECT 1 FROM CastingComponent cc WHERE cc.CastingId = v.CastingId AND cc.PartId = ComponentId))
+      AND (IFNULL(HeatCode, '') = '' OR v.HeatCode = HeatCode OR v.HeatNo = HeatCode) AND (IFNULL(BatchId, 0) = 0 OR v.BatchId = BatchId)
+      AND (IFNULL(isInhouse, 0) = 0 OR IFNULL(v.PageType, '') NOT IN ('MachineShop', 'JobWork', 'Core'))
+          GROUP BY v.ReasonId, v.ReasonName, IF(IsCastingWise, v.CastingId, NULL)) t
+    ORDER BY t.Value DESC, t.ReasonName;
+END //
+
+DROP PROCEDURE IF EXISTS GetRejectionWithOnHoldReasonReport //
+CREATE PROCEDURE GetRejectionWithOnHoldReasonReport(IN CustomerId CHAR(36), IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN Furnace VARCHAR(200), IN Shift VARCHAR(200), IN MetalId INT, IN EmployeeId INT, IN IsProductionDate TINYINT(1), IN DateFrom DATETIME, IN DateTo DATETIME, IN EntityId INT, IN PlantId VARCHAR(200), IN MetalType VARCHAR(100), IN ComponentId CHAR(36), IN HeatCode VARCHAR(50), IN BatchId INT, IN isInhouse INT)
+BEGIN
+    SELECT v.CastingId, v.CastingCode, v.CastingName, v.ReasonId, v.ReasonName, v.Status, SUM(v.RejQty) AS RejQty, SUM(v.RejWeight) AS RejWeight
+    FROM RejectionDetailView v
+    WHERE v.EntityId = EntityId AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CustomerId = CustomerId) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CastingId = CastingId)
+      AND (IFNULL(CastingName, '') = '' OR v.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND (IFNULL(Furnace, '') = '' OR FIND_IN_SET(v.FurnaceId, Furnace) > 0)
+      AND (IFNULL(Shift, '') = '' OR EXISTS (SELECT 1 FROM CastingProduction cp WHERE cp.BatchId = v.BatchId AND cp.CastingId = v.CastingId AND FIND_IN_SET(cp.ShiftId, Shift) > 0))
+      AND (IFNULL(MetalId, 0) = 0 OR v.MetalId = MetalId) AND (IFNULL(EmployeeId, 0) = 0 OR v.EmployeeId = EmployeeId)
+      AND (DateFrom IS NULL OR DateFrom < '1901-01-01' OR IF(IsProductionDate, v.ProductionDate, v.RejectionDate) >= DATE(DateFrom))
+      AND (DateTo IS NULL OR DateTo < '1901-01-01' OR IF(IsProductionDate, v.ProductionDate, v.RejectionDate) < DATE(DateTo) + INTERVAL 1 DAY)
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(v.PlantId, PlantId) > 0) AND (IFNULL(MetalType, '') = '' OR v.MetalType = MetalType)
+      AND (IFNULL(ComponentId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR EXISTS (SELECT 1 FROM CastingComponent cc WHERE cc.CastingId = v.CastingId AND cc.PartId = ComponentId))
+      AND (IFNULL(HeatCode, '') = '' OR v.HeatCode = HeatCode OR v.HeatNo = HeatCode) AND (IFNULL(BatchId, 0) = 0 OR v.BatchId = BatchId)
+      AND (IFNULL(isInhouse, 0) = 0 OR IFNULL(v.PageType, '') NOT IN ('MachineShop', 'JobWork', 'Core'))
+    GROUP BY v.CastingId, v.CastingCode, v.CastingName, v.ReasonId, v.ReasonName, v.Status
+    ORDER BY v.CastingCode, v.Status, v.ReasonName;
+END //
+
+DROP PROCEDURE IF EXISTS GetProcessWiseRejectionReport //
+CREATE PROCEDURE GetProcessWiseRejectionReport(IN CustomerId CHAR(36), IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN Furnace VARCHAR(200), IN Shift VARCHAR(200), IN MetalId INT, IN EmployeeId INT, IN IsProductionDate TINYINT(1), IN DateFrom DATETIME, IN DateTo DATETIME, IN EntityId INT, IN PlantId VARCHAR(200), IN MetalType VARCHAR(100), IN ComponentId CHAR(36), IN HeatCode VARCHAR(50), IN BatchId INT, IN isInhouse INT)
+BEGIN
+    SELECT v.ProcessId, IFNULL(v.ProcessName, 'Foundry') AS ProcessName, SUM(v.RejQty) AS RejQty, SUM(v.RejWeight) AS RejWeight
+    FROM RejectionDetailView v
+    WHERE v.EntityId = EntityId AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CustomerId = CustomerId) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CastingId = CastingId)
+      AND (IFNULL(CastingName, '') = '' OR v.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND (IFNULL(Furnace, '') = '' OR FIND_IN_SET(v.FurnaceId, Furnace) > 0)
+      AND (IFNULL(Shift, '') = '' OR EXISTS (SELECT 1 FROM CastingProduction cp WHERE cp.BatchId = v.BatchId AND cp.CastingId = v.CastingId AND FIND_IN_SET(cp.ShiftId, Shift) > 0))
+      AND (IFNULL(MetalId, 0) = 0 OR v.MetalId = MetalId) AND (IFNULL(EmployeeId, 0) = 0 OR v.EmployeeId = EmployeeId)
+      AND (DateFrom IS NULL OR DateFrom < '1901-01-01' OR IF(IsProductionDate, v.ProductionDate, v.RejectionDate) >= DATE(DateFrom))
+      AND (DateTo IS NULL OR DateTo < '1901-01-01' OR IF(IsProductionDate, v.ProductionDate, v.RejectionDate) < DATE(DateTo) + INTERVAL 1 DAY)
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(v.PlantId, PlantId) > 0) AND (IFNULL(MetalType, '') = '' OR v.MetalType = MetalType)
+      AND (IFNULL(ComponentId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR EXISTS (SELECT 1 FROM CastingComponent cc WHERE cc.CastingId = v.CastingId AND cc.PartId = ComponentId))
+      AND (IFNULL(HeatCode, '') = '' OR v.HeatCode = HeatCode OR v.HeatNo = HeatCode) AND (IFNULL(BatchId, 0) = 0 OR v.BatchId = BatchId)
+      AND (IFNULL(isInhouse, 0) = 0 OR IFNULL(v.PageType, '') NOT IN ('MachineShop', 'JobWork', 'Core'))
+    GROUP BY v.ProcessId, v.ProcessName ORDER BY ProcessName;
+    SELECT v.ProcessId, IFNULL(v.ProcessName, 'Foundry') AS ProcessName, v.ReasonId, v.ReasonName, SUM(v.RejQty) AS RejQty, SUM(v.RejWeight) AS RejWeight
+    FROM RejectionDetailView v
+    WHERE v.EntityId = EntityId AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CustomerId = CustomerId) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CastingId = CastingId)
+      AND (IFNULL(CastingName, '') = '' OR v.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND (IFNULL(Furnace, '') = '' OR FIND_IN_SET(v.FurnaceId, Furnace) > 0)
+      AND (IFNULL(Shift, '') = '' OR EXISTS (SELECT 1 FROM CastingProduction cp WHERE cp.BatchId = v.BatchId AND cp.CastingId = v.CastingId AND FIND_IN_SET(cp.ShiftId, Shift) > 0))
+      AND (IFNULL(MetalId, 0) = 0 OR v.MetalId = MetalId) AND (IFNULL(EmployeeId, 0) = 0 OR v.EmployeeId = EmployeeId)
+      AND (DateFrom IS NULL OR DateFrom < '1901-01-01' OR IF(IsProductionDate, v.ProductionDate, v.RejectionDate) >= DATE(DateFrom))
+      AND (DateTo IS NULL OR DateTo < '1901-01-01' OR IF(IsProductionDate, v.ProductionDate, v.RejectionDate) < DATE(DateTo) + INTERVAL 1 DAY)
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(v.PlantId, PlantId) > 0) AND (IFNULL(MetalType, '') = '' OR v.MetalType = MetalType)
+      AND (IFNULL(ComponentId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR EXISTS (SELECT 1 FROM CastingComponent cc WHERE cc.CastingId = v.CastingId AND cc.PartId = ComponentId))
+      AND (IFNULL(HeatCode, '') = '' OR v.HeatCode = HeatCode OR v.HeatNo = HeatCode) AND (IFNULL(BatchId, 0) = 0 OR v.BatchId = BatchId)
+      AND (IFNULL(isInhouse, 0) = 0 OR IFNULL(v.PageType, '') NOT IN ('MachineShop', 'JobWork', 'Core'))
+    GROUP BY v.ProcessId, v.ProcessName, v.ReasonId, v.ReasonName ORDER BY ProcessName, v.ReasonName;
+END //
+
+DROP PROCEDURE IF EXISTS GetRejectionWithReasonReport //
+CREATE PROCEDURE GetRejectionWithReasonReport(IN CustomerId CHAR(36), IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN Furnace VARCHAR(200), IN Shift VARCHAR(200), IN MetalId INT, IN EmployeeId INT, IN IsProductionDate TINYINT(1), IN DateFrom DATETIME, IN DateTo DATETIME, IN EntityId INT, IN PlantId VARCHAR(200), IN MetalType VARCHAR(100), IN ComponentId CHAR(36), IN HeatCode VARCHAR(50), IN BatchId INT, IN isInhouse INT)
+BEGIN
+    SELECT v.CastingId, v.CastingCode, v.CastingName, v.ReasonId, v.ReasonName, SUM(v.RejQty) AS RejQty, SUM(v.RejWeight) AS RejWeight,
+           IFNULL((SELECT SUM(cp.ProductionQty) FROM CastingProduction cp WHERE cp.CastingId = v.CastingId AND cp.EntityId = EntityId AND cp.IsDeleted = 0
+            AND (DateFrom IS NULL OR DateFrom < '1901-01-01' OR cp.ProductionDate >= DATE(DateFrom))
+            AND (DateTo IS NULL OR DateTo < '1901-01-01' OR cp.ProductionDate < DATE(DateTo) + INTERVAL 1 DAY)), 0) AS ProductionQty
+    FROM RejectionDetailView v
+    WHERE v.EntityId = EntityId AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CustomerId = CustomerId) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CastingId = CastingId)
+      AND (IFNULL(CastingName, '') = '' OR v.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND (IFNULL(Furnace, '') = '' OR FIND_IN_SET(v.FurnaceId, Furnace) > 0)
+      AND (IFNULL(Shift, '') = '' OR EXISTS (SELECT 1 FROM CastingProduction cp WHERE cp.BatchId = v.BatchId AND cp.CastingId = v.CastingId AND FIND_IN_SET(cp.ShiftId, Shift) > 0))
+      AND (IFNULL(MetalId, 0) = 0 OR v.MetalId = MetalId) AND (IFNULL(EmployeeId, 0) = 0 OR v.EmployeeId = EmployeeId)
+      AND (DateFrom IS NULL OR DateFrom < '1901-01-01' OR IF(IsProductionDate, v.ProductionDate, v.RejectionDate) >= DATE(DateFrom))
+      AND (DateTo IS NULL OR DateTo < '1901-01-01' OR IF(IsProductionDate, v.ProductionDate, v.RejectionDate) < DATE(DateTo) + INTERVAL 1 DAY)
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(v.PlantId, PlantId) > 0) AND (IFNULL(MetalType, '') = '' OR v.MetalType = MetalType)
+      AND (IFNULL(ComponentId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR EXISTS (SELECT 1 FROM CastingComponent cc WHERE cc.CastingId = v.CastingId AND cc.PartId = ComponentId))
+      AND (IFNULL(HeatCode, '') = '' OR v.HeatCode = HeatCode OR v.HeatNo = HeatCode) AND (IFNULL(BatchId, 0) = 0 OR v.BatchId = BatchId)
+      AND (IFNULL(isInhouse, 0) = 0 OR IFNULL(v.PageType, '') NOT IN ('MachineShop', 'JobWork', 'Core'))
+    GROUP BY v.CastingId, v.CastingCode, v.CastingName, v.ReasonId, v.ReasonName
+    ORDER BY v.CastingCode, v.ReasonName;
+END //
+
+DROP PROCEDURE IF EXISTS GetItemWiseRejectionReport //
+CREATE PROCEDURE GetItemWiseRejectionReport(IN CustomerId CHAR(36), IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN Furnace VARCHAR(200), IN Shift VARCHAR(200), IN MetalId INT, IN EmployeeId INT, IN IsProductionDate TINYINT(1), IN DateFrom DATETIME, IN DateTo DATETIME, IN EntityId INT, IN PlantId VARCHAR(200), IN MetalType VARCHAR(100), IN ComponentId CHAR(36), IN HeatCode VARCHAR(50), IN BatchId INT, IN isInhouse INT)
+BEGIN
+    SELECT t.*, ROUND(t.RejQty * 100 / NULLIF(t.ProductionQty, 0), 2) AS RejectionPercentage
+    FROM (SELECT v.CastingId, v.CastingCode, v.CastingName, MIN(v.MetalName) AS MetalName, SUM(v.RejQty) AS RejQty, SUM(v.RejWeight) AS RejWeight,
+                 IFNULL((SELECT SUM(cp.ProductionQty) FROM CastingProduction cp WHERE cp.CastingId = v.CastingId AND cp.EntityId = EntityId AND cp.IsDeleted = 0
+            AND (DateFrom IS NULL OR DateFrom < '1901-01-01' OR cp.ProductionDate >= DATE(DateFrom))
+            AND (DateTo IS NULL OR DateTo < '1901-01-01' OR cp.ProductionDate < DATE(DateTo) + INTERVAL 1 DAY)), 0) AS ProductionQty
+          FROM RejectionDetailView v
+          WHERE v.EntityId = EntityId AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CustomerId = CustomerId) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CastingId = CastingId)
+      AND (IFNULL(CastingName, '') = '' OR v.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND (IFNULL(Furnace, '') = '' OR FIND_IN_SET(v.FurnaceId, Furnace) > 0)
+      AND (IFNULL(Shift, '') = '' OR EXISTS (SELECT 1 FROM CastingProduction cp WHERE cp.BatchId = v.BatchId AND cp.CastingId = v.CastingId AND FIND_IN_SET(cp.ShiftId, Shift) > 0))
+      AND (IFNULL(MetalId, 0) = 0 OR v.MetalId = MetalId) AND (IFNULL(EmployeeId, 0) = 0 OR v.EmployeeId = EmployeeId)
+      AND (DateFrom IS NULL OR DateFrom < '1901-01-01' OR IF(IsProductionDate, v.ProductionDate, v.RejectionDate) >= DATE(DateFrom))
+      AND (DateTo IS NULL OR DateTo < '1901-01-01' OR IF(IsProductionDate, v.ProductionDate, v.RejectionDate) < DATE(DateTo) + INTERVAL 1 DAY)
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(v.PlantId, PlantId) > 0) AND (IFNULL(MetalType, '') = '' OR v.MetalType = MetalType)
+      AND (IFNULL(ComponentId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR EXISTS (SELECT 1 FROM CastingComponent cc WHERE cc.CastingId = v.CastingId AND cc.PartId = ComponentId))
+      AND (IFNULL(HeatCode, '') = '' OR v.HeatCode = HeatCode OR v.HeatNo = HeatCode) AND (IFNULL(BatchId, 0) = 0 OR v.BatchId = BatchId)
+      AND (IFNULL(isInhouse, 0) = 0 OR IFNULL(v.PageType, '') NOT IN ('MachineShop', 'JobWork', 'Core'))
+          GROUP BY v.CastingId, v.CastingCode, v.CastingName) t
+    ORDER BY t.CastingCode;
+END //
+
+DROP PROCEDURE IF EXISTS GetSandTypeWiseReport //
+CREATE PROCEDURE GetSandTypeWiseReport(IN CustomerId CHAR(36), IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN Furnace VARCHAR(200), IN Shift VARCHAR(200), IN MetalId INT, IN EmployeeId INT, IN IsProductionDate TINYINT(1), IN DateFrom DATETIME, IN DateTo DATETIME, IN EntityId INT, IN PlantId VARCHAR(200), IN MetalType VARCHAR(100), IN ComponentId CHAR(36), IN HeatCode VARCHAR(50), IN BatchId INT, IN isInhouse INT, IN SandTypeId INT, IN PatternId CHAR(36))
+BEGIN
+    SELECT v.PatternId, p.PatternCode, (SELECT MIN(ms.SandTypeId) FROM MoldStock ms WHERE ms.PatternId = v.PatternId) AS SandTypeId, SUM(v.RejQty) AS RejQty, SUM(v.RejWeight) AS RejWeight
+    FROM RejectionDetailView v LEFT JOIN PatternMaster p ON p.PatternId = v.PatternId
+    WHERE v.EntityId = EntityId AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CustomerId = CustomerId) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CastingId = CastingId)
+      AND (IFNULL(CastingName, '') = '' OR v.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND (IFNULL(Furnace, '') = '' OR FIND_IN_SET(v.FurnaceId, Furnace) > 0)
+      AND (IFNULL(Shift, '') = '' OR EXISTS (SELECT 1 FROM CastingProduction cp WHERE cp.BatchId = v.BatchId AND cp.CastingId = v.CastingId AND FIND_IN_SET(cp.ShiftId, Shift) > 0))
+      AND (IFNULL(MetalId, 0) = 0 OR v.MetalId = MetalId) AND (IFNULL(EmployeeId, 0) = 0 OR v.EmployeeId = EmployeeId)
+      AND (DateFrom IS NULL OR DateFrom < '1901-01-01' OR IF(IsProductionDate, v.ProductionDate, v.RejectionDate) >= DATE(DateFrom))
+      AND (DateTo IS NULL OR DateTo < '1901-01-01' OR IF(IsProductionDate, v.ProductionDate, v.RejectionDate) < DATE(DateTo) + INTERVAL 1 DAY)
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(v.PlantId, PlantId) > 0) AND (IFNULL(MetalType, '') = '' OR v.MetalType = MetalType)
+      AND (IFNULL(ComponentId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR EXISTS (SELECT 1 FROM CastingComponent cc WHERE cc.CastingId = v.CastingId AND cc.PartId = ComponentId))
+      AND (IFNULL(HeatCode, '') = '' OR v.HeatCode = HeatCode OR v.HeatNo = HeatCode) AND (IFNULL(BatchId, 0) = 0 OR v.BatchId = BatchId)
+      AND (IFNULL(isInhouse, 0) = 0 OR IFNULL(v.PageType, '') NOT IN ('MachineShop', 'JobWork', 'Core')) AND (IFNULL(PatternId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.PatternId = PatternId) AND (IFNULL(SandTypeId, 0) = 0 OR EXISTS (SELECT 1 FROM MoldStock ms WHERE ms.PatternId = v.PatternId AND ms.SandTypeId = CAST(SandTypeId AS CHAR)))
+    GROUP BY v.PatternId, p.PatternCode ORDER BY p.PatternCode;
+    SELECT v.PatternId, p.PatternCode, v.ReasonId, v.ReasonName, SUM(v.RejQty) AS RejQty, SUM(v.RejWeight) AS RejWeight
+    FROM RejectionDetailView v LEFT JOIN PatternMaster p ON p.PatternId = v.PatternId
+    WHERE v.EntityId = EntityId AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CustomerId = CustomerId) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CastingId = CastingId)
+      AND (IFNULL(CastingName, '') = '' OR v.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND (IFNULL(Furnace, '') = '' OR FIND_IN_SET(v.FurnaceId, Furnace) > 0)
+      AND (IFNULL(Shift, '') = '' OR EXISTS (SELECT 1 FROM CastingProduction cp WHERE cp.BatchId = v.BatchId AND cp.CastingId = v.CastingId AND FIND_IN_SET(cp.ShiftId, Shift) > 0))
+      AND (IFNULL(MetalId, 0) = 0 OR v.MetalId = MetalId) AND (IFNULL(EmployeeId, 0) = 0 OR v.EmployeeId = EmployeeId)
+      AND (DateFrom IS NULL OR DateFrom < '1901-01-01' OR IF(IsProductionDate, v.ProductionDate, v.RejectionDate) >= DATE(DateFrom))
+      AND (DateTo IS NULL OR DateTo < '1901-01-01' OR IF(IsProductionDate, v.ProductionDate, v.RejectionDate) < DATE(DateTo) + INTERVAL 1 DAY)
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(v.PlantId, PlantId) > 0) AND (IFNULL(MetalType, '') = '' OR v.MetalType = MetalType)
+      AND (IFNULL(ComponentId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR EXISTS (SELECT 1 FROM CastingComponent cc WHERE cc.CastingId = v.CastingId AND cc.PartId = ComponentId))
+      AND (IFNULL(HeatCode, '') = '' OR v.HeatCode = HeatCode OR v.HeatNo = HeatCode) AND (IFNULL(BatchId, 0) = 0 OR v.BatchId = BatchId)
+      AND (IFNULL(isInhouse, 0) = 0 OR IFNULL(v.PageType, '') NOT IN ('MachineShop', 'JobWork', 'Core')) AND (IFNULL(PatternId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.PatternId = PatternId) AND (IFNULL(SandTypeId, 0) = 0 OR EXISTS (SELECT 1 FROM MoldStock ms WHERE ms.PatternId = v.PatternId AND ms.SandTypeId = CAST(SandTypeId AS CHAR)))
+    GROUP BY v.PatternId, p.PatternCode, v.ReasonId, v.ReasonName ORDER BY p.PatternCode, v.ReasonName;
+END //
+
+DROP PROCEDURE IF EXISTS GetAllRejectionReport //
+CREATE PROCEDURE GetAllRejectionReport(IN EntityId INT)
+BEGIN
+    SELECT v.RejectionId, v.RejectionDate, v.BatchNo, v.HeatNo, v.CastingCode, v.CastingName, v.MetalName, v.ReasonName, v.ProcessName, v.Status, v.RejQty, v.RejWeight
+    FROM RejectionDetailView v WHERE v.EntityId = EntityId ORDER BY v.RejectionDate DESC, v.RejectionId DESC;
+END //
+
+DROP PROCEDURE IF EXISTS GetMonthWiseRejectionAndReasonReport //
+CREATE PROCEDURE GetMonthWiseRejectionAndReasonReport(IN StartDate DATETIME, IN EndDate DATETIME, IN CastingId CHAR(36), IN MetalId INT, IN MetalGroup VARCHAR(100), IN IsProductionDate TINYINT(1), IN EntityId INT, IN BatchId INT, IN HeatCode VARCHAR(50), IN PlantId VARCHAR(200), IN ComponentId CHAR(36), IN IsMachining TINYINT(1))
+BEGIN
+    SELECT t.Month, t.RejQty, t.RejWeight,
+           IFNULL((SELECT SUM(cp.ProductionQty) FROM CastingProduction cp JOIN CastingMaster c ON c.CastingId = cp.CastingId
+                   WHERE cp.EntityId = EntityId AND cp.IsDeleted = 0 AND DATE_FORMAT(cp.ProductionDate, '%Y-%m') = t.Month
+                     AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cp.CastingId = CastingId) AND (IFNULL(MetalId, 0) = 0 OR c.MetalId = MetalId)), 0) AS ProductionQty
+    FROM (SELECT DATE_FORMAT(IF(IsProductionDate, v.ProductionDate, v.RejectionDate), '%Y-%m') AS Month, SUM(v.RejQty) AS RejQty, SUM(v.RejWeight) AS RejWeight
+          FROM RejectionDetailView v
+          WHERE v.EntityId = EntityId AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CastingId = CastingId) AND (IFNULL(MetalId, 0) = 0 OR v.MetalId = MetalId) AND (IFNULL(MetalGroup, '') = '' OR v.MetalGroup = MetalGroup)
+      AND (StartDate IS NULL OR StartDate < '1901-01-01' OR IF(IsProductionDate, v.ProductionDate, v.RejectionDate) >= DATE(StartDate))
+      AND (EndDate IS NULL OR EndDate < '1901-01-01' OR IF(IsProductionDate, v.ProductionDate, v.RejectionDate) < DATE(EndDate) + INTERVAL 1 DAY)
+      AND (IFNULL(BatchId, 0) = 0 OR v.BatchId = BatchId) AND (IFNULL(HeatCode, '') = '' OR v.HeatCode = HeatCode OR v.HeatNo = HeatCode)
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(v.PlantId, PlantId) > 0)
+      AND (IFNULL(ComponentId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR EXISTS (SELECT 1 FROM CastingComponent cc WHERE cc.CastingId = v.CastingId AND cc.PartId = ComponentId))
+      AND (IFNULL(v.PageType, '') = 'MachineShop') = (IsMachining = 1)
+          GROUP BY DATE_FORMAT(IF(IsProductionDate, v.ProductionDate, v.RejectionDate), '%Y-%m')) t
+    ORDER BY t.Month;
+    SELECT DATE_FORMAT(IF(IsProductionDate, v.ProductionDate, v.RejectionDate), '%Y-%m') AS Month, v.ReasonId, v.ReasonName, SUM(v.RejQty) AS RejQty, SUM(v.RejWeight) AS RejWeight
+    FROM RejectionDetailView v
+    WHERE v.EntityId = EntityId AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CastingId = CastingId) AND (IFNULL(MetalId, 0) = 0 OR v.MetalId = MetalId) AND (IFNULL(MetalGroup, '') = '' OR v.MetalGroup = MetalGroup)
+      AND (StartDate IS NULL OR StartDate < '1901-01-01' OR IF(IsProductionDate, v.ProductionDate, v.RejectionDate) >= DATE(StartDate))
+      AND (EndDate IS NULL OR EndDate < '1901-01-01' OR IF(IsProductionDate, v.ProductionDate, v.RejectionDate) < DATE(EndDate) + INTERVAL 1 DAY)
+      AND (IFNULL(BatchId, 0) = 0 OR v.BatchId = BatchId) AND (IFNULL(HeatCode, '') = '' OR v.HeatCode = HeatCode OR v.HeatNo = HeatCode)
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(v.PlantId, PlantId) > 0)
+      AND (IFNULL(ComponentId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR EXISTS (SELECT 1 FROM CastingComponent cc WHERE cc.CastingId = v.CastingId AND cc.PartId = ComponentId))
+      AND (IFNULL(v.PageType, '') = 'MachineShop') = (IsMachining = 1)
+    GROUP BY DATE_FORMAT(IF(IsProductionDate, v.ProductionDate, v.RejectionDate), '%Y-%m'), v.ReasonId, v.ReasonName
+    ORDER BY Month, v.ReasonName;
+END //
+
+DROP PROCEDURE IF EXISTS CoreRejReport //
+CREATE PROCEDURE CoreRejReport(IN MachineId CHAR(36), IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN FromDate DATETIME, IN ToDate DATETIME, IN PlantId VARCHAR(200), IN EntityId INT, IN ShellFlag TINYINT(1), IN IsUsedForProduction TINYINT(1), IN IsSummary TINYINT(1))
+BEGIN
+    SELECT IF(IsSummary, NULL, MIN(v.RejectionDate)) AS RejectionDate, v.CastingId, v.CastingCode, v.CastingName, IF(IsSummary, NULL, v.ReasonName) AS ReasonName,
+           SUM(v.RejQty) AS RejQty
+    FROM RejectionDetailView v
+    WHERE v.EntityId = EntityId AND v.PageType = 'Core' AND (IFNULL(MachineId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.MachineId = MachineId) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CastingId = CastingId)
+      AND (IFNULL(CastingName, '') = '' OR v.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND (FromDate IS NULL OR FromDate < '1901-01-01' OR v.RejectionDate >= DATE(FromDate)) AND (ToDate IS NULL OR ToDate < '1901-01-01' OR v.RejectionDate < DATE(ToDate) + INTERVAL 1 DAY)
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(v.PlantId, PlantId) > 0)
+      AND (IFNULL(IsUsedForProduction, 0) = 0 OR EXISTS (SELECT 1 FROM CoreStock cs WHERE cs.CastingId = v.CastingId AND cs.UsedForProduction = 1))
+    GROUP BY v.CastingId, v.CastingCode, v.CastingName, IF(IsSummary, NULL, v.ReasonName), IF(IsSummary, NULL, v.RejectionId)
+    ORDER BY v.CastingCode, RejectionDate;
+END //
+
+DROP PROCEDURE IF EXISTS GetJobWorkRejectionItemWise //
+CREATE PROCEDURE GetJobWorkRejectionItemWise(IN StartDate DATETIME, IN EndDate DATETIME, IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN CustomerId CHAR(36), IN MetalId INT, IN JobId BIGINT, IN EntityId INT, IN PlantId VARCHAR(200))
+BEGIN
+    SELECT v.CastingId, v.CastingCode, v.CastingName, v.MetalName, v.ReasonName, SUM(v.RejQty) AS RejQty, SUM(v.RejWeight) AS RejWeight
+    FROM RejectionDetailView v
+    WHERE v.EntityId = EntityId AND v.PageType = 'JobWork' AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CastingId = CastingId) AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CustomerId = CustomerId)
+      AND (IFNULL(CastingName, '') = '' OR v.CastingName LIKE CONCAT('%', CastingName, '%')) AND (IFNULL(MetalId, 0) = 0 OR v.MetalId = MetalId)
+      AND (IFNULL(JobId, 0) = 0 OR v.BatchId = JobId)
+      AND (StartDate IS NULL OR StartDate < '1901-01-01' OR v.RejectionDate >= DATE(StartDate)) AND (EndDate IS NULL OR EndDate < '1901-01-01' OR v.RejectionDate < DATE(EndDate) + INTERVAL 1 DAY)
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(v.PlantId, PlantId) > 0)
+    GROUP BY v.CastingId, v.CastingCode, v.CastingName, v.MetalName, v.ReasonName
+    ORDER BY v.CastingCode, v.ReasonName;
+END //
+
+DELIMITER ;
