@@ -150,3 +150,54 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- M9: series, orders, drawing and route-card lookups of the quality screens
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetSeriesOfType //
+CREATE PROCEDURE GetSeriesOfType(IN SeriesType INT, IN IsRejection INT, IN IsCasting INT, IN PlantId VARCHAR(500), IN IsMatInwForJobWork INT, IN IsSRNDetailWiseSeries TINYINT, IN IsInwardForPlant TINYINT)
+BEGIN
+    SELECT s.InvoiceSeriesName, s.SeriesId, s.IsDefault, s.IsRejection
+    FROM InvoiceSeriesMaster s
+    WHERE s.IsDeleted = 0 AND s.IsActive = 1 AND s.SeriesType = SeriesType AND s.IsRejection = IsRejection AND s.IsCasting = IsCasting
+      AND s.IsMatInwForJobWork = IsMatInwForJobWork AND s.IsSRNDetailWiseSeries = IsSRNDetailWiseSeries AND s.IsInwardForPlant = IsInwardForPlant
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(s.PlantId, PlantId) > 0)
+    ORDER BY s.IsDefault DESC, s.InvoiceSeriesName;
+END //
+
+DROP PROCEDURE IF EXISTS GetAllOrderDetails //
+CREATE PROCEDURE GetAllOrderDetails(IN CastingId CHAR(36), IN MetalId BIGINT, IN PrintOrderNo TINYINT(1))
+BEGIN
+    SELECT DISTINCT IF(PrintOrderNo AND IFNULL(o.CustomerOrderNo, '') <> '', CONCAT(o.OaSRNo, ' / ', o.CustomerOrderNo), o.OaSRNo) AS OANo, o.OrderUniqueId AS CustomerOrderId
+    FROM OrderMaster o JOIN OrderTrans ot ON ot.OrderID = o.OrderID
+    WHERE ot.CastingId = CastingId AND (IFNULL(MetalId, 0) = 0 OR ot.MetalId = MetalId) AND o.IsDeleted = 0 AND o.IsCancel = 0 AND o.IsShortClose = 0
+    ORDER BY OANo;
+END //
+
+DROP PROCEDURE IF EXISTS GetCastingDrawingNo //
+CREATE PROCEDURE GetCastingDrawingNo(IN CastingId CHAR(36), IN MetalId BIGINT)
+BEGIN
+    SELECT c.DrawingNo FROM CastingMaster c WHERE c.CastingId = CastingId AND IFNULL(c.DrawingNo, '') <> '';
+END //
+
+DROP PROCEDURE IF EXISTS GetCastingParameter //
+CREATE PROCEDURE GetCastingParameter(IN CastingId CHAR(36))
+BEGIN
+    SELECT i.UpdateSrNo, d.SrNo, d.ParameterId, i.CastingId, d.ObserDim AS CastingDim, d.Remarks AS DisplayName, d.MeasuringTechId AS CommonDataId
+    FROM CastingDimInspectionDetail d JOIN CastingDimInspection i ON i.InspectionId = d.InspectionId
+    WHERE i.InspectionId = (SELECT MAX(x.InspectionId) FROM CastingDimInspection x WHERE x.CastingId = CastingId)
+    ORDER BY d.SrNo, d.ColumnSrNo;
+END //
+
+DROP PROCEDURE IF EXISTS CheckRouteCardExistforCasting //
+CREATE PROCEDURE CheckRouteCardExistforCasting(IN CastingId CHAR(36), IN MetalId BIGINT)
+BEGIN
+    SELECT IF(EXISTS (SELECT 1 FROM CastingRouteCard rc WHERE rc.CastingId = CastingId), '1', '0');
+END //
+
+DROP PROCEDURE IF EXISTS IsRouteCardAvaible //
+CREATE PROCEDURE IsRouteCardAvaible(IN CastingId CHAR(36), IN ProcessId CHAR(36), IN MetalId BIGINT, IN IsoCode VARCHAR(50))
+BEGIN
+    SELECT rc.CastingId AS PartId FROM CastingRouteCard rc WHERE rc.CastingId = CastingId AND rc.ProcessId = ProcessId;
+END //
+DELIMITER ;

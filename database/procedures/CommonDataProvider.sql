@@ -112,3 +112,14 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- M9: series prefix for the quality entry numbers
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetPrefixSuffix //
+CREATE PROCEDURE GetPrefixSuffix(IN SeriesId INT, IN ApplyDate DATETIME)
+BEGIN
+    SELECT 0 AS IsProforma, 0 AS IsRawMaterial, s.Prefix, '/' AS `Separator`, '' AS Suffix, s.CreatedOn AS Applydate
+    FROM InvoiceSeriesMaster s WHERE s.SeriesId = SeriesId AND (ApplyDate IS NULL OR s.CreatedOn <= ApplyDate + INTERVAL 1 DAY);
+END //
+DELIMITER ;

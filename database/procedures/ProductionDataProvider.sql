@@ -415,3 +415,58 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- M9: production against rejection trend charts
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetProductionVsRejectionTrendChart //
+CREATE PROCEDURE GetProductionVsRejectionTrendChart(IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN MetalId INT, IN Furnace VARCHAR(200), IN Shift VARCHAR(200), IN CustomerId CHAR(36), IN EntityId INT, IN PlantId VARCHAR(200))
+BEGIN
+    SELECT ROW_NUMBER() OVER (ORDER BY t.ym) AS RowNo, CONCAT('Q', QUARTER(t.d)) AS QuarterField, YEAR(t.d) AS ProductionYear,
+           IF(MONTH(t.d) >= 4, CONCAT(YEAR(t.d), '-', YEAR(t.d) + 1), CONCAT(YEAR(t.d) - 1, '-', YEAR(t.d))) AS FinancialYear,
+           MONTH(t.d) AS ProductionMonthInDigit, DATE_FORMAT(t.d, '%b') AS MonthField,
+           IFNULL((SELECT SUM(cp.OKQty * c.NetWeight) FROM CastingProduction cp JOIN CastingMaster c ON c.CastingId = cp.CastingId
+                   WHERE cp.EntityId = EntityId AND cp.IsDeleted = 0 AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cp.CastingId = CastingId) AND (IFNULL(CastingName, '') = '' OR c.CastingName LIKE CONCAT('%', CastingName, '%'))
+            AND (IFNULL(MetalId, 0) = 0 OR c.MetalId = MetalId) AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CustomerId = CustomerId) AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(cp.PlantId, PlantId) > 0)
+            AND (IFNULL(Furnace, '') = '' OR EXISTS (SELECT 1 FROM ProductionBatch b WHERE b.BatchId = cp.BatchId AND FIND_IN_SET(b.FurnaceId, Furnace) > 0))
+            AND (IFNULL(Shift, '') = '' OR FIND_IN_SET(cp.ShiftId, Shift) > 0) AND DATE_FORMAT(cp.ProductionDate, '%Y-%m') = t.ym), 0) AS ProductionWeight,
+           IFNULL((SELECT SUM(v.RejWeight) FROM RejectionDetailView v WHERE v.EntityId = EntityId AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CastingId = CastingId) AND (IFNULL(CastingName, '') = '' OR v.CastingName LIKE CONCAT('%', CastingName, '%'))
+            AND (IFNULL(MetalId, 0) = 0 OR v.MetalId = MetalId) AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CustomerId = CustomerId) AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(v.PlantId, PlantId) > 0) AND DATE_FORMAT(v.RejectionDate, '%Y-%m') = t.ym), 0) AS RejectionWeight,
+           IFNULL((SELECT SUM(tr.Qty * c.NetWeight) FROM CustomerReturn cr JOIN CustomerReturnTrans tr ON tr.CustomerReturnId = cr.CustomerReturnId
+                   JOIN CastingMaster c ON c.CastingId = tr.CastingId
+                   WHERE cr.EntityId = EntityId AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR tr.CastingId = CastingId) AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cr.CustomerId = CustomerId) AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(cr.PlantId, PlantId) > 0) AND DATE_FORMAT(cr.ReturnDate, '%Y-%m') = t.ym), 0) AS CustomerRejectionWeight
+    FROM (SELECT DISTINCT DATE_FORMAT(cp.ProductionDate, '%Y-%m') AS ym, DATE(DATE_FORMAT(cp.ProductionDate, '%Y-%m-01')) AS d
+          FROM CastingProduction cp JOIN CastingMaster c ON c.CastingId = cp.CastingId WHERE cp.EntityId = EntityId AND cp.IsDeleted = 0 AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cp.CastingId = CastingId) AND (IFNULL(CastingName, '') = '' OR c.CastingName LIKE CONCAT('%', CastingName, '%'))
+            AND (IFNULL(MetalId, 0) = 0 OR c.MetalId = MetalId) AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CustomerId = CustomerId) AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(cp.PlantId, PlantId) > 0)
+            AND (IFNULL(Furnace, '') = '' OR EXISTS (SELECT 1 FROM ProductionBatch b WHERE b.BatchId = cp.BatchId AND FIND_IN_SET(b.FurnaceId, Furnace) > 0))
+            AND (IFNULL(Shift, '') = '' OR FIND_IN_SET(cp.ShiftId, Shift) > 0)
+          UNION
+          SELECT DISTINCT DATE_FORMAT(v.RejectionDate, '%Y-%m'), DATE(DATE_FORMAT(v.RejectionDate, '%Y-%m-01')) FROM RejectionDetailView v WHERE v.EntityId = EntityId AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CastingId = CastingId) AND (IFNULL(CastingName, '') = '' OR v.CastingName LIKE CONCAT('%', CastingName, '%'))
+            AND (IFNULL(MetalId, 0) = 0 OR v.MetalId = MetalId) AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CustomerId = CustomerId) AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(v.PlantId, PlantId) > 0)) t
+    ORDER BY t.ym;
+END //
+
+DROP PROCEDURE IF EXISTS GetProductionVsRejectionTrendChartDrillThrough //
+CREATE PROCEDURE GetProductionVsRejectionTrendChartDrillThrough(IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN MetalId INT, IN Furnace VARCHAR(200), IN Shift VARCHAR(200), IN CustomerId CHAR(36), IN ProductionMonth VARCHAR(20), IN StartYear INT, IN EntityId INT, IN PlantId VARCHAR(200))
+BEGIN
+    DECLARE m INT DEFAULT IF(ProductionMonth REGEXP '^[0-9]+$', CAST(ProductionMonth AS UNSIGNED), MONTH(STR_TO_DATE(CONCAT('1 ', ProductionMonth, ' 2000'), '%d %b %Y')));
+    DECLARE y INT DEFAULT IF(m < 4, StartYear + 1, StartYear);
+    SELECT ROW_NUMBER() OVER (ORDER BY t.d) AS RowNo, DATE_FORMAT(t.d, '%d') AS DateField, DATE_FORMAT(t.d, '%Y-%m-%d') AS ProductionDate, CONCAT('Q', QUARTER(t.d)) AS QuarterField,
+           IFNULL((SELECT SUM(cp.OKQty * c.NetWeight) FROM CastingProduction cp JOIN CastingMaster c ON c.CastingId = cp.CastingId
+                   WHERE cp.EntityId = EntityId AND cp.IsDeleted = 0 AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cp.CastingId = CastingId) AND (IFNULL(CastingName, '') = '' OR c.CastingName LIKE CONCAT('%', CastingName, '%'))
+            AND (IFNULL(MetalId, 0) = 0 OR c.MetalId = MetalId) AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CustomerId = CustomerId) AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(cp.PlantId, PlantId) > 0)
+            AND (IFNULL(Furnace, '') = '' OR EXISTS (SELECT 1 FROM ProductionBatch b WHERE b.BatchId = cp.BatchId AND FIND_IN_SET(b.FurnaceId, Furnace) > 0))
+            AND (IFNULL(Shift, '') = '' OR FIND_IN_SET(cp.ShiftId, Shift) > 0) AND DATE(cp.ProductionDate) = t.d), 0) AS ProductionWeight,
+           IFNULL((SELECT SUM(v.RejWeight) FROM RejectionDetailView v WHERE v.EntityId = EntityId AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CastingId = CastingId) AND (IFNULL(CastingName, '') = '' OR v.CastingName LIKE CONCAT('%', CastingName, '%'))
+            AND (IFNULL(MetalId, 0) = 0 OR v.MetalId = MetalId) AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CustomerId = CustomerId) AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(v.PlantId, PlantId) > 0) AND DATE(v.RejectionDate) = t.d), 0) AS RejectionWeight
+    FROM (SELECT DISTINCT DATE(cp.ProductionDate) AS d FROM CastingProduction cp JOIN CastingMaster c ON c.CastingId = cp.CastingId
+          WHERE cp.EntityId = EntityId AND cp.IsDeleted = 0 AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cp.CastingId = CastingId) AND (IFNULL(CastingName, '') = '' OR c.CastingName LIKE CONCAT('%', CastingName, '%'))
+            AND (IFNULL(MetalId, 0) = 0 OR c.MetalId = MetalId) AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CustomerId = CustomerId) AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(cp.PlantId, PlantId) > 0)
+            AND (IFNULL(Furnace, '') = '' OR EXISTS (SELECT 1 FROM ProductionBatch b WHERE b.BatchId = cp.BatchId AND FIND_IN_SET(b.FurnaceId, Furnace) > 0))
+            AND (IFNULL(Shift, '') = '' OR FIND_IN_SET(cp.ShiftId, Shift) > 0) AND MONTH(cp.ProductionDate) = m AND YEAR(cp.ProductionDate) = y
+          UNION
+          SELECT DISTINCT DATE(v.RejectionDate) FROM RejectionDetailView v WHERE v.EntityId = EntityId AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CastingId = CastingId) AND (IFNULL(CastingName, '') = '' OR v.CastingName LIKE CONCAT('%', CastingName, '%'))
+            AND (IFNULL(MetalId, 0) = 0 OR v.MetalId = MetalId) AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CustomerId = CustomerId) AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(v.PlantId, PlantId) > 0) AND MONTH(v.RejectionDate) = m AND YEAR(v.RejectionDate) = y) t
+    ORDER BY t.d;
+END //
+DELIMITER ;

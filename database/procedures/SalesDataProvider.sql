@@ -306,3 +306,18 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- M9: daily production chart
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS DailyProductionChartMultiQuery //
+CREATE PROCEDURE DailyProductionChartMultiQuery(IN StartDate DATETIME, IN EndDate DATETIME, IN Furnace VARCHAR(200), IN Shift VARCHAR(200), IN EntityId BIGINT)
+BEGIN
+    SELECT DATE_FORMAT(DATE(cp.ProductionDate), '%Y-%m-%d') AS `DATE`, SUM(cp.OKQty * c.NetWeight) AS TotalProductionWeight
+    FROM CastingProduction cp JOIN CastingMaster c ON c.CastingId = cp.CastingId
+    WHERE cp.EntityId = EntityId AND cp.IsDeleted = 0 AND (StartDate IS NULL OR StartDate < '1901-01-01' OR cp.ProductionDate >= DATE(StartDate)) AND (EndDate IS NULL OR EndDate < '1901-01-01' OR cp.ProductionDate < DATE(EndDate) + INTERVAL 1 DAY)
+      AND (IFNULL(Furnace, '') = '' OR EXISTS (SELECT 1 FROM ProductionBatch b WHERE b.BatchId = cp.BatchId AND FIND_IN_SET(b.FurnaceId, Furnace) > 0))
+      AND (IFNULL(Shift, '') = '' OR FIND_IN_SET(cp.ShiftId, Shift) > 0)
+    GROUP BY DATE(cp.ProductionDate) ORDER BY DATE(cp.ProductionDate);
+END //
+DELIMITER ;

@@ -87,5 +87,24 @@ namespace DAL
             p.AddWithValue("@PlantId", obj.PlantidString); p.AddWithValue("@MetalType", obj.MetalType); p.AddWithValue("@ComponentId", obj.ComponentId);
             p.AddWithValue("@HeatCode", obj.HeatCode); p.AddWithValue("@BatchId", obj.BatchId); p.AddWithValue("@isInhouse", obj.isInhouse);
         }
+
+        /// <summary>Month-wise production weight against in-house and customer rejection weight. The four text filters (furnace, shift and two spares) match when empty.</summary>
+        public DataTable GetProductionVsRejectionTrendChart(Guid castingId, string castingName, int metalId, string furnace, string shift, Guid customerId, string filter1, string filter2,
+            int entityId, string plantId) =>
+            GetDataTable("GetProductionVsRejectionTrendChart", p =>
+            {
+                p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@Furnace", furnace);
+                p.AddWithValue("@Shift", shift); p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId);
+            });
+
+        /// <summary>Day-wise production and rejection weight of one month ("MM" or month name with the year).</summary>
+        public DataTable GetProductionVsRejectionTrendChartDrillThrough(Guid castingId, string castingName, int metalId, string furnace, string shift, Guid customerId, string filter1,
+            string filter2, string productionMonth, int startYear, int entityId, string plantId) =>
+            GetDataTable("GetProductionVsRejectionTrendChartDrillThrough", p =>
+            {
+                p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@Furnace", furnace);
+                p.AddWithValue("@Shift", shift); p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@ProductionMonth", productionMonth); p.AddWithValue("@StartYear", startYear);
+                p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId);
+            });
     }
 }

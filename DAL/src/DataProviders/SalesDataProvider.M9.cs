@@ -49,5 +49,14 @@ namespace DAL
             p.AddWithValue("@IsProforma", isProforma); p.AddWithValue("@FromPlant", fromPlant); p.AddWithValue("@ToPlant", toPlant); p.AddWithValue("@HeatNo", heatNo);
             p.AddWithValue("@HeatCode", heatCode);
         }
+
+        /// <summary>Production weight per day of the period, for the furnaces and shifts named.</summary>
+        public DataTable DailyProductionChartMultiQuery(string startDate, string endDate, string furnace, string shift, long entityId) =>
+            GetDataTable("DailyProductionChartMultiQuery", p =>
+            {
+                p.AddWithValue("@StartDate", string.IsNullOrWhiteSpace(startDate) ? (object)DBNull.Value : startDate);
+                p.AddWithValue("@EndDate", string.IsNullOrWhiteSpace(endDate) ? (object)DBNull.Value : endDate);
+                p.AddWithValue("@Furnace", furnace); p.AddWithValue("@Shift", shift); p.AddWithValue("@EntityId", entityId);
+            });
     }
 }
