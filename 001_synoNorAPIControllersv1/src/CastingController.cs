@@ -16,7 +16,6 @@ using System.Web.Http;
 using System.Web.Http.Description;
 using System.Web.UI.WebControls;
 using synoNor.API.CustomAuthorization;
-using synoNor.Servicie.Implementation; 
 
 namespace synoNor.API.Controllers.v1
 {

@@ -201,3 +201,368 @@ BEGIN
     SELECT rc.CastingId AS PartId FROM CastingRouteCard rc WHERE rc.CastingId = CastingId AND rc.ProcessId = ProcessId;
 END //
 DELIMITER ;
+
+-- M9: casting lookups, bulk casting import, casting images, cores, dies and contracts
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetCastingNameList //
+CREATE PROCEDURE GetCastingNameList(IN EntityId INT, IN PlantId VARCHAR(500), IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN CustomerId CHAR(36), IN AssemblyNotFetch INT, IN ViewPartNo INT, IN IsForging INT, IN IsAllLoad INT, IN IsOnlyRouteCasting TINYINT(1))
+BEGIN
+    SELECT c.CastingId, c.CastingName, IF(IFNULL(ViewPartNo, 1) = 1, CONCAT(c.CastingName, ' - ', IFNULL(c.CastingCode, '')), c.CastingName) AS castingNameCode, c.CastingCode, c.DrawingNo,
+           CAST(c.NetWeight AS DOUBLE) AS CastingNetWeight, CAST(c.GrossWeight AS DOUBLE) AS GrossWeight, CAST(c.NetWeight AS DOUBLE) AS Weight, CAST(IFNULL((SELECT SUM(s.Qty) FROM CastingStock s WHERE s.CastingId = c.CastingId), 0) AS SIGNED) AS Stock
+    FROM CastingMaster c LEFT JOIN MetalMaster m ON m.MetalId = c.MetalId
+    WHERE c.EntityId = EntityId AND c.IsDeleted = 0 AND (IFNULL(PlantId, '') = '' OR c.PlantId IS NULL OR FIND_IN_SET(c.PlantId, PlantId) > 0) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CastingId = CastingId)
+      AND (IFNULL(CastingName, '') = '' OR c.CastingName = CastingName) AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CustomerId = CustomerId)
+      AND (IFNULL(IsAllLoad, 0) = 1 OR c.IsActive = 1)
+      AND (IFNULL(AssemblyNotFetch, 0) = 0 OR NOT EXISTS (SELECT 1 FROM CastingComponent cc WHERE cc.CastingId = c.CastingId))
+      AND (IFNULL(IsForging, 0) = 0 OR m.MetalType = 'Forging')
+      AND (IFNULL(IsOnlyRouteCasting, 0) = 0 OR EXISTS (SELECT 1 FROM CastingRouteCard rc WHERE rc.CastingId = c.CastingId))
+    ORDER BY c.CastingName, c.CastingCode;
+END //
+
+DROP PROCEDURE IF EXISTS GetCastingDetailsWithParts //
+CREATE PROCEDURE GetCastingDetailsWithParts(IN EntityId INT, IN PlantId VARCHAR(500), IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN CustomerId CHAR(36), IN AssemblyNotFetch INT, IN ViewPartNo INT, IN IsForging INT, IN IsAllLoad INT, IN IsOnlyRouteCasting TINYINT(1))
+BEGIN
+    SELECT c.CastingId, c.CastingName, IF(IFNULL(ViewPartNo, 1) = 1, CONCAT(c.CastingName, ' - ', IFNULL(c.CastingCode, '')), c.CastingName) AS castingNameCode, c.CastingCode, c.DrawingNo,
+           CAST(c.NetWeight AS DOUBLE) AS CastingNetWeight, CAST(c.GrossWeight AS DOUBLE) AS GrossWeight, CAST(c.NetWeight AS DOUBLE) AS Weight, CAST(IFNULL((SELECT SUM(s.Qty) FROM CastingStock s WHERE s.CastingId = c.CastingId), 0) AS SIGNED) AS Stock, (SELECT COUNT(*) FROM CastingComponent cc WHERE cc.CastingId = c.CastingId) AS PartCount
+    FROM CastingMaster c LEFT JOIN MetalMaster m ON m.MetalId = c.MetalId
+    WHERE c.EntityId = EntityId AND c.IsDeleted = 0 AND (IFNULL(PlantId, '') = '' OR c.PlantId IS NULL OR FIND_IN_SET(c.PlantId, PlantId) > 0) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CastingId = CastingId)
+      AND (IFNULL(CastingName, '') = '' OR c.CastingName = CastingName) AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CustomerId = CustomerId)
+      AND (IFNULL(IsAllLoad, 0) = 1 OR c.IsActive = 1)
+      AND (IFNULL(AssemblyNotFetch, 0) = 0 OR NOT EXISTS (SELECT 1 FROM CastingComponent cc WHERE cc.CastingId = c.CastingId))
+      AND (IFNULL(IsForging, 0) = 0 OR m.MetalType = 'Forging')
+      AND (IFNULL(IsOnlyRouteCasting, 0) = 0 OR EXISTS (SELECT 1 FROM CastingRouteCard rc WHERE rc.CastingId = c.CastingId))
+    ORDER BY c.CastingName, c.CastingCode;
+END //
+
+DROP PROCEDURE IF EXISTS GetDrawingNumber //
+CREATE PROCEDURE GetDrawingNumber(IN EntityId INT, IN PlantId VARCHAR(500), IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN CustomerId CHAR(36), IN AssemblyNotFetch INT, IN ViewPartNo INT, IN IsForging INT, IN IsAllLoad INT, IN IsOnlyRouteCasting TINYINT(1))
+BEGIN
+    SELECT DISTINCT c.DrawingNo FROM CastingMaster c LEFT JOIN MetalMaster m ON m.MetalId = c.MetalId
+    WHERE c.EntityId = EntityId AND c.IsDeleted = 0 AND (IFNULL(PlantId, '') = '' OR c.PlantId IS NULL OR FIND_IN_SET(c.PlantId, PlantId) > 0) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CastingId = CastingId)
+      AND (IFNULL(CastingName, '') = '' OR c.CastingName = CastingName) AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CustomerId = CustomerId)
+      AND (IFNULL(IsAllLoad, 0) = 1 OR c.IsActive = 1)
+      AND (IFNULL(AssemblyNotFetch, 0) = 0 OR NOT EXISTS (SELECT 1 FROM CastingComponent cc WHERE cc.CastingId = c.CastingId))
+      AND (IFNULL(IsForging, 0) = 0 OR m.MetalType = 'Forging')
+      AND (IFNULL(IsOnlyRouteCasting, 0) = 0 OR EXISTS (SELECT 1 FROM CastingRouteCard rc WHERE rc.CastingId = c.CastingId)) AND IFNULL(c.DrawingNo, '') <> ''
+    ORDER BY c.DrawingNo;
+END //
+
+DROP PROCEDURE IF EXISTS GetCastingOtherName //
+CREATE PROCEDURE GetCastingOtherName(IN EntityId INT, IN PlantId VARCHAR(500), IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN CustomerId CHAR(36), IN AssemblyNotFetch INT, IN ViewPartNo INT, IN IsForging INT, IN IsAllLoad INT, IN IsOnlyRouteCasting TINYINT(1))
+BEGIN
+    SELECT DISTINCT c.OtherName FROM CastingMaster c LEFT JOIN MetalMaster m ON m.MetalId = c.MetalId
+    WHERE c.EntityId = EntityId AND c.IsDeleted = 0 AND (IFNULL(PlantId, '') = '' OR c.PlantId IS NULL OR FIND_IN_SET(c.PlantId, PlantId) > 0) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CastingId = CastingId)
+      AND (IFNULL(CastingName, '') = '' OR c.CastingName = CastingName) AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CustomerId = CustomerId)
+      AND (IFNULL(IsAllLoad, 0) = 1 OR c.IsActive = 1)
+      AND (IFNULL(AssemblyNotFetch, 0) = 0 OR NOT EXISTS (SELECT 1 FROM CastingComponent cc WHERE cc.CastingId = c.CastingId))
+      AND (IFNULL(IsForging, 0) = 0 OR m.MetalType = 'Forging')
+      AND (IFNULL(IsOnlyRouteCasting, 0) = 0 OR EXISTS (SELECT 1 FROM CastingRouteCard rc WHERE rc.CastingId = c.CastingId)) AND IFNULL(c.OtherName, '') <> ''
+    ORDER BY c.OtherName;
+END //
+
+DROP PROCEDURE IF EXISTS GetCastingCodeAccordingtoMachineRouteCard //
+CREATE PROCEDURE GetCastingCodeAccordingtoMachineRouteCard(IN EntityId INT, IN PlantId VARCHAR(500), IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN CustomerId CHAR(36), IN AssemblyNotFetch INT, IN ViewPartNo INT, IN IsForging INT, IN IsAllLoad INT, IN IsOnlyRouteCasting TINYINT(1), IN MachineId CHAR(36), IN ProcessId CHAR(36))
+BEGIN
+    SELECT DISTINCT c.CastingId, c.CastingCode, c.CastingName
+    FROM CastingMaster c LEFT JOIN MetalMaster m ON m.MetalId = c.MetalId JOIN CastingRouteCard rc ON rc.CastingId = c.CastingId
+    WHERE c.EntityId = EntityId AND c.IsDeleted = 0 AND (IFNULL(PlantId, '') = '' OR c.PlantId IS NULL OR FIND_IN_SET(c.PlantId, PlantId) > 0) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CastingId = CastingId)
+      AND (IFNULL(CastingName, '') = '' OR c.CastingName = CastingName) AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CustomerId = CustomerId)
+      AND (IFNULL(IsAllLoad, 0) = 1 OR c.IsActive = 1)
+      AND (IFNULL(AssemblyNotFetch, 0) = 0 OR NOT EXISTS (SELECT 1 FROM CastingComponent cc WHERE cc.CastingId = c.CastingId))
+      AND (IFNULL(IsForging, 0) = 0 OR m.MetalType = 'Forging')
+      AND (IFNULL(IsOnlyRouteCasting, 0) = 0 OR EXISTS (SELECT 1 FROM CastingRouteCard rc WHERE rc.CastingId = c.CastingId)) AND (IFNULL(ProcessId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR rc.ProcessId = ProcessId)
+      AND (IFNULL(MachineId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR EXISTS (SELECT 1 FROM Equipment e JOIN Department d ON d.DepartmentCode = e.DepartmentCode JOIN ProcessMaster pm ON pm.DepartmentId = d.DepartmentId
+                                                  WHERE e.EquipmentId = MachineId AND pm.ProcessId = rc.ProcessId))
+    ORDER BY c.CastingCode;
+    SELECT DISTINCT rc.CastingId, rc.ProcessId, pm.ProcessName, rc.Sequence
+    FROM CastingMaster c LEFT JOIN MetalMaster m ON m.MetalId = c.MetalId JOIN CastingRouteCard rc ON rc.CastingId = c.CastingId JOIN ProcessMaster pm ON pm.ProcessId = rc.ProcessId
+    WHERE c.EntityId = EntityId AND c.IsDeleted = 0 AND (IFNULL(PlantId, '') = '' OR c.PlantId IS NULL OR FIND_IN_SET(c.PlantId, PlantId) > 0) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CastingId = CastingId)
+      AND (IFNULL(CastingName, '') = '' OR c.CastingName = CastingName) AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CustomerId = CustomerId)
+      AND (IFNULL(IsAllLoad, 0) = 1 OR c.IsActive = 1)
+      AND (IFNULL(AssemblyNotFetch, 0) = 0 OR NOT EXISTS (SELECT 1 FROM CastingComponent cc WHERE cc.CastingId = c.CastingId))
+      AND (IFNULL(IsForging, 0) = 0 OR m.MetalType = 'Forging')
+      AND (IFNULL(IsOnlyRouteCasting, 0) = 0 OR EXISTS (SELECT 1 FROM CastingRouteCard rc WHERE rc.CastingId = c.CastingId)) AND (IFNULL(ProcessId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR rc.ProcessId = ProcessId)
+    ORDER BY rc.CastingId, rc.Sequence;
+END //
+
+DROP PROCEDURE IF EXISTS GetCastingWithPatternDetail //
+CREATE PROCEDURE GetCastingWithPatternDetail(IN EntityId INT, IN CastingId CHAR(36), IN MetalId INT)
+BEGIN
+    SELECT c.CastingId, c.CastingCode, c.CastingName, c.PatternId, p.PatternCode, p.DieCode, p.CavityCount AS NoofCavities, IFNULL(cm.MetalId, c.MetalId) AS MetalId,
+           IFNULL(NULLIF(cm.GrossWeight, 0), c.GrossWeight) AS GrossWeight, IFNULL(NULLIF(cm.FettlingWeight, 0), c.NetWeight) AS CastingNetWeight, IFNULL(cm.DrawingNo, c.DrawingNo) AS DrawingNo
+    FROM CastingMaster c LEFT JOIN PatternMaster p ON p.PatternId = c.PatternId LEFT JOIN CastingMetalMapping cm ON cm.CastingId = c.CastingId AND cm.MetalId = MetalId
+    WHERE c.CastingId = CastingId AND c.EntityId = EntityId;
+END //
+
+DROP PROCEDURE IF EXISTS GetRouteCardWiseCasting //
+CREATE PROCEDURE GetRouteCardWiseCasting(IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN MenuId BIGINT, IN EntityId BIGINT, IN PlantId VARCHAR(500))
+BEGIN
+    SELECT DISTINCT c.CastingId, c.CastingName, c.CastingCode, CONCAT(c.CastingName, ' - ', IFNULL(c.CastingCode, '')) AS castingNameCode, CAST(IFNULL((SELECT SUM(s.Qty) FROM CastingStock s WHERE s.CastingId = c.CastingId), 0) AS SIGNED) AS Stock
+    FROM CastingMaster c JOIN CastingRouteCard rc ON rc.CastingId = c.CastingId
+    WHERE c.EntityId = EntityId AND c.IsDeleted = 0 AND c.IsActive = 1 AND (IFNULL(PlantId, '') = '' OR c.PlantId IS NULL OR FIND_IN_SET(c.PlantId, PlantId) > 0) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CastingId = CastingId)
+      AND (IFNULL(CastingName, '') = '' OR c.CastingName = CastingName)
+    ORDER BY c.CastingName, c.CastingCode;
+END //
+
+DROP PROCEDURE IF EXISTS GetCastingWiseMetal //
+CREATE PROCEDURE GetCastingWiseMetal(IN CastingId CHAR(36), IN EntityId BIGINT, IN PlantId VARCHAR(500))
+BEGIN
+    SELECT CAST(m.MetalId AS SIGNED) AS MetalId, m.MetalName FROM MetalMaster m
+    WHERE m.MetalId IN (SELECT cm.MetalId FROM CastingMetalMapping cm WHERE cm.CastingId = CastingId UNION SELECT c.MetalId FROM CastingMaster c WHERE c.CastingId = CastingId)
+    ORDER BY m.MetalName;
+END //
+
+DROP PROCEDURE IF EXISTS GetCastingWisePartDetail //
+CREATE PROCEDURE GetCastingWisePartDetail(IN CastingId CHAR(36), IN MetalId BIGINT, IN MenuId BIGINT)
+BEGIN
+    SELECT c.CastingId, c.CastingName, c.CastingCode, CAST(IFNULL(NULLIF(cm.FettlingWeight, 0), c.NetWeight) AS DOUBLE) AS CastingNetWeight, CAST(IFNULL(NULLIF(cm.GrossWeight, 0), c.GrossWeight) AS DOUBLE) AS GrossWeight,
+           CAST(IFNULL(cm.AfterMachiningWeight, 0) AS DOUBLE) AS AfterMachiningWeight, CAST(IFNULL(cm.RoughMachiningWeight, 0) AS DOUBLE) AS RoughMachiningWeight,
+           CAST(IFNULL(NULLIF(cm.FettlingWeight, 0), c.NetWeight) AS DOUBLE) AS Weight, IFNULL(cm.DrawingNo, c.DrawingNo) AS DrawingNo, 1 AS IsSelected, CAST(cc.Quantity AS SIGNED) AS Stock
+    FROM CastingComponent cc JOIN CastingMaster c ON c.CastingId = cc.PartId LEFT JOIN CastingMetalMapping cm ON cm.CastingId = c.CastingId AND cm.MetalId = MetalId
+    WHERE cc.CastingId = CastingId ORDER BY c.CastingCode;
+END //
+
+DROP PROCEDURE IF EXISTS GetCastingWiseWeightDetail //
+CREATE PROCEDURE GetCastingWiseWeightDetail(IN CastingId CHAR(36), IN MetalId BIGINT)
+BEGIN
+    SELECT c.CastingId, c.CastingName, c.CastingCode, CAST(IFNULL(NULLIF(cm.FettlingWeight, 0), c.NetWeight) AS DOUBLE) AS CastingNetWeight, CAST(IFNULL(NULLIF(cm.GrossWeight, 0), c.GrossWeight) AS DOUBLE) AS GrossWeight,
+           CAST(IFNULL(cm.AfterMachiningWeight, 0) AS DOUBLE) AS AfterMachiningWeight, CAST(IFNULL(cm.RoughMachiningWeight, 0) AS DOUBLE) AS RoughMachiningWeight,
+           CAST(IFNULL(NULLIF(cm.FettlingWeight, 0), c.NetWeight) AS DOUBLE) AS Weight, IFNULL(cm.DrawingNo, c.DrawingNo) AS DrawingNo
+    FROM CastingMaster c LEFT JOIN CastingMetalMapping cm ON cm.CastingId = c.CastingId AND cm.MetalId = MetalId
+    WHERE c.CastingId = CastingId;
+END //
+
+DROP PROCEDURE IF EXISTS GetMachineShopCasting //
+CREATE PROCEDURE GetMachineShopCasting(IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN MachineId CHAR(36), IN ProcessId CHAR(36), IN EntityId BIGINT, IN PlantId VARCHAR(500))
+BEGIN
+    SELECT c.CastingId, c.CastingName, c.CastingCode, CONCAT(c.CastingName, ' - ', IFNULL(c.CastingCode, '')) AS castingNameCode, CAST(SUM(s.Qty) AS SIGNED) AS Stock
+    FROM CastingStock s JOIN CastingMaster c ON c.CastingId = s.CastingId
+    WHERE s.EntityId = EntityId AND (IFNULL(ProcessId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR s.ProcessId = ProcessId) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CastingId = CastingId) AND (IFNULL(CastingName, '') = '' OR c.CastingName = CastingName)
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(s.PlantId, PlantId) > 0)
+    GROUP BY c.CastingId, c.CastingName, c.CastingCode HAVING SUM(s.Qty) > 0
+    ORDER BY c.CastingName, c.CastingCode;
+END //
+
+DROP PROCEDURE IF EXISTS GetCastingImages //
+CREATE PROCEDURE GetCastingImages(IN CastingId CHAR(36))
+BEGIN
+    SELECT ci.ImageId, ci.CastingId, ci.FileName, ci.FilePath FROM CastingImage ci WHERE ci.CastingId = CastingId ORDER BY ci.ImageId;
+END //
+
+DROP PROCEDURE IF EXISTS GetCastingForDispatch //
+CREATE PROCEDURE GetCastingForDispatch(IN CastingName VARCHAR(200), IN EntityId INT, IN PlantId VARCHAR(500))
+BEGIN
+    SELECT c.CastingId, c.CastingName, c.CastingCode, CONCAT(c.CastingName, ' - ', IFNULL(c.CastingCode, '')) AS castingNameCode, CAST(SUM(s.Qty) AS SIGNED) AS Stock
+    FROM CastingStock s JOIN CastingMaster c ON c.CastingId = s.CastingId
+    WHERE s.EntityId = EntityId AND s.Stage = 'FG' AND (IFNULL(CastingName, '') = '' OR c.CastingName = CastingName) AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(s.PlantId, PlantId) > 0)
+    GROUP BY c.CastingId, c.CastingName, c.CastingCode HAVING SUM(s.Qty) > 0
+    ORDER BY c.CastingName, c.CastingCode;
+END //
+
+DROP PROCEDURE IF EXISTS FatchCasting //
+CREATE PROCEDURE FatchCasting(IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN EntityId INT, IN PlantId VARCHAR(500))
+BEGIN
+    SELECT c.CastingId, c.CastingName, c.CastingCode, CONCAT(c.CastingName, ' - ', IFNULL(c.CastingCode, '')) AS castingNameCode, CAST(IFNULL((SELECT SUM(s.Qty) FROM CastingStock s WHERE s.CastingId = c.CastingId), 0) AS SIGNED) AS Stock
+    FROM CastingMaster c
+    WHERE c.EntityId = EntityId AND c.IsDeleted = 0 AND c.IsActive = 1 AND (IFNULL(PlantId, '') = '' OR c.PlantId IS NULL OR FIND_IN_SET(c.PlantId, PlantId) > 0) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CastingId = CastingId) AND (IFNULL(CastingName, '') = '' OR c.CastingName = CastingName)
+    ORDER BY c.CastingName, c.CastingCode;
+END //
+
+DROP PROCEDURE IF EXISTS FetchCastingStock //
+CREATE PROCEDURE FetchCastingStock(IN CastingId CHAR(36))
+BEGIN
+    SELECT CAST(IFNULL(SUM(s.Qty), 0) AS SIGNED) AS Stock FROM CastingStock s WHERE s.CastingId = CastingId;
+END //
+
+DROP PROCEDURE IF EXISTS FetchCastingFromMetal //
+CREATE PROCEDURE FetchCastingFromMetal(IN CastingName VARCHAR(200), IN MetalId BIGINT, IN EntityId BIGINT, IN PlantId VARCHAR(500))
+BEGIN
+    SELECT c.CastingId, c.CastingName, c.CastingCode, CONCAT(c.CastingName, ' - ', IFNULL(c.CastingCode, '')) AS castingNameCode, CAST(IFNULL((SELECT SUM(s.Qty) FROM CastingStock s WHERE s.CastingId = c.CastingId), 0) AS SIGNED) AS Stock
+    FROM CastingMaster c
+    WHERE c.EntityId = EntityId AND c.IsDeleted = 0 AND c.IsActive = 1 AND (IFNULL(PlantId, '') = '' OR c.PlantId IS NULL OR FIND_IN_SET(c.PlantId, PlantId) > 0) AND (IFNULL(CastingName, '') = '' OR c.CastingName = CastingName)
+      AND (IFNULL(MetalId, 0) = 0 OR c.MetalId = MetalId OR EXISTS (SELECT 1 FROM CastingMetalMapping cm WHERE cm.CastingId = c.CastingId AND cm.MetalId = MetalId))
+    ORDER BY c.CastingName, c.CastingCode;
+END //
+
+DROP PROCEDURE IF EXISTS GetCastings //
+CREATE PROCEDURE GetCastings(IN EntityId BIGINT)
+BEGIN
+    SELECT c.CastingId, c.CastingName, c.CastingCode, p.PatternCode, c.OtherName
+    FROM CastingMaster c LEFT JOIN PatternMaster p ON p.PatternId = c.PatternId WHERE c.EntityId = EntityId AND c.IsDeleted = 0 ORDER BY c.CastingCode;
+    SELECT cm.CastingId, m.MetalName, CAST(cm.GrossWeight AS DOUBLE) AS GrossWeight, CAST(cm.FettlingWeight AS DOUBLE) AS NetWeight, CAST(cm.InvoiceWeight AS DOUBLE) AS InvoiceWeight,
+           CAST(cm.RoughMachiningWeight AS DOUBLE) AS RoughMachiningWeight, CAST(cm.AfterMachiningWeight AS DOUBLE) AS AfterMachiningWeight, cm.DrawingNo AS CastingDwgNo,
+           cm.RoughMachineDrawing, cm.FullMachineDrawing, cm.SafetyStock
+    FROM CastingMetalMapping cm JOIN CastingMaster c ON c.CastingId = cm.CastingId JOIN MetalMaster m ON m.MetalId = cm.MetalId
+    WHERE c.EntityId = EntityId AND c.IsDeleted = 0 ORDER BY c.CastingCode, m.MetalName;
+END //
+
+DROP PROCEDURE IF EXISTS GetMetalLookup //
+CREATE PROCEDURE GetMetalLookup(IN EntityId BIGINT)
+BEGIN
+    SELECT m.MetalId, m.MetalName FROM MetalMaster m WHERE m.EntityId = EntityId AND m.IsDeleted = 0 ORDER BY m.MetalName;
+END //
+
+DROP PROCEDURE IF EXISTS ValidatePatternCode //
+CREATE PROCEDURE ValidatePatternCode(IN EntityId BIGINT, IN PatternCode VARCHAR(100))
+BEGIN
+    SELECT p.PatternId FROM PatternMaster p WHERE p.EntityId = EntityId AND p.PatternCode = PatternCode LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS BulkInsertCastingMetals //
+CREATE PROCEDURE BulkInsertCastingMetals(IN Castings LONGTEXT, IN Metals LONGTEXT)
+BEGIN
+    DECLARE EXIT HANDLER FOR SQLEXCEPTION
+    BEGIN
+        GET DIAGNOSTICS CONDITION 1 @m9_msg = MESSAGE_TEXT;
+        ROLLBACK;
+        SELECT 0 AS IsSuccess, @m9_msg AS ErrorMessage;
+    END;
+    START TRANSACTION;
+    INSERT INTO CastingMaster (CastingId, CastingCode, CastingName, OtherName, PatternId, MetalId, EntityId)
+    SELECT j.CastingId, j.CastingCode, j.CastingName, NULLIF(j.OtherName, ''), NULLIF(j.DieId, ''),
+           (SELECT MIN(m.MetalId) FROM JSON_TABLE(Metals, '$[*]' COLUMNS (CastingId CHAR(36) PATH '$.CastingId', MetalId INT PATH '$.MetalId')) m WHERE m.CastingId = j.CastingId), j.EntityId
+    FROM JSON_TABLE(Castings, '$[*]' COLUMNS (EntityId INT PATH '$.EntityId', CastingId CHAR(36) PATH '$.CastingId', CastingName VARCHAR(200) PATH '$.CastingName',
+        CastingCode VARCHAR(50) PATH '$.CastingCode', DieId CHAR(36) PATH '$.DieId', OtherName VARCHAR(200) PATH '$.OtherName')) j;
+    INSERT INTO CastingMetalMapping (CastingId, MetalId, GrossWeight, FettlingWeight, InvoiceWeight, RoughMachiningWeight, AfterMachiningWeight, DrawingNo, RoughMachineDrawing, FullMachineDrawing, SafetyStock)
+    SELECT j.CastingId, j.MetalId, IFNULL(j.GrossWeight, 0), IFNULL(j.FettlingWeight, 0), IFNULL(j.InvoiceWeight, 0), IFNULL(j.RoughMachiningWeight, 0), IFNULL(j.AfterMachiningWeight, 0),
+           j.DrawingNo, j.RoughMachineDrawing, j.FullMachineDrawing, IFNULL(j.SafetyStock, 0)
+    FROM JSON_TABLE(Metals, '$[*]' COLUMNS (CastingId CHAR(36) PATH '$.CastingId', MetalId INT PATH '$.MetalId', GrossWeight DECIMAL(18,3) PATH '$.GrossWeight',
+        FettlingWeight DECIMAL(18,3) PATH '$.FettlingWeight', InvoiceWeight DECIMAL(18,3) PATH '$.InvoiceWeight', RoughMachiningWeight DECIMAL(18,3) PATH '$.RoughMachiningWeight',
+        AfterMachiningWeight DECIMAL(18,3) PATH '$.AfterMachiningWeight', DrawingNo VARCHAR(100) PATH '$.DrawingNo', RoughMachineDrawing VARCHAR(200) PATH '$.RoughMachineDrawing',
+        FullMachineDrawing VARCHAR(200) PATH '$.FullMachineDrawing', SafetyStock BIGINT PATH '$.SafetyStock')) j;
+    UPDATE CastingMaster c JOIN CastingMetalMapping cm ON cm.CastingId = c.CastingId AND cm.MetalId = c.MetalId
+    SET c.GrossWeight = cm.GrossWeight, c.NetWeight = cm.FettlingWeight, c.DrawingNo = cm.DrawingNo
+    WHERE c.CastingId IN (SELECT j.CastingId FROM JSON_TABLE(Castings, '$[*]' COLUMNS (CastingId CHAR(36) PATH '$.CastingId')) j);
+    COMMIT;
+    SELECT 1 AS IsSuccess, '' AS ErrorMessage;
+END //
+
+DROP PROCEDURE IF EXISTS FetchConvertPartCodeFromCastingMetalProcess //
+CREATE PROCEDURE FetchConvertPartCodeFromCastingMetalProcess(IN CastingId CHAR(36), IN MetalId BIGINT, IN ProcessId CHAR(36))
+BEGIN
+    SELECT p.CastingId, p.CastingCode FROM CastingComponent cc JOIN CastingMaster p ON p.CastingId = cc.PartId
+    WHERE cc.CastingId = CastingId AND EXISTS (SELECT 1 FROM CastingRouteCard rc WHERE rc.CastingId = CastingId AND rc.ProcessId = ProcessId)
+    ORDER BY p.CastingCode;
+END //
+
+DROP PROCEDURE IF EXISTS GetCastingMetalDetails //
+CREATE PROCEDURE GetCastingMetalDetails(IN CastingId CHAR(36))
+BEGIN
+    SELECT c.CastingId, c.CastingName, c.CastingCode, c.OtherName, c.PatternId, p.PatternCode
+    FROM CastingMaster c LEFT JOIN PatternMaster p ON p.PatternId = c.PatternId WHERE c.CastingId = CastingId;
+    SELECT cm.CastingId, CAST(cm.MetalId AS SIGNED) AS MetalId, m.MetalName, CAST(cm.FettlingWeight AS DOUBLE) AS CastingNetWeight, CAST(cm.GrossWeight AS DOUBLE) AS GrossWeight,
+           CAST(cm.AfterMachiningWeight AS DOUBLE) AS AfterMachiningWeight, CAST(cm.RoughMachiningWeight AS DOUBLE) AS RoughMachiningWeight, cm.RoughMachineDrawing, cm.FullMachineDrawing,
+           cm.Yield AS Yeild, cm.SafetyStock, cm.DrawingNo AS CastingDwgNo
+    FROM CastingMetalMapping cm JOIN MetalMaster m ON m.MetalId = cm.MetalId WHERE cm.CastingId = CastingId ORDER BY m.MetalName;
+    SELECT ci.FilePath FROM CastingImage ci WHERE ci.CastingId = CastingId ORDER BY ci.ImageId;
+END //
+
+DROP PROCEDURE IF EXISTS UploadCastingFile //
+CREATE PROCEDURE UploadCastingFile(IN CastingId CHAR(36), IN FileName VARCHAR(260), IN FilePath VARCHAR(500))
+BEGIN
+    INSERT INTO CastingImage (CastingId, FileName, FilePath) VALUES (CastingId, IFNULL(FileName, FilePath), FilePath);
+END //
+
+DROP PROCEDURE IF EXISTS GetCastingCodeOfCore //
+CREATE PROCEDURE GetCastingCodeOfCore(IN Parameter INT, IN CastingId CHAR(36), IN EntityId INT, IN PlantId VARCHAR(500))
+BEGIN
+    IF Parameter = 6 THEN
+        SELECT cs.CoreId AS CoreBoxID, cs.CoreName AS CoreBoxName, IF(cs.UsedForProduction = 1, 'True', 'False') AS UsedFor
+        FROM CoreStock cs WHERE cs.CastingId = CastingId AND cs.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(cs.PlantId, PlantId) > 0)
+        ORDER BY cs.CoreName;
+    ELSE
+        SELECT DISTINCT c.CastingId, c.CastingCode, c.CastingName FROM CastingMaster c JOIN CoreStock cs ON cs.CastingId = c.CastingId
+        WHERE c.EntityId = EntityId AND c.IsDeleted = 0 AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(cs.PlantId, PlantId) > 0)
+        ORDER BY c.CastingName, c.CastingCode;
+    END IF;
+END //
+
+DROP PROCEDURE IF EXISTS GetCastingForRegister //
+CREATE PROCEDURE GetCastingForRegister(IN IsExport TINYINT(1), IN EntityId INT, IN PlantId VARCHAR(500), IN ByCode TINYINT(1))
+BEGIN
+    SELECT DISTINCT IF(ByCode, c.CastingCode, c.CastingName) AS Name, c.CastingId AS Id, c.CastingCode AS Code
+    FROM DispatchMaster d JOIN DispatchTrans t ON t.DispatchID = d.DispatchID JOIN CastingMaster c ON c.CastingId = t.CastingId
+    WHERE d.EntityId = EntityId AND d.IsDeleted = 0 AND d.IsExport = IFNULL(IsExport, 0) AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(d.PlantId, PlantId) > 0)
+    ORDER BY Name;
+END //
+
+DROP PROCEDURE IF EXISTS GetCastingFromSupplierId //
+CREATE PROCEDURE GetCastingFromSupplierId(IN SupplierId CHAR(36), IN EntityId INT, IN PlantId VARCHAR(500))
+BEGIN
+    SELECT DISTINCT c.CastingId, c.CastingCode, c.CastingName FROM JobOutChallan j JOIN CastingMaster c ON c.CastingId = j.CastingId
+    WHERE j.SupplierId = SupplierId AND j.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(j.PlantId, PlantId) > 0)
+    ORDER BY c.CastingName;
+END //
+
+DROP PROCEDURE IF EXISTS FetchCastingCodeCastingNameTypeWise //
+CREATE PROCEDURE FetchCastingCodeCastingNameTypeWise(IN CastingId CHAR(36), IN EntityId INT, IN PlantId VARCHAR(500), IN MetalId INT, IN CastingName VARCHAR(200), IN DieId CHAR(36), IN IsAllLoad INT, IN IsForging INT, IN AssemblyOrCasting INT)
+BEGIN
+    SELECT c.CastingCode, c.CastingName, c.CastingId
+    FROM CastingMaster c LEFT JOIN MetalMaster m ON m.MetalId = c.MetalId
+    WHERE c.EntityId = EntityId AND c.IsDeleted = 0 AND (IFNULL(PlantId, '') = '' OR c.PlantId IS NULL OR FIND_IN_SET(c.PlantId, PlantId) > 0) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CastingId = CastingId) AND (IFNULL(CastingName, '') = '' OR c.CastingName = CastingName)
+      AND (IFNULL(MetalId, 0) = 0 OR c.MetalId = MetalId) AND (IFNULL(DieId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.PatternId = DieId) AND (IFNULL(IsAllLoad, 0) = 1 OR c.IsActive = 1)
+      AND (IFNULL(IsForging, 0) = 0 OR m.MetalType = 'Forging')
+      AND (IFNULL(AssemblyOrCasting, 0) = 0 OR (AssemblyOrCasting = 1) = EXISTS (SELECT 1 FROM CastingComponent cc WHERE cc.CastingId = c.CastingId))
+    ORDER BY c.CastingName, c.CastingCode;
+END //
+
+DROP PROCEDURE IF EXISTS GetCoreCasting //
+CREATE PROCEDURE GetCoreCasting(IN CastingName VARCHAR(200), IN CastingId CHAR(36), IN PatternId CHAR(36), IN EntityId INT, IN PlantId VARCHAR(500), IN ViewPartNo INT, IN IsCoreAvailOnly INT)
+BEGIN
+    SELECT c.CastingId, c.CastingName, c.CastingCode, IF(IFNULL(ViewPartNo, 1) = 1, CONCAT(c.CastingName, ' - ', IFNULL(c.CastingCode, '')), c.CastingName) AS castingNameCode,
+           SUM(cs.Qty) AS CoreStock
+    FROM CastingMaster c JOIN CoreStock cs ON cs.CastingId = c.CastingId
+    WHERE c.EntityId = EntityId AND c.IsDeleted = 0 AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CastingId = CastingId) AND (IFNULL(PatternId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cs.PatternId = PatternId) AND (IFNULL(CastingName, '') = '' OR c.CastingName = CastingName)
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(cs.PlantId, PlantId) > 0)
+    GROUP BY c.CastingId, c.CastingName, c.CastingCode
+    HAVING IFNULL(IsCoreAvailOnly, 0) = 0 OR SUM(cs.Qty) > 0
+    ORDER BY c.CastingName, c.CastingCode;
+END //
+
+DROP PROCEDURE IF EXISTS GetCastingDetailsFromCastingId //
+CREATE PROCEDURE GetCastingDetailsFromCastingId(IN CastingId CHAR(36), IN EntityId INT)
+BEGIN
+    SELECT c.CastingId, c.CastingCode, c.CastingName, c.OtherName, c.MetalId, m.MetalName, c.CustomerId, cu.CustomerName, c.PatternId, p.PatternCode, c.DrawingNo, c.GrossWeight, c.NetWeight, c.IsActive
+    FROM CastingMaster c LEFT JOIN MetalMaster m ON m.MetalId = c.MetalId LEFT JOIN CustomerMaster cu ON cu.CustomerId = c.CustomerId LEFT JOIN PatternMaster p ON p.PatternId = c.PatternId
+    WHERE c.CastingId = CastingId AND c.EntityId = EntityId;
+END //
+
+DROP PROCEDURE IF EXISTS GetDieCodeDieName //
+CREATE PROCEDURE GetDieCodeDieName(IN DieName VARCHAR(100), IN DieCode VARCHAR(100), IN DieId CHAR(36), IN EntityId INT, IN PlantId VARCHAR(500))
+BEGIN
+    SELECT p.PatternId AS DieId, p.DieCode, p.PatternCode AS DieName, p.CavityCount AS NoofCavities FROM PatternMaster p
+    WHERE p.EntityId = EntityId AND p.IsActive = 1 AND IFNULL(p.DieCode, '') <> '' AND (IFNULL(DieId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR p.PatternId = DieId)
+      AND (IFNULL(DieName, '') = '' OR p.PatternCode = DieName) AND (IFNULL(DieCode, '') = '' OR p.DieCode = DieCode) AND (IFNULL(PlantId, '') = '' OR p.PlantId IS NULL OR FIND_IN_SET(p.PlantId, PlantId) > 0)
+    ORDER BY p.DieCode;
+END //
+
+DROP PROCEDURE IF EXISTS GetMoldCastingName //
+CREATE PROCEDURE GetMoldCastingName(IN EntityId INT, IN ViewPartNo INT)
+BEGIN
+    SELECT c.CastingId, c.CastingName, c.CastingCode, IF(IFNULL(ViewPartNo, 1) = 1, CONCAT(c.CastingName, ' - ', IFNULL(c.CastingCode, '')), c.CastingName) AS castingNameCode, SUM(ms.Qty) AS MoldStock
+    FROM MoldStock ms JOIN CastingMaster c ON c.CastingId = ms.CastingId
+    WHERE ms.EntityId = EntityId GROUP BY c.CastingId, c.CastingName, c.CastingCode HAVING SUM(ms.Qty) > 0 ORDER BY c.CastingName;
+END //
+
+DROP PROCEDURE IF EXISTS GetContractNameAllDistinct //
+CREATE PROCEDURE GetContractNameAllDistinct(IN EntityId INT, IN PlantId VARCHAR(500))
+BEGIN
+    SELECT DISTINCT k.ContractId, k.ContractNo AS ContractName FROM ContractMaster k
+    WHERE k.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR k.PlantId IS NULL OR FIND_IN_SET(k.PlantId, PlantId) > 0) ORDER BY k.ContractNo;
+END //
+
+DROP PROCEDURE IF EXISTS GetContractorOperator //
+CREATE PROCEDURE GetContractorOperator(IN EntityId INT, IN PlantId VARCHAR(500))
+BEGIN
+    SELECT ct.ContractorId, ct.ContractorName FROM Contractor ct WHERE ct.EntityId = EntityId ORDER BY ct.ContractorName;
+END //
+
+DROP PROCEDURE IF EXISTS ContractDetailsForEdit //
+CREATE PROCEDURE ContractDetailsForEdit(IN ContractMasterId VARCHAR(36))
+BEGIN
+    SELECT k.ContractId, k.ContractNo, k.ContractDate, k.CustomerId, k.ValidFrom, k.ValidTo FROM ContractMaster k WHERE CAST(k.ContractId AS CHAR) = ContractMasterId;
+    SELECT t.ContractTransId, t.ContractId, t.CastingId, c.CastingCode, c.CastingName, t.Rate FROM ContractTrans t LEFT JOIN CastingMaster c ON c.CastingId = t.CastingId
+    WHERE CAST(t.ContractId AS CHAR) = ContractMasterId ORDER BY c.CastingCode;
+END //
+DELIMITER ;

@@ -394,3 +394,14 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- M9: job-work suppliers
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetSupplierOfJobOut //
+CREATE PROCEDURE GetSupplierOfJobOut(IN IsPending TINYINT(1), IN EntityId INT)
+BEGIN
+    SELECT DISTINCT cu.CustomerId, cu.CustomerName FROM JobOutChallan j JOIN CustomerMaster cu ON cu.CustomerId = j.SupplierId
+    WHERE j.EntityId = EntityId AND (IFNULL(IsPending, 0) = 0 OR j.Qty > j.ReturnedQty) ORDER BY cu.CustomerName;
+END //
+DELIMITER ;

@@ -80,3 +80,32 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- M9: metals of a casting
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetMetalNameOfCasting //
+CREATE PROCEDURE GetMetalNameOfCasting(IN CastingId CHAR(36), IN MetalId INT, IN WithoutProductionGrade TINYINT(1))
+BEGIN
+    SELECT CAST(m.MetalId AS SIGNED) AS MetalId, m.MetalName FROM MetalMaster m
+    WHERE m.MetalId IN (SELECT cm.MetalId FROM CastingMetalMapping cm WHERE cm.CastingId = CastingId UNION SELECT c.MetalId FROM CastingMaster c WHERE c.CastingId = CastingId)
+      AND (IFNULL(MetalId, 0) = 0 OR m.MetalId = MetalId)
+    ORDER BY m.MetalName;
+END //
+
+DROP PROCEDURE IF EXISTS GetMetalNameFromCastingName //
+CREATE PROCEDURE GetMetalNameFromCastingName(IN CastingName VARCHAR(200))
+BEGIN
+    SELECT DISTINCT CAST(m.MetalId AS SIGNED) AS MetalId, m.MetalName FROM CastingMaster c
+    JOIN MetalMaster m ON m.MetalId = c.MetalId OR m.MetalId IN (SELECT cm.MetalId FROM CastingMetalMapping cm WHERE cm.CastingId = c.CastingId)
+    WHERE c.CastingName = CastingName ORDER BY m.MetalName;
+END //
+
+DROP PROCEDURE IF EXISTS FetchGradeDetails //
+CREATE PROCEDURE FetchGradeDetails(IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN EntityId INT)
+BEGIN
+    SELECT DISTINCT CAST(m.MetalId AS SIGNED) AS MetalId, m.MetalName FROM CastingMaster c
+    JOIN MetalMaster m ON m.MetalId = c.MetalId OR m.MetalId IN (SELECT cm.MetalId FROM CastingMetalMapping cm WHERE cm.CastingId = c.CastingId)
+    WHERE c.EntityId = EntityId AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CastingId = CastingId) AND (IFNULL(CastingName, '') = '' OR c.CastingName = CastingName) ORDER BY m.MetalName;
+END //
+DELIMITER ;

@@ -101,3 +101,23 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- M9: processes of the process-perform screen
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetPrevProcessProcessPerform //
+CREATE PROCEDURE GetPrevProcessProcessPerform(IN FetchAll INT, IN AutoProcess TINYINT(1), IN CycleId INT)
+BEGIN
+    SELECT pm.ProcessId, pm.ProcessName, pm.Sequence FROM ProcessMaster pm
+    WHERE pm.IsDeleted = 0 AND (IFNULL(FetchAll, 0) = 1 OR pm.IsDefault = IFNULL(AutoProcess, 0)) ORDER BY pm.Sequence, pm.ProcessName;
+END //
+
+DROP PROCEDURE IF EXISTS GetFromProcessNameOfAllFlag //
+CREATE PROCEDURE GetFromProcessNameOfAllFlag(IN CastingId CHAR(36), IN MetalId INT, IN CycleId INT)
+BEGIN
+    SELECT rc.ProcessId, pm.ProcessName, rc.Sequence, IFNULL((SELECT SUM(s.Qty) FROM CastingStock s WHERE s.CastingId = rc.CastingId AND s.ProcessId = rc.ProcessId), 0) AS Stock
+    FROM CastingRouteCard rc JOIN ProcessMaster pm ON pm.ProcessId = rc.ProcessId
+    WHERE rc.CastingId = CastingId AND EXISTS (SELECT 1 FROM CastingStock s WHERE s.CastingId = rc.CastingId AND s.ProcessId = rc.ProcessId AND s.Qty > 0)
+    ORDER BY rc.Sequence;
+END //
+DELIMITER ;

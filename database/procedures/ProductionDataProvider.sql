@@ -470,3 +470,15 @@ BEGIN
     ORDER BY t.d;
 END //
 DELIMITER ;
+
+-- M9: castings to plan
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetPlanningCasting //
+CREATE PROCEDURE GetPlanningCasting(IN EntityId INT, IN PlantId VARCHAR(500))
+BEGIN
+    SELECT DISTINCT c.CastingId, c.CastingName, c.CastingCode FROM OrderMaster o JOIN OrderTrans ot ON ot.OrderID = o.OrderID JOIN CastingMaster c ON c.CastingId = ot.CastingId
+    WHERE o.EntityId = EntityId AND o.IsDeleted = 0 AND o.IsCancel = 0 AND o.IsShortClose = 0 AND ot.IsShortClose = 0 AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(o.PlantId, PlantId) > 0)
+    ORDER BY c.CastingName;
+END //
+DELIMITER ;

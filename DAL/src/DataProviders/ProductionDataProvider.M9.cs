@@ -106,5 +106,9 @@ namespace DAL
                 p.AddWithValue("@Shift", shift); p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@ProductionMonth", productionMonth); p.AddWithValue("@StartYear", startYear);
                 p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId);
             });
+
+        /// <summary>Castings on open customer orders, to plan production.</summary>
+        public DataTable GetPlanningCasting(int entityId, string plantId) =>
+            GetDataTable("GetPlanningCasting", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); });
     }
 }

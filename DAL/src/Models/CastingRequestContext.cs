@@ -11,5 +11,15 @@ namespace DAL.Models
         public Guid CastingId { get; set; }
         public string CastingName { get; set; }
         public Guid CustomerId { get; set; }
+        public int AssemblyNotFetch { get; set; }
+        public int ViewPartNo { get; set; }
+        public int IsForging { get; set; }
+        public int isallLoad { get; set; }
+        public bool isTestBarNotRequired { get; set; }
+        public int Parameter { get; set; }
+        public bool IsAssembly { get; set; }
+        public bool IsOnlyRouteCasting { get; set; }
+        public Guid MachineId { get; set; }
+        public Guid ProcessId { get; set; }
     }
 }
