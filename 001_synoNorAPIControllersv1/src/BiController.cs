@@ -1,4 +1,3 @@
-using synoNor.API.CustomExceptionFilters;
 using synoNor.Common;
 using synoNor.Common.Models.Request;
 using synoNor.Servicie.Interface;

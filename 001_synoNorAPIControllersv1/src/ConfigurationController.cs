@@ -6,14 +6,12 @@ using System.Web.Http;
 using synoNor.Common;
 using synoNor.Common.Models;
 using synoNor.Servicie.Interface;
-using System.Web.Http.Cors;
 using System.Security.Cryptography;
 using Newtonsoft.Json;
 using synoNor.Common.Models.Request;
 using System.Configuration;
 using synoNor.API.CustomAuthorization;
 using synoNor.Common.Models.Response;
-using synoNor.Servicie.Services;
 
 
 namespace synoNor.API.Controllers.v1

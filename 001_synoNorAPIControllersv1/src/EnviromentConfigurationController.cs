@@ -6,7 +6,6 @@ using synoNor.Servicie.Interface;
 using synoNor.Common.Models.Response;
 using Newtonsoft.Json;
 using DAL.Models.Request;
-using DAL.Models.Response;
 using System.Net.Http;
 using System.Collections;
 using System.Collections.Generic;

@@ -4,8 +4,6 @@ using System.Threading.Tasks;
 using System.Web.Http;
 using synoNor.Common.Models;
 using synoNor.Servicie.Interface;
-using synoNor.Api.Constants;
-using synoNor.Common.Models.Authentication;
 using synoNor.Common.Models.Request;
 using synoNor.Common.Models.Response;
 using synoNor.API.CustomAuthorization;

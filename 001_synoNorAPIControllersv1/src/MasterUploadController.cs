@@ -1,7 +1,5 @@
 using DAL.Models.Request;
-using DAL.Models.Response;
 using synoNor.API.CustomAuthorization;
-using synoNor.Common.Models.Invocation;
 using synoNor.Common.Models.Response;
 using synoNor.Servicie.Interface;
 using Newtonsoft.Json;

@@ -3,7 +3,6 @@ using System.Net.Http;
 using System.Web.Http;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
-using synoNor.Common.Extensions;
 using synoNor.Common.Models.Response;
 using synoNor.API.Repositories.Web;
 using synoNor.Common.Models.Request;

@@ -32,7 +32,7 @@ namespace synoNor.Common.Helper
         }
          
         //***************************************Databale convert in Dictionary List Code Start Here***********************************
-        public static List<Dictionary<string, object>> ConvertDataTableToDynamicList(DataTable dt)
+        public static List<Dictionary<string, object>> ConvertDataTableToDynamicList(this DataTable dt)
         {
             List<Dictionary<string, object>> DynamicList = new List<Dictionary<string, object>>();
             if (dt.Rows.Count > 0)
