@@ -10,7 +10,7 @@ END //
 DROP PROCEDURE IF EXISTS Fetch_Process //
 CREATE PROCEDURE Fetch_Process(IN EntityId INT, IN UserId INT, IN MonthNo INT, IN YearNo INT, IN PageName VARCHAR(200), IN ConfigName VARCHAR(200), IN ConfigValue VARCHAR(500), IN SeriesType INT, IN TemplateId INT, IN Flag TINYINT)
 BEGIN
-    SELECT p.ProcessId, p.ProcessName FROM ProcessMaster p WHERE p.EntityId = EntityId AND p.IsDeleted = 0 ORDER BY p.ProcessName;
+    SELECT p.ProcessId, p.ProcessName FROM ProcessMaster p WHERE p.EntityId = EntityId AND p.IsActive = 1 ORDER BY p.ProcessName;
 END //
 
 DROP PROCEDURE IF EXISTS Fetch_CustomLabelText //
@@ -117,6 +117,19 @@ CREATE PROCEDURE Insert_UserIdFlag(IN EntityId INT, IN UserId INT, IN MonthNo IN
 BEGIN
     INSERT INTO UserIdFlag (UserId, PageName, Flag) VALUES (UserId, IFNULL(PageName, ''), Flag)
     ON DUPLICATE KEY UPDATE Flag = VALUES(Flag);
+END //
+
+DELIMITER ;
+
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS CheckStockAvailInSandItem //
+CREATE PROCEDURE CheckStockAvailInSandItem()
+BEGIN
+    SELECT COUNT(*) FROM PurchaseItemMaster i
+    JOIN PurchaseItemType t ON t.PurchaseItemTypeId = i.PurchaseItemTypeId
+    JOIN InventoryDetails d ON d.PurchaseItemID = i.PurchaseItemID
+    WHERE t.ItemType = 'Sand' AND d.StockQty > 0 AND i.IsDeleted = 0;
 END //
 
 DELIMITER ;

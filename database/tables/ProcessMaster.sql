@@ -1,7 +1,8 @@
 CREATE TABLE IF NOT EXISTS ProcessMaster (
     ProcessId CHAR(36) NOT NULL,
+    EntityId INT,
+    ProcessCode VARCHAR(50),
     ProcessName VARCHAR(200) NOT NULL,
-    EntityId INT NOT NULL DEFAULT 0,
-    IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+    IsActive TINYINT(1) NOT NULL DEFAULT 1,
     PRIMARY KEY (ProcessId)
 );

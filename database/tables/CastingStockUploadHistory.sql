@@ -1,0 +1,23 @@
+CREATE TABLE IF NOT EXISTS CastingStockUploadHistory (
+    UploadHistoryId BIGINT NOT NULL AUTO_INCREMENT,
+    CastingId CHAR(36) NOT NULL,
+    MetalId BIGINT NOT NULL,
+    ProcessId CHAR(36) NOT NULL,
+    BatchId BIGINT NOT NULL,
+    HeatDate DATETIME,
+    OperatorId INT,
+    PlantId INT,
+    EntityId INT NOT NULL,
+    CastingCode VARCHAR(100),
+    MetalName VARCHAR(200),
+    ProcessName VARCHAR(200),
+    HeatNo VARCHAR(50),
+    Stock VARCHAR(50),
+    OperatorName VARCHAR(200),
+    HeatCode VARCHAR(50),
+    CustomerOrderNo VARCHAR(100),
+    LineNo VARCHAR(50),
+    CreatedBy INT,
+    CreatedOn DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    PRIMARY KEY (UploadHistoryId)
+);

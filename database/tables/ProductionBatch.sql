@@ -1,0 +1,14 @@
+CREATE TABLE IF NOT EXISTS ProductionBatch (
+    BatchId BIGINT NOT NULL AUTO_INCREMENT,
+    BatchNo VARCHAR(50),
+    HeatNo VARCHAR(50) NOT NULL,
+    HMA INT NOT NULL DEFAULT 0,
+    MetalId BIGINT,
+    HeatDate DATETIME,
+    PlantId INT,
+    EntityId INT NOT NULL,
+    IsManual TINYINT(1) NOT NULL DEFAULT 0,
+    CreatedBy INT,
+    CreatedOn DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    PRIMARY KEY (BatchId)
+);

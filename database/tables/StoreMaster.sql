@@ -1,0 +1,9 @@
+CREATE TABLE IF NOT EXISTS StoreMaster (
+    StoreId CHAR(36) NOT NULL,
+    Code VARCHAR(50) NOT NULL,
+    StoreName VARCHAR(200) NOT NULL,
+    EntityId INT NOT NULL,
+    CreatedBy INT,
+    CreatedOn DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    PRIMARY KEY (StoreId)
+);
