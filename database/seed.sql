@@ -1,4 +1,9 @@
 -- Seed data the jobs need: an entity, a plant, a user to sign in with (added with the sign-in module).
+INSERT IGNORE INTO ApplicationConfiguration (ConfigId) VALUES (1);
+INSERT IGNORE INTO PageConfiguration (EntityId) VALUES (1);
+INSERT IGNORE INTO ServerConfiguration (ServerConfigurationId, ServerPath) VALUES (1, 'App_Data');
+INSERT IGNORE INTO CurrencyMaster (CurrencyID, Currency, Symbol, IsDefault) VALUES (1, 'Indian Rupee', 'INR', 1), (2, 'US Dollar', 'USD', 0);
+INSERT IGNORE INTO UQCMaster (Id, UQC, UQCDisplayName) VALUES (1, 'NOS', 'NOS-NUMBERS'), (2, 'KGS', 'KGS-KILOGRAMS');
 INSERT IGNORE INTO CompanyMaster (EntityId, NameOfOrganization, CompanyCode) VALUES (1, 'synoNor Foundry', 'SYN');
 INSERT IGNORE INTO PlantMaster (PlantId, PlantName, EntityId) VALUES (1, 'Main Plant', 1);
 INSERT IGNORE INTO UserTypeMaster (UserTypeId, UserType) VALUES (1, 'Admin');

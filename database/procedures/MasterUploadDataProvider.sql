@@ -146,7 +146,7 @@ END //
 DROP PROCEDURE IF EXISTS MasterUpload_InsertCustomerGroup //
 CREATE PROCEDURE MasterUpload_InsertCustomerGroup(IN CustomerGroupId CHAR(36), IN GroupName VARCHAR(200), IN GroupCode VARCHAR(50), IN CreatedBy INT, IN EntityId INT)
 BEGIN
-    INSERT INTO CustomerGroupMaster (CustomerGroupId, EntityId, GroupCode, GroupName, CreatedBy) VALUES (CustomerGroupId, EntityId, GroupCode, GroupName, CreatedBy);
+    INSERT INTO CustomerGroupMaster (CustomerGroupId, EntityId, GroupCode, GroupName) VALUES (CustomerGroupId, EntityId, GroupCode, GroupName);
 END //
 
 DROP PROCEDURE IF EXISTS MasterUpload_GetUnderLedgerId //
@@ -224,14 +224,14 @@ DROP PROCEDURE IF EXISTS MasterUpload_CustomerAddressMasterInsert //
 CREATE PROCEDURE MasterUpload_CustomerAddressMasterInsert(IN AddressId CHAR(36), IN CustomerID CHAR(36), IN Street VARCHAR(500), IN Area VARCHAR(300),
     IN CityId INT, IN Pincode VARCHAR(20), IN CreatedBy INT)
 BEGIN
-    INSERT INTO CustomerAddress (LocationId, CustomerId, Street, Area, CityId, Pincode, CreatedBy) VALUES (AddressId, CustomerID, Street, Area, CityId, Pincode, CreatedBy);
+    INSERT INTO CustomerAddress (LocationId, CustomerId, Street, Area, CityId, Pincode) VALUES (AddressId, CustomerID, Street, Area, CityId, NULLIF(Pincode, ''));
 END //
 
 DROP PROCEDURE IF EXISTS MasterUpload_CustomerAddressMasterUpdate //
 CREATE PROCEDURE MasterUpload_CustomerAddressMasterUpdate(IN AddressId CHAR(36), IN CustomerID CHAR(36), IN Street VARCHAR(500), IN Area VARCHAR(300),
     IN CityId INT, IN Pincode VARCHAR(20), IN CreatedBy INT)
 BEGIN
-    UPDATE CustomerAddress a SET a.Street = Street, a.Area = Area, a.CityId = CityId, a.Pincode = Pincode WHERE a.LocationId = AddressId;
+    UPDATE CustomerAddress a SET a.Street = Street, a.Area = Area, a.CityId = CityId, a.Pincode = NULLIF(Pincode, '') WHERE a.LocationId = AddressId;
 END //
 
 DROP PROCEDURE IF EXISTS MasterUpload_CheckContactExists //
@@ -366,7 +366,7 @@ END //
 DROP PROCEDURE IF EXISTS MasterUpload_GetProcessIdByProcessName //
 CREATE PROCEDURE MasterUpload_GetProcessIdByProcessName(IN ProcessName VARCHAR(200))
 BEGIN
-    SELECT p.ProcessId FROM ProcessMaster p WHERE p.ProcessName = ProcessName AND p.IsActive = 1;
+    SELECT p.ProcessId FROM ProcessMaster p WHERE p.ProcessName = ProcessName AND p.IsDeleted = 0;
 END //
 
 DROP PROCEDURE IF EXISTS MasterUpload_GetCastingNetWeight //

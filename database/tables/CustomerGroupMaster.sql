@@ -3,6 +3,6 @@ CREATE TABLE IF NOT EXISTS CustomerGroupMaster (
     EntityId INT NOT NULL,
     GroupCode VARCHAR(50),
     GroupName VARCHAR(200) NOT NULL,
-    CreatedBy INT,
+    GroupShortCode VARCHAR(50),
     PRIMARY KEY (CustomerGroupId)
 );

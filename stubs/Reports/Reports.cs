@@ -67,10 +67,8 @@ namespace Reports
     }
 }
 
-namespace Reports.Data
+namespace Reports
 {
-    using Reports;
-
     // Reads a report's title, parameters and data tables out as text lines.
     internal static class ReportDataReader
     {
@@ -97,7 +95,6 @@ namespace Reports.Data
 namespace ReportViewer
 {
     using Reports;
-    using Reports.Data;
 
     public class Viewer
     {

@@ -74,7 +74,7 @@ namespace synoNor.Common.Helper
             return DynamicList;
         }
 
-        public static List<object> ConvertDataSetToDynamicList(DataSet ds)
+        public static List<object> ConvertDataSetToDynamicList(this DataSet ds)
         {
             List<object> DynamicList = new List<object>();
             foreach (DataTable dt in ds.Tables)

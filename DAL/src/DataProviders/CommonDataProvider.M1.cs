@@ -1,9 +1,0 @@
-using System.Data;
-
-namespace DAL
-{
-    public partial class CommonDataProvider
-    {
-        public DataTable GetServerConfigurations() => GetDataTable("GetServerConfigurations");
-    }
-}
