@@ -127,9 +127,9 @@ DROP PROCEDURE IF EXISTS CheckStockAvailInSandItem //
 CREATE PROCEDURE CheckStockAvailInSandItem()
 BEGIN
     SELECT COUNT(*) FROM PurchaseItemMaster i
-    JOIN PurchaseItemType t ON t.PurchaseItemTypeId = i.PurchaseItemTypeId
+    JOIN PurchaseItemTypeMaster t ON t.PurchaseItemTypeId = i.PurchaseItemTypeId
     JOIN InventoryDetails d ON d.PurchaseItemID = i.PurchaseItemID
-    WHERE t.ItemType = 'Sand' AND d.StockQty > 0 AND i.IsDeleted = 0;
+    WHERE t.TypeName = 'Sand' AND d.StockQty > 0 AND i.IsDeleted = 0;
 END //
 
 DELIMITER ;

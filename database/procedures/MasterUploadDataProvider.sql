@@ -17,7 +17,7 @@ END //
 DROP PROCEDURE IF EXISTS MasterUpload_GetStoreId //
 CREATE PROCEDURE MasterUpload_GetStoreId(IN StoreName VARCHAR(200), IN EntityId INT)
 BEGIN
-    SELECT s.StoreId FROM StoreMaster s WHERE s.StoreName = StoreName AND s.EntityId = EntityId;
+    SELECT s.StoreId FROM StoreMaster s WHERE s.StoreName = StoreName AND s.EntityId = EntityId AND s.IsDeleted = 0;
 END //
 
 DROP PROCEDURE IF EXISTS MasterUpload_GetStoreMaxCode //
@@ -29,32 +29,32 @@ END //
 DROP PROCEDURE IF EXISTS MasterUpload_InsertStore //
 CREATE PROCEDURE MasterUpload_InsertStore(IN StoreId CHAR(36), IN Code VARCHAR(50), IN StoreName VARCHAR(200), IN CreatedBy INT, IN EntityId INT)
 BEGIN
-    INSERT INTO StoreMaster (StoreId, Code, StoreName, EntityId, CreatedBy) VALUES (StoreId, Code, StoreName, EntityId, CreatedBy);
+    INSERT INTO StoreMaster (StoreId, StoreCode, StoreName, EntityId) VALUES (StoreId, Code, StoreName, EntityId);
 END //
 
 DROP PROCEDURE IF EXISTS MasterUpload_GetPurchaseItemTypeId //
 CREATE PROCEDURE MasterUpload_GetPurchaseItemTypeId(IN ItemType VARCHAR(100))
 BEGIN
-    SELECT t.PurchaseItemTypeId FROM PurchaseItemType t WHERE t.ItemType = ItemType AND t.IsDeleted = 0;
+    SELECT t.PurchaseItemTypeId FROM PurchaseItemTypeMaster t WHERE t.TypeName = ItemType AND t.IsActive = 1;
 END //
 
 DROP PROCEDURE IF EXISTS MasterUpload_CheckPurchaseItemTypeIsDeleted //
 CREATE PROCEDURE MasterUpload_CheckPurchaseItemTypeIsDeleted(IN ItemType VARCHAR(100))
 BEGIN
-    SELECT t.PurchaseItemTypeId FROM PurchaseItemType t WHERE t.ItemType = ItemType AND t.IsDeleted = 1;
+    SELECT t.PurchaseItemTypeId FROM PurchaseItemTypeMaster t WHERE t.TypeName = ItemType AND t.IsActive = 0;
 END //
 
 DROP PROCEDURE IF EXISTS MasterUpload_GetPurchaseItemCategoryId //
 CREATE PROCEDURE MasterUpload_GetPurchaseItemCategoryId(IN CategoryName VARCHAR(100))
 BEGIN
-    SELECT c.PurchaseItemCategoryId, c.PurchaseItemGroupId AS PurchaseItemGroupID FROM PurchaseItemCategory c
-    WHERE c.CategoryName = CategoryName AND c.IsDeleted = 0;
+    SELECT c.PurchaseItemCategoryId, c.PurchaseItemGroupId AS PurchaseItemGroupID FROM PurchaseItemCategoryMaster c
+    WHERE c.CategoryName = CategoryName AND c.IsActive = 1;
 END //
 
 DROP PROCEDURE IF EXISTS MasterUpload_CheckPurchaseItemCategoryIsDeleted //
 CREATE PROCEDURE MasterUpload_CheckPurchaseItemCategoryIsDeleted(IN CategoryName VARCHAR(100))
 BEGIN
-    SELECT c.PurchaseItemCategoryId FROM PurchaseItemCategory c WHERE c.CategoryName = CategoryName AND c.IsDeleted = 1;
+    SELECT c.PurchaseItemCategoryId FROM PurchaseItemCategoryMaster c WHERE c.CategoryName = CategoryName AND c.IsActive = 0;
 END //
 
 DROP PROCEDURE IF EXISTS MasterUpload_ItemMasterInsert //
@@ -66,11 +66,11 @@ CREATE PROCEDURE MasterUpload_ItemMasterInsert(IN PurchaseItemID CHAR(36), IN It
 BEGIN
     DECLARE vEmpty CHAR(36) DEFAULT '00000000-0000-0000-0000-000000000000';
     INSERT INTO PurchaseItemMaster (PurchaseItemID, EntityId, ItemCode, ItemName, ShortCode, ItemParameters, UOMId, StoreId, PurchaseItemTypeId,
-        PurchaseItemGroupId, PurchaseItemCategoryId, ISCHARGE, ISBOQ, ISMoldingMaterial, Remark, MinStockLevel, MaxStockLevel, MinOrderQty,
-        OrderLeadTime, PackingSize, ToleranceOn, ToleranceType, Tolerance, HSNCode, PlantId, CreatedBy)
+        PurchaseItemGroupId, PurchaseItemCategoryId, ChargingMaterialType, IsBOQ, IsMoldingMaterial, Remarks, MinStockLevel, MaxStockLevel, MinOrderQty,
+        OrderLeadTime, PackingSize, ToleranceOn, ToleranceType, Tolerance, TariffCode, PlantId, CreatedBy)
     VALUES (IF(PurchaseItemID = vEmpty, UUID(), PurchaseItemID), EntityId, ItemCode, ItemName, ShortCode, ItemParameters, NULLIF(UOMId, vEmpty),
         NULLIF(StoreId, vEmpty), NULLIF(PurchaseItemTypeId, vEmpty), NULLIF(PurchaseItemGroupId, vEmpty), NULLIF(PurchaseItemCategoryId, vEmpty),
-        ISCHARGE, ISBOQ, ISMoldingMaterial, Remark, MinStockLevel, MaxStockLevel, MinOrderQty, OrderLeadTime, PackingSize, ToleranceOn,
+        ISCHARGE, ISBOQ, ISMoldingMaterial, Remark, MinStockLevel, MaxStockLevel, MinOrderQty, OrderLeadTime, IF(PackingSize REGEXP '^[0-9]+$', PackingSize, 0), ToleranceOn,
         ToleranceType, Tolerance, HSNCode, PlantId, CreatedBy);
 END //
 
@@ -86,9 +86,9 @@ BEGIN
     SET i.ItemName = ItemName, i.ItemCode = ItemCode, i.ShortCode = ShortCode, i.ItemParameters = ItemParameters, i.UOMId = NULLIF(UOMId, vEmpty),
         i.StoreId = NULLIF(StoreId, vEmpty), i.PurchaseItemTypeId = NULLIF(PurchaseItemTypeId, vEmpty),
         i.PurchaseItemGroupId = NULLIF(PurchaseItemGroupId, vEmpty), i.PurchaseItemCategoryId = NULLIF(PurchaseItemCategoryId, vEmpty),
-        i.ISCHARGE = ISCHARGE, i.ISBOQ = ISBOQ, i.ISMoldingMaterial = ISMoldingMaterial, i.Remark = Remark, i.MinStockLevel = MinStockLevel,
-        i.MaxStockLevel = MaxStockLevel, i.MinOrderQty = MinOrderQty, i.OrderLeadTime = OrderLeadTime, i.PackingSize = PackingSize,
-        i.ToleranceOn = ToleranceOn, i.ToleranceType = ToleranceType, i.Tolerance = Tolerance, i.HSNCode = HSNCode,
+        i.ChargingMaterialType = ISCHARGE, i.IsBOQ = ISBOQ, i.IsMoldingMaterial = ISMoldingMaterial, i.Remarks = Remark, i.MinStockLevel = MinStockLevel,
+        i.MaxStockLevel = MaxStockLevel, i.MinOrderQty = MinOrderQty, i.OrderLeadTime = OrderLeadTime, i.PackingSize = IF(PackingSize REGEXP '^[0-9]+$', PackingSize, 0),
+        i.ToleranceOn = ToleranceOn, i.ToleranceType = ToleranceType, i.Tolerance = Tolerance, i.TariffCode = HSNCode,
         i.ModifiedBy = CreatedBy, i.ModifiedOn = NOW()
     WHERE i.PurchaseItemID = PurchaseItemID;
 END //
@@ -284,7 +284,7 @@ END //
 DROP PROCEDURE IF EXISTS MasterUpload_GetComponentIdByName //
 CREATE PROCEDURE MasterUpload_GetComponentIdByName(IN ComponentName VARCHAR(100), IN EntityId INT)
 BEGIN
-    SELECT c.PurchaseItemCategoryId AS ComponentID FROM PurchaseItemCategory c WHERE c.CategoryName = ComponentName AND c.IsDeleted = 0;
+    SELECT c.PurchaseItemCategoryId AS ComponentID FROM PurchaseItemCategoryMaster c WHERE c.CategoryName = ComponentName AND c.EntityId = EntityId AND c.IsActive = 1;
 END //
 
 DROP PROCEDURE IF EXISTS MasterUpload_CastingMasterInsert //
