@@ -1,11 +1,8 @@
 using AutoMapper;
 using DAL;
-using synoNor.Common.Enums;
 using synoNor.Common.Helper;
-using synoNor.Common.Interface;
 using synoNor.Common.Models;
 using synoNor.Common.Models.Request;
-using synoNor.Entities.Entity;
 using synoNor.Servicie.Interface;
 using Newtonsoft.Json;
 using System;

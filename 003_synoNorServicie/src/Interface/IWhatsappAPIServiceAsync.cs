@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading.Tasks;
 using synoNor.Common.Models.Request;
-using synoNor.Common.Models.Response.WhatsappAPIResponse;
 
 
 
