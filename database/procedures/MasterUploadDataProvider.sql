@@ -339,7 +339,8 @@ END //
 DROP PROCEDURE IF EXISTS MasterUpload_InsertCustomerPatternMapping //
 CREATE PROCEDURE MasterUpload_InsertCustomerPatternMapping(IN PatternId CHAR(36), IN CustomerID CHAR(36))
 BEGIN
-    INSERT IGNORE INTO CustomerPatternMapping (PatternId, CustomerId) VALUES (PatternId, CustomerID);
+    INSERT IGNORE INTO CustomerPatternMapping (CustomerId, PatternId, EntityId)
+    SELECT CustomerID, p.PatternId, p.EntityId FROM PatternMaster p WHERE p.PatternId = PatternId;
 END //
 
 -- Opening casting stock
@@ -384,7 +385,7 @@ END //
 DROP PROCEDURE IF EXISTS MasterUpload_CreateProductionBatch //
 CREATE PROCEDURE MasterUpload_CreateProductionBatch(IN HeatNo VARCHAR(50), IN MetalId BIGINT, IN HeatDate DATETIME, IN PlantId INT, IN EntityId INT, IN CreatedBy INT)
 BEGIN
-    INSERT INTO ProductionBatch (BatchNo, HeatNo, MetalId, HeatDate, PlantId, EntityId, CreatedBy) VALUES (HeatNo, HeatNo, MetalId, HeatDate, PlantId, EntityId, CreatedBy);
+    INSERT INTO ProductionBatch (BatchNo, HeatNo, MetalId, ProductionDate, PlantId, EntityId, CreatedBy) VALUES (HeatNo, HeatNo, MetalId, HeatDate, PlantId, EntityId, CreatedBy);
     SELECT LAST_INSERT_ID() AS BatchID;
 END //
 

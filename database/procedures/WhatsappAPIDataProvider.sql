@@ -54,7 +54,7 @@ BEGIN
            IF(x.Pouring_Val = 0, 0, ROUND((x.Pouring_Val - x.Rejection_Val) * 100 / x.Pouring_Val, 2)) AS Yield_Val,
            IF(x.Pouring_Val = 0, 0, ROUND(x.Rejection_Val * 100 / x.Pouring_Val, 2)) AS RR_Val
     FROM (
-        SELECT (SELECT COUNT(*) FROM ProductionBatch b WHERE b.EntityId = EntityId AND DATE(b.HeatDate) = vDay) AS Melting_Val,
+        SELECT (SELECT COUNT(*) FROM ProductionBatch b WHERE b.EntityId = EntityId AND DATE(b.ProductionDate) = vDay) AS Melting_Val,
                IFNULL(ROUND(SUM(IF(h.TransType <> 'Rejection', h.Qty * IFNULL(m.NetWeight, 0), 0)) / 1000, 2), 0) AS Pouring_Val,
                IFNULL(ROUND(SUM(IF(h.TransType = 'Rejection', h.Qty * IFNULL(m.NetWeight, 0), 0)) / 1000, 2), 0) AS Rejection_Val
         FROM FGInventoryHistory h LEFT JOIN MetalCastingMapping m ON m.CastingId = h.CastingId AND m.MetalId = h.MetalId
@@ -138,7 +138,7 @@ BEGIN
     JOIN CompanyMaster e ON e.EntityId = p.EntityId
     WHERE p.EntityId = EntityId AND p.IsDeleted = 0 AND p.IsCancel = 0 AND p.IsClosed = 0
       AND t.Qty > IFNULL((SELECT SUM(g.Qty) FROM GRNItem g JOIN GRN gr ON gr.GRNId = g.GRNId
-                          WHERE g.PurchaseOrderTransId = t.PurchaseOrderTransId AND gr.IsDeleted = 0), 0)
+                          WHERE gr.SupplierId = p.SupplierId AND g.PurchaseItemId = t.PurchaseItemId AND gr.GRNDate >= p.OrderDate), 0)
     ORDER BY DayCount DESC;
 END //
 
@@ -147,14 +147,16 @@ DROP PROCEDURE IF EXISTS WhatsappPendingInward //
 CREATE PROCEDURE WhatsappPendingInward(IN EntityId INT)
 BEGIN
     SELECT p.PONo, DATE_FORMAT(p.OrderDate, '%d-%m-%Y') AS OrderDate, s.CustomerName AS SupplierName, i.ItemName, t.Qty AS OrderQty,
-           IFNULL(r.Qty, 0) AS ReceivedQty, t.Qty - IFNULL(r.Qty, 0) AS PendingQty
+           IFNULL(SUM(rg.Qty), 0) AS ReceivedQty, t.Qty - IFNULL(SUM(rg.Qty), 0) AS PendingQty
     FROM PurchaseOrderMaster p
     JOIN PurchaseOrderTrans t ON t.PurchaseOrderId = p.PurchaseOrderId
     JOIN CustomerMaster s ON s.CustomerId = p.SupplierId
     JOIN PurchaseItemMaster i ON i.PurchaseItemID = t.PurchaseItemId
-    LEFT JOIN (SELECT g.PurchaseOrderTransId, SUM(g.Qty) AS Qty FROM GRNItem g JOIN GRN gr ON gr.GRNId = g.GRNId WHERE gr.IsDeleted = 0
-               GROUP BY g.PurchaseOrderTransId) r ON r.PurchaseOrderTransId = t.PurchaseOrderTransId
-    WHERE p.EntityId = EntityId AND p.IsDeleted = 0 AND p.IsCancel = 0 AND p.IsClosed = 0 AND t.Qty > IFNULL(r.Qty, 0)
+    LEFT JOIN (SELECT gr.SupplierId, g.PurchaseItemId, gr.GRNDate, g.Qty FROM GRNItem g JOIN GRN gr ON gr.GRNId = g.GRNId) rg
+           ON rg.SupplierId = p.SupplierId AND rg.PurchaseItemId = t.PurchaseItemId AND rg.GRNDate >= p.OrderDate
+    WHERE p.EntityId = EntityId AND p.IsDeleted = 0 AND p.IsCancel = 0 AND p.IsClosed = 0
+    GROUP BY t.PurchaseOrderTransId, p.PONo, p.OrderDate, s.CustomerName, i.ItemName, t.Qty
+    HAVING PendingQty > 0
     ORDER BY p.OrderDate, s.CustomerName;
 END //
 

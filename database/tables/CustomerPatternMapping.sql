@@ -1,5 +1,6 @@
 CREATE TABLE IF NOT EXISTS CustomerPatternMapping (
-    PatternId CHAR(36) NOT NULL,
     CustomerId CHAR(36) NOT NULL,
-    PRIMARY KEY (PatternId, CustomerId)
+    PatternId CHAR(36) NOT NULL,
+    EntityId INT NOT NULL,
+    PRIMARY KEY (CustomerId, PatternId)
 );

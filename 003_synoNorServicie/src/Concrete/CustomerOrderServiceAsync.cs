@@ -1,25 +1,19 @@
 using AutoMapper;
 using DAL;
 using DAL.Models.Request;
-using synoNor.Common.Handler;
-using synoNor.Common.Handler.Interface;
 using synoNor.Common.Helper;
 using synoNor.Common.Models;
 using synoNor.Common.Models.Request;
-using synoNor.Db.EF;
 using synoNor.Servicie.Interface;
-using synoNor.Resource;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using static synoNor.Common.Helper.EnumHelper;
 using System.Threading.Tasks;
 using System.Net.Http;
 using System.Net;
 using Newtonsoft.Json;
 using System.Linq;
 using static synoNor.Common.Helper.GlobleFunctionsHelper;
-using static synoNor.Common.Helper.ResponseMessageHelper;
 
 namespace synoNor.Servicie.Concrete
 {
@@ -160,13 +154,13 @@ namespace synoNor.Servicie.Concrete
                 System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
                 DataTable dt = await _CustomerOrderDataProvider.GetCustomerOrderData(obj);
 
-                var orderData = GlobleFunctionsHelper.ConvertDataTableToDynamicList(dt);
+                var orderData = GlobleFunctionsHelper.ConvertDataTableWithoutHeaderToDynamicList(dt);
                 // When there is no data the method returns early, so no HTTP call is made and no
                 // status is updated.
                 if (orderData == null || !orderData.Any()) return "No pending orders to transfer";
 
 
-                string nodezeApiUrl = "https://app.nodeze.com/api/actionscripts/run?script=27&deploy=24";
+                string nodezeApiUrl = System.Configuration.ConfigurationManager.AppSettings["NodezeApiUrl"];
 
                 using (var httpClient = new HttpClient())
                 {
