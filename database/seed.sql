@@ -23,3 +23,8 @@ INSERT IGNORE INTO Series (SeriesId, SeriesName, Module, IsSalesReturn, EntityId
 UPDATE PlantMaster p SET p.PlantCode = 'MP' WHERE p.PlantId = 1 AND p.PlantCode IS NULL;
 INSERT INTO Series (SeriesName, Module, IsSalesReturn, EntityId)
 SELECT 'GRN', 'GRN', 0, 1 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM Series s WHERE s.Module = 'GRN' AND s.EntityId = 1);
+-- A desktop and a web menu, each with one page, all open to the administrator.
+INSERT IGNORE INTO MenuMaster (MenuId, ParentId, Name, Text, SrNo, IsWeb) VALUES (1, 0, 'Masters', 'Masters', 1, 0), (2, 1, 'CompanyMaster', 'Company Master', 1, 0),
+    (3, 0, 'Reports', 'Reports', 2, 1), (4, 3, 'DispatchReport', 'Dispatch Report', 1, 1);
+INSERT IGNORE INTO UserMenuAccess (UserId, MenuId, CanView, CanAdd, CanEdit, CanDelete, CanPrint) VALUES (1, 1, 1, 1, 1, 1, 1), (1, 2, 1, 1, 1, 1, 1),
+    (1, 3, 1, 1, 1, 1, 1), (1, 4, 1, 1, 1, 1, 1);
