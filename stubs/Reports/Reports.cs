@@ -67,10 +67,8 @@ namespace Reports
     }
 }
 
-namespace ReportViewer
+namespace Reports
 {
-    using Reports;
-
     // Reads a report's title, parameters and data tables out as text lines.
     internal static class ReportDataReader
     {

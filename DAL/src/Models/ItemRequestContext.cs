@@ -7,7 +7,6 @@ namespace DAL.Models
     /// </summary>
     public partial class ItemRequestContext
     {
-        public int EntityId { get; set; }
         public Guid ItemGroupId { get; set; }
         public Guid ItemSubGroupId { get; set; }
         public Guid ItemTypeId { get; set; }
