@@ -9,8 +9,8 @@ BEGIN
     SELECT b.BOQConsumptionId, DATE_FORMAT(b.ConsumptionDate, '%d-%m-%Y') AS ConsumptionDate, pr.ProcessName, i.ItemCode, i.ItemName,
         b.BatchNo, b.BOQQty, b.ActualQty, b.ActualQty - b.BOQQty AS Variance
     FROM BOQConsumption b
-    LEFT JOIN PurchaseItem i ON i.PurchaseItemId = b.PurchaseItemId
-    LEFT JOIN Process pr ON pr.ProcessId = b.ProcessId
+    LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = b.PurchaseItemId LEFT JOIN UOMMaster u ON u.UOMId = i.UOMId
+    LEFT JOIN ProcessMaster pr ON pr.ProcessId = b.ProcessId
     WHERE b.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(b.PlantId, PlantId))
       AND (FromDate IS NULL OR b.ConsumptionDate >= DATE(FromDate)) AND (ToDate IS NULL OR b.ConsumptionDate <= DATE(ToDate))
       AND (IFNULL(PurchaseItemId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR b.PurchaseItemId = PurchaseItemId)
@@ -44,7 +44,7 @@ DROP PROCEDURE IF EXISTS BOQConsumptionGetItemNameItemCode //
 CREATE PROCEDURE BOQConsumptionGetItemNameItemCode(IN EntityId INT, IN PlantId VARCHAR(500))
 BEGIN
     SELECT DISTINCT i.PurchaseItemId, i.ItemCode, i.ItemName
-    FROM BOQConsumption b JOIN PurchaseItem i ON i.PurchaseItemId = b.PurchaseItemId
+    FROM BOQConsumption b JOIN PurchaseItemMaster i ON i.PurchaseItemId = b.PurchaseItemId LEFT JOIN UOMMaster u ON u.UOMId = i.UOMId
     WHERE b.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(b.PlantId, PlantId))
     ORDER BY i.ItemName;
 END //
@@ -58,7 +58,7 @@ END //
 DROP PROCEDURE IF EXISTS BOQConsumptionGetProcessName //
 CREATE PROCEDURE BOQConsumptionGetProcessName()
 BEGIN
-    SELECT pr.ProcessId, pr.ProcessName FROM Process pr ORDER BY pr.ProcessName;
+    SELECT pr.ProcessId, pr.ProcessName FROM ProcessMaster pr ORDER BY pr.ProcessName;
 END //
 
 DELIMITER ;

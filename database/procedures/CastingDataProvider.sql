@@ -44,14 +44,21 @@ DELIMITER ;
 
 DELIMITER //
 
--- A casting's stock in each stage, with what is out at job work.
+-- A casting's stock at each process, in finished goods and out at job work.
 DROP PROCEDURE IF EXISTS GetStockBreakUp //
 CREATE PROCEDURE GetStockBreakUp(IN CastingId CHAR(36), IN EntityId INT, IN PlantId VARCHAR(500))
 BEGIN
-    SELECT cs.Stage, SUM(cs.Qty) AS Qty
+    SELECT IFNULL(pr.ProcessName, cs.Stage) AS Stage, SUM(cs.Qty) AS Qty
     FROM CastingStock cs
-    WHERE cs.CastingId = CastingId AND cs.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(cs.PlantId, PlantId))
-    GROUP BY cs.Stage
+    JOIN CastingMaster c ON c.CastingId = cs.CastingId
+    LEFT JOIN ProcessMaster pr ON pr.ProcessId = cs.ProcessId
+    WHERE cs.CastingId = CastingId AND c.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(cs.PlantId, PlantId))
+    GROUP BY IFNULL(pr.ProcessName, cs.Stage)
+    UNION ALL
+    SELECT 'Finished Goods', SUM(fg.Qty)
+    FROM FinishedGoodsStock fg
+    WHERE fg.CastingId = CastingId AND fg.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(fg.PlantId, PlantId))
+    HAVING SUM(fg.Qty) <> 0
     UNION ALL
     SELECT 'Job Work', SUM(j.Qty - j.ReturnedQty)
     FROM JobOutChallan j
@@ -59,16 +66,18 @@ BEGIN
     HAVING SUM(j.Qty - j.ReturnedQty) <> 0;
 END //
 
--- A casting's in-house stock per heat and stage.
+-- A casting's in-house stock at each process, heat and plant.
 DROP PROCEDURE IF EXISTS GetInhouseCastingStock //
 CREATE PROCEDURE GetInhouseCastingStock(IN CastingId CHAR(36))
 BEGIN
-    SELECT c.CastingCode, c.CastingName, cs.HeatNo, cs.Stage, cs.PlantId, SUM(cs.Qty) AS Qty
-    FROM CastingStock cs LEFT JOIN CastingMaster c ON c.CastingId = cs.CastingId
+    SELECT c.CastingCode, c.CastingName, IFNULL(pr.ProcessName, cs.Stage) AS Stage, cs.HeatNo, cs.PlantId, SUM(cs.Qty) AS Qty
+    FROM CastingStock cs
+    LEFT JOIN CastingMaster c ON c.CastingId = cs.CastingId
+    LEFT JOIN ProcessMaster pr ON pr.ProcessId = cs.ProcessId
     WHERE cs.CastingId = CastingId
-    GROUP BY c.CastingCode, c.CastingName, cs.HeatNo, cs.Stage, cs.PlantId
+    GROUP BY c.CastingCode, c.CastingName, IFNULL(pr.ProcessName, cs.Stage), cs.HeatNo, cs.PlantId
     HAVING SUM(cs.Qty) <> 0
-    ORDER BY cs.HeatNo, cs.Stage;
+    ORDER BY Stage, cs.HeatNo, cs.PlantId;
 END //
 
 DELIMITER ;

@@ -3,8 +3,8 @@ DELIMITER //
 DROP PROCEDURE IF EXISTS CastingPurchaseInwardGetSeries //
 CREATE PROCEDURE CastingPurchaseInwardGetSeries(IN EntityId INT)
 BEGIN
-    SELECT s.SeriesId, s.SeriesName, s.IsSalesReturn FROM Series s
-    WHERE s.EntityId = EntityId AND s.Module = 'Casting Purchase Inward' ORDER BY s.SeriesName;
+    SELECT s.SeriesId, s.InvoiceSeriesName AS SeriesName, s.IsRejection AS IsSalesReturn FROM InvoiceSeriesMaster s
+    WHERE s.EntityId = EntityId AND s.IsCasting = 1 AND s.IsDeleted = 0 ORDER BY s.InvoiceSeriesName;
 END //
 
 DROP PROCEDURE IF EXISTS SearchingAllDataforCastingPurchase //
@@ -13,12 +13,12 @@ CREATE PROCEDURE SearchingAllDataforCastingPurchase(IN EntityId INT, IN PlantId 
 BEGIN
     DECLARE lim BIGINT DEFAULT IF(PageSize > 0, PageSize, 1000000000);
     DECLARE ofs BIGINT DEFAULT IF(PageSize > 0, (GREATEST(PageNumber, 1) - 1) * PageSize, 0);
-    SELECT ci.InwardId, ci.InwardNo, DATE_FORMAT(ci.InwardDate, '%d-%m-%Y') AS InwardDate, s.SeriesName, sp.SupplierName,
+    SELECT ci.InwardId, ci.InwardNo, DATE_FORMAT(ci.InwardDate, '%d-%m-%Y') AS InwardDate, s.InvoiceSeriesName AS SeriesName, sp.CustomerName AS SupplierName,
         ci.ChallanNo, ci.InvoiceNo, c.CastingCode, c.CastingName, it.HeatNo, it.Qty
     FROM CastingPurchaseInward ci
     JOIN CastingPurchaseInwardItem it ON it.InwardId = ci.InwardId
-    LEFT JOIN Series s ON s.SeriesId = ci.SeriesId
-    LEFT JOIN Supplier sp ON sp.SupplierId = ci.SupplierId
+    LEFT JOIN InvoiceSeriesMaster s ON s.SeriesId = ci.SeriesId
+    LEFT JOIN CustomerMaster sp ON sp.CustomerId = ci.SupplierId
     LEFT JOIN CastingMaster c ON c.CastingId = it.CastingId
     WHERE ci.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(ci.PlantId, PlantId))
       AND (FromDate IS NULL OR ci.InwardDate >= DATE(FromDate)) AND (ToDate IS NULL OR ci.InwardDate <= DATE(ToDate))
@@ -52,11 +52,11 @@ BEGIN
     CALL SearchingAllDataforCastingPurchase(EntityId, PlantId, FromDate, ToDate, SeriesId, SupplierId, CastingId, ChallanNo, 0, 0);
 END //
 
--- 1 when the series is a sales return series, else 0.
+-- 1 when the series is a sales return (rejection) series, else 0.
 DROP PROCEDURE IF EXISTS CheckForSeriesSalesReturorNot //
 CREATE PROCEDURE CheckForSeriesSalesReturorNot(IN SeriesId BIGINT)
 BEGIN
-    SELECT IFNULL(MAX(s.IsSalesReturn), 0) AS IsSalesReturn FROM Series s WHERE s.SeriesId = SeriesId;
+    SELECT IFNULL(MAX(s.IsRejection), 0) AS IsSalesReturn FROM InvoiceSeriesMaster s WHERE s.SeriesId = SeriesId;
 END //
 
 -- Number of inwards on the challan already returned to the customer.
@@ -82,7 +82,7 @@ DROP PROCEDURE IF EXISTS CastingPurchaseInwardFillCombo //
 CREATE PROCEDURE CastingPurchaseInwardFillCombo(IN Flag VARCHAR(50), IN EntityId INT)
 BEGIN
     IF Flag = 'Supplier' THEN
-        SELECT sp.SupplierId AS Id, sp.SupplierName AS Name FROM Supplier sp WHERE sp.EntityId = EntityId ORDER BY sp.SupplierName;
+        SELECT sp.CustomerId AS Id, sp.CustomerName AS Name FROM CustomerMaster sp WHERE sp.EntityId = EntityId AND sp.CustomerFlag = 'S' ORDER BY sp.CustomerName;
     ELSEIF Flag = 'Casting' THEN
         SELECT c.CastingId AS Id, c.CastingName AS Name, c.CastingCode FROM CastingMaster c WHERE c.EntityId = EntityId ORDER BY c.CastingName;
     ELSE

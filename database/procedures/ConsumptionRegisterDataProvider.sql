@@ -4,7 +4,7 @@ DROP PROCEDURE IF EXISTS ConsumptionGetItemNameItemCode //
 CREATE PROCEDURE ConsumptionGetItemNameItemCode(IN EntityId INT)
 BEGIN
     SELECT DISTINCT i.PurchaseItemId, i.ItemCode, i.ItemName
-    FROM MaterialConsumption m JOIN PurchaseItem i ON i.PurchaseItemId = m.PurchaseItemId
+    FROM MaterialConsumption m JOIN PurchaseItemMaster i ON i.PurchaseItemId = m.PurchaseItemId LEFT JOIN UOMMaster u ON u.UOMId = i.UOMId
     WHERE m.EntityId = EntityId ORDER BY i.ItemName;
 END //
 
@@ -15,10 +15,10 @@ BEGIN
     DECLARE lim BIGINT DEFAULT IF(PageSize > 0, PageSize, 1000000000);
     DECLARE ofs BIGINT DEFAULT IF(PageSize > 0, (GREATEST(PageNumber, 1) - 1) * PageSize, 0);
     SELECT m.ConsumptionId, DATE_FORMAT(m.ConsumptionDate, '%d-%m-%Y') AS ConsumptionDate, d.DepartmentName, i.ItemCode, i.ItemName,
-        m.BatchNo, m.Qty, i.UOM
+        m.BatchNo, m.Qty, u.UOM
     FROM MaterialConsumption m
-    LEFT JOIN PurchaseItem i ON i.PurchaseItemId = m.PurchaseItemId
-    LEFT JOIN Department d ON d.DepartmentId = m.DepartmentId
+    LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = m.PurchaseItemId LEFT JOIN UOMMaster u ON u.UOMId = i.UOMId
+    LEFT JOIN DepartmentMaster d ON d.DepartmentId = m.DepartmentId
     WHERE m.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(m.PlantId, PlantId))
       AND (FromDate IS NULL OR m.ConsumptionDate >= DATE(FromDate)) AND (ToDate IS NULL OR m.ConsumptionDate <= DATE(ToDate))
       AND (IFNULL(PurchaseItemId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR m.PurchaseItemId = PurchaseItemId)
@@ -45,8 +45,8 @@ CREATE PROCEDURE GetConsumptionMatrixReport(IN EntityId INT, IN PlantId VARCHAR(
 BEGIN
     SELECT i.ItemCode, i.ItemName, d.DepartmentName, SUM(m.Qty) AS Qty
     FROM MaterialConsumption m
-    LEFT JOIN PurchaseItem i ON i.PurchaseItemId = m.PurchaseItemId
-    LEFT JOIN Department d ON d.DepartmentId = m.DepartmentId
+    LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = m.PurchaseItemId LEFT JOIN UOMMaster u ON u.UOMId = i.UOMId
+    LEFT JOIN DepartmentMaster d ON d.DepartmentId = m.DepartmentId
     WHERE m.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(m.PlantId, PlantId))
       AND (FromDate IS NULL OR m.ConsumptionDate >= DATE(FromDate)) AND (ToDate IS NULL OR m.ConsumptionDate <= DATE(ToDate))
       AND (IFNULL(PurchaseItemId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR m.PurchaseItemId = PurchaseItemId)
@@ -61,14 +61,14 @@ CREATE PROCEDURE GetConsumptionDetailReport(IN EntityId INT, IN PlantId VARCHAR(
     IN PurchaseItemId CHAR(36), IN BatchNo VARCHAR(50))
 BEGIN
     CALL GetConsumptionData(EntityId, PlantId, FromDate, ToDate, PurchaseItemId, BatchNo, 0, 0);
-    SELECT i.ItemCode, i.ItemName, SUM(m.Qty) AS TotalQty, i.UOM
+    SELECT i.ItemCode, i.ItemName, SUM(m.Qty) AS TotalQty, u.UOM
     FROM MaterialConsumption m
-    LEFT JOIN PurchaseItem i ON i.PurchaseItemId = m.PurchaseItemId
+    LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = m.PurchaseItemId LEFT JOIN UOMMaster u ON u.UOMId = i.UOMId
     WHERE m.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(m.PlantId, PlantId))
       AND (FromDate IS NULL OR m.ConsumptionDate >= DATE(FromDate)) AND (ToDate IS NULL OR m.ConsumptionDate <= DATE(ToDate))
       AND (IFNULL(PurchaseItemId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR m.PurchaseItemId = PurchaseItemId)
       AND (IFNULL(BatchNo, '') = '' OR m.BatchNo = BatchNo)
-    GROUP BY i.ItemCode, i.ItemName, i.UOM
+    GROUP BY i.ItemCode, i.ItemName, u.UOM
     ORDER BY i.ItemName;
 END //
 

@@ -14,14 +14,14 @@ BEGIN
     DECLARE lim BIGINT DEFAULT IF(PageSize > 0, PageSize, 1000000000);
     DECLARE ofs BIGINT DEFAULT IF(PageSize > 0, (GREATEST(PageNumber, 1) - 1) * PageSize, 0);
     SELECT r.GatePassReturnId, r.ReturnNo, DATE_FORMAT(r.ReturnDate, '%d-%m-%Y') AS ReturnDate, gp.GatePassNo,
-        DATE_FORMAT(gp.GatePassDate, '%d-%m-%Y') AS GatePassDate, IFNULL(sp.SupplierName, gp.PartyName) AS PartyName,
+        DATE_FORMAT(gp.GatePassDate, '%d-%m-%Y') AS GatePassDate, IFNULL(sp.CustomerName, gp.PartyName) AS PartyName,
         i.ItemCode, i.ItemName, gpi.Qty AS GatePassQty, ri.Qty AS ReturnQty
     FROM GatePassReturn r
     JOIN GatePassReturnItem ri ON ri.GatePassReturnId = r.GatePassReturnId
     JOIN GatePassItem gpi ON gpi.GatePassItemId = ri.GatePassItemId
     JOIN GatePass gp ON gp.GatePassId = r.GatePassId
-    LEFT JOIN PurchaseItem i ON i.PurchaseItemId = gpi.PurchaseItemId
-    LEFT JOIN Supplier sp ON sp.SupplierId = gp.SupplierId
+    LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = gpi.PurchaseItemId LEFT JOIN UOMMaster u ON u.UOMId = i.UOMId
+    LEFT JOIN CustomerMaster sp ON sp.CustomerId = gp.SupplierId
     WHERE r.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(r.PlantId, PlantId))
       AND (FromDate IS NULL OR r.ReturnDate >= DATE(FromDate)) AND (ToDate IS NULL OR r.ReturnDate <= DATE(ToDate))
       AND (IFNULL(SupplierId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR gp.SupplierId = SupplierId)
@@ -67,11 +67,11 @@ END //
 DROP PROCEDURE IF EXISTS GatepassGetOutwardDetailsForChallan //
 CREATE PROCEDURE GatepassGetOutwardDetailsForChallan(IN GatePassId BIGINT)
 BEGIN
-    SELECT gp.GatePassId, gp.GatePassNo, DATE_FORMAT(gp.GatePassDate, '%d-%m-%Y') AS GatePassDate, IFNULL(sp.SupplierName, gp.PartyName) AS PartyName,
+    SELECT gp.GatePassId, gp.GatePassNo, DATE_FORMAT(gp.GatePassDate, '%d-%m-%Y') AS GatePassDate, IFNULL(sp.CustomerName, gp.PartyName) AS PartyName,
         gp.Purpose, gp.IsReturnable
-    FROM GatePass gp LEFT JOIN Supplier sp ON sp.SupplierId = gp.SupplierId WHERE gp.GatePassId = GatePassId;
-    SELECT ROW_NUMBER() OVER (ORDER BY gpi.GatePassItemId) AS SrNo, i.ItemCode, i.ItemName, gpi.Qty, i.UOM
-    FROM GatePassItem gpi LEFT JOIN PurchaseItem i ON i.PurchaseItemId = gpi.PurchaseItemId
+    FROM GatePass gp LEFT JOIN CustomerMaster sp ON sp.CustomerId = gp.SupplierId WHERE gp.GatePassId = GatePassId;
+    SELECT ROW_NUMBER() OVER (ORDER BY gpi.GatePassItemId) AS SrNo, i.ItemCode, i.ItemName, gpi.Qty, u.UOM
+    FROM GatePassItem gpi LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = gpi.PurchaseItemId LEFT JOIN UOMMaster u ON u.UOMId = i.UOMId
     WHERE gpi.GatePassId = GatePassId ORDER BY gpi.GatePassItemId;
 END //
 

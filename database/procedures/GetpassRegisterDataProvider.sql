@@ -3,9 +3,9 @@ DELIMITER //
 DROP PROCEDURE IF EXISTS GatepassGetSupplierName //
 CREATE PROCEDURE GatepassGetSupplierName(IN EntityId INT)
 BEGIN
-    SELECT DISTINCT sp.SupplierId, sp.SupplierName
-    FROM GatePass gp JOIN Supplier sp ON sp.SupplierId = gp.SupplierId
-    WHERE gp.EntityId = EntityId ORDER BY sp.SupplierName;
+    SELECT DISTINCT sp.CustomerId AS SupplierId, sp.CustomerName AS SupplierName
+    FROM GatePass gp JOIN CustomerMaster sp ON sp.CustomerId = gp.SupplierId
+    WHERE gp.EntityId = EntityId ORDER BY sp.CustomerName;
 END //
 
 -- Gate pass lines with the quantity returned so far and still pending.
@@ -15,14 +15,14 @@ CREATE PROCEDURE GatepassGetReturnDetails(IN EntityId INT, IN PlantId VARCHAR(50
 BEGIN
     DECLARE lim BIGINT DEFAULT IF(PageSize > 0, PageSize, 1000000000);
     DECLARE ofs BIGINT DEFAULT IF(PageSize > 0, (GREATEST(PageNumber, 1) - 1) * PageSize, 0);
-    SELECT gp.GatePassId, gp.GatePassNo, DATE_FORMAT(gp.GatePassDate, '%d-%m-%Y') AS GatePassDate, IFNULL(sp.SupplierName, gp.PartyName) AS PartyName,
+    SELECT gp.GatePassId, gp.GatePassNo, DATE_FORMAT(gp.GatePassDate, '%d-%m-%Y') AS GatePassDate, IFNULL(sp.CustomerName, gp.PartyName) AS PartyName,
         gp.Purpose, i.ItemCode, i.ItemName, gpi.Qty,
         IFNULL((SELECT SUM(ri.Qty) FROM GatePassReturnItem ri WHERE ri.GatePassItemId = gpi.GatePassItemId), 0) AS ReturnedQty,
         gpi.Qty - IFNULL((SELECT SUM(ri.Qty) FROM GatePassReturnItem ri WHERE ri.GatePassItemId = gpi.GatePassItemId), 0) AS PendingQty
     FROM GatePass gp
     JOIN GatePassItem gpi ON gpi.GatePassId = gp.GatePassId
-    LEFT JOIN PurchaseItem i ON i.PurchaseItemId = gpi.PurchaseItemId
-    LEFT JOIN Supplier sp ON sp.SupplierId = gp.SupplierId
+    LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = gpi.PurchaseItemId LEFT JOIN UOMMaster u ON u.UOMId = i.UOMId
+    LEFT JOIN CustomerMaster sp ON sp.CustomerId = gp.SupplierId
     WHERE gp.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(gp.PlantId, PlantId))
       AND (FromDate IS NULL OR gp.GatePassDate >= DATE(FromDate)) AND (ToDate IS NULL OR gp.GatePassDate <= DATE(ToDate))
       AND (IFNULL(SupplierId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR gp.SupplierId = SupplierId)
@@ -62,7 +62,7 @@ DROP PROCEDURE IF EXISTS GatepassGetItemNameItemCode //
 CREATE PROCEDURE GatepassGetItemNameItemCode(IN EntityId INT)
 BEGIN
     SELECT DISTINCT i.PurchaseItemId, i.ItemCode, i.ItemName
-    FROM GatePass gp JOIN GatePassItem gpi ON gpi.GatePassId = gp.GatePassId JOIN PurchaseItem i ON i.PurchaseItemId = gpi.PurchaseItemId
+    FROM GatePass gp JOIN GatePassItem gpi ON gpi.GatePassId = gp.GatePassId JOIN PurchaseItemMaster i ON i.PurchaseItemId = gpi.PurchaseItemId LEFT JOIN UOMMaster u ON u.UOMId = i.UOMId
     WHERE gp.EntityId = EntityId ORDER BY i.ItemName;
 END //
 

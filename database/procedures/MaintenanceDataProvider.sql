@@ -14,19 +14,21 @@ END //
 DROP PROCEDURE IF EXISTS Fetch_BreakReason //
 CREATE PROCEDURE Fetch_BreakReason()
 BEGIN
-    SELECT b.BreakReason FROM BreakReason b ORDER BY b.BreakReason;
+    SELECT r.ReasonName AS BreakReason FROM ReasonMaster r WHERE r.ReasonType = 'Break' AND r.IsDeleted = 0 ORDER BY r.ReasonName;
 END //
 
 DROP PROCEDURE IF EXISTS Fetch_MaintenanceReason //
 CREATE PROCEDURE Fetch_MaintenanceReason()
 BEGIN
-    SELECT r.ReasonID, r.Reason, r.IsDeleted, r.SysDepartmentId FROM MaintenanceReason r WHERE r.IsDeleted = 0 ORDER BY r.Reason;
+    SELECT r.ReasonId AS ReasonID, r.ReasonName AS Reason, r.IsDeleted, NULL AS SysDepartmentId FROM ReasonMaster r
+    WHERE r.ReasonType = 'Maintenance' AND r.IsDeleted = 0 ORDER BY r.ReasonName;
 END //
 
 DROP PROCEDURE IF EXISTS Fetch_MachineTool //
 CREATE PROCEDURE Fetch_MachineTool()
 BEGIN
-    SELECT i.ItemName, i.ItemCode, i.PurchaseItemId FROM PurchaseItem i WHERE i.IsMachineTool = 1 AND i.IsDeleted = 0 ORDER BY i.ItemName;
+    SELECT i.ItemName, i.ItemCode, i.PurchaseItemId FROM PurchaseItemMaster i JOIN PurchaseItemTypeMaster t ON t.PurchaseItemTypeId = i.PurchaseItemTypeId
+    WHERE t.TypeName = 'Machine Tool' AND i.IsDeleted = 0 ORDER BY i.ItemName;
 END //
 
 -- Breakdown (idle) hours of each machine between the dates.
@@ -47,14 +49,15 @@ DROP PROCEDURE IF EXISTS FetchMachineFilter //
 CREATE PROCEDURE FetchMachineFilter(IN EntityId INT, IN Parameter INT)
 BEGIN
     IF Parameter = 1 THEN
-        SELECT c.CastingId, c.CastingName, c.CastingCode FROM CastingMaster c WHERE c.EntityId = EntityId ORDER BY c.CastingName;
+        SELECT c.CastingId, c.CastingName, c.CastingCode FROM CastingMaster c WHERE c.EntityId = EntityId AND c.IsDeleted = 0 ORDER BY c.CastingName;
     ELSEIF Parameter = 2 THEN
         SELECT e.EquipmentId AS MachineId, e.EquipmentName AS MachineName FROM Equipment e
         WHERE e.EntityId = EntityId AND e.IsInActive = 0 ORDER BY e.EquipmentName;
     ELSEIF Parameter = 3 THEN
-        SELECT cu.CustomerId, cu.CustomerName FROM Customer cu WHERE cu.EntityId = EntityId ORDER BY cu.CustomerName;
+        SELECT cu.CustomerId, cu.CustomerName FROM CustomerMaster cu WHERE cu.EntityId = EntityId AND cu.CustomerFlag = 'C' ORDER BY cu.CustomerName;
     ELSE
-        SELECT ct.ContractorId, ct.ContractorName FROM Contractor ct WHERE ct.EntityId = EntityId ORDER BY ct.ContractorName;
+        SELECT ct.EmployeeId AS ContractorId, ct.EmployeeName AS ContractorName FROM EmployeeMaster ct
+        WHERE ct.EntityId = EntityId AND ct.IsContractor = 1 AND ct.IsDeleted = 0 ORDER BY ct.EmployeeName;
     END IF;
 END //
 
@@ -69,8 +72,8 @@ BEGIN
         e.EquipmentName AS Machine, ms.Remarks
     FROM MachineShopEntry ms
     LEFT JOIN CastingMaster c ON c.CastingId = ms.CastingId
-    LEFT JOIN Employee emp ON emp.EmployeeId = ms.OperatorId
-    LEFT JOIN Process pr ON pr.ProcessId = ms.ProcessId
+    LEFT JOIN EmployeeMaster emp ON emp.EmployeeId = ms.OperatorId
+    LEFT JOIN ProcessMaster pr ON pr.ProcessId = ms.ProcessId
     LEFT JOIN Equipment e ON e.EquipmentId = ms.MachineId
     WHERE ms.EntityId = EntityId AND ms.EntryDate >= DATE(StartDate) AND ms.EntryDate <= DATE(EndDate)
       AND (IFNULL(PlantIdString, '') = '' OR FIND_IN_SET(ms.PlantId, PlantIdString))

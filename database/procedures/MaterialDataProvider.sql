@@ -11,18 +11,18 @@ BEGIN
     SELECT mr.MRID, mr.MRCode, DATE_FORMAT(mr.MRDate, '%d-%m-%Y') AS MRDate, emp.EmployeeName, mr.MR_Status, mr.Reason, mr.Remarks,
         (SELECT COUNT(*) FROM MaterialRequisitionItem x WHERE x.MRID = mr.MRID) AS Items
     FROM MaterialRequisition mr
-    LEFT JOIN Employee emp ON emp.EmployeeId = mr.EmployeeId
+    LEFT JOIN EmployeeMaster emp ON emp.EmployeeId = mr.EmployeeId
     WHERE mr.EntityId = EntityID AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(mr.PlantId, PlantId))
       AND (IFNULL(DateFrom, '') = '' OR mr.MRDate >= DATE(DateFrom)) AND (IFNULL(DateTo, '') = '' OR mr.MRDate <= DATE(DateTo))
       AND (IFNULL(EmployeeId, 0) = 0 OR mr.EmployeeId = EmployeeId)
       AND (IFNULL(MR_Status, '') = '' OR mr.MR_Status = MR_Status)
       AND (IFNULL(MRA, 0) = 0 OR mr.MR_Status = 'Pending')
       AND (IFNULL(MRCode, '') = '' OR mr.MRCode = MRCode)
-      AND EXISTS (SELECT 1 FROM MaterialRequisitionItem x LEFT JOIN PurchaseItem i ON i.PurchaseItemId = x.PurchaseItemId
+      AND EXISTS (SELECT 1 FROM MaterialRequisitionItem x LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = x.PurchaseItemId LEFT JOIN UOMMaster u ON u.UOMId = i.UOMId
           WHERE x.MRID = mr.MRID
             AND (IFNULL(PurchaseItemId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR x.PurchaseItemId = PurchaseItemId)
             AND (IFNULL(PurchaseItemGroupId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemGroupId = PurchaseItemGroupId)
-            AND (IFNULL(PurchaseItemSubGroupId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemSubGroupId = PurchaseItemSubGroupId)
+            AND (IFNULL(PurchaseItemSubGroupId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemCategoryId = PurchaseItemSubGroupId)
             AND (IFNULL(PurchaseItemTypeId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemTypeId = PurchaseItemTypeId))
     ORDER BY mr.MRDate DESC, mr.MRID DESC
     LIMIT ofs, lim;
@@ -37,11 +37,11 @@ BEGIN
     DECLARE lim BIGINT DEFAULT IF(PageSize > 0, PageSize, 1000000000);
     DECLARE ofs BIGINT DEFAULT IF(PageSize > 0, (GREATEST(PageNumber, 1) - 1) * PageSize, 0);
     SELECT mr.MRID, mr.MRCode, DATE_FORMAT(mr.MRDate, '%d-%m-%Y') AS MRDate, emp.EmployeeName, mr.MR_Status,
-        x.MRTransID, i.ItemCode, i.ItemName, x.Qty, i.UOM
+        x.MRTransID, i.ItemCode, i.ItemName, x.Qty, u.UOM
     FROM MaterialRequisition mr
     JOIN MaterialRequisitionItem x ON x.MRID = mr.MRID
-    LEFT JOIN PurchaseItem i ON i.PurchaseItemId = x.PurchaseItemId
-    LEFT JOIN Employee emp ON emp.EmployeeId = mr.EmployeeId
+    LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = x.PurchaseItemId LEFT JOIN UOMMaster u ON u.UOMId = i.UOMId
+    LEFT JOIN EmployeeMaster emp ON emp.EmployeeId = mr.EmployeeId
     WHERE mr.EntityId = EntityID AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(mr.PlantId, PlantId))
       AND (IFNULL(DateFrom, '') = '' OR mr.MRDate >= DATE(DateFrom)) AND (IFNULL(DateTo, '') = '' OR mr.MRDate <= DATE(DateTo))
       AND (IFNULL(EmployeeId, 0) = 0 OR mr.EmployeeId = EmployeeId)
@@ -50,7 +50,7 @@ BEGIN
       AND (IFNULL(MRCode, '') = '' OR mr.MRCode = MRCode)
       AND (IFNULL(PurchaseItemId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR x.PurchaseItemId = PurchaseItemId)
       AND (IFNULL(PurchaseItemGroupId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemGroupId = PurchaseItemGroupId)
-      AND (IFNULL(PurchaseItemSubGroupId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemSubGroupId = PurchaseItemSubGroupId)
+      AND (IFNULL(PurchaseItemSubGroupId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemCategoryId = PurchaseItemSubGroupId)
       AND (IFNULL(PurchaseItemTypeId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemTypeId = PurchaseItemTypeId)
     ORDER BY mr.MRDate DESC, mr.MRID DESC, x.MRTransID
     LIMIT ofs, lim;
@@ -59,8 +59,8 @@ END //
 DROP PROCEDURE IF EXISTS GetMaterialRequisitionItemList //
 CREATE PROCEDURE GetMaterialRequisitionItemList(IN MRID BIGINT)
 BEGIN
-    SELECT x.MRID, x.MRTransID, i.ItemName, x.Qty, i.UOM
-    FROM MaterialRequisitionItem x LEFT JOIN PurchaseItem i ON i.PurchaseItemId = x.PurchaseItemId
+    SELECT x.MRID, x.MRTransID, i.ItemName, x.Qty, u.UOM
+    FROM MaterialRequisitionItem x LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = x.PurchaseItemId LEFT JOIN UOMMaster u ON u.UOMId = i.UOMId
     WHERE x.MRID = MRID ORDER BY x.MRTransID;
 END //
 

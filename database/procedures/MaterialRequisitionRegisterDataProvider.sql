@@ -8,13 +8,13 @@ BEGIN
     DECLARE lim BIGINT DEFAULT IF(PageSize > 0, PageSize, 1000000000);
     DECLARE ofs BIGINT DEFAULT IF(PageSize > 0, (GREATEST(PageNumber, 1) - 1) * PageSize, 0);
     SELECT mr.MRID, mr.MRCode AS IndentCode, DATE_FORMAT(mr.MRDate, '%d-%m-%Y') AS IndentDate, emp.EmployeeName AS RequiredBy,
-        mr.MR_Status AS Status, mr.IsShortClosed, i.ItemCode, i.ItemName, x.Qty, i.UOM,
+        mr.MR_Status AS Status, mr.IsShortClosed, i.ItemCode, i.ItemName, x.Qty, u.UOM,
         IFNULL((SELECT SUM(ii.Qty) FROM MaterialIssue mi JOIN MaterialIssueItem ii ON ii.IssueId = mi.IssueId
                 WHERE mi.MRID = mr.MRID AND ii.PurchaseItemId = x.PurchaseItemId), 0) AS IssuedQty
     FROM MaterialRequisition mr
     JOIN MaterialRequisitionItem x ON x.MRID = mr.MRID
-    LEFT JOIN PurchaseItem i ON i.PurchaseItemId = x.PurchaseItemId
-    LEFT JOIN Employee emp ON emp.EmployeeId = mr.EmployeeId
+    LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = x.PurchaseItemId LEFT JOIN UOMMaster u ON u.UOMId = i.UOMId
+    LEFT JOIN EmployeeMaster emp ON emp.EmployeeId = mr.EmployeeId
     WHERE mr.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(mr.PlantId, PlantId))
       AND (FromDate IS NULL OR mr.MRDate >= DATE(FromDate)) AND (ToDate IS NULL OR mr.MRDate <= DATE(ToDate))
       AND (IFNULL(IndentCode, '') = '' OR mr.MRCode = IndentCode)
@@ -54,7 +54,7 @@ DROP PROCEDURE IF EXISTS GetRequiredBy //
 CREATE PROCEDURE GetRequiredBy(IN EntityId INT)
 BEGIN
     SELECT DISTINCT emp.EmployeeId, emp.EmployeeName
-    FROM MaterialRequisition mr JOIN Employee emp ON emp.EmployeeId = mr.EmployeeId
+    FROM MaterialRequisition mr JOIN EmployeeMaster emp ON emp.EmployeeId = mr.EmployeeId
     WHERE mr.EntityId = EntityId ORDER BY emp.EmployeeName;
 END //
 

@@ -4,7 +4,7 @@ DROP PROCEDURE IF EXISTS StoreReturnGetItemData //
 CREATE PROCEDURE StoreReturnGetItemData(IN EntityId INT)
 BEGIN
     SELECT DISTINCT i.PurchaseItemId, i.ItemCode, i.ItemName
-    FROM StoreReturn r JOIN StoreReturnItem ri ON ri.ReturnId = r.ReturnId JOIN PurchaseItem i ON i.PurchaseItemId = ri.PurchaseItemId
+    FROM StoreReturn r JOIN StoreReturnItem ri ON ri.ReturnId = r.ReturnId JOIN PurchaseItemMaster i ON i.PurchaseItemId = ri.PurchaseItemId LEFT JOIN UOMMaster u ON u.UOMId = i.UOMId
     WHERE r.EntityId = EntityId ORDER BY i.ItemName;
 END //
 
@@ -21,11 +21,11 @@ BEGIN
     DECLARE lim BIGINT DEFAULT IF(PageSize > 0, PageSize, 1000000000);
     DECLARE ofs BIGINT DEFAULT IF(PageSize > 0, (GREATEST(PageNumber, 1) - 1) * PageSize, 0);
     SELECT r.ReturnId, r.ReturnNo, DATE_FORMAT(r.ReturnDate, '%d-%m-%Y') AS ReturnDate, mi.IssueNo, i.ItemCode, i.ItemName,
-        ri.BatchNo, ri.Qty, i.UOM, r.Remarks
+        ri.BatchNo, ri.Qty, u.UOM, r.Remarks
     FROM StoreReturn r
     JOIN StoreReturnItem ri ON ri.ReturnId = r.ReturnId
     LEFT JOIN MaterialIssue mi ON mi.IssueId = r.IssueId
-    LEFT JOIN PurchaseItem i ON i.PurchaseItemId = ri.PurchaseItemId
+    LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = ri.PurchaseItemId LEFT JOIN UOMMaster u ON u.UOMId = i.UOMId
     WHERE r.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(r.PlantId, PlantId))
       AND (FromDate IS NULL OR r.ReturnDate >= DATE(FromDate)) AND (ToDate IS NULL OR r.ReturnDate <= DATE(ToDate))
       AND (IFNULL(PurchaseItemId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR ri.PurchaseItemId = PurchaseItemId)

@@ -3,47 +3,47 @@ DELIMITER //
 DROP PROCEDURE IF EXISTS MaterialIssueGetSeries //
 CREATE PROCEDURE MaterialIssueGetSeries(IN EntityId INT)
 BEGIN
-    SELECT s.SeriesId, s.SeriesName FROM Series s WHERE s.EntityId = EntityId AND s.Module = 'Material Issue' ORDER BY s.SeriesName;
+    SELECT s.SeriesId, s.InvoiceSeriesName AS SeriesName FROM InvoiceSeriesMaster s WHERE s.EntityId = EntityId AND s.IsDeleted = 0 ORDER BY s.InvoiceSeriesName;
 END //
 
 DROP PROCEDURE IF EXISTS MaterialIssueGetPurchaseItemGroupDetails //
 CREATE PROCEDURE MaterialIssueGetPurchaseItemGroupDetails(IN EntityId INT)
 BEGIN
-    SELECT g.PurchaseItemGroupId, g.GroupName FROM PurchaseItemGroup g WHERE g.EntityId = EntityId ORDER BY g.GroupName;
+    SELECT g.PurchaseItemGroupId, g.GroupName FROM PurchaseItemGroupMaster g WHERE g.EntityId = EntityId ORDER BY g.GroupName;
 END //
 
--- Categories (sub groups), of one group when it is given.
+-- Categories, of one group when it is given.
 DROP PROCEDURE IF EXISTS MaterialIssueGetPurchaseItemCategoryDetails //
 CREATE PROCEDURE MaterialIssueGetPurchaseItemCategoryDetails(IN EntityId INT, IN PurchaseItemGroupId CHAR(36))
 BEGIN
-    SELECT sg.PurchaseItemSubGroupId AS PurchaseItemCategoryId, sg.SubGroupName AS CategoryName, sg.PurchaseItemGroupId
-    FROM PurchaseItemSubGroup sg
+    SELECT sg.PurchaseItemCategoryId, sg.CategoryName, sg.PurchaseItemGroupId
+    FROM PurchaseItemCategoryMaster sg
     WHERE sg.EntityId = EntityId
       AND (IFNULL(PurchaseItemGroupId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR sg.PurchaseItemGroupId = PurchaseItemGroupId)
-    ORDER BY sg.SubGroupName;
+    ORDER BY sg.CategoryName;
 END //
 
 DROP PROCEDURE IF EXISTS MaterialIssueGetPurchaseItemTypeDetails //
 CREATE PROCEDURE MaterialIssueGetPurchaseItemTypeDetails(IN EntityId INT)
 BEGIN
-    SELECT t.PurchaseItemTypeId, t.ItemType FROM PurchaseItemType t WHERE t.EntityId = EntityId ORDER BY t.ItemType;
+    SELECT t.PurchaseItemTypeId, t.TypeName AS ItemType FROM PurchaseItemTypeMaster t WHERE t.EntityId = EntityId ORDER BY t.TypeName;
 END //
 
 DROP PROCEDURE IF EXISTS MaterialIssueGetEmployeeRecord //
-CREATE PROCEDURE MaterialIssueGetEmployeeRecord(IN EntityId INT, IN DepartmentId BIGINT)
+CREATE PROCEDURE MaterialIssueGetEmployeeRecord(IN EntityId INT)
 BEGIN
-    SELECT emp.EmployeeId, emp.EmployeeName, emp.DepartmentId FROM Employee emp
-    WHERE emp.EntityId = EntityId AND (IFNULL(DepartmentId, 0) = 0 OR emp.DepartmentId = DepartmentId)
+    SELECT emp.EmployeeId, emp.EmployeeCode, emp.EmployeeName, emp.DepartmentCode FROM EmployeeMaster emp
+    WHERE emp.EntityId = EntityId AND emp.IsActive = 1 AND emp.IsDeleted = 0
     ORDER BY emp.EmployeeName;
 END //
 
 DROP PROCEDURE IF EXISTS MaterialIssueGetItemNameItemCodeDetails //
 CREATE PROCEDURE MaterialIssueGetItemNameItemCodeDetails(IN EntityId INT, IN ItemGroupId CHAR(36), IN ItemSubGroupId CHAR(36), IN ItemTypeId CHAR(36))
 BEGIN
-    SELECT i.PurchaseItemId, i.ItemCode, i.ItemName, i.UOM FROM PurchaseItem i
+    SELECT i.PurchaseItemId, i.ItemCode, i.ItemName, u.UOM FROM PurchaseItemMaster i LEFT JOIN UOMMaster u ON u.UOMId = i.UOMId
     WHERE i.EntityId = EntityId AND i.IsDeleted = 0
       AND (IFNULL(ItemGroupId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemGroupId = ItemGroupId)
-      AND (IFNULL(ItemSubGroupId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemSubGroupId = ItemSubGroupId)
+      AND (IFNULL(ItemSubGroupId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemCategoryId = ItemSubGroupId)
       AND (IFNULL(ItemTypeId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemTypeId = ItemTypeId)
     ORDER BY i.ItemName;
 END //
@@ -51,7 +51,7 @@ END //
 DROP PROCEDURE IF EXISTS MaterialIssueGetDepartment //
 CREATE PROCEDURE MaterialIssueGetDepartment()
 BEGIN
-    SELECT d.DepartmentId, d.DepartmentName, d.DepartmentCode FROM Department d ORDER BY d.DepartmentName;
+    SELECT d.DepartmentId, d.DepartmentName FROM DepartmentMaster d ORDER BY d.DepartmentName;
 END //
 
 DROP PROCEDURE IF EXISTS GetMaterialIssueno //
@@ -67,19 +67,19 @@ CREATE PROCEDURE MaterialIssueGetAllRecord(IN EntityId INT, IN PlantId VARCHAR(5
 BEGIN
     DECLARE lim BIGINT DEFAULT IF(PageSize > 0, PageSize, 1000000000);
     DECLARE ofs BIGINT DEFAULT IF(PageSize > 0, (GREATEST(PageNumber, 1) - 1) * PageSize, 0);
-    SELECT mi.IssueId, mi.IssueNo, DATE_FORMAT(mi.IssueDate, '%d-%m-%Y') AS IssueDate, s.SeriesName, d.DepartmentName, emp.EmployeeName,
-        i.ItemCode, i.ItemName, ii.BatchNo, ii.HeatNo, ii.Qty, i.UOM, ii.Rate, ii.Qty * ii.Rate AS Amount
+    SELECT mi.IssueId, mi.IssueNo, DATE_FORMAT(mi.IssueDate, '%d-%m-%Y') AS IssueDate, s.InvoiceSeriesName AS SeriesName, d.DepartmentName, emp.EmployeeName,
+        i.ItemCode, i.ItemName, ii.BatchNo, ii.HeatNo, ii.Qty, u.UOM, ii.Rate, ii.Qty * ii.Rate AS Amount
     FROM MaterialIssue mi
     JOIN MaterialIssueItem ii ON ii.IssueId = mi.IssueId
-    LEFT JOIN PurchaseItem i ON i.PurchaseItemId = ii.PurchaseItemId
-    LEFT JOIN Series s ON s.SeriesId = mi.SeriesId
-    LEFT JOIN Department d ON d.DepartmentId = mi.DepartmentId
-    LEFT JOIN Employee emp ON emp.EmployeeId = mi.EmployeeId
+    LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = ii.PurchaseItemId LEFT JOIN UOMMaster u ON u.UOMId = i.UOMId
+    LEFT JOIN InvoiceSeriesMaster s ON s.SeriesId = mi.SeriesId
+    LEFT JOIN DepartmentMaster d ON d.DepartmentId = mi.DepartmentId
+    LEFT JOIN EmployeeMaster emp ON emp.EmployeeId = mi.EmployeeId
     WHERE mi.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(mi.PlantId, PlantId))
       AND (FromDate IS NULL OR mi.IssueDate >= DATE(FromDate)) AND (ToDate IS NULL OR mi.IssueDate <= DATE(ToDate))
       AND (IFNULL(SeriesId, 0) = 0 OR mi.SeriesId = SeriesId)
       AND (IFNULL(PurchaseItemGroupId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemGroupId = PurchaseItemGroupId)
-      AND (IFNULL(PurchaseItemCategoryId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemSubGroupId = PurchaseItemCategoryId)
+      AND (IFNULL(PurchaseItemCategoryId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemCategoryId = PurchaseItemCategoryId)
       AND (IFNULL(PurchaseItemTypeId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemTypeId = PurchaseItemTypeId)
       AND (IFNULL(PurchaseItemId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR ii.PurchaseItemId = PurchaseItemId)
       AND (IFNULL(DepartmentId, 0) = 0 OR mi.DepartmentId = DepartmentId)
@@ -97,12 +97,12 @@ BEGIN
     SELECT COUNT(*) AS TotalRecords
     FROM MaterialIssue mi
     JOIN MaterialIssueItem ii ON ii.IssueId = mi.IssueId
-    LEFT JOIN PurchaseItem i ON i.PurchaseItemId = ii.PurchaseItemId
+    LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = ii.PurchaseItemId LEFT JOIN UOMMaster u ON u.UOMId = i.UOMId
     WHERE mi.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(mi.PlantId, PlantId))
       AND (FromDate IS NULL OR mi.IssueDate >= DATE(FromDate)) AND (ToDate IS NULL OR mi.IssueDate <= DATE(ToDate))
       AND (IFNULL(SeriesId, 0) = 0 OR mi.SeriesId = SeriesId)
       AND (IFNULL(PurchaseItemGroupId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemGroupId = PurchaseItemGroupId)
-      AND (IFNULL(PurchaseItemCategoryId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemSubGroupId = PurchaseItemCategoryId)
+      AND (IFNULL(PurchaseItemCategoryId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemCategoryId = PurchaseItemCategoryId)
       AND (IFNULL(PurchaseItemTypeId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemTypeId = PurchaseItemTypeId)
       AND (IFNULL(PurchaseItemId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR ii.PurchaseItemId = PurchaseItemId)
       AND (IFNULL(DepartmentId, 0) = 0 OR mi.DepartmentId = DepartmentId)
@@ -125,21 +125,21 @@ CREATE PROCEDURE GetHeatWiseBatchWIseIssueConsumption(IN EntityId INT, IN PlantI
     IN PurchaseItemGroupId CHAR(36), IN PurchaseItemCategoryId CHAR(36), IN PurchaseItemTypeId CHAR(36), IN PurchaseItemId CHAR(36),
     IN DepartmentId BIGINT, IN EmployeeId BIGINT, IN IssueNo VARCHAR(50))
 BEGIN
-    SELECT ii.HeatNo, ii.BatchNo, i.ItemCode, i.ItemName, SUM(ii.Qty) AS Qty, i.UOM, SUM(ii.Qty * ii.Rate) AS Amount
+    SELECT ii.HeatNo, ii.BatchNo, i.ItemCode, i.ItemName, SUM(ii.Qty) AS Qty, u.UOM, SUM(ii.Qty * ii.Rate) AS Amount
     FROM MaterialIssue mi
     JOIN MaterialIssueItem ii ON ii.IssueId = mi.IssueId
-    LEFT JOIN PurchaseItem i ON i.PurchaseItemId = ii.PurchaseItemId
+    LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = ii.PurchaseItemId LEFT JOIN UOMMaster u ON u.UOMId = i.UOMId
     WHERE mi.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(mi.PlantId, PlantId))
       AND (FromDate IS NULL OR mi.IssueDate >= DATE(FromDate)) AND (ToDate IS NULL OR mi.IssueDate <= DATE(ToDate))
       AND (IFNULL(SeriesId, 0) = 0 OR mi.SeriesId = SeriesId)
       AND (IFNULL(PurchaseItemGroupId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemGroupId = PurchaseItemGroupId)
-      AND (IFNULL(PurchaseItemCategoryId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemSubGroupId = PurchaseItemCategoryId)
+      AND (IFNULL(PurchaseItemCategoryId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemCategoryId = PurchaseItemCategoryId)
       AND (IFNULL(PurchaseItemTypeId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemTypeId = PurchaseItemTypeId)
       AND (IFNULL(PurchaseItemId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR ii.PurchaseItemId = PurchaseItemId)
       AND (IFNULL(DepartmentId, 0) = 0 OR mi.DepartmentId = DepartmentId)
       AND (IFNULL(EmployeeId, 0) = 0 OR mi.EmployeeId = EmployeeId)
       AND (IFNULL(IssueNo, '') = '' OR mi.IssueNo = IssueNo)
-    GROUP BY ii.HeatNo, ii.BatchNo, i.ItemCode, i.ItemName, i.UOM
+    GROUP BY ii.HeatNo, ii.BatchNo, i.ItemCode, i.ItemName, u.UOM
     ORDER BY ii.HeatNo, ii.BatchNo, i.ItemName;
 END //
 
@@ -149,22 +149,22 @@ CREATE PROCEDURE DepartmentWiseMaterialIssueReport(IN EntityId INT, IN PlantId V
     IN PurchaseItemGroupId CHAR(36), IN PurchaseItemCategoryId CHAR(36), IN PurchaseItemTypeId CHAR(36), IN PurchaseItemId CHAR(36),
     IN DepartmentId BIGINT, IN EmployeeId BIGINT, IN IssueNo VARCHAR(50))
 BEGIN
-    SELECT d.DepartmentName, i.ItemCode, i.ItemName, SUM(ii.Qty) AS Qty, i.UOM, SUM(ii.Qty * ii.Rate) AS Amount
+    SELECT d.DepartmentName, i.ItemCode, i.ItemName, SUM(ii.Qty) AS Qty, u.UOM, SUM(ii.Qty * ii.Rate) AS Amount
     FROM MaterialIssue mi
     JOIN MaterialIssueItem ii ON ii.IssueId = mi.IssueId
-    LEFT JOIN PurchaseItem i ON i.PurchaseItemId = ii.PurchaseItemId
-    LEFT JOIN Department d ON d.DepartmentId = mi.DepartmentId
+    LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = ii.PurchaseItemId LEFT JOIN UOMMaster u ON u.UOMId = i.UOMId
+    LEFT JOIN DepartmentMaster d ON d.DepartmentId = mi.DepartmentId
     WHERE mi.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(mi.PlantId, PlantId))
       AND (FromDate IS NULL OR mi.IssueDate >= DATE(FromDate)) AND (ToDate IS NULL OR mi.IssueDate <= DATE(ToDate))
       AND (IFNULL(SeriesId, 0) = 0 OR mi.SeriesId = SeriesId)
       AND (IFNULL(PurchaseItemGroupId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemGroupId = PurchaseItemGroupId)
-      AND (IFNULL(PurchaseItemCategoryId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemSubGroupId = PurchaseItemCategoryId)
+      AND (IFNULL(PurchaseItemCategoryId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemCategoryId = PurchaseItemCategoryId)
       AND (IFNULL(PurchaseItemTypeId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemTypeId = PurchaseItemTypeId)
       AND (IFNULL(PurchaseItemId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR ii.PurchaseItemId = PurchaseItemId)
       AND (IFNULL(DepartmentId, 0) = 0 OR mi.DepartmentId = DepartmentId)
       AND (IFNULL(EmployeeId, 0) = 0 OR mi.EmployeeId = EmployeeId)
       AND (IFNULL(IssueNo, '') = '' OR mi.IssueNo = IssueNo)
-    GROUP BY d.DepartmentName, i.ItemCode, i.ItemName, i.UOM
+    GROUP BY d.DepartmentName, i.ItemCode, i.ItemName, u.UOM
     ORDER BY d.DepartmentName, i.ItemName;
 END //
 
@@ -172,10 +172,10 @@ DROP PROCEDURE IF EXISTS GetMaterialIssueById //
 CREATE PROCEDURE GetMaterialIssueById(IN IssueId BIGINT)
 BEGIN
     SELECT mi.IssueId, mi.IssueNo, DATE_FORMAT(mi.IssueDate, '%d-%m-%Y') AS IssueDate, mi.SeriesId, mi.DepartmentId, mi.EmployeeId, mi.MRID,
-        mi.Remarks, ii.IssueItemId, ii.PurchaseItemId, i.ItemCode, i.ItemName, ii.BatchNo, ii.HeatNo, ii.Qty, i.UOM, ii.Rate
+        mi.Remarks, ii.IssueItemId, ii.PurchaseItemId, i.ItemCode, i.ItemName, ii.BatchNo, ii.HeatNo, ii.Qty, u.UOM, ii.Rate
     FROM MaterialIssue mi
     JOIN MaterialIssueItem ii ON ii.IssueId = mi.IssueId
-    LEFT JOIN PurchaseItem i ON i.PurchaseItemId = ii.PurchaseItemId
+    LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = ii.PurchaseItemId LEFT JOIN UOMMaster u ON u.UOMId = i.UOMId
     WHERE mi.IssueId = IssueId ORDER BY ii.IssueItemId;
 END //
 

@@ -38,7 +38,7 @@ BEGIN
     FROM MachineToolConsumption t
     LEFT JOIN Equipment e ON e.EquipmentId = t.MachineId
     LEFT JOIN CastingMaster c ON c.CastingId = t.CastingId
-    LEFT JOIN PurchaseItem i ON i.PurchaseItemId = t.PurchaseItemId
+    LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = t.PurchaseItemId
     WHERE t.EntityId = EntityId AND t.ConsumptionDate >= DATE(FromDate) AND t.ConsumptionDate <= DATE(ToDate)
       AND (IFNULL(PlantIdString, '') = '' OR FIND_IN_SET(t.PlantId, PlantIdString))
       AND (IFNULL(MachineId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR t.MachineId = MachineId)
@@ -65,7 +65,7 @@ BEGIN
           AND (IFNULL(PlantIdString, '') = '' OR FIND_IN_SET(ms.PlantId, PlantIdString))
     ) x
     LEFT JOIN CastingMaster c ON c.CastingId = x.CastingId
-    LEFT JOIN Process pr ON pr.ProcessId = x.ProcessId
+    LEFT JOIN ProcessMaster pr ON pr.ProcessId = x.ProcessId
     WHERE (IFNULL(CastingId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR x.CastingId = CastingId)
       AND (IFNULL(CastingName, '') = '' OR c.CastingName LIKE CONCAT('%', CastingName, '%'))
       AND (IFNULL(ProcessId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR x.ProcessId = ProcessId)

@@ -10,7 +10,7 @@ DROP PROCEDURE IF EXISTS RMRejectionGetItemName //
 CREATE PROCEDURE RMRejectionGetItemName(IN EntityId INT)
 BEGIN
     SELECT DISTINCT i.PurchaseItemId, i.ItemCode, i.ItemName
-    FROM RawMaterialRejection r JOIN PurchaseItem i ON i.PurchaseItemId = r.PurchaseItemId
+    FROM RawMaterialRejection r JOIN PurchaseItemMaster i ON i.PurchaseItemId = r.PurchaseItemId LEFT JOIN UOMMaster u ON u.UOMId = i.UOMId
     WHERE r.EntityId = EntityId ORDER BY i.ItemName;
 END //
 
@@ -19,13 +19,13 @@ CREATE PROCEDURE RMRejectionGetAllRecord(IN EntityId INT, IN PlantId VARCHAR(500
 BEGIN
     DECLARE lim BIGINT DEFAULT IF(PageSize > 0, PageSize, 1000000000);
     DECLARE ofs BIGINT DEFAULT IF(PageSize > 0, (GREATEST(PageNumber, 1) - 1) * PageSize, 0);
-    SELECT r.RejectionId, r.RejectionCode, DATE_FORMAT(r.RejectionDate, '%d-%m-%Y') AS RejectionDate, g.GRNNo, sp.SupplierName,
-        i.ItemCode, i.ItemName, r.Qty, i.UOM, r.Reason
+    SELECT r.RejectionId, r.RejectionCode, DATE_FORMAT(r.RejectionDate, '%d-%m-%Y') AS RejectionDate, g.GRNNo, sp.CustomerName AS SupplierName,
+        i.ItemCode, i.ItemName, r.Qty, u.UOM, r.Reason
     FROM RawMaterialRejection r
     LEFT JOIN GRNItem gi ON gi.GRNItemId = r.GRNItemId
     LEFT JOIN GRN g ON g.GRNId = gi.GRNId
-    LEFT JOIN Supplier sp ON sp.SupplierId = r.SupplierId
-    LEFT JOIN PurchaseItem i ON i.PurchaseItemId = r.PurchaseItemId
+    LEFT JOIN CustomerMaster sp ON sp.CustomerId = r.SupplierId
+    LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = r.PurchaseItemId LEFT JOIN UOMMaster u ON u.UOMId = i.UOMId
     WHERE r.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(r.PlantId, PlantId))
       AND (FromDate IS NULL OR r.RejectionDate >= DATE(FromDate)) AND (ToDate IS NULL OR r.RejectionDate <= DATE(ToDate))
       AND (IFNULL(RejectionCode, '') = '' OR r.RejectionCode = RejectionCode)
@@ -47,16 +47,16 @@ END //
 DROP PROCEDURE IF EXISTS RMRejectionGetAllReportRecord //
 CREATE PROCEDURE RMRejectionGetAllReportRecord(IN EntityId INT, IN PlantId VARCHAR(500), IN FromDate DATETIME, IN ToDate DATETIME, IN RejectionCode VARCHAR(50), IN PurchaseItemId CHAR(36))
 BEGIN
-    SELECT sp.SupplierName, i.ItemCode, i.ItemName, COUNT(*) AS Rejections, SUM(r.Qty) AS Qty, i.UOM
+    SELECT sp.CustomerName AS SupplierName, i.ItemCode, i.ItemName, COUNT(*) AS Rejections, SUM(r.Qty) AS Qty, u.UOM
     FROM RawMaterialRejection r
-    LEFT JOIN Supplier sp ON sp.SupplierId = r.SupplierId
-    LEFT JOIN PurchaseItem i ON i.PurchaseItemId = r.PurchaseItemId
+    LEFT JOIN CustomerMaster sp ON sp.CustomerId = r.SupplierId
+    LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = r.PurchaseItemId LEFT JOIN UOMMaster u ON u.UOMId = i.UOMId
     WHERE r.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(r.PlantId, PlantId))
       AND (FromDate IS NULL OR r.RejectionDate >= DATE(FromDate)) AND (ToDate IS NULL OR r.RejectionDate <= DATE(ToDate))
       AND (IFNULL(RejectionCode, '') = '' OR r.RejectionCode = RejectionCode)
       AND (IFNULL(PurchaseItemId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR r.PurchaseItemId = PurchaseItemId)
-    GROUP BY sp.SupplierName, i.ItemCode, i.ItemName, i.UOM
-    ORDER BY sp.SupplierName, i.ItemName;
+    GROUP BY sp.CustomerName, i.ItemCode, i.ItemName, u.UOM
+    ORDER BY sp.CustomerName, i.ItemName;
 END //
 
 DROP PROCEDURE IF EXISTS RMRejectionGetCoatDetail //

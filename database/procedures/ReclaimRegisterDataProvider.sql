@@ -8,7 +8,7 @@ BEGIN
     DECLARE ofs BIGINT DEFAULT IF(PageSize > 0, (GREATEST(PageNumber, 1) - 1) * PageSize, 0);
     SELECT r.ReclaimId, DATE_FORMAT(r.ReclaimDate, '%d-%m-%Y') AS ReclaimDate, i.ItemCode, i.ItemName, r.BatchNo, r.Qty, r.Remarks
     FROM Reclaim r
-    LEFT JOIN PurchaseItem i ON i.PurchaseItemId = r.PurchaseItemId
+    LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = r.PurchaseItemId LEFT JOIN UOMMaster u ON u.UOMId = i.UOMId
     WHERE r.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(r.PlantId, PlantId))
       AND (FromDate IS NULL OR r.ReclaimDate >= DATE(FromDate)) AND (ToDate IS NULL OR r.ReclaimDate <= DATE(ToDate))
       AND (IFNULL(PurchaseItemId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR r.PurchaseItemId = PurchaseItemId)
@@ -33,7 +33,7 @@ DROP PROCEDURE IF EXISTS ReclaimGetItemNameItemCode //
 CREATE PROCEDURE ReclaimGetItemNameItemCode()
 BEGIN
     SELECT DISTINCT i.PurchaseItemId, i.ItemCode, i.ItemName
-    FROM Reclaim r JOIN PurchaseItem i ON i.PurchaseItemId = r.PurchaseItemId
+    FROM Reclaim r JOIN PurchaseItemMaster i ON i.PurchaseItemId = r.PurchaseItemId LEFT JOIN UOMMaster u ON u.UOMId = i.UOMId
     ORDER BY i.ItemName;
 END //
 

@@ -9,12 +9,12 @@ CREATE PROCEDURE GetPurchaseItemWiseStockBreakup(IN ItemId CHAR(36), IN GroupId 
 BEGIN
     DROP TEMPORARY TABLE IF EXISTS tmpItemStock;
     CREATE TEMPORARY TABLE tmpItemStock AS
-    SELECT i.PurchaseItemId, i.ItemCode, i.ItemName, i.UOM, i.Rate,
+    SELECT i.PurchaseItemId, i.ItemCode, i.ItemName, u.UOM, i.Rate,
         IFNULL(SUM(CASE WHEN m.TDate < DATE(StartDate) THEN m.InQty - m.OutQty END), 0) AS OpeningStock,
         IFNULL(SUM(CASE WHEN m.TDate >= DATE(StartDate) THEN m.InQty END), 0) AS InwardQty,
         IFNULL(SUM(CASE WHEN m.TDate >= DATE(StartDate) THEN m.OutQty END), 0) AS OutwardQty,
         IFNULL(SUM(m.InQty - m.OutQty), 0) AS ClosingStock
-    FROM PurchaseItem i
+    FROM PurchaseItemMaster i LEFT JOIN UOMMaster u ON u.UOMId = i.UOMId
     LEFT JOIN (
         SELECT gi.PurchaseItemId, g.GRNDate AS TDate, gi.Qty AS InQty, 0 AS OutQty, g.PlantId, g.EntityId FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId
         UNION ALL
@@ -27,9 +27,9 @@ BEGIN
     WHERE i.EntityId = EntityId AND i.IsDeleted = 0
       AND (IFNULL(ItemId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemId = ItemId)
       AND (IFNULL(GroupId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemGroupId = GroupId)
-      AND (IFNULL(SubGroupId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemSubGroupId = SubGroupId)
+      AND (IFNULL(SubGroupId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemCategoryId = SubGroupId)
       AND (IFNULL(TypeId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemTypeId = TypeId)
-    GROUP BY i.PurchaseItemId, i.ItemCode, i.ItemName, i.UOM, i.Rate;
+    GROUP BY i.PurchaseItemId, i.ItemCode, i.ItemName, u.UOM, i.Rate;
     IF IsFloorStockDisplay = 1 THEN
         SELECT t.ItemCode, t.ItemName, t.UOM, t.OpeningStock, t.InwardQty, t.OutwardQty, t.ClosingStock, t.Rate, t.ClosingStock * t.Rate AS ClosingValue,
             IFNULL((SELECT SUM(ii.Qty) FROM MaterialIssue mi JOIN MaterialIssueItem ii ON ii.IssueId = mi.IssueId
@@ -59,12 +59,12 @@ BEGIN
         x.OpeningFloorStock + x.IssuedQty - x.ReturnedQty - x.ConsumedQty AS ClosingFloorStock, x.Rate,
         (x.OpeningFloorStock + x.IssuedQty - x.ReturnedQty - x.ConsumedQty) * x.Rate AS ClosingValue
     FROM (
-        SELECT i.ItemCode, i.ItemName, i.UOM, i.Rate,
+        SELECT i.ItemCode, i.ItemName, u.UOM, i.Rate,
             IFNULL(SUM(CASE WHEN m.TDate < DATE(StartDate) THEN m.IssuedQty - m.ReturnedQty - m.ConsumedQty END), 0) AS OpeningFloorStock,
             IFNULL(SUM(CASE WHEN m.TDate >= DATE(StartDate) THEN m.IssuedQty END), 0) AS IssuedQty,
             IFNULL(SUM(CASE WHEN m.TDate >= DATE(StartDate) THEN m.ReturnedQty END), 0) AS ReturnedQty,
             IFNULL(SUM(CASE WHEN m.TDate >= DATE(StartDate) THEN m.ConsumedQty END), 0) AS ConsumedQty
-        FROM PurchaseItem i
+        FROM PurchaseItemMaster i LEFT JOIN UOMMaster u ON u.UOMId = i.UOMId
         LEFT JOIN (
             SELECT ii.PurchaseItemId, mi.IssueDate AS TDate, ii.Qty AS IssuedQty, 0 AS ReturnedQty, 0 AS ConsumedQty, mi.PlantId, mi.EntityId
             FROM MaterialIssue mi JOIN MaterialIssueItem ii ON ii.IssueId = mi.IssueId
@@ -76,9 +76,9 @@ BEGIN
         WHERE i.EntityId = EntityId AND i.IsDeleted = 0
           AND (IFNULL(ItemId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemId = ItemId)
           AND (IFNULL(GroupId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemGroupId = GroupId)
-          AND (IFNULL(SubGroupId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemSubGroupId = SubGroupId)
+          AND (IFNULL(SubGroupId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemCategoryId = SubGroupId)
           AND (IFNULL(TypeId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR i.PurchaseItemTypeId = TypeId)
-        GROUP BY i.PurchaseItemId, i.ItemCode, i.ItemName, i.UOM, i.Rate
+        GROUP BY i.PurchaseItemId, i.ItemCode, i.ItemName, u.UOM, i.Rate
     ) x
     WHERE IsIncludeZero = 1 OR x.OpeningFloorStock <> 0 OR x.IssuedQty <> 0 OR x.ReturnedQty <> 0 OR x.ConsumedQty <> 0
     ORDER BY x.ItemName;
@@ -92,24 +92,25 @@ BEGIN
     CALL GetInventoryDetailsFGDownload(IsIncludeZero, IsHNSWise, CastingId, CustomerId, ItemName, CustomerCategoryId, CustomerTypeId, EntityId, PlantId, 0, 1, 0);
 END //
 
--- As GetInventoryDetailsFG; GradeWise adds the grade, FlagForCus the customer, Active keeps active castings only.
+-- As GetInventoryDetailsFG; GradeWise adds the grade (metal), FlagForCus the customer, Active leaves deleted castings out.
 DROP PROCEDURE IF EXISTS GetInventoryDetailsFGDownload //
 CREATE PROCEDURE GetInventoryDetailsFGDownload(IN IsIncludeZero TINYINT(1), IN IsHNSWise TINYINT(1), IN CastingId CHAR(36), IN CustomerId CHAR(36), IN ItemName VARCHAR(200),
     IN CustomerCategoryId CHAR(36), IN CustomerTypeId CHAR(36), IN EntityId INT, IN PlantId VARCHAR(500), IN GradeWise TINYINT(1), IN FlagForCus TINYINT(1), IN Active TINYINT(1))
 BEGIN
-    SELECT c.CastingCode, c.CastingName, IF(FlagForCus = 1, cu.CustomerName, NULL) AS CustomerName, IF(GradeWise = 1, c.Grade, NULL) AS Grade,
-        IF(IsHNSWise = 1, cs.HeatNo, NULL) AS HeatNo, IFNULL(SUM(cs.Qty), 0) AS Qty
+    SELECT c.CastingCode, c.CastingName, IF(FlagForCus = 1, cu.CustomerName, NULL) AS CustomerName, IF(GradeWise = 1, mt.MetalName, NULL) AS Grade,
+        IF(IsHNSWise = 1, fg.HeatNo, NULL) AS HeatNo, IFNULL(SUM(fg.Qty), 0) AS Qty
     FROM CastingMaster c
-    LEFT JOIN Customer cu ON cu.CustomerId = c.CustomerId
-    LEFT JOIN CastingStock cs ON cs.CastingId = c.CastingId AND cs.Stage = 'FG' AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(cs.PlantId, PlantId))
-    WHERE c.EntityId = EntityId AND (Active = 0 OR c.IsActive = 1)
+    LEFT JOIN CustomerMaster cu ON cu.CustomerId = c.CustomerId
+    LEFT JOIN MetalMaster mt ON mt.MetalId = c.MetalId
+    LEFT JOIN FinishedGoodsStock fg ON fg.CastingId = c.CastingId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(fg.PlantId, PlantId))
+    WHERE c.EntityId = EntityId AND (Active = 0 OR c.IsDeleted = 0)
       AND (IFNULL(CastingId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR c.CastingId = CastingId)
       AND (IFNULL(CustomerId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR c.CustomerId = CustomerId)
       AND (IFNULL(ItemName, '') = '' OR c.CastingName LIKE CONCAT('%', ItemName, '%'))
       AND (IFNULL(CustomerCategoryId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR cu.CustomerCategoryId = CustomerCategoryId)
       AND (IFNULL(CustomerTypeId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR cu.CustomerTypeId = CustomerTypeId)
-    GROUP BY c.CastingId, c.CastingCode, c.CastingName, IF(FlagForCus = 1, cu.CustomerName, NULL), IF(GradeWise = 1, c.Grade, NULL), IF(IsHNSWise = 1, cs.HeatNo, NULL)
-    HAVING IsIncludeZero = 1 OR SUM(cs.Qty) <> 0
+    GROUP BY c.CastingId, c.CastingCode, c.CastingName, IF(FlagForCus = 1, cu.CustomerName, NULL), IF(GradeWise = 1, mt.MetalName, NULL), IF(IsHNSWise = 1, fg.HeatNo, NULL)
+    HAVING IsIncludeZero = 1 OR SUM(fg.Qty) <> 0
     ORDER BY c.CastingName;
 END //
 
@@ -117,11 +118,11 @@ END //
 DROP PROCEDURE IF EXISTS GetJobOutBreakUpByCastingId //
 CREATE PROCEDURE GetJobOutBreakUpByCastingId(IN CastingId CHAR(36))
 BEGIN
-    SELECT sp.SupplierName AS PartyName, SUM(j.Qty - j.ReturnedQty) AS PendingQty
-    FROM JobOutChallan j LEFT JOIN Supplier sp ON sp.SupplierId = j.SupplierId
-    WHERE j.CastingId = CastingId GROUP BY sp.SupplierName HAVING SUM(j.Qty - j.ReturnedQty) <> 0 ORDER BY sp.SupplierName;
-    SELECT j.ChallanNo, DATE_FORMAT(j.ChallanDate, '%d-%m-%Y') AS ChallanDate, sp.SupplierName AS PartyName, j.Qty, j.ReturnedQty, j.Qty - j.ReturnedQty AS PendingQty
-    FROM JobOutChallan j LEFT JOIN Supplier sp ON sp.SupplierId = j.SupplierId
+    SELECT sp.CustomerName AS PartyName, SUM(j.Qty - j.ReturnedQty) AS PendingQty
+    FROM JobOutChallan j LEFT JOIN CustomerMaster sp ON sp.CustomerId = j.SupplierId
+    WHERE j.CastingId = CastingId GROUP BY sp.CustomerName HAVING SUM(j.Qty - j.ReturnedQty) <> 0 ORDER BY sp.CustomerName;
+    SELECT j.ChallanNo, DATE_FORMAT(j.ChallanDate, '%d-%m-%Y') AS ChallanDate, sp.CustomerName AS PartyName, j.Qty, j.ReturnedQty, j.Qty - j.ReturnedQty AS PendingQty
+    FROM JobOutChallan j LEFT JOIN CustomerMaster sp ON sp.CustomerId = j.SupplierId
     WHERE j.CastingId = CastingId AND j.Qty > j.ReturnedQty ORDER BY j.ChallanDate, j.ChallanNo;
 END //
 

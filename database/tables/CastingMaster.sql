@@ -7,5 +7,16 @@ CREATE TABLE IF NOT EXISTS CastingMaster (
     Grade VARCHAR(50),
     IsActive TINYINT(1) NOT NULL DEFAULT 1,
     EntityId INT NOT NULL,
+    MetalId BIGINT,
+    DrawingNo VARCHAR(100),
+    GrossWeight DECIMAL(18,3) NOT NULL DEFAULT 0,
+    NetWeight DECIMAL(18,3) NOT NULL DEFAULT 0,
+    Specification VARCHAR(500),
+    PlantId INT,
+    IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+    CreatedBy INT,
+    CreatedOn DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    UpdatedBy INT,
+    UpdatedOn DATETIME,
     PRIMARY KEY (CastingId)
 );

@@ -6,5 +6,6 @@ CREATE TABLE IF NOT EXISTS CastingStock (
     Qty DECIMAL(18,3) NOT NULL DEFAULT 0,
     EntityId INT NOT NULL,
     PlantId INT,
+    ProcessId CHAR(36),
     PRIMARY KEY (CastingStockId)
 );

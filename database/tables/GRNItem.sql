@@ -4,5 +4,6 @@ CREATE TABLE IF NOT EXISTS GRNItem (
     PurchaseItemId CHAR(36),
     Qty DECIMAL(18,3) NOT NULL DEFAULT 0,
     Rate DECIMAL(18,2) NOT NULL DEFAULT 0,
+    PurchaseOrderTransId CHAR(36),
     PRIMARY KEY (GRNItemId)
 );

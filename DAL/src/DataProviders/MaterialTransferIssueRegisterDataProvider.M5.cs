@@ -26,11 +26,7 @@ namespace DAL
             Task.FromResult(GetDataTable("MaterialIssueGetPurchaseItemTypeDetails", p => p.AddWithValue("@EntityId", obj.EntityId)));
 
         public Task<DataTable> GetEmployeeRecord(MaterialTransferIssueRegisterRequestContext obj) =>
-            Task.FromResult(GetDataTable("MaterialIssueGetEmployeeRecord", p =>
-            {
-                p.AddWithValue("@EntityId", obj.EntityId);
-                p.AddWithValue("@DepartmentId", obj.DepartmentId);
-            }));
+            Task.FromResult(GetDataTable("MaterialIssueGetEmployeeRecord", p => p.AddWithValue("@EntityId", obj.EntityId)));
 
         public Task<DataTable> GetItemNameItemCodeDetails(ItemRequestContext obj) =>
             Task.FromResult(GetDataTable("MaterialIssueGetItemNameItemCodeDetails", p =>

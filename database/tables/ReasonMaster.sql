@@ -1,0 +1,12 @@
+CREATE TABLE IF NOT EXISTS ReasonMaster (
+    ReasonId BIGINT NOT NULL AUTO_INCREMENT,
+    ReasonName VARCHAR(200) NOT NULL,
+    ShortCode VARCHAR(50),
+    ReasonType VARCHAR(50),
+    EntityId INT NOT NULL,
+    IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+    CreatedBy INT,
+    CreatedOn DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    UpdatedBy INT,
+    PRIMARY KEY (ReasonId)
+);

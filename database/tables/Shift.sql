@@ -1,7 +1,0 @@
-CREATE TABLE IF NOT EXISTS Shift (
-    ShiftId BIGINT NOT NULL AUTO_INCREMENT,
-    ShiftName VARCHAR(50),
-    ShiftType INT NOT NULL DEFAULT 0,
-    EntityId INT NOT NULL,
-    PRIMARY KEY (ShiftId)
-);

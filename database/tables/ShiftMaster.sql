@@ -1,0 +1,14 @@
+CREATE TABLE IF NOT EXISTS ShiftMaster (
+    ShiftId INT NOT NULL AUTO_INCREMENT,
+    ShiftName VARCHAR(100) NOT NULL,
+    StartTime DATETIME,
+    EndTime DATETIME,
+    ShortCode VARCHAR(50),
+    ShiftType INT NOT NULL DEFAULT 0,
+    Capacity INT NOT NULL DEFAULT 0,
+    EntityId INT NOT NULL,
+    IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+    CreatedBy INT,
+    CreatedOn DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    PRIMARY KEY (ShiftId)
+);
