@@ -42,10 +42,6 @@ BEGIN
     SELECT u.Id, u.UQC, u.UQCDisplayName FROM UQCMaster u;
 END //
 
-DELIMITER ;
-
-DELIMITER //
-
 -- Next entry number of a module: ModuleCode and the running number padded to PaddingZeros digits.
 -- Saves log the numbers they take in EntryNumberLog.
 DROP PROCEDURE IF EXISTS GetEntryNumber //
@@ -53,6 +49,64 @@ CREATE PROCEDURE GetEntryNumber(IN Module VARCHAR(100), IN ModuleCode VARCHAR(10
 BEGIN
     SELECT CONCAT(ModuleCode, LPAD(COUNT(*) + 1, CAST(IFNULL(NULLIF(PaddingZeros, ''), '5') AS UNSIGNED), '0')) AS EntryNo
     FROM EntryNumberLog l WHERE l.EntityId = EntityId AND l.ModuleCode = ModuleCode;
+END //
+
+DELIMITER ;
+
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetOtherName //
+CREATE PROCEDURE GetOtherName()
+BEGIN
+    SELECT DISTINCT cm.OtherName FROM CastingMaster cm WHERE cm.IsDelete = 0 AND IFNULL(cm.OtherName, '') <> '' ORDER BY cm.OtherName;
+END //
+
+DROP PROCEDURE IF EXISTS GetOANoFilter //
+CREATE PROCEDURE GetOANoFilter(IN PageName VARCHAR(200),
+    IN EntityId INT,
+    IN PlantId VARCHAR(200),
+    IN StartDate DATETIME,
+    IN EndDate DATETIME)
+BEGIN
+    SELECT o.OrderID, o.OaSRNo FROM OrderMaster o
+    WHERE o.IsDeleted = 0
+      AND o.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(o.PlantId, PlantId) > 0)
+      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR o.OrderDate >= DATE(StartDate))
+      AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR o.OrderDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
+    ORDER BY o.OrderID DESC;
+END //
+
+DROP PROCEDURE IF EXISTS GetReforderNo //
+CREATE PROCEDURE GetReforderNo(IN PageName VARCHAR(200),
+    IN EntityId INT,
+    IN PlantId VARCHAR(200),
+    IN StartDate DATETIME,
+    IN EndDate DATETIME)
+BEGIN
+    SELECT DISTINCT o.CustomerOrderNo FROM OrderMaster o
+    WHERE o.IsDeleted = 0
+      AND o.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(o.PlantId, PlantId) > 0)
+      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR o.OrderDate >= DATE(StartDate))
+      AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR o.OrderDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY)) AND IFNULL(o.CustomerOrderNo, '') <> ''
+    ORDER BY o.CustomerOrderNo;
+END //
+
+DROP PROCEDURE IF EXISTS GetOANo //
+CREATE PROCEDURE GetOANo(IN PageName VARCHAR(200),
+    IN EntityId INT,
+    IN PlantId VARCHAR(200),
+    IN StartDate DATETIME,
+    IN EndDate DATETIME)
+BEGIN
+    SELECT o.OrderID, o.OaSRNo, o.OrderDate, o.CustomerId FROM OrderMaster o
+    WHERE o.IsDeleted = 0
+      AND o.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(o.PlantId, PlantId) > 0)
+      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR o.OrderDate >= DATE(StartDate))
+      AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR o.OrderDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY)) AND o.IsCancel = 0
+    ORDER BY o.OrderID DESC;
 END //
 
 DELIMITER ;

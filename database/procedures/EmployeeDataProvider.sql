@@ -37,10 +37,6 @@ BEGIN
     FROM EmployeeMaster e WHERE e.IsActive = 1 AND e.IsDeleted = 0 ORDER BY e.EmployeeName;
 END //
 
-DELIMITER ;
-
-DELIMITER //
-
 DROP PROCEDURE IF EXISTS FetchShift_ShiftType //
 CREATE PROCEDURE FetchShift_ShiftType(IN EntityId INT)
 BEGIN

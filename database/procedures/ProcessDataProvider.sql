@@ -25,10 +25,6 @@ BEGIN
     SELECT COUNT(*) FROM ProcessMaster p WHERE p.Sequence = SequenceNo AND p.IsDeleted = 1 AND p.ProcessId <> ProcessId;
 END //
 
-DELIMITER ;
-
-DELIMITER //
-
 -- Machine tools consumed per machine and casting between the dates.
 DROP PROCEDURE IF EXISTS MachiningConsumableReport //
 CREATE PROCEDURE MachiningConsumableReport(IN MachineId CHAR(36), IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN FromDate DATETIME,
