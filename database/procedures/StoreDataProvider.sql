@@ -102,7 +102,7 @@ BEGIN
     FROM CastingMaster c
     LEFT JOIN CustomerMaster cu ON cu.CustomerId = c.CustomerId
     LEFT JOIN MetalMaster mt ON mt.MetalId = c.MetalId
-    LEFT JOIN FinishedGoodsStock fg ON fg.CastingId = c.CastingId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(fg.PlantId, PlantId))
+    LEFT JOIN CastingStock fg ON fg.CastingId = c.CastingId AND fg.Stage = 'FG' AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(fg.PlantId, PlantId))
     WHERE c.EntityId = EntityId AND (Active = 0 OR c.IsDeleted = 0)
       AND (IFNULL(CastingId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR c.CastingId = CastingId)
       AND (IFNULL(CustomerId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR c.CustomerId = CustomerId)
