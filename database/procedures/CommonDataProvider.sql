@@ -105,62 +105,10 @@ BEGIN
     ORDER BY o.OrderID DESC;
 END //
 
-DELIMITER ;
-
-DELIMITER //
-
-DROP PROCEDURE IF EXISTS GetOtherName //
-CREATE PROCEDURE GetOtherName()
+DROP PROCEDURE IF EXISTS FetchExcelReportName //
+CREATE PROCEDURE FetchExcelReportName(IN PageCode VARCHAR(50), IN EntityId INT)
 BEGIN
-    SELECT DISTINCT cm.OtherName FROM CastingMaster cm WHERE cm.IsDelete = 0 AND IFNULL(cm.OtherName, '') <> '' ORDER BY cm.OtherName;
-END //
-
-DROP PROCEDURE IF EXISTS GetOANoFilter //
-CREATE PROCEDURE GetOANoFilter(IN PageName VARCHAR(200),
-    IN EntityId INT,
-    IN PlantId VARCHAR(200),
-    IN StartDate DATETIME,
-    IN EndDate DATETIME)
-BEGIN
-    SELECT o.OrderID, o.OaSRNo FROM OrderMaster o
-    WHERE o.IsDeleted = 0
-      AND o.EntityId = EntityId
-      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(o.PlantId, PlantId) > 0)
-      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR o.OrderDate >= DATE(StartDate))
-      AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR o.OrderDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
-    ORDER BY o.OrderID DESC;
-END //
-
-DROP PROCEDURE IF EXISTS GetReforderNo //
-CREATE PROCEDURE GetReforderNo(IN PageName VARCHAR(200),
-    IN EntityId INT,
-    IN PlantId VARCHAR(200),
-    IN StartDate DATETIME,
-    IN EndDate DATETIME)
-BEGIN
-    SELECT DISTINCT o.CustomerOrderNo FROM OrderMaster o
-    WHERE o.IsDeleted = 0
-      AND o.EntityId = EntityId
-      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(o.PlantId, PlantId) > 0)
-      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR o.OrderDate >= DATE(StartDate))
-      AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR o.OrderDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY)) AND IFNULL(o.CustomerOrderNo, '') <> ''
-    ORDER BY o.CustomerOrderNo;
-END //
-
-DROP PROCEDURE IF EXISTS GetOANo //
-CREATE PROCEDURE GetOANo(IN PageName VARCHAR(200),
-    IN EntityId INT,
-    IN PlantId VARCHAR(200),
-    IN StartDate DATETIME,
-    IN EndDate DATETIME)
-BEGIN
-    SELECT o.OrderID, o.OaSRNo, o.OrderDate, o.CustomerId FROM OrderMaster o
-    WHERE o.IsDeleted = 0
-      AND o.EntityId = EntityId
-      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(o.PlantId, PlantId) > 0)
-      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR o.OrderDate >= DATE(StartDate))
-      AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR o.OrderDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY)) AND o.IsCancel = 0
-    ORDER BY o.OrderID DESC;
+    SELECT r.ReportId, r.ReportName FROM ExcelReportMaster r WHERE r.PageCode = PageCode AND r.EntityId = EntityId ORDER BY r.ReportName;
 END //
 
 DELIMITER ;

@@ -6,4 +6,10 @@ BEGIN
     SELECT i.ImageData FROM CompanyImage i WHERE i.ImageType = ImageType AND i.EntityId = EntityId;
 END //
 
+DROP PROCEDURE IF EXISTS GetCompanyImage //
+CREATE PROCEDURE GetCompanyImage(IN EntityId BIGINT)
+BEGIN
+    SELECT ci.EntityId, ci.ImageType, ci.ImageData, ci.FileName FROM CompanyImage ci WHERE ci.EntityId = EntityId;
+END //
+
 DELIMITER ;

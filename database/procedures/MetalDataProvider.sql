@@ -16,4 +16,67 @@ BEGIN
     ORDER BY m.MetalName;
 END //
 
+DROP PROCEDURE IF EXISTS GetMetalWisePrevProcess //
+CREATE PROCEDURE GetMetalWisePrevProcess(IN CastingId CHAR(36), IN MetalId BIGINT, IN UserId BIGINT, IN MenuId BIGINT, IN IsProcessTransferModule TINYINT(1),
+    IN IsProcessInspection TINYINT(1), IN DisplayAllProcess TINYINT(1), IN LockRouteCardProcess TINYINT(1), IN OrderWisePouring TINYINT(1),
+    IN ProcessId CHAR(36), IN PlantId SMALLINT, IN EntityId INT)
+BEGIN
+    DECLARE vSeq INT DEFAULT (SELECT r.Sequence FROM CastingRouteCard r WHERE r.CastingId = CastingId AND r.ProcessId = ProcessId);
+    SELECT r.ProcessId AS ProcessID, p.ProcessName, r.Sequence AS ProcessSequence, r.Sequence,
+        IF(r.Sequence < COALESCE(vSeq, 2147483647), 1, 0) AS PrevProcess, 1 AS IsEnabled
+    FROM CastingRouteCard r JOIN ProcessMaster p ON p.ProcessId = r.ProcessId
+    WHERE r.CastingId = CastingId AND (IsProcessInspection = 1 OR p.IsInspection = 0)
+      AND (DisplayAllProcess = 1 OR vSeq IS NULL OR r.Sequence < vSeq)
+    ORDER BY r.Sequence;
+END //
+
+DROP PROCEDURE IF EXISTS GetMetalWiseWeight //
+CREATE PROCEDURE GetMetalWiseWeight(IN CastingId CHAR(36), IN MenuId BIGINT, IN MetalId BIGINT, IN ProcessId CHAR(36))
+BEGIN
+    SELECT c.CastingId, c.CastingName, c.CastingCode, CONCAT(c.CastingName, ' - ', c.CastingCode) AS castingNameCode, c.DrawingNo,
+        c.NetWeight AS CastingNetWeight, c.GrossWeight, c.NetWeight AS Weight
+    FROM CastingMaster c WHERE c.CastingId = CastingId AND (MetalId = 0 OR c.MetalId = MetalId);
+END //
+
+DROP PROCEDURE IF EXISTS GetMetalWiseCharge //
+CREATE PROCEDURE GetMetalWiseCharge(IN MetalId BIGINT, IN EntityId INT, IN ShowDeleted INT)
+BEGIN
+    SELECT c.ChargeName, c.IsDefault FROM ChargeMaster c
+    WHERE c.MetalId = MetalId AND c.EntityId = EntityId AND (ShowDeleted = 1 OR c.IsDeleted = 0) ORDER BY c.IsDefault DESC, c.ChargeName;
+END //
+
+DROP PROCEDURE IF EXISTS GetMetalWisePrevProcessOnly //
+CREATE PROCEDURE GetMetalWisePrevProcessOnly(IN CastingId CHAR(36), IN MetalId BIGINT, IN MenuId BIGINT, IN ProcessId CHAR(36), IN PST INT)
+BEGIN
+    SELECT r.ProcessId AS ProcessID, p.ProcessName, r.Sequence AS ProcessSequence, r.Sequence
+    FROM CastingRouteCard r JOIN ProcessMaster p ON p.ProcessId = r.ProcessId
+    WHERE r.CastingId = CastingId
+      AND r.Sequence < (SELECT cur.Sequence FROM CastingRouteCard cur WHERE cur.CastingId = CastingId AND cur.ProcessId = ProcessId)
+    ORDER BY r.Sequence DESC LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS FetchProdPrevMainProcess //
+CREATE PROCEDURE FetchProdPrevMainProcess(IN CastingId CHAR(36), IN MetalId BIGINT, IN MenuId BIGINT, IN ProcessId CHAR(36))
+BEGIN
+    SELECT r.ProcessId AS ProcessID, p.ProcessName, r.Sequence AS ProcessSequence, r.Sequence
+    FROM CastingRouteCard r JOIN ProcessMaster p ON p.ProcessId = r.ProcessId
+    WHERE r.CastingId = CastingId AND p.ParentProcessId IS NULL
+      AND r.Sequence < (SELECT cur.Sequence FROM CastingRouteCard cur WHERE cur.CastingId = CastingId AND cur.ProcessId = ProcessId)
+    ORDER BY r.Sequence DESC LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS GetMetalType //
+CREATE PROCEDURE GetMetalType(IN EntityId INT, IN ShowDeleted INT)
+BEGIN
+    SELECT DISTINCT m.MetalType FROM MetalMaster m
+    WHERE m.EntityId = EntityId AND (ShowDeleted = 1 OR m.IsDeleted = 0) AND m.MetalType IS NOT NULL AND m.MetalType <> '' ORDER BY m.MetalType;
+END //
+
+DROP PROCEDURE IF EXISTS GetMetalIDReport //
+CREATE PROCEDURE GetMetalIDReport(IN BatchId INT)
+BEGIN
+    SELECT b.BatchId, b.BatchNo, b.HeatNo AS HeatCode, b.MetalId, m.MetalName, m.MetalType, b.ProductionDate
+    FROM ProductionBatch b JOIN MetalMaster m ON m.MetalId = b.MetalId WHERE b.BatchId = BatchId;
+END //
+
 DELIMITER ;

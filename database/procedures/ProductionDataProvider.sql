@@ -119,54 +119,28 @@ BEGIN
     ORDER BY 1;
 END //
 
-DELIMITER ;
-
-DELIMITER //
-
-DROP PROCEDURE IF EXISTS GetHeatNo_CustomerReturn_Register //
-CREATE PROCEDURE GetHeatNo_CustomerReturn_Register(IN EntityId INT,
-    IN DateFrom DATETIME,
-    IN DateTo DATETIME,
-    IN CastingId CHAR(36))
+DROP PROCEDURE IF EXISTS GetFurnace //
+CREATE PROCEDURE GetFurnace(IN EntityId INT)
 BEGIN
-    SELECT DISTINCT rt.HeatNo FROM CustomerReturn r JOIN CustomerReturnTrans rt ON rt.CustomerReturnId = r.CustomerReturnId
-    WHERE r.EntityId = EntityId
-      AND (IFNULL(DateFrom, '0001-01-01') < '1901-01-01' OR r.ReturnDate >= DATE(DateFrom))
-      AND (IFNULL(DateTo, '0001-01-01') < '1901-01-01' OR r.ReturnDate < DATE_ADD(DATE(DateTo), INTERVAL 1 DAY))
-      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR rt.CastingId = CastingId) AND IFNULL(rt.HeatNo, '') <> ''
-    ORDER BY rt.HeatNo;
+    SELECT f.FurnaceId, f.FurnaceName, f.ShortCode, f.Capacity, f.PlantId, f.IsDeleted FROM FurnaceMaster f WHERE f.EntityId = EntityId ORDER BY f.FurnaceName;
 END //
 
-DROP PROCEDURE IF EXISTS GetHeatCode_CustomerReturn_Register //
-CREATE PROCEDURE GetHeatCode_CustomerReturn_Register(IN EntityId INT,
-    IN DateFrom DATETIME,
-    IN DateTo DATETIME,
-    IN CastingId CHAR(36))
+DROP PROCEDURE IF EXISTS GetElementDetails //
+CREATE PROCEDURE GetElementDetails()
 BEGIN
-    SELECT DISTINCT rt.HeatCode FROM CustomerReturn r JOIN CustomerReturnTrans rt ON rt.CustomerReturnId = r.CustomerReturnId
-    WHERE r.EntityId = EntityId
-      AND (IFNULL(DateFrom, '0001-01-01') < '1901-01-01' OR r.ReturnDate >= DATE(DateFrom))
-      AND (IFNULL(DateTo, '0001-01-01') < '1901-01-01' OR r.ReturnDate < DATE_ADD(DATE(DateTo), INTERVAL 1 DAY))
-      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR rt.CastingId = CastingId) AND IFNULL(rt.HeatCode, '') <> ''
-    ORDER BY rt.HeatCode;
+    SELECT e.ElementId, e.ElementName, e.Seq FROM ElementMaster e WHERE e.ElementType = 'C' ORDER BY e.Seq, e.ElementName;
 END //
 
-DROP PROCEDURE IF EXISTS TestCertificate_HeatnoAndCode //
-CREATE PROCEDURE TestCertificate_HeatnoAndCode(IN Parameter INT,
-    IN FromDate DATETIME,
-    IN ToDate DATETIME,
-    IN EntityId INT,
-    IN PlantId VARCHAR(200))
+DROP PROCEDURE IF EXISTS GetProductionWiseMetal //
+CREATE PROCEDURE GetProductionWiseMetal(IN EntityId BIGINT)
 BEGIN
-    SELECT DISTINCT IF(Parameter = 1, tt.HeatNo, s.HeatCode) AS HeatNo
-    FROM TestCertificate t JOIN TestCertificateTrans tt ON tt.TestCertificateId = t.TestCertificateId
-    LEFT JOIN CastingStock s ON s.HeatNo = tt.HeatNo AND s.CastingId = t.CastingId AND s.Stage = 'FG'
-    WHERE t.IsDeleted = 0 AND t.EntityId = EntityId
-      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(t.PlantId, PlantId) > 0)
-      AND (IFNULL(FromDate, '0001-01-01') < '1901-01-01' OR t.TCDate >= DATE(FromDate))
-      AND (IFNULL(ToDate, '0001-01-01') < '1901-01-01' OR t.TCDate < DATE_ADD(DATE(ToDate), INTERVAL 1 DAY))
-      AND IFNULL(IF(Parameter = 1, tt.HeatNo, s.HeatCode), '') <> ''
-    ORDER BY 1;
+    SELECT DISTINCT m.MetalId, m.MetalName FROM ProductionBatch b JOIN MetalMaster m ON m.MetalId = b.MetalId WHERE b.EntityId = EntityId ORDER BY m.MetalName;
+END //
+
+DROP PROCEDURE IF EXISTS GetPlanningMetal //
+CREATE PROCEDURE GetPlanningMetal(IN EntityId INT)
+BEGIN
+    SELECT m.MetalId, m.MetalName FROM MetalMaster m WHERE m.EntityId = EntityId AND m.IsDeleted = 0 AND m.IsAssembly = 0 ORDER BY m.MetalName;
 END //
 
 DELIMITER ;
