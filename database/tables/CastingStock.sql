@@ -8,5 +8,6 @@ CREATE TABLE IF NOT EXISTS CastingStock (
     EntityId INT NOT NULL,
     PlantId INT,
     ProductionDate DATETIME,
+    ProcessId CHAR(36),
     PRIMARY KEY (CastingStockId)
 );

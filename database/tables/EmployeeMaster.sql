@@ -15,5 +15,12 @@ CREATE TABLE IF NOT EXISTS EmployeeMaster (
     IsActive TINYINT(1) NOT NULL DEFAULT 1,
     EntityId INT NOT NULL DEFAULT 0,
     IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+    CardNo VARCHAR(50),
+    DepartmentId BIGINT,
+    GroupId BIGINT,
+    PlantId INT,
+    CreatedBy INT,
+    CreatedOn DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    UpdatedBy INT,
     PRIMARY KEY (EmployeeId)
 );

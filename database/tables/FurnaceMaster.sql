@@ -3,5 +3,10 @@ CREATE TABLE IF NOT EXISTS FurnaceMaster (
     FurnaceName VARCHAR(200) NOT NULL,
     EntityId INT NOT NULL DEFAULT 0,
     IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+    ShortCode VARCHAR(50),
+    Capacity DECIMAL(18,3) NOT NULL DEFAULT 0,
+    PlantId INT,
+    CreatedBy INT,
+    CreatedOn DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
     PRIMARY KEY (FurnaceId)
 );
