@@ -1,12 +1,4 @@
 -- Seed data the jobs need: an entity, a plant, a user to sign in with (added with the sign-in module).
-
--- Stores and maintenance (M5): a machine and the reasons a breakdown entry picks from.
-INSERT IGNORE INTO Equipment (EquipmentId, EquipmentCode, EquipmentName, EquipmentType, DepartmentCode, SysDepartmentId, IsInActive, EntityId, PlantId)
-VALUES ('6f1c2a3e-0000-4000-8000-000000000001', 'M-001', 'CNC Lathe 1', 'Machine', 'MS', NULL, 0, 1, 1);
-INSERT INTO ReasonMaster (ReasonName, ReasonType, EntityId)
-SELECT x.ReasonName, x.ReasonType, 1 FROM (SELECT 'Electrical fault' AS ReasonName, 'Maintenance' AS ReasonType UNION ALL SELECT 'Mechanical fault', 'Maintenance'
-    UNION ALL SELECT 'Tea break', 'Break' UNION ALL SELECT 'Lunch break', 'Break') x
-WHERE NOT EXISTS (SELECT 1 FROM ReasonMaster r WHERE r.ReasonName = x.ReasonName AND r.ReasonType = x.ReasonType);
 INSERT IGNORE INTO ApplicationConfiguration (ConfigId) VALUES (1);
 INSERT IGNORE INTO PageConfiguration (EntityId) VALUES (1);
 INSERT IGNORE INTO ServerConfiguration (ServerConfigurationId, ServerPath) VALUES (1, 'App_Data');
@@ -19,12 +11,13 @@ INSERT IGNORE INTO UserTypeMaster (UserTypeId, UserType) VALUES (1, 'Admin');
 INSERT IGNORE INTO UserMaster (UserId, UserName, Password, UserType, EntityId, CreatedBy, CreatedOn) VALUES (1, 'admin', MD5('admin'), 1, 1, 0, NOW());
 INSERT IGNORE INTO UserPlantMapping (UserId, PlantId) VALUES (1, 1);
 
--- Stores and maintenance (M5): a machine, the reasons a breakdown entry picks from, a department and the material issue series.
+-- Stores and maintenance (M5): a machine, the reasons a breakdown entry picks from and the material issue series.
 INSERT IGNORE INTO Equipment (EquipmentId, EquipmentCode, EquipmentName, EquipmentType, DepartmentCode, SysDepartmentId, IsInActive, EntityId, PlantId)
 VALUES ('6f1c2a3e-0000-4000-8000-000000000001', 'M-001', 'CNC Lathe 1', 'Machine', 'MS', NULL, 0, 1, 1);
-INSERT IGNORE INTO MaintenanceReason (ReasonID, Reason, IsDeleted) VALUES (1, 'Electrical fault', 0), (2, 'Mechanical fault', 0);
-INSERT IGNORE INTO BreakReason (BreakReasonId, BreakReason) VALUES (1, 'Tea break'), (2, 'Lunch break');
-INSERT IGNORE INTO Department (DepartmentId, DepartmentName, DepartmentCode) VALUES (1, 'Stores', 'ST');
+INSERT INTO ReasonMaster (ReasonName, ReasonType, EntityId)
+SELECT x.ReasonName, x.ReasonType, 1 FROM (SELECT 'Electrical fault' AS ReasonName, 'Maintenance' AS ReasonType UNION ALL SELECT 'Mechanical fault', 'Maintenance'
+    UNION ALL SELECT 'Tea break', 'Break' UNION ALL SELECT 'Lunch break', 'Break') x
+WHERE NOT EXISTS (SELECT 1 FROM ReasonMaster r WHERE r.ReasonName = x.ReasonName AND r.ReasonType = x.ReasonType);
 INSERT IGNORE INTO Series (SeriesId, SeriesName, Module, IsSalesReturn, EntityId) VALUES (1, 'MI', 'Material Issue', 0, 1);
 
 -- Customers and suppliers (M2): the plant code and the GRN series the supplier GRN import needs.

@@ -3,8 +3,8 @@ DELIMITER //
 DROP PROCEDURE IF EXISTS CastingPurchaseInwardGetSeries //
 CREATE PROCEDURE CastingPurchaseInwardGetSeries(IN EntityId INT)
 BEGIN
-    SELECT s.SeriesId, s.InvoiceSeriesName AS SeriesName, s.IsRejection AS IsSalesReturn FROM InvoiceSeriesMaster s
-    WHERE s.EntityId = EntityId AND s.IsCasting = 1 AND s.IsDeleted = 0 ORDER BY s.InvoiceSeriesName;
+    SELECT s.SeriesId, s.SeriesName, s.IsSalesReturn FROM Series s
+    WHERE s.EntityId = EntityId AND s.Module = 'Casting Purchase Inward' ORDER BY s.SeriesName;
 END //
 
 DROP PROCEDURE IF EXISTS SearchingAllDataforCastingPurchase //
@@ -13,11 +13,11 @@ CREATE PROCEDURE SearchingAllDataforCastingPurchase(IN EntityId INT, IN PlantId 
 BEGIN
     DECLARE lim BIGINT DEFAULT IF(PageSize > 0, PageSize, 1000000000);
     DECLARE ofs BIGINT DEFAULT IF(PageSize > 0, (GREATEST(PageNumber, 1) - 1) * PageSize, 0);
-    SELECT ci.InwardId, ci.InwardNo, DATE_FORMAT(ci.InwardDate, '%d-%m-%Y') AS InwardDate, s.InvoiceSeriesName AS SeriesName, sp.CustomerName AS SupplierName,
+    SELECT ci.InwardId, ci.InwardNo, DATE_FORMAT(ci.InwardDate, '%d-%m-%Y') AS InwardDate, s.SeriesName, sp.CustomerName AS SupplierName,
         ci.ChallanNo, ci.InvoiceNo, c.CastingCode, c.CastingName, it.HeatNo, it.Qty
     FROM CastingPurchaseInward ci
     JOIN CastingPurchaseInwardItem it ON it.InwardId = ci.InwardId
-    LEFT JOIN InvoiceSeriesMaster s ON s.SeriesId = ci.SeriesId
+    LEFT JOIN Series s ON s.SeriesId = ci.SeriesId
     LEFT JOIN CustomerMaster sp ON sp.CustomerId = ci.SupplierId
     LEFT JOIN CastingMaster c ON c.CastingId = it.CastingId
     WHERE ci.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(ci.PlantId, PlantId))
@@ -52,11 +52,11 @@ BEGIN
     CALL SearchingAllDataforCastingPurchase(EntityId, PlantId, FromDate, ToDate, SeriesId, SupplierId, CastingId, ChallanNo, 0, 0);
 END //
 
--- 1 when the series is a sales return (rejection) series, else 0.
+-- 1 when the series is a sales return series, else 0.
 DROP PROCEDURE IF EXISTS CheckForSeriesSalesReturorNot //
 CREATE PROCEDURE CheckForSeriesSalesReturorNot(IN SeriesId BIGINT)
 BEGIN
-    SELECT IFNULL(MAX(s.IsRejection), 0) AS IsSalesReturn FROM InvoiceSeriesMaster s WHERE s.SeriesId = SeriesId;
+    SELECT IFNULL(MAX(s.IsSalesReturn), 0) AS IsSalesReturn FROM Series s WHERE s.SeriesId = SeriesId;
 END //
 
 -- Number of inwards on the challan already returned to the customer.

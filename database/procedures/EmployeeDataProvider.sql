@@ -73,34 +73,4 @@ BEGIN
     END WHILE;
 END //
 
-DROP PROCEDURE IF EXISTS FetchEmployeeShiftDetails //
-CREATE PROCEDURE FetchEmployeeShiftDetails(IN ShiftType INT, IN ShiftTypeNew INT, IN EntityId INT)
-BEGIN
-    SELECT s.ShiftId, s.ShiftType, s.ShiftName FROM ShiftMaster s
-    WHERE s.EntityId = EntityId AND s.IsDeleted = 0 AND s.ShiftType IN (ShiftType, ShiftTypeNew);
-END //
-
-DROP PROCEDURE IF EXISTS CheckShortCodeEmployeeShift //
-CREATE PROCEDURE CheckShortCodeEmployeeShift(IN ShiftType INT, IN ShiftId INT, IN EntityId INT, IN ShortCode VARCHAR(50))
-BEGIN
-    SELECT IF(EXISTS (SELECT 1 FROM ShiftMaster s WHERE s.EntityId = EntityId AND s.IsDeleted = 0 AND s.ShiftType = ShiftType
-        AND s.ShortCode = ShortCode AND s.ShiftId <> ShiftId), 1, 0);
-END //
-
-DROP PROCEDURE IF EXISTS InsertEmployeeShiftDetails //
-CREATE PROCEDURE InsertEmployeeShiftDetails(IN ShiftName VARCHAR(100), IN StartTime DATETIME, IN EndTime DATETIME, IN ShortCode VARCHAR(50),
-    IN EntityId INT, IN Isdelete INT, IN ShiftType INT, IN Capacity INT, IN ProcessDetail TEXT)
-BEGIN
-    DECLARE vId INT;
-    DECLARE i INT DEFAULT 1;
-    DECLARE n INT DEFAULT COALESCE(ExtractValue(ProcessDetail, 'count(/ProcessDetail/Item)'), 0);
-    INSERT INTO ShiftMaster (ShiftName, StartTime, EndTime, ShortCode, ShiftType, Capacity, EntityId, IsDeleted)
-    VALUES (ShiftName, StartTime, EndTime, ShortCode, ShiftType, Capacity, EntityId, Isdelete <> 0);
-    SET vId = LAST_INSERT_ID();
-    WHILE i <= n DO
-        INSERT IGNORE INTO ShiftProcess (ShiftId, ProcessId) VALUES (vId, ExtractValue(ProcessDetail, CONCAT('/ProcessDetail/Item[', i, ']')));
-        SET i = i + 1;
-    END WHILE;
-END //
-
 DELIMITER ;

@@ -3,7 +3,7 @@ DELIMITER //
 DROP PROCEDURE IF EXISTS MaterialIssueGetSeries //
 CREATE PROCEDURE MaterialIssueGetSeries(IN EntityId INT)
 BEGIN
-    SELECT s.SeriesId, s.InvoiceSeriesName AS SeriesName FROM InvoiceSeriesMaster s WHERE s.EntityId = EntityId AND s.IsDeleted = 0 ORDER BY s.InvoiceSeriesName;
+    SELECT s.SeriesId, s.SeriesName FROM Series s WHERE s.EntityId = EntityId AND s.Module = 'Material Issue' ORDER BY s.SeriesName;
 END //
 
 DROP PROCEDURE IF EXISTS MaterialIssueGetPurchaseItemGroupDetails //
@@ -67,12 +67,12 @@ CREATE PROCEDURE MaterialIssueGetAllRecord(IN EntityId INT, IN PlantId VARCHAR(5
 BEGIN
     DECLARE lim BIGINT DEFAULT IF(PageSize > 0, PageSize, 1000000000);
     DECLARE ofs BIGINT DEFAULT IF(PageSize > 0, (GREATEST(PageNumber, 1) - 1) * PageSize, 0);
-    SELECT mi.IssueId, mi.IssueNo, DATE_FORMAT(mi.IssueDate, '%d-%m-%Y') AS IssueDate, s.InvoiceSeriesName AS SeriesName, d.DepartmentName, emp.EmployeeName,
+    SELECT mi.IssueId, mi.IssueNo, DATE_FORMAT(mi.IssueDate, '%d-%m-%Y') AS IssueDate, s.SeriesName, d.DepartmentName, emp.EmployeeName,
         i.ItemCode, i.ItemName, ii.BatchNo, ii.HeatNo, ii.Qty, u.UOM, ii.Rate, ii.Qty * ii.Rate AS Amount
     FROM MaterialIssue mi
     JOIN MaterialIssueItem ii ON ii.IssueId = mi.IssueId
     LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = ii.PurchaseItemId LEFT JOIN UOMMaster u ON u.UOMId = i.UOMId
-    LEFT JOIN InvoiceSeriesMaster s ON s.SeriesId = mi.SeriesId
+    LEFT JOIN Series s ON s.SeriesId = mi.SeriesId
     LEFT JOIN DepartmentMaster d ON d.DepartmentId = mi.DepartmentId
     LEFT JOIN EmployeeMaster emp ON emp.EmployeeId = mi.EmployeeId
     WHERE mi.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(mi.PlantId, PlantId))

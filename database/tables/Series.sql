@@ -1,0 +1,8 @@
+CREATE TABLE IF NOT EXISTS Series (
+    SeriesId BIGINT NOT NULL AUTO_INCREMENT,
+    SeriesName VARCHAR(100),
+    Module VARCHAR(100),
+    IsSalesReturn TINYINT(1) NOT NULL DEFAULT 0,
+    EntityId INT NOT NULL,
+    PRIMARY KEY (SeriesId)
+);
