@@ -40,7 +40,7 @@ END //
 DROP PROCEDURE IF EXISTS FetchShift_ShiftType //
 CREATE PROCEDURE FetchShift_ShiftType(IN EntityId INT)
 BEGIN
-    SELECT s.ShiftId, s.ShiftName FROM Shift s WHERE s.EntityId = EntityId ORDER BY s.ShiftId;
+    SELECT s.ShiftId, s.ShiftName FROM ShiftMaster s WHERE s.EntityId = EntityId AND s.IsDeleted = 0 ORDER BY s.ShiftId;
 END //
 
 DROP PROCEDURE IF EXISTS FetchEmployeeShiftDetails //
