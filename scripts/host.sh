@@ -8,7 +8,8 @@
 # stand-in stubs/Nodeze on 127.0.0.1:8091.
 # Web.config's ApiConnection is "..\config", relative: the server is started from the web
 # folder, so the code (which appends "\SQLConnector.xml"; MONO_IOMAP=all maps the
-# backslashes) reads <repo>/config/SQLConnector.xml. Nothing is patched.
+# backslashes) reads <repo>/config/SQLConnector.xml. Nothing is patched. MONO_PATH names bin/ so that
+# the server's own domain can read the settings object the code keeps in the logical call context.
 set -euo pipefail
 ROOT=$(cd "$(dirname "$0")/.." && pwd)
 WEB_DIR=$(cd "${WEB_DIR:-$ROOT/001_synoNorAPIControllersv1}" && pwd)
@@ -55,7 +56,7 @@ http {
   }
 }
 EOF
-  (cd "$WEB_DIR" && MONO_IOMAP=all exec setsid fastcgi-mono-server4 /applications=/:"$WEB_DIR" \
+  (cd "$WEB_DIR" && MONO_IOMAP=all MONO_PATH="$WEB_DIR/bin" exec setsid fastcgi-mono-server4 /applications=/:"$WEB_DIR" \
     /socket=unix:"$RUN/fcgi.sock" > "$RUN/mono.log" 2>&1 < /dev/null) &
   echo $! > "$RUN/mono.pid"
   # The order-intake stand-in that Web.config's NodezeApiUrl names (stubs/Nodeze).
