@@ -5,7 +5,6 @@ namespace synoNor.Servicie.Concrete
     using Common.Helper;
     using DAL;
     using Newtonsoft.Json;
-    using Persistence;
     using ReportViewer;
     using Reports;
     using Servicie.Interface;
@@ -16,10 +15,8 @@ namespace synoNor.Servicie.Concrete
     using System.Linq;
     using System.Threading.Tasks;
     using System.Web;
-    using Utilities;
     using DAL.Models.Request;
     using DAL.Models;
-    using synoNor.Common.Data;
     using System.Transactions;
 
     /// <summary>

@@ -7,7 +7,6 @@ namespace synoNor.Servicie.Concrete
     using DAL.Models;
     using DAL.Models.Request;
     using Newtonsoft.Json;
-    using Persistence;
     using ReportViewer;
     using Reports;
     using Servicie.Interface;
@@ -18,7 +17,6 @@ namespace synoNor.Servicie.Concrete
     using System.Net.Http;
     using System.Threading.Tasks;
     using System.Web;
-    using Utilities;
 
     /// <summary>
     /// Service for the procurement planning register, covering the paged list, the download data,

@@ -2,7 +2,6 @@ using AutoMapper;
 using CommonUtilities;
 using synoNor.Common;
 using synoNor.Common.Helper;
-using synoNor.Common.Message;
 using synoNor.Common.Models.Request;
 using synoNor.Common.Models.Response;
 using synoNor.Servicie.Interface;

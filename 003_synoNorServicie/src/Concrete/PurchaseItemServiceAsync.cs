@@ -12,6 +12,7 @@ using synoNor.Common.Models;
 using synoNor.Common.Models.Request;
 using synoNor.Common.Models.Response;
 using synoNor.Servicie.Interface;
+using CommonResponse = synoNor.Common.Models.Response.CommonResponse;
 using CommonUtilities;
 
 namespace synoNor.Servicie.Concrete

@@ -6,7 +6,6 @@ namespace synoNor.Servicie.Concrete
     using DAL;
     using DAL.Models.Request;
     using Newtonsoft.Json;
-    using Persistence;
     using ReportViewer;
     using Reports;
     using Servicie.Interface;
@@ -17,7 +16,6 @@ namespace synoNor.Servicie.Concrete
     using System.Linq;
     using System.Threading.Tasks;
     using System.Web;
-    using Utilities;
 
     /// <summary>
     /// Service for the quotation comparison register, covering lookups, delete checks and the PDF

@@ -5,13 +5,11 @@ namespace synoNor.Servicie.Concrete
     using synoNor.Servicie;
     using synoNor.Servicie.Interface;
     using Newtonsoft.Json;
-    using Persistence;
     using System;
     using System.Collections.Generic;
     using System.Data;
     using System.Net.Http;
     using System.Threading.Tasks;
-    using Utilities;
     using DAL.Models.Request;
     using DAL;
     using DAL.Models;

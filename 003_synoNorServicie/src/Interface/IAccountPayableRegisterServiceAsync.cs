@@ -1,9 +1,6 @@
 using DAL.Models.Request;
-using DAL.Models.Request.AddDispatch;
 using synoNor.Common.Models;
-using synoNor.Common.Models.Request.AddDispatch;
 using synoNor.Common.Models.Response;
-using synoNor.Common.Models.Response.AddDispatch;
 using System.Collections.Generic;
 
 using System.Threading.Tasks;

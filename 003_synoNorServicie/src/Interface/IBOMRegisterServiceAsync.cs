@@ -1,6 +1,5 @@
 using DAL.Models;
 using DAL.Models.Request;
-using DAL.Models.Response;
 using System.Threading.Tasks;
 
 namespace synoNor.Servicie.Interface

@@ -3,7 +3,6 @@ using DAL.Models.Request;
 using synoNor.Common.Models.Request;
 using synoNor.Common.Models.Response;
 using synoNor.Db;
-using synoNor.Servicie.Utils;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Data.SqlTypes;

@@ -1,13 +1,11 @@
 using synoNor.Common.Models.Request;
 using synoNor.Common.Models.Response;
-using synoNor.Servicie.Utils;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
-using synoNor.Utils;
 
 namespace synoNor.Servicie.Interface
 {

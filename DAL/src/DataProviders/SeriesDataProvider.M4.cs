@@ -1,0 +1,11 @@
+using System.Data;
+using DAL.Models;
+
+namespace DAL
+{
+    public partial class SeriesDataProvider
+    {
+        public DataTable GetSeriesType(SeriesTypes obj) =>
+            GetDataTable("GetSeriesType", p => { p.AddWithValue("@EntityId", obj.EntityId); p.AddWithValue("@PlantId", obj.PlantId); p.AddWithValue("@SeriesType", obj.SeriesType); p.AddWithValue("@PageName", obj.PageName); });
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace DAL.Models
+{
+    public partial class CastingRequestContext
+    {
+        public Guid CastingId { get; set; }
+    }
+}

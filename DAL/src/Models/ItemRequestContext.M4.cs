@@ -1,0 +1,20 @@
+using System;
+
+namespace DAL.Models
+{
+    public partial class ItemRequestContext
+    {
+        public int EntityId { get; set; }
+        public bool OnlyPurchaseItem { get; set; }
+        public bool AllItem { get; set; }
+        public Guid ItemGroupId { get; set; }
+        public Guid ItemSubGroupId { get; set; }
+        public Guid ItemTypeId { get; set; }
+        public Guid PurchaseItemId { get; set; }
+        public Guid SysDepartmentId { get; set; }
+        public int IsAllLoad { get; set; }
+        public bool OnlyIssueAsConsumed { get; set; }
+        public string PageType { get; set; }
+        public Guid CustomerId { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace DAL.Models
+{
+    public partial class PODetailsRequestContext
+    {
+        public int EntityId { get; set; }
+        public string PlantId { get; set; }
+        public DateTime OrderDateFrom { get; set; }
+        public DateTime OrderDateTo { get; set; }
+        public Guid CastingId { get; set; }
+        public int MetalId { get; set; }
+        public Guid SupplierId { get; set; }
+    }
+}
