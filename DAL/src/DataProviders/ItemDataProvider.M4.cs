@@ -11,7 +11,8 @@ namespace DAL
     {
         public DataTable GetItemName(ItemRequestContext obj) => GetDataTable("GetItemName", p => AddItemFilters(p, obj));
 
-        public DataTable GetItemCode(ItemRequestContext obj) => GetDataTable("GetItemCode", p => AddItemFilters(p, obj));
+        public DataTable GetItemCode(ItemRequestContext obj) =>
+            GetDataTable("GetItemCode", p => { p.AddWithValue("@EntityId", obj.EntityId); p.AddWithValue("@OnlyPurchaseItem", obj.OnlyPurchaseItem); });
 
         private static void AddItemFilters(MySqlConnector.MySqlParameterCollection p, ItemRequestContext obj)
         {

@@ -1,0 +1,9 @@
+CREATE TABLE IF NOT EXISTS PurchaseIndentTrans (
+    IndentTransID BIGINT NOT NULL AUTO_INCREMENT,
+    IndentID BIGINT NOT NULL,
+    PurchaseItemId CHAR(36) NOT NULL,
+    Qty DECIMAL(18,3) NOT NULL DEFAULT 0,
+    UOMId CHAR(36),
+    Remarks VARCHAR(500),
+    PRIMARY KEY (IndentTransID)
+);

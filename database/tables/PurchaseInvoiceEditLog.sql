@@ -1,0 +1,10 @@
+CREATE TABLE IF NOT EXISTS PurchaseInvoiceEditLog (
+    EditLogId BIGINT NOT NULL AUTO_INCREMENT,
+    PurchaseInvoiceId CHAR(36) NOT NULL,
+    FieldName VARCHAR(100),
+    OldValue VARCHAR(500),
+    NewValue VARCHAR(500),
+    EditedBy BIGINT,
+    EditedOn DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    PRIMARY KEY (EditLogId)
+);

@@ -1,0 +1,6 @@
+CREATE TABLE IF NOT EXISTS SampleInspectionFile (
+    FileId BIGINT NOT NULL AUTO_INCREMENT,
+    EvaluationId CHAR(36) NOT NULL,
+    FileName VARCHAR(300) NOT NULL,
+    PRIMARY KEY (FileId)
+);
