@@ -1,3 +1,14 @@
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetItemCode //
+CREATE PROCEDURE GetItemCode(IN EntityId INT, IN OnlyPurchaseItem TINYINT(1))
+BEGIN
+    SELECT i.PurchaseItemID, i.ItemCode, i.ItemName FROM PurchaseItemMaster i
+    WHERE i.EntityId = EntityId AND (OnlyPurchaseItem = 0 OR i.IsPurchaseItem = 1) ORDER BY i.ItemCode;
+END //
+
+DELIMITER ;
+
 -- ItemDataProvider (M4 part): purchase item lookups, bulk item import and price trends.
 DELIMITER //
 

@@ -14,4 +14,10 @@ BEGIN
     VALUES (TemplateName, MobileNo, UserName, ReasonPhrase, StatusCode, EntityId, TemplateId);
 END //
 
+DROP PROCEDURE IF EXISTS GetServerPath //
+CREATE PROCEDURE GetServerPath()
+BEGIN
+    SELECT sc.ServerPath FROM ServerConfiguration sc ORDER BY sc.ServerConfigurationId LIMIT 1;
+END //
+
 DELIMITER ;

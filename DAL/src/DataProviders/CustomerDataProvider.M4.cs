@@ -7,9 +7,6 @@ namespace DAL
 {
     public partial class CustomerDataProvider
     {
-        public int ValidateEntityName(string entityName) =>
-            Convert.ToInt32(ExecuteScalar("ValidateEntityName", p => p.AddWithValue("@EntityName", entityName)));
-
         public Task<IEnumerable<T>> GetSupplierLookup<T>(long entityId) =>
             GetListAsync<T>("GetSupplierLookup", p => p.AddWithValue("@EntityId", entityId));
 

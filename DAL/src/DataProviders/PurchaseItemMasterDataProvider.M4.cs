@@ -35,7 +35,6 @@ namespace DAL
         }
 
         public Task<DataTable> FetchOrderNoAsync(PurchaseItemMasterRequestContext obj) => Table("FetchOrderNo", obj);
-        public Task<DataTable> FetchUOMAsync(PurchaseItemMasterRequestContext obj) => Task.FromResult(GetDataTable("FetchUOM", p => p.AddWithValue("@IsAll", obj.IsAll)));
         public Task<DataTable> Fetch_ItemQualityPeraMappingAsync(PurchaseItemMasterRequestContext obj) => Table("Fetch_ItemQualityPeraMapping", obj);
         public Task<bool> CheckPurchaseItemStockAndOrderExistAsync(PurchaseItemMasterRequestContext obj) => Exists("CheckPurchaseItemStockAndOrderExist", obj);
         public Task<DataTable> FetchDepartmentAsync(PurchaseItemMasterRequestContext obj) => Table("FetchDepartment", obj);

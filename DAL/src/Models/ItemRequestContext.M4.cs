@@ -4,8 +4,6 @@ namespace DAL.Models
 {
     public partial class ItemRequestContext
     {
-        public int EntityId { get; set; }
-        public bool OnlyPurchaseItem { get; set; }
         public bool AllItem { get; set; }
         public Guid ItemGroupId { get; set; }
         public Guid ItemSubGroupId { get; set; }

@@ -39,7 +39,6 @@ namespace DAL.Models.Request
         public string Code { get; set; }
         public string Name { get; set; }
         public bool IsActive { get; set; } = true;
-        public int IsAll { get; set; }
         public int DepartmentId { get; set; }
         public string SearchText { get; set; }
     }
