@@ -46,8 +46,8 @@ BEGIN
     WHERE m.IndentID = IndentID AND m.IsDeleted = 0 AND m.IsDisapprove = 0;
 END //
 
-DROP PROCEDURE IF EXISTS GetIndentCode //
-CREATE PROCEDURE GetIndentCode(IN EntityId INT, IN PlantId VARCHAR(500))
+DROP PROCEDURE IF EXISTS GetPurchaseIndentCode //
+CREATE PROCEDURE GetPurchaseIndentCode(IN EntityId INT, IN PlantId VARCHAR(500))
 BEGIN
     SELECT m.IndentID, m.Indent_Code FROM PurchaseIndentMaster m
     WHERE m.IsDeleted = 0 AND m.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR m.PlantId IS NULL OR FIND_IN_SET(m.PlantId, PlantId))

@@ -18,8 +18,8 @@ BEGIN
     END IF;
 END //
 
-DROP PROCEDURE IF EXISTS GetIndentData //
-CREATE PROCEDURE GetIndentData(IN PageNumber INT, IN PageSize INT, IN EntityId INT, IN PlantId VARCHAR(500), IN StartDate DATETIME, IN EndDate DATETIME, IN IndentID BIGINT,
+DROP PROCEDURE IF EXISTS GetPurchaseIndentData //
+CREATE PROCEDURE GetPurchaseIndentData(IN PageNumber INT, IN PageSize INT, IN EntityId INT, IN PlantId VARCHAR(500), IN StartDate DATETIME, IN EndDate DATETIME, IN IndentID BIGINT,
     IN EmployeeId BIGINT, IN DepartmentId CHAR(36), IN PurchaseItemId CHAR(36), IN IsDelivered TINYINT(1), IN IsShortClose TINYINT(1), IN IsALL TINYINT(1))
 BEGIN
     DECLARE lim INT DEFAULT IF(PageSize > 0, PageSize, 1000000000);
@@ -36,8 +36,8 @@ BEGIN
     ORDER BY m.IndentDate DESC, m.IndentID DESC LIMIT lim OFFSET off;
 END //
 
-DROP PROCEDURE IF EXISTS GetIndentTotalRecords //
-CREATE PROCEDURE GetIndentTotalRecords(IN EntityId INT, IN PlantId VARCHAR(500), IN StartDate DATETIME, IN EndDate DATETIME, IN IndentID BIGINT,
+DROP PROCEDURE IF EXISTS GetPurchaseIndentTotalRecords //
+CREATE PROCEDURE GetPurchaseIndentTotalRecords(IN EntityId INT, IN PlantId VARCHAR(500), IN StartDate DATETIME, IN EndDate DATETIME, IN IndentID BIGINT,
     IN EmployeeId BIGINT, IN DepartmentId CHAR(36), IN PurchaseItemId CHAR(36), IN IsDelivered TINYINT(1), IN IsShortClose TINYINT(1), IN IsALL TINYINT(1))
 BEGIN
     SELECT COUNT(*) FROM PurchaseIndentMaster m
@@ -49,8 +49,8 @@ BEGIN
       AND (IsALL = 1 OR (m.IsDelivered = IsDelivered AND m.IsShortClose = IsShortClose));
 END //
 
-DROP PROCEDURE IF EXISTS GetIndentDataForDownload //
-CREATE PROCEDURE GetIndentDataForDownload(IN EntityId INT, IN PlantId VARCHAR(500), IN StartDate DATETIME, IN EndDate DATETIME, IN IndentID BIGINT,
+DROP PROCEDURE IF EXISTS GetPurchaseIndentDataForDownload //
+CREATE PROCEDURE GetPurchaseIndentDataForDownload(IN EntityId INT, IN PlantId VARCHAR(500), IN StartDate DATETIME, IN EndDate DATETIME, IN IndentID BIGINT,
     IN EmployeeId BIGINT, IN DepartmentId CHAR(36), IN PurchaseItemId CHAR(36), IN IsDelivered TINYINT(1), IN IsShortClose TINYINT(1), IN IsALL TINYINT(1))
 BEGIN
     SELECT m.Indent_Code, m.IndentDate, m.RequiredBy, m.ReferenceDocNo, p.ItemCode, p.ItemName, t.Qty, u.UOM, t.Remarks

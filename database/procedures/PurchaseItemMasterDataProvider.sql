@@ -25,12 +25,6 @@ BEGIN
          + (SELECT COUNT(*) FROM PurchaseIndentTrans i JOIN PurchaseIndentMaster m ON m.IndentID = i.IndentID AND m.IsDeleted = 0 WHERE i.PurchaseItemId = PurchaseItemID);
 END //
 
-DROP PROCEDURE IF EXISTS FetchDepartment //
-CREATE PROCEDURE FetchDepartment(IN EntityId INT)
-BEGIN
-    SELECT d.DepartmentId, d.DepartmentName FROM DepartmentMaster d WHERE d.EntityId = EntityId OR d.EntityId IS NULL ORDER BY d.DepartmentName;
-END //
-
 DROP PROCEDURE IF EXISTS Fetch_Supplier_Name_With_Filters //
 CREATE PROCEDURE Fetch_Supplier_Name_With_Filters(IN EntityId INT, IN SearchText VARCHAR(200))
 BEGIN

@@ -7,8 +7,8 @@ BEGIN
     SELECT DISTINCT g.GRNId, g.GRNNo FROM SupplierEvaluation e JOIN GRN g ON g.GRNId = e.GRNId WHERE e.IsDeleted = 0 AND e.EntityId = EntityId ORDER BY g.GRNNo;
 END //
 
-DROP PROCEDURE IF EXISTS GetOnlySampleItemNameCode //
-CREATE PROCEDURE GetOnlySampleItemNameCode(IN EntityId INT)
+DROP PROCEDURE IF EXISTS SupplierApprovalGetOnlySampleItemNameCode //
+CREATE PROCEDURE SupplierApprovalGetOnlySampleItemNameCode(IN EntityId INT)
 BEGIN
     SELECT p.PurchaseItemID AS PurchaseItemId, p.ItemCode, p.ItemName FROM PurchaseItemMaster p
     WHERE p.IsDeleted = 0 AND p.IsSample = 1 AND p.EntityId = EntityId ORDER BY p.ItemName;

@@ -28,7 +28,7 @@ namespace DAL
             Task.FromResult(ExecuteNonQuery("DisapprovePurchaseIndent", p => { p.AddWithValue("@IndentID", indentId); p.AddWithValue("@UserId", userId); p.AddWithValue("@Reason", reason); }));
 
         public DataTable GetIndentCode(int entityId, string plantId) =>
-            GetDataTable("GetIndentCode", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); });
+            GetDataTable("GetPurchaseIndentCode", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); });
 
         public DataTable GetReferenceDocNumber(int entityId, string plantId) =>
             GetDataTable("GetReferenceDocNumber", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); });

@@ -11,13 +11,13 @@ namespace DAL
             Task.FromResult(GetDataTable("IndentRegisterComboFill", p => { p.AddWithValue("@EntityId", obj.EntityId); p.AddWithValue("@PlantId", obj.PlantId); p.AddWithValue("@Type", obj.Type); }));
 
         public Task<DataTable> GetIndentData(PurchaseIndentRegisterRequestContext obj) =>
-            Task.FromResult(GetDataTable("GetIndentData", p => { p.AddWithValue("@PageNumber", obj.PageNumber); p.AddWithValue("@PageSize", obj.PageSize); AddFilters(p, obj); }));
+            Task.FromResult(GetDataTable("GetPurchaseIndentData", p => { p.AddWithValue("@PageNumber", obj.PageNumber); p.AddWithValue("@PageSize", obj.PageSize); AddFilters(p, obj); }));
 
         public Task<int> GetTotalRecords(PurchaseIndentRegisterRequestContext obj) =>
-            Task.FromResult(Convert.ToInt32(ExecuteScalar("GetIndentTotalRecords", p => AddFilters(p, obj))));
+            Task.FromResult(Convert.ToInt32(ExecuteScalar("GetPurchaseIndentTotalRecords", p => AddFilters(p, obj))));
 
         public Task<DataTable> GetIndentDataForDownload(PurchaseIndentRegisterRequestContext obj) =>
-            Task.FromResult(GetDataTable("GetIndentDataForDownload", p => AddFilters(p, obj)));
+            Task.FromResult(GetDataTable("GetPurchaseIndentDataForDownload", p => AddFilters(p, obj)));
 
         private static void AddFilters(MySqlConnector.MySqlParameterCollection p, PurchaseIndentRegisterRequestContext obj)
         {

@@ -10,7 +10,7 @@ namespace DAL
             GetDataTable("SupplierApprovalGetGRNNo", p => p.AddWithValue("@EntityId", obj.EntityId));
 
         public DataTable GetOnlySampleItemNameCode(SupplierApprovalRegister obj) =>
-            GetDataTable("GetOnlySampleItemNameCode", p => p.AddWithValue("@EntityId", obj.EntityId));
+            GetDataTable("SupplierApprovalGetOnlySampleItemNameCode", p => p.AddWithValue("@EntityId", obj.EntityId));
 
         public DataTable GetEvaluationDetailsRegister(SupplierApprovalRegister obj) =>
             GetDataTable("GetEvaluationDetailsRegister", p => { p.AddWithValue("@PageNumber", obj.PageNumber); p.AddWithValue("@PageSize", obj.PageSize); AddFilters(p, obj); });

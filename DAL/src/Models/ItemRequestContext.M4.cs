@@ -5,9 +5,6 @@ namespace DAL.Models
     public partial class ItemRequestContext
     {
         public bool AllItem { get; set; }
-        public Guid ItemGroupId { get; set; }
-        public Guid ItemSubGroupId { get; set; }
-        public Guid ItemTypeId { get; set; }
         public Guid PurchaseItemId { get; set; }
         public Guid SysDepartmentId { get; set; }
         public int IsAllLoad { get; set; }
