@@ -1054,7 +1054,7 @@ namespace synoNor.Common.Helper
             ftpRequest.Abort();
             return result;
         }
-        public static ReportContext BuildReportContext(Dictionary<string, DataTable> dataSources, Dictionary<string, string> parameters, int entityId, string userName, bool isPrintLayout, string pageCode, bool isLogoRequired, string reportPath, string exportPath, bool isSignatureRequired, bool isAdditionalParameterRequired, ExportFormat exportFormat, bool isEmail, string reportName = null, string letterheadName = null, bool letterhead = false, bool isLandscapeOrientation = false, string emailPath = null, string signatureUserName = null, string signatureEmployeeName = null, string signatureApproveByUser = null, bool isISORequire = false, bool isParaCompanyNameRequire = false, bool eWayBillValidationMsg = false, int columnCount = 0, bool isResizeRequired = false, bool isHyperLinkEnable = false)
+        public static ReportContext BuildReportContext(Dictionary<string, DataTable> dataSources, Dictionary<string, string> parameters, int entityId, string userName, bool isPrintLayout, string pageCode, bool isLogoRequired, string reportPath, string exportPath, bool isSignatureRequired, bool isAdditionalParameterRequired, ExportFormat exportFormat, bool isEmail = false, string reportName = null, string letterheadName = null, bool letterhead = false, bool isLandscapeOrientation = false, string emailPath = null, string signatureUserName = null, string signatureEmployeeName = null, string signatureApproveByUser = null, bool isISORequire = false, bool isParaCompanyNameRequire = false, bool eWayBillValidationMsg = false, int columnCount = 0, bool isResizeRequired = false, bool isHyperLinkEnable = false)
         {
             return new ReportContext
             {
@@ -1086,6 +1086,15 @@ namespace synoNor.Common.Helper
                 IsResizeRequired = isResizeRequired,
                 IsHyperLinkEnable=isHyperLinkEnable
             };
+        }
+
+        /// <summary>
+        /// The form the purchase exports call: report and export folders by name, PDF or not, and
+        /// whether the letterhead with the logo goes on the report.
+        /// </summary>
+        public static ReportContext BuildReportContext(Dictionary<string, DataTable> dataSources, Dictionary<string, string> parameters, int entityId, string userName, bool isPrintLayout, string pageCode, bool isLogoRequired, string path, string directoryPath, bool pdf, bool canAttachLogo = false)
+        {
+            return BuildReportContext(dataSources, parameters, entityId, userName, isPrintLayout, pageCode, isLogoRequired, path, directoryPath, false, false, pdf ? ExportFormat.PDF : default, letterhead: canAttachLogo);
         }
 
         #region Testing and its method
