@@ -80,9 +80,6 @@ namespace DAL
         public Task<int> DisapprovePurchaseOrderAsync(Guid purchaseOrderId, long userId, string reason, int pageCon_ApproveLevel) =>
             Task.FromResult(ExecuteNonQuery("DisapprovePurchaseOrder", p => { p.AddWithValue("@PurchaseOrderId", purchaseOrderId); p.AddWithValue("@UserId", userId); p.AddWithValue("@Reason", reason); p.AddWithValue("@PageCon_ApproveLevel", pageCon_ApproveLevel); }));
 
-        public DataTable GetPONo(PODetailsRequestContext obj) =>
-            GetDataTable("GetPONo", p => { p.AddWithValue("@EntityId", obj.EntityId); p.AddWithValue("@PlantId", obj.PlantId); p.AddWithValue("@OrderDateFrom", obj.OrderDateFrom); p.AddWithValue("@OrderDateTo", obj.OrderDateTo); });
-
         /// <summary>
         /// The rows go to the procedure as one JSON array (MariaDB has no table-valued parameters).
         /// </summary>

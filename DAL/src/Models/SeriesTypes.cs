@@ -1,3 +1,5 @@
+using System;
+
 namespace DAL.Models
 {
     public partial class SeriesTypes
@@ -6,5 +8,6 @@ namespace DAL.Models
         public int SeriesType { get; set; }
         public string PageName { get; set; }
         public int EntityId { get; set; }
+        public bool IsBlock { get; set; }
     }
 }
