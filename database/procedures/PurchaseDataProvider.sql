@@ -133,8 +133,8 @@ BEGIN
     ORDER BY i.CrntInvoice;
 END //
 
-DROP PROCEDURE IF EXISTS GetInvoiceDetails //
-CREATE PROCEDURE GetInvoiceDetails(IN AccountPaybleId CHAR(36))
+DROP PROCEDURE IF EXISTS GetPayableInvoiceDetails //
+CREATE PROCEDURE GetPayableInvoiceDetails(IN AccountPaybleId CHAR(36))
 BEGIN
     SELECT i.PurchaseInvoiceId, i.CrntInvoice AS InvoiceNo, i.InvoiceDate, i.SupplierInvoiceNo, i.SupplierInvoiceDate,
            i.TotalAmountInclTax AS InvoiceAmount, t.PaidAmount

@@ -32,13 +32,6 @@ BEGIN
       AND (IFNULL(SearchText, '') = '' OR c.CustomerName LIKE CONCAT('%', SearchText, '%')) ORDER BY c.CustomerName;
 END //
 
-DROP PROCEDURE IF EXISTS Fetch_Customer_Name_With_Filters //
-CREATE PROCEDURE Fetch_Customer_Name_With_Filters(IN EntityId INT, IN SearchText VARCHAR(200))
-BEGIN
-    SELECT c.CustomerId, c.CustomerName FROM CustomerMaster c WHERE c.EntityId = EntityId AND c.CustomerFlag = 'C' AND c.IsActive = 1
-      AND (IFNULL(SearchText, '') = '' OR c.CustomerName LIKE CONCAT('%', SearchText, '%')) ORDER BY c.CustomerName;
-END //
-
 DROP PROCEDURE IF EXISTS Fetch_New_Customer_Or_Approval //
 CREATE PROCEDURE Fetch_New_Customer_Or_Approval(IN EntityId INT)
 BEGIN

@@ -21,7 +21,7 @@ namespace DAL
             GetDataTable("GetSupplierInvoiceNo", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); });
 
         public DataTable GetInvoiceDetails(Guid accountPaybleId) =>
-            GetDataTable("GetInvoiceDetails", p => p.AddWithValue("@AccountPaybleId", accountPaybleId));
+            GetDataTable("GetPayableInvoiceDetails", p => p.AddWithValue("@AccountPaybleId", accountPaybleId));
 
         public DataTable GetPaymentDetailsDownload(Guid purchaseInvoiceId, Guid supplierId, DateTime startDate, DateTime endDate, int entityId) =>
             GetDataTable("GetPaymentDetailsDownload", p => { p.AddWithValue("@PurchaseInvoiceId", purchaseInvoiceId); p.AddWithValue("@SupplierId", supplierId); p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); p.AddWithValue("@EntityId", entityId); });
