@@ -10,7 +10,7 @@ using System.Web.Http;
 
 namespace synoNor.API.Controllers.v1
 {
-    [RoutePrefix(Prefix: "api/{namespace}/BOMRegister")]
+    [RoutePrefix(prefix: "api/{namespace}/BOMRegister")]
     [API.CustomAuthorization.CustomAuthorizationFilter]
     public class BOMRegisterController : ControllerBase
     {

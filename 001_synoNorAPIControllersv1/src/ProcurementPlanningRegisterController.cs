@@ -11,7 +11,7 @@ using System.Web.Http;
 
 namespace synoNor.API.Controllers.v1
 {
-    [RoutePrefix(Prefix: "api/{namespace}/ProcurementPlanning")]
+    [RoutePrefix(prefix: "api/{namespace}/ProcurementPlanning")]
     [API.CustomAuthorization.CustomAuthorizationFilter]
     public class ProcurementPlanningRegisterController : ControllerBase
     {

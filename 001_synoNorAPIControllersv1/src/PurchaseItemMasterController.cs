@@ -1,5 +1,4 @@
 using DAL.Models.Request;
-using synoNor.API.ActionFilters;
 using synoNor.API.CustomAuthorization;
 using synoNor.Servicie.Interface;
 using System;

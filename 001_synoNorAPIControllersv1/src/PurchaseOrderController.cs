@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading.Tasks;
 using System.Web.Http;
-using AppConstants = synoNor.Common.Constants.AppConstants;
 
 namespace synoNor.API.Controllers.v1
 {

@@ -9,7 +9,7 @@ using System.Web.Http;
 
 namespace synoNor.API.Controllers.v1
 {
-    [RoutePrefix(Prefix: "api/{namespace}/QuotationCompareRegister")]
+    [RoutePrefix(prefix: "api/{namespace}/QuotationCompareRegister")]
     [API.CustomAuthorization.CustomAuthorizationFilter]
     public class QuotationCompareRegisterController : ControllerBase
     {

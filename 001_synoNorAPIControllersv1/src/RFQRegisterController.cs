@@ -12,9 +12,7 @@ using synoNor.Common.Models.Response;
 using System.Net.Http;
 
 
-using DAL.Models.Response;
 using System.IO;
-using synoNor.Servicie.RepositoryService;
 using System.Data.SqlTypes;
 using synoNor.Repository;
 

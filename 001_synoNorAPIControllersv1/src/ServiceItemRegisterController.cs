@@ -1,5 +1,4 @@
 using synoNor.API.CustomAuthorization;
-using synoNor.Common.Common;
 using synoNor.Common.Models.Response;
 using synoNor.Servicie.Interface;
 using Newtonsoft.Json;

@@ -1,11 +1,8 @@
-using synoNor.API.Helpers;
-using synoNor.Common.Interface;
 using System;
 using System.Net.Http;
 using System.Threading.Tasks;
 using System.Web.Http;
 using synoNor.Servicie;
-using DAL.Models.Response;
 using synoNor.API.CustomAuthorization;
 using synoNor.Common.Models.Response;
 using synoNor.Servicie.Interface;

@@ -3,8 +3,6 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using System.Web.Http;
 using synoNor.API.CustomAuthorization;
-using synoNor.API.Helpers;
-using synoNor.Common.Interface;
 using synoNor.Common.Models.Response;
 using synoNor.Servicie;
 using synoNor.Servicie.Interface;
