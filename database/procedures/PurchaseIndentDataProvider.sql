@@ -27,7 +27,7 @@ END //
 DROP PROCEDURE IF EXISTS GetPurchaseIndentItemList //
 CREATE PROCEDURE GetPurchaseIndentItemList(IN IndentID BIGINT)
 BEGIN
-    SELECT t.IndentID, t.IndentTransID, p.ItemName, CAST(t.Qty AS DOUBLE) AS Qty, u.UOM
+    SELECT t.IndentID, t.IndentTransID, p.ItemName, CAST(t.Qty AS FLOAT) AS Qty, u.UOM
     FROM PurchaseIndentTrans t JOIN PurchaseItemMaster p ON p.PurchaseItemID = t.PurchaseItemId LEFT JOIN UOMMaster u ON u.UOMId = IFNULL(t.UOMId, p.UOMId)
     WHERE t.IndentID = IndentID ORDER BY t.IndentTransID;
 END //

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Threading.Tasks;
 using DAL.Models;
 using DAL.Models.Request;
@@ -84,7 +85,12 @@ namespace DAL
         /// The rows go to the procedure as one JSON array (MariaDB has no table-valued parameters).
         /// </summary>
         public Task<DataTable> BulkInsertPurchaseOrder(DataTable purchaseOrders) =>
-            Task.FromResult(GetDataTable("BulkInsertPurchaseOrder", p => p.AddWithValue("@PurchaseOrders", JsonConvert.SerializeObject(purchaseOrders))));
+            Task.FromResult(GetDataTable("BulkInsertPurchaseOrder", p => p.AddWithValue("@PurchaseOrders", JsonConvert.SerializeObject(purchaseOrders.Rows.Cast<DataRow>().Select(row =>
+                purchaseOrders.Columns.Cast<DataColumn>().ToDictionary(c => c.ColumnName, c => IsoDate(row[c], c.ColumnName, purchaseOrders.Locale)))))));
+
+        // The service fills text columns, so a date arrives in the table's culture; the procedure reads ISO dates.
+        private static object IsoDate(object value, string columnName, System.Globalization.CultureInfo culture) =>
+            columnName.EndsWith("Date") && DateTime.TryParse(Convert.ToString(value, culture), culture, System.Globalization.DateTimeStyles.None, out var date) ? date.ToString("yyyy-MM-dd HH:mm:ss") : value;
 
         public DataTable GetOASrNumber(int entityId, string plantId, DateTime dateFrom, DateTime dateTo) =>
             GetDataTable("GetOASrNumber", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); p.AddWithValue("@DateFrom", dateFrom); p.AddWithValue("@DateTo", dateTo); });
