@@ -23,3 +23,8 @@ INSERT IGNORE INTO Series (SeriesId, SeriesName, Module, IsSalesReturn, EntityId
 UPDATE PlantMaster p SET p.PlantCode = 'MP' WHERE p.PlantId = 1 AND p.PlantCode IS NULL;
 INSERT INTO Series (SeriesName, Module, IsSalesReturn, EntityId)
 SELECT 'GRN', 'GRN', 0, 1 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM Series s WHERE s.Module = 'GRN' AND s.EntityId = 1);
+-- Default labels the purchase exports print (bill booking charges, RFQ footer and item parameter).
+INSERT IGNORE INTO CustomLabel (LabelId, PageName, LabelKey, LabelText, EntityId) VALUES
+    (4001, 'Taxation', 'PFCharge', 'P & F Charges', 0), (4002, 'Taxation', 'Excise', 'Excise', 0), (4003, 'Taxation', 'EduCess', 'Edu Cess', 0),
+    (4004, 'Taxation', 'HighEduCess', 'Higher Edu Cess', 0), (4005, 'Taxation', 'LoadingorCarting', 'Loading / Carting', 0), (4006, 'Taxation', 'VATorCST', 'VAT / CST', 0),
+    (4007, 'Taxation', 'AdditionalVAT', 'Additional VAT', 0), (4008, 'Purchase', 'FooterTextSubjectTo', 'Subject to local jurisdiction', 0), (4009, 'Purchase', 'ItemParameter', 'Item Parameter', 0);
