@@ -242,11 +242,14 @@ CREATE PROCEDURE GetPurchaseOrderRegisterList(IN PurchaseItemId CHAR(36), IN Cus
 BEGIN
     DECLARE lim BIGINT DEFAULT IF(PageSize > 0, PageSize, 1000000000);
     DECLARE off BIGINT DEFAULT IF(PageNumber > 1, (PageNumber - 1) * IF(PageSize > 0, PageSize, 0), 0);
+    -- Admins, and users allowed to edit a purchase order menu, may act on the orders.
+    DECLARE access INT DEFAULT IF(EXISTS (SELECT 1 FROM UserMaster u WHERE u.UserId = UserId AND u.UserType = 1)
+        OR EXISTS (SELECT 1 FROM UserMenuAccess a JOIN MenuMaster mm ON mm.MenuId = a.MenuId WHERE a.UserId = UserId AND a.CanEdit = 1 AND mm.Name LIKE '%Purchase Order%'), 1, 0);
     SELECT o.PurchaseOrderId, c.CustomerName, o.PONo, DATE_FORMAT(o.OrderDate, '%d %b %Y') AS OrderDate, CAST(o.IsApprove AS SIGNED) AS IsApprove,
            CAST(o.IsDisapprove AS SIGNED) AS IsDisapprove, CAST(o.IsApproveFinal AS SIGNED) AS IsApproveFinal,
            CAST(o.DisapproveUserId AS SIGNED) AS DisapproveUserId, o.Reason AS reason,
            CAST((SELECT IFNULL(SUM(t.Qty * t.Rate), 0) FROM PurchaseOrderTrans t WHERE t.PurchaseOrderId = o.PurchaseOrderId) AS CHAR) AS TotalAmount,
-           1 AS AccessRight, CAST(o.IsApprove AS SIGNED) AS AppCon_IsApprove, PageCon_ApproveLevel AS pageCon_ApproveLevel, 1 AS IsAccessRights, o.CurrencySymbol
+           access AS AccessRight, CAST(o.IsApprove AS SIGNED) AS AppCon_IsApprove, PageCon_ApproveLevel AS pageCon_ApproveLevel, access AS IsAccessRights, o.CurrencySymbol
     FROM PurchaseOrderMaster o LEFT JOIN CustomerMaster c ON c.CustomerId = o.SupplierId
     WHERE o.IsDeleted = 0 AND o.EntityId = EntityId
       AND (IFNULL(PlantId, '') = '' OR o.PlantId IS NULL OR FIND_IN_SET(o.PlantId, PlantId))
