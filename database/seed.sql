@@ -29,3 +29,8 @@ INSERT IGNORE INTO CustomLabel (LabelId, PageName, LabelKey, LabelText, EntityId
     (4001, 'Taxation', 'PFCharge', 'P & F Charges', 0), (4002, 'Taxation', 'Excise', 'Excise', 0), (4003, 'Taxation', 'EduCess', 'Edu Cess', 0),
     (4004, 'Taxation', 'HighEduCess', 'Higher Edu Cess', 0), (4005, 'Taxation', 'LoadingorCarting', 'Loading / Carting', 0), (4006, 'Taxation', 'VATorCST', 'VAT / CST', 0),
     (4007, 'Taxation', 'AdditionalVAT', 'Additional VAT', 0), (4008, 'Purchase', 'FooterTextSubjectTo', 'Subject to local jurisdiction', 0), (4009, 'Purchase', 'ItemParameter', 'Item Parameter', 0);
+-- A desktop and a web menu, each with one page, all open to the administrator.
+INSERT IGNORE INTO MenuMaster (MenuId, ParentId, Name, Text, SrNo, IsWeb) VALUES (1, 0, 'Masters', 'Masters', 1, 0), (2, 1, 'CompanyMaster', 'Company Master', 1, 0),
+    (3, 0, 'Reports', 'Reports', 2, 1), (4, 3, 'DispatchReport', 'Dispatch Report', 1, 1);
+INSERT IGNORE INTO UserMenuAccess (UserId, MenuId, CanView, CanAdd, CanEdit, CanDelete, CanPrint) VALUES (1, 1, 1, 1, 1, 1, 1), (1, 2, 1, 1, 1, 1, 1),
+    (1, 3, 1, 1, 1, 1, 1), (1, 4, 1, 1, 1, 1, 1);

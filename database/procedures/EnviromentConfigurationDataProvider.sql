@@ -119,4 +119,13 @@ BEGIN
     ON DUPLICATE KEY UPDATE Flag = VALUES(Flag);
 END //
 
+DROP PROCEDURE IF EXISTS CheckStockAvailInSandItem //
+CREATE PROCEDURE CheckStockAvailInSandItem()
+BEGIN
+    SELECT COUNT(*) FROM PurchaseItemMaster i
+    JOIN PurchaseItemTypeMaster t ON t.PurchaseItemTypeId = i.PurchaseItemTypeId
+    JOIN InventoryDetails d ON d.PurchaseItemID = i.PurchaseItemID
+    WHERE t.TypeName = 'Sand' AND d.StockQty > 0 AND i.IsDeleted = 0;
+END //
+
 DELIMITER ;

@@ -16,6 +16,7 @@ CREATE TABLE IF NOT EXISTS PatternMaster (
     EntityId INT NOT NULL,
     PlantId INT,
     IsActive TINYINT(1) NOT NULL DEFAULT 1,
+    CreatedBy INT,
     CreatedOn DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
     PRIMARY KEY (PatternId)
 );

@@ -9,5 +9,8 @@ CREATE TABLE IF NOT EXISTS ProductionBatch (
     ChargeName VARCHAR(200),
     FurnaceId BIGINT,
     ProductionDate DATETIME,
+    IsManual TINYINT(1) NOT NULL DEFAULT 0,
+    CreatedBy INT,
+    CreatedOn DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
     PRIMARY KEY (BatchId)
 );
