@@ -1,9 +1,7 @@
 using System.Net.Http;
 using System.Web.Http;
 using DAL.Models;
-using synoNor.API.Base;
 using synoNor.API.CustomAuthorization;
-using synoNor.Db.Models;
 using synoNor.Servicie.Interface;
 using synoNor.Common.Models;
 using synoNor.Common.Models.Response;

@@ -5,9 +5,8 @@ using System.Threading.Tasks;
 using System.Web.Http;
 using Newtonsoft.Json;
 using synoNor.Servicie.Interface;
-using synoNor.Common.Models.Constants;
 using synoNor.Common.Models.Request.CoreProduction;
-using synoNor.Common.Models.Request.CoreProduction.CommonRequest;
+using static synoNor.Common.Models.Request.CoreProduction.CommonRequest;
 using synoNor.Common.Models.Response; 
 using synoNor.Common.Models.Response.CoreProduction;
 

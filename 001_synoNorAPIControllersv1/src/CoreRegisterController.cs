@@ -1,5 +1,4 @@
 using synoNor.Common.Models.Response;
-using synoNor.Common.Utility;
 using DAL.Models.Request;
 using synoNor.API.CustomAuthorization;
 using synoNor.Servicie.Interface;

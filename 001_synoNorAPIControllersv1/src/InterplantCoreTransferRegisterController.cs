@@ -6,7 +6,6 @@ using System;
 using System.Web.Http;
 using System.Net.Http;
 using System.Threading.Tasks;
-using CommonUtilities.UserIdentity;
 using synoNor.API.CustomAuthorization;
 using DAL.Models;
 

@@ -1,6 +1,5 @@
 using Dal.Models.Request;
 using synoNor.Common;
-using synoNor.Common.Extensions;
 using synoNor.Common.Models.Response;
 using synoNor.Servicie.Interface;
 using Newtonsoft.Json;

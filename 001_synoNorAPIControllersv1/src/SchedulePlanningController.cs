@@ -1,6 +1,4 @@
 using synoNor.API.CustomAuthorization;
-using synoNor.API.Models;
-using synoNor.API.Utilities;
 using synoNor.Common.Models.Request;
 using synoNor.Common.Models.Response;
 using synoNor.Servicie.Concrete;

@@ -67,7 +67,7 @@ namespace Reports
     }
 }
 
-namespace synoNor.DAL
+namespace ReportViewer
 {
     using Reports;
 
@@ -97,7 +97,6 @@ namespace synoNor.DAL
 namespace ReportViewer
 {
     using Reports;
-    using synoNor.DAL;
 
     public class Viewer
     {

@@ -1,6 +1,4 @@
-using synoNor.Common.Helper.Interface;
 using synoNor.Common.Models.Response;
-using synoNor.Db.EF;
 using synoNor.Servicie.Interface;
 using DAL;
 using DAL.Models;
@@ -9,12 +7,6 @@ using AutoMapper;
 using CommonUtilities;
 using synoNor.Common.Models;
 using static synoNor.Common.Helper.GlobleFunctionsHelper;
-using static synoNor.Common.Helper.EnumHelper;
-using Resources;
-using static synoNor.Common.Helper.ResponseMessageHelper;
-using synoNor.Common.Handler.Interface;
-using synoNor.Common.Handler;
-using synoNor.Resource;
 namespace synoNor.Servicie.Concrete
 {
     /// <summary>

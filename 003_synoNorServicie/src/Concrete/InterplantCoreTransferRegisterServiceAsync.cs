@@ -6,11 +6,8 @@ using AutoMapper;
 using synoNor.Common.Extension;
 using synoNor.Common.Helper;
 using synoNor.Db;
-using synoNor.Manager;
-using synoNor.Manager.Exceptions.Common;
 using synoNor.Servicie.Interface;
 using DAL;
-using synoNor.Common.Resources;
 using DAL.Models;
 
 namespace synoNor.Servicie.Concrete

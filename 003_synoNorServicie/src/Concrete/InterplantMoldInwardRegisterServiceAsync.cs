@@ -2,17 +2,13 @@ using AutoMapper;
 using DAL;
 using synoNor.Common.Extension;
 using synoNor.Common.Helper;
-using synoNor.Manager.Exceptions.Common;
 using synoNor.Servicie.Interface;
-using synoNor.Manager;
 using System.Collections.Generic;
 using System;
 using System.Threading.Tasks;
 using synoNor.Db;
 using DAL.Models.Request;
 using DAL.Models;
-using synoNor.Manager.Exceptions.Platform;
-using synoNor.Common.Resources;
 
 namespace synoNor.Servicie.Concrete
 {

@@ -3,7 +3,6 @@ using DAL;
 using DAL.DataProviders.ProductionModule;
 using DAL.Models.Request;
 using synoNor.Common.Helper;
-using synoNor.Repository.Wrapper;
 using synoNor.Servicie.Interface;
 using System;
 using System.Collections.Generic;

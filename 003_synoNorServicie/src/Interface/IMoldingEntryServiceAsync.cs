@@ -3,7 +3,6 @@ using DAL.Models;
 using synoNor.Common.Models.Response;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using static synoNor.Common.Enumerations.Enumm;
 
 namespace synoNor.Servicie.Interface
 {

@@ -1,0 +1,6 @@
+namespace DAL.Models.Request
+{
+    public partial class MoldProductionRegisterRequestContext
+    {
+    }
+}

@@ -1,0 +1,12 @@
+CREATE TABLE IF NOT EXISTS CoreBoxMaster (
+    CoreBoxId CHAR(36) NOT NULL,
+    CoreBoxName VARCHAR(200) NOT NULL,
+    CoreId CHAR(36) NOT NULL,
+    Cavity INT NOT NULL DEFAULT 1,
+    ApxWt DECIMAL(18,3) NOT NULL DEFAULT 0,
+    UsedForProduction TINYINT(1) NOT NULL DEFAULT 1,
+    EntityId INT NOT NULL,
+    PlantId INT,
+    IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+    PRIMARY KEY (CoreBoxId)
+);

@@ -1,0 +1,16 @@
+CREATE TABLE IF NOT EXISTS MoldInward (
+    InwardId BIGINT NOT NULL AUTO_INCREMENT,
+    InwardNo VARCHAR(50) NOT NULL,
+    InwardDate DATE NOT NULL,
+    TransferId BIGINT NOT NULL,
+    PlantId INT NOT NULL,
+    PatternId CHAR(36) NOT NULL,
+    CastingId CHAR(36),
+    SandTypeId INT,
+    Qty INT NOT NULL DEFAULT 0,
+    Remarks VARCHAR(500),
+    EntityId INT NOT NULL,
+    IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+    CreatedOn DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    PRIMARY KEY (InwardId)
+);

@@ -1,0 +1,10 @@
+CREATE TABLE IF NOT EXISTS SandTypeMaster (
+    SandTypeId INT NOT NULL AUTO_INCREMENT,
+    SandTypeName VARCHAR(200) NOT NULL,
+    Density DECIMAL(18,4) NOT NULL DEFAULT 0,
+    ConsumptionPerMold DECIMAL(18,3) NOT NULL DEFAULT 0,
+    EntityId INT NOT NULL,
+    IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+    CreatedBy INT,
+    PRIMARY KEY (SandTypeId)
+);
