@@ -1,0 +1,7 @@
+namespace DAL.Models
+{
+    public partial class ItemRequestContext
+    {
+        public bool OnlyPurchaseItem { get; set; }
+    }
+}

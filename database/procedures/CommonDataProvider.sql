@@ -1,0 +1,54 @@
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetAppConfigurations //
+CREATE PROCEDURE GetAppConfigurations()
+BEGIN
+    SELECT a.* FROM ApplicationConfiguration a ORDER BY a.ConfigId LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS GetPageConfigurations //
+CREATE PROCEDURE GetPageConfigurations(IN EntityId INT)
+BEGIN
+    SELECT pc.* FROM PageConfiguration pc WHERE pc.EntityId = EntityId;
+END //
+
+DROP PROCEDURE IF EXISTS GetServerConfigurations //
+CREATE PROCEDURE GetServerConfigurations()
+BEGIN
+    SELECT sc.* FROM ServerConfiguration sc ORDER BY sc.ServerConfigurationId;
+END //
+
+DROP PROCEDURE IF EXISTS GetDateBefore //
+CREATE PROCEDURE GetDateBefore(IN PageCode VARCHAR(50))
+BEGIN
+    SELECT IFNULL(MAX(d.DaysBefore), 0) FROM DateLockSetting d WHERE d.PageCode = PageCode;
+END //
+
+DROP PROCEDURE IF EXISTS GetDateForward //
+CREATE PROCEDURE GetDateForward(IN PageCode VARCHAR(50))
+BEGIN
+    SELECT IFNULL(MAX(d.DaysForward), 0) FROM DateLockSetting d WHERE d.PageCode = PageCode;
+END //
+
+DROP PROCEDURE IF EXISTS GetCurrency //
+CREATE PROCEDURE GetCurrency()
+BEGIN
+    SELECT c.CurrencyID, c.Currency, c.Symbol, c.IsDefault FROM CurrencyMaster c ORDER BY c.Currency;
+END //
+
+DROP PROCEDURE IF EXISTS GetUqcData //
+CREATE PROCEDURE GetUqcData()
+BEGIN
+    SELECT u.Id, u.UQC, u.UQCDisplayName FROM UQCMaster u;
+END //
+
+-- Next entry number of a module: ModuleCode and the running number padded to PaddingZeros digits.
+-- Saves log the numbers they take in EntryNumberLog.
+DROP PROCEDURE IF EXISTS GetEntryNumber //
+CREATE PROCEDURE GetEntryNumber(IN Module VARCHAR(100), IN ModuleCode VARCHAR(10), IN PaddingZeros VARCHAR(5), IN EntityId BIGINT, IN `Month` BIGINT)
+BEGIN
+    SELECT CONCAT(ModuleCode, LPAD(COUNT(*) + 1, CAST(IFNULL(NULLIF(PaddingZeros, ''), '5') AS UNSIGNED), '0')) AS EntryNo
+    FROM EntryNumberLog l WHERE l.EntityId = EntityId AND l.ModuleCode = ModuleCode;
+END //
+
+DELIMITER ;
