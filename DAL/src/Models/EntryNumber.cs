@@ -11,8 +11,8 @@ namespace DAL.Models
         public string Module { get; set; }
         public string ModuleCode { get; set; }
         public string PaddingZeros { get; set; }
-        public long EntityId { get; set; }
-        public long Month { get; set; }
+        public int EntityId { get; set; }
+        public int Month { get; set; }
         public DateTime Date { get; set; }
         public DateTime DateOldForTC { get; set; }
         public bool EditMode { get; set; }
