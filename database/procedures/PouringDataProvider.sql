@@ -79,3 +79,15 @@ BEGIN
 END //
 
 DELIMITER ;
+
+DELIMITER //
+
+-- The pattern's make-up: 1 loose, 2 mounted, 3 assembled (loose where not recorded); 0 for an unknown pattern.
+DROP PROCEDURE IF EXISTS CheckPatternIsLooseOrNot //
+CREATE PROCEDURE CheckPatternIsLooseOrNot(IN PatternId CHAR(36))
+BEGIN
+    SELECT IFNULL((SELECT IFNULL(pd.PatternType, 1) FROM PatternMaster pm LEFT JOIN PatternMoldingDetail pd ON pd.PatternId = pm.PatternId
+                   WHERE pm.PatternId = PatternId), 0) AS PatternType;
+END //
+
+DELIMITER ;

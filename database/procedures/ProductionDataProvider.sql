@@ -74,3 +74,23 @@ BEGIN
 END //
 
 DELIMITER ;
+
+DELIMITER //
+
+-- Core boxes of the cores of the given castings or patterns (quoted ids, comma separated), with cores
+-- per casting and the plant's core stock.
+DROP PROCEDURE IF EXISTS FetchCoreByCastingIdByPouring //
+CREATE PROCEDURE FetchCoreByCastingIdByPouring(IN CastingIdString LONGTEXT, IN PatternIdString LONGTEXT, IN BatchId BIGINT, IN PlantId BIGINT)
+BEGIN
+    DECLARE castings LONGTEXT DEFAULT TRIM(BOTH ',' FROM REPLACE(REPLACE(IFNULL(CastingIdString, ''), '''', ''), ' ', ''));
+    DECLARE patterns LONGTEXT DEFAULT TRIM(BOTH ',' FROM REPLACE(REPLACE(IFNULL(PatternIdString, ''), '''', ''), ' ', ''));
+    SELECT cb.CoreBoxName, cb.CoreBoxId AS CoreBoxID, CAST(c.NoOfCorePerCasting AS CHAR) AS Qty, CAST(c.NoOfCorePerCasting AS CHAR) AS CoreperCasting,
+        c.NoOfCorePerCasting AS NoofCoreperCasting, CAST(c.NoOfCorePerCasting AS CHAR) AS ViewQty,
+        CAST(IFNULL((SELECT SUM(cs.Qty) FROM CoreStock cs WHERE cs.CoreId = c.CoreId AND (IFNULL(PlantId, 0) = 0 OR cs.PlantId = PlantId)), 0) AS CHAR) AS Stock,
+        c.CastingId, c.PatternId
+    FROM CoreMaster c JOIN CoreBoxMaster cb ON cb.CoreId = c.CoreId AND cb.IsDeleted = 0
+    WHERE c.IsDeleted = 0 AND ((castings <> '' AND FIND_IN_SET(c.CastingId, castings)) OR (patterns <> '' AND FIND_IN_SET(c.PatternId, patterns)))
+    ORDER BY cb.CoreBoxName;
+END //
+
+DELIMITER ;

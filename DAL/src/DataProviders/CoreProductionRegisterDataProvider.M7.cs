@@ -28,7 +28,7 @@ namespace DAL
             Task.FromResult(GetDataTable("FetchReasonByDepartment", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@DepartmentCode", departmentCode); }));
 
         public Task<DataTable> GetCoreHelper(CoreProductionRegisterRequestContext obj) =>
-            Task.FromResult(GetDataTable("CoreProductionGetHelper", p => { p.AddWithValue("@EntityId", obj.EntityId); p.AddWithValue("@PlantId", obj.PlantId); }));
+            Task.FromResult(GetDataTable("CoreProductionGetHelper", p => p.AddWithValue("@EntityId", obj.EntityId)));
 
         public Task<DataTable> GetCastingAllDetailsById(CoreProductionRegisterRequestContext obj) =>
             Task.FromResult(GetDataTable("CoreProductionGetCastingAllDetailsById", p => p.AddWithValue("@CastingId", obj.CastingId)));

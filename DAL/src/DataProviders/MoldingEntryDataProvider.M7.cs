@@ -122,6 +122,7 @@ namespace DAL
                 p.AddWithValue("@EntityId", obj.ENTITYID);
                 p.AddWithValue("@PlantId", obj.PLANTID);
                 p.AddWithValue("@UserId", obj.USERID);
+                p.AddWithValue("@ProcessEntryStartFromMolding", obj.PROCESSENTRYSTARTFROMMOLDING);
                 p.AddWithValue("@PatternRows", JsonConvert.SerializeObject(obj.MOLDINGENTRYPATTERNMAPPINGTABLE ?? new DataTable()));
             })));
 

@@ -1,0 +1,6 @@
+CREATE TABLE IF NOT EXISTS MoldingEntryImage (
+    ImageId BIGINT NOT NULL AUTO_INCREMENT,
+    MoldingEntryId CHAR(36) NOT NULL,
+    ImagePath VARCHAR(500) NOT NULL,
+    PRIMARY KEY (ImageId)
+);
