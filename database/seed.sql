@@ -18,3 +18,13 @@ INSERT IGNORE INTO MaintenanceReason (ReasonID, Reason, IsDeleted) VALUES (1, 'E
 INSERT IGNORE INTO BreakReason (BreakReasonId, BreakReason) VALUES (1, 'Tea break'), (2, 'Lunch break');
 INSERT IGNORE INTO Department (DepartmentId, DepartmentName, DepartmentCode) VALUES (1, 'Stores', 'ST');
 INSERT IGNORE INTO Series (SeriesId, SeriesName, Module, IsSalesReturn, EntityId) VALUES (1, 'MI', 'Material Issue', 0, 1);
+
+-- Planning, molding and cores (M7): a sand type, a mold type and box, and a core with its core box, which no screen creates.
+INSERT IGNORE INTO SandTypeMaster (SandTypeId, SandTypeName, Density, ConsumptionPerMold, EntityId) VALUES (1, 'Green sand', 1.6, 45, 1);
+INSERT IGNORE INTO MoldTypeMaster (MoldTypeId, MoldTypeName, EntityId) VALUES ('7a000000-0000-4000-8000-000000000001', 'Green sand mold', 1);
+INSERT IGNORE INTO MoldBoxMaster (MoldBoxId, MoldBoxName, Length, Width, Height, EntityId)
+VALUES ('7b000000-0000-4000-8000-000000000001', 'Box 600x500x200', 600, 500, 200, 1);
+INSERT IGNORE INTO CoreMaster (CoreId, CoreName, CoreCode, NoOfCorePerCasting, CoreWeight, SandTypeId, EntityId, PlantId)
+VALUES ('7c000000-0000-4000-8000-000000000001', 'Core 1', 'C-001', 1, 1.5, 1, 1, 1);
+INSERT IGNORE INTO CoreBoxMaster (CoreBoxId, CoreBoxName, CoreId, Cavity, ApxWt, EntityId, PlantId)
+VALUES ('7d000000-0000-4000-8000-000000000001', 'Core box 1', '7c000000-0000-4000-8000-000000000001', 2, 1.5, 1, 1);
