@@ -13,12 +13,12 @@ CREATE PROCEDURE SearchingAllDataforCastingPurchase(IN EntityId INT, IN PlantId 
 BEGIN
     DECLARE lim BIGINT DEFAULT IF(PageSize > 0, PageSize, 1000000000);
     DECLARE ofs BIGINT DEFAULT IF(PageSize > 0, (GREATEST(PageNumber, 1) - 1) * PageSize, 0);
-    SELECT ci.InwardId, ci.InwardNo, DATE_FORMAT(ci.InwardDate, '%d-%m-%Y') AS InwardDate, s.SeriesName, sp.SupplierName,
+    SELECT ci.InwardId, ci.InwardNo, DATE_FORMAT(ci.InwardDate, '%d-%m-%Y') AS InwardDate, s.SeriesName, sp.CustomerName AS SupplierName,
         ci.ChallanNo, ci.InvoiceNo, c.CastingCode, c.CastingName, it.HeatNo, it.Qty
     FROM CastingPurchaseInward ci
     JOIN CastingPurchaseInwardItem it ON it.InwardId = ci.InwardId
     LEFT JOIN Series s ON s.SeriesId = ci.SeriesId
-    LEFT JOIN Supplier sp ON sp.SupplierId = ci.SupplierId
+    LEFT JOIN CustomerMaster sp ON sp.CustomerId = ci.SupplierId
     LEFT JOIN CastingMaster c ON c.CastingId = it.CastingId
     WHERE ci.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(ci.PlantId, PlantId))
       AND (FromDate IS NULL OR ci.InwardDate >= DATE(FromDate)) AND (ToDate IS NULL OR ci.InwardDate <= DATE(ToDate))
@@ -82,7 +82,7 @@ DROP PROCEDURE IF EXISTS CastingPurchaseInwardFillCombo //
 CREATE PROCEDURE CastingPurchaseInwardFillCombo(IN Flag VARCHAR(50), IN EntityId INT)
 BEGIN
     IF Flag = 'Supplier' THEN
-        SELECT sp.SupplierId AS Id, sp.SupplierName AS Name FROM Supplier sp WHERE sp.EntityId = EntityId ORDER BY sp.SupplierName;
+        SELECT sp.CustomerId AS Id, sp.CustomerName AS Name FROM CustomerMaster sp WHERE sp.EntityId = EntityId AND sp.CustomerFlag = 'S' ORDER BY sp.CustomerName;
     ELSEIF Flag = 'Casting' THEN
         SELECT c.CastingId AS Id, c.CastingName AS Name, c.CastingCode FROM CastingMaster c WHERE c.EntityId = EntityId ORDER BY c.CastingName;
     ELSE

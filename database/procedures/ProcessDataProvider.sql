@@ -34,7 +34,7 @@ BEGIN
     FROM MachineToolConsumption t
     LEFT JOIN Equipment e ON e.EquipmentId = t.MachineId
     LEFT JOIN CastingMaster c ON c.CastingId = t.CastingId
-    LEFT JOIN PurchaseItem i ON i.PurchaseItemId = t.PurchaseItemId
+    LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = t.PurchaseItemId
     WHERE t.EntityId = EntityId AND t.ConsumptionDate >= DATE(FromDate) AND t.ConsumptionDate <= DATE(ToDate)
       AND (IFNULL(PlantIdString, '') = '' OR FIND_IN_SET(t.PlantId, PlantIdString))
       AND (IFNULL(MachineId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR t.MachineId = MachineId)
@@ -61,7 +61,7 @@ BEGIN
           AND (IFNULL(PlantIdString, '') = '' OR FIND_IN_SET(ms.PlantId, PlantIdString))
     ) x
     LEFT JOIN CastingMaster c ON c.CastingId = x.CastingId
-    LEFT JOIN Process pr ON pr.ProcessId = x.ProcessId
+    LEFT JOIN ProcessMaster pr ON pr.ProcessId = x.ProcessId
     WHERE (IFNULL(CastingId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR x.CastingId = CastingId)
       AND (IFNULL(CastingName, '') = '' OR c.CastingName LIKE CONCAT('%', CastingName, '%'))
       AND (IFNULL(ProcessId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR x.ProcessId = ProcessId)
@@ -74,6 +74,30 @@ CREATE PROCEDURE MachiningTargetVSActual(IN CastingId CHAR(36), IN CastingName V
     IN PlantIdString VARCHAR(500), IN EntityId INT)
 BEGIN
     CALL ProductionTargetVSActual(CastingId, CastingName, FromDate, ToDate, PlantIdString, EntityId, NULL);
+END //
+
+DROP PROCEDURE IF EXISTS CheckInspectionProcessIsInseq //
+CREATE PROCEDURE CheckInspectionProcessIsInseq(IN RouteCardDetails TEXT)
+BEGIN
+    DECLARE i INT DEFAULT 1;
+    DECLARE n INT DEFAULT ExtractValue(RouteCardDetails, 'count(/rows/row)');
+    DECLARE vFirstProduction INT DEFAULT NULL;
+    DECLARE vFirstInspection INT DEFAULT NULL;
+    DECLARE vSeq INT;
+    DECLARE vInspection TINYINT(1);
+    WHILE i <= n DO
+        SET vSeq = ExtractValue(RouteCardDetails, CONCAT('/rows/row[', i, ']/Sequence'));
+        SELECT p.IsInspection INTO vInspection FROM ProcessMaster p
+        WHERE p.ProcessId = ExtractValue(RouteCardDetails, CONCAT('/rows/row[', i, ']/ProcessId'));
+        IF vInspection = 1 THEN
+            SET vFirstInspection = LEAST(COALESCE(vFirstInspection, vSeq), vSeq);
+        ELSE
+            SET vFirstProduction = LEAST(COALESCE(vFirstProduction, vSeq), vSeq);
+        END IF;
+        SET vInspection = 0;
+        SET i = i + 1;
+    END WHILE;
+    SELECT IF(vFirstInspection IS NULL OR (vFirstProduction IS NOT NULL AND vFirstProduction < vFirstInspection), 1, 0);
 END //
 
 DELIMITER ;

@@ -6,18 +6,16 @@ namespace synoNor.Servicie.Concrete
     using System.Data;
 
     using synoNor.Servicie.Interface;
-    using synoNor.Common.Enum;
-    using synoNor.Common.Extensions;
     using synoNor.Common.Helper;
-    using synoNor.DAL;
-    using synoNor.DAL.Models;
+    using DAL;
+    using DAL.Models;
 
     using System.Threading.Tasks;
     using System.Collections.Generic;
 
     using AutoMapper;
     using System.Web;
-    using synoNor.DAL.Models.Request;
+    using DAL.Models.Request;
     using System.IO;
     using Reports;
     using ReportViewer;
@@ -174,7 +172,7 @@ namespace synoNor.Servicie.Concrete
 
             // The folder is shared by every export, and each call empties it first, so a file from
             // an earlier export can be deleted while it is still in use.
-            string directoryPath = System.Web.HttpContext.Current.Server.MapPath("~/AttechmentPDF/");
+            string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
             if (!System.IO.Directory.Exists(directoryPath))
                 System.IO.Directory.CreateDirectory(directoryPath);
             else

@@ -7,7 +7,6 @@ namespace DAL.Models.Request
     /// </summary>
     public partial class CoreRegisterRequestContext
     {
-        public int EntityId { get; set; }
         public string PlantId { get; set; }
         public Guid? CoreId { get; set; }
         public Guid? CoreBoxId { get; set; }
