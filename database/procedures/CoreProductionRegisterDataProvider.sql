@@ -259,6 +259,7 @@ BEGIN
     VALUES (newId, EntryNo, DATE(CoreDate), NULLIF(CoreShiftId, 0), NULLIF(CoreMakerId, 0), NULLIF(SandTypeId, 0), MachineId, StartTime, EndTime,
         CoreProductionType, SandWeight, NewSandWeight, SandWastage, NULLIF(SandReasonId, 0), CastingId, ShotsNumber, Remarks, EntityId, PlantId, UserId);
     CALL SaveCoreProductionRows(newId, CoreRows, StockRows, HelperRows);
+    INSERT INTO EntryNumberLog (EntityId, ModuleCode, EntryNo) VALUES (EntityId, '26', IFNULL(EntryNo, ''));
     SELECT 1 AS Result;
 END //
 

@@ -376,7 +376,7 @@ BEGIN
          WHERE m.EntityId = EntityId AND m.IsDeleted = 0 AND mt.HeatCode = HeatCode AND m.MoldingEntryId <> IFNULL(MoldingEntryId, '')) AS DuplicateCount;
 END //
 
--- Saves the entry (new id when none is given), its pattern rows (JSON of the pattern mapping table) and its molds in stock.
+-- Saves the entry (new id when none is given, next Molding Entry number when none is given), its pattern rows (JSON of the pattern mapping table) and its molds in stock.
 DROP PROCEDURE IF EXISTS InsertMoldingEntryMaster //
 CREATE PROCEDURE InsertMoldingEntryMaster(IN MoldingEntryId CHAR(36), IN EntryNo VARCHAR(50), IN MoldingDate DATETIME, IN ShiftId INT, IN MolderId BIGINT,
     IN MoldLineId CHAR(36), IN MoldBoxId CHAR(36), IN MoldTypeId CHAR(36), IN SandTypeId INT, IN MoldQty INT, IN OkQty INT, IN RejectedQty INT,
@@ -384,12 +384,15 @@ CREATE PROCEDURE InsertMoldingEntryMaster(IN MoldingEntryId CHAR(36), IN EntryNo
     IN UserId INT, IN ProcessEntryStartFromMolding TINYINT(1), IN PatternRows LONGTEXT)
 BEGIN
     DECLARE newId CHAR(36) DEFAULT IF(IFNULL(MoldingEntryId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000', UUID(), MoldingEntryId);
+    DECLARE vEntryNo VARCHAR(50) DEFAULT IFNULL(NULLIF(EntryNo, ''),
+        (SELECT CONCAT('25', LPAD(COUNT(*) + 1, 5, '0')) FROM EntryNumberLog l WHERE l.EntityId = EntityId AND l.ModuleCode = '25'));
     INSERT INTO MoldingEntryMaster (MoldingEntryId, EntryNo, MoldingDate, ShiftId, MolderId, MoldLineId, MoldBoxId, MoldTypeId, SandTypeId, MoldQty, OkQty,
         RejectedQty, ReasonId, BunchWeight, SandWeight, PlanMasterId, ProcessEntryStartFromMolding, Remarks, EntityId, PlantId, CreatedBy)
-    VALUES (newId, EntryNo, DATE(MoldingDate), NULLIF(ShiftId, 0), NULLIF(MolderId, 0), MoldLineId, MoldBoxId, MoldTypeId, NULLIF(SandTypeId, 0), MoldQty,
+    VALUES (newId, vEntryNo, DATE(MoldingDate), NULLIF(ShiftId, 0), NULLIF(MolderId, 0), MoldLineId, MoldBoxId, MoldTypeId, NULLIF(SandTypeId, 0), MoldQty,
         IF(IFNULL(OkQty, 0) = 0, MoldQty - IFNULL(RejectedQty, 0), OkQty), IFNULL(RejectedQty, 0), NULLIF(ReasonId, 0), BunchWeight, SandWeight,
         IFNULL(PlanMasterId, 0), IFNULL(ProcessEntryStartFromMolding, 0), Remarks, EntityId, NULLIF(PlantId, 0), UserId);
     CALL SaveMoldingEntryRows(newId, PatternRows);
+    INSERT INTO EntryNumberLog (EntityId, ModuleCode, EntryNo) VALUES (EntityId, '25', vEntryNo);
     INSERT INTO MoldingEntryEditLog (MoldingEntryId, Action, MoldQty, OkQty, EditedBy)
     SELECT m.MoldingEntryId, 'Insert', m.MoldQty, m.OkQty, UserId FROM MoldingEntryMaster m WHERE m.MoldingEntryId = newId;
     SELECT 1 AS Result;
