@@ -22,7 +22,7 @@ BEGIN
     ORDER BY m.EntryNo;
 END //
 
--- Table 0: the entry; table 1: its pattern rows; table 2: its helpers.
+-- Table 0: the entry; table 1: its pattern rows; table 2: its helpers; table 3: its consumption.
 DROP PROCEDURE IF EXISTS FetchMoldingEntryDetails //
 CREATE PROCEDURE FetchMoldingEntryDetails(IN MoldingEntryId CHAR(36))
 BEGIN
@@ -38,6 +38,9 @@ BEGIN
     SELECT h.EmployeeId AS OperatorID, e.EmployeeName AS OperatorName
     FROM MoldingEntryHelper h LEFT JOIN EmployeeMaster e ON e.EmployeeId = h.EmployeeId
     WHERE h.MoldingEntryId = MoldingEntryId;
+    SELECT c.PurchaseItemId AS purchaseItemId, i.ItemCode, i.ItemName, c.ConsumedQty, c.IsBOQ
+    FROM MoldingConsumption c LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemID = c.PurchaseItemId
+    WHERE c.MoldingEntryId = MoldingEntryId ORDER BY c.IsBOQ, i.ItemName;
 END //
 
 DROP PROCEDURE IF EXISTS FetchMoldType //
@@ -381,7 +384,7 @@ DROP PROCEDURE IF EXISTS InsertMoldingEntryMaster //
 CREATE PROCEDURE InsertMoldingEntryMaster(IN MoldingEntryId CHAR(36), IN EntryNo VARCHAR(50), IN MoldingDate DATETIME, IN ShiftId INT, IN MolderId BIGINT,
     IN MoldLineId CHAR(36), IN MoldBoxId CHAR(36), IN MoldTypeId CHAR(36), IN SandTypeId INT, IN MoldQty INT, IN OkQty INT, IN RejectedQty INT,
     IN ReasonId BIGINT, IN BunchWeight DOUBLE, IN SandWeight DOUBLE, IN PlanMasterId BIGINT, IN Remarks VARCHAR(500), IN EntityId INT, IN PlantId BIGINT,
-    IN UserId INT, IN ProcessEntryStartFromMolding TINYINT(1), IN PatternRows LONGTEXT)
+    IN UserId INT, IN ProcessEntryStartFromMolding TINYINT(1), IN PatternRows LONGTEXT, IN SandRows LONGTEXT, IN BOQRows LONGTEXT)
 BEGIN
     DECLARE newId CHAR(36) DEFAULT IF(IFNULL(MoldingEntryId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000', UUID(), MoldingEntryId);
     DECLARE vEntryNo VARCHAR(50) DEFAULT IFNULL(NULLIF(EntryNo, ''),
@@ -391,7 +394,7 @@ BEGIN
     VALUES (newId, vEntryNo, DATE(MoldingDate), NULLIF(ShiftId, 0), NULLIF(MolderId, 0), MoldLineId, MoldBoxId, MoldTypeId, NULLIF(SandTypeId, 0), MoldQty,
         IF(IFNULL(OkQty, 0) = 0, MoldQty - IFNULL(RejectedQty, 0), OkQty), IFNULL(RejectedQty, 0), NULLIF(ReasonId, 0), BunchWeight, SandWeight,
         IFNULL(PlanMasterId, 0), IFNULL(ProcessEntryStartFromMolding, 0), Remarks, EntityId, NULLIF(PlantId, 0), UserId);
-    CALL SaveMoldingEntryRows(newId, PatternRows);
+    CALL SaveMoldingEntryRows(newId, PatternRows, SandRows, BOQRows);
     INSERT INTO EntryNumberLog (EntityId, ModuleCode, EntryNo) VALUES (EntityId, '25', vEntryNo);
     INSERT INTO MoldingEntryEditLog (MoldingEntryId, Action, MoldQty, OkQty, EditedBy)
     SELECT m.MoldingEntryId, 'Insert', m.MoldQty, m.OkQty, UserId FROM MoldingEntryMaster m WHERE m.MoldingEntryId = newId;
@@ -402,7 +405,7 @@ DROP PROCEDURE IF EXISTS UpdateMoldingEntryMaster //
 CREATE PROCEDURE UpdateMoldingEntryMaster(IN MoldingEntryId CHAR(36), IN EntryNo VARCHAR(50), IN MoldingDate DATETIME, IN ShiftId INT, IN MolderId BIGINT,
     IN MoldLineId CHAR(36), IN MoldBoxId CHAR(36), IN MoldTypeId CHAR(36), IN SandTypeId INT, IN MoldQty INT, IN OkQty INT, IN RejectedQty INT,
     IN ReasonId BIGINT, IN BunchWeight DOUBLE, IN SandWeight DOUBLE, IN PlanMasterId BIGINT, IN Remarks VARCHAR(500), IN EntityId INT, IN PlantId BIGINT,
-    IN UserId INT, IN ProcessEntryStartFromMolding TINYINT(1), IN PatternRows LONGTEXT)
+    IN UserId INT, IN ProcessEntryStartFromMolding TINYINT(1), IN PatternRows LONGTEXT, IN SandRows LONGTEXT, IN BOQRows LONGTEXT)
 BEGIN
     IF NOT EXISTS (SELECT 1 FROM MoldingEntryMaster m WHERE m.MoldingEntryId = MoldingEntryId AND m.IsDeleted = 0) THEN
         SELECT 0 AS Result;
@@ -415,16 +418,18 @@ BEGIN
             m.ProcessEntryStartFromMolding = IFNULL(ProcessEntryStartFromMolding, 0), m.Remarks = Remarks, m.ModifiedBy = UserId, m.ModifiedOn = NOW()
         WHERE m.MoldingEntryId = MoldingEntryId;
         DELETE FROM MoldingEntryTrans WHERE MoldingEntryTrans.MoldingEntryId = MoldingEntryId;
-        CALL SaveMoldingEntryRows(MoldingEntryId, PatternRows);
+        DELETE FROM MoldingConsumption WHERE MoldingConsumption.MoldingEntryId = MoldingEntryId;
+        CALL SaveMoldingEntryRows(MoldingEntryId, PatternRows, SandRows, BOQRows);
         INSERT INTO MoldingEntryEditLog (MoldingEntryId, Action, MoldQty, OkQty, EditedBy)
         SELECT m.MoldingEntryId, 'Update', m.MoldQty, m.OkQty, UserId FROM MoldingEntryMaster m WHERE m.MoldingEntryId = MoldingEntryId;
         SELECT 1 AS Result;
     END IF;
 END //
 
--- The entry's pattern rows from the mapping table's JSON, then its good molds into mold stock.
+-- The entry's pattern rows from the mapping table's JSON, its sand and BOQ consumption (purchaseItemId, ConsumedQty),
+-- then its good molds into mold stock.
 DROP PROCEDURE IF EXISTS SaveMoldingEntryRows //
-CREATE PROCEDURE SaveMoldingEntryRows(IN EntryId CHAR(36), IN PatternRows LONGTEXT)
+CREATE PROCEDURE SaveMoldingEntryRows(IN EntryId CHAR(36), IN PatternRows LONGTEXT, IN SandRows LONGTEXT, IN BOQRows LONGTEXT)
 BEGIN
     INSERT INTO MoldingEntryTrans (MoldingEntryTransId, MoldingEntryId, PatternId, CastingId, MatchPlateId, Qty, HeatCode, SrNo)
     SELECT IF(IFNULL(r.TransId, '') IN ('', '00000000-0000-0000-0000-000000000000'), UUID(), r.TransId), EntryId, r.PatternId,
@@ -433,6 +438,14 @@ BEGIN
     FROM JSON_TABLE(IFNULL(PatternRows, '[]'), '$[*]' COLUMNS (PatternId CHAR(36) PATH '$.PatternId', CastingId VARCHAR(36) PATH '$.CastingId',
         TransId VARCHAR(36) PATH '$.MoldingEntryTransID', MatchPlateId VARCHAR(36) PATH '$.MatchPlateId', Qty INT PATH '$.Qty',
         HeatCode VARCHAR(100) PATH '$.HeatCode', SrNo INT PATH '$.SrNo')) r;
+    INSERT INTO MoldingConsumption (MoldingEntryId, PurchaseItemId, ConsumedQty, IsBOQ)
+    SELECT EntryId, c.PurchaseItemId, c.ConsumedQty, 0
+    FROM JSON_TABLE(IFNULL(SandRows, '[]'), '$[*]' COLUMNS (PurchaseItemId CHAR(36) PATH '$.purchaseItemId', ConsumedQty DECIMAL(18,3) PATH '$.ConsumedQty')) c
+    WHERE c.PurchaseItemId IS NOT NULL AND IFNULL(c.ConsumedQty, 0) > 0
+    UNION ALL
+    SELECT EntryId, c.PurchaseItemId, c.ConsumedQty, 1
+    FROM JSON_TABLE(IFNULL(BOQRows, '[]'), '$[*]' COLUMNS (PurchaseItemId CHAR(36) PATH '$.purchaseItemId', ConsumedQty DECIMAL(18,3) PATH '$.ConsumedQty')) c
+    WHERE c.PurchaseItemId IS NOT NULL AND IFNULL(c.ConsumedQty, 0) > 0;
     CALL MoveMoldStock(EntryId, 1);
 END //
 

@@ -2931,7 +2931,7 @@ namespace synoNor.Servicie.Concrete
                     if (CastingId != "")
                     {
                         context.STRCASTINGID = CastingId;
-                        if (!context.ISASSEMBLEDCORE)
+                        if (!context.ISASSEMLEDCORE)
                         {
                             if (context.PATTERNID != Guid.Empty)
                                 context.PATTERNID = context.PATTERNID;

@@ -12,7 +12,7 @@ namespace DAL
 
         public Task<DataTable> FetchMoldingEntryDetailsByDateAsync(MoldingEntryContext obj) => Table("FetchMoldingEntryDetailsByDate", obj, "EntityId", "PlantId", "Date");
 
-        /// <summary>Table 0: the entry; table 1: its pattern rows; table 2: its helpers.</summary>
+        /// <summary>Table 0: the entry; table 1: its pattern rows; table 2: its helpers; table 3: its consumption.</summary>
         public Task<DataSet> FetchMoldingEntryDetailsAsync(MoldingEntryContext obj) =>
             Task.FromResult(GetDataSet("FetchMoldingEntryDetails", p => p.AddWithValue("@MoldingEntryId", obj.MOLDINGENTRYMASTERID)));
 
@@ -93,10 +93,10 @@ namespace DAL
 
         public Task<DataTable> FetchMaxAndDuplicateHeatCodeAsync(MoldingEntryContext obj) => Table("FetchMaxAndDuplicateHeatCode", obj, "EntityId", "HeatCode", "MoldingEntryId");
 
-        /// <summary>Stores a new molding entry with its pattern rows; returns 1 when saved.</summary>
+        /// <summary>Stores a new molding entry with its pattern rows and sand and BOQ consumption; returns 1 when saved.</summary>
         public Task<int> InsertMoldingEntryMasterAsync(MoldingEntryContext obj) => Save("InsertMoldingEntryMaster", obj);
 
-        /// <summary>Replaces a molding entry and its pattern rows; returns 1 when saved.</summary>
+        /// <summary>Replaces a molding entry, its pattern rows and consumption; returns 1 when saved.</summary>
         public Task<int> UpdateMoldingEntryMasterAsync(MoldingEntryContext obj) => Save("UpdateMoldingEntryMaster", obj);
 
         private Task<int> Save(string procedureName, MoldingEntryContext obj) =>
@@ -124,6 +124,8 @@ namespace DAL
                 p.AddWithValue("@UserId", obj.USERID);
                 p.AddWithValue("@ProcessEntryStartFromMolding", obj.PROCESSENTRYSTARTFROMMOLDING);
                 p.AddWithValue("@PatternRows", JsonConvert.SerializeObject(obj.MOLDINGENTRYPATTERNMAPPINGTABLE ?? new DataTable()));
+                p.AddWithValue("@SandRows", JsonConvert.SerializeObject(obj.DTSANDCONSUMPTION ?? new DataTable()));
+                p.AddWithValue("@BOQRows", JsonConvert.SerializeObject(obj.DTMOLDBOQCONSUMPTION ?? new DataTable()));
             })));
 
         /// <summary>Runs a procedure with the named context values as its parameters.</summary>

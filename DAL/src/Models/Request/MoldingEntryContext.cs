@@ -48,7 +48,6 @@ namespace DAL.Models.Request
         public int FINANCIALMONTH { get; set; }
         public long FROMPLANTID { get; set; }
         public double GROSSWT { get; set; }
-        public bool ISASSEMBLEDCORE { get; set; }
         public bool ISASSEMLEDCORE { get; set; }
         public bool ISFIRSTTIME { get; set; }
         public bool ISFROMADD { get; set; }
