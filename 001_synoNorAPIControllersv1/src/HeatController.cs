@@ -4,14 +4,11 @@ using System.Threading.Tasks;
 using System.Web.Http;
 using synoNor.Common.Models;
 using synoNor.Servicie.Interface;
-using synoNor.Api.Constants;
-using synoNor.Common.Models.Authentication;
 using synoNor.Common.Models.Request;
 using synoNor.Common.Models.Response;
 using synoNor.API.CustomAuthorization;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
-using synoNor.Common.Models.Response.Production;
 using Newtonsoft.Json.Serialization;
 
 namespace synoNor.API.Controllers.v1

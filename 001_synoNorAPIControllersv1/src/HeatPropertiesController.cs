@@ -4,7 +4,6 @@ using System.Net.Http;
 using System.Web.Http;
 using System.Threading.Tasks;
 using synoNor.API.CustomAuthorization;
-using DAL.Models.Types.Collections;
 using DAL.Models.Request;
 using synoNor.Servicie.Interface;
 

@@ -1,6 +1,5 @@
 using AutoMapper;
 using DAL.Models.Request;
-using DAL.Models.Response;
 using synoNor.Common.Models.Response;
 using synoNor.Servicie.Interface;
 using Newtonsoft.Json;

@@ -1,6 +1,5 @@
 using DAL.Models.Request;
 using synoNor.API.CustomAuthorization;
-using synoNor.API.RequestValidation;
 using synoNor.Common.Models.Response;
 using synoNor.Servicie.Interface;
 using System;

@@ -2,6 +2,7 @@ using DAL.Models;
 using synoNor.API.CustomAuthorization;
 using synoNor.Common.Models.Request;
 using synoNor.Common.Models.Response;
+using MeltingHeatProperties = DAL.Models.MeltingHeatProperties;
 using synoNor.Servicie.Interface;
 using Newtonsoft.Json;
 using System;

@@ -6,7 +6,6 @@ using System.Web.Http;
 using synoNor.API.CustomAuthorization;
 using synoNor.Servicie.Interface;
 using synoNor.Common.Helper;
-using synoNor.Common.Constants;
 using System.Web;
 using synoNor.Common.Models.Response;
 using Newtonsoft.Json;

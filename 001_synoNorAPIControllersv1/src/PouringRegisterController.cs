@@ -7,11 +7,7 @@ using synoNor.Servicie.Interface;
 using DAL.Models.Request;
 using DAL.Models;
 using synoNor.API.CustomAuthorization;
-using synoNor.API.ModelMetadata;
-using synoNor.Common.Constants;
 using synoNor.Common.Models.Response;
-using synoNor.Common.Resources;
-using synoNor.Common.Contracts;
 using Newtonsoft.Json;
 using synoNor.Common.Models.Request;
 

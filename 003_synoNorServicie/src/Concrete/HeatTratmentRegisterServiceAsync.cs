@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using synoNor.Common.Helper;
 using synoNor.Common.Models.Request;
-using synoNor.DAL;
-using synoNor.DAL.Models;
-using synoNor.DAL.Models.Request;
+using DAL;
+using DAL.Models;
+using DAL.Models.Request;
 using synoNor.Servicie.Interface;
 
 namespace synoNor.Servicie.Concrete

@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using AutoMapper;
 using synoNor.Common.Helper;
-using synoNor.DAL;
-using synoNor.DAL.Models.Request;
+using DAL;
+using DAL.Models.Request;
 using synoNor.Servicie.Interface;
 
 namespace synoNor.Servicie.Concrete

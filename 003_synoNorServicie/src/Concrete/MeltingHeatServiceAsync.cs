@@ -8,6 +8,8 @@ using synoNor.Common.Helper;
 using synoNor.Common.Models;
 using synoNor.Common.Models.Request;
 using synoNor.Common.Models.Response;
+using MeltingHeatProperties = DAL.Models.MeltingHeatProperties;
+using CommonResponse = synoNor.Common.Models.Response.CommonResponse;
 using synoNor.Repository;
 using synoNor.Servicie.Interface;
 using System;

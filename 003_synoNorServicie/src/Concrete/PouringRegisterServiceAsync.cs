@@ -4,9 +4,9 @@ using AutoMapper;
 using CommonUtilities;
 using synoNor.Common.Helper;
 using synoNor.Common.Models.Request;
-using synoNor.DAL;
-using synoNor.DAL.Models;
-using synoNor.DAL.Models.Request;
+using DAL;
+using DAL.Models;
+using DAL.Models.Request;
 using synoNor.Servicie.Interface;
 
 namespace synoNor.Servicie.Concrete

@@ -1,16 +1,12 @@
 using CommonUtilities;
-using CommonUtilities.Models;
 using DAL;
 using DAL.Models;
 using DAL.Models.Request;
 using DAL.DataProviders.ProductionModule;
 using synoNor.Common;
 using synoNor.Common.Helper;
-using synoNor.Common.Map;
 using synoNor.Common.Models;
 using synoNor.Servicie.Interface;
-using synoNor.Servicie.Models;
-using synoNor.Servicie.Processors;
 using BAL.Production;
 using System;
 using System.Collections;
@@ -21,16 +17,11 @@ using System.Dynamic;
 using System.Linq;
 using System.Security.Policy;
 using System.Threading.Tasks;
-using synoNor.Common.Map.Constants;
 
 namespace synoNor.Servicie.Concrete
 {
-    public class PouringServiceAsync : ServiceBase, IPouringServiceAsync
+    public partial class PouringServiceAsync : ServiceBase, IPouringServiceAsync
     {
-        ProductionDataProvider _ProductionDataProvider;
-        CommonDataProvider _commonDataProvider;
-        PouringDataProvider _PouringDataProvider;
-		CommonService _commonService;
         #region New Methods
         public async Task<IEnumerable<object>> FetchConsumptionBatchDetailAsync(PouringRequestContext obj)
         {

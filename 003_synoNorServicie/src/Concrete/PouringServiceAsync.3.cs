@@ -1,13 +1,8 @@
 using CommonUtilities;
 using DAL;
 using DAL.DataProviders.ProductionModule;
-using DAL.DataProviders.ProductionModule.BatchManagement.Tilting;
-using DAL.DataProviders.ProductionModule.MeltingMng;
-using DAL.DataProviders.ProductionModule.PouringModule;
 using DAL.Models.Request;
 using synoNor.Common;
-using synoNor.Common.Extensions;
-using synoNor.Common.Helpers;
 using synoNor.Common.Helper;
 using synoNor.Common.Models;
 using synoNor.Repository;
@@ -18,8 +13,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
-using static synoNor.Common.Extensions.IEnumerableExtension;
-using static synoNor.Common.Models.Enums;
 
 namespace synoNor.Servicie.Concrete
 {

@@ -1,10 +1,8 @@
 using AutoMapper;
 using DAL;
 using DAL.DataProviders.ProductionModule;
-using DAL.MasterData.RawMaterialMasterDataProvider;
 using DAL.Models;
 using DAL.Models.Request;
-using DAL.Models.Response;
 using synoNor.Common;
 using synoNor.Common.Models;
 using synoNor.Servicie.Concrete;

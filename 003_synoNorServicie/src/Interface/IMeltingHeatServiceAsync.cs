@@ -1,6 +1,7 @@
 using DAL.Models;
 using synoNor.Common.Models.Request;
 using synoNor.Common.Models.Response;
+using MeltingHeatProperties = DAL.Models.MeltingHeatProperties;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 

@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class MeltingEntryRegisterProvider : DataProviderBase
+    {
+        public MeltingEntryRegisterProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using System.Data;
+
+namespace DAL
+{
+    public partial class MetalDataProvider
+    {
+        public DataTable GetMetalGradeFromMetalId(long metalId, long entityId) =>
+            GetDataTable("GetMetalGradeFromMetalId", p => { p.AddWithValue("@MetalId", metalId); p.AddWithValue("@EntityId", entityId); });
+
+        public DataTable GetMetalWiseCharge(long metalId, int entityId, int showDeleted) =>
+            GetDataTable("GetMetalWiseCharge", p => { p.AddWithValue("@MetalId", metalId); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@ShowDeleted", showDeleted); });
+    }
+}

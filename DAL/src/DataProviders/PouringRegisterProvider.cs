@@ -1,0 +1,9 @@
+namespace DAL
+{
+    public partial class PouringRegisterProvider : DataProviderBase
+    {
+        public PouringRegisterProvider(ConnectionStringProvider connectionStringProvider) : base(connectionStringProvider)
+        {
+        }
+    }
+}

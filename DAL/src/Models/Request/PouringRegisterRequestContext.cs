@@ -1,0 +1,22 @@
+using System;
+
+namespace DAL.Models.Request
+{
+    /// <summary>
+    /// Filters and paging of the pouring register, and the batch or casting an action works on.
+    /// </summary>
+    public partial class PouringRegisterRequestContext
+    {
+        public int EntityId { get; set; }
+        public string PlantIdString { get; set; }
+        public DateTime DateFrom { get; set; }
+        public DateTime DateTo { get; set; }
+        public long BatchId { get; set; }
+        public Guid CastingId { get; set; }
+        public Guid CustomerId { get; set; }
+        public string CustomerCode { get; set; }
+        public string HeatCode { get; set; }
+        public int PageNumber { get; set; }
+        public int PageSize { get; set; }
+    }
+}
