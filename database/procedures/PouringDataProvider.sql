@@ -79,3 +79,358 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- M8: the pouring entry's lookups and saves. Grids arrive as JSON arrays of rows.
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS CastingFurtherProcessDone //
+CREATE PROCEDURE CastingFurtherProcessDone(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT, IN CastingId CHAR(36))
+BEGIN
+    SELECT COUNT(*) FROM ProductionCasting c
+    WHERE c.BatchId = BatchId AND c.FurtherProcessDone = 1
+      AND (CastingId IS NULL OR CastingId = '00000000-0000-0000-0000-000000000000' OR c.CastingId = CastingId);
+END //
+
+-- 1 when the heat has a chemical reading.
+DROP PROCEDURE IF EXISTS CheckChemicalProperties //
+CREATE PROCEDURE CheckChemicalProperties(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT)
+BEGIN
+    SELECT COUNT(*) FROM ProductionBatch b
+    WHERE b.BatchId = BatchId AND IFNULL(b.ChemFirstReading, '') <> '';
+END //
+
+-- How many castings of other heats of the entity carry the heat code.
+DROP PROCEDURE IF EXISTS CheckHeatCode //
+CREATE PROCEDURE CheckHeatCode(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT, IN HeatCode VARCHAR(100), IN CastingId CHAR(36))
+BEGIN
+    SELECT COUNT(*) FROM ProductionCasting c
+    JOIN ProductionBatch b ON b.BatchId = c.BatchId
+    WHERE c.HeatCode = HeatCode AND c.BatchId <> BatchId AND b.EntityId = EntityId AND b.IsDeleted = 0;
+END //
+
+-- 1: loose pattern, 2: mounted on a match plate, 3: assembled from other patterns.
+DROP PROCEDURE IF EXISTS CheckPatternIsLooseOrNot //
+CREATE PROCEDURE CheckPatternIsLooseOrNot(IN PatternId CHAR(36), IN CastingId CHAR(36))
+BEGIN
+    SELECT CASE WHEN p.ParentPatternId IS NOT NULL THEN 3 WHEN IFNULL(p.MatchPlateSize, '') <> '' THEN 2 ELSE 1 END
+    FROM PatternMaster p WHERE p.PatternId = PatternId;
+END //
+
+DROP PROCEDURE IF EXISTS FetchAllMoldTypeDetailForEditByBatchIdPouringForMelting //
+CREATE PROCEDURE FetchAllMoldTypeDetailForEditByBatchIdPouringForMelting(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT)
+BEGIN
+    SELECT d.PatternId, d.MoldTypeId, d.MoldTypeId AS MoldType, d.CastingId AS CastingID, b.BatchNo, d.Qty AS PourQty
+    FROM PouringDetail d JOIN ProductionBatch b ON b.BatchId = d.BatchId
+    WHERE d.BatchId = BatchId AND d.DetailType = 'MoldTypeIdXML' ORDER BY d.PouringDetailId;
+END //
+
+-- The casting's bill of quantities for pouring with the stock of each item in the plant.
+DROP PROCEDURE IF EXISTS FetchBOQByCastingID //
+CREATE PROCEDURE FetchBOQByCastingID(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT, IN CastingId CHAR(36), IN MetalId BIGINT)
+BEGIN
+    SELECT m.CastingId, t.PurchaseItemId, i.ItemName, t.Qty AS QtyPerCasting,
+        IFNULL((SELECT SUM(s.BatchStock) FROM ItemBatchStock s WHERE s.PurchaseItemId = t.PurchaseItemId AND s.PlantId = PlantId), 0) AS Stock
+    FROM BOQMaster m JOIN BOQTrans t ON t.BOQId = m.BOQId
+    LEFT JOIN PurchaseItem i ON i.PurchaseItemId = t.PurchaseItemId
+    WHERE m.CastingId = CastingId AND m.EntityId = EntityId AND m.IsDeleted = 0 AND m.IsBlock = 0
+      AND (MetalId = 0 OR m.MetalId IN (0, MetalId))
+    ORDER BY t.BOQTransId;
+END //
+
+DROP PROCEDURE IF EXISTS FetchBOQDetail //
+CREATE PROCEDURE FetchBOQDetail(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT)
+BEGIN
+    SELECT d.CastingId, d.ItemId AS PurchaseItemId, IFNULL(i.ItemName, d.ItemName) AS ItemName, d.Qty AS ConsumedQty
+    FROM PouringDetail d LEFT JOIN PurchaseItem i ON i.PurchaseItemId = d.ItemId
+    WHERE d.BatchId = BatchId AND d.DetailType = 'BOQ' ORDER BY d.PouringDetailId;
+END //
+
+DROP PROCEDURE IF EXISTS FetchCoreDetailPouringForMelting //
+CREATE PROCEDURE FetchCoreDetailPouringForMelting(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT)
+BEGIN
+    SELECT d.ItemId AS CoreId, cm.CoreName, d.CastingId, d.MoldTypeId, d.Qty
+    FROM PouringDetail d LEFT JOIN CoreMaster cm ON cm.CoreId = d.ItemId
+    WHERE d.BatchId = BatchId AND d.DetailType = 'Core' ORDER BY d.PouringDetailId;
+END //
+
+-- The casting's open order lines: ordered, already poured against them and still pending.
+DROP PROCEDURE IF EXISTS FetchCustomerOrderDetailsPouringForMelting //
+CREATE PROCEDURE FetchCustomerOrderDetailsPouringForMelting(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT, IN CastingId CHAR(36), IN PrintOrderNo TINYINT(1))
+BEGIN
+    SELECT t.CastingId AS CastingID, o.OrderUniqueId AS CustomerOrderId,
+        IF(PrintOrderNo = 1, o.CustomerOrderNo, o.OaSRNo) AS CustomerOrderNo, t.OrderItemId AS OrderTranseId,
+        t.Qty AS PlanQty,
+        IFNULL((SELECT SUM(d.Qty) FROM PouringDetail d WHERE d.DetailType = 'Order' AND d.ItemId = o.OrderUniqueId AND d.CastingId = t.CastingId), 0) AS AlreadyPouredQty,
+        t.Qty - IFNULL((SELECT SUM(d.Qty) FROM PouringDetail d WHERE d.DetailType = 'Order' AND d.ItemId = o.OrderUniqueId AND d.CastingId = t.CastingId), 0) AS PendingQty,
+        IFNULL((SELECT SUM(d.Qty) FROM PouringDetail d WHERE d.DetailType = 'Order' AND d.ItemId = o.OrderUniqueId AND d.CastingId = t.CastingId AND d.BatchId = BatchId), 0) AS PourQty,
+        0 AS BatchStock, '' AS HeatCode
+    FROM OrderMaster o JOIN OrderTrans t ON t.OrderID = o.OrderID
+    WHERE t.CastingId = CastingId AND o.EntityId = EntityId AND o.IsDeleted = 0 AND o.IsCancel = 0 AND o.IsShortClose = 0 AND t.IsShortClose = 0
+    ORDER BY o.OrderDate, t.OrderItemId;
+END //
+
+DROP PROCEDURE IF EXISTS FetchHeatCodeHistoryEdit //
+CREATE PROCEDURE FetchHeatCodeHistoryEdit(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT)
+BEGIN
+    SELECT d.CastingId AS CastingID, d.HeatCode, d.Qty
+    FROM PouringDetail d WHERE d.BatchId = BatchId AND d.DetailType = 'HeatCode' ORDER BY d.PouringDetailId;
+END //
+
+-- The mold types of the heat whose molds were knocked out (poured).
+DROP PROCEDURE IF EXISTS FetchKnockoutMoldTypeId //
+CREATE PROCEDURE FetchKnockoutMoldTypeId(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT)
+BEGIN
+    SELECT DISTINCT d.MoldTypeId, d.PatternId FROM PouringDetail d
+    WHERE d.BatchId = BatchId AND d.DetailType = 'MoldTypeIdXML' AND d.Qty > 0;
+END //
+
+DROP PROCEDURE IF EXISTS FetchMoldCavityForEdit //
+CREATE PROCEDURE FetchMoldCavityForEdit(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT, IN MoldTypeId CHAR(36))
+BEGIN
+    SELECT c.CastingId, cm.CastingName, cm.CastingCode, c.PatternId, c.MoldTypeId, c.Cavity, c.ProdQnty, c.NetWeight AS CastingNetWeight, c.GrossWeight
+    FROM ProductionCasting c LEFT JOIN CastingMaster cm ON cm.CastingId = c.CastingId
+    WHERE c.BatchId = BatchId AND c.MoldTypeId = MoldTypeId ORDER BY c.ProductionCastingId;
+END //
+
+-- The plan rows of the day's plans (or of the heat's plan) with their poured quantity.
+DROP PROCEDURE IF EXISTS FetchPlanningRecordPouring //
+CREATE PROCEDURE FetchPlanningRecordPouring(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT, IN PlanDate DATETIME)
+BEGIN
+    SELECT t.PlanTransId AS PlanId, t.PlanMasterId AS PlanMasterID, DATE_FORMAT(t.PlanDate, '%d %b %Y') AS PlanDate,
+        t.CastingId, cm.CastingName, t.PatternId, t.PlanQty,
+        IFNULL((SELECT SUM(c.ProdQnty) FROM ProductionCasting c WHERE c.BatchId = BatchId AND c.CastingId = t.CastingId), 0) AS PouredQty,
+        '' AS Result, 0 AS MyReasonId
+    FROM PlanningTrans t JOIN PlanningMaster m ON m.PlanMasterId = t.PlanMasterId
+    LEFT JOIN CastingMaster cm ON cm.CastingId = t.CastingId
+    WHERE m.EntityId = EntityId AND m.IsDeleted = 0 AND DATE(t.PlanDate) = DATE(PlanDate)
+    ORDER BY t.PlanTransId;
+END //
+
+-- The heat's poured quantity per casting and ladle (one ladle per heat code).
+DROP PROCEDURE IF EXISTS FetchPourQtyLaddleMapping //
+CREATE PROCEDURE FetchPourQtyLaddleMapping(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT)
+BEGIN
+    SELECT c.CastingId, c.HeatCode AS LaddleNo, SUM(c.ProdQnty) AS PourQty, SUM(c.ProdQnty * c.GrossWeight) AS PourWeight
+    FROM ProductionCasting c WHERE c.BatchId = BatchId GROUP BY c.CastingId, c.HeatCode;
+END //
+
+DROP PROCEDURE IF EXISTS FetchPourQtyLaddlePouringForMelting //
+CREATE PROCEDURE FetchPourQtyLaddlePouringForMelting(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT)
+BEGIN
+    SELECT c.HeatCode AS LaddleNo, SUM(c.ProdQnty) AS PourQty, SUM(c.ProdQnty * c.GrossWeight) AS PourWeight
+    FROM ProductionCasting c WHERE c.BatchId = BatchId GROUP BY c.HeatCode;
+END //
+
+DROP PROCEDURE IF EXISTS FetchPouringPlanReason //
+CREATE PROCEDURE FetchPouringPlanReason(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT)
+BEGIN
+    SELECT d.PlanMasterId AS PlanMasterID, d.CastingId, d.Reason AS Result, d.Qty AS PouredQty
+    FROM PouringDetail d WHERE d.BatchId = BatchId AND d.DetailType = 'Reason' ORDER BY d.PouringDetailId;
+END //
+
+DROP PROCEDURE IF EXISTS FetchProductionBatchNoAll //
+CREATE PROCEDURE FetchProductionBatchNoAll(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT)
+BEGIN
+    SELECT b.BatchId, b.BatchNo, b.HeatNo FROM ProductionBatch b
+    WHERE b.EntityId = EntityId AND b.IsDeleted = 0 AND (PlantId = 0 OR b.PlantId = PlantId)
+    ORDER BY b.BatchId DESC;
+END //
+
+DROP PROCEDURE IF EXISTS FetchProductionCastingData //
+CREATE PROCEDURE FetchProductionCastingData(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT)
+BEGIN
+    SELECT c.CastingId AS CastingID, cm.CastingName, cm.CastingCode, c.PatternId, c.MoldTypeId, c.ProdQnty, c.OkQnty,
+        c.NetWeight, c.GrossWeight, c.HeatCode
+    FROM ProductionCasting c LEFT JOIN CastingMaster cm ON cm.CastingId = c.CastingId
+    WHERE c.BatchId = BatchId ORDER BY c.ProductionCastingId;
+END //
+
+-- The heat's batch grid for editing.
+DROP PROCEDURE IF EXISTS FetchProductionEditDataSandPouringForMelting //
+CREATE PROCEDURE FetchProductionEditDataSandPouringForMelting(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT)
+BEGIN
+    SELECT c.CastingId AS CastingID, cm.CastingName, cm.CastingCode, c.PatternId, c.MoldTypeId, b.MetalId,
+        c.NetWeight, c.GrossWeight, c.ProdQnty, c.OkQnty, c.Cavity, c.HeatCode, b.BatchNo, b.EntryNo, b.ProductionDate, b.CustomerCode
+    FROM ProductionCasting c JOIN ProductionBatch b ON b.BatchId = c.BatchId
+    LEFT JOIN CastingMaster cm ON cm.CastingId = c.CastingId
+    WHERE c.BatchId = BatchId ORDER BY c.ProductionCastingId;
+END //
+
+DROP PROCEDURE IF EXISTS FetchRRValueForMeltingPouring //
+CREATE PROCEDURE FetchRRValueForMeltingPouring(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT)
+BEGIN
+    SELECT d.ItemId AS PurchaseItemId, IFNULL(i.ItemName, d.ItemName) AS ItemName, d.Qty AS RRQty
+    FROM PouringDetail d LEFT JOIN PurchaseItem i ON i.PurchaseItemId = d.ItemId
+    WHERE d.BatchId = BatchId AND d.DetailType = 'RR' ORDER BY d.PouringDetailId;
+END //
+
+-- CastingIdString: quoted casting ids separated by commas (a leading comma allowed).
+DROP PROCEDURE IF EXISTS GetBOQByCastingID //
+CREATE PROCEDURE GetBOQByCastingID(IN CastingIdString VARCHAR(8000), IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT)
+BEGIN
+    SELECT m.CastingId, m.CastingId AS Casting_ID, t.PurchaseItemId, i.ItemName, t.Qty AS QtyPerCasting, t.Qty,
+        IFNULL((SELECT SUM(s.BatchStock) FROM ItemBatchStock s WHERE s.PurchaseItemId = t.PurchaseItemId AND s.PlantId = PlantId), 0) AS Stock,
+        IFNULL((SELECT SUM(d.Qty) FROM PouringDetail d WHERE d.BatchId = BatchId AND d.DetailType = 'BOQ' AND d.ItemId = t.PurchaseItemId AND d.CastingId = m.CastingId), 0) AS ConsumedQty,
+        0.0e0 AS Consumption
+    FROM BOQMaster m JOIN BOQTrans t ON t.BOQId = m.BOQId
+    LEFT JOIN PurchaseItem i ON i.PurchaseItemId = t.PurchaseItemId
+    WHERE FIND_IN_SET(m.CastingId, REPLACE(REPLACE(CastingIdString, '''', ''), ' ', '')) > 0
+      AND m.EntityId = EntityId AND m.IsDeleted = 0 AND m.IsBlock = 0
+    ORDER BY m.CastingId, t.BOQTransId;
+END //
+
+DROP PROCEDURE IF EXISTS GetCastingCodeFromMetal //
+CREATE PROCEDURE GetCastingCodeFromMetal(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT, IN CastingId CHAR(36), IN MetalId BIGINT)
+BEGIN
+    SELECT c.CastingId, c.CastingCode FROM CastingMaster c JOIN CastingMetalMapping mm ON mm.CastingId = c.CastingId
+    WHERE mm.MetalId = MetalId AND c.EntityId = EntityId AND c.IsActive = 1 ORDER BY c.CastingCode;
+END //
+
+DROP PROCEDURE IF EXISTS GetCastingNameFromMetal //
+CREATE PROCEDURE GetCastingNameFromMetal(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT, IN CastingId CHAR(36), IN MetalId BIGINT)
+BEGIN
+    SELECT c.CastingId, c.CastingName, c.CastingCode, c.PatternId FROM CastingMaster c JOIN CastingMetalMapping mm ON mm.CastingId = c.CastingId
+    WHERE mm.MetalId = MetalId AND c.EntityId = EntityId AND c.IsActive = 1 ORDER BY c.CastingName;
+END //
+
+-- The charges used with the metal (from the heats melted with it), newest first.
+DROP PROCEDURE IF EXISTS GetChargeNameRecord //
+CREATE PROCEDURE GetChargeNameRecord(IN MetalId BIGINT, IN EntityId INT)
+BEGIN
+    SELECT c.ChargeId, c.ChargeName FROM ChargeMaster c
+    WHERE c.EntityId = EntityId
+      AND (EXISTS (SELECT 1 FROM ProductionBatch b WHERE b.ChargeName = c.ChargeName AND b.MetalId = MetalId AND b.EntityId = EntityId)
+           OR NOT EXISTS (SELECT 1 FROM ProductionBatch b WHERE b.MetalId = MetalId AND b.EntityId = EntityId AND b.ChargeName IS NOT NULL))
+    ORDER BY c.ChargeName;
+END //
+
+-- The cores the casting needs for the poured molds against their stock (Tables[0]) and the heat's cores (Tables[1]).
+DROP PROCEDURE IF EXISTS GetCoreStockDetails //
+CREATE PROCEDURE GetCoreStockDetails(IN RowIndex INT, IN EditBatchId BIGINT, IN CoreConsumption TINYINT(1), IN PouredQty INT, IN MoldTypeId CHAR(36), IN CastingId CHAR(36), IN BatchId BIGINT, IN MetalId BIGINT, IN PlantId BIGINT)
+BEGIN
+    SELECT RowIndex AS RowIndex, cm.CoreId, cm.CoreName, cm.NoOfCorePerCasting AS CoreperCasting,
+        cm.NoOfCorePerCasting * PouredQty AS Qty,
+        IFNULL((SELECT SUM(s.Qty) FROM CoreStock s WHERE s.CoreId = cm.CoreId AND s.PlantId = PlantId), 0)
+          + IFNULL((SELECT SUM(d.Qty) FROM PouringDetail d WHERE d.BatchId = EditBatchId AND d.DetailType = 'Core' AND d.ItemId = cm.CoreId), 0) AS Stock,
+        CoreConsumption AS CoreConsumption
+    FROM CoreMaster cm WHERE cm.CastingId = CastingId AND cm.IsDeleted = 0 ORDER BY cm.CoreName;
+    SELECT d.ItemId AS CoreId, d.CastingId, d.MoldTypeId, d.Qty FROM PouringDetail d WHERE d.BatchId = EditBatchId AND d.DetailType = 'Core';
+END //
+
+-- The melting furnaces with the capacity poured so far in the heat.
+DROP PROCEDURE IF EXISTS GetFurnaceCapacityForProduction //
+CREATE PROCEDURE GetFurnaceCapacityForProduction(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT)
+BEGIN
+    SELECT b.BatchId, b.Furnace, b.FurnaceCapacity,
+        IFNULL((SELECT SUM(c.ProdQnty * c.GrossWeight) FROM ProductionCasting c WHERE c.BatchId = b.BatchId), 0) AS PouredWeight
+    FROM ProductionBatch b WHERE b.BatchId = BatchId;
+END //
+
+-- Whether the casting is poured with a test bar (a test-bar item in its bill of quantities).
+DROP PROCEDURE IF EXISTS GetIsTestBarByCastingId //
+CREATE PROCEDURE GetIsTestBarByCastingId(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT, IN CastingId CHAR(36), IN MetalId BIGINT)
+BEGIN
+    SELECT c.CastingId,
+        IF(EXISTS (SELECT 1 FROM BOQMaster m JOIN BOQTrans t ON t.BOQId = m.BOQId JOIN PurchaseItem i ON i.PurchaseItemId = t.PurchaseItemId
+                   WHERE m.CastingId = c.CastingId AND m.IsDeleted = 0 AND i.ItemName LIKE '%test bar%'), 1, 0) AS IsTestBar
+    FROM CastingMaster c WHERE c.CastingId = CastingId;
+END //
+
+-- The molding entries of the casting and pattern whose molds are not all poured yet.
+DROP PROCEDURE IF EXISTS GetMoldProductionEntryList //
+CREATE PROCEDURE GetMoldProductionEntryList(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT, IN CastingId CHAR(36), IN PatternId CHAR(36))
+BEGIN
+    SELECT m.MoldingEntryId AS MoldingEntryMasterId, m.EntryNo, m.MoldingDate, t.PatternId, t.CastingId, m.MoldTypeId, m.OkQty, t.HeatCode
+    FROM MoldingEntryMaster m JOIN MoldingEntryTrans t ON t.MoldingEntryId = m.MoldingEntryId
+    WHERE m.EntityId = EntityId AND m.IsDeleted = 0 AND t.CastingId = CastingId
+      AND (PatternId IS NULL OR PatternId = '00000000-0000-0000-0000-000000000000' OR t.PatternId = PatternId)
+    ORDER BY m.MoldingDate, m.EntryNo;
+END //
+
+-- The entity's first plant of the type the form names (melting or pouring).
+DROP PROCEDURE IF EXISTS GetPlantIdByType //
+CREATE PROCEDURE GetPlantIdByType(IN EntityId INT, IN PlantType VARCHAR(100))
+BEGIN
+    SELECT p.PlantId FROM PlantMaster p WHERE p.EntityId = EntityId ORDER BY p.PlantId LIMIT 1;
+END //
+
+-- Saves a new pouring: the heat, its castings and its details; returns the heat's BatchId.
+DROP PROCEDURE IF EXISTS InsertPouringEntry //
+CREATE PROCEDURE InsertPouringEntry(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT, IN BatchNo VARCHAR(100), IN EntryNo VARCHAR(50),
+    IN ProductionDate DATETIME, IN HeatCode VARCHAR(100), IN CustomerCode VARCHAR(100), IN MetalId BIGINT, IN ChargeName VARCHAR(200),
+    IN OperatorId INT, IN FurnaceCapacity DOUBLE, IN PassOut TINYINT(1), IN RRItems LONGTEXT, IN Castings LONGTEXT, IN BOQItems LONGTEXT,
+    IN Cores LONGTEXT, IN MoldTypes LONGTEXT, IN Reasons LONGTEXT, IN MoldTypeIdXML LONGTEXT, IN HeatCodes LONGTEXT, IN Images LONGTEXT)
+BEGIN
+    DECLARE v_BatchId BIGINT;
+    INSERT INTO ProductionBatch (BatchNo, HeatNo, EntityId, PlantId, MetalId, ChargeName, BatchType, EntryNo, ProductionDate, CustomerCode, OperatorId, FurnaceCapacity, PassOut)
+    VALUES (BatchNo, HeatCode, EntityId, PlantId, MetalId, ChargeName, 1, EntryNo, ProductionDate, CustomerCode, OperatorId, FurnaceCapacity, PassOut);
+    SET v_BatchId = LAST_INSERT_ID();
+    CALL SavePouringGrids(v_BatchId, HeatCode, RRItems, Castings, BOQItems, Cores, MoldTypes, Reasons, MoldTypeIdXML, HeatCodes, Images);
+    INSERT INTO BatchEditLog (BatchId, EntryType, Action, Details) VALUES (v_BatchId, 'Pouring', 'Insert', EntryNo);
+    SELECT v_BatchId;
+END //
+
+-- Saves the edit of a pouring: the heat's header, its grids replaced, deleted images removed; returns the BatchId.
+DROP PROCEDURE IF EXISTS UpdateProductionSandPouringForMelting //
+CREATE PROCEDURE UpdateProductionSandPouringForMelting(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT, IN BatchNo VARCHAR(100), IN EntryNo VARCHAR(50),
+    IN ProductionDate DATETIME, IN HeatCode VARCHAR(100), IN CustomerCode VARCHAR(100), IN MetalId BIGINT, IN ChargeName VARCHAR(200),
+    IN OperatorId INT, IN FurnaceCapacity DOUBLE, IN PassOut TINYINT(1), IN RRItems LONGTEXT, IN Castings LONGTEXT, IN BOQItems LONGTEXT,
+    IN Cores LONGTEXT, IN MoldTypes LONGTEXT, IN Reasons LONGTEXT, IN MoldTypeIdXML LONGTEXT, IN HeatCodes LONGTEXT, IN Images LONGTEXT, IN DeleteImages LONGTEXT)
+BEGIN
+    UPDATE ProductionBatch b SET b.BatchNo = IFNULL(BatchNo, b.BatchNo), b.HeatNo = IFNULL(HeatCode, b.HeatNo), b.MetalId = MetalId,
+        b.ChargeName = IFNULL(ChargeName, b.ChargeName), b.ProductionDate = ProductionDate, b.CustomerCode = CustomerCode,
+        b.OperatorId = OperatorId, b.FurnaceCapacity = FurnaceCapacity, b.PassOut = PassOut, b.ModifiedOn = NOW()
+    WHERE b.BatchId = BatchId;
+    DELETE c FROM ProductionCasting c WHERE c.BatchId = BatchId;
+    DELETE d FROM PouringDetail d WHERE d.BatchId = BatchId;
+    DELETE i FROM BatchImage i
+    JOIN JSON_TABLE(IFNULL(DeleteImages, '[]'), '$[*]' COLUMNS (Photo VARCHAR(500) PATH '$.Photo')) j ON j.Photo = i.Photo
+    WHERE i.BatchId = BatchId;
+    CALL SavePouringGrids(BatchId, HeatCode, RRItems, Castings, BOQItems, Cores, MoldTypes, Reasons, MoldTypeIdXML, HeatCodes, Images);
+    INSERT INTO BatchEditLog (BatchId, EntryType, Action, Details) VALUES (BatchId, 'Pouring', 'Update', EntryNo);
+    SELECT BatchId;
+END //
+
+-- The rows of a pouring's grids, shared by the insert and the update.
+DROP PROCEDURE IF EXISTS SavePouringGrids //
+CREATE PROCEDURE SavePouringGrids(IN p_BatchId BIGINT, IN p_HeatCode VARCHAR(100), IN RRItems LONGTEXT, IN Castings LONGTEXT, IN BOQItems LONGTEXT,
+    IN Cores LONGTEXT, IN MoldTypes LONGTEXT, IN Reasons LONGTEXT, IN MoldTypeIdXML LONGTEXT, IN HeatCodes LONGTEXT, IN Images LONGTEXT)
+BEGIN
+    INSERT INTO ProductionCasting (BatchId, CastingId, PatternId, MoldTypeId, ProdQnty, OkQnty, Cavity, NetWeight, GrossWeight, HeatCode)
+    SELECT p_BatchId, j.CastingID, NULLIF(j.PatternId, ''), NULLIF(j.MoldTypeId, ''), IFNULL(j.ProdQnty, 0), IFNULL(j.ProdQnty, 0), IFNULL(j.Cavity, 1),
+        IFNULL(j.NetWeight, 0), IFNULL(j.GrossWeight, 0), IFNULL(NULLIF(j.HeatCode, ''), p_HeatCode)
+    FROM JSON_TABLE(IFNULL(Castings, '[]'), '$[*]' COLUMNS (CastingID VARCHAR(36) PATH '$.CastingID', PatternId VARCHAR(36) PATH '$.PatternId',
+        MoldTypeId VARCHAR(36) PATH '$.MoldTypeId', ProdQnty INT PATH '$.ProdQnty', Cavity INT PATH '$.Cavity',
+        NetWeight DOUBLE PATH '$.NetWeight', GrossWeight DOUBLE PATH '$.GrossWeight', HeatCode VARCHAR(100) PATH '$.HeatCode')) j
+    WHERE IFNULL(j.CastingID, '') <> '';
+    INSERT INTO PouringDetail (BatchId, DetailType, ItemId, ItemName, CastingId, Qty)
+    SELECT p_BatchId, 'BOQ', j.PurchaseItemId, j.ItemName, NULLIF(j.CastingID, ''), IFNULL(j.Qty, 0)
+    FROM JSON_TABLE(IFNULL(BOQItems, '[]'), '$[*]' COLUMNS (PurchaseItemId VARCHAR(36) PATH '$.PurchaseItemId', ItemName VARCHAR(200) PATH '$.ItemName',
+        CastingID VARCHAR(36) PATH '$.CastingID', Qty DOUBLE PATH '$.Qty')) j;
+    INSERT INTO PouringDetail (BatchId, DetailType, ItemId, ItemName, Qty)
+    SELECT p_BatchId, 'RR', j.PurchaseItemId, j.ItemName, IFNULL(j.RRQty, 0)
+    FROM JSON_TABLE(IFNULL(RRItems, '[]'), '$[*]' COLUMNS (PurchaseItemId VARCHAR(36) PATH '$.PurchaseItemId', ItemName VARCHAR(200) PATH '$.ItemName', RRQty DOUBLE PATH '$.RRQty')) j;
+    INSERT INTO PouringDetail (BatchId, DetailType, ItemId, CastingId, MoldTypeId, Qty)
+    SELECT p_BatchId, 'Core', j.CoreId, NULLIF(j.CastingID, ''), NULLIF(j.MoldTypeId, ''), IFNULL(j.Qty, 0)
+    FROM JSON_TABLE(IFNULL(Cores, '[]'), '$[*]' COLUMNS (CoreId VARCHAR(36) PATH '$.CoreId', CastingID VARCHAR(36) PATH '$.CastingID', MoldTypeId VARCHAR(36) PATH '$.MoldTypeId', Qty DOUBLE PATH '$.Qty')) j;
+    INSERT INTO PouringDetail (BatchId, DetailType, MoldTypeId, CastingId, Qty)
+    SELECT p_BatchId, 'MoldType', NULLIF(j.MoldTypeId, ''), NULLIF(j.CastingID, ''), IFNULL(j.PourQty, 0)
+    FROM JSON_TABLE(IFNULL(MoldTypes, '[]'), '$[*]' COLUMNS (MoldTypeId VARCHAR(36) PATH '$.MoldTypeId', CastingID VARCHAR(36) PATH '$.CastingID', PourQty DOUBLE PATH '$.PourQty')) j;
+    INSERT INTO PouringDetail (BatchId, DetailType, PatternId, MoldTypeId, CastingId, Qty)
+    SELECT p_BatchId, 'MoldTypeIdXML', NULLIF(j.PatternId, ''), NULLIF(IFNULL(j.MoldType, j.MoldTypeId), ''), NULLIF(j.CastingID, ''), IFNULL(j.PourQty, 0)
+    FROM JSON_TABLE(IFNULL(MoldTypeIdXML, '[]'), '$[*]' COLUMNS (PatternId VARCHAR(36) PATH '$.PatternId', MoldType VARCHAR(36) PATH '$.MoldType',
+        MoldTypeId VARCHAR(36) PATH '$.MoldTypeId', CastingID VARCHAR(36) PATH '$.CastingID', PourQty DOUBLE PATH '$.PourQty')) j;
+    INSERT INTO PouringDetail (BatchId, DetailType, CastingId, PlanMasterId, Reason, Qty)
+    SELECT p_BatchId, 'Reason', NULLIF(j.CastingId, ''), IFNULL(j.PlanMasterID, 0), j.Result, IFNULL(j.PouredQty, 0)
+    FROM JSON_TABLE(IFNULL(Reasons, '[]'), '$[*]' COLUMNS (CastingId VARCHAR(36) PATH '$.CastingId', PlanMasterID BIGINT PATH '$.PlanMasterID',
+        Result VARCHAR(500) PATH '$.Result', PouredQty DOUBLE PATH '$.PouredQty')) j;
+    INSERT INTO PouringDetail (BatchId, DetailType, CastingId, HeatCode, Qty)
+    SELECT p_BatchId, 'HeatCode', NULLIF(j.CastingID, ''), j.HeatCode, IFNULL(j.Qty, 0)
+    FROM JSON_TABLE(IFNULL(HeatCodes, '[]'), '$[*]' COLUMNS (CastingID VARCHAR(36) PATH '$.CastingID', HeatCode VARCHAR(100) PATH '$.HeatCode', Qty DOUBLE PATH '$.Qty')) j;
+    INSERT INTO BatchImage (BatchId, ImageType, Photo, SrNo)
+    SELECT p_BatchId, 1, j.Photo, IFNULL(j.SrNo, 0)
+    FROM JSON_TABLE(IFNULL(Images, '[]'), '$[*]' COLUMNS (Photo VARCHAR(500) PATH '$.Photo', SrNo INT PATH '$.SrNo')) j
+    WHERE IFNULL(j.Photo, '') <> '';
+END //
+
+DELIMITER ;

@@ -1,0 +1,15 @@
+CREATE TABLE IF NOT EXISTS MeltingHeatProperties (
+    MeltingHeatID INT NOT NULL AUTO_INCREMENT,
+    HeatNo VARCHAR(100) NOT NULL,
+    LogSheetNo VARCHAR(50),
+    StartTime DATETIME,
+    EndTime DATETIME,
+    SuperHeatTime DATETIME,
+    StartMeterReading DECIMAL(18,3) NOT NULL DEFAULT 0,
+    EndMeterReading DECIMAL(18,3) NOT NULL DEFAULT 0,
+    MeltingTemp FLOAT NOT NULL DEFAULT 0,
+    FirstBoxPouringTemp FLOAT NOT NULL DEFAULT 0,
+    LasttBoxPouringTemp FLOAT NOT NULL DEFAULT 0,
+    CreatedOn DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    PRIMARY KEY (MeltingHeatID)
+);
