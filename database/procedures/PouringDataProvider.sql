@@ -358,14 +358,14 @@ END //
 DROP PROCEDURE IF EXISTS InsertPouringEntry //
 CREATE PROCEDURE InsertPouringEntry(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT, IN BatchNo VARCHAR(100), IN EntryNo VARCHAR(50),
     IN ProductionDate DATETIME, IN HeatCode VARCHAR(100), IN CustomerCode VARCHAR(100), IN MetalId BIGINT, IN ChargeName VARCHAR(200),
-    IN OperatorId INT, IN FurnaceCapacity DOUBLE, IN PassOut TINYINT(1), IN RRItems LONGTEXT, IN Castings LONGTEXT, IN BOQItems LONGTEXT,
+    IN OperatorId INT, IN FurnaceCapacity DOUBLE, IN PassOut TINYINT(1), IN Helpers LONGTEXT, IN RRItems LONGTEXT, IN Castings LONGTEXT, IN BOQItems LONGTEXT,
     IN Cores LONGTEXT, IN MoldTypes LONGTEXT, IN Reasons LONGTEXT, IN MoldTypeIdXML LONGTEXT, IN HeatCodes LONGTEXT, IN Images LONGTEXT)
 BEGIN
     DECLARE v_BatchId BIGINT;
     INSERT INTO ProductionBatch (BatchNo, HeatNo, EntityId, PlantId, MetalId, ChargeName, BatchType, EntryNo, ProductionDate, CustomerCode, OperatorId, FurnaceCapacity, PassOut)
     VALUES (BatchNo, HeatCode, EntityId, PlantId, MetalId, ChargeName, 1, EntryNo, ProductionDate, CustomerCode, OperatorId, FurnaceCapacity, PassOut);
     SET v_BatchId = LAST_INSERT_ID();
-    CALL SavePouringGrids(v_BatchId, HeatCode, RRItems, Castings, BOQItems, Cores, MoldTypes, Reasons, MoldTypeIdXML, HeatCodes, Images);
+    CALL SavePouringGrids(v_BatchId, HeatCode, Helpers, RRItems, Castings, BOQItems, Cores, MoldTypes, Reasons, MoldTypeIdXML, HeatCodes, Images);
     INSERT INTO BatchEditLog (BatchId, EntryType, Action, Details) VALUES (v_BatchId, 'Pouring', 'Insert', EntryNo);
     SELECT v_BatchId;
 END //
@@ -374,7 +374,7 @@ END //
 DROP PROCEDURE IF EXISTS UpdateProductionSandPouringForMelting //
 CREATE PROCEDURE UpdateProductionSandPouringForMelting(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT, IN BatchNo VARCHAR(100), IN EntryNo VARCHAR(50),
     IN ProductionDate DATETIME, IN HeatCode VARCHAR(100), IN CustomerCode VARCHAR(100), IN MetalId BIGINT, IN ChargeName VARCHAR(200),
-    IN OperatorId INT, IN FurnaceCapacity DOUBLE, IN PassOut TINYINT(1), IN RRItems LONGTEXT, IN Castings LONGTEXT, IN BOQItems LONGTEXT,
+    IN OperatorId INT, IN FurnaceCapacity DOUBLE, IN PassOut TINYINT(1), IN Helpers LONGTEXT, IN RRItems LONGTEXT, IN Castings LONGTEXT, IN BOQItems LONGTEXT,
     IN Cores LONGTEXT, IN MoldTypes LONGTEXT, IN Reasons LONGTEXT, IN MoldTypeIdXML LONGTEXT, IN HeatCodes LONGTEXT, IN Images LONGTEXT, IN DeleteImages LONGTEXT)
 BEGIN
     UPDATE ProductionBatch b SET b.BatchNo = IFNULL(BatchNo, b.BatchNo), b.HeatNo = IFNULL(HeatCode, b.HeatNo), b.MetalId = MetalId,
@@ -386,14 +386,14 @@ BEGIN
     DELETE i FROM BatchImage i
     JOIN JSON_TABLE(IFNULL(DeleteImages, '[]'), '$[*]' COLUMNS (Photo VARCHAR(500) PATH '$.Photo')) j ON j.Photo = i.Photo
     WHERE i.BatchId = BatchId;
-    CALL SavePouringGrids(BatchId, HeatCode, RRItems, Castings, BOQItems, Cores, MoldTypes, Reasons, MoldTypeIdXML, HeatCodes, Images);
+    CALL SavePouringGrids(BatchId, HeatCode, Helpers, RRItems, Castings, BOQItems, Cores, MoldTypes, Reasons, MoldTypeIdXML, HeatCodes, Images);
     INSERT INTO BatchEditLog (BatchId, EntryType, Action, Details) VALUES (BatchId, 'Pouring', 'Update', EntryNo);
     SELECT BatchId;
 END //
 
 -- The rows of a pouring's grids, shared by the insert and the update.
 DROP PROCEDURE IF EXISTS SavePouringGrids //
-CREATE PROCEDURE SavePouringGrids(IN p_BatchId BIGINT, IN p_HeatCode VARCHAR(100), IN RRItems LONGTEXT, IN Castings LONGTEXT, IN BOQItems LONGTEXT,
+CREATE PROCEDURE SavePouringGrids(IN p_BatchId BIGINT, IN p_HeatCode VARCHAR(100), IN Helpers LONGTEXT, IN RRItems LONGTEXT, IN Castings LONGTEXT, IN BOQItems LONGTEXT,
     IN Cores LONGTEXT, IN MoldTypes LONGTEXT, IN Reasons LONGTEXT, IN MoldTypeIdXML LONGTEXT, IN HeatCodes LONGTEXT, IN Images LONGTEXT)
 BEGIN
     INSERT INTO ProductionCasting (BatchId, CastingId, PatternId, MoldTypeId, ProdQnty, OkQnty, Cavity, NetWeight, GrossWeight, HeatCode)
@@ -427,6 +427,9 @@ BEGIN
     INSERT INTO PouringDetail (BatchId, DetailType, CastingId, HeatCode, Qty)
     SELECT p_BatchId, 'HeatCode', NULLIF(j.CastingID, ''), j.HeatCode, IFNULL(j.Qty, 0)
     FROM JSON_TABLE(IFNULL(HeatCodes, '[]'), '$[*]' COLUMNS (CastingID VARCHAR(36) PATH '$.CastingID', HeatCode VARCHAR(100) PATH '$.HeatCode', Qty DOUBLE PATH '$.Qty')) j;
+    INSERT INTO PouringDetail (BatchId, DetailType, ItemId, ItemName)
+    SELECT p_BatchId, 'Helper', j.OperatorID, j.OperatorName
+    FROM JSON_TABLE(IFNULL(Helpers, '[]'), '$[*]' COLUMNS (OperatorID INT PATH '$.OperatorID', OperatorName VARCHAR(200) PATH '$.OperatorName')) j;
     INSERT INTO BatchImage (BatchId, ImageType, Photo, SrNo)
     SELECT p_BatchId, 1, j.Photo, IFNULL(j.SrNo, 0)
     FROM JSON_TABLE(IFNULL(Images, '[]'), '$[*]' COLUMNS (Photo VARCHAR(500) PATH '$.Photo', SrNo INT PATH '$.SrNo')) j

@@ -157,6 +157,7 @@ namespace DAL.DataProviders.ProductionModule
             p.AddWithValue("@OperatorId", obj.OperatorId);
             p.AddWithValue("@FurnaceCapacity", obj.FurnaceCapacity);
             p.AddWithValue("@PassOut", obj.PassOut);
+            p.AddWithValue("@Helpers", JsonConvert.SerializeObject(obj.ModingHelper ?? new List<PouringHelper>()));
         }
 
         private static void AddGrids(MySqlParameterCollection p, DataTable dtRR, DataTable dtBatch, DataTable dtBOQ, DataTable dtCoreAll, DataTable dtMoldType, DataTable dtReasonMaster, DataTable dtMoldTypeIdXML, DataTable dtHeatCodeDetails, DataTable dtImage)
