@@ -68,3 +68,25 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- M8: the casting lookups of the pouring entry and register.
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetCastingDetailsFromCastingId //
+CREATE PROCEDURE GetCastingDetailsFromCastingId(IN CastingId CHAR(36), IN EntityId INT)
+BEGIN
+    SELECT c.CastingId, c.CastingName, c.CastingCode, c.PatternId AS DieId
+    FROM CastingMaster c WHERE c.CastingId = CastingId AND c.EntityId = EntityId;
+END //
+
+-- The customer's castings (every casting when CustomerId is empty); inactive ones only when ShowDeleted is 1.
+DROP PROCEDURE IF EXISTS GetCastingNameByCustomer //
+CREATE PROCEDURE GetCastingNameByCustomer(IN EntityId INT, IN PlantIdString VARCHAR(1000), IN CustomerId CHAR(36), IN ShowDeleted INT, IN JobWork INT, IN Active INT)
+BEGIN
+    SELECT c.CastingId, c.CastingName, c.CastingCode FROM CastingMaster c
+    WHERE c.EntityId = EntityId AND (ShowDeleted = 1 OR c.IsActive = 1)
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CustomerId = CustomerId)
+    ORDER BY c.CastingName;
+END //
+
+DELIMITER ;

@@ -74,3 +74,251 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- M8: the heat lookups of the melting, pouring and heat screens and registers.
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS FetchProductionBatchNo //
+CREATE PROCEDURE FetchProductionBatchNo(IN EntityId BIGINT, IN PlantIdString VARCHAR(1000))
+BEGIN
+    SELECT b.BatchId, b.BatchNo, b.HeatNo, b.HMA FROM ProductionBatch b
+    WHERE b.EntityId = EntityId AND b.IsDeleted = 0
+      AND (IFNULL(PlantIdString, '') = '' OR FIND_IN_SET(b.PlantId, REPLACE(PlantIdString, ' ', '')) > 0)
+    ORDER BY b.BatchId DESC;
+END //
+
+DROP PROCEDURE IF EXISTS GetBatchWisePorductionDetail //
+CREATE PROCEDURE GetBatchWisePorductionDetail(IN BatchId BIGINT)
+BEGIN
+    SELECT b.EntryNo AS OurEntryNo, b.BatchNo AS Batchno, b.ProductionDate, CAST(b.MetalId AS CHAR) AS MetalID, b.Furnace, b.Shift,
+        CAST(NULLIF(b.StartTime, '') AS DATETIME) AS StartTime, CAST(NULLIF(b.EndTime, '') AS DATETIME) AS EndTime
+    FROM ProductionBatch b WHERE b.BatchId = BatchId;
+END //
+
+-- The molds in stock for the casting or pattern (all of the plant when both are empty), by pattern and mold type.
+DROP PROCEDURE IF EXISTS GetPatternWiseMold //
+CREATE PROCEDURE GetPatternWiseMold(IN BatchId BIGINT, IN PatternId CHAR(36), IN CastingId CHAR(36), IN EntityId INT, IN SandTypeId INT, IN IncldPlan INT, IN PlantId BIGINT)
+BEGIN
+    SELECT CONCAT(IFNULL(p.PatternCode, s.PatternId), ' / ', s.MoldingTypeId) AS Combi, CAST(SUM(s.Qty) AS CHAR) AS AvailableMold,
+        s.SandTypeId, s.SandTypeId AS SandType, s.MoldingTypeId AS MoldTypeId, s.PatternId, NULL AS JobCardID,
+        IF(EXISTS (SELECT 1 FROM CoreMaster cm WHERE cm.CastingId = s.CastingId AND cm.IsDeleted = 0), '1', '0') AS CoreConsume, s.CastingId AS Column1
+    FROM MoldStock s LEFT JOIN PatternMaster p ON p.PatternId = s.PatternId
+    WHERE s.EntityId = EntityId AND (PlantId = 0 OR s.PlantId = PlantId)
+      AND (IFNULL(PatternId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR s.PatternId = PatternId)
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR s.CastingId = CastingId)
+    GROUP BY s.PatternId, p.PatternCode, s.MoldingTypeId, s.SandTypeId, s.CastingId
+    HAVING SUM(s.Qty) > 0 OR IncldPlan = 1;
+END //
+
+-- The castings a mold of the type gives: cavities, molds in stock and the weights of their last pouring.
+DROP PROCEDURE IF EXISTS FetchMoldCavity //
+CREATE PROCEDURE FetchMoldCavity(IN IncldPlan INT, IN BatchId BIGINT, IN MoldTypeId CHAR(36), IN MetalId BIGINT, IN CastingId CHAR(36), IN PlantId BIGINT, IN IsEdit INT)
+BEGIN
+    SELECT c.CastingName, c.CastingCode, p.CavityCount AS Cavity,
+        CAST(IFNULL((SELECT SUM(s.Qty) FROM MoldStock s WHERE s.PatternId = p.PatternId AND s.MoldingTypeId = MoldTypeId AND (PlantId = 0 OR s.PlantId = PlantId)), 0) * p.CavityCount AS SIGNED) AS AvailableCavity,
+        IFNULL((SELECT pc.NetWeight FROM ProductionCasting pc WHERE pc.CastingId = c.CastingId ORDER BY pc.ProductionCastingId DESC LIMIT 1), 0) AS CastingNetWeight,
+        IFNULL((SELECT pc.GrossWeight FROM ProductionCasting pc WHERE pc.CastingId = c.CastingId ORDER BY pc.ProductionCastingId DESC LIMIT 1), 0) AS GrossWeight,
+        c.CastingId, p.PatternId,
+        CAST(IFNULL((SELECT SUM(cs.Qty) FROM CastingStock cs WHERE cs.CastingId = c.CastingId AND (PlantId = 0 OR cs.PlantId = PlantId)), 0) AS SIGNED) AS CastingStock
+    FROM PatternMaster p JOIN CastingMaster c ON c.CastingId = p.CastingId
+    WHERE (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CastingId = CastingId)
+      AND EXISTS (SELECT 1 FROM MoldStock s WHERE s.PatternId = p.PatternId AND s.MoldingTypeId = MoldTypeId)
+    ORDER BY c.CastingName;
+END //
+
+-- CastingIdString and PatternIdString: ids separated by commas (quotes allowed).
+DROP PROCEDURE IF EXISTS FetchCoreByCastingIdByPouring //
+CREATE PROCEDURE FetchCoreByCastingIdByPouring(IN CastingIdString VARCHAR(8000), IN PatternIdString VARCHAR(8000), IN BatchId BIGINT, IN IsEdit INT)
+BEGIN
+    SELECT cm.CoreName AS CoreBoxName, cm.CoreId AS CoreBoxID,
+        CAST(IFNULL((SELECT SUM(d.Qty) FROM PouringDetail d WHERE d.BatchId = BatchId AND d.DetailType = 'Core' AND d.ItemId = cm.CoreId), 0) AS CHAR) AS Qty,
+        CAST(cm.NoOfCorePerCasting AS CHAR) AS CoreperCasting,
+        CAST(IFNULL((SELECT SUM(d.Qty) FROM PouringDetail d WHERE d.BatchId = BatchId AND d.DetailType = 'Core' AND d.ItemId = cm.CoreId), 0) AS CHAR) AS ViewQty,
+        CAST(IFNULL((SELECT SUM(s.Qty) FROM CoreStock s WHERE s.CoreId = cm.CoreId), 0) AS CHAR) AS Stock,
+        cm.CastingId, cm.PatternId
+    FROM CoreMaster cm
+    WHERE cm.IsDeleted = 0
+      AND (FIND_IN_SET(cm.CastingId, REPLACE(REPLACE(IFNULL(CastingIdString, ''), '''', ''), ' ', '')) > 0
+           OR FIND_IN_SET(cm.PatternId, REPLACE(REPLACE(IFNULL(PatternIdString, ''), '''', ''), ' ', '')) > 0)
+    ORDER BY cm.CoreName;
+END //
+
+DROP PROCEDURE IF EXISTS GetHeatNumbers //
+CREATE PROCEDURE GetHeatNumbers(IN ProductionDate VARCHAR(50), IN EntityId BIGINT, IN PlantIdString VARCHAR(1000))
+BEGIN
+    SELECT b.BatchId, b.BatchNo, b.HeatNo, b.HMA FROM ProductionBatch b
+    WHERE b.EntityId = EntityId AND b.IsDeleted = 0
+      AND (IFNULL(ProductionDate, '') = '' OR DATE(b.ProductionDate) = DATE(ProductionDate))
+      AND (IFNULL(PlantIdString, '') = '' OR FIND_IN_SET(b.PlantId, REPLACE(PlantIdString, ' ', '')) > 0)
+    ORDER BY b.BatchId;
+END //
+
+-- The heat's general details with carbon, silicon and carbon equivalent from its achieved elements.
+DROP PROCEDURE IF EXISTS GetHeatGeneralDetails //
+CREATE PROCEDURE GetHeatGeneralDetails(IN BatchId INT, IN TabName INT)
+BEGIN
+    DECLARE v_C DECIMAL(18,4);
+    DECLARE v_Si DECIMAL(18,4);
+    SELECT CAST(NULLIF(r.ElementsAchieved1, '') AS DECIMAL(18,4)) INTO v_C FROM HeatElementReading r JOIN SpectroElement e ON e.ElementId = r.GradePrimeId
+    WHERE r.BatchId = BatchId AND r.TabName = TabName AND e.ElementName IN ('C', 'Carbon') LIMIT 1;
+    SELECT CAST(NULLIF(r.ElementsAchieved1, '') AS DECIMAL(18,4)) INTO v_Si FROM HeatElementReading r JOIN SpectroElement e ON e.ElementId = r.GradePrimeId
+    WHERE r.BatchId = BatchId AND r.TabName = TabName AND e.ElementName IN ('Si', 'Silicon') LIMIT 1;
+    SELECT b.BatchId AS batchID, b.BatchNo AS batchno, b.BatchType, IFNULL(m.MetalName, b.MetalName) AS GradeName, b.LogsheetNo, b.StartTime, b.EndTime, b.TimeDuration,
+        (SELECT CAST(MIN(CAST(o.TimeDuration AS DECIMAL(18,2))) AS CHAR) FROM ProductionBatch o WHERE o.MetalId = b.MetalId AND IFNULL(o.TimeDuration, '') <> '') AS MinHeattime,
+        (SELECT CAST(MAX(CAST(o.TimeDuration AS DECIMAL(18,2))) AS CHAR) FROM ProductionBatch o WHERE o.MetalId = b.MetalId AND IFNULL(o.TimeDuration, '') <> '') AS MaxHeattime,
+        b.MeltingTemp, b.FirstBoxPouringTemp, b.LastBoxPouringTemp, b.Electricalreadingfrom, b.Electricalreadingto, b.Electricalreadingused,
+        b.MeterMultiplicationFactor, b.ElectricMeterReadingUnitConsumed,
+        CAST(v_C AS CHAR) AS CarbonPercentage, CAST(v_Si AS CHAR) AS SilicaPercentage, CAST(ROUND(v_C + v_Si / 3, 4) AS CHAR) AS CePercentage,
+        b.HeatTimeReason, b.Remarks
+    FROM ProductionBatch b LEFT JOIN MetalMaster m ON m.MetalId = b.MetalId
+    WHERE b.BatchId = BatchId;
+END //
+
+-- The grade's elements (chemical, or physical when Tcitm is 1) with their limits and what the heat achieved.
+DROP PROCEDURE IF EXISTS GetHeatElementDetails //
+CREATE PROCEDURE GetHeatElementDetails(IN BatchId INT, IN TabName INT, IN Tcitm INT)
+BEGIN
+    SELECT b.BatchId, e.ElementId AS GradePrimeId, IFNULL(r.GradeSubId, 0) AS GradeSubId, e.ElementName AS ElementsName,
+        CAST(g.MinValue AS CHAR) AS ElementsMin, CAST(g.MaxValue AS CHAR) AS ElementsMax, r.ElementsAchieved1, r.ElementsAchieved2,
+        m.MetalName AS GradeName, r.HeatId1, r.HeatId2
+    FROM ProductionBatch b
+    JOIN MetalGradeProperty g ON g.MetalId = b.MetalId
+    JOIN SpectroElement e ON e.ElementId = g.ElementId AND e.ElementType = IF(Tcitm = 1, 'Physical', 'Chemical')
+    LEFT JOIN MetalMaster m ON m.MetalId = b.MetalId
+    LEFT JOIN HeatElementReading r ON r.BatchId = b.BatchId AND r.TabName = TabName AND r.GradePrimeId = e.ElementId
+    WHERE b.BatchId = BatchId
+    ORDER BY e.DisplayOrder, e.ElementName;
+END //
+
+DROP PROCEDURE IF EXISTS UpdateHeatGeneralDetails //
+CREATE PROCEDURE UpdateHeatGeneralDetails(IN BatchId INT, IN TabName INT, IN LogsheetNo VARCHAR(50), IN StartTime VARCHAR(50), IN EndTime VARCHAR(50),
+    IN TimeDuration VARCHAR(50), IN MeltingTemp VARCHAR(50), IN FirstBoxPouringTemp VARCHAR(50), IN LastBoxPouringTemp VARCHAR(50),
+    IN Electricalreadingfrom VARCHAR(50), IN Electricalreadingto VARCHAR(50), IN Electricalreadingused VARCHAR(50), IN MeterMultiplicationFactor VARCHAR(50),
+    IN ElectricMeterReadingUnitConsumed VARCHAR(50), IN HeatTimeReason VARCHAR(500), IN Remarks VARCHAR(1000))
+BEGIN
+    UPDATE ProductionBatch b SET b.LogsheetNo = LogsheetNo, b.StartTime = StartTime, b.EndTime = EndTime, b.TimeDuration = TimeDuration,
+        b.MeltingTemp = MeltingTemp, b.FirstBoxPouringTemp = FirstBoxPouringTemp, b.LastBoxPouringTemp = LastBoxPouringTemp,
+        b.Electricalreadingfrom = Electricalreadingfrom, b.Electricalreadingto = Electricalreadingto, b.Electricalreadingused = Electricalreadingused,
+        b.MeterMultiplicationFactor = MeterMultiplicationFactor, b.ElectricMeterReadingUnitConsumed = ElectricMeterReadingUnitConsumed,
+        b.HeatTimeReason = HeatTimeReason, b.Remarks = Remarks, b.ModifiedOn = NOW()
+    WHERE b.BatchId = BatchId;
+END //
+
+-- XmlGradeHeatProperty: a DataTable's XML, one GradeHeatPropertyChemMappingTable element per achieved element.
+DROP PROCEDURE IF EXISTS UpdateHeatElementsDetails //
+CREATE PROCEDURE UpdateHeatElementsDetails(IN TabName INT, IN BatchId INT, IN XmlGradeHeatProperty LONGTEXT)
+BEGIN
+    DECLARE v_Count INT DEFAULT ExtractValue(XmlGradeHeatProperty, 'count(//GradeHeatPropertyChemMappingTable)');
+    DECLARE v_Index INT DEFAULT 1;
+    DECLARE v_Row VARCHAR(100);
+    WHILE v_Index <= v_Count DO
+        SET v_Row = CONCAT('//GradeHeatPropertyChemMappingTable[', v_Index, ']/');
+        REPLACE INTO HeatElementReading (BatchId, TabName, GradePrimeId, GradeSubId, ElementsAchieved1, ElementsAchieved2, HeatId1, HeatId2)
+        VALUES (BatchId, TabName, CAST(ExtractValue(XmlGradeHeatProperty, CONCAT(v_Row, 'GradePrimeId')) AS SIGNED),
+            CAST(IFNULL(NULLIF(ExtractValue(XmlGradeHeatProperty, CONCAT(v_Row, 'GradeSubId')), ''), '0') AS SIGNED),
+            NULLIF(ExtractValue(XmlGradeHeatProperty, CONCAT(v_Row, 'ElementsAchieved1')), ''),
+            NULLIF(ExtractValue(XmlGradeHeatProperty, CONCAT(v_Row, 'ElementsAchieved2')), ''),
+            NULLIF(ExtractValue(XmlGradeHeatProperty, CONCAT(v_Row, 'HeatId1')), ''),
+            NULLIF(ExtractValue(XmlGradeHeatProperty, CONCAT(v_Row, 'HeatId2')), ''));
+        SET v_Index = v_Index + 1;
+    END WHILE;
+    UPDATE ProductionBatch b SET b.ModifiedOn = NOW() WHERE b.BatchId = BatchId AND v_Count > 0;
+END //
+
+-- The heats with castings in stock for a process (Tables[0]) and their castings (Tables[1]).
+DROP PROCEDURE IF EXISTS GetHeatNumbersForProcessPerform //
+CREATE PROCEDURE GetHeatNumbersForProcessPerform(IN EntityId BIGINT, IN PlantIdString VARCHAR(1000), IN ProcessId CHAR(36), IN InspAgainstFinalRej TINYINT(1))
+BEGIN
+    SELECT DISTINCT b.BatchId, b.BatchNo, b.HeatNo FROM ProductionBatch b
+    JOIN CastingStock s ON s.HeatNo = b.HeatNo AND s.EntityId = b.EntityId
+    WHERE b.EntityId = EntityId AND b.IsDeleted = 0 AND s.Qty > 0
+      AND (IFNULL(PlantIdString, '') = '' OR FIND_IN_SET(s.PlantId, REPLACE(PlantIdString, ' ', '')) > 0)
+      AND (IFNULL(InspAgainstFinalRej, 0) = 0 OR s.Stage = 'FinalRejection')
+    ORDER BY b.BatchId DESC;
+    SELECT b.BatchId, s.CastingId, c.CastingName, s.Stage, s.Qty FROM ProductionBatch b
+    JOIN CastingStock s ON s.HeatNo = b.HeatNo AND s.EntityId = b.EntityId
+    LEFT JOIN CastingMaster c ON c.CastingId = s.CastingId
+    WHERE b.EntityId = EntityId AND b.IsDeleted = 0 AND s.Qty > 0
+      AND (IFNULL(PlantIdString, '') = '' OR FIND_IN_SET(s.PlantId, REPLACE(PlantIdString, ' ', '')) > 0)
+      AND (IFNULL(InspAgainstFinalRej, 0) = 0 OR s.Stage = 'FinalRejection');
+END //
+
+-- The heat (Tables[0]), what it consumed (Tables[1]) and, when asked, its castings (Tables[2]).
+DROP PROCEDURE IF EXISTS GetMeltingLogSheet //
+CREATE PROCEDURE GetMeltingLogSheet(IN BatchId INT, IN Active TINYINT(1), IN TotalCastingInLogSheet TINYINT(1))
+BEGIN
+    SELECT b.BatchId, b.BatchNo, b.HeatNo, b.ProductionDate, b.Furnace, b.Shift, b.Melter, IFNULL(m.MetalName, b.MetalName) AS MetalName, b.ChargeName,
+        b.LogsheetNo, b.StartTime, b.EndTime, b.TimeDuration, b.MeltingTemp, b.FirstBoxPouringTemp, b.LastBoxPouringTemp, b.ElectricMeterReadingUnitConsumed
+    FROM ProductionBatch b LEFT JOIN MetalMaster m ON m.MetalId = b.MetalId WHERE b.BatchId = BatchId;
+    SELECT i.ItemName, c.Type, c.ChargingQty, c.ReturnQty, c.LossKg
+    FROM BatchChargeConsumption c LEFT JOIN PurchaseItem i ON i.PurchaseItemId = c.PurchaseItemId WHERE c.BatchId = BatchId
+    UNION ALL
+    SELECT t.ItemName, 'C', t.ConsumptionQty, 0, 0 FROM MeltingTransaction t WHERE t.BatchId = BatchId;
+    IF TotalCastingInLogSheet = 1 THEN
+        SELECT cm.CastingName, cm.CastingCode, SUM(pc.ProdQnty) AS ProdQnty, SUM(pc.ProdQnty * pc.GrossWeight) AS PouredWeight
+        FROM ProductionCasting pc LEFT JOIN CastingMaster cm ON cm.CastingId = pc.CastingId
+        WHERE pc.BatchId = BatchId GROUP BY cm.CastingName, cm.CastingCode ORDER BY cm.CastingName;
+    END IF;
+END //
+
+DROP PROCEDURE IF EXISTS GetHeatPropertyReading //
+CREATE PROCEDURE GetHeatPropertyReading(IN BatchId INT)
+BEGIN
+    SELECT r.TabName, r.GradePrimeId, e.ElementName, e.ElementType, r.ElementsAchieved1, r.ElementsAchieved2, r.HeatId1, r.HeatId2
+    FROM HeatElementReading r LEFT JOIN SpectroElement e ON e.ElementId = r.GradePrimeId
+    WHERE r.BatchId = BatchId ORDER BY r.TabName, e.DisplayOrder, e.ElementName;
+END //
+
+-- The heats for the heat properties register: all, the 15 days up to ToDate, or the production date's; a heat code, casting or heat narrows them.
+DROP PROCEDURE IF EXISTS GetHeatNo_HeatPropertiesEntry_Register //
+CREATE PROCEDURE GetHeatNo_HeatPropertiesEntry_Register(IN EntityId INT, IN ToDate DATETIME, IN Before15Days TINYINT(1), IN ProductionDate DATETIME,
+    IN FetchAll TINYINT(1), IN CastingId CHAR(36), IN HeatCode VARCHAR(100), IN BatchId BIGINT, IN PlantIdString VARCHAR(1000))
+BEGIN
+    SELECT b.BatchId, b.BatchNo, b.HeatNo, b.ProductionDate FROM ProductionBatch b
+    WHERE b.EntityId = EntityId AND b.IsDeleted = 0
+      AND (FetchAll = 1
+           OR (Before15Days = 1 AND DATE(b.ProductionDate) BETWEEN DATE(ToDate) - INTERVAL 15 DAY AND DATE(ToDate))
+           OR (IFNULL(Before15Days, 0) = 0 AND DATE(b.ProductionDate) = DATE(ProductionDate)))
+      AND (IFNULL(PlantIdString, '') = '' OR FIND_IN_SET(b.PlantId, REPLACE(PlantIdString, ' ', '')) > 0)
+      AND (IFNULL(BatchId, 0) = 0 OR b.BatchId = BatchId)
+      AND (IFNULL(HeatCode, '') = '' OR b.HeatNo = HeatCode)
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000'
+           OR EXISTS (SELECT 1 FROM ProductionCasting c WHERE c.BatchId = b.BatchId AND c.CastingId = CastingId))
+    ORDER BY b.BatchId DESC;
+END //
+
+-- The heats treated in the period (from 15 days before DateFrom when Before15Days is 1).
+DROP PROCEDURE IF EXISTS GetHeatNo_HeatTreatment_Register //
+CREATE PROCEDURE GetHeatNo_HeatTreatment_Register(IN EntityId INT, IN DateFrom DATETIME, IN DateTo DATETIME, IN Before15Days SMALLINT)
+BEGIN
+    SELECT DISTINCT b.BatchId, b.BatchNo, b.HeatNo FROM HeatTreatment h
+    JOIN HeatTreatmentCasting c ON c.HeatTreatmentId = h.HeatTreatmentId
+    JOIN ProductionBatch b ON b.BatchId = c.BatchId
+    WHERE h.EntityId = EntityId AND h.IsDeleted = 0
+      AND DATE(h.TreatmentDate) BETWEEN DATE(DateFrom) - INTERVAL IF(Before15Days = 1, 15, 0) DAY AND DATE(DateTo)
+    ORDER BY b.BatchId DESC;
+END //
+
+-- The melting heats of the period with what each consumed, item by item.
+DROP PROCEDURE IF EXISTS MeltingDetailDownload //
+CREATE PROCEDURE MeltingDetailDownload(IN DateFrom DATETIME, IN DateTo DATETIME, IN PlantIdString VARCHAR(1000), IN EntityId INT, IN OperatorId INT,
+    IN BatchId INT, IN Furnace VARCHAR(200), IN Shift VARCHAR(50), IN AssemblyNotFetch TINYINT(1))
+BEGIN
+    SELECT b.BatchNo, b.HeatNo, b.ProductionDate, b.Furnace, b.Shift, b.Melter, b.MetalName, b.ChargeName, x.ItemName, x.Qty
+    FROM ProductionBatch b
+    JOIN (SELECT c.BatchId, i.ItemName, c.ChargingQty AS Qty FROM BatchChargeConsumption c LEFT JOIN PurchaseItem i ON i.PurchaseItemId = c.PurchaseItemId
+          UNION ALL SELECT t.BatchId, t.ItemName, t.ConsumptionQty FROM MeltingTransaction t) x ON x.BatchId = b.BatchId
+    LEFT JOIN MetalMaster m ON m.MetalId = b.MetalId
+    WHERE b.EntityId = EntityId AND b.IsDeleted = 0
+      AND (DateFrom < '1900-01-01' OR DATE(b.ProductionDate) >= DATE(DateFrom))
+      AND (DateTo < '1900-01-01' OR DATE(b.ProductionDate) <= DATE(DateTo))
+      AND (IFNULL(PlantIdString, '') = '' OR FIND_IN_SET(b.PlantId, REPLACE(PlantIdString, ' ', '')) > 0)
+      AND (IFNULL(OperatorId, 0) = 0 OR b.OperatorId = OperatorId)
+      AND (IFNULL(BatchId, 0) = 0 OR b.BatchId = BatchId)
+      AND (IFNULL(Furnace, '') = '' OR b.Furnace = Furnace)
+      AND (IFNULL(Shift, '') = '' OR b.Shift = Shift)
+      AND (IFNULL(AssemblyNotFetch, 0) = 0 OR IFNULL(m.IsAssembly, 0) = 0)
+    ORDER BY b.ProductionDate, b.BatchId, x.ItemName;
+END //
+
+DELIMITER ;
