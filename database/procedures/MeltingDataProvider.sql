@@ -10,7 +10,7 @@ BEGIN
     VALUES (HeatNo, LogSheetNo, StartTime, EndTime, SuperHeatTime, StartMeterReading, EndMeterReading, MeltingTemp, FirstBoxPouringTemp, LasttBoxPouringTemp);
 END //
 
--- Transactions: <DataTable><Table><ItemName/><ConsumptionQTY/></Table>...</DataTable>.
+-- Transactions: <DataTable><Table><ItemName/><ConsumptionQTY/></Table>...</DataTable>, item names XML-escaped.
 DROP PROCEDURE IF EXISTS MeltingMasterTransactions_Insert //
 CREATE PROCEDURE MeltingMasterTransactions_Insert(IN Furnace VARCHAR(200), IN MeltingDate DATETIME, IN Shift VARCHAR(50), IN HeatNo VARCHAR(100),
     IN Metal VARCHAR(200), IN Melter VARCHAR(200), IN MetalCharge VARCHAR(200), IN Transactions LONGTEXT)
@@ -25,7 +25,8 @@ BEGIN
     SET v_BatchId = LAST_INSERT_ID();
     WHILE v_Index <= v_Count DO
         INSERT INTO MeltingTransaction (BatchId, ItemName, ConsumptionQty)
-        VALUES (v_BatchId, ExtractValue(Transactions, CONCAT('/DataTable/Table[', v_Index, ']/ItemName')),
+        VALUES (v_BatchId, REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(ExtractValue(Transactions, CONCAT('/DataTable/Table[', v_Index, ']/ItemName')),
+                    '&lt;', '<'), '&gt;', '>'), '&quot;', '"'), '&apos;', ''''), '&amp;', '&'),
                 CAST(NULLIF(ExtractValue(Transactions, CONCAT('/DataTable/Table[', v_Index, ']/ConsumptionQTY')), '') AS DOUBLE));
         SET v_Index = v_Index + 1;
     END WHILE;
