@@ -93,7 +93,7 @@ DROP PROCEDURE IF EXISTS GetDataForConsumptionEditqtyCTYPE //
 CREATE PROCEDURE GetDataForConsumptionEditqtyCTYPE(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT, IN MetalId INT, IN ChargeName VARCHAR(200))
 BEGIN
     SELECT c.PurchaseItemId AS purchaseItemId, i.ItemName, c.Type, IFNULL(d.Ratio, 0) AS ratio, IFNULL(d.RRType, 1) AS RRType,
-        c.ChargingQty AS chargingQnty, c.ReturnQty AS returnqty, c.ReturnQty AS hidenqty, c.BatchId AS batchid,
+        c.ChargingQty AS chargingQnty, c.ChargingQty AS ConsumptionQty, c.ReturnQty AS returnqty, c.ReturnQty AS hidenqty, c.BatchId AS batchid,
         IFNULL((SELECT SUM(s.BatchStock) FROM ItemBatchStock s WHERE s.PurchaseItemId = c.PurchaseItemId AND s.PlantId = PlantId), 0) AS Stock,
         IFNULL((SELECT SUM(s.BatchStock) FROM ItemBatchStock s WHERE s.PurchaseItemId = c.PurchaseItemId AND s.PlantId = PlantId), 0) + c.ChargingQty AS StockTemp,
         IFNULL((SELECT SUM(s.BatchStock) FROM ItemBatchStock s WHERE s.PurchaseItemId = c.PurchaseItemId AND s.PlantId = PlantId), 0) AS stockqty

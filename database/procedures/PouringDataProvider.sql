@@ -199,6 +199,8 @@ BEGIN
     SELECT t.PlanTransId AS PlanId, t.PlanMasterId AS PlanMasterID, DATE_FORMAT(t.PlanDate, '%d %b %Y') AS PlanDate,
         t.CastingId, cm.CastingName, t.PatternId, t.PlanQty,
         IFNULL((SELECT SUM(c.ProdQnty) FROM ProductionCasting c WHERE c.BatchId = BatchId AND c.CastingId = t.CastingId), 0) AS PouredQty,
+        DATE_FORMAT(PlanDate, '%d %b %Y') AS ActualDate,
+        IFNULL((SELECT SUM(c.ProdQnty) FROM ProductionCasting c WHERE c.BatchId = BatchId AND c.CastingId = t.CastingId), 0) AS ActualQty,
         '' AS Result, 0 AS MyReasonId
     FROM PlanningTrans t JOIN PlanningMaster m ON m.PlanMasterId = t.PlanMasterId
     LEFT JOIN CastingMaster cm ON cm.CastingId = t.CastingId
