@@ -124,17 +124,21 @@ BEGIN
     WHERE d.BatchId = BatchId AND d.DetailType = 'MoldTypeIdXML' ORDER BY d.PouringDetailId;
 END //
 
--- The casting's bill of quantities for pouring with the stock of each item in the plant.
+-- The bill of quantities for pouring of the casting, or of the castings in CastingIdString (quoted ids, comma separated),
+-- with each item's plant stock and what the heat already consumed of it.
 DROP PROCEDURE IF EXISTS FetchBOQByCastingID //
-CREATE PROCEDURE FetchBOQByCastingID(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT, IN CastingId CHAR(36), IN MetalId BIGINT)
+CREATE PROCEDURE FetchBOQByCastingID(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT, IN CastingId CHAR(36), IN CastingIdString VARCHAR(8000), IN MetalId BIGINT)
 BEGIN
-    SELECT m.CastingId, t.PurchaseItemId, i.ItemName, t.Qty AS QtyPerCasting,
-        IFNULL((SELECT SUM(s.BatchStock) FROM ItemBatchStock s WHERE s.PurchaseItemId = t.PurchaseItemId AND s.PlantId = PlantId), 0) AS Stock
+    SELECT m.CastingId, m.CastingId AS Casting_ID, t.PurchaseItemId, i.ItemName, t.Qty AS QtyPerCasting, t.Qty,
+        IFNULL((SELECT SUM(s.BatchStock) FROM ItemBatchStock s WHERE s.PurchaseItemId = t.PurchaseItemId AND s.PlantId = PlantId), 0) AS Stock,
+        IFNULL((SELECT SUM(d.Qty) FROM PouringDetail d WHERE d.BatchId = BatchId AND d.DetailType = 'BOQ' AND d.ItemId = t.PurchaseItemId AND d.CastingId = m.CastingId), 0) AS ConsumedQty,
+        0.0e0 AS Consumption
     FROM BOQMaster m JOIN BOQTrans t ON t.BOQId = m.BOQId
     LEFT JOIN PurchaseItem i ON i.PurchaseItemId = t.PurchaseItemId
-    WHERE m.CastingId = CastingId AND m.EntityId = EntityId AND m.IsDeleted = 0 AND m.IsBlock = 0
+    WHERE (m.CastingId = CastingId OR FIND_IN_SET(m.CastingId, REPLACE(REPLACE(IFNULL(CastingIdString, ''), '''', ''), ' ', '')) > 0)
+      AND m.EntityId = EntityId AND m.IsDeleted = 0 AND m.IsBlock = 0
       AND (MetalId = 0 OR m.MetalId IN (0, MetalId))
-    ORDER BY t.BOQTransId;
+    ORDER BY m.CastingId, t.BOQTransId;
 END //
 
 DROP PROCEDURE IF EXISTS FetchBOQDetail //

@@ -41,7 +41,11 @@ namespace DAL.DataProviders.ProductionModule
 
         public Task<DataTable> FetchAllMoldTypeDetailForEditByBatchIdPouringForMeltingAsync(PouringRequestContext obj) => ByBatch("FetchAllMoldTypeDetailForEditByBatchIdPouringForMelting", obj);
 
-        public Task<DataTable> FetchBOQByCastingIDAsync(PouringRequestContext obj) => ByCasting("FetchBOQByCastingID", obj);
+        /// <summary>
+        /// The bill of quantities of the casting, or of the castings in CastingidString (quoted ids, comma separated).
+        /// </summary>
+        public Task<DataTable> FetchBOQByCastingIDAsync(PouringRequestContext obj) =>
+            Task.FromResult(GetDataTable("FetchBOQByCastingID", p => { AddBatch(p, obj); p.AddWithValue("@CastingId", obj.CastingId); p.AddWithValue("@CastingIdString", obj.CastingidString); p.AddWithValue("@MetalId", obj.MetalId); }));
 
         public Task<DataTable> FetchBOQDetailAsync(PouringRequestContext obj) => ByBatch("FetchBOQDetail", obj);
 
