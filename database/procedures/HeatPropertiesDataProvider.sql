@@ -61,7 +61,7 @@ CREATE PROCEDURE FetchChargeEquationWithEquation(IN BatchId BIGINT, IN EntityId 
 BEGIN
     SELECT m.ChargeId, m.ChargeName, d.PurchaseItemId, i.ItemName, d.Type, d.Ratio, CONCAT(d.Ratio, ' x ', IFNULL(i.ItemName, d.PurchaseItemId)) AS Equation
     FROM ChargeMaster m JOIN ChargeDetail d ON d.ChargeId = m.ChargeId
-    LEFT JOIN PurchaseItem i ON i.PurchaseItemId = d.PurchaseItemId
+    LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = d.PurchaseItemId
     WHERE m.ChargeName = IFNULL(NULLIF(ChargeName, ''), (SELECT b.ChargeName FROM ProductionBatch b WHERE b.BatchId = BatchId))
       AND (EntityId = 0 OR m.EntityId = EntityId)
     ORDER BY d.ChargeDetailId;

@@ -32,7 +32,7 @@ BEGIN
     SELECT i.IntimationId, i.SlipNo, i.IntimationDate, i.GRNNo, i.SupplierId, s.SupplierName, i.PurchaseItemId, p.ItemName, i.Qty, i.Status, i.Remarks
     FROM InspectionIntimation i
     LEFT JOIN Supplier s ON s.SupplierId = i.SupplierId
-    LEFT JOIN PurchaseItem p ON p.PurchaseItemId = i.PurchaseItemId
+    LEFT JOIN PurchaseItemMaster p ON p.PurchaseItemId = i.PurchaseItemId
     WHERE i.EntityId = EntityId
       AND (DateFrom < '1900-01-01' OR DATE(i.IntimationDate) >= DATE(DateFrom))
       AND (DateTo < '1900-01-01' OR DATE(i.IntimationDate) <= DATE(DateTo))
@@ -66,7 +66,7 @@ BEGIN
     SELECT i.SlipNo, i.IntimationDate, i.GRNNo, s.SupplierName, p.ItemName, i.Qty, i.Status, i.Remarks
     FROM InspectionIntimation i
     LEFT JOIN Supplier s ON s.SupplierId = i.SupplierId
-    LEFT JOIN PurchaseItem p ON p.PurchaseItemId = i.PurchaseItemId
+    LEFT JOIN PurchaseItemMaster p ON p.PurchaseItemId = i.PurchaseItemId
     WHERE i.EntityId = EntityId AND (IFNULL(SlipNo, '') = '' OR i.SlipNo = SlipNo) AND (IFNULL(GRNNo, '') = '' OR i.GRNNo = GRNNo)
     ORDER BY i.SlipNo, i.IntimationId;
 END //

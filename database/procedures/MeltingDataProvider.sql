@@ -1,3 +1,13 @@
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetFinancialYearMonth //
+CREATE PROCEDURE GetFinancialYearMonth(IN EntityId INT)
+BEGIN
+    SELECT cs.ConfigValue FROM ConfigurationSetting cs WHERE cs.ConfigName = 'FinancialYearStartMonth' AND cs.EntityId IN (0, EntityId) ORDER BY cs.EntityId DESC LIMIT 1;
+END //
+
+DELIMITER ;
+
 -- M8: the melting entry (a heat with BatchType 3 in ProductionBatch) and its lookups.
 DELIMITER //
 
@@ -55,7 +65,7 @@ DROP PROCEDURE IF EXISTS FetchConsumptionPlanWise //
 CREATE PROCEDURE FetchConsumptionPlanWise(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT)
 BEGIN
     SELECT c.PurchaseItemId, i.ItemName, c.Type, SUM(c.ChargingQty) AS ConsumptionQty, SUM(c.ReturnQty) AS ReturnQty
-    FROM BatchChargeConsumption c LEFT JOIN PurchaseItem i ON i.PurchaseItemId = c.PurchaseItemId
+    FROM BatchChargeConsumption c LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = c.PurchaseItemId
     WHERE c.BatchId = BatchId GROUP BY c.PurchaseItemId, i.ItemName, c.Type ORDER BY i.ItemName;
 END //
 
@@ -100,7 +110,7 @@ BEGIN
     FROM BatchChargeConsumption c
     LEFT JOIN ChargeMaster m ON m.ChargeName = ChargeName AND m.EntityId = EntityId
     LEFT JOIN ChargeDetail d ON d.ChargeId = m.ChargeId AND d.PurchaseItemId = c.PurchaseItemId
-    LEFT JOIN PurchaseItem i ON i.PurchaseItemId = c.PurchaseItemId
+    LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = c.PurchaseItemId
     WHERE c.BatchId = BatchId ORDER BY c.ConsumptionId;
 END //
 
@@ -108,7 +118,7 @@ DROP PROCEDURE IF EXISTS GetRRValueMeltingConvertToRR //
 CREATE PROCEDURE GetRRValueMeltingConvertToRR(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT)
 BEGIN
     SELECT c.PurchaseItemId, i.ItemName, c.ReturnQty AS RRQty
-    FROM BatchChargeConsumption c LEFT JOIN PurchaseItem i ON i.PurchaseItemId = c.PurchaseItemId
+    FROM BatchChargeConsumption c LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = c.PurchaseItemId
     WHERE c.BatchId = BatchId AND c.Type = 'R' ORDER BY c.ConsumptionId;
 END //
 
@@ -138,7 +148,7 @@ CREATE PROCEDURE GetBatchWiseCorrection(IN BatchId BIGINT, IN EntityId INT, IN P
 BEGIN
     SELECT c.PurchaseItemId, i.ItemName, SUM(c.ChargingQty) AS ConsumptionQty,
         IFNULL((SELECT SUM(d.ConsumptionQty) FROM ConsumptionBatchDetail d WHERE d.ReferenceId = CAST(BatchId AS CHAR) AND d.PurchaseItemId = c.PurchaseItemId), 0) AS BatchQty
-    FROM BatchChargeConsumption c LEFT JOIN PurchaseItem i ON i.PurchaseItemId = c.PurchaseItemId
+    FROM BatchChargeConsumption c LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = c.PurchaseItemId
     WHERE c.BatchId = BatchId GROUP BY c.PurchaseItemId, i.ItemName;
 END //
 
@@ -164,7 +174,7 @@ BEGIN
         IFNULL((SELECT SUM(c.ReturnQty) FROM BatchChargeConsumption c WHERE c.BatchId = BatchId AND c.PurchaseItemId = d.PurchaseItemId), 0) AS hidenqtyRR,
         BatchId AS batchid
     FROM ChargeMaster m JOIN ChargeDetail d ON d.ChargeId = m.ChargeId
-    LEFT JOIN PurchaseItem i ON i.PurchaseItemId = d.PurchaseItemId
+    LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = d.PurchaseItemId
     WHERE m.ChargeName = ChargeName AND m.EntityId = EntityId
     ORDER BY d.ChargeDetailId;
 END //

@@ -52,7 +52,7 @@ DROP PROCEDURE IF EXISTS FetchConsumptionDataProductionMeltingForPouring //
 CREATE PROCEDURE FetchConsumptionDataProductionMeltingForPouring(IN BatchId BIGINT, IN EntityId INT)
 BEGIN
     SELECT c.PurchaseItemId, i.ItemName, c.Type, c.ChargingQty, c.ReturnQty, c.LossKg
-    FROM BatchChargeConsumption c LEFT JOIN PurchaseItem i ON i.PurchaseItemId = c.PurchaseItemId
+    FROM BatchChargeConsumption c LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = c.PurchaseItemId
     WHERE c.BatchId = BatchId
     UNION ALL
     SELECT NULL, t.ItemName, 'C', t.ConsumptionQty, 0, 0 FROM MeltingTransaction t WHERE t.BatchId = BatchId;

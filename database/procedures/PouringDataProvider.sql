@@ -134,7 +134,7 @@ BEGIN
         IFNULL((SELECT SUM(d.Qty) FROM PouringDetail d WHERE d.BatchId = BatchId AND d.DetailType = 'BOQ' AND d.ItemId = t.PurchaseItemId AND d.CastingId = m.CastingId), 0) AS ConsumedQty,
         0.0e0 AS Consumption
     FROM BOQMaster m JOIN BOQTrans t ON t.BOQId = m.BOQId
-    LEFT JOIN PurchaseItem i ON i.PurchaseItemId = t.PurchaseItemId
+    LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = t.PurchaseItemId
     WHERE (m.CastingId = CastingId OR FIND_IN_SET(m.CastingId, REPLACE(REPLACE(IFNULL(CastingIdString, ''), '''', ''), ' ', '')) > 0)
       AND m.EntityId = EntityId AND m.IsDeleted = 0 AND m.IsBlock = 0
       AND (MetalId = 0 OR m.MetalId IN (0, MetalId))
@@ -145,7 +145,7 @@ DROP PROCEDURE IF EXISTS FetchBOQDetail //
 CREATE PROCEDURE FetchBOQDetail(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT)
 BEGIN
     SELECT d.CastingId, d.ItemId AS PurchaseItemId, IFNULL(i.ItemName, d.ItemName) AS ItemName, d.Qty AS ConsumedQty
-    FROM PouringDetail d LEFT JOIN PurchaseItem i ON i.PurchaseItemId = d.ItemId
+    FROM PouringDetail d LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = d.ItemId
     WHERE d.BatchId = BatchId AND d.DetailType = 'BOQ' ORDER BY d.PouringDetailId;
 END //
 
@@ -266,7 +266,7 @@ DROP PROCEDURE IF EXISTS FetchRRValueForMeltingPouring //
 CREATE PROCEDURE FetchRRValueForMeltingPouring(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT)
 BEGIN
     SELECT d.ItemId AS PurchaseItemId, IFNULL(i.ItemName, d.ItemName) AS ItemName, d.Qty AS RRQty
-    FROM PouringDetail d LEFT JOIN PurchaseItem i ON i.PurchaseItemId = d.ItemId
+    FROM PouringDetail d LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = d.ItemId
     WHERE d.BatchId = BatchId AND d.DetailType = 'RR' ORDER BY d.PouringDetailId;
 END //
 
@@ -279,7 +279,7 @@ BEGIN
         IFNULL((SELECT SUM(d.Qty) FROM PouringDetail d WHERE d.BatchId = BatchId AND d.DetailType = 'BOQ' AND d.ItemId = t.PurchaseItemId AND d.CastingId = m.CastingId), 0) AS ConsumedQty,
         0.0e0 AS Consumption
     FROM BOQMaster m JOIN BOQTrans t ON t.BOQId = m.BOQId
-    LEFT JOIN PurchaseItem i ON i.PurchaseItemId = t.PurchaseItemId
+    LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = t.PurchaseItemId
     WHERE FIND_IN_SET(m.CastingId, REPLACE(REPLACE(CastingIdString, '''', ''), ' ', '')) > 0
       AND m.EntityId = EntityId AND m.IsDeleted = 0 AND m.IsBlock = 0
     ORDER BY m.CastingId, t.BOQTransId;
@@ -337,7 +337,7 @@ DROP PROCEDURE IF EXISTS GetIsTestBarByCastingId //
 CREATE PROCEDURE GetIsTestBarByCastingId(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT, IN CastingId CHAR(36), IN MetalId BIGINT)
 BEGIN
     SELECT c.CastingId,
-        IF(EXISTS (SELECT 1 FROM BOQMaster m JOIN BOQTrans t ON t.BOQId = m.BOQId JOIN PurchaseItem i ON i.PurchaseItemId = t.PurchaseItemId
+        IF(EXISTS (SELECT 1 FROM BOQMaster m JOIN BOQTrans t ON t.BOQId = m.BOQId JOIN PurchaseItemMaster i ON i.PurchaseItemId = t.PurchaseItemId
                    WHERE m.CastingId = c.CastingId AND m.IsDeleted = 0 AND i.ItemName LIKE '%test bar%'), 1, 0) AS IsTestBar
     FROM CastingMaster c WHERE c.CastingId = CastingId;
 END //

@@ -73,6 +73,76 @@ BEGIN
     ORDER BY ms.PlantId;
 END //
 
+DROP PROCEDURE IF EXISTS GetHeatNo_CustomerReturn_Register //
+CREATE PROCEDURE GetHeatNo_CustomerReturn_Register(IN EntityId INT,
+    IN DateFrom DATETIME,
+    IN DateTo DATETIME,
+    IN CastingId CHAR(36))
+BEGIN
+    SELECT DISTINCT rt.HeatNo FROM CustomerReturn r JOIN CustomerReturnTrans rt ON rt.CustomerReturnId = r.CustomerReturnId
+    WHERE r.EntityId = EntityId
+      AND (IFNULL(DateFrom, '0001-01-01') < '1901-01-01' OR r.ReturnDate >= DATE(DateFrom))
+      AND (IFNULL(DateTo, '0001-01-01') < '1901-01-01' OR r.ReturnDate < DATE_ADD(DATE(DateTo), INTERVAL 1 DAY))
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR rt.CastingId = CastingId) AND IFNULL(rt.HeatNo, '') <> ''
+    ORDER BY rt.HeatNo;
+END //
+
+DROP PROCEDURE IF EXISTS GetHeatCode_CustomerReturn_Register //
+CREATE PROCEDURE GetHeatCode_CustomerReturn_Register(IN EntityId INT,
+    IN DateFrom DATETIME,
+    IN DateTo DATETIME,
+    IN CastingId CHAR(36))
+BEGIN
+    SELECT DISTINCT rt.HeatCode FROM CustomerReturn r JOIN CustomerReturnTrans rt ON rt.CustomerReturnId = r.CustomerReturnId
+    WHERE r.EntityId = EntityId
+      AND (IFNULL(DateFrom, '0001-01-01') < '1901-01-01' OR r.ReturnDate >= DATE(DateFrom))
+      AND (IFNULL(DateTo, '0001-01-01') < '1901-01-01' OR r.ReturnDate < DATE_ADD(DATE(DateTo), INTERVAL 1 DAY))
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR rt.CastingId = CastingId) AND IFNULL(rt.HeatCode, '') <> ''
+    ORDER BY rt.HeatCode;
+END //
+
+DROP PROCEDURE IF EXISTS TestCertificate_HeatnoAndCode //
+CREATE PROCEDURE TestCertificate_HeatnoAndCode(IN Parameter INT,
+    IN FromDate DATETIME,
+    IN ToDate DATETIME,
+    IN EntityId INT,
+    IN PlantId VARCHAR(200))
+BEGIN
+    SELECT DISTINCT IF(Parameter = 1, tt.HeatNo, s.HeatCode) AS HeatNo
+    FROM TestCertificate t JOIN TestCertificateTrans tt ON tt.TestCertificateId = t.TestCertificateId
+    LEFT JOIN CastingStock s ON s.HeatNo = tt.HeatNo AND s.CastingId = t.CastingId AND s.Stage = 'FG'
+    WHERE t.IsDeleted = 0 AND t.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(t.PlantId, PlantId) > 0)
+      AND (IFNULL(FromDate, '0001-01-01') < '1901-01-01' OR t.TCDate >= DATE(FromDate))
+      AND (IFNULL(ToDate, '0001-01-01') < '1901-01-01' OR t.TCDate < DATE_ADD(DATE(ToDate), INTERVAL 1 DAY))
+      AND IFNULL(IF(Parameter = 1, tt.HeatNo, s.HeatCode), '') <> ''
+    ORDER BY 1;
+END //
+
+DROP PROCEDURE IF EXISTS GetFurnace //
+CREATE PROCEDURE GetFurnace(IN EntityId INT)
+BEGIN
+    SELECT f.FurnaceId, f.FurnaceName, f.ShortCode, f.Capacity, f.PlantId, f.IsDeleted FROM FurnaceMaster f WHERE f.EntityId = EntityId ORDER BY f.FurnaceName;
+END //
+
+DROP PROCEDURE IF EXISTS GetElementDetails //
+CREATE PROCEDURE GetElementDetails()
+BEGIN
+    SELECT e.ElementId, e.ElementName, e.Seq FROM ElementMaster e WHERE e.ElementType = 'C' ORDER BY e.Seq, e.ElementName;
+END //
+
+DROP PROCEDURE IF EXISTS GetProductionWiseMetal //
+CREATE PROCEDURE GetProductionWiseMetal(IN EntityId BIGINT)
+BEGIN
+    SELECT DISTINCT m.MetalId, m.MetalName FROM ProductionBatch b JOIN MetalMaster m ON m.MetalId = b.MetalId WHERE b.EntityId = EntityId ORDER BY m.MetalName;
+END //
+
+DROP PROCEDURE IF EXISTS GetPlanningMetal //
+CREATE PROCEDURE GetPlanningMetal(IN EntityId INT)
+BEGIN
+    SELECT m.MetalId, m.MetalName FROM MetalMaster m WHERE m.EntityId = EntityId AND m.IsDeleted = 0 AND m.IsAssembly = 0 ORDER BY m.MetalName;
+END //
+
 DELIMITER ;
 
 -- M8: the heat lookups of the melting, pouring and heat screens and registers.
@@ -110,14 +180,13 @@ BEGIN
     HAVING SUM(s.Qty) > 0 OR IncldPlan = 1;
 END //
 
--- The castings a mold of the type gives: cavities, molds in stock and the weights of their last pouring.
+-- The castings a mold of the type gives: cavities, molds in stock and weights.
 DROP PROCEDURE IF EXISTS FetchMoldCavity //
 CREATE PROCEDURE FetchMoldCavity(IN IncldPlan INT, IN BatchId BIGINT, IN MoldTypeId CHAR(36), IN MetalId BIGINT, IN CastingId CHAR(36), IN PlantId BIGINT, IN IsEdit INT)
 BEGIN
     SELECT c.CastingName, c.CastingCode, p.CavityCount AS Cavity,
         CAST(IFNULL((SELECT SUM(s.Qty) FROM MoldStock s WHERE s.PatternId = p.PatternId AND s.MoldingTypeId = MoldTypeId AND (PlantId = 0 OR s.PlantId = PlantId)), 0) * p.CavityCount AS SIGNED) AS AvailableCavity,
-        IFNULL((SELECT pc.NetWeight FROM ProductionCasting pc WHERE pc.CastingId = c.CastingId ORDER BY pc.ProductionCastingId DESC LIMIT 1), 0) AS CastingNetWeight,
-        IFNULL((SELECT pc.GrossWeight FROM ProductionCasting pc WHERE pc.CastingId = c.CastingId ORDER BY pc.ProductionCastingId DESC LIMIT 1), 0) AS GrossWeight,
+        c.NetWeight AS CastingNetWeight, c.GrossWeight,
         c.CastingId, p.PatternId,
         CAST(IFNULL((SELECT SUM(cs.Qty) FROM CastingStock cs WHERE cs.CastingId = c.CastingId AND (PlantId = 0 OR cs.PlantId = PlantId)), 0) AS SIGNED) AS CastingStock
     FROM PatternMaster p JOIN CastingMaster c ON c.CastingId = p.CastingId
@@ -251,7 +320,7 @@ BEGIN
         b.LogsheetNo, b.StartTime, b.EndTime, b.TimeDuration, b.MeltingTemp, b.FirstBoxPouringTemp, b.LastBoxPouringTemp, b.ElectricMeterReadingUnitConsumed
     FROM ProductionBatch b LEFT JOIN MetalMaster m ON m.MetalId = b.MetalId WHERE b.BatchId = BatchId;
     SELECT i.ItemName, c.Type, c.ChargingQty, c.ReturnQty, c.LossKg
-    FROM BatchChargeConsumption c LEFT JOIN PurchaseItem i ON i.PurchaseItemId = c.PurchaseItemId WHERE c.BatchId = BatchId
+    FROM BatchChargeConsumption c LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = c.PurchaseItemId WHERE c.BatchId = BatchId
     UNION ALL
     SELECT t.ItemName, 'C', t.ConsumptionQty, 0, 0 FROM MeltingTransaction t WHERE t.BatchId = BatchId;
     IF TotalCastingInLogSheet = 1 THEN
@@ -306,7 +375,7 @@ CREATE PROCEDURE MeltingDetailDownload(IN DateFrom DATETIME, IN DateTo DATETIME,
 BEGIN
     SELECT b.BatchNo, b.HeatNo, b.ProductionDate, b.Furnace, b.Shift, b.Melter, b.MetalName, b.ChargeName, x.ItemName, x.Qty
     FROM ProductionBatch b
-    JOIN (SELECT c.BatchId, i.ItemName, c.ChargingQty AS Qty FROM BatchChargeConsumption c LEFT JOIN PurchaseItem i ON i.PurchaseItemId = c.PurchaseItemId
+    JOIN (SELECT c.BatchId, i.ItemName, c.ChargingQty AS Qty FROM BatchChargeConsumption c LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = c.PurchaseItemId
           UNION ALL SELECT t.BatchId, t.ItemName, t.ConsumptionQty FROM MeltingTransaction t) x ON x.BatchId = b.BatchId
     LEFT JOIN MetalMaster m ON m.MetalId = b.MetalId
     WHERE b.EntityId = EntityId AND b.IsDeleted = 0

@@ -7,6 +7,7 @@ CREATE TABLE IF NOT EXISTS ProductionBatch (
     PlantId INT,
     MetalId INT,
     ChargeName VARCHAR(200),
+    FurnaceId BIGINT,
     BatchType INT NOT NULL DEFAULT 1,
     EntryNo VARCHAR(50),
     ProductionDate DATETIME,

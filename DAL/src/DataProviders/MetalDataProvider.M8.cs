@@ -6,8 +6,5 @@ namespace DAL
     {
         public DataTable GetMetalGradeFromMetalId(long metalId, long entityId) =>
             GetDataTable("GetMetalGradeFromMetalId", p => { p.AddWithValue("@MetalId", metalId); p.AddWithValue("@EntityId", entityId); });
-
-        public DataTable GetMetalWiseCharge(long metalId, int entityId, int showDeleted) =>
-            GetDataTable("GetMetalWiseCharge", p => { p.AddWithValue("@MetalId", metalId); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@ShowDeleted", showDeleted); });
     }
 }
