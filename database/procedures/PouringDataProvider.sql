@@ -353,11 +353,14 @@ BEGIN
     ORDER BY m.MoldingDate, m.EntryNo;
 END //
 
--- The entity's first plant of the type the form names (melting or pouring).
+-- The plant the heat was poured in, or else the plant asked for, or else the entity's first plant.
 DROP PROCEDURE IF EXISTS GetPlantIdByType //
-CREATE PROCEDURE GetPlantIdByType(IN EntityId INT, IN PlantType VARCHAR(100))
+CREATE PROCEDURE GetPlantIdByType(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT)
 BEGIN
-    SELECT p.PlantId FROM PlantMaster p WHERE p.EntityId = EntityId ORDER BY p.PlantId LIMIT 1;
+    SELECT x.PlantId FROM (SELECT COALESCE((SELECT b.PlantId FROM ProductionBatch b WHERE b.BatchId = BatchId AND BatchId > 0),
+                    (SELECT p.PlantId FROM PlantMaster p WHERE p.PlantId = PlantId AND p.IsDeleted = 0),
+                    (SELECT p.PlantId FROM PlantMaster p WHERE p.EntityId = EntityId AND p.IsDeleted = 0 ORDER BY p.PlantId LIMIT 1)) AS PlantId) x
+    WHERE x.PlantId IS NOT NULL;
 END //
 
 -- Saves a new pouring: the heat, its castings and its details; returns the heat's BatchId.

@@ -123,8 +123,7 @@ namespace DAL.DataProviders.ProductionModule
         public Task<DataTable> GetMoldProductionEntryList(PouringRequestContext obj) =>
             Task.FromResult(GetDataTable("GetMoldProductionEntryList", p => { AddBatch(p, obj); p.AddWithValue("@CastingId", obj.CastingId); p.AddWithValue("@PatternId", obj.PatternId); }));
 
-        public Task<DataTable> GetPlantIdByType(PouringRequestContext obj) =>
-            Task.FromResult(GetDataTable("GetPlantIdByType", p => { p.AddWithValue("@EntityId", obj.EntityId); p.AddWithValue("@PlantType", obj.FORMNAME); }));
+        public Task<DataTable> GetPlantIdByType(PouringRequestContext obj) => ByBatch("GetPlantIdByType", obj);
 
         /// <summary>
         /// Saves a new pouring (heat) with its castings, consumption, returns, cores, molds, plan
