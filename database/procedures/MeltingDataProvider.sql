@@ -28,8 +28,8 @@ BEGIN
     DECLARE v_BatchId BIGINT;
     DECLARE v_Count INT DEFAULT ExtractValue(Transactions, 'count(/DataTable/Table)');
     DECLARE v_Index INT DEFAULT 1;
-    INSERT INTO ProductionBatch (BatchNo, HeatNo, BatchType, ProductionDate, Furnace, Shift, Melter, MetalName, ChargeName, MetalId, EntityId)
-    SELECT HeatNo, HeatNo, 3, MeltingDate, Furnace, Shift, Melter, Metal, MetalCharge,
+    INSERT INTO ProductionBatch (BatchNo, HeatNo, BatchType, ProductionDate, Furnace, FurnaceId, Shift, Melter, MetalName, ChargeName, MetalId, EntityId)
+    SELECT HeatNo, HeatNo, 3, MeltingDate, Furnace, (SELECT f.FurnaceId FROM FurnaceMaster f WHERE f.FurnaceName = Furnace AND f.IsDeleted = 0 LIMIT 1), Shift, Melter, Metal, MetalCharge,
         (SELECT m.MetalId FROM MetalMaster m WHERE m.MetalName = Metal AND m.IsDeleted = 0 LIMIT 1),
         (SELECT m.EntityId FROM MetalMaster m WHERE m.MetalName = Metal AND m.IsDeleted = 0 LIMIT 1);
     SET v_BatchId = LAST_INSERT_ID();
