@@ -265,9 +265,9 @@ END //
 DROP PROCEDURE IF EXISTS FetchRRValueForMeltingPouring //
 CREATE PROCEDURE FetchRRValueForMeltingPouring(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT)
 BEGIN
-    SELECT d.ItemId AS PurchaseItemId, IFNULL(i.ItemName, d.ItemName) AS ItemName, d.Qty AS RRQty
-    FROM PouringDetail d LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = d.ItemId
-    WHERE d.BatchId = BatchId AND d.DetailType = 'RR' ORDER BY d.PouringDetailId;
+    SELECT c.PurchaseItemId, i.ItemName, c.ReturnQty AS RRQty
+    FROM BatchChargeConsumption c LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemID = c.PurchaseItemId
+    WHERE c.BatchId = BatchId AND c.Type = 'R' ORDER BY c.ConsumptionId;
 END //
 
 -- CastingIdString: quoted casting ids separated by commas (a leading comma allowed).
@@ -392,6 +392,7 @@ BEGIN
     WHERE b.BatchId = BatchId;
     DELETE c FROM ProductionCasting c WHERE c.BatchId = BatchId;
     DELETE d FROM PouringDetail d WHERE d.BatchId = BatchId;
+    DELETE r FROM BatchChargeConsumption r WHERE r.BatchId = BatchId AND r.Type = 'R';
     DELETE i FROM BatchImage i
     JOIN JSON_TABLE(IFNULL(DeleteImages, '[]'), '$[*]' COLUMNS (Photo VARCHAR(500) PATH '$.Photo')) j ON j.Photo = i.Photo
     WHERE i.BatchId = BatchId;
@@ -416,9 +417,10 @@ BEGIN
     SELECT p_BatchId, 'BOQ', j.PurchaseItemId, j.ItemName, NULLIF(j.CastingID, ''), IFNULL(j.Qty, 0)
     FROM JSON_TABLE(IFNULL(BOQItems, '[]'), '$[*]' COLUMNS (PurchaseItemId VARCHAR(36) PATH '$.PurchaseItemId', ItemName VARCHAR(200) PATH '$.ItemName',
         CastingID VARCHAR(36) PATH '$.CastingID', Qty DOUBLE PATH '$.Qty')) j;
-    INSERT INTO PouringDetail (BatchId, DetailType, ItemId, ItemName, Qty)
-    SELECT p_BatchId, 'RR', j.PurchaseItemId, j.ItemName, IFNULL(j.RRQty, 0)
-    FROM JSON_TABLE(IFNULL(RRItems, '[]'), '$[*]' COLUMNS (PurchaseItemId VARCHAR(36) PATH '$.PurchaseItemId', ItemName VARCHAR(200) PATH '$.ItemName', RRQty DOUBLE PATH '$.RRQty')) j;
+    INSERT INTO BatchChargeConsumption (BatchId, EntityId, PurchaseItemId, Type, ReturnQty)
+    SELECT p_BatchId, (SELECT b.EntityId FROM ProductionBatch b WHERE b.BatchId = p_BatchId), j.PurchaseItemId, 'R', IFNULL(j.RRQty, 0)
+    FROM JSON_TABLE(IFNULL(RRItems, '[]'), '$[*]' COLUMNS (PurchaseItemId VARCHAR(36) PATH '$.PurchaseItemId', RRQty DOUBLE PATH '$.RRQty')) j
+    WHERE IFNULL(j.PurchaseItemId, '') <> '';
     INSERT INTO PouringDetail (BatchId, DetailType, ItemId, CastingId, MoldTypeId, Qty)
     SELECT p_BatchId, 'Core', j.CoreId, NULLIF(j.CastingID, ''), NULLIF(j.MoldTypeId, ''), IFNULL(j.Qty, 0)
     FROM JSON_TABLE(IFNULL(Cores, '[]'), '$[*]' COLUMNS (CoreId VARCHAR(36) PATH '$.CoreId', CastingID VARCHAR(36) PATH '$.CastingID', MoldTypeId VARCHAR(36) PATH '$.MoldTypeId', Qty DOUBLE PATH '$.Qty')) j;
