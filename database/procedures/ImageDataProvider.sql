@@ -12,4 +12,12 @@ BEGIN
     SELECT ci.EntityId, ci.ImageType, ci.ImageData, ci.FileName FROM CompanyImage ci WHERE ci.EntityId = EntityId;
 END //
 
+-- ImageDataProvider (M4 part).
+
+DROP PROCEDURE IF EXISTS GetPageSetting //
+CREATE PROCEDURE GetPageSetting(IN Name VARCHAR(100), IN EntityId INT)
+BEGIN
+    SELECT s.Name, s.PageSize, s.Orientation, s.MarginTop, s.MarginBottom FROM PageSetting s WHERE s.Name = Name AND s.EntityId = EntityId;
+END //
+
 DELIMITER ;
