@@ -11,15 +11,35 @@ INSERT IGNORE INTO UserTypeMaster (UserTypeId, UserType) VALUES (1, 'Admin');
 INSERT IGNORE INTO UserMaster (UserId, UserName, Password, UserType, EntityId, CreatedBy, CreatedOn) VALUES (1, 'admin', MD5('admin'), 1, 1, 0, NOW());
 INSERT IGNORE INTO UserPlantMapping (UserId, PlantId) VALUES (1, 1);
 
--- Stores and maintenance (M5): a machine, the reasons a breakdown entry picks from, a department and the material issue series.
+-- Stores and maintenance (M5): a machine, the reasons a breakdown entry picks from and the material issue series.
 INSERT IGNORE INTO Equipment (EquipmentId, EquipmentCode, EquipmentName, EquipmentType, DepartmentCode, SysDepartmentId, IsInActive, EntityId, PlantId)
 VALUES ('6f1c2a3e-0000-4000-8000-000000000001', 'M-001', 'CNC Lathe 1', 'Machine', 'MS', NULL, 0, 1, 1);
-INSERT IGNORE INTO MaintenanceReason (ReasonID, Reason, IsDeleted) VALUES (1, 'Electrical fault', 0), (2, 'Mechanical fault', 0);
-INSERT IGNORE INTO BreakReason (BreakReasonId, BreakReason) VALUES (1, 'Tea break'), (2, 'Lunch break');
-INSERT IGNORE INTO Department (DepartmentId, DepartmentName, DepartmentCode) VALUES (1, 'Stores', 'ST');
+INSERT INTO ReasonMaster (ReasonName, ReasonType, EntityId)
+SELECT x.ReasonName, x.ReasonType, 1 FROM (SELECT 'Electrical fault' AS ReasonName, 'Maintenance' AS ReasonType UNION ALL SELECT 'Mechanical fault', 'Maintenance'
+    UNION ALL SELECT 'Tea break', 'Break' UNION ALL SELECT 'Lunch break', 'Break') x
+WHERE NOT EXISTS (SELECT 1 FROM ReasonMaster r WHERE r.ReasonName = x.ReasonName AND r.ReasonType = x.ReasonType);
 INSERT IGNORE INTO Series (SeriesId, SeriesName, Module, IsSalesReturn, EntityId) VALUES (1, 'MI', 'Material Issue', 0, 1);
 
+-- Planning, molding and cores (M7): a sand type, a mold type and box, and a core with its core box, which no screen creates.
+INSERT IGNORE INTO SandTypeMaster (SandTypeId, SandTypeName, Density, ConsumptionPerMold, EntityId) VALUES (1, 'Green sand', 1.6, 45, 1);
+INSERT IGNORE INTO MoldTypeMaster (MoldTypeId, MoldTypeName, EntityId) VALUES ('7a000000-0000-4000-8000-000000000001', 'Green sand mold', 1);
+INSERT IGNORE INTO MoldBoxMaster (MoldBoxId, MoldBoxName, Length, Width, Height, EntityId)
+VALUES ('7b000000-0000-4000-8000-000000000001', 'Box 600x500x200', 600, 500, 200, 1);
+INSERT IGNORE INTO CoreMaster (CoreId, CoreName, CoreCode, NoOfCorePerCasting, CoreWeight, SandTypeId, EntityId, PlantId)
+VALUES ('7c000000-0000-4000-8000-000000000001', 'Core 1', 'C-001', 1, 1.5, 1, 1, 1);
+INSERT IGNORE INTO CoreBoxMaster (CoreBoxId, CoreBoxName, CoreId, Cavity, ApxWt, EntityId, PlantId)
+VALUES ('7d000000-0000-4000-8000-000000000001', 'Core box 1', '7c000000-0000-4000-8000-000000000001', 2, 1.5, 1, 1);
 -- Customers and suppliers (M2): the plant code and the GRN series the supplier GRN import needs.
 UPDATE PlantMaster p SET p.PlantCode = 'MP' WHERE p.PlantId = 1 AND p.PlantCode IS NULL;
 INSERT INTO Series (SeriesName, Module, IsSalesReturn, EntityId)
 SELECT 'GRN', 'GRN', 0, 1 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM Series s WHERE s.Module = 'GRN' AND s.EntityId = 1);
+-- Default labels the purchase exports print (bill booking charges, RFQ footer and item parameter).
+INSERT IGNORE INTO CustomLabel (LabelId, PageName, LabelKey, LabelText, EntityId) VALUES
+    (4001, 'Taxation', 'PFCharge', 'P & F Charges', 0), (4002, 'Taxation', 'Excise', 'Excise', 0), (4003, 'Taxation', 'EduCess', 'Edu Cess', 0),
+    (4004, 'Taxation', 'HighEduCess', 'Higher Edu Cess', 0), (4005, 'Taxation', 'LoadingorCarting', 'Loading / Carting', 0), (4006, 'Taxation', 'VATorCST', 'VAT / CST', 0),
+    (4007, 'Taxation', 'AdditionalVAT', 'Additional VAT', 0), (4008, 'Purchase', 'FooterTextSubjectTo', 'Subject to local jurisdiction', 0), (4009, 'Purchase', 'ItemParameter', 'Item Parameter', 0);
+-- A desktop and a web menu, each with one page, all open to the administrator.
+INSERT IGNORE INTO MenuMaster (MenuId, ParentId, Name, Text, SrNo, IsWeb) VALUES (1, 0, 'Masters', 'Masters', 1, 0), (2, 1, 'CompanyMaster', 'Company Master', 1, 0),
+    (3, 0, 'Reports', 'Reports', 2, 1), (4, 3, 'DispatchReport', 'Dispatch Report', 1, 1);
+INSERT IGNORE INTO UserMenuAccess (UserId, MenuId, CanView, CanAdd, CanEdit, CanDelete, CanPrint) VALUES (1, 1, 1, 1, 1, 1, 1), (1, 2, 1, 1, 1, 1, 1),
+    (1, 3, 1, 1, 1, 1, 1), (1, 4, 1, 1, 1, 1, 1);

@@ -149,6 +149,36 @@ BEGIN
     WHERE m.EntityId = EntityId AND m.IsDeleted = 0 AND (AssemblyNotFetch = 0 OR m.IsAssembly = 0) ORDER BY m.MetalName;
 END //
 
+-- CastingDataProvider (M4 part).
+
+DROP PROCEDURE IF EXISTS GetCastingWiseGradeProperty //
+CREATE PROCEDURE GetCastingWiseGradeProperty(IN CastingId CHAR(36))
+BEGIN
+    SELECT c.CastingId, c.CastingCode, c.CastingName, cm.MetalId, m.MetalName, g.ElementId, e.ElementName, g.`MinValue`, g.`MaxValue`
+    FROM CastingMaster c JOIN CastingMetalMapping cm ON cm.CastingId = c.CastingId LEFT JOIN MetalMaster m ON m.MetalId = cm.MetalId
+    JOIN MetalGradeProperty g ON g.MetalId = cm.MetalId LEFT JOIN SpectroElement e ON e.ElementId = g.ElementId
+    WHERE c.CastingId = CastingId ORDER BY e.DisplayOrder, g.ElementId;
+END //
+
+-- M8: the casting lookups of the pouring entry and register.
+
+DROP PROCEDURE IF EXISTS GetCastingDetailsFromCastingId //
+CREATE PROCEDURE GetCastingDetailsFromCastingId(IN CastingId CHAR(36), IN EntityId INT)
+BEGIN
+    SELECT c.CastingId, c.CastingName, c.CastingCode, c.PatternId AS DieId
+    FROM CastingMaster c WHERE c.CastingId = CastingId AND c.EntityId = EntityId;
+END //
+
+-- The customer's castings (every casting when CustomerId is empty); inactive ones only when ShowDeleted is 1.
+DROP PROCEDURE IF EXISTS GetCastingNameByCustomer //
+CREATE PROCEDURE GetCastingNameByCustomer(IN EntityId INT, IN PlantIdString VARCHAR(1000), IN CustomerId CHAR(36), IN ShowDeleted INT, IN JobWork INT, IN Active INT)
+BEGIN
+    SELECT c.CastingId, c.CastingName, c.CastingCode FROM CastingMaster c
+    WHERE c.EntityId = EntityId AND (ShowDeleted = 1 OR c.IsActive = 1)
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CustomerId = CustomerId)
+    ORDER BY c.CastingName;
+END //
+
 DELIMITER ;
 
 -- M9: series, orders, drawing and route-card lookups of the quality screens
@@ -174,8 +204,8 @@ BEGIN
     ORDER BY OANo;
 END //
 
-DROP PROCEDURE IF EXISTS GetCastingDrawingNo //
-CREATE PROCEDURE GetCastingDrawingNo(IN CastingId CHAR(36), IN MetalId BIGINT)
+DROP PROCEDURE IF EXISTS GetDrawingNoOfCasting //
+CREATE PROCEDURE GetDrawingNoOfCasting(IN CastingId CHAR(36), IN MetalId BIGINT)
 BEGIN
     SELECT c.DrawingNo FROM CastingMaster c WHERE c.CastingId = CastingId AND IFNULL(c.DrawingNo, '') <> '';
 END //
@@ -518,14 +548,6 @@ BEGIN
     GROUP BY c.CastingId, c.CastingName, c.CastingCode
     HAVING IFNULL(IsCoreAvailOnly, 0) = 0 OR SUM(cs.Qty) > 0
     ORDER BY c.CastingName, c.CastingCode;
-END //
-
-DROP PROCEDURE IF EXISTS GetCastingDetailsFromCastingId //
-CREATE PROCEDURE GetCastingDetailsFromCastingId(IN CastingId CHAR(36), IN EntityId INT)
-BEGIN
-    SELECT c.CastingId, c.CastingCode, c.CastingName, c.OtherName, c.MetalId, m.MetalName, c.CustomerId, cu.CustomerName, c.PatternId, p.PatternCode, c.DrawingNo, c.GrossWeight, c.NetWeight, c.IsActive
-    FROM CastingMaster c LEFT JOIN MetalMaster m ON m.MetalId = c.MetalId LEFT JOIN CustomerMaster cu ON cu.CustomerId = c.CustomerId LEFT JOIN PatternMaster p ON p.PatternId = c.PatternId
-    WHERE c.CastingId = CastingId AND c.EntityId = EntityId;
 END //
 
 DROP PROCEDURE IF EXISTS GetDieCodeDieName //

@@ -79,6 +79,14 @@ BEGIN
     FROM ProductionBatch b JOIN MetalMaster m ON m.MetalId = b.MetalId WHERE b.BatchId = BatchId;
 END //
 
+-- M8: the metal lookup of the pouring entry (GetMetalWiseCharge comes with the metal masters).
+
+DROP PROCEDURE IF EXISTS GetMetalGradeFromMetalId //
+CREATE PROCEDURE GetMetalGradeFromMetalId(IN MetalId BIGINT, IN EntityId BIGINT)
+BEGIN
+    SELECT m.MetalId, m.MetalName FROM MetalMaster m WHERE m.MetalId = MetalId AND m.EntityId = EntityId;
+END //
+
 DELIMITER ;
 
 -- M9: metals of a casting

@@ -3,7 +3,6 @@ using DAL;
 using DAL.DataProviders.ProductionModule;
 using DAL.Models.Request;
 using synoNor.Common.Helper;
-using synoNor.Repository.Wrapper;
 using synoNor.Servicie.Interface;
 using System;
 using System.Collections.Generic;
@@ -2932,7 +2931,7 @@ namespace synoNor.Servicie.Concrete
                     if (CastingId != "")
                     {
                         context.STRCASTINGID = CastingId;
-                        if (!context.ISASSEMBLEDCORE)
+                        if (!context.ISASSEMLEDCORE)
                         {
                             if (context.PATTERNID != Guid.Empty)
                                 context.PATTERNID = context.PATTERNID;

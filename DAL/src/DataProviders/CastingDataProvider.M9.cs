@@ -24,7 +24,7 @@ namespace DAL
             GetDataTable("GetAllOrderDetails", p => { p.AddWithValue("@CastingId", castingId); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@PrintOrderNo", printOrderNo); });
 
         public DataTable GetDrawingNo(Guid castingId, long metalId) =>
-            GetDataTable("GetCastingDrawingNo", p => { p.AddWithValue("@CastingId", castingId); p.AddWithValue("@MetalId", metalId); });
+            GetDataTable("GetDrawingNoOfCasting", p => { p.AddWithValue("@CastingId", castingId); p.AddWithValue("@MetalId", metalId); });
 
         /// <summary>The parameters measured in the casting's latest dimension inspection.</summary>
         public DataTable GetCastingParameter(Guid castingId) => GetDataTable("GetCastingParameter", p => p.AddWithValue("@CastingId", castingId));
@@ -136,9 +136,6 @@ namespace DAL
 
         public DataTable GetCastingDetailsWithParts(CastingRequestContext obj) => GetDataTable("GetCastingDetailsWithParts", p => AddCasting(p, obj));
 
-        public DataTable GetCastingName(CastingRequestContext obj, int activeOnly, int assemblyNotFetch, int viewPartNo) =>
-            GetDataTable("GetCastingNameList", p => { obj.isallLoad = activeOnly == 1 ? 0 : 1; obj.AssemblyNotFetch = assemblyNotFetch; obj.ViewPartNo = viewPartNo; AddCasting(p, obj); });
-
         /// <summary>Castings dispatched (Name, Id, Code), export dispatches or home ones.</summary>
         public DataTable GetCastingNameForRegister(bool isExport, int entityId, string plantId) =>
             GetDataTable("GetCastingForRegister", p => { p.AddWithValue("@IsExport", isExport); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); p.AddWithValue("@ByCode", false); });
@@ -166,9 +163,6 @@ namespace DAL
         public DataTable GetCoreCastingCode(string castingName, Guid castingId, Guid patternId, long planMasterId, int entityId, string plantIdString, int viewPartNo, string fromPlantId,
             int isCoreAvailOnly, string toPlantId) =>
             GetDataTable("GetCoreCasting", p => AddCore(p, castingName, castingId, patternId, entityId, plantIdString, viewPartNo, fromPlantId, isCoreAvailOnly));
-
-        public DataTable GetCastingDetailsFromCastingId(Guid castingId, int entityId) =>
-            GetDataTable("GetCastingDetailsFromCastingId", p => { p.AddWithValue("@CastingId", castingId); p.AddWithValue("@EntityId", entityId); });
 
         public DataTable GetDieCodeDieName(string dieName, string dieCode, Guid dieId, int entityId, string plantIdString) =>
             GetDataTable("GetDieCodeDieName", p => { p.AddWithValue("@DieName", dieName); p.AddWithValue("@DieCode", dieCode); p.AddWithValue("@DieId", dieId); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantIdString); });
