@@ -1,5 +1,4 @@
 using DAL.Models.Request;
-using synoNor.Common.Constants;
 using synoNor.Common.Models.Request;
 using synoNor.Servicie.Interface;
 using System;

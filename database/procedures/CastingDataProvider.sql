@@ -302,7 +302,7 @@ BEGIN
       AND (IFNULL(AssemblyNotFetch, 0) = 0 OR NOT EXISTS (SELECT 1 FROM CastingComponent cc WHERE cc.CastingId = c.CastingId))
       AND (IFNULL(IsForging, 0) = 0 OR m.MetalType = 'Forging')
       AND (IFNULL(IsOnlyRouteCasting, 0) = 0 OR EXISTS (SELECT 1 FROM CastingRouteCard rc WHERE rc.CastingId = c.CastingId)) AND (IFNULL(ProcessId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR rc.ProcessId = ProcessId)
-      AND (IFNULL(MachineId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR EXISTS (SELECT 1 FROM Equipment e JOIN Department d ON d.DepartmentCode = e.DepartmentCode JOIN ProcessMaster pm ON pm.DepartmentId = d.DepartmentId
+      AND (IFNULL(MachineId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR EXISTS (SELECT 1 FROM Equipment e JOIN DepartmentMaster d ON CAST(d.SysDepartmentId AS CHAR) = e.SysDepartmentId JOIN ProcessMaster pm ON pm.DepartmentId = d.DepartmentId
                                                   WHERE e.EquipmentId = MachineId AND pm.ProcessId = rc.ProcessId))
     ORDER BY c.CastingCode;
     SELECT DISTINCT rc.CastingId, rc.ProcessId, pm.ProcessName, rc.Sequence
@@ -577,7 +577,9 @@ END //
 DROP PROCEDURE IF EXISTS GetContractorOperator //
 CREATE PROCEDURE GetContractorOperator(IN EntityId INT, IN PlantId VARCHAR(500))
 BEGIN
-    SELECT ct.ContractorId, ct.ContractorName FROM Contractor ct WHERE ct.EntityId = EntityId ORDER BY ct.ContractorName;
+    SELECT e.EmployeeId AS ContractorId, e.EmployeeName AS ContractorName FROM EmployeeMaster e
+    WHERE e.EntityId = EntityId AND e.IsContractor = 1 AND e.IsDeleted = 0 AND (IFNULL(PlantId, '') = '' OR e.PlantId IS NULL OR FIND_IN_SET(e.PlantId, PlantId) > 0)
+    ORDER BY e.EmployeeName;
 END //
 
 DROP PROCEDURE IF EXISTS ContractDetailsForEdit //
@@ -586,5 +588,15 @@ BEGIN
     SELECT k.ContractId, k.ContractNo, k.ContractDate, k.CustomerId, k.ValidFrom, k.ValidTo FROM ContractMaster k WHERE CAST(k.ContractId AS CHAR) = ContractMasterId;
     SELECT t.ContractTransId, t.ContractId, t.CastingId, c.CastingCode, c.CastingName, t.Rate FROM ContractTrans t LEFT JOIN CastingMaster c ON c.CastingId = t.CastingId
     WHERE CAST(t.ContractId AS CHAR) = ContractMasterId ORDER BY c.CastingCode;
+END //
+DELIMITER ;
+
+-- M9: the assembly a part belongs to
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS CheckPartAndReturnPart //
+CREATE PROCEDURE CheckPartAndReturnPart(IN CastingId CHAR(36))
+BEGIN
+    SELECT cc.CastingId FROM CastingComponent cc WHERE cc.PartId = CastingId LIMIT 1;
 END //
 DELIMITER ;

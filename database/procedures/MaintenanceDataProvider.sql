@@ -129,3 +129,17 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- M9: machines of a process
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetEquipmentNameCodeOfProcess //
+CREATE PROCEDURE GetEquipmentNameCodeOfProcess(IN ProcessId CHAR(36), IN EntityId INT, IN PlantId INT, IN IsDepartmentwise TINYINT(1))
+BEGIN
+    SELECT e.EquipmentId, e.EquipmentCode, e.EquipmentName, CONCAT(e.EquipmentName, ' - ', IFNULL(e.EquipmentCode, '')) AS EquipmentNameCode FROM Equipment e
+    WHERE e.EntityId = EntityId AND e.IsInActive = 0 AND (IFNULL(PlantId, 0) = 0 OR e.PlantId IS NULL OR e.PlantId = PlantId)
+      AND (IFNULL(IsDepartmentwise, 0) = 0 OR IFNULL(ProcessId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000'
+           OR e.SysDepartmentId IN (SELECT CAST(d.SysDepartmentId AS CHAR) FROM ProcessMaster pm JOIN DepartmentMaster d ON d.DepartmentId = pm.DepartmentId WHERE pm.ProcessId = ProcessId))
+    ORDER BY e.EquipmentName;
+END //
+DELIMITER ;

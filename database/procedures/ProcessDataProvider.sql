@@ -121,3 +121,14 @@ BEGIN
     ORDER BY rc.Sequence;
 END //
 DELIMITER ;
+
+-- M9: sub-processes
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetSubProcessOfProcess //
+CREATE PROCEDURE GetSubProcessOfProcess(IN CastingId CHAR(36), IN MetalId INT, IN ProcessId CHAR(36))
+BEGIN
+    SELECT s.ProcessId AS SubProcessId, s.ProcessName AS SubProcessName, s.ParentProcessId AS ProcessId FROM ProcessMaster s
+    WHERE s.ParentProcessId = ProcessId AND s.IsDeleted = 0 ORDER BY s.Sequence, s.ProcessName;
+END //
+DELIMITER ;

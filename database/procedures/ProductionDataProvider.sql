@@ -725,3 +725,29 @@ BEGIN
     ORDER BY c.CastingName;
 END //
 DELIMITER ;
+
+-- M9: process standard times and machine-shop consumption batches
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS Fetch_TimeDuration //
+CREATE PROCEDURE Fetch_TimeDuration(IN CastingId CHAR(36), IN MetalId INT, IN ProcessId CHAR(36), IN MachineId CHAR(36))
+BEGIN
+    SELECT t.SetupTime, t.SetupTimeSec, t.Duration, t.DurationSec, t.LoadingUnloadingTime, t.LoadingUnloadingTimeSec, t.NoofPartProduce, t.NoOfUnloadingProduce
+    FROM CastingProcessTime t
+    WHERE t.CastingId = CastingId AND t.ProcessId = ProcessId AND (t.MetalId = 0 OR t.MetalId = MetalId)
+      AND (t.MachineId = '00000000-0000-0000-0000-000000000000' OR t.MachineId = MachineId)
+    ORDER BY (t.MachineId = MachineId) DESC, (t.MetalId = MetalId) DESC
+    LIMIT 1;
+END //
+
+DROP PROCEDURE IF EXISTS GetMSConsumptionBatchDet //
+CREATE PROCEDURE GetMSConsumptionBatchDet(IN PurchaseItemId CHAR(36), IN PlantId INT, IN EntityId INT, IN ConsumptionId BIGINT)
+BEGIN
+    SELECT s.RawBatchId, s.RawBatchNo, s.PurchaseItemId AS PurchaseItemID, s.BatchStock, IFNULL(SUM(cb.ConsumptionQty), 0) AS ConsumptionQty
+    FROM ItemBatchStock s LEFT JOIN ConsumptionBatchDetail cb ON cb.RawBatchId = s.RawBatchId AND cb.ReferenceId = CAST(ConsumptionId AS CHAR)
+    WHERE s.PurchaseItemId = PurchaseItemId AND IFNULL(s.EntityId, EntityId) = EntityId AND (IFNULL(PlantId, 0) = 0 OR s.PlantId = PlantId)
+    GROUP BY s.RawBatchId, s.RawBatchNo, s.PurchaseItemId, s.BatchStock
+    HAVING s.BatchStock > 0 OR SUM(cb.ConsumptionQty) > 0
+    ORDER BY s.RawBatchId;
+END //
+DELIMITER ;

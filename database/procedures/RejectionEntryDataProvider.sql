@@ -13,7 +13,7 @@ BEGIN
     LEFT JOIN ReasonMaster r ON r.ReasonId = re.ReasonId
     LEFT JOIN ProcessMaster pm ON pm.ProcessId = re.ProcessId
     LEFT JOIN Equipment e ON e.EquipmentId = re.MachineId
-    LEFT JOIN Employee em ON em.EmployeeId = re.OperatorId
+    LEFT JOIN EmployeeMaster em ON em.EmployeeId = re.OperatorId
     WHERE re.EntityId = EntityId AND re.IsDeleted = 0
       AND (IFNULL(PlantId, 0) = 0 OR re.PlantId = PlantId)
       AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR re.CastingId = CastingId)
@@ -64,15 +64,15 @@ END //
 DROP PROCEDURE IF EXISTS FetchMachineOperatorByProcess //
 CREATE PROCEDURE FetchMachineOperatorByProcess(IN ProcessId CHAR(36), IN EntityId INT)
 BEGIN
-    SELECT e.EmployeeId, e.EmployeeName FROM Employee e JOIN ProcessMaster pm ON pm.DepartmentId = e.DepartmentId
-    WHERE pm.ProcessId = ProcessId AND e.EntityId = EntityId ORDER BY e.EmployeeName;
+    SELECT e.EmployeeId, e.EmployeeName FROM EmployeeMaster e JOIN ProcessMaster pm ON pm.ProcessId = ProcessId
+    WHERE (e.ProcessId = pm.ProcessId OR e.DepartmentId = pm.DepartmentId) AND e.EntityId = EntityId AND e.IsDeleted = 0 ORDER BY e.EmployeeName;
 END //
 
 DROP PROCEDURE IF EXISTS FetchMachineRecordByProcess //
 CREATE PROCEDURE FetchMachineRecordByProcess(IN ProcessId CHAR(36), IN EntityId INT, IN PlantId INT)
 BEGIN
     SELECT e.EquipmentId AS MachineId, e.EquipmentCode AS MachineCode, e.EquipmentName AS MachineName
-    FROM Equipment e JOIN Department d ON d.DepartmentCode = e.DepartmentCode JOIN ProcessMaster pm ON pm.DepartmentId = d.DepartmentId
+    FROM Equipment e JOIN DepartmentMaster d ON CAST(d.SysDepartmentId AS CHAR) = e.SysDepartmentId JOIN ProcessMaster pm ON pm.DepartmentId = d.DepartmentId
     WHERE pm.ProcessId = ProcessId AND e.EntityId = EntityId AND e.IsInActive = 0 AND (IFNULL(PlantId, 0) = 0 OR e.PlantId = PlantId)
     ORDER BY e.EquipmentName;
 END //

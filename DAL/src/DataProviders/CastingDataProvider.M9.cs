@@ -208,5 +208,12 @@ namespace DAL
             p.AddWithValue("@CastingName", castingName); p.AddWithValue("@CastingId", castingId); p.AddWithValue("@PatternId", patternId); p.AddWithValue("@EntityId", entityId);
             p.AddWithValue("@PlantId", string.IsNullOrEmpty(fromPlantId) ? plantIdString : fromPlantId); p.AddWithValue("@ViewPartNo", viewPartNo); p.AddWithValue("@IsCoreAvailOnly", isCoreAvailOnly);
         }
+
+        /// <summary>The casting this part belongs to, or an empty id when it is no part.</summary>
+        public Guid CheckPartAndReturnPart(Guid castingId)
+        {
+            var id = ExecuteScalar("CheckPartAndReturnPart", p => p.AddWithValue("@CastingId", castingId));
+            return id == null || id == DBNull.Value ? Guid.Empty : Guid.Parse(Convert.ToString(id));
+        }
     }
 }

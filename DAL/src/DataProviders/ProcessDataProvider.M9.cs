@@ -12,5 +12,9 @@ namespace DAL
         /// <summary>The casting's route-card processes that hold stock.</summary>
         public DataTable GetFromProcessNameOfAllFlag(Guid castingId, int metalId, int cycleId) =>
             GetDataTable("GetFromProcessNameOfAllFlag", p => { p.AddWithValue("@CastingId", castingId); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@CycleId", cycleId); });
+
+        /// <summary>Sub-processes of the process.</summary>
+        public DataTable GetSubProcess(Guid castingId, int metalId, Guid processId) =>
+            GetDataTable("GetSubProcessOfProcess", p => { p.AddWithValue("@CastingId", castingId); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@ProcessId", processId); });
     }
 }

@@ -110,5 +110,20 @@ namespace DAL
         /// <summary>Castings on open customer orders, to plan production.</summary>
         public DataTable GetPlanningCasting(int entityId, string plantId) =>
             GetDataTable("GetPlanningCasting", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); });
+
+        /// <summary>Standard setup, processing and loading times of the casting's process (on the machine when one is set for it).</summary>
+        public DataTable Fetch_TimeDuration(Guid castingId, int metalId, Guid processId, Guid machineId, Guid convertToPartId) =>
+            GetDataTable("Fetch_TimeDuration", p =>
+            {
+                p.AddWithValue("@CastingId", convertToPartId != Guid.Empty ? convertToPartId : castingId); p.AddWithValue("@MetalId", metalId);
+                p.AddWithValue("@ProcessId", processId); p.AddWithValue("@MachineId", machineId);
+            });
+
+        /// <summary>Batches a machine-shop consumption took the item from.</summary>
+        public Task<DataTable> GetMSConsumptionBatchDet(GetMachineShopEntry obj) =>
+            Task.FromResult(GetDataTable("GetMSConsumptionBatchDet", p =>
+            {
+                p.AddWithValue("@PurchaseItemId", obj.purchaseItemId); p.AddWithValue("@PlantId", obj.PlantId); p.AddWithValue("@EntityId", obj.EntityID); p.AddWithValue("@ConsumptionId", obj.ConsumptionId);
+            }));
     }
 }
