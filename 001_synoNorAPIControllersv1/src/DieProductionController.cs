@@ -1,9 +1,6 @@
 using synoNor.API.CustomAuthorization;
-using synoNor.Common.Models.DynamicModels;
 using synoNor.Common.Models.Request;
 using synoNor.Common.Models.Response;
-using synoNor.Common.Models.Response.DropDown;
-using synoNor.Common.Models.Response.List;
 using synoNor.Servicie.Interface;
 using System;
 using System.Net.Http;
@@ -11,9 +8,7 @@ using System.Threading.Tasks;
 using System.Web.Http;
 using DAL.Models;
 using DAL.Models.Request;
-using synoNor.Common.Models.Response.Edit;
 using Newtonsoft.Json;
-using synoNor.Common.Models.Response.Report;
 
 namespace synoNor.API.Controllers.v1
 {

@@ -445,3 +445,18 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- M9: pouring weight calculation of the production form
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS SetPouringCalculation //
+CREATE PROCEDURE SetPouringCalculation(IN BatchId BIGINT, IN EntityId INT, IN Batch LONGTEXT, IN RR LONGTEXT)
+BEGIN
+    DECLARE charged DOUBLE DEFAULT IFNULL((SELECT SUM(bc.ChargingQty - bc.ReturnQty) FROM BatchChargeConsumption bc WHERE bc.BatchId = BatchId), 0);
+    SELECT ROUND(IFNULL(SUM(j.NetWeight * j.ProdQnty), 0), 3) AS TotalNetWeight, ROUND(IFNULL(SUM(j.GrossWeight * j.ProdQnty), 0), 3) AS TotalGrossWeight,
+           charged AS ChargedQty, ROUND(IFNULL(SUM(j.NetWeight * j.ProdQnty), 0) * 100 / NULLIF(charged, 0), 2) AS Yield
+    FROM JSON_TABLE(IFNULL(Batch, '[]'), '$[*]' COLUMNS (NetWeight DOUBLE PATH '$.NetWeight', GrossWeight DOUBLE PATH '$.GrossWeight', ProdQnty INT PATH '$.ProdQnty')) j;
+    SELECT j.PurchaseItemId, j.ItemName, j.RRQty
+    FROM JSON_TABLE(IFNULL(RR, '[]'), '$[*]' COLUMNS (PurchaseItemId CHAR(36) PATH '$.PurchaseItemId', ItemName VARCHAR(300) PATH '$.ItemName', RRQty DOUBLE PATH '$.RRQty')) j;
+END //
+DELIMITER ;

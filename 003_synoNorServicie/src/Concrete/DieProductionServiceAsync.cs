@@ -539,7 +539,7 @@ namespace synoNor.Servicie.Concrete
 
             var dtBOQ = await _PouringDataProvider.GetBOQByCastingID(QtyList, obj);
             DataTable dtBOQConsumptionForEdit = obj.bOQsConsumptionEdit != null ? obj.bOQsConsumptionEdit.ToDataTable() : null;
-            var dsBOQ = await _commonService.BOQConsumptionItem(obj, dtBOQ, ds.Tables[0], dtBOQConsumptionForEdit);
+            var dsBOQ = await _commonService.BOQConsumptionItem(obj, dtBOQ, ds.Tables[0], dtBOQConsumptionForEdit, null);
 
             var dtdgvBatch = ds.Tables[0].Copy();
             var dtdgvCasting = ds.Tables[1].Copy();

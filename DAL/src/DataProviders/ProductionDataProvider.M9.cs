@@ -112,7 +112,7 @@ namespace DAL
             GetDataTable("GetPlanningCasting", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); });
 
         /// <summary>Standard setup, processing and loading times of the casting's process (on the machine when one is set for it).</summary>
-        public DataTable Fetch_TimeDuration(Guid castingId, int metalId, Guid processId, Guid machineId, Guid convertToPartId) =>
+        public DataTable Fetch_TimeDuration(Guid castingId, long metalId, Guid processId, Guid machineId, Guid convertToPartId) =>
             GetDataTable("Fetch_TimeDuration", p =>
             {
                 p.AddWithValue("@CastingId", convertToPartId != Guid.Empty ? convertToPartId : castingId); p.AddWithValue("@MetalId", metalId);

@@ -6,7 +6,7 @@ namespace DAL.Models.Request
     {
         public Guid CastingID { get; set; }
         public Guid ProcessId { get; set; }
-        public int MetalID { get; set; }
+        public long MetalID { get; set; }
         public Guid MachineId { get; set; }
         public Guid ConvertToPartId { get; set; }
         public int BatchId { get; set; }
