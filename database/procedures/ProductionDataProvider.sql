@@ -751,3 +751,32 @@ BEGIN
     ORDER BY s.RawBatchId;
 END //
 DELIMITER ;
+
+-- M9: item-wise production
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetItemWiseProductionDetail //
+CREATE PROCEDURE GetItemWiseProductionDetail(IN FromDate DATETIME, IN ToDate DATETIME, IN RejProductionDateWise TINYINT(1), IN CastingId CHAR(36), IN CustomerId CHAR(36),
+    IN Furnace VARCHAR(200), IN Shift VARCHAR(200), IN MetalId INT, IN EntityId INT, IN PlantId VARCHAR(200))
+BEGIN
+    SELECT ROW_NUMBER() OVER (ORDER BY t.CastingCode, t.MetalName) AS RowNo, t.*, ROUND(t.TotalWeight / NULLIF(t.TotalQty, 0), 3) AS PerPcWeight,
+           CAST(IFNULL((SELECT SUM(re.Quantity) FROM RejectionEntry re LEFT JOIN ProductionBatch rb ON rb.BatchId = re.BatchId
+                        WHERE re.CastingId = t.CastingId AND re.EntityId = EntityId AND re.IsDeleted = 0
+                          AND (FromDate IS NULL OR FromDate < '1901-01-01' OR IF(RejProductionDateWise, IFNULL(rb.ProductionDate, re.RejectionDate), re.RejectionDate) >= DATE(FromDate))
+                          AND (ToDate IS NULL OR ToDate < '1901-01-01' OR IF(RejProductionDateWise, IFNULL(rb.ProductionDate, re.RejectionDate), re.RejectionDate) < DATE(ToDate) + INTERVAL 1 DAY)), 0) AS SIGNED) AS RejQty,
+           ROUND(IFNULL((SELECT SUM(re.Quantity) FROM RejectionEntry re WHERE re.CastingId = t.CastingId AND re.EntityId = EntityId AND re.IsDeleted = 0
+                          AND (FromDate IS NULL OR FromDate < '1901-01-01' OR re.RejectionDate >= DATE(FromDate))
+                          AND (ToDate IS NULL OR ToDate < '1901-01-01' OR re.RejectionDate < DATE(ToDate) + INTERVAL 1 DAY)), 0) * t.NetWeight, 3) AS Weight
+    FROM (SELECT cp.CastingId, c.CastingCode, c.CastingName, CAST(IFNULL(cp.MetalId, c.MetalId) AS SIGNED) AS MetalId, m.MetalName, c.NetWeight,
+                 CAST(SUM(cp.ProductionQty) AS SIGNED) AS TotalQty, ROUND(SUM(cp.ProductionQty * c.NetWeight), 3) AS TotalWeight
+          FROM CastingProduction cp JOIN CastingMaster c ON c.CastingId = cp.CastingId LEFT JOIN MetalMaster m ON m.MetalId = IFNULL(cp.MetalId, c.MetalId)
+          WHERE cp.EntityId = EntityId AND cp.IsDeleted = 0 AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cp.CastingId = CastingId) AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CustomerId = CustomerId)
+            AND (IFNULL(MetalId, 0) = 0 OR IFNULL(cp.MetalId, c.MetalId) = MetalId)
+            AND (IFNULL(Furnace, '') = '' OR EXISTS (SELECT 1 FROM ProductionBatch b WHERE b.BatchId = cp.BatchId AND FIND_IN_SET(b.FurnaceId, Furnace) > 0))
+            AND (IFNULL(Shift, '') = '' OR FIND_IN_SET(cp.ShiftId, Shift) > 0) AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(cp.PlantId, PlantId) > 0)
+            AND (FromDate IS NULL OR FromDate < '1901-01-01' OR cp.ProductionDate >= DATE(FromDate)) AND (ToDate IS NULL OR ToDate < '1901-01-01' OR cp.ProductionDate < DATE(ToDate) + INTERVAL 1 DAY)
+          GROUP BY cp.CastingId, c.CastingCode, c.CastingName, IFNULL(cp.MetalId, c.MetalId), m.MetalName, c.NetWeight) t
+    ORDER BY t.CastingCode, t.MetalName;
+END //
+
+DELIMITER ;

@@ -125,5 +125,15 @@ namespace DAL
             {
                 p.AddWithValue("@PurchaseItemId", obj.purchaseItemId); p.AddWithValue("@PlantId", obj.PlantId); p.AddWithValue("@EntityId", obj.EntityID); p.AddWithValue("@ConsumptionId", obj.ConsumptionId);
             }));
+
+        /// <summary>Production per casting and metal in the period (rejections by production or rejection date), with rejections.</summary>
+        public DataTable GetItemWiseProductionDetail(DateTime fromDate, DateTime toDate, bool rejProductionDateWise, Guid castingId, Guid customerId, string furnace, string shift,
+            int metalId, int entityId, string plantId, bool isRequestFromApp) =>
+            GetDataTable("GetItemWiseProductionDetail", p =>
+            {
+                p.AddWithValue("@FromDate", fromDate); p.AddWithValue("@ToDate", toDate); p.AddWithValue("@RejProductionDateWise", rejProductionDateWise); p.AddWithValue("@CastingId", castingId);
+                p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@Furnace", furnace); p.AddWithValue("@Shift", shift); p.AddWithValue("@MetalId", metalId);
+                p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId);
+            });
     }
 }
