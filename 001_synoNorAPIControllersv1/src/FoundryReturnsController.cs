@@ -1,5 +1,4 @@
 using DAL.Models.Request.Masters;
-using synoNor.API.Common;
 using synoNor.API.CustomAuthorization;
 using synoNor.Common.Models.Response;
 using synoNor.Servicie.Interface;

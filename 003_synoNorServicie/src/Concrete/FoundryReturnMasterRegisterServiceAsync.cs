@@ -2,25 +2,18 @@ using AutoMapper;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using synoNor.Servicie.Interface;
-using synoNor.Common.Globals;
 using System;
 using synoNor.Common.Helper;
 using synoNor.Common.Models.Request;
 using synoNor.Common.Models.Response;
 
-using synoNor.Repository.Entities.Inventory;
-using synoNor.Repository.Infrastructure;
 
-using synoNor.Repository.Services.Inventory.DataProvider;
 using DAL.Models.Request;
 using DAL;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
-using synoNor.Common.DbParameters;
 using System.Data.SqlClient;
 using System.Transactions;
-using synoNor.Repository.Services.Tooling.DataProvider;
-using synoNor.Repository.Services.Common.DataProvider;
 
 namespace synoNor.Servicie.Concrete
 {

@@ -1,11 +1,8 @@
 using AutoMapper;
 using DAL;
 using DAL.Models;
-using DAL.Models.Payload;
 using DAL.Models.Request;
 using synoNor.Common.Helper;
-using synoNor.Model;
-using synoNor.Model.Request;
 using synoNor.Servicie.Interface;
 using System;
 using System.Collections.Generic;

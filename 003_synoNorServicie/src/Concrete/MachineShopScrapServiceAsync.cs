@@ -1,10 +1,7 @@
 using AutoMapper;
 using DAL;
-using DAL.Models.Payload;
 using DAL.Models.Request;
 using synoNor.Common.Helper;
-using synoNor.Model;
-using synoNor.Model.Request;
 using synoNor.Servicie.Interface;
 using System;
 using System.Collections.Generic;

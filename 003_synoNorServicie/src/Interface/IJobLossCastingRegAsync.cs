@@ -1,7 +1,6 @@
 using DAL.Models.Request;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using static synoNor.Common.CommonUtilities.CommonEnum;
 
 namespace synoNor.Servicie.Interface
 {

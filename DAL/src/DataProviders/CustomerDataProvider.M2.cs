@@ -10,7 +10,7 @@ namespace DAL
         public DataTable GetAllCustomers(string customerFlag, long entityId, string plantId, int userId, int printCustomerCode) =>
             GetDataTable("GetAllCustomers", p => { p.AddWithValue("@Customer_flag", customerFlag); p.AddWithValue("@EntityID", entityId); p.AddWithValue("@PlantId", plantId); p.AddWithValue("@UserId", userId); p.AddWithValue("@PrintCustomerCode", printCustomerCode); });
 
-        public DataTable GetCustomerNameOrCode(int entityId, string plantId, string customerFlag, bool codeOrName, int isAllCustomers, int ifActive, Guid customerId) =>
+        public DataTable GetCustomerNameOrCode(int entityId, string plantId, string customerFlag, bool codeOrName, int isAllCustomers, int ifActive, Guid? customerId = null) =>
             GetDataTable("GetCustomerNameOrCode", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); p.AddWithValue("@CustomerFlag", customerFlag); p.AddWithValue("@CodeOrName", codeOrName); p.AddWithValue("@IsAllCustomers", isAllCustomers); p.AddWithValue("@IfActive", ifActive); p.AddWithValue("@CustomerId", customerId); });
 
         public DataTable GetPendingInvoiceSupplier(int entityId) =>

@@ -1,0 +1,8 @@
+namespace DAL.Models
+{
+    public partial class HeatNumber
+    {
+        public int EntityId { get; set; }
+        public int PageType { get; set; }
+    }
+}

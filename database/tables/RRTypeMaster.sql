@@ -1,0 +1,5 @@
+CREATE TABLE IF NOT EXISTS RRTypeMaster (
+    RRTypeId INT NOT NULL,
+    RRTypeName VARCHAR(100) NOT NULL,
+    PRIMARY KEY (RRTypeId)
+);
