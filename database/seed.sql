@@ -23,3 +23,6 @@ INSERT IGNORE INTO Series (SeriesId, SeriesName, Module, IsSalesReturn, EntityId
 UPDATE PlantMaster p SET p.PlantCode = 'MP' WHERE p.PlantId = 1 AND p.PlantCode IS NULL;
 INSERT INTO Series (SeriesName, Module, IsSalesReturn, EntityId)
 SELECT 'GRN', 'GRN', 0, 1 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM Series s WHERE s.Module = 'GRN' AND s.EntityId = 1);
+
+-- Machine shop, job work and foundry returns (M11): the kinds of foundry return.
+INSERT IGNORE INTO RRTypeMaster (RRTypeId, RRTypeName) VALUES (1, 'Runner Riser'), (2, 'Rejected Casting');

@@ -150,3 +150,28 @@ BEGIN
 END //
 
 DELIMITER ;
+
+DELIMITER //
+
+-- From the register (IsFromRegister 1) the castings that came back from job work rejected or short; otherwise the active castings.
+DROP PROCEDURE IF EXISTS GetCastingCodeOfRejection //
+CREATE PROCEDURE GetCastingCodeOfRejection(IN IsFromRegister INT, IN EntityId INT, IN PlantId VARCHAR(500))
+BEGIN
+    SELECT c.CastingId, c.CastingCode FROM CastingMaster c
+    WHERE c.EntityId = EntityId AND c.IsDeleted = 0 AND c.IsActive = 1
+      AND (IFNULL(IsFromRegister, 0) = 0 OR EXISTS (SELECT 1 FROM JobReturn r WHERE r.CastingId = c.CastingId AND r.IsDeleted = 0
+          AND r.RejectedQty + r.LossQty > 0 AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(r.PlantId, PlantId) > 0)))
+    ORDER BY c.CastingCode;
+END //
+
+DROP PROCEDURE IF EXISTS GetCastingNameOfRejection //
+CREATE PROCEDURE GetCastingNameOfRejection(IN IsFromRegister INT, IN EntityId INT, IN PlantId VARCHAR(500))
+BEGIN
+    SELECT c.CastingId, c.CastingName FROM CastingMaster c
+    WHERE c.EntityId = EntityId AND c.IsDeleted = 0 AND c.IsActive = 1
+      AND (IFNULL(IsFromRegister, 0) = 0 OR EXISTS (SELECT 1 FROM JobReturn r WHERE r.CastingId = c.CastingId AND r.IsDeleted = 0
+          AND r.RejectedQty + r.LossQty > 0 AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(r.PlantId, PlantId) > 0)))
+    ORDER BY c.CastingName;
+END //
+
+DELIMITER ;

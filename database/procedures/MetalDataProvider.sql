@@ -80,3 +80,15 @@ BEGIN
 END //
 
 DELIMITER ;
+
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetMetalName //
+CREATE PROCEDURE GetMetalName(IN EntityId INT)
+BEGIN
+    SELECT m.MetalId, m.MetalName FROM MetalMaster m
+    WHERE m.EntityId = EntityId AND m.IsDelete = 0 AND m.IsDeleted = 0
+    ORDER BY m.MetalName;
+END //
+
+DELIMITER ;

@@ -144,3 +144,70 @@ BEGIN
 END //
 
 DELIMITER ;
+
+DELIMITER //
+
+-- Heat numbers (Parameter 1) or heat codes of the machine shop entries in the date range, of the casting when one is given.
+DROP PROCEDURE IF EXISTS GetHeatCode_MachineShop_Register //
+CREATE PROCEDURE GetHeatCode_MachineShop_Register(IN EntityId INT, IN DateFrom DATETIME, IN DateTo DATETIME, IN CastingId CHAR(36), IN Parameter INT)
+BEGIN
+    CALL FilterProcessPerform(EntityId, NULL, DateFrom, DateTo, CastingId, NULL, NULL, 0);
+    SELECT DISTINCT IF(Parameter = 1, v.HeatNo, v.HeatCode) AS HeatCode
+    FROM tmpProcessPerform t JOIN vwProcessPerform v ON v.MSProcessPerformID = t.MSProcessPerformID
+    WHERE IFNULL(IF(Parameter = 1, v.HeatNo, v.HeatCode), '') <> ''
+    ORDER BY 1;
+END //
+
+-- The same over every process-perform entry (machine shop and rework) of the process.
+DROP PROCEDURE IF EXISTS GetHeatCode_ProcessPerform_Register //
+CREATE PROCEDURE GetHeatCode_ProcessPerform_Register(IN EntityId INT, IN DateFrom DATETIME, IN DateTo DATETIME, IN CastingId CHAR(36),
+    IN Parameter INT, IN ProcessId CHAR(36))
+BEGIN
+    SELECT DISTINCT IF(Parameter = 1, v.HeatNo, v.HeatCode) AS HeatCode
+    FROM vwProcessPerform v
+    WHERE v.EntityId = EntityId
+      AND (IFNULL(DateFrom, '0001-01-01') < '1901-01-01' OR v.ProcessDate >= DATE(DateFrom))
+      AND (IFNULL(DateTo, '0001-01-01') < '1901-01-01' OR v.ProcessDate < DATE_ADD(DATE(DateTo), INTERVAL 1 DAY))
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CastingId = CastingId)
+      AND (IFNULL(ProcessId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.ProcessId = ProcessId)
+      AND IFNULL(IF(Parameter = 1, v.HeatNo, v.HeatCode), '') <> ''
+    ORDER BY 1;
+END //
+
+-- The item's batches in the plant that hold stock or that the entry took from, with what it took (ConsumptionID '0' where nothing).
+DROP PROCEDURE IF EXISTS GetMSConsumptionBatchDet //
+CREATE PROCEDURE GetMSConsumptionBatchDet(IN PurchaseItemId CHAR(36), IN PlantId INT, IN ReferenceId CHAR(36), IN EntityId INT)
+BEGIN
+    SELECT IFNULL(c.ConsumptionBatchId, '0') AS ConsumptionID, s.RawBatchId AS stockbatchid, s.RawBatchId AS batchID, s.RawBatchNo,
+        s.PurchaseItemId, s.BatchStock, s.UOM, IFNULL(c.ConsumptionQty, 0) AS ConsumptionQty, s.BatchStock + IFNULL(c.ConsumptionQty, 0) AS OldBatchStock
+    FROM ItemBatchStock s
+    LEFT JOIN ConsumptionBatchDetail c ON c.RawBatchId = s.RawBatchId AND c.ReferenceId = ReferenceId
+    WHERE s.PurchaseItemId = PurchaseItemId
+      AND (IFNULL(PlantId, 0) = 0 OR s.PlantId = PlantId)
+      AND (IFNULL(EntityId, 0) = 0 OR s.EntityId = EntityId)
+      AND (s.BatchStock > 0 OR c.ConsumptionBatchId IS NOT NULL)
+    ORDER BY s.RawBatchId;
+END //
+
+-- Heat numbers of rejected castings: PageType 1 the machine shop's rejections, otherwise the foundry's rejection entries.
+DROP PROCEDURE IF EXISTS GetRejectionHeatNo //
+CREATE PROCEDURE GetRejectionHeatNo(IN EntityId INT, IN PageType INT)
+BEGIN
+    IF PageType = 1 THEN
+        SELECT DISTINCT v.HeatNo FROM vwProcessPerform v
+        WHERE v.EntityId = EntityId AND v.RejectedQty > 0 AND IFNULL(v.HeatNo, '') <> '' ORDER BY v.HeatNo;
+    ELSE
+        SELECT DISTINCT b.HeatNo FROM RejectionEntry r JOIN ProductionBatch b ON b.BatchId = r.BatchId
+        WHERE r.EntityId = EntityId AND IFNULL(b.HeatNo, '') <> '' ORDER BY b.HeatNo;
+    END IF;
+END //
+
+-- What kind of process it is (inspection, foundry return).
+DROP PROCEDURE IF EXISTS CheckProcessType //
+CREATE PROCEDURE CheckProcessType(IN ProcessId CHAR(36))
+BEGIN
+    SELECT pm.ProcessId, pm.ProcessName, pm.IsInspection, pm.IsFoundryReturn, pm.DepartmentId
+    FROM ProcessMaster pm WHERE pm.ProcessId = ProcessId;
+END //
+
+DELIMITER ;

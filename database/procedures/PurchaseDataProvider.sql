@@ -92,3 +92,24 @@ BEGIN
 END //
 
 DELIMITER ;
+
+DELIMITER //
+
+-- The machine shop's scrap in the date range (an empty plant or item means any).
+DROP PROCEDURE IF EXISTS GetMachineScrapForRegister //
+CREATE PROCEDURE GetMachineScrapForRegister(IN EntityId INT, IN PlantId VARCHAR(500), IN ItemId CHAR(36), IN FromDate DATETIME, IN ToDate DATETIME)
+BEGIN
+    SELECT s.ScrapId, s.ScrapDate, s.PurchaseItemId, i.ItemCode, i.ItemName, s.CastingId, c.CastingName, s.Qty, s.Remarks, s.PlantId, pl.PlantName
+    FROM MachineShopScrap s
+    LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemID = s.PurchaseItemId
+    LEFT JOIN CastingMaster c ON c.CastingId = s.CastingId
+    LEFT JOIN PlantMaster pl ON pl.PlantId = s.PlantId
+    WHERE s.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(s.PlantId, PlantId) > 0)
+      AND (IFNULL(ItemId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR s.PurchaseItemId = ItemId)
+      AND (IFNULL(FromDate, '0001-01-01') < '1901-01-01' OR s.ScrapDate >= DATE(FromDate))
+      AND (IFNULL(ToDate, '0001-01-01') < '1901-01-01' OR s.ScrapDate <= DATE(ToDate))
+    ORDER BY s.ScrapDate, s.ScrapId;
+END //
+
+DELIMITER ;
