@@ -149,6 +149,17 @@ BEGIN
     WHERE m.EntityId = EntityId AND m.IsDeleted = 0 AND (AssemblyNotFetch = 0 OR m.IsAssembly = 0) ORDER BY m.MetalName;
 END //
 
+-- CastingDataProvider (M4 part).
+
+DROP PROCEDURE IF EXISTS GetCastingWiseGradeProperty //
+CREATE PROCEDURE GetCastingWiseGradeProperty(IN CastingId CHAR(36))
+BEGIN
+    SELECT c.CastingId, c.CastingCode, c.CastingName, cm.MetalId, m.MetalName, g.ElementId, e.ElementName, g.`MinValue`, g.`MaxValue`
+    FROM CastingMaster c JOIN CastingMetalMapping cm ON cm.CastingId = c.CastingId LEFT JOIN MetalMaster m ON m.MetalId = cm.MetalId
+    JOIN MetalGradeProperty g ON g.MetalId = cm.MetalId LEFT JOIN SpectroElement e ON e.ElementId = g.ElementId
+    WHERE c.CastingId = CastingId ORDER BY e.DisplayOrder, g.ElementId;
+END //
+
 DELIMITER ;
 
 DELIMITER //

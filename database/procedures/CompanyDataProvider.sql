@@ -25,4 +25,12 @@ BEGIN
     UPDATE CompanyMaster c SET c.IsDeleted = 1, c.ModifiedBy = UserId, c.ModifiedOn = NOW() WHERE c.EntityId = EntityId AND c.IsDeleted = 0;
 END //
 
+-- CompanyDataProvider (M4 part).
+
+DROP PROCEDURE IF EXISTS GetAllCompany //
+CREATE PROCEDURE GetAllCompany()
+BEGIN
+    SELECT c.EntityId, c.NameOfOrganization FROM CompanyMaster c WHERE c.IsDeleted = 0 ORDER BY c.EntityId;
+END //
+
 DELIMITER ;

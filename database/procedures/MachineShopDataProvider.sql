@@ -11,7 +11,7 @@ LEFT JOIN ProcessMaster pm ON pm.ProcessId = p.ProcessId
 LEFT JOIN ProductionBatch b ON b.BatchId = p.BatchId
 LEFT JOIN ReasonMaster r ON r.ReasonId = p.ReasonId
 LEFT JOIN Equipment e ON e.EquipmentId = p.MachineId
-LEFT JOIN Employee emp ON emp.EmployeeId = p.OperatorId
+LEFT JOIN EmployeeMaster emp ON emp.EmployeeId = p.OperatorId
 LEFT JOIN PlantMaster pl ON pl.PlantId = p.PlantId
 WHERE p.IsDeleted = 0;
 

@@ -29,6 +29,11 @@ CREATE TABLE IF NOT EXISTS PurchaseItemMaster (
     IsNonConsumable TINYINT(1) NOT NULL DEFAULT 0,
     IsSample TINYINT(1) NOT NULL DEFAULT 0,
     MSDSFileName VARCHAR(300),
+    ItemParameters VARCHAR(500),
+    ToleranceOn INT NOT NULL DEFAULT 0,
+    ToleranceType INT NOT NULL DEFAULT 1,
+    Tolerance DECIMAL(18,3) NOT NULL DEFAULT 0,
+    PlantId INT,
     IsActive TINYINT(1) NOT NULL DEFAULT 1,
     IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
     CreatedBy BIGINT,
@@ -36,5 +41,7 @@ CREATE TABLE IF NOT EXISTS PurchaseItemMaster (
     IsFoundryReturn TINYINT(1) NOT NULL DEFAULT 0,
     RRType INT NOT NULL DEFAULT 0,
     ColorCode VARCHAR(20),
+    ModifiedBy BIGINT,
+    ModifiedOn DATETIME,
     PRIMARY KEY (PurchaseItemID)
 );
