@@ -150,16 +150,17 @@ BEGIN
     CALL GetJobOutNumberDate(IsPending, EntityId, PlantId, PageType, DateFrom, DateTo);
 END //
 
--- The job return screen's lists from the live job-outs (IsPending 1: those not fully returned): Type S the suppliers, C the castings,
--- P the processes, otherwise the job-out numbers.
+-- The job return screen's lists from the live job-outs (IsPending 1: those not fully returned, PageType 1: those with a job return):
+-- Type S the suppliers, C the castings, P the processes, otherwise the job-out numbers.
 DROP PROCEDURE IF EXISTS JobReturnCombofill //
-CREATE PROCEDURE JobReturnCombofill(IN IsPending INT, IN EntityId INT, IN PlantId VARCHAR(500), IN Type VARCHAR(10))
+CREATE PROCEDURE JobReturnCombofill(IN IsPending INT, IN EntityId INT, IN PlantId VARCHAR(500), IN PageType INT, IN Type VARCHAR(10))
 BEGIN
     DROP TEMPORARY TABLE IF EXISTS tmpJobOutCombo;
     CREATE TEMPORARY TABLE tmpJobOutCombo
     SELECT v.* FROM vwJobOut v
     WHERE v.EntityId = EntityId AND v.IsCancel = 0 AND (IFNULL(IsPending, 0) = 0 OR v.PendingQty > 0)
-      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(v.PlantId, PlantId) > 0);
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(v.PlantId, PlantId) > 0)
+      AND (IFNULL(PageType, 0) <> 1 OR EXISTS (SELECT 1 FROM JobReturn r WHERE r.JobOutChallanId = v.JOID AND r.IsDeleted = 0));
     IF Type = 'S' THEN
         SELECT DISTINCT t.SupplierId AS Id, t.SupplierName AS Name FROM tmpJobOutCombo t ORDER BY Name;
     ELSEIF Type = 'C' THEN

@@ -16,7 +16,8 @@ namespace DAL
             GetDataTable("GetJONO_JobReturn_Register", p => AddJobOutNumberFilters(p, isPending, entityId, plantId, pageType, startDate, endDate));
 
         /// <summary>
-        /// The job return screen's lists from the job-outs: type S the suppliers, C the castings, P the processes, otherwise the job-out numbers.
+        /// The job return screen's lists from the job-outs (filtered as GetJobOutNumberDate's; the page name does not change them):
+        /// type S the suppliers, C the castings, P the processes, otherwise the job-out numbers.
         /// </summary>
         public DataTable JobReturnCombofill(int isPending, int entityId, string plantId, int pageType, string pageName, string type) =>
             GetDataTable("JobReturnCombofill", p =>
@@ -24,6 +25,7 @@ namespace DAL
                 p.AddWithValue("@IsPending", isPending);
                 p.AddWithValue("@EntityId", entityId);
                 p.AddWithValue("@PlantId", plantId);
+                p.AddWithValue("@PageType", pageType);
                 p.AddWithValue("@Type", type);
             });
 
