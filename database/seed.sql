@@ -46,3 +46,5 @@ INSERT IGNORE INTO MenuMaster (MenuId, ParentId, Name, Text, SrNo, IsWeb) VALUES
     (3, 0, 'Reports', 'Reports', 2, 1), (4, 3, 'DispatchReport', 'Dispatch Report', 1, 1);
 INSERT IGNORE INTO UserMenuAccess (UserId, MenuId, CanView, CanAdd, CanEdit, CanDelete, CanPrint) VALUES (1, 1, 1, 1, 1, 1, 1), (1, 2, 1, 1, 1, 1, 1),
     (1, 3, 1, 1, 1, 1, 1), (1, 4, 1, 1, 1, 1, 1);
+-- The colours a foundry return item is marked with.
+INSERT IGNORE INTO ColorCode (ColorCodeId, ColorName, ColorCode) VALUES (1, 'Red', '#FF0000'), (2, 'Green', '#008000'), (3, 'Blue', '#0000FF'), (4, 'Yellow', '#FFFF00');
