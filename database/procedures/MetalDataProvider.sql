@@ -87,4 +87,12 @@ BEGIN
     SELECT m.MetalId, m.MetalName FROM MetalMaster m WHERE m.MetalId = MetalId AND m.EntityId = EntityId;
 END //
 
+DROP PROCEDURE IF EXISTS GetMetalName //
+CREATE PROCEDURE GetMetalName(IN EntityId INT)
+BEGIN
+    SELECT m.MetalId, m.MetalName FROM MetalMaster m
+    WHERE m.EntityId = EntityId AND m.IsDelete = 0 AND m.IsDeleted = 0
+    ORDER BY m.MetalName;
+END //
+
 DELIMITER ;

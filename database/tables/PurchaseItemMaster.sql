@@ -38,6 +38,9 @@ CREATE TABLE IF NOT EXISTS PurchaseItemMaster (
     IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
     CreatedBy BIGINT,
     CreatedOn DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    IsFoundryReturn TINYINT(1) NOT NULL DEFAULT 0,
+    RRType INT NOT NULL DEFAULT 0,
+    ColorCode VARCHAR(20),
     ModifiedBy BIGINT,
     ModifiedOn DATETIME,
     PRIMARY KEY (PurchaseItemID)
