@@ -33,6 +33,9 @@ VALUES ('7d000000-0000-4000-8000-000000000001', 'Core box 1', '7c000000-0000-400
 UPDATE PlantMaster p SET p.PlantCode = 'MP' WHERE p.PlantId = 1 AND p.PlantCode IS NULL;
 INSERT INTO Series (SeriesName, Module, IsSalesReturn, EntityId)
 SELECT 'GRN', 'GRN', 0, 1 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM Series s WHERE s.Module = 'GRN' AND s.EntityId = 1);
+
+-- Machine shop, job work and foundry returns (M11): the kinds of foundry return.
+INSERT IGNORE INTO RRTypeMaster (RRTypeId, RRTypeName) VALUES (1, 'Runner Riser'), (2, 'Rejected Casting');
 -- Default labels the purchase exports print (bill booking charges, RFQ footer and item parameter).
 INSERT IGNORE INTO CustomLabel (LabelId, PageName, LabelKey, LabelText, EntityId) VALUES
     (4001, 'Taxation', 'PFCharge', 'P & F Charges', 0), (4002, 'Taxation', 'Excise', 'Excise', 0), (4003, 'Taxation', 'EduCess', 'Edu Cess', 0),
@@ -43,3 +46,5 @@ INSERT IGNORE INTO MenuMaster (MenuId, ParentId, Name, Text, SrNo, IsWeb) VALUES
     (3, 0, 'Reports', 'Reports', 2, 1), (4, 3, 'DispatchReport', 'Dispatch Report', 1, 1);
 INSERT IGNORE INTO UserMenuAccess (UserId, MenuId, CanView, CanAdd, CanEdit, CanDelete, CanPrint) VALUES (1, 1, 1, 1, 1, 1, 1), (1, 2, 1, 1, 1, 1, 1),
     (1, 3, 1, 1, 1, 1, 1), (1, 4, 1, 1, 1, 1, 1);
+-- The colours a foundry return item is marked with.
+INSERT IGNORE INTO ColorCode (ColorCodeId, ColorName, ColorCode) VALUES (1, 'Red', '#FF0000'), (2, 'Green', '#008000'), (3, 'Blue', '#0000FF'), (4, 'Yellow', '#FFFF00');

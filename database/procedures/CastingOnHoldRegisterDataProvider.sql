@@ -2,7 +2,7 @@
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS GetCastingOnHoldRejectionData //
-CREATE PROCEDURE GetCastingOnHoldRejectionData(IN CastingId CHAR(36), IN HeatNo VARCHAR(100), IN PageType VARCHAR(50), IN DateFrom DATETIME, IN DateTo DATETIME, IN EntityId INT, IN PlantId VARCHAR(200), IN PageNumber INT, IN PageSize INT)
+CREATE PROCEDURE GetCastingOnHoldRejectionData(IN CastingId CHAR(36), IN HeatNo VARCHAR(100), IN PageType INT, IN DateFrom DATETIME, IN DateTo DATETIME, IN EntityId INT, IN PlantId VARCHAR(200), IN PageNumber INT, IN PageSize INT)
 BEGIN
     DECLARE lim BIGINT UNSIGNED DEFAULT IF(IFNULL(PageSize, 0) <= 0, 18446744073709551615, PageSize);
     DECLARE off BIGINT UNSIGNED DEFAULT IF(IFNULL(PageSize, 0) <= 0 OR IFNULL(PageNumber, 0) <= 1, 0, (PageNumber - 1) * PageSize);
@@ -13,7 +13,7 @@ BEGIN
     WHERE re.EntityId = EntityId AND re.IsDeleted = 0 AND re.Status = 'OnHold'
       AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR re.CastingId = CastingId)
       AND (IFNULL(HeatNo, '') = '' OR re.HeatNo = HeatNo)
-      AND (IFNULL(PageType, '') = '' OR re.PageType = PageType)
+      AND (IFNULL(PageType, 0) = 0 OR (PageType = 1) = (IFNULL(re.PageType, '') = 'Inhouse'))
       AND (DateFrom IS NULL OR DateFrom < '1901-01-01' OR re.RejectionDate >= DATE(DateFrom))
       AND (DateTo IS NULL OR DateTo < '1901-01-01' OR re.RejectionDate < DATE(DateTo) + INTERVAL 1 DAY)
       AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(re.PlantId, PlantId) > 0)
@@ -22,26 +22,26 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetCastingOnHoldTotalRecords //
-CREATE PROCEDURE GetCastingOnHoldTotalRecords(IN CastingId CHAR(36), IN HeatNo VARCHAR(100), IN PageType VARCHAR(50), IN DateFrom DATETIME, IN DateTo DATETIME, IN EntityId INT, IN PlantId VARCHAR(200))
+CREATE PROCEDURE GetCastingOnHoldTotalRecords(IN CastingId CHAR(36), IN HeatNo VARCHAR(100), IN PageType INT, IN DateFrom DATETIME, IN DateTo DATETIME, IN EntityId INT, IN PlantId VARCHAR(200))
 BEGIN
     SELECT COUNT(*) FROM RejectionEntry re
     WHERE re.EntityId = EntityId AND re.IsDeleted = 0 AND re.Status = 'OnHold'
       AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR re.CastingId = CastingId)
       AND (IFNULL(HeatNo, '') = '' OR re.HeatNo = HeatNo)
-      AND (IFNULL(PageType, '') = '' OR re.PageType = PageType)
+      AND (IFNULL(PageType, 0) = 0 OR (PageType = 1) = (IFNULL(re.PageType, '') = 'Inhouse'))
       AND (DateFrom IS NULL OR DateFrom < '1901-01-01' OR re.RejectionDate >= DATE(DateFrom))
       AND (DateTo IS NULL OR DateTo < '1901-01-01' OR re.RejectionDate < DATE(DateTo) + INTERVAL 1 DAY)
       AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(re.PlantId, PlantId) > 0);
 END //
 
 DROP PROCEDURE IF EXISTS GetCastingOnHoldCastingName //
-CREATE PROCEDURE GetCastingOnHoldCastingName(IN CastingId CHAR(36), IN HeatNo VARCHAR(100), IN PageType VARCHAR(50), IN DateFrom DATETIME, IN DateTo DATETIME, IN EntityId INT, IN PlantId VARCHAR(200))
+CREATE PROCEDURE GetCastingOnHoldCastingName(IN CastingId CHAR(36), IN HeatNo VARCHAR(100), IN PageType INT, IN DateFrom DATETIME, IN DateTo DATETIME, IN EntityId INT, IN PlantId VARCHAR(200))
 BEGIN
     SELECT DISTINCT re.CastingId, c.CastingName FROM RejectionEntry re JOIN CastingMaster c ON c.CastingId = re.CastingId
     WHERE re.EntityId = EntityId AND re.IsDeleted = 0 AND re.Status = 'OnHold'
       AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR re.CastingId = CastingId)
       AND (IFNULL(HeatNo, '') = '' OR re.HeatNo = HeatNo)
-      AND (IFNULL(PageType, '') = '' OR re.PageType = PageType)
+      AND (IFNULL(PageType, 0) = 0 OR (PageType = 1) = (IFNULL(re.PageType, '') = 'Inhouse'))
       AND (DateFrom IS NULL OR DateFrom < '1901-01-01' OR re.RejectionDate >= DATE(DateFrom))
       AND (DateTo IS NULL OR DateTo < '1901-01-01' OR re.RejectionDate < DATE(DateTo) + INTERVAL 1 DAY)
       AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(re.PlantId, PlantId) > 0)
@@ -49,13 +49,13 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetCastingOnHoldCastingCode //
-CREATE PROCEDURE GetCastingOnHoldCastingCode(IN CastingId CHAR(36), IN HeatNo VARCHAR(100), IN PageType VARCHAR(50), IN DateFrom DATETIME, IN DateTo DATETIME, IN EntityId INT, IN PlantId VARCHAR(200))
+CREATE PROCEDURE GetCastingOnHoldCastingCode(IN CastingId CHAR(36), IN HeatNo VARCHAR(100), IN PageType INT, IN DateFrom DATETIME, IN DateTo DATETIME, IN EntityId INT, IN PlantId VARCHAR(200))
 BEGIN
     SELECT DISTINCT re.CastingId, c.CastingCode FROM RejectionEntry re JOIN CastingMaster c ON c.CastingId = re.CastingId
     WHERE re.EntityId = EntityId AND re.IsDeleted = 0 AND re.Status = 'OnHold'
       AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR re.CastingId = CastingId)
       AND (IFNULL(HeatNo, '') = '' OR re.HeatNo = HeatNo)
-      AND (IFNULL(PageType, '') = '' OR re.PageType = PageType)
+      AND (IFNULL(PageType, 0) = 0 OR (PageType = 1) = (IFNULL(re.PageType, '') = 'Inhouse'))
       AND (DateFrom IS NULL OR DateFrom < '1901-01-01' OR re.RejectionDate >= DATE(DateFrom))
       AND (DateTo IS NULL OR DateTo < '1901-01-01' OR re.RejectionDate < DATE(DateTo) + INTERVAL 1 DAY)
       AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(re.PlantId, PlantId) > 0)
@@ -63,13 +63,13 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetCastingOnHoldHeatCode //
-CREATE PROCEDURE GetCastingOnHoldHeatCode(IN CastingId CHAR(36), IN HeatNo VARCHAR(100), IN PageType VARCHAR(50), IN DateFrom DATETIME, IN DateTo DATETIME, IN EntityId INT, IN PlantId VARCHAR(200))
+CREATE PROCEDURE GetCastingOnHoldHeatCode(IN CastingId CHAR(36), IN HeatNo VARCHAR(100), IN PageType INT, IN DateFrom DATETIME, IN DateTo DATETIME, IN EntityId INT, IN PlantId VARCHAR(200))
 BEGIN
     SELECT DISTINCT re.HeatNo, re.HeatCode FROM RejectionEntry re
     WHERE re.EntityId = EntityId AND re.IsDeleted = 0 AND re.Status = 'OnHold'
       AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR re.CastingId = CastingId)
       AND (IFNULL(HeatNo, '') = '' OR re.HeatNo = HeatNo)
-      AND (IFNULL(PageType, '') = '' OR re.PageType = PageType)
+      AND (IFNULL(PageType, 0) = 0 OR (PageType = 1) = (IFNULL(re.PageType, '') = 'Inhouse'))
       AND (DateFrom IS NULL OR DateFrom < '1901-01-01' OR re.RejectionDate >= DATE(DateFrom))
       AND (DateTo IS NULL OR DateTo < '1901-01-01' OR re.RejectionDate < DATE(DateTo) + INTERVAL 1 DAY)
       AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(re.PlantId, PlantId) > 0) AND re.HeatNo IS NOT NULL

@@ -151,8 +151,8 @@ BEGIN
     FROM ProductionTimeDetail t LEFT JOIN ReasonMaster r ON r.ReasonId = t.ReasonId WHERE t.BatchId = BatchId ORDER BY t.StartTime;
 END //
 
-DROP PROCEDURE IF EXISTS FetchProductionBatchNo //
-CREATE PROCEDURE FetchProductionBatchNo(IN BatchId BIGINT, IN EntityId INT, IN PlantId INT)
+DROP PROCEDURE IF EXISTS FetchBatchNo //
+CREATE PROCEDURE FetchBatchNo(IN BatchId BIGINT, IN EntityId INT, IN PlantId INT)
 BEGIN
     SELECT IFNULL((SELECT IFNULL(pb.HeatNo, pb.BatchNo) FROM ProductionBatch pb WHERE pb.BatchId = BatchId),
                   CONCAT('P', LPAD(IFNULL((SELECT MAX(pb.BatchId) FROM ProductionBatch pb), 0) + 1, 5, '0')));

@@ -65,7 +65,7 @@ namespace DAL
 
         /// <summary>The batch's number, or the next free one for a new batch.</summary>
         public Task<string> FetchBatchNoAsync(DieProductionRequestContext obj) =>
-            Task.FromResult(Convert.ToString(ExecuteScalar("FetchProductionBatchNo", p => AddBatch(p, obj))));
+            Task.FromResult(Convert.ToString(ExecuteScalar("FetchBatchNo", p => AddBatch(p, obj))));
 
         /// <summary>Finished stock of the casting (of the heat when stock is kept heat-wise).</summary>
         public Task<int> CheckStockByCastingId(DieProductionRequestContext obj, bool isHeatwise, bool isCastCodeEnable) =>

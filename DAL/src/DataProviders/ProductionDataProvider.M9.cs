@@ -9,9 +9,6 @@ namespace DAL
 {
     public partial class ProductionDataProvider
     {
-        public DataTable GetRejectionHeatNo(HeatNumber obj) =>
-            GetDataTable("GetRejectionHeatNo", p => { p.AddWithValue("@EntityId", obj.EntityId); p.AddWithValue("@PageType", obj.PageType); });
-
         /// <summary>Per batch and casting: the castings produced and the charge material the batch consumed.</summary>
         public Task<DataTable> GetMaterialProductionConsumptionReport(MaterialProductionRegisterRequestContext obj) =>
             Task.FromResult(GetDataTable("GetMaterialProductionConsumptionReport", p =>
@@ -118,13 +115,6 @@ namespace DAL
                 p.AddWithValue("@CastingId", convertToPartId != Guid.Empty ? convertToPartId : castingId); p.AddWithValue("@MetalId", metalId);
                 p.AddWithValue("@ProcessId", processId); p.AddWithValue("@MachineId", machineId);
             });
-
-        /// <summary>Batches a machine-shop consumption took the item from.</summary>
-        public Task<DataTable> GetMSConsumptionBatchDet(GetMachineShopEntry obj) =>
-            Task.FromResult(GetDataTable("GetMSConsumptionBatchDet", p =>
-            {
-                p.AddWithValue("@PurchaseItemId", obj.purchaseItemId); p.AddWithValue("@PlantId", obj.PlantId); p.AddWithValue("@EntityId", obj.EntityID); p.AddWithValue("@ConsumptionId", obj.ConsumptionId);
-            }));
 
         /// <summary>Production per casting and metal in the period (rejections by production or rejection date), with rejections.</summary>
         public DataTable GetItemWiseProductionDetail(DateTime fromDate, DateTime toDate, bool rejProductionDateWise, Guid castingId, Guid customerId, string furnace, string shift,

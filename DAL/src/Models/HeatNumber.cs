@@ -3,6 +3,6 @@ namespace DAL.Models
     public partial class HeatNumber
     {
         public int EntityId { get; set; }
-        public string PageType { get; set; }
+        public int PageType { get; set; }
     }
 }

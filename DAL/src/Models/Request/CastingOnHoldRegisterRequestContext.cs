@@ -9,8 +9,8 @@ namespace DAL.Models.Request
         public string CastingName { get; set; }
         public string CastingCode { get; set; }
         public string HeatNo { get; set; }
-        public string PageType { get; set; }
-        public bool IsPending { get; set; }
+        public int PageType { get; set; }
+        public int IsPending { get; set; }
         public string FileName { get; set; }
         public DateTime DateFrom { get; set; }
         public DateTime DateTo { get; set; }
