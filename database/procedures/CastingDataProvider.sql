@@ -532,7 +532,7 @@ END //
 DROP PROCEDURE IF EXISTS GetCastingForRegister //
 CREATE PROCEDURE GetCastingForRegister(IN IsExport TINYINT(1), IN EntityId INT, IN PlantId VARCHAR(500), IN ByCode TINYINT(1))
 BEGIN
-    SELECT DISTINCT IF(ByCode, c.CastingCode, c.CastingName) AS Name, c.CastingId AS Id, c.CastingCode AS Code
+    SELECT DISTINCT IF(ByCode, c.CastingCode, c.CastingName) AS Name, CAST(c.CastingId AS CHAR) AS Id, c.CastingCode AS Code
     FROM DispatchMaster d JOIN DispatchTrans t ON t.DispatchID = d.DispatchID JOIN CastingMaster c ON c.CastingId = t.CastingId
     WHERE d.EntityId = EntityId AND d.IsDeleted = 0 AND d.IsExport = IFNULL(IsExport, 0) AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(d.PlantId, PlantId) > 0)
     ORDER BY Name;

@@ -568,10 +568,8 @@ END //
 DROP PROCEDURE IF EXISTS GetRejectionWithReasonReport //
 CREATE PROCEDURE GetRejectionWithReasonReport(IN CustomerId CHAR(36), IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN Furnace VARCHAR(200), IN Shift VARCHAR(200), IN MetalId INT, IN EmployeeId INT, IN IsProductionDate TINYINT(1), IN DateFrom DATETIME, IN DateTo DATETIME, IN EntityId INT, IN PlantId VARCHAR(200), IN MetalType VARCHAR(100), IN ComponentId CHAR(36), IN HeatCode VARCHAR(50), IN BatchId INT, IN isInhouse INT)
 BEGIN
-    SELECT v.CastingId, v.CastingCode, v.CastingName, v.ReasonId, v.ReasonName, SUM(v.RejQty) AS RejQty, SUM(v.RejWeight) AS RejWeight,
-           IFNULL((SELECT SUM(cp.ProductionQty) FROM CastingProduction cp WHERE cp.CastingId = v.CastingId AND cp.EntityId = EntityId AND cp.IsDeleted = 0
-            AND (DateFrom IS NULL OR DateFrom < '1901-01-01' OR cp.ProductionDate >= DATE(DateFrom))
-            AND (DateTo IS NULL OR DateTo < '1901-01-01' OR cp.ProductionDate < DATE(DateTo) + INTERVAL 1 DAY)), 0) AS ProductionQty
+    SELECT ROW_NUMBER() OVER (ORDER BY SUM(v.RejQty) DESC, v.ReasonName) AS SrNo, v.ReasonId AS ReasonID, v.ReasonName AS Reason,
+           SUM(v.RejQty) AS TotalRejectQty, SUM(v.RejWeight) AS TotalRejectedQtyWeight
     FROM RejectionDetailView v
     WHERE v.EntityId = EntityId AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CustomerId = CustomerId) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CastingId = CastingId)
       AND (IFNULL(CastingName, '') = '' OR v.CastingName LIKE CONCAT('%', CastingName, '%'))
@@ -584,8 +582,8 @@ BEGIN
       AND (IFNULL(ComponentId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR EXISTS (SELECT 1 FROM CastingComponent cc WHERE cc.CastingId = v.CastingId AND cc.PartId = ComponentId))
       AND (IFNULL(HeatCode, '') = '' OR v.HeatCode = HeatCode OR v.HeatNo = HeatCode) AND (IFNULL(BatchId, 0) = 0 OR v.BatchId = BatchId)
       AND (IFNULL(isInhouse, 0) = 0 OR IFNULL(v.PageType, '') NOT IN ('MachineShop', 'JobWork', 'Core'))
-    GROUP BY v.CastingId, v.CastingCode, v.CastingName, v.ReasonId, v.ReasonName
-    ORDER BY v.CastingCode, v.ReasonName;
+    GROUP BY v.ReasonId, v.ReasonName
+    ORDER BY SrNo;
 END //
 
 DROP PROCEDURE IF EXISTS GetItemWiseRejectionReport //

@@ -127,9 +127,23 @@ END //
 DROP PROCEDURE IF EXISTS GetQcGRNNo //
 CREATE PROCEDURE GetQcGRNNo(IN DateFrom DATETIME, IN DateTo DATETIME, IN SupplierId CHAR(36), IN PurchaseOrderId CHAR(36), IN InwardId CHAR(36), IN ReportType VARCHAR(50))
 BEGIN
-    SELECT DISTINCT g.GRNNo AS GrnNo, g.GRNId AS Inward_Id FROM GRN g
+    SELECT DISTINCT g.GRNNo AS GrnNo, g.GRNId FROM GRN g
     WHERE (IFNULL(SupplierId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR g.SupplierId = SupplierId) AND (IFNULL(InwardId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR CAST(g.GRNId AS CHAR) = InwardId) AND (DateFrom IS NULL OR DateFrom < '1901-01-01' OR g.GRNDate >= DATE(DateFrom)) AND (DateTo IS NULL OR DateTo < '1901-01-01' OR g.GRNDate < DATE(DateTo) + INTERVAL 1 DAY)
       AND (IFNULL(ReportType, '') <> 'Rejection' OR EXISTS (SELECT 1 FROM GRNItem gi JOIN RawMaterialRejection r ON r.GRNItemId = gi.GRNItemId WHERE gi.GRNId = g.GRNId))
     ORDER BY g.GRNNo;
 END //
+DELIMITER ;
+
+-- M9: the next entry and report number of a module (entry numbers counted in EntryNumberLog, report numbers from the series)
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS FetchEntryNo //
+CREATE PROCEDURE FetchEntryNo(IN `Date` DATETIME, IN EntityId BIGINT, IN `Month` INT, IN SeriesId BIGINT, IN Module VARCHAR(100), IN ModuleCode VARCHAR(10),
+    IN PaddingZeros INT, IN CHeckDuplicate TINYINT(1))
+BEGIN
+    SELECT CONCAT(ModuleCode, LPAD((SELECT COUNT(*) FROM EntryNumberLog l WHERE l.EntityId = EntityId AND l.ModuleCode = ModuleCode) + 1, IFNULL(NULLIF(PaddingZeros, 0), 5), '0')) AS EntryNo,
+           IFNULL((SELECT CONCAT(IFNULL(s.Prefix, ''), IFNULL(s.LastNo, IFNULL(s.StartNo, 0)) + 1) FROM InvoiceSeriesMaster s WHERE s.SeriesId = SeriesId),
+                  CONCAT(ModuleCode, LPAD((SELECT COUNT(*) FROM CastingDimInspection i WHERE i.EntityId = EntityId) + 1, IFNULL(NULLIF(PaddingZeros, 0), 5), '0'))) AS ReportNo;
+END //
+
 DELIMITER ;
