@@ -8,19 +8,14 @@ using synoNor.Common.Models.Request;
 using synoNor.Common.Models.Response;
 using synoNor.Servicie.Interface;
 using synoNor.Db;
-using System.Web.Http.Cors;
 using Microsoft.SqlServer.Server;
 using System.Dynamic;
 using Newtonsoft.Json;
-using Unity.Attributes;
 using System.Data.SqlClient;
 using synoNor.API.CustomAuthorization;
 using System.Data.Common;
 using System.Web;
-using DAL = synoNor.Servicie.Services;
 using Newtonsoft.Json.Linq;
-using Elmah;
-using synoNor.Common.Models.ViewModels;
 
 namespace synoNor.API.Controllers.v1
 {

@@ -9,7 +9,6 @@ using synoNor.API.CustomAuthorization;
 using synoNor.Common.Models.Request;
 using DAL;
 using synoNor.Servicie.Interface;
-using synoNor.API.Handler;
 
 namespace synoNor.API.Controllers.v1
 {

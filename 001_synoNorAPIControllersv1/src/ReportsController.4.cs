@@ -6,12 +6,10 @@ using System.Web;
 using System.Web.Http;
 using CommonUtilities;
 using synoNor.API.Controllers;
-using synoNor.Common.Context;
 using synoNor.Common.Models.Response;
 using Newtonsoft.Json;
 using synoNor.Servicie.Interface;
 using synoNor.Common.Models.Request;
-using FileToDownload = synoNor.Common.Models.Common.FileToDownload;
 using System.Web.Http.Controllers;
 using Unity;
 

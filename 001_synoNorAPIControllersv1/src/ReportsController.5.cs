@@ -7,8 +7,6 @@ using synoNor.API.CustomAuthorization;
 using synoNor.Common.Models.Request;
 using synoNor.Common.Models.Response;
 using synoNor.Repository;
-using synoNor.Repository.Models.Common.Request;
-using synoNor.Repository.Models.Common.Response;
 using synoNor.Servicie.Interface;
 using Newtonsoft.Json;
 using System.Net.Http;

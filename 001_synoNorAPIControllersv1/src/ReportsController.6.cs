@@ -1,6 +1,5 @@
 using synoNor.API.CustomAuthorization;
 using synoNor.Common.Models;
-using synoNor.Common.Models.Exception;
 using synoNor.Common.Models.Request;
 using synoNor.Common.Models.Response;
 using synoNor.Servicie.Interface;

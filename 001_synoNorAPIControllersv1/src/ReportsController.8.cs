@@ -1,6 +1,5 @@
 using AutoMapper;
 using synoNor.API.CustomAuthorization;
-using synoNor.API.Models;
 using synoNor.Common.Models.Request;
 using synoNor.Common.Models.Response;
 using synoNor.Servicie;

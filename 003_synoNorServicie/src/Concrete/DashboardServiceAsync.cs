@@ -3,24 +3,17 @@ using CommonUtilities;
 using DAL;
 using DAL.Models;
 using DAL.Models.Request;
-using synoNor.Common.Handler;
-using synoNor.Common.Handler.Interface;
 using synoNor.Common.Helper;
-using synoNor.Common.Helper.Interface;
 using synoNor.Common.Models;
 using synoNor.Common.Models.Request;
 using synoNor.Common.Models.Response;
-using synoNor.Db.EF;
 using synoNor.Servicie.Interface;
-using Resources;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
-using static synoNor.Common.Helper.EnumHelper;
 using static synoNor.Common.Helper.GlobleFunctionsHelper;
-using static synoNor.Common.Helper.ResponseMessageHelper;
 
 namespace synoNor.Servicie.Concrete
 {

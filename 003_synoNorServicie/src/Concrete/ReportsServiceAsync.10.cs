@@ -2,7 +2,6 @@ using AutoMapper;
 using AutoMapper.QueryableExtensions;
 using CommonUtilities;
 using DAL;
-using synoNor.Common.Enums;
 using synoNor.Common.Helper;
 using synoNor.Common.Models.Request;
 using synoNor.Common.Models.Response;

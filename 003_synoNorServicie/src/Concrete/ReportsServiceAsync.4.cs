@@ -90,7 +90,7 @@ namespace synoNor.Servicie.Concrete
             string reportPath = ApplicationPathHelper.GetReportPath();
             // The page code "DS" picks the report definition. This is the only export here that
             // passes true for PDFOrExcel, even though the format is still ExportFormat.PDF.
-            ReportContext reportContext = GlobleFunctionsHelper.BuildReportContext(dataSource, parameters, (int)entityId, userName, true, "DS", PDFOrExcel: true, reportPath, directoryPath, IsGroupExport: false, hasHeaderRep: true, reportFormat: ExportFormat.PDF);
+            ReportContext reportContext = GlobleFunctionsHelper.BuildReportContext(dataSource, parameters, (int)entityId, userName, true, "DS", true, reportPath, directoryPath, false, true, ExportFormat.PDF);
             Report report = ReportFactory.GetReport(reportContext, _DataProviderFactory);
             Viewer reportViewer = new Viewer(report);
             string exportPath = reportViewer.Export();
@@ -301,7 +301,7 @@ namespace synoNor.Servicie.Concrete
             if (!Directory.Exists(directoryPath))
                 Directory.CreateDirectory(directoryPath);
 
-            ReportContext reportContext = GlobleFunctionsHelper.BuildReportContext(dataSource, parameters, getOrderStatus.entityId, getOrderStatus.CreatedBy, true, pageCode, PDFOrExcel: false, ApplicationPathHelper.GetReportPath(), directoryPath, IsGroupExport: false, hasHeaderRep: true, reportFormat: ExportFormat.PDF);
+            ReportContext reportContext = GlobleFunctionsHelper.BuildReportContext(dataSource, parameters, getOrderStatus.entityId, getOrderStatus.CreatedBy, true, pageCode, false, ApplicationPathHelper.GetReportPath(), directoryPath, false, true, ExportFormat.PDF);
             Report report = ReportFactory.GetReport(reportContext, _DataProviderFactory);
             Viewer reportViewer = new Viewer(report);
             string exportPath = reportViewer.Export();
@@ -374,7 +374,7 @@ namespace synoNor.Servicie.Concrete
 
             string userName = getReadyForDispatch.CreatedBy;
             string reportPath = ApplicationPathHelper.GetReportPath();
-            ReportContext reportContext = GlobleFunctionsHelper.BuildReportContext(dataSources, parameters, getReadyForDispatch.entityId, userName, true, "RFDR", PDFOrExcel: false, reportPath, directoryPath, IsGroupExport: false, hasHeaderRep: true, reportFormat: ExportFormat.PDF);
+            ReportContext reportContext = GlobleFunctionsHelper.BuildReportContext(dataSources, parameters, getReadyForDispatch.entityId, userName, true, "RFDR", false, reportPath, directoryPath, false, true, ExportFormat.PDF);
             Report report = ReportFactory.GetReport(reportContext, _DataProviderFactory);
             Viewer reportViewer = new Viewer(report);
             string exportPath = reportViewer.Export();
@@ -474,7 +474,7 @@ namespace synoNor.Servicie.Concrete
             string reportPath = ApplicationPathHelper.GetReportPath();
             // The trailing positional arguments are passed as plain defaults: false, null or
             // false. Changing BuildReportContext's parameter order changes their meaning here.
-            ReportContext reportContext = GlobleFunctionsHelper.BuildReportContext(dataSources, parameters, (int)entityId, getScheduleReportStatus.CreatedBy, true, pageCode, PDFOrExcel: false, reportPath, directoryPath, IsGroupExport: false, hasHeaderRep: true, reportFormat: ExportFormat.PDF, false, null, null, false, false, null, null, null, null, false, false);
+            ReportContext reportContext = GlobleFunctionsHelper.BuildReportContext(dataSources, parameters, (int)entityId, getScheduleReportStatus.CreatedBy, true, pageCode, false, reportPath, directoryPath, false, true, ExportFormat.PDF, false, null, null, false, false, null, null, null, null, false, false);
             Report report = ReportFactory.GetReport(reportContext, _DataProviderFactory);
             Viewer reportViewer = new Viewer(report);
             string exportPath = reportViewer.Export();

@@ -1,14 +1,10 @@
-using synoNor.Common.Constants;
 using synoNor.Common.Helper;
 using synoNor.Common.Models.Request;
 using synoNor.Common.Models.Response;
-using synoNor.Common.Util;
 using CommonUtilities;
 using DAL;
 using DAL.Models;
-using synoNor.Servicie.Helper;
 using synoNor.Servicie.Interface;
-using synoNor.Repository.Implementation;
 using synoNor.Repository.Interface;
 using Reports;
 using ReportViewer;

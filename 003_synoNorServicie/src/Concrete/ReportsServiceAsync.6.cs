@@ -14,7 +14,6 @@ using ReportViewer;
 using System.Threading.Tasks;
 using DAL;
 using System.Linq;
-using synoNor.Repository.ReportRepositories;
 
 namespace synoNor.Servicie.Concrete
 {
@@ -68,7 +67,7 @@ namespace synoNor.Servicie.Concrete
             string userName = getPOFollowUpDetail.CreatedBy;
             string reportPath = ApplicationPathHelper.GetReportPath();
             // reportType picks the report definition, here the purchase-order follow-up layout.
-            ReportContext reportContext = GlobleFunctionsHelper.BuildReportContext(dataSource, parameters, (int)entityId, userName: userName, showPreview: true, reportType: "POF", templateMode: true, reportPath: reportPath, directoryPath: directoryPath);
+            ReportContext reportContext = GlobleFunctionsHelper.BuildReportContext(dataSource, parameters, (int)entityId, userName, true, "POF", true, reportPath, directoryPath);
             Report report = ReportFactory.GetReport(reportContext, _DataProviderFactory);
             Viewer reportViewer = new Viewer(report);
             var exportPath = reportViewer.Export();
@@ -146,7 +145,7 @@ namespace synoNor.Servicie.Concrete
             string userName = getAccountPayableReport.CreatedBy;
             string reportPath = ApplicationPathHelper.GetReportPath();
             // The ACPR type selects the accounts-payable layout.
-            ReportContext reportContext = GlobleFunctionsHelper.BuildReportContext(dataSources, parameters, (int)entityId, userName: userName, showPreview: true, reportType: "ACPR", templateMode: true, reportPath: reportPath, directoryPath: directoryPath);
+            ReportContext reportContext = GlobleFunctionsHelper.BuildReportContext(dataSources, parameters, (int)entityId, userName, true, "ACPR", true, reportPath, directoryPath);
             Report report = ReportFactory.GetReport(reportContext, _DataProviderFactory);
             Viewer reportViewer = new Viewer(report);
             var exportPath = reportViewer.Export();
@@ -304,7 +303,7 @@ namespace synoNor.Servicie.Concrete
             // Only the exact page name "JOBOUTPERFORMANCEREPORT" selects the SEVJOP layout; any
             // other value, including null, gives SEV. templateMode is false here, unlike the other
             // exports.
-            ReportContext reportContext = GlobleFunctionsHelper.BuildReportContext(dataSources, parameters, (int)entityId, userName: userName, showPreview: true, reportType: getSupplierEval.pageName == "JOBOUTPERFORMANCEREPORT" ? "SEVJOP" : "SEV", templateMode: false, reportPath: reportPath, directoryPath: directoryPath, gridCount: distinctValues.Rows.Count);
+            ReportContext reportContext = GlobleFunctionsHelper.BuildReportContext(dataSources, parameters, (int)entityId, userName, false, getSupplierEval.pageName == "JOBOUTPERFORMANCEREPORT" ? "SEVJOP" : "SEV", false, reportPath, directoryPath, false, false, ExportFormat.PDF, letterhead: true, columnCount: distinctValues.Rows.Count);
             Report report = ReportFactory.GetReport(reportContext, _DataProviderFactory);
             Viewer reportViewer = new Viewer(report);
             var exportPath = reportViewer.Export();

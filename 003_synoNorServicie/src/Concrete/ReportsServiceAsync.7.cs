@@ -8,7 +8,6 @@ using System.Threading.Tasks;
 using CommonUtilities;
 using DAL.Models;
 using synoNor.Common.Helper;
-using synoNor.Common.Constants;
 using synoNor.Common.Models.Request;
 using synoNor.Common.Models.Response;
 using synoNor.Repository.Interface;
@@ -731,7 +730,7 @@ namespace synoNor.Servicie.Concrete
 
         public async Task<IEnumerable<SetPatternCode>> GetPatternCode(GetPatternCode getPatternCode)
         {
-            DAL.Models.PatternCodeRequestContext objPatternCodeRequestContext = new DAL.Models.PatternCodeRequestContext();
+            DAL.Models.Request.PatternCodeRequestContext objPatternCodeRequestContext = new DAL.Models.Request.PatternCodeRequestContext();
             objPatternCodeRequestContext.EntityId = getPatternCode.EntityId;
             objPatternCodeRequestContext.PlantId = getPatternCode.PlantId;
             objPatternCodeRequestContext.CustomerId = getPatternCode.CustomerId;

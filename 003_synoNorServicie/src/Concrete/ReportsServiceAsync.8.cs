@@ -13,11 +13,8 @@ using synoNor.Common.Helper;
 using synoNor.Servicie.Interface;
 using synoNor.Common.Models.Response;
 using synoNor.Common.Models.Request;
-using synoNor.DbManager;
-using synoNor.DbManager.ConnectionManager;
 using synoNor.Repository;
 using synoNor.Repository.Interface;
-using synoNor.Common.Models.Entities;
 using CommonUtilities;
 
 namespace synoNor.Servicie.Concrete

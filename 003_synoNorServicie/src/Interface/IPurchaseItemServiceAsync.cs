@@ -1,7 +1,6 @@
 using synoNor.Common.Models.Request;
 using synoNor.Common.Models.Response;
 using synoNor.Db.Entities;
-using synoNor.Servicie.Models;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

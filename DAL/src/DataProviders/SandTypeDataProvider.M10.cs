@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Threading.Tasks;
+using DAL.Models;
+using DAL.Models.Request;
+using DAL.Entities;
+
+namespace DAL
+{
+    public partial class SandTypeDataProvider
+    {
+        public DataTable GetSandType(int entityId, int pARAM, Guid pARAM2) =>
+            GetDataTable("GetSandType", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PARAM", pARAM); p.AddWithValue("@PARAM2", pARAM2); });
+    }
+}

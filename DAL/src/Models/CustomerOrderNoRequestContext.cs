@@ -1,0 +1,11 @@
+using System;
+
+namespace DAL.Models
+{
+    public partial class CustomerOrderNoRequestContext
+    {
+        public int EntityId { get; set; }
+        public string PlantId { get; set; }
+        public Guid CustomerId { get; set; }
+    }
+}

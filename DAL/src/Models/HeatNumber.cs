@@ -1,0 +1,11 @@
+using System;
+
+namespace DAL.Models
+{
+    public partial class HeatNumber
+    {
+        public Guid CastingId { get; set; }
+        public int EntityId { get; set; }
+        public string PlantId { get; set; }
+    }
+}
