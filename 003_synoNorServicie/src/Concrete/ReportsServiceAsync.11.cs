@@ -327,9 +327,7 @@ namespace synoNor.Servicie.Concrete
                 { "HeatCodeName", request.HeatCodeName ?? "" }
             };
 
-            // This relies on HttpContext.Current, so the method only works inside an ASP.NET
-            // request. Outside one, Current is null and this line throws.
-            string directoryPath = HttpContext.Current.Server.MapPath("~/AttechmentPDF/");
+            string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
 
             // The export folder is created on first use. Otherwise every file already in it is
             // deleted before the new PDF is written. Any path returned by an earlier call may no

@@ -149,7 +149,7 @@ namespace synoNor.Servicie.Concrete
 
             // Every file already in this folder is deleted before the export. Any earlier PDF in
             // it is gone once a new report is built.
-            string directoryPath = HttpContext.Current.Server.MapPath("~/AttechmentPDF/");
+            string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
             if (!System.IO.Directory.Exists(directoryPath))
                 System.IO.Directory.CreateDirectory(directoryPath);
             else

@@ -356,9 +356,9 @@ namespace synoNor.Servicie.Concrete
             parameters.Add("Filters", Filters);
             parameters.Add("PlantVisibility", PlantVisibility.ToString());
 
-            // This uses the same request-mapped folder and clear-all step as the delivery status
+            // This uses the same folder and clear-all step as the delivery status
             // export, so either export removes the other's earlier output.
-            string directoryPath = HttpContext.Current.Server.MapPath("~/AttechmentPDF/");
+            string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
             if (!Directory.Exists(directoryPath))
             {
                 Directory.CreateDirectory(directoryPath);

@@ -290,7 +290,7 @@ namespace synoNor.Servicie.Concrete
             dataSources.Add("SupplierEvaluation", dtSupplier);
             dataSources.Add("MarkDetails", dtMarks);
             dataSources.Add("DynamicSupp", dtMicroStructure);
-            string directoryPath = HttpContext.Current.Server.MapPath("~/AttechmentPDF/");
+            string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
             if (!Directory.Exists(directoryPath))
                 Directory.CreateDirectory(directoryPath);
             else
