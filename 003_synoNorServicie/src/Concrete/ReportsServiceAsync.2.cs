@@ -439,13 +439,13 @@ namespace synoNor.Servicie.Concrete
 
                 }
                 DataTable dtMicrostructureGradeProperty = _ProductionDataProvider.GetMinMaxpropertyOfMicrostructure(metalId,CastingId, IsCastingId);
-                DataTable dtAllElementMicrostruture = _ProductionDataProvider.FillMicrostructure_Metal_Itemwise_Heat();
+                DataTable dtAllElementMicrostruture = fillMicrostructure_Metal_Itemwise_Heat();
                 #region New
                 // With no grade limits for the metal or casting, the full element list is used, so
                 // microstructure rows still appear, only without limits.
                 if (dtMicrostructureGradeProperty != null && dtMicrostructureGradeProperty.Rows.Count > 0)
                 {
-                    DataTable dtMicrostructureProcess = _ProductionDataProvider.SetRecordofMicrostructure_Metal_Itemwise_Heat(dtMicrostructureGradeProperty, dtAllElementMicrostruture);
+                    DataTable dtMicrostructureProcess = SetRecordofMicrostructure_Metal_Itemwise_Heat(dtMicrostructureGradeProperty, dtAllElementMicrostruture);
                     dtMicro1Process = dtMicrostructureProcess.Copy();
                     dtMicro2Process = dtMicrostructureProcess.Copy();
                 }
@@ -516,8 +516,8 @@ namespace synoNor.Servicie.Concrete
             }
             // Both microstructure tables are passed through RemoveBlankMinMax before the merge. If
             // dtProperty was null they are still empty tables at this point.
-            dtMicro1Process = _ProductionDataProvider.RemoveBlankMinMax(dtMicro1Process);
-            dtMicro2Process = _ProductionDataProvider.RemoveBlankMinMax(dtMicro2Process);
+            dtMicro1Process = RemoveBlankMinMax(dtMicro1Process);
+            dtMicro2Process = RemoveBlankMinMax(dtMicro2Process);
             // Each merge appends reading 2 rows below reading 1 rows in the first table, and
             // missing schema is added. From here on the "1" tables hold both readings.
             dtChemical1Process.Merge(dtChemical2Process, true);

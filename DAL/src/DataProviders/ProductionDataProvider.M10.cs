@@ -31,9 +31,6 @@ namespace DAL
         public DataTable Fetch_PlantWiseInventory(int entityId, Guid castingId, string castingName, Guid customerId, int metalId, bool isExclude) =>
             GetDataTable("Fetch_PlantWiseInventory", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@IsExclude", isExclude); });
 
-        public DataTable FillMicrostructure_Metal_Itemwise_Heat() =>
-            GetDataTable("FillMicrostructure_Metal_Itemwise_Heat");
-
         public DataSet ForgingReport(int entityId, int month, int year, string plantId) =>
             GetDataSet("ForgingReport", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@Month", month); p.AddWithValue("@Year", year); p.AddWithValue("@PlantId", plantId); });
 
@@ -156,11 +153,5 @@ namespace DAL
 
         public DataTable GetproductionReportSandDownload(DateTime startDate, DateTime endDate, Guid dieId, Guid castingId, int operatorId, int metalId, int batchId, string furnace, string shift, string heatCode, string customerCode, string metalType, string castingName, Guid customerId, Guid moldlineId, int entityId, string plantId, int isWithheatProperty, bool nonCoreCasting) =>
             GetDataTable("GetproductionReportSandDownload", p => { p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); p.AddWithValue("@DieId", dieId); p.AddWithValue("@CastingId", castingId); p.AddWithValue("@OperatorId", operatorId); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@BatchId", batchId); p.AddWithValue("@Furnace", furnace); p.AddWithValue("@Shift", shift); p.AddWithValue("@HeatCode", heatCode); p.AddWithValue("@CustomerCode", customerCode); p.AddWithValue("@MetalType", metalType); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@MoldlineId", moldlineId); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); p.AddWithValue("@IsWithheatProperty", isWithheatProperty); p.AddWithValue("@NonCoreCasting", nonCoreCasting); });
-
-        public DataTable RemoveBlankMinMax(object dtMicro1Process) =>
-            GetDataTable("RemoveBlankMinMax", p => { p.AddWithValue("@DtMicro1Process", dtMicro1Process); });
-
-        public DataTable SetRecordofMicrostructure_Metal_Itemwise_Heat(DataTable dtMicrostructureGradeProperty, DataTable dtAllElementMicrostruture) =>
-            GetDataTable("SetRecordofMicrostructure_Metal_Itemwise_Heat", p => { p.AddWithValue("@DtMicrostructureGradeProperty", dtMicrostructureGradeProperty); p.AddWithValue("@DtAllElementMicrostruture", dtAllElementMicrostruture); });
     }
 }
