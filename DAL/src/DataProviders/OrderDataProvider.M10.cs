@@ -19,8 +19,8 @@ namespace DAL
         public DataTable GetDeliveryStatus(Guid castingId, Guid customerId, string castingName, string customerOrderNumber, DateTime dispatchDateFrom, DateTime dispatchDateTo, DateTime orderDateFrom, DateTime orderDateTo, int entityId, string plantId) =>
             GetDataTable("GetDeliveryStatus", p => { p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@CustomerOrderNumber", customerOrderNumber); p.AddWithValue("@DispatchDateFrom", dispatchDateFrom); p.AddWithValue("@DispatchDateTo", dispatchDateTo); p.AddWithValue("@OrderDateFrom", orderDateFrom); p.AddWithValue("@OrderDateTo", orderDateTo); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); });
 
-        public DataTable GetMetalGrade(int entityId, int pARAM, int pARAM2, string pARAM3, int pARAM4) =>
-            GetDataTable("GetMetalGrade", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PARAM", pARAM); p.AddWithValue("@PARAM2", pARAM2); p.AddWithValue("@PARAM3", pARAM3); p.AddWithValue("@PARAM4", pARAM4); });
+        public DataTable GetMetalGrade(int entityId, int metalId, int assemblyNotFetch, string metalType, int isDeleted) =>
+            GetDataTable("GetMetalGrade", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@AssemblyNotFetch", assemblyNotFetch); p.AddWithValue("@MetalType", metalType); p.AddWithValue("@IsDeleted", isDeleted); });
 
         public DataTable GetMetalType(int entityId, int assemblyNotFetch) =>
             GetDataTable("GetMetalType", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@AssemblyNotFetch", assemblyNotFetch); });
@@ -55,7 +55,7 @@ namespace DAL
         public DataTable GetSeriesType(string plantId, int seriesType, string pageName, bool isBlock) =>
             GetDataTable("GetSeriesType", p => { p.AddWithValue("@PlantId", plantId); p.AddWithValue("@SeriesType", seriesType); p.AddWithValue("@PageName", pageName); p.AddWithValue("@IsBlock", isBlock); });
 
-        public DataSet OrderWiseStockReport(Guid customerId, string castingName, Guid castingId, int metalId, bool showHeatWise, bool showHeatCodeWise, bool isKgCheck, Guid orderId, int batchId, bool printOrderNumber, int entityId, string plantId, string pARAM) =>
-            GetDataSet("OrderWiseStockReport", p => { p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@CastingId", castingId); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@ShowHeatWise", showHeatWise); p.AddWithValue("@ShowHeatCodeWise", showHeatCodeWise); p.AddWithValue("@IsKgCheck", isKgCheck); p.AddWithValue("@OrderId", orderId); p.AddWithValue("@BatchId", batchId); p.AddWithValue("@PrintOrderNumber", printOrderNumber); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); p.AddWithValue("@PARAM", pARAM); });
+        public DataSet OrderWiseStockReport(Guid customerId, string castingName, Guid castingId, int metalId, bool showHeatWise, bool showHeatCodeWise, bool isKgCheck, Guid orderId, int batchId, bool printOrderNumber, int entityId, string plantId, string heatCode) =>
+            GetDataSet("OrderWiseStockReport", p => { p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@CastingId", castingId); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@ShowHeatWise", showHeatWise); p.AddWithValue("@ShowHeatCodeWise", showHeatCodeWise); p.AddWithValue("@IsKgCheck", isKgCheck); p.AddWithValue("@OrderId", orderId); p.AddWithValue("@BatchId", batchId); p.AddWithValue("@PrintOrderNumber", printOrderNumber); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); p.AddWithValue("@HeatCode", heatCode); });
     }
 }

@@ -65,8 +65,8 @@ namespace DAL
         public DataTable GetComparisionAnalysis(DateTime startDate, DateTime endDate, Guid castingId, Guid customerId, Guid customerGroupId, bool active, bool isProductionDate, string castingName, int entityId, string plantId) =>
             GetDataTable("GetComparisionAnalysis", p => { p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@CustomerGroupId", customerGroupId); p.AddWithValue("@Active", active); p.AddWithValue("@IsProductionDate", isProductionDate); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); });
 
-        public DataSet GetDailySalesChart(int entityId, string plantId, int pARAM) =>
-            GetDataSet("GetDailySalesChart", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); p.AddWithValue("@PARAM", pARAM); });
+        public DataSet GetDailySalesChart(int entityId, string plantId, int parameter) =>
+            GetDataSet("GetDailySalesChart", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); p.AddWithValue("@Parameter", parameter); });
 
         public DataSet GetDeliveryChallanWithDetails(Guid customerId, Guid castingId, int dispatchId, string challanNo, string castingName, int seriesId, DateTime dateFrom, DateTime dateTo, bool isExport, bool isCustomerCode, int entityId, string plantIdString, string pageName, int condOfSupply, Guid purchaseItemId, string itemName, int isProforma) =>
             GetDataSet("GetDeliveryChallanWithDetails", p => { p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@CastingId", castingId); p.AddWithValue("@DispatchId", dispatchId); p.AddWithValue("@ChallanNo", challanNo); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@SeriesId", seriesId); p.AddWithValue("@DateFrom", dateFrom); p.AddWithValue("@DateTo", dateTo); p.AddWithValue("@IsExport", isExport); p.AddWithValue("@IsCustomerCode", isCustomerCode); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantIdString", plantIdString); p.AddWithValue("@PageName", pageName); p.AddWithValue("@CondOfSupply", condOfSupply); p.AddWithValue("@PurchaseItemId", purchaseItemId); p.AddWithValue("@ItemName", itemName); p.AddWithValue("@IsProforma", isProforma); });
@@ -116,9 +116,6 @@ namespace DAL
         public DataTable GetSalesAmountTrendMoMChartDrillThrough(string month, int yearId, int entityId, string plantId) =>
             GetDataTable("GetSalesAmountTrendMoMChartDrillThrough", p => { p.AddWithValue("@Month", month); p.AddWithValue("@YearId", yearId); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); });
 
-        public DataSet GetSalesDashboardCount(long entityId, string plant, int parameter, DateTime startDate, DateTime endDate, string castingCode, bool pARAM) =>
-            GetDataSet("GetSalesDashboardCount", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@Plant", plant); p.AddWithValue("@Parameter", parameter); p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); p.AddWithValue("@CastingCode", castingCode); p.AddWithValue("@PARAM", pARAM); });
-
         public DataTable GetTop10SalesItems(int entityId, string plantId) =>
             GetDataTable("GetTop10SalesItems", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); });
 
@@ -138,7 +135,7 @@ namespace DAL
             GetDataTable("TotalSpprDashboard", p => { p.AddWithValue("@PageName", pageName); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); });
 
         public Task<T> TotalSpprDashboardAsync<T>(string pageName, long entityId) =>
-            Task.FromResult(GetListAsync<T>("TotalSpprDashboard", p => { p.AddWithValue("@PageName", pageName); p.AddWithValue("@EntityId", entityId); }).Result.FirstOrDefault());
+            Task.FromResult(GetListAsync<T>("TotalSpprDashboard", p => { p.AddWithValue("@PageName", pageName); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", null); }).Result.FirstOrDefault());
 
         public DataTable Fetch_GSTDetails(long dispatchId, long entityId) => Fetch_GSTDetails(dispatchId);
 
@@ -147,15 +144,15 @@ namespace DAL
         public DataTable Fetch_APCDetails(long dispatchId, long entityId) => Fetch_APCDetails(dispatchId);
 
         public DataTable TotalSpprDashboardDetails(string pageName, string pageCycle, long entityId, string plantId) =>
-            GetDataTable("TotalSpprDashboardDetails", p => { p.AddWithValue("@PageName", pageName); p.AddWithValue("@PageCycle", pageCycle); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); });
+            GetDataTable("TotalSpprDashboardDetails", p => { p.AddWithValue("@PageName", pageName); p.AddWithValue("@PageCycle", pageCycle); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); p.AddWithValue("@UserId", 0); p.AddWithValue("@PrintCustomerCode", 0); });
 
         public Task<IEnumerable<T>> TotalSpprDashboardDetailsAsync<T>(string pageName, string pageCycle, long entityID, int userId, int printCustomerCode) =>
-            GetListAsync<T>("TotalSpprDashboardDetails", p => { p.AddWithValue("@PageName", pageName); p.AddWithValue("@PageCycle", pageCycle); p.AddWithValue("@EntityID", entityID); p.AddWithValue("@UserId", userId); p.AddWithValue("@PrintCustomerCode", printCustomerCode); });
+            GetListAsync<T>("TotalSpprDashboardDetails", p => { p.AddWithValue("@PageName", pageName); p.AddWithValue("@PageCycle", pageCycle); p.AddWithValue("@EntityId", entityID); p.AddWithValue("@PlantId", null); p.AddWithValue("@UserId", userId); p.AddWithValue("@PrintCustomerCode", printCustomerCode); });
 
         public DataTable TotalSpprDashboardItemDetails(string pageName, string pageCycle, string customerId, long entityId, int showCastingName, string plantId) =>
             GetDataTable("TotalSpprDashboardItemDetails", p => { p.AddWithValue("@PageName", pageName); p.AddWithValue("@PageCycle", pageCycle); p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@ShowCastingName", showCastingName); p.AddWithValue("@PlantId", plantId); });
 
         public Task<IEnumerable<T>> TotalSpprDashboardItemDetailsAsync<T>(string pageName, string pageCycle, string customerId, long entityId, int showCastingName) =>
-            GetListAsync<T>("TotalSpprDashboardItemDetails", p => { p.AddWithValue("@PageName", pageName); p.AddWithValue("@PageCycle", pageCycle); p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@ShowCastingName", showCastingName); });
+            GetListAsync<T>("TotalSpprDashboardItemDetails", p => { p.AddWithValue("@PageName", pageName); p.AddWithValue("@PageCycle", pageCycle); p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@ShowCastingName", showCastingName); p.AddWithValue("@PlantId", null); });
     }
 }

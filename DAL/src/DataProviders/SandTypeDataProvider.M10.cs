@@ -10,7 +10,7 @@ namespace DAL
 {
     public partial class SandTypeDataProvider
     {
-        public DataTable GetSandType(int entityId, int pARAM, Guid pARAM2) =>
-            GetDataTable("GetSandType", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PARAM", pARAM); p.AddWithValue("@PARAM2", pARAM2); });
+        public DataTable GetSandType(int entityId, int sandTypeId, Guid castingId) =>
+            GetDataTable("GetSandType", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@SandTypeId", sandTypeId); p.AddWithValue("@CastingId", castingId); });
     }
 }
