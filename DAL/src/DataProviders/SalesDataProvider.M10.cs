@@ -154,5 +154,8 @@ namespace DAL
 
         public Task<IEnumerable<T>> TotalSpprDashboardItemDetailsAsync<T>(string pageName, string pageCycle, string customerId, long entityId, int showCastingName) =>
             GetListAsync<T>("TotalSpprDashboardItemDetails", p => { p.AddWithValue("@PageName", pageName); p.AddWithValue("@PageCycle", pageCycle); p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@ShowCastingName", showCastingName); p.AddWithValue("@PlantId", null); });
+
+        public DataSet GetSalesDashboardCount(long entityId, string plant, int parameter, DateTime startDate, DateTime endDate, string castingCode, bool orderApprovalRequire) =>
+            GetDataSet("GetSalesDashboardCount", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@Plant", plant); p.AddWithValue("@Parameter", parameter); p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); p.AddWithValue("@CastingCode", castingCode); p.AddWithValue("@OrderApprovalRequire", orderApprovalRequire); });
     }
 }
