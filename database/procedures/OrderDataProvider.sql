@@ -233,3 +233,327 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- Reports, charts and dashboards (M10)
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetOrderStatusReport //
+CREATE PROCEDURE GetOrderStatusReport(IN CustomerOrderNo VARCHAR(500),
+    IN CastingName VARCHAR(500),
+    IN CastingId CHAR(36),
+    IN CustomerId CHAR(36),
+    IN MoldLineId CHAR(36),
+    IN Priority INT,
+    IN SandTypeId INT,
+    IN Core INT,
+    IN SeriesId INT,
+    IN EntityId INT,
+    IN PlantId VARCHAR(500),
+    IN IsDelivered VARCHAR(500),
+    IN PageType VARCHAR(500),
+    IN FromDate VARCHAR(500),
+    IN ToDate VARCHAR(500),
+    IN MetalType VARCHAR(500),
+    IN MetalId INT,
+    IN OStatus VARCHAR(500),
+    IN PortCode VARCHAR(500),
+    IN OrderApprovalRequire TINYINT(1),
+    IN CustomerGroupId CHAR(36))
+BEGIN
+    SELECT om.OrderID AS CustomerOrderId, om.CustomerOrderNo, DATE(om.OrderDate) AS OrderDate, cu.CustomerName, cm.CastingCode, cm.CastingName, mm.MetalName, DATE(ot.DeliveryDate) AS DeliveryDate, ot.Qty AS OrderQty, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS DispatchQty, ot.Qty - (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS PendingQty, ot.Rate, ot.Weight
+    FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(ot.MetalId, cm.MetalId)
+    WHERE om.IsDeleted = 0 AND om.IsCancel = 0
+      AND (IFNULL(CustomerOrderNo, '') = '' OR om.CustomerOrderNo LIKE CONCAT('%', CustomerOrderNo, '%'))
+      AND (IFNULL(SeriesId, 0) = 0 OR om.SeriesId = SeriesId)
+      AND (IFNULL(IsDelivered, 0) = 1 OR ot.Qty > (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0))
+      AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR ot.CastingId = CastingId)
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR om.CustomerId = CustomerId)
+      AND om.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(om.PlantId, PlantId) > 0)
+      AND (IFNULL(FromDate, '0001-01-01') < '1901-01-01' OR om.OrderDate >= DATE(FromDate))
+      AND (IFNULL(ToDate, '0001-01-01') < '1901-01-01' OR om.OrderDate < DATE_ADD(DATE(ToDate), INTERVAL 1 DAY))
+      AND (IFNULL(MetalType, '') = '' OR mm.MetalType = MetalType)
+      AND (IFNULL(MetalId, 0) = 0 OR IFNULL(ot.MetalId, cm.MetalId) = MetalId)
+    ORDER BY om.OrderDate, om.OrderID;
+END //
+
+DROP PROCEDURE IF EXISTS GetOrderStatusReportStock //
+CREATE PROCEDURE GetOrderStatusReportStock(IN CustomerOrderNo VARCHAR(500),
+    IN CastingName VARCHAR(500),
+    IN CastingId CHAR(36),
+    IN CustomerId CHAR(36),
+    IN MoldLineId CHAR(36),
+    IN Priority INT,
+    IN SandTypeId INT,
+    IN Core INT,
+    IN SeriesId INT,
+    IN EntityId INT,
+    IN PlantId VARCHAR(500),
+    IN IsDelivered VARCHAR(500),
+    IN PageType VARCHAR(500),
+    IN FromDate VARCHAR(500),
+    IN ToDate VARCHAR(500),
+    IN MetalType VARCHAR(500),
+    IN MetalId INT,
+    IN OStatus VARCHAR(500),
+    IN PortCode VARCHAR(500),
+    IN OrderApprovalRequire TINYINT(1),
+    IN CustomerGroupId CHAR(36))
+BEGIN
+    SELECT om.OrderID AS CustomerOrderId, om.CustomerOrderNo, DATE(om.OrderDate) AS OrderDate, cu.CustomerName, cm.CastingCode, cm.CastingName, mm.MetalName, DATE(ot.DeliveryDate) AS DeliveryDate, ot.Qty AS OrderQty, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS DispatchQty, ot.Qty - (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS PendingQty, ot.Rate, ot.Weight, IFNULL((SELECT SUM(s.Qty) FROM CastingStock s WHERE s.CastingId = ot.CastingId AND s.EntityId = om.EntityId AND s.Stage = 'FG'), 0) AS Stock
+    FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(ot.MetalId, cm.MetalId)
+    WHERE om.IsDeleted = 0 AND om.IsCancel = 0
+      AND (IFNULL(CustomerOrderNo, '') = '' OR om.CustomerOrderNo LIKE CONCAT('%', CustomerOrderNo, '%'))
+      AND (IFNULL(SeriesId, 0) = 0 OR om.SeriesId = SeriesId)
+      AND (IFNULL(IsDelivered, 0) = 1 OR ot.Qty > (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0))
+      AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR ot.CastingId = CastingId)
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR om.CustomerId = CustomerId)
+      AND om.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(om.PlantId, PlantId) > 0)
+      AND (IFNULL(FromDate, '0001-01-01') < '1901-01-01' OR om.OrderDate >= DATE(FromDate))
+      AND (IFNULL(ToDate, '0001-01-01') < '1901-01-01' OR om.OrderDate < DATE_ADD(DATE(ToDate), INTERVAL 1 DAY))
+      AND (IFNULL(MetalType, '') = '' OR mm.MetalType = MetalType)
+      AND (IFNULL(MetalId, 0) = 0 OR IFNULL(ot.MetalId, cm.MetalId) = MetalId)
+    ORDER BY om.OrderDate, om.OrderID;
+END //
+
+DROP PROCEDURE IF EXISTS GetPendingOrderDetails //
+CREATE PROCEDURE GetPendingOrderDetails(IN CustomerOrderNo VARCHAR(500),
+    IN CastingName VARCHAR(500),
+    IN CastingId CHAR(36),
+    IN CustomerId CHAR(36),
+    IN MoldLineId CHAR(36),
+    IN Priority INT,
+    IN SandTypeId INT,
+    IN Core INT,
+    IN SeriesId INT,
+    IN EntityId INT,
+    IN PlantId VARCHAR(500),
+    IN IsDelivered VARCHAR(500),
+    IN PageType VARCHAR(500),
+    IN FromDate VARCHAR(500),
+    IN ToDate VARCHAR(500),
+    IN MetalType VARCHAR(500),
+    IN MetalId INT,
+    IN UserId INT,
+    IN PrintCustomerCode INT)
+BEGIN
+    SELECT ROW_NUMBER() OVER (ORDER BY om.OrderDate, om.OrderID) AS SrNo, om.OrderID AS CustomerOrderId, om.CustomerOrderNo, cu.CustomerName, DATE_FORMAT(om.OrderDate, '%d-%m-%Y') AS OrderDate, DATE_FORMAT(ot.DeliveryDate, '%d-%m-%Y') AS DeliveryDate, ot.CastingId, cm.CastingName, cm.CastingCode, ot.OrderItemId AS SerialNo, cm.DrawingNo AS drawingNo, mm.MetalName AS MetalGrade, ot.Weight, ot.Qty AS RequiredQty, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS Dispatchqty, ot.Qty - (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS PendingQty, ot.Qty * ot.Weight AS TotalOrderWeight, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) * ot.Weight AS TotalDispatchWeight, (ot.Qty - (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0)) * ot.Weight AS TotalPendingWeight, ot.Qty * ot.Rate AS TotalOrderValue, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) * ot.Rate AS TotalDispatchValue, ot.Rate AS value, DATE_FORMAT(om.CustomerOrderDate, '%d-%m-%Y') AS PODATE
+    FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(ot.MetalId, cm.MetalId)
+    WHERE om.IsDeleted = 0 AND om.IsCancel = 0
+      AND (IFNULL(CustomerOrderNo, '') = '' OR om.CustomerOrderNo LIKE CONCAT('%', CustomerOrderNo, '%'))
+      AND (IFNULL(SeriesId, 0) = 0 OR om.SeriesId = SeriesId)
+      AND (IFNULL(IsDelivered, 0) = 1 OR ot.Qty > (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0))
+      AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR ot.CastingId = CastingId)
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR om.CustomerId = CustomerId)
+      AND om.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(om.PlantId, PlantId) > 0)
+      AND (IFNULL(FromDate, '0001-01-01') < '1901-01-01' OR om.OrderDate >= DATE(FromDate))
+      AND (IFNULL(ToDate, '0001-01-01') < '1901-01-01' OR om.OrderDate < DATE_ADD(DATE(ToDate), INTERVAL 1 DAY))
+      AND (IFNULL(MetalType, '') = '' OR mm.MetalType = MetalType)
+      AND (IFNULL(MetalId, 0) = 0 OR IFNULL(ot.MetalId, cm.MetalId) = MetalId)
+    ORDER BY om.OrderDate, om.OrderID;
+END //
+
+DROP PROCEDURE IF EXISTS GetPendingOrderDispatchDetails //
+CREATE PROCEDURE GetPendingOrderDispatchDetails(IN CastingId CHAR(36),
+    IN CustomerOrderId CHAR(36),
+    IN SerialNo INT)
+BEGIN
+    SELECT dm.DispatchSlipNo, DATE_FORMAT(dm.DispatchDate, '%d-%m-%Y') AS InvoiceDate, CAST(d.Qty AS CHAR) AS DispatchQty
+    FROM DispatchTrans d JOIN DispatchMaster dm ON dm.DispatchID = d.DispatchID JOIN OrderTrans ot ON ot.OrderID = d.OrderID AND ot.CastingId = d.CastingId
+    WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0 AND d.CastingId = CastingId AND d.OrderID = CustomerOrderId AND (IFNULL(SerialNo, 0) = 0 OR ot.OrderItemId = SerialNo)
+    ORDER BY dm.DispatchDate;
+END //
+
+DROP PROCEDURE IF EXISTS GetReadyForDispatchReport //
+CREATE PROCEDURE GetReadyForDispatchReport(IN CastingId CHAR(36),
+    IN CustomerId CHAR(36),
+    IN EntityId INT,
+    IN PlantId VARCHAR(500),
+    IN UserId INT,
+    IN PrintCustomerCode INT)
+BEGIN
+    SELECT ROW_NUMBER() OVER (ORDER BY cu.CustomerName, cm.CastingName) AS SrNo, cu.CustomerName, cm.CastingName, cm.CastingCode, mm.MetalName, SUM(ot.Qty) AS TotalOrderQty, SUM((SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0)) AS TotalDispatchQty, SUM(ot.Qty - (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0)) AS PendingQty, IFNULL((SELECT SUM(s.Qty) FROM CastingStock s WHERE s.CastingId = ot.CastingId AND s.EntityId = om.EntityId AND s.Stage = 'FG'), 0) AS ReadyQty, MAX(cm.NetWeight) AS PerPcWeight, ROUND(MAX(cm.NetWeight) * IFNULL((SELECT SUM(s.Qty) FROM CastingStock s WHERE s.CastingId = ot.CastingId AND s.EntityId = om.EntityId AND s.Stage = 'FG'), 0), 2) AS TotalWeight
+    FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(ot.MetalId, cm.MetalId)
+    WHERE om.IsDeleted = 0 AND om.IsCancel = 0
+      AND ot.Qty > (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0)
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR ot.CastingId = CastingId)
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR om.CustomerId = CustomerId)
+      AND om.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(om.PlantId, PlantId) > 0)
+    GROUP BY om.CustomerId, ot.CastingId, om.EntityId, cu.CustomerName, cm.CastingName, cm.CastingCode, mm.MetalName
+    ORDER BY cu.CustomerName, cm.CastingName;
+END //
+
+DROP PROCEDURE IF EXISTS GetScheduleDeliveries //
+CREATE PROCEDURE GetScheduleDeliveries(IN EntityId INT,
+    IN PlantId VARCHAR(500),
+    IN OrderOrSchedule TINYINT(1),
+    IN CustomerId CHAR(36),
+    IN CastingId CHAR(36),
+    IN CastingName VARCHAR(500),
+    IN IsPending TINYINT(1),
+    IN CustomerOrderID CHAR(36),
+    IN DeliveryDateFrom DATETIME,
+    IN DeliveryDateTo DATETIME,
+    IN OrderApprovalRequire TINYINT(1),
+    IN CustomerGroupId CHAR(36))
+BEGIN
+    SELECT om.OrderID AS CustomerOrderId, om.CustomerOrderNo, DATE(om.OrderDate) AS OrderDate, cu.CustomerName, cm.CastingCode, cm.CastingName, mm.MetalName, DATE(ot.DeliveryDate) AS DeliveryDate, ot.Qty AS OrderQty, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS DispatchQty, ot.Qty - (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS PendingQty, ot.Rate, ot.Weight
+    FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(ot.MetalId, cm.MetalId)
+    WHERE om.IsDeleted = 0 AND om.IsCancel = 0
+      AND (IFNULL(CustomerOrderID, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR om.OrderID = CustomerOrderID)
+      AND (IFNULL(DeliveryDateFrom, '0001-01-01') < '1901-01-01' OR ot.DeliveryDate >= DATE(DeliveryDateFrom))
+      AND (IFNULL(DeliveryDateTo, '0001-01-01') < '1901-01-01' OR ot.DeliveryDate < DATE_ADD(DATE(DeliveryDateTo), INTERVAL 1 DAY))
+      AND (IFNULL(IsPending, 0) = 0 OR ot.Qty > (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0))
+      AND om.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(om.PlantId, PlantId) > 0)
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR om.CustomerId = CustomerId)
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR ot.CastingId = CastingId)
+      AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
+    ORDER BY ot.DeliveryDate;
+END //
+
+DROP PROCEDURE IF EXISTS GetDeliveryStatus //
+CREATE PROCEDURE GetDeliveryStatus(IN CastingId CHAR(36),
+    IN CustomerId CHAR(36),
+    IN CastingName VARCHAR(500),
+    IN CustomerOrderNumber VARCHAR(500),
+    IN DispatchDateFrom DATETIME,
+    IN DispatchDateTo DATETIME,
+    IN OrderDateFrom DATETIME,
+    IN OrderDateTo DATETIME,
+    IN EntityId INT,
+    IN PlantId VARCHAR(500))
+BEGIN
+    SELECT om.OrderID AS CustomerOrderId, om.CustomerOrderNo, DATE(om.OrderDate) AS OrderDate, cu.CustomerName, cm.CastingCode, cm.CastingName, mm.MetalName, DATE(ot.DeliveryDate) AS DeliveryDate, ot.Qty AS OrderQty, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS DispatchQty, ot.Qty - (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS PendingQty, ot.Rate, ot.Weight
+    FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(ot.MetalId, cm.MetalId)
+    WHERE om.IsDeleted = 0 AND om.IsCancel = 0
+      AND (IFNULL(CustomerOrderNumber, '') = '' OR om.CustomerOrderNo LIKE CONCAT('%', CustomerOrderNumber, '%'))
+      AND (IFNULL(DispatchDateFrom, '0001-01-01') < '1901-01-01' OR EXISTS (SELECT 1 FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND m.DispatchDate >= DATE(DispatchDateFrom) AND (IFNULL(DispatchDateTo, '0001-01-01') < '1901-01-01' OR m.DispatchDate < DATE_ADD(DATE(DispatchDateTo), INTERVAL 1 DAY))))
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR ot.CastingId = CastingId)
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR om.CustomerId = CustomerId)
+      AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND (IFNULL(DispatchDateFrom, '0001-01-01') < '1901-01-01' OR om.OrderDate >= DATE(DispatchDateFrom))
+      AND (IFNULL(DispatchDateTo, '0001-01-01') < '1901-01-01' OR om.OrderDate < DATE_ADD(DATE(DispatchDateTo), INTERVAL 1 DAY))
+      AND (IFNULL(OrderDateFrom, '0001-01-01') < '1901-01-01' OR om.OrderDate >= DATE(OrderDateFrom))
+      AND (IFNULL(OrderDateTo, '0001-01-01') < '1901-01-01' OR om.OrderDate < DATE_ADD(DATE(OrderDateTo), INTERVAL 1 DAY))
+      AND om.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(om.PlantId, PlantId) > 0)
+    ORDER BY om.OrderDate;
+END //
+
+DROP PROCEDURE IF EXISTS CustomerOrderSplit //
+CREATE PROCEDURE CustomerOrderSplit(IN CastingName VARCHAR(500),
+    IN CastingId CHAR(36),
+    IN CustomerId CHAR(36),
+    IN EntityId INT,
+    IN PlantId VARCHAR(500),
+    IN FromDate VARCHAR(500),
+    IN ToDate VARCHAR(500),
+    IN OrderApprovalRequire TINYINT(1))
+BEGIN
+    SELECT om.OrderID AS CustomerOrderId, om.CustomerOrderNo, DATE(om.OrderDate) AS OrderDate, cu.CustomerName, cm.CastingCode, cm.CastingName, mm.MetalName, DATE(ot.DeliveryDate) AS DeliveryDate, ot.Qty AS OrderQty, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS DispatchQty, ot.Qty - (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS PendingQty, ot.Rate, ot.Weight, ot.OrderItemId AS OrderTransId
+    FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(ot.MetalId, cm.MetalId)
+    WHERE om.IsDeleted = 0 AND om.IsCancel = 0
+      AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR ot.CastingId = CastingId)
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR om.CustomerId = CustomerId)
+      AND om.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(om.PlantId, PlantId) > 0)
+      AND (IFNULL(FromDate, '0001-01-01') < '1901-01-01' OR om.OrderDate >= DATE(FromDate))
+      AND (IFNULL(ToDate, '0001-01-01') < '1901-01-01' OR om.OrderDate < DATE_ADD(DATE(ToDate), INTERVAL 1 DAY))
+    ORDER BY om.OrderDate;
+END //
+
+DROP PROCEDURE IF EXISTS GetPurchaseOrderData //
+CREATE PROCEDURE GetPurchaseOrderData(IN OrderTransId CHAR(36))
+BEGIN
+    SELECT om.OrderID AS CustomerOrderId, om.CustomerOrderNo, DATE(om.OrderDate) AS OrderDate, cu.CustomerName, cm.CastingName, ot.Qty, ot.Rate, DATE(ot.DeliveryDate) AS DeliveryDate
+    FROM OrderTrans ot JOIN OrderMaster om ON om.OrderID = ot.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId
+    WHERE ot.OrderItemId = OrderTransId;
+END //
+
+DROP PROCEDURE IF EXISTS GetCustomerOrderNo //
+CREATE PROCEDURE GetCustomerOrderNo(IN EntityId INT,
+    IN PlantId VARCHAR(500),
+    IN CustomerId CHAR(36))
+BEGIN
+    SELECT DISTINCT om.CustomerOrderNo, om.OrderID AS CustomerOrderId FROM OrderMaster om
+    WHERE om.IsDeleted = 0 AND om.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(om.PlantId, PlantId) > 0)
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR om.CustomerId = CustomerId)
+    ORDER BY om.CustomerOrderNo;
+END //
+
+DROP PROCEDURE IF EXISTS GetOrderNumber //
+CREATE PROCEDURE GetOrderNumber(IN PrintOrderNumber TINYINT(1))
+BEGIN
+    SELECT om.CustomerOrderNo AS OrderNo, om.OrderID AS CustomerOrderId FROM OrderMaster om
+    WHERE om.IsDeleted = 0 AND om.IsCancel = 0 AND (IFNULL(PrintOrderNumber, 0) = 0 OR IFNULL(om.CustomerOrderNo, '') <> '')
+    ORDER BY om.OrderDate DESC;
+END //
+
+DROP PROCEDURE IF EXISTS GetPortCodeFromOrder //
+CREATE PROCEDURE GetPortCodeFromOrder(IN EntityId INT)
+BEGIN
+    SELECT DISTINCT om.CondOfSupply AS PortCode FROM OrderMaster om WHERE om.IsDeleted = 0 AND om.EntityId = EntityId AND IFNULL(om.CondOfSupply, '') <> '' ORDER BY om.CondOfSupply;
+END //
+
+DROP PROCEDURE IF EXISTS OrderWiseStockReport //
+CREATE PROCEDURE OrderWiseStockReport(IN CustomerId CHAR(36),
+    IN CastingName VARCHAR(500),
+    IN CastingId CHAR(36),
+    IN MetalId INT,
+    IN ShowHeatWise TINYINT(1),
+    IN ShowHeatCodeWise TINYINT(1),
+    IN IsKgCheck TINYINT(1),
+    IN OrderId CHAR(36),
+    IN BatchId INT,
+    IN PrintOrderNumber TINYINT(1),
+    IN EntityId INT,
+    IN PlantId VARCHAR(500),
+    IN HeatCode VARCHAR(500))
+BEGIN
+    SELECT om.CustomerOrderNo, cu.CustomerName, cm.CastingCode, cm.CastingName, ot.Qty AS OrderQty, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS DispatchQty, IFNULL((SELECT SUM(s.Qty) FROM CastingStock s WHERE s.CastingId = ot.CastingId AND s.EntityId = om.EntityId AND (IFNULL(HeatCode, '') = '' OR s.HeatCode = HeatCode)), 0) AS StockQty
+    FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(ot.MetalId, cm.MetalId)
+    WHERE om.IsDeleted = 0 AND om.IsCancel = 0
+      AND (IFNULL(OrderId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR om.OrderID = OrderId)
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR om.CustomerId = CustomerId)
+      AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR ot.CastingId = CastingId)
+      AND (IFNULL(MetalId, 0) = 0 OR IFNULL(ot.MetalId, cm.MetalId) = MetalId)
+      AND om.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(om.PlantId, PlantId) > 0)
+    ORDER BY om.OrderDate;
+END //
+
+DROP PROCEDURE IF EXISTS GetMetalGrade //
+CREATE PROCEDURE GetMetalGrade(IN EntityId INT,
+    IN MetalId INT,
+    IN AssemblyNotFetch INT,
+    IN MetalType VARCHAR(500),
+    IN IsDeleted INT)
+BEGIN
+    SELECT m.MetalId, m.MetalName, m.MetalType, m.IsDeleted FROM MetalMaster m
+    WHERE m.EntityId = EntityId AND (IFNULL(MetalId, 0) = 0 OR m.MetalId = MetalId) AND (IFNULL(AssemblyNotFetch, 0) = 0 OR IFNULL(m.IsAssembly, 0) = 0)
+      AND (IFNULL(MetalType, '') = '' OR m.MetalType = MetalType) AND (IFNULL(IsDeleted, 0) = 1 OR m.IsDeleted = 0)
+    ORDER BY m.MetalName;
+END //
+
+DROP PROCEDURE IF EXISTS GetSeriesType_Reports //
+CREATE PROCEDURE GetSeriesType_Reports(IN PlantId VARCHAR(500),
+    IN SeriesType INT,
+    IN PageName VARCHAR(500),
+    IN IsBlock TINYINT(1))
+BEGIN
+    SELECT s.InvoiceSeriesName, s.SeriesId, s.IsDefault, s.IsRejection FROM InvoiceSeriesMaster s
+    WHERE s.IsDeleted = 0 AND (IFNULL(PlantId, '') = '' OR s.PlantId = 0 OR FIND_IN_SET(s.PlantId, PlantId) > 0)
+      AND (IFNULL(SeriesType, 0) = 0 OR s.SeriesType = SeriesType) AND (IFNULL(IsBlock, 0) = 1 OR s.IsActive = 1)
+    ORDER BY s.IsDefault DESC, s.InvoiceSeriesName;
+END //
+
+DELIMITER ;

@@ -236,3 +236,752 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- Reports, charts and dashboards (M10)
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetCastingDispatchDetail //
+CREATE PROCEDURE GetCastingDispatchDetail(IN StartDate DATETIME,
+    IN EndDate DATETIME,
+    IN CastingId CHAR(36),
+    IN CustomerId CHAR(36),
+    IN BatchId INT,
+    IN CastingName VARCHAR(500),
+    IN EntityId INT,
+    IN PlantId VARCHAR(500),
+    IN HeatCode VARCHAR(500))
+BEGIN
+    SELECT dm.DispatchID, dm.DispatchSlipNo, DATE(dm.DispatchDate) AS DispatchDate, dm.ChallanNo, cu.CustomerName, cm.CastingCode, cm.CastingName, mm.MetalName, dt.HeatNo, dt.Qty, dt.Weight, dt.Rate, ROUND(dt.Qty * dt.Rate, 2) AS Amount
+    FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
+    WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0
+      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate >= DATE(StartDate))
+      AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dt.CastingId = CastingId)
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dm.CustomerId = CustomerId)
+      AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND dm.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(dm.PlantId, PlantId) > 0)
+    ORDER BY dm.DispatchDate, dm.DispatchID;
+END //
+
+DROP PROCEDURE IF EXISTS GetDispatchDetailReport //
+CREATE PROCEDURE GetDispatchDetailReport(IN StartDate DATETIME,
+    IN EndDate DATETIME,
+    IN Active TINYINT(1),
+    IN CastingId CHAR(36),
+    IN CustomerId CHAR(36),
+    IN DispatchId INT,
+    IN CastingName VARCHAR(500),
+    IN EntityId INT,
+    IN PlantId VARCHAR(500),
+    IN CondOfSupply INT,
+    IN SeriesId INT)
+BEGIN
+    SELECT dm.DispatchID, dm.DispatchSlipNo, DATE(dm.DispatchDate) AS DispatchDate, dm.ChallanNo, cu.CustomerName, cm.CastingCode, cm.CastingName, mm.MetalName, dt.HeatNo, dt.Qty, dt.Weight, dt.Rate, ROUND(dt.Qty * dt.Rate, 2) AS Amount
+    FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
+    WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0
+      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate >= DATE(StartDate))
+      AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dt.CastingId = CastingId)
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dm.CustomerId = CustomerId)
+      AND (IFNULL(DispatchId, 0) = 0 OR dm.DispatchID = DispatchId)
+      AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND dm.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(dm.PlantId, PlantId) > 0)
+    ORDER BY dm.DispatchDate, dm.DispatchID;
+END //
+
+DROP PROCEDURE IF EXISTS GetDispatchRecordsForDownload //
+CREATE PROCEDURE GetDispatchRecordsForDownload(IN CustomerId CHAR(36),
+    IN CastingId CHAR(36),
+    IN DispatchId INT,
+    IN ChallanNo VARCHAR(500),
+    IN CastingName VARCHAR(500),
+    IN SeriesId INT,
+    IN DateFrom DATETIME,
+    IN DateTo DATETIME,
+    IN IsExport TINYINT(1),
+    IN IsCustomerCode TINYINT(1),
+    IN EntityId INT,
+    IN PlantIdString VARCHAR(500),
+    IN PageName VARCHAR(500),
+    IN CondOfSupply INT,
+    IN PurchaseItemId CHAR(36),
+    IN ItemName VARCHAR(500),
+    IN IsProforma INT)
+BEGIN
+    SELECT dm.DispatchID, dm.DispatchSlipNo, DATE(dm.DispatchDate) AS DispatchDate, dm.ChallanNo, cu.CustomerName, cm.CastingCode, cm.CastingName, mm.MetalName, dt.HeatNo, dt.Qty, dt.Weight, dt.Rate, ROUND(dt.Qty * dt.Rate, 2) AS Amount
+    FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
+    WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0
+      AND (IFNULL(ChallanNo, '') = '' OR dm.ChallanNo = ChallanNo)
+      AND (IFNULL(IsExport, 0) = 0 OR dm.IsExport = 1)
+      AND (IFNULL(IsProforma, 0) = 0 OR dm.IsProforma = 1)
+      AND (IFNULL(CondOfSupply, '') = '' OR dm.CondOfSupply = CondOfSupply)
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dm.CustomerId = CustomerId)
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dt.CastingId = CastingId)
+      AND (IFNULL(DispatchId, 0) = 0 OR dm.DispatchID = DispatchId)
+      AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND (IFNULL(DateFrom, '0001-01-01') < '1901-01-01' OR dm.DispatchDate >= DATE(DateFrom))
+      AND (IFNULL(DateTo, '0001-01-01') < '1901-01-01' OR dm.DispatchDate < DATE_ADD(DATE(DateTo), INTERVAL 1 DAY))
+      AND dm.EntityId = EntityId
+      AND (IFNULL(PlantIdString, '') = '' OR FIND_IN_SET(dm.PlantId, PlantIdString) > 0)
+    ORDER BY dm.DispatchDate, dm.DispatchID;
+END //
+
+DROP PROCEDURE IF EXISTS GetDeliveryChallanWithDetails //
+CREATE PROCEDURE GetDeliveryChallanWithDetails(IN CustomerId CHAR(36),
+    IN CastingId CHAR(36),
+    IN DispatchId INT,
+    IN ChallanNo VARCHAR(500),
+    IN CastingName VARCHAR(500),
+    IN SeriesId INT,
+    IN DateFrom DATETIME,
+    IN DateTo DATETIME,
+    IN IsExport TINYINT(1),
+    IN IsCustomerCode TINYINT(1),
+    IN EntityId INT,
+    IN PlantIdString VARCHAR(500),
+    IN PageName VARCHAR(500),
+    IN CondOfSupply INT,
+    IN PurchaseItemId CHAR(36),
+    IN ItemName VARCHAR(500),
+    IN IsProforma INT)
+BEGIN
+    SELECT dm.DispatchID, dm.DispatchSlipNo, DATE(dm.DispatchDate) AS DispatchDate, dm.ChallanNo, cu.CustomerName, cm.CastingCode, cm.CastingName, mm.MetalName, dt.HeatNo, dt.Qty, dt.Weight, dt.Rate, ROUND(dt.Qty * dt.Rate, 2) AS Amount
+    FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
+    WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0
+      AND (IFNULL(ChallanNo, '') = '' OR dm.ChallanNo = ChallanNo)
+      AND (IFNULL(IsProforma, 0) = 0 OR dm.IsProforma = 1)
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dm.CustomerId = CustomerId)
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dt.CastingId = CastingId)
+      AND (IFNULL(DispatchId, 0) = 0 OR dm.DispatchID = DispatchId)
+      AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND (IFNULL(DateFrom, '0001-01-01') < '1901-01-01' OR dm.DispatchDate >= DATE(DateFrom))
+      AND (IFNULL(DateTo, '0001-01-01') < '1901-01-01' OR dm.DispatchDate < DATE_ADD(DATE(DateTo), INTERVAL 1 DAY))
+      AND dm.EntityId = EntityId
+      AND (IFNULL(PlantIdString, '') = '' OR FIND_IN_SET(dm.PlantId, PlantIdString) > 0)
+    ORDER BY dm.DispatchDate, dm.DispatchID;
+    SELECT dm.DispatchID, dm.DispatchSlipNo, dm.ChallanNo, DATE(dm.DispatchDate) AS DispatchDate, cu.CustomerName, dm.VehicleNo, dm.TransporterName FROM DispatchMaster dm LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId
+    WHERE dm.IsDeleted = 0 AND dm.EntityId = EntityId AND (IFNULL(DispatchId, 0) = 0 OR dm.DispatchID = DispatchId) ORDER BY dm.DispatchDate;
+END //
+
+DROP PROCEDURE IF EXISTS GetDispatchRecords //
+CREATE PROCEDURE GetDispatchRecords(IN InitialLoad INT,
+    IN PageNumber INT,
+    IN PageSize INT,
+    IN CustomerId CHAR(36),
+    IN CastingId CHAR(36),
+    IN DispatchId INT,
+    IN ChallanNo VARCHAR(500),
+    IN CastingName VARCHAR(500),
+    IN SeriesId INT,
+    IN DateFrom DATETIME,
+    IN DateTo DATETIME,
+    IN IsExport TINYINT(1),
+    IN IsCustomerCode TINYINT(1),
+    IN EntityId INT,
+    IN PlantIdString VARCHAR(500),
+    IN PageName VARCHAR(500),
+    IN IsCancel TINYINT(1),
+    IN CondOfSupply INT,
+    IN PurchaseItemId CHAR(36),
+    IN ItemName VARCHAR(500),
+    IN IsProforma INT)
+BEGIN
+    DECLARE pageLimit INT DEFAULT IF(IFNULL(PageSize, 0) > 0, PageSize, 1000000);
+    DECLARE pageOffset INT DEFAULT IF(IFNULL(PageSize, 0) > 0, (GREATEST(IFNULL(PageNumber, 1), 1) - 1) * PageSize, 0);
+    SELECT dm.DispatchID, dm.DispatchSlipNo, DATE(dm.DispatchDate) AS DispatchDate, dm.ChallanNo, cu.CustomerName, dm.VehicleNo, dm.IsApprove, dm.IsCancel, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d WHERE d.DispatchID = dm.DispatchID) AS TotalQty, (SELECT IFNULL(ROUND(SUM(d.Qty * d.Rate), 2), 0) FROM DispatchTrans d WHERE d.DispatchID = dm.DispatchID) AS TotalAmount
+    FROM DispatchMaster dm LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId
+    WHERE dm.IsDeleted = 0
+      AND (IFNULL(ChallanNo, '') = '' OR dm.ChallanNo = ChallanNo)
+      AND (IFNULL(IsExport, 0) = 0 OR dm.IsExport = 1)
+      AND (IFNULL(IsCancel, 0) = 1 OR dm.IsCancel = 0)
+      AND (IFNULL(IsProforma, 0) = 0 OR dm.IsProforma = 1)
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dm.CustomerId = CustomerId)
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR EXISTS (SELECT 1 FROM DispatchTrans dt WHERE dt.DispatchID = dm.DispatchID AND dt.CastingId = CastingId))
+      AND (IFNULL(DispatchId, 0) = 0 OR dm.DispatchID = DispatchId)
+      AND (IFNULL(CastingName, '') = '' OR EXISTS (SELECT 1 FROM DispatchTrans dt JOIN CastingMaster cm ON cm.CastingId = dt.CastingId WHERE dt.DispatchID = dm.DispatchID AND cm.CastingName LIKE CONCAT('%', CastingName, '%')))
+      AND (IFNULL(DateFrom, '0001-01-01') < '1901-01-01' OR dm.DispatchDate >= DATE(DateFrom))
+      AND (IFNULL(DateTo, '0001-01-01') < '1901-01-01' OR dm.DispatchDate < DATE_ADD(DATE(DateTo), INTERVAL 1 DAY))
+      AND dm.EntityId = EntityId
+      AND (IFNULL(PlantIdString, '') = '' OR FIND_IN_SET(dm.PlantId, PlantIdString) > 0)
+    ORDER BY dm.DispatchDate DESC, dm.DispatchID DESC
+    LIMIT pageLimit OFFSET pageOffset;
+END //
+
+DROP PROCEDURE IF EXISTS GetDispatchTotalRecordsCount //
+CREATE PROCEDURE GetDispatchTotalRecordsCount(IN CustomerId CHAR(36),
+    IN CastingId CHAR(36),
+    IN DispatchId INT,
+    IN ChallanNo VARCHAR(500),
+    IN CastingName VARCHAR(500),
+    IN SeriesId INT,
+    IN DateFrom DATETIME,
+    IN DateTo DATETIME,
+    IN IsExport TINYINT(1),
+    IN EntityId INT,
+    IN PlantIdString VARCHAR(500),
+    IN PageName VARCHAR(500),
+    IN IsCancel TINYINT(1),
+    IN CondOfSupply INT,
+    IN PurchaseItemId CHAR(36),
+    IN ItemName VARCHAR(500),
+    IN IsProforma INT)
+BEGIN
+    SELECT COUNT(*) AS TotalRecords
+    FROM DispatchMaster dm LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId
+    WHERE dm.IsDeleted = 0
+      AND (IFNULL(ChallanNo, '') = '' OR dm.ChallanNo = ChallanNo)
+      AND (IFNULL(IsExport, 0) = 0 OR dm.IsExport = 1)
+      AND (IFNULL(IsCancel, 0) = 1 OR dm.IsCancel = 0)
+      AND (IFNULL(IsProforma, 0) = 0 OR dm.IsProforma = 1)
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dm.CustomerId = CustomerId)
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR EXISTS (SELECT 1 FROM DispatchTrans dt WHERE dt.DispatchID = dm.DispatchID AND dt.CastingId = CastingId))
+      AND (IFNULL(DispatchId, 0) = 0 OR dm.DispatchID = DispatchId)
+      AND (IFNULL(CastingName, '') = '' OR EXISTS (SELECT 1 FROM DispatchTrans dt JOIN CastingMaster cm ON cm.CastingId = dt.CastingId WHERE dt.DispatchID = dm.DispatchID AND cm.CastingName LIKE CONCAT('%', CastingName, '%')))
+      AND (IFNULL(DateFrom, '0001-01-01') < '1901-01-01' OR dm.DispatchDate >= DATE(DateFrom))
+      AND (IFNULL(DateTo, '0001-01-01') < '1901-01-01' OR dm.DispatchDate < DATE_ADD(DATE(DateTo), INTERVAL 1 DAY))
+      AND dm.EntityId = EntityId
+      AND (IFNULL(PlantIdString, '') = '' OR FIND_IN_SET(dm.PlantId, PlantIdString) > 0);
+END //
+
+DROP PROCEDURE IF EXISTS GetInvoiceApprovalRight //
+CREATE PROCEDURE GetInvoiceApprovalRight(IN EntityId INT,
+    IN AccessType INT,
+    IN UserId INT)
+BEGIN
+    SELECT IF(u.UserType IN (1, 2) OR IFNULL(AccessType, '') <> '', 1, 0) FROM UserMaster u WHERE u.UserId = UserId AND u.EntityId = EntityId;
+END //
+
+DROP PROCEDURE IF EXISTS GetDispatchSlipNumber //
+CREATE PROCEDURE GetDispatchSlipNumber(IN EntityId INT,
+    IN PlantId VARCHAR(500))
+BEGIN
+    SELECT dm.DispatchSlipNo AS Dispatchslipno, dm.DispatchID FROM DispatchMaster dm
+    WHERE dm.IsDeleted = 0 AND dm.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(dm.PlantId, PlantId) > 0)
+    ORDER BY dm.DispatchID DESC;
+END //
+
+DROP PROCEDURE IF EXISTS GetChalanNo //
+CREATE PROCEDURE GetChalanNo(IN EntityId INT,
+    IN DateFrom DATETIME,
+    IN DateTo DATETIME)
+BEGIN
+    SELECT DISTINCT dm.ChallanNo FROM DispatchMaster dm
+    WHERE dm.IsDeleted = 0 AND dm.EntityId = EntityId AND IFNULL(dm.ChallanNo, '') <> ''
+      AND (IFNULL(DateFrom, '0001-01-01') < '1901-01-01' OR dm.DispatchDate >= DATE(DateFrom))
+      AND (IFNULL(DateTo, '0001-01-01') < '1901-01-01' OR dm.DispatchDate < DATE_ADD(DATE(DateTo), INTERVAL 1 DAY))
+    ORDER BY dm.ChallanNo;
+END //
+
+DROP PROCEDURE IF EXISTS GetItemWiseSalesDetails //
+CREATE PROCEDURE GetItemWiseSalesDetails(IN CastingId CHAR(36),
+    IN CustomerId CHAR(36),
+    IN CastingName VARCHAR(500),
+    IN MetalId INT,
+    IN MetalGroup VARCHAR(500),
+    IN StartDate DATETIME,
+    IN EndDate DATETIME,
+    IN IsPartWise TINYINT(1),
+    IN EntityId INT,
+    IN PlantId VARCHAR(500),
+    IN SeriesId INT,
+    IN UserId INT,
+    IN PrintCustomerCode INT,
+    IN IsRequestFromApp TINYINT(1),
+    IN PageSize INT,
+    IN PageNumber INT,
+    IN CondOfSupply INT)
+BEGIN
+    SELECT cm.CastingId, cm.CastingCode, cm.CastingName, mm.MetalName, SUM(dt.Qty) AS Qty, ROUND(SUM(dt.Weight), 2) AS TotalWeight, ROUND(SUM(dt.Qty * dt.Rate), 2) AS TotalSales
+    FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
+    WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0
+      AND (IFNULL(SeriesId, 0) = 0 OR dm.SeriesId = SeriesId)
+      AND (IFNULL(MetalGroup, '') = '' OR mm.InvoiceGroup = MetalGroup)
+      AND (IFNULL(CondOfSupply, '') = '' OR dm.CondOfSupply = CondOfSupply)
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dt.CastingId = CastingId)
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dm.CustomerId = CustomerId)
+      AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND (IFNULL(MetalId, 0) = 0 OR cm.MetalId = MetalId)
+      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate >= DATE(StartDate))
+      AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
+      AND dm.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(dm.PlantId, PlantId) > 0)
+    GROUP BY cm.CastingId, cm.CastingCode, cm.CastingName, mm.MetalName
+    ORDER BY TotalSales DESC;
+END //
+
+DROP PROCEDURE IF EXISTS GetItemwiseSalesInvoice //
+CREATE PROCEDURE GetItemwiseSalesInvoice(IN CastingId CHAR(36),
+    IN StartDate DATETIME,
+    IN EndDate DATETIME,
+    IN EntityId BIGINT,
+    IN IsRequestFromApp TINYINT(1),
+    IN PageSize INT,
+    IN PageNumber INT)
+BEGIN
+    SELECT RANK() OVER (ORDER BY dm.DispatchDate, dm.DispatchID) AS `Rank`, dm.DispatchSlipNo, DATE_FORMAT(dm.DispatchDate, '%d-%m-%Y') AS InvoiceDate, SUM(dt.Qty) AS Qty, ROUND(SUM(dt.Weight), 2) AS TotalWeight, ROUND(SUM(dt.Qty * dt.Rate), 2) AS TotalSales, MAX(cm.CastingName) AS CastingName, 'Nos' AS UnitOfMeasure, 'INR' AS Currency, 'Rs' AS Symbol
+    FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
+    WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dt.CastingId = CastingId)
+      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate >= DATE(StartDate))
+      AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
+      AND dm.EntityId = EntityId
+    GROUP BY dm.DispatchID, dm.DispatchSlipNo, dm.DispatchDate
+    ORDER BY dm.DispatchDate, dm.DispatchID;
+END //
+
+DROP PROCEDURE IF EXISTS GetMetalGroupWiseSalesChart //
+CREATE PROCEDURE GetMetalGroupWiseSalesChart(IN StartDate DATETIME,
+    IN EndDate DATETIME,
+    IN CustomerId CHAR(36),
+    IN EntityId INT,
+    IN PlantId VARCHAR(500))
+BEGIN
+    SELECT IFNULL(mm.InvoiceGroup, mm.MetalName) AS MetalGroup, SUM(dt.Qty) AS Qty, ROUND(SUM(dt.Weight), 2) AS TotalWeight, ROUND(SUM(dt.Qty * dt.Rate), 2) AS TotalAmount
+    FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
+    WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0
+      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate >= DATE(StartDate))
+      AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dm.CustomerId = CustomerId)
+      AND dm.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(dm.PlantId, PlantId) > 0)
+    GROUP BY IFNULL(mm.InvoiceGroup, mm.MetalName)
+    ORDER BY TotalAmount DESC;
+END //
+
+DROP PROCEDURE IF EXISTS GetCastingSalesTrendChart //
+CREATE PROCEDURE GetCastingSalesTrendChart(IN CastingId CHAR(36),
+    IN CustomerId CHAR(36),
+    IN MetalId INT,
+    IN MetalGroup VARCHAR(500),
+    IN CastingName VARCHAR(500),
+    IN CustomerName VARCHAR(500),
+    IN MetalName VARCHAR(500),
+    IN CustomerGroup VARCHAR(500),
+    IN EntityId INT,
+    IN PlantId VARCHAR(500),
+    IN SeriesId INT)
+BEGIN
+    SELECT YEAR(dm.DispatchDate) AS `Year`, MONTH(dm.DispatchDate) AS `Month`, DATE_FORMAT(dm.DispatchDate, '%b-%Y') AS MonthName, SUM(dt.Qty) AS Qty, ROUND(SUM(dt.Weight), 2) AS TotalWeight, ROUND(SUM(dt.Qty * dt.Rate), 2) AS TotalAmount
+    FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
+    WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0
+      AND (IFNULL(SeriesId, 0) = 0 OR dm.SeriesId = SeriesId)
+      AND (IFNULL(MetalGroup, '') = '' OR mm.InvoiceGroup = MetalGroup)
+      AND (IFNULL(CustomerName, '') = '' OR cu.CustomerName LIKE CONCAT('%', CustomerName, '%'))
+      AND (IFNULL(MetalName, '') = '' OR mm.MetalName = MetalName)
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dt.CastingId = CastingId)
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dm.CustomerId = CustomerId)
+      AND (IFNULL(MetalId, 0) = 0 OR cm.MetalId = MetalId)
+      AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND dm.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(dm.PlantId, PlantId) > 0)
+    GROUP BY YEAR(dm.DispatchDate), MONTH(dm.DispatchDate), DATE_FORMAT(dm.DispatchDate, '%b-%Y')
+    ORDER BY `Year`, `Month`;
+END //
+
+DROP PROCEDURE IF EXISTS GetSalesAmountTrendMoMChart //
+CREATE PROCEDURE GetSalesAmountTrendMoMChart(IN EntityId INT,
+    IN PlantId VARCHAR(500))
+BEGIN
+    SELECT DATE_FORMAT(dm.DispatchDate, '%b') AS month, YEAR(dm.DispatchDate) AS Year, MONTH(dm.DispatchDate) AS MonthNo, ROUND(SUM(dt.Qty * dt.Rate), 2) AS TotalAmount
+    FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
+    WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0
+      AND dm.DispatchDate >= DATE_SUB(CURDATE(), INTERVAL 12 MONTH)
+      AND dm.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(dm.PlantId, PlantId) > 0)
+    GROUP BY YEAR(dm.DispatchDate), MONTH(dm.DispatchDate), DATE_FORMAT(dm.DispatchDate, '%b')
+    ORDER BY Year, MonthNo;
+END //
+
+DROP PROCEDURE IF EXISTS GetSalesAmountTrendMoMChartDownload //
+CREATE PROCEDURE GetSalesAmountTrendMoMChartDownload(IN EntityId INT,
+    IN PlantId VARCHAR(500))
+BEGIN
+    SELECT DATE_FORMAT(dm.DispatchDate, '%b') AS month, YEAR(dm.DispatchDate) AS Year, MONTH(dm.DispatchDate) AS MonthNo, ROUND(SUM(dt.Qty * dt.Rate), 2) AS TotalAmount
+    FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
+    WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0
+      AND dm.DispatchDate >= DATE_SUB(CURDATE(), INTERVAL 12 MONTH)
+      AND dm.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(dm.PlantId, PlantId) > 0)
+    GROUP BY YEAR(dm.DispatchDate), MONTH(dm.DispatchDate), DATE_FORMAT(dm.DispatchDate, '%b')
+    ORDER BY Year, MonthNo;
+END //
+
+DROP PROCEDURE IF EXISTS GetSalesAmountTrendMoMChartDrillThrough //
+CREATE PROCEDURE GetSalesAmountTrendMoMChartDrillThrough(IN Month VARCHAR(500),
+    IN YearId INT,
+    IN EntityId INT,
+    IN PlantId VARCHAR(500))
+BEGIN
+    SELECT cu.CustomerName, SUM(dt.Qty) AS Qty, ROUND(SUM(dt.Weight), 2) AS TotalWeight, ROUND(SUM(dt.Qty * dt.Rate), 2) AS TotalAmount
+    FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
+    WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0
+      AND (IFNULL(`Month`, 0) = 0 OR MONTH(dm.DispatchDate) = `Month`)
+      AND (IFNULL(YearId, 0) = 0 OR YEAR(dm.DispatchDate) = YearId)
+      AND dm.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(dm.PlantId, PlantId) > 0)
+    GROUP BY cu.CustomerName
+    ORDER BY TotalAmount DESC;
+END //
+
+DROP PROCEDURE IF EXISTS GetTop10SalesItems //
+CREATE PROCEDURE GetTop10SalesItems(IN EntityId INT,
+    IN PlantId VARCHAR(500))
+BEGIN
+    SELECT cm.CastingName AS ItemName, SUM(dt.Qty) AS Qty, ROUND(SUM(dt.Qty * dt.Rate), 2) AS TotalAmount
+    FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
+    WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0
+      AND dm.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(dm.PlantId, PlantId) > 0)
+    GROUP BY cm.CastingName
+    ORDER BY TotalAmount DESC
+    LIMIT 10;
+END //
+
+DROP PROCEDURE IF EXISTS GetCastingWiseComparisonAnalysis //
+CREATE PROCEDURE GetCastingWiseComparisonAnalysis(IN StartDate DATETIME,
+    IN EndDate DATETIME,
+    IN CastingId CHAR(36),
+    IN CustomerId CHAR(36),
+    IN MetalId INT,
+    IN IsProductionDate TINYINT(1),
+    IN MetalGroup VARCHAR(500),
+    IN CastingName VARCHAR(500),
+    IN CustomerName VARCHAR(500),
+    IN EntityId INT,
+    IN PlantId VARCHAR(500))
+BEGIN
+    SELECT cm.CastingCode, cm.CastingName, cu.CustomerName, SUM(dt.Qty) AS Qty, ROUND(SUM(dt.Weight), 2) AS TotalWeight, ROUND(SUM(dt.Qty * dt.Rate), 2) AS TotalAmount
+    FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
+    WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0
+      AND (IFNULL(MetalGroup, '') = '' OR mm.InvoiceGroup = MetalGroup)
+      AND (IFNULL(CustomerName, '') = '' OR cu.CustomerName LIKE CONCAT('%', CustomerName, '%'))
+      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate >= DATE(StartDate))
+      AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dt.CastingId = CastingId)
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dm.CustomerId = CustomerId)
+      AND (IFNULL(MetalId, 0) = 0 OR cm.MetalId = MetalId)
+      AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND dm.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(dm.PlantId, PlantId) > 0)
+    GROUP BY cm.CastingCode, cm.CastingName, cu.CustomerName
+    ORDER BY TotalAmount DESC;
+END //
+
+DROP PROCEDURE IF EXISTS GetComparisionAnalysis //
+CREATE PROCEDURE GetComparisionAnalysis(IN StartDate DATETIME,
+    IN EndDate DATETIME,
+    IN CastingId CHAR(36),
+    IN CustomerId CHAR(36),
+    IN CustomerGroupId CHAR(36),
+    IN Active TINYINT(1),
+    IN IsProductionDate TINYINT(1),
+    IN CastingName VARCHAR(500),
+    IN EntityId INT,
+    IN PlantId VARCHAR(500))
+BEGIN
+    SELECT cu.CustomerName, SUM(dt.Qty) AS Qty, ROUND(SUM(dt.Weight), 2) AS TotalWeight, ROUND(SUM(dt.Qty * dt.Rate), 2) AS TotalAmount
+    FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
+    WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0
+      AND (IFNULL(CustomerGroupId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cu.CustomerGroupId = CustomerGroupId)
+      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate >= DATE(StartDate))
+      AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dt.CastingId = CastingId)
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dm.CustomerId = CustomerId)
+      AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND dm.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(dm.PlantId, PlantId) > 0)
+    GROUP BY cu.CustomerName
+    ORDER BY TotalAmount DESC;
+END //
+
+DROP PROCEDURE IF EXISTS GetBusinessAnalysisDetails //
+CREATE PROCEDURE GetBusinessAnalysisDetails(IN TopResult INT,
+    IN StartTime DATETIME,
+    IN EndDate DATETIME,
+    IN CompareStartDate DATETIME,
+    IN CompareEndDate DATETIME,
+    IN Active TINYINT(1),
+    IN CastingId CHAR(36),
+    IN CustomerId CHAR(36),
+    IN CastingName VARCHAR(500),
+    IN EntityId INT,
+    IN PlantId VARCHAR(500))
+BEGIN
+    DECLARE TopCount INT DEFAULT IF(IFNULL(TopResult, 0) > 0, TopResult, 1000000);
+    SELECT cu.CustomerName,
+        ROUND(SUM(IF(dm.DispatchDate >= DATE(StartTime) AND dm.DispatchDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY), dt.Qty * dt.Rate, 0)), 2) AS CurrentAmount,
+        ROUND(SUM(IF(dm.DispatchDate >= DATE(CompareStartDate) AND dm.DispatchDate < DATE_ADD(DATE(CompareEndDate), INTERVAL 1 DAY), dt.Qty * dt.Rate, 0)), 2) AS CompareAmount
+    FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
+    WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dt.CastingId = CastingId)
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dm.CustomerId = CustomerId)
+      AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND dm.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(dm.PlantId, PlantId) > 0)
+    GROUP BY cu.CustomerName
+    ORDER BY CurrentAmount DESC
+    LIMIT TopCount;
+END //
+
+DROP PROCEDURE IF EXISTS GetBusinessAnalysisItems //
+CREATE PROCEDURE GetBusinessAnalysisItems(IN StartTime DATETIME,
+    IN EndDate DATETIME,
+    IN CompareStartDate DATETIME,
+    IN CompareEndDate DATETIME,
+    IN CastingId CHAR(36),
+    IN CustomerId CHAR(36),
+    IN CastingName VARCHAR(500),
+    IN EntityId INT,
+    IN PlantId VARCHAR(500))
+BEGIN
+    SELECT cm.CastingCode, cm.CastingName,
+        ROUND(SUM(IF(dm.DispatchDate >= DATE(StartTime) AND dm.DispatchDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY), dt.Qty * dt.Rate, 0)), 2) AS CurrentAmount,
+        ROUND(SUM(IF(dm.DispatchDate >= DATE(CompareStartDate) AND dm.DispatchDate < DATE_ADD(DATE(CompareEndDate), INTERVAL 1 DAY), dt.Qty * dt.Rate, 0)), 2) AS CompareAmount
+    FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
+    WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dt.CastingId = CastingId)
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dm.CustomerId = CustomerId)
+      AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND dm.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(dm.PlantId, PlantId) > 0)
+    GROUP BY cm.CastingCode, cm.CastingName
+    ORDER BY CurrentAmount DESC;
+END //
+
+DROP PROCEDURE IF EXISTS HSNSalesSummaryReport //
+CREATE PROCEDURE HSNSalesSummaryReport(IN FromDate DATETIME,
+    IN ToDate DATETIME,
+    IN EntityId INT,
+    IN PlantString VARCHAR(500))
+BEGIN
+    SELECT IFNULL(mm.InvoiceGroup, mm.MetalName) AS HSNGroup, SUM(dt.Qty) AS Qty, ROUND(SUM(dt.Weight), 2) AS TotalWeight, ROUND(SUM(dt.Qty * dt.Rate), 2) AS TaxableAmount, ROUND(SUM(dt.Qty * dt.Rate * IFNULL(dm.TaxPer, 0) / 100), 2) AS TaxAmount
+    FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
+    WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0
+      AND (IFNULL(FromDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate >= DATE(FromDate))
+      AND (IFNULL(ToDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate < DATE_ADD(DATE(ToDate), INTERVAL 1 DAY))
+      AND dm.EntityId = EntityId
+      AND (IFNULL(PlantString, '') = '' OR FIND_IN_SET(dm.PlantId, PlantString) > 0)
+    GROUP BY IFNULL(mm.InvoiceGroup, mm.MetalName)
+    ORDER BY HSNGroup;
+END //
+
+DROP PROCEDURE IF EXISTS SalesReport //
+CREATE PROCEDURE SalesReport(IN CustomerId CHAR(36),
+    IN FromDate DATETIME,
+    IN ToDate DATETIME,
+    IN EntityId INT,
+    IN Active TINYINT(1),
+    IN SeriesId INT,
+    IN CondOfSupply INT,
+    IN TypeOfVoucher INT)
+BEGIN
+    SELECT dm.DispatchSlipNo, DATE(dm.DispatchDate) AS DispatchDate, cu.CustomerName, SUM(dt.Qty) AS Qty, ROUND(SUM(dt.Weight), 2) AS TotalWeight, ROUND(SUM(dt.Qty * dt.Rate), 2) AS TaxableAmount, ROUND(SUM(dt.Qty * dt.Rate * IFNULL(dm.TaxPer, 0) / 100), 2) AS TaxAmount
+    FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
+    WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0
+      AND (IFNULL(SeriesId, 0) = 0 OR dm.SeriesId = SeriesId)
+      AND (IFNULL(CondOfSupply, '') = '' OR dm.CondOfSupply = CondOfSupply)
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dm.CustomerId = CustomerId)
+      AND (IFNULL(FromDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate >= DATE(FromDate))
+      AND (IFNULL(ToDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate < DATE_ADD(DATE(ToDate), INTERVAL 1 DAY))
+      AND dm.EntityId = EntityId
+    GROUP BY dm.DispatchID, dm.DispatchSlipNo, dm.DispatchDate, cu.CustomerName
+    ORDER BY dm.DispatchDate, dm.DispatchID;
+END //
+
+DROP PROCEDURE IF EXISTS SalesVsReturn //
+CREATE PROCEDURE SalesVsReturn(IN StartDate DATETIME,
+    IN EndDate DATETIME,
+    IN Active TINYINT(1),
+    IN CastingId CHAR(36),
+    IN CustomerId CHAR(36),
+    IN DispatchId INT,
+    IN CastingName VARCHAR(500),
+    IN EntityId INT,
+    IN PlantId VARCHAR(500),
+    IN ItemName VARCHAR(500),
+    IN ExcludeZeroValues TINYINT(1))
+BEGIN
+    SELECT cm.CastingCode, cm.CastingName, cu.CustomerName, SUM(dt.Qty) AS DispatchQty, IFNULL((SELECT SUM(rt.Qty) FROM CustomerReturnTrans rt JOIN CustomerReturn r ON r.CustomerReturnId = rt.CustomerReturnId WHERE r.CustomerId = dm.CustomerId AND rt.CastingId = dt.CastingId AND r.EntityId = dm.EntityId), 0) AS ReturnQty
+    FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
+    WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0
+      AND (IFNULL(ItemName, '') = '' OR cm.CastingName LIKE CONCAT('%', ItemName, '%'))
+      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate >= DATE(StartDate))
+      AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dt.CastingId = CastingId)
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dm.CustomerId = CustomerId)
+      AND (IFNULL(DispatchId, 0) = 0 OR dm.DispatchID = DispatchId)
+      AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND dm.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(dm.PlantId, PlantId) > 0)
+    GROUP BY dm.CustomerId, dt.CastingId, dm.EntityId, cm.CastingCode, cm.CastingName, cu.CustomerName
+    ORDER BY cm.CastingName;
+END //
+
+DROP PROCEDURE IF EXISTS DispatchVsReturnData //
+CREATE PROCEDURE DispatchVsReturnData(IN CustomerId CHAR(36),
+    IN FromDate DATETIME,
+    IN ToDate DATETIME,
+    IN EntityId INT,
+    IN PlantIdString VARCHAR(500))
+BEGIN
+    SELECT cu.CustomerName, SUM(dt.Qty) AS DispatchQty, ROUND(SUM(dt.Weight), 2) AS DispatchWeight,
+        IFNULL((SELECT SUM(rt.Qty) FROM CustomerReturnTrans rt JOIN CustomerReturn r ON r.CustomerReturnId = rt.CustomerReturnId WHERE r.CustomerId = dm.CustomerId AND r.EntityId = EntityId
+            AND (IFNULL(FromDate, '0001-01-01') < '1901-01-01' OR r.ReturnDate >= DATE(FromDate)) AND (IFNULL(ToDate, '0001-01-01') < '1901-01-01' OR r.ReturnDate < DATE_ADD(DATE(ToDate), INTERVAL 1 DAY))), 0) AS ReturnQty
+    FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
+    WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dm.CustomerId = CustomerId)
+      AND (IFNULL(FromDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate >= DATE(FromDate))
+      AND (IFNULL(ToDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate < DATE_ADD(DATE(ToDate), INTERVAL 1 DAY))
+      AND dm.EntityId = EntityId
+      AND (IFNULL(PlantIdString, '') = '' OR FIND_IN_SET(dm.PlantId, PlantIdString) > 0)
+    GROUP BY dm.CustomerId, cu.CustomerName
+    ORDER BY cu.CustomerName;
+END //
+
+DROP PROCEDURE IF EXISTS GetDailySalesChart //
+CREATE PROCEDURE GetDailySalesChart(IN EntityId INT,
+    IN PlantId VARCHAR(500),
+    IN Parameter INT)
+BEGIN
+    SELECT DATE_FORMAT(dm.DispatchDate, '%d-%m-%Y') AS `DATE`, ROUND(SUM(dt.Qty * dt.Rate), 2) AS TotalDeliverdAmount
+    FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID
+    WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0 AND dm.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(dm.PlantId, PlantId) > 0)
+      AND dm.DispatchDate >= DATE_SUB(CURDATE(), INTERVAL IF(IFNULL(Parameter, 0) > 0, Parameter * 15, 30) DAY)
+    GROUP BY DATE(dm.DispatchDate), DATE_FORMAT(dm.DispatchDate, '%d-%m-%Y')
+    ORDER BY DATE(dm.DispatchDate);
+END //
+
+DROP PROCEDURE IF EXISTS GetMonthwiseOrderVsSalesComparision //
+CREATE PROCEDURE GetMonthwiseOrderVsSalesComparision(IN CustomerId CHAR(36),
+    IN CastingId CHAR(36),
+    IN EntityId INT,
+    IN PlantId VARCHAR(500),
+    IN FYear VARCHAR(500),
+    IN Inkg TINYINT(1),
+    IN OrderApprovalRequire TINYINT(1))
+BEGIN
+    SELECT m.MonthNo, DATE_FORMAT(STR_TO_DATE(CONCAT(FYear, '-', m.MonthNo, '-01'), '%Y-%m-%d'), '%b') AS `Month`,
+        IFNULL((SELECT IF(IFNULL(Inkg, 0) = 1, SUM(ot.Weight * ot.Qty), SUM(ot.Qty * ot.Rate)) FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID WHERE om.IsDeleted = 0 AND om.IsCancel = 0 AND om.EntityId = EntityId AND YEAR(om.OrderDate) = FYear AND MONTH(om.OrderDate) = m.MonthNo
+            AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR om.CustomerId = CustomerId) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR ot.CastingId = CastingId) AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(om.PlantId, PlantId) > 0)), 0) AS OrderValue,
+        IFNULL((SELECT IF(IFNULL(Inkg, 0) = 1, SUM(dt.Weight), SUM(dt.Qty * dt.Rate)) FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0 AND dm.EntityId = EntityId AND YEAR(dm.DispatchDate) = FYear AND MONTH(dm.DispatchDate) = m.MonthNo
+            AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dm.CustomerId = CustomerId) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dt.CastingId = CastingId) AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(dm.PlantId, PlantId) > 0)), 0) AS SalesValue
+    FROM (SELECT 1 AS MonthNo UNION ALL SELECT 2 UNION ALL SELECT 3 UNION ALL SELECT 4 UNION ALL SELECT 5 UNION ALL SELECT 6 UNION ALL SELECT 7 UNION ALL SELECT 8 UNION ALL SELECT 9 UNION ALL SELECT 10 UNION ALL SELECT 11 UNION ALL SELECT 12) m
+    ORDER BY m.MonthNo;
+END //
+
+DROP PROCEDURE IF EXISTS GetDispatchAdviceNo //
+CREATE PROCEDURE GetDispatchAdviceNo(IN EntityId INT,
+    IN PlantString VARCHAR(500),
+    IN IsDone INT,
+    IN CustomerID CHAR(36))
+BEGIN
+    SELECT dm.DispatchID AS DispatchAdviceId, dm.DispatchSlipNo AS DispatchAdviceNo, DATE(dm.DispatchDate) AS DispatchDate FROM DispatchMaster dm
+    WHERE dm.IsDeleted = 0 AND dm.EntityId = EntityId AND (IFNULL(PlantString, '') = '' OR FIND_IN_SET(dm.PlantId, PlantString) > 0)
+      AND (IFNULL(CustomerID, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dm.CustomerId = CustomerID) AND (IFNULL(IsDone, 0) = 0 OR dm.IsApproveFinal = 1)
+    ORDER BY dm.DispatchID DESC;
+END //
+
+DROP PROCEDURE IF EXISTS DispatchAdvicePendingReport //
+CREATE PROCEDURE DispatchAdvicePendingReport(IN FromDate DATETIME,
+    IN ToDate DATETIME,
+    IN EntityId INT,
+    IN PlantString VARCHAR(500),
+    IN CustomerID CHAR(36),
+    IN DispatchAdviceId CHAR(36))
+BEGIN
+    SELECT dm.DispatchID, dm.DispatchSlipNo, DATE(dm.DispatchDate) AS DispatchDate, dm.ChallanNo, cu.CustomerName, cm.CastingCode, cm.CastingName, mm.MetalName, dt.HeatNo, dt.Qty, dt.Weight, dt.Rate, ROUND(dt.Qty * dt.Rate, 2) AS Amount
+    FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
+    WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0
+      AND dm.IsApproveFinal = 0
+      AND (IFNULL(DispatchAdviceId, 0) = 0 OR dm.DispatchID = DispatchAdviceId)
+      AND (IFNULL(FromDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate >= DATE(FromDate))
+      AND (IFNULL(ToDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate < DATE_ADD(DATE(ToDate), INTERVAL 1 DAY))
+      AND dm.EntityId = EntityId
+      AND (IFNULL(PlantString, '') = '' OR FIND_IN_SET(dm.PlantId, PlantString) > 0)
+      AND (IFNULL(CustomerID, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dm.CustomerId = CustomerID)
+    ORDER BY dm.DispatchDate;
+END //
+
+DROP PROCEDURE IF EXISTS GetSalesDashboardCount //
+CREATE PROCEDURE GetSalesDashboardCount(IN EntityId BIGINT,
+    IN Plant VARCHAR(500),
+    IN Parameter INT,
+    IN StartDate DATETIME,
+    IN EndDate DATETIME,
+    IN CastingCode VARCHAR(500),
+    IN OrderApprovalRequire TINYINT(1))
+BEGIN
+    SELECT COUNT(DISTINCT dm.DispatchID) AS InvoiceCount, IFNULL(SUM(dt.Qty), 0) AS TotalQty, IFNULL(ROUND(SUM(dt.Weight), 2), 0) AS TotalWeight, IFNULL(ROUND(SUM(dt.Qty * dt.Rate), 2), 0) AS TotalAmount
+    FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId
+    WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0 AND dm.EntityId = EntityId AND (IFNULL(Plant, '') = '' OR FIND_IN_SET(dm.PlantId, Plant) > 0)
+      AND (IFNULL(CastingCode, '') = '' OR cm.CastingCode = CastingCode)
+      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate >= DATE(StartDate)) AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY));
+    SELECT COUNT(DISTINCT om.OrderID) AS OrderCount, IFNULL(SUM(ot.Qty), 0) AS OrderQty, IFNULL(ROUND(SUM(ot.Qty * ot.Rate), 2), 0) AS OrderAmount
+    FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId
+    WHERE om.IsDeleted = 0 AND om.IsCancel = 0 AND om.EntityId = EntityId AND (IFNULL(Plant, '') = '' OR FIND_IN_SET(om.PlantId, Plant) > 0)
+      AND (IFNULL(CastingCode, '') = '' OR cm.CastingCode = CastingCode)
+      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR om.OrderDate >= DATE(StartDate)) AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR om.OrderDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY));
+END //
+
+DROP PROCEDURE IF EXISTS GetItemWiseOrdervsDispatchDetail //
+CREATE PROCEDURE GetItemWiseOrdervsDispatchDetail(IN CastingId CHAR(36),
+    IN CustomerId CHAR(36),
+    IN FlagForCustomerGroup TINYINT(1),
+    IN Active TINYINT(1),
+    IN ExcluedZero TINYINT(1),
+    IN DateFrom DATETIME,
+    IN DateTo DATETIME,
+    IN EntityId INT,
+    IN PlantId VARCHAR(500),
+    IN OrderApprovalRequire TINYINT(1))
+BEGIN
+    SELECT cm.CastingCode, cm.CastingName, cu.CustomerName, SUM(ot.Qty) AS OrderQty, SUM((SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0)) AS DispatchQty, SUM(ot.Qty - (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0)) AS PendingQty
+    FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(ot.MetalId, cm.MetalId)
+    WHERE om.IsDeleted = 0 AND om.IsCancel = 0
+      AND (IFNULL(ExcluedZero, 0) = 0 OR ot.Qty > 0)
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR ot.CastingId = CastingId)
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR om.CustomerId = CustomerId)
+      AND (IFNULL(DateFrom, '0001-01-01') < '1901-01-01' OR om.OrderDate >= DATE(DateFrom))
+      AND (IFNULL(DateTo, '0001-01-01') < '1901-01-01' OR om.OrderDate < DATE_ADD(DATE(DateTo), INTERVAL 1 DAY))
+      AND om.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(om.PlantId, PlantId) > 0)
+    GROUP BY cm.CastingCode, cm.CastingName, cu.CustomerName
+    ORDER BY cm.CastingName;
+END //
+
+DROP PROCEDURE IF EXISTS DailyProductionChart //
+CREATE PROCEDURE DailyProductionChart(IN StartDate VARCHAR(500),
+    IN EndtDate VARCHAR(500),
+    IN Furnace VARCHAR(500),
+    IN Shift VARCHAR(500),
+    IN EntityId BIGINT,
+    IN PlantId VARCHAR(500))
+BEGIN
+    SELECT DATE_FORMAT(cp.ProductionDate, '%d-%m-%Y') AS `DATE`, ROUND(SUM(cp.ProductionQty * IFNULL(cm.NetWeight, 0)), 2) AS TotalProductionWeight
+    FROM CastingProduction cp LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId LEFT JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId
+    WHERE cp.IsDeleted = 0 AND cp.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(cp.PlantId, PlantId) > 0)
+      AND (IFNULL(StartDate, '') = '' OR cp.ProductionDate >= DATE(StartDate)) AND (IFNULL(EndtDate, '') = '' OR cp.ProductionDate < DATE_ADD(DATE(EndtDate), INTERVAL 1 DAY))
+      AND (IFNULL(Furnace, '') = '' OR FIND_IN_SET(pb.FurnaceId, Furnace) > 0) AND (IFNULL(Shift, '') = '' OR cp.ShiftId = Shift)
+    GROUP BY DATE(cp.ProductionDate), DATE_FORMAT(cp.ProductionDate, '%d-%m-%Y')
+    ORDER BY DATE(cp.ProductionDate);
+END //
+
+DROP PROCEDURE IF EXISTS DailyProductionChartMultiQuery //
+CREATE PROCEDURE DailyProductionChartMultiQuery(IN StartDate VARCHAR(500),
+    IN EndtDate VARCHAR(500),
+    IN Furnace VARCHAR(500),
+    IN Shift VARCHAR(500),
+    IN EntityId BIGINT)
+BEGIN
+    SELECT DATE_FORMAT(cp.ProductionDate, '%d-%m-%Y') AS `DATE`, ROUND(SUM(cp.ProductionQty * IFNULL(cm.NetWeight, 0)), 2) AS TotalProductionWeight
+    FROM CastingProduction cp LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId LEFT JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId
+    WHERE cp.IsDeleted = 0 AND cp.EntityId = EntityId 
+      AND (IFNULL(StartDate, '') = '' OR cp.ProductionDate >= DATE(StartDate)) AND (IFNULL(EndtDate, '') = '' OR cp.ProductionDate < DATE_ADD(DATE(EndtDate), INTERVAL 1 DAY))
+      AND (IFNULL(Furnace, '') = '' OR FIND_IN_SET(pb.FurnaceId, Furnace) > 0) AND (IFNULL(Shift, '') = '' OR cp.ShiftId = Shift)
+    GROUP BY DATE(cp.ProductionDate), DATE_FORMAT(cp.ProductionDate, '%d-%m-%Y')
+    ORDER BY DATE(cp.ProductionDate);
+END //
+
+DELIMITER ;

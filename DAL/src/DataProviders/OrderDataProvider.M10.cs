@@ -23,7 +23,7 @@ namespace DAL
             GetDataTable("GetMetalGrade", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@AssemblyNotFetch", assemblyNotFetch); p.AddWithValue("@MetalType", metalType); p.AddWithValue("@IsDeleted", isDeleted); });
 
         public DataTable GetMetalType(int entityId, int assemblyNotFetch) =>
-            GetDataTable("GetMetalType", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@AssemblyNotFetch", assemblyNotFetch); });
+            GetDataTable("GetMetalType", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@ShowDeleted", 0); });
 
         public DataTable GetOrderNumber(bool printOrderNumber) =>
             GetDataTable("GetOrderNumber", p => { p.AddWithValue("@PrintOrderNumber", printOrderNumber); });
@@ -53,7 +53,7 @@ namespace DAL
             GetDataTable("GetScheduleDeliveries", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); p.AddWithValue("@OrderOrSchedule", orderOrSchedule); p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@IsPending", isPending); p.AddWithValue("@CustomerOrderID", customerOrderID); p.AddWithValue("@DeliveryDateFrom", deliveryDateFrom); p.AddWithValue("@DeliveryDateTo", deliveryDateTo); p.AddWithValue("@OrderApprovalRequire", orderApprovalRequire); p.AddWithValue("@CustomerGroupId", customerGroupId); });
 
         public DataTable GetSeriesType(string plantId, int seriesType, string pageName, bool isBlock) =>
-            GetDataTable("GetSeriesType", p => { p.AddWithValue("@PlantId", plantId); p.AddWithValue("@SeriesType", seriesType); p.AddWithValue("@PageName", pageName); p.AddWithValue("@IsBlock", isBlock); });
+            GetDataTable("GetSeriesType_Reports", p => { p.AddWithValue("@PlantId", plantId); p.AddWithValue("@SeriesType", seriesType); p.AddWithValue("@PageName", pageName); p.AddWithValue("@IsBlock", isBlock); });
 
         public DataSet OrderWiseStockReport(Guid customerId, string castingName, Guid castingId, int metalId, bool showHeatWise, bool showHeatCodeWise, bool isKgCheck, Guid orderId, int batchId, bool printOrderNumber, int entityId, string plantId, string heatCode) =>
             GetDataSet("OrderWiseStockReport", p => { p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@CastingId", castingId); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@ShowHeatWise", showHeatWise); p.AddWithValue("@ShowHeatCodeWise", showHeatCodeWise); p.AddWithValue("@IsKgCheck", isKgCheck); p.AddWithValue("@OrderId", orderId); p.AddWithValue("@BatchId", batchId); p.AddWithValue("@PrintOrderNumber", printOrderNumber); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); p.AddWithValue("@HeatCode", heatCode); });

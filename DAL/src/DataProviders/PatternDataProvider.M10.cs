@@ -38,7 +38,7 @@ namespace DAL
             GetDataTable("GetPatternLogDetails", p => { p.AddWithValue("@PatternId", patternId); });
 
         public DataSet GetPatternMethodCard(Guid patternId, int entityId, bool isActive) =>
-            GetDataSet("GetPatternMethodCard", p => { p.AddWithValue("@PatternId", patternId); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@IsActive", isActive); });
+            GetDataSet("GetPatternMethodCard_Reports", p => { p.AddWithValue("@PatternId", patternId); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@IsActive", isActive); });
 
         public DataTable GetPlanningWisePatternListReportData(Guid patternId, DateTime startDate, DateTime endDate, bool isMelting, int entityId, string plantId) =>
             GetDataTable("GetPlanningWisePatternListReportData", p => { p.AddWithValue("@PatternId", patternId); p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); p.AddWithValue("@IsMelting", isMelting); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); });

@@ -39,7 +39,7 @@ namespace DAL
             Task.FromResult(GetDataSet("FetchPackingDetails", p => { p.AddWithValue("@DispatchId", dispatchId); }));
 
         public Task<DataTable> FetchUserNameAsync(int createdBy) =>
-            Task.FromResult(GetDataTable("FetchUserName", p => { p.AddWithValue("@CreatedBy", createdBy); }));
+            Task.FromResult(GetDataTable("FetchUserName", p => { p.AddWithValue("@UserId", createdBy); }));
 
         public DataSet Fetch_InvoiceReportDataset(int entityId, int dispatchId, bool isCastCodeEnable, bool isHeatwise, bool isInwardBatchWise) =>
             GetDataSet("Fetch_InvoiceReportDataset", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@DispatchId", dispatchId); p.AddWithValue("@IsCastCodeEnable", isCastCodeEnable); p.AddWithValue("@IsHeatwise", isHeatwise); p.AddWithValue("@IsInwardBatchWise", isInwardBatchWise); });

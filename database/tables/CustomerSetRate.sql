@@ -1,0 +1,12 @@
+CREATE TABLE IF NOT EXISTS CustomerSetRate (
+    SetRateId INT NOT NULL AUTO_INCREMENT,
+    SetId INT NOT NULL,
+    SetName VARCHAR(200) NOT NULL,
+    CustomerId CHAR(36) NOT NULL,
+    CastingId CHAR(36) NOT NULL,
+    Rate DECIMAL(18,4) NOT NULL DEFAULT 0,
+    EffectiveDate DATETIME NOT NULL,
+    EntityId INT NOT NULL,
+    PlantId VARCHAR(50) NULL,
+    PRIMARY KEY (SetRateId)
+);
