@@ -399,11 +399,11 @@ DELIMITER ;
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS GetOrderNo //
-CREATE PROCEDURE GetOrderNo(IN PageName VARCHAR(500),
-    IN EntityId INT,
-    IN PlantId VARCHAR(500),
-    IN OrderNo VARCHAR(500),
-    IN OrderApprovalRequire TINYINT(1))
+CREATE PROCEDURE GetOrderNo(IN `PageName` VARCHAR(500),
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500),
+    IN `OrderNo` VARCHAR(500),
+    IN `OrderApprovalRequire` TINYINT(1))
 BEGIN
     SELECT DISTINCT om.CustomerOrderNo, om.OrderID AS CustomerOrderId FROM OrderMaster om
     WHERE om.IsDeleted = 0 AND om.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(om.PlantId, PlantId) > 0)
@@ -412,15 +412,15 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetCustomerTonnage //
-CREATE PROCEDURE GetCustomerTonnage(IN CastName VARCHAR(500),
-    IN CustID CHAR(36),
-    IN CastingID CHAR(36),
-    IN Datefrom DATETIME,
-    IN DateTo DATETIME,
-    IN PlantID VARCHAR(500),
-    IN EntityID INT,
-    IN FYMonth INT,
-    IN IsSummary INT)
+CREATE PROCEDURE GetCustomerTonnage(IN `CastName` VARCHAR(500),
+    IN `CustID` CHAR(36),
+    IN `CastingID` CHAR(36),
+    IN `Datefrom` DATETIME,
+    IN `DateTo` DATETIME,
+    IN `PlantID` VARCHAR(500),
+    IN `EntityID` INT,
+    IN `FYMonth` INT,
+    IN `IsSummary` INT)
 BEGIN
     SELECT cu.CustomerName, YEAR(dm.DispatchDate) AS `Year`, MONTH(dm.DispatchDate) AS `Month`, SUM(dt.Qty) AS Qty, ROUND(SUM(dt.Weight) / 1000, 3) AS Tonnage, ROUND(SUM(dt.Qty * dt.Rate), 2) AS Amount
     FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
@@ -437,18 +437,18 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetSetName //
-CREATE PROCEDURE GetSetName(IN CustomerId CHAR(36),
-    IN EntityId INT)
+CREATE PROCEDURE GetSetName(IN `CustomerId` CHAR(36),
+    IN `EntityId` INT)
 BEGIN
     SELECT DISTINCT sr.SetName FROM CustomerSetRate sr WHERE sr.EntityId = EntityId AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR sr.CustomerId = CustomerId) ORDER BY sr.SetName;
 END //
 
 DROP PROCEDURE IF EXISTS GetSetRateHistoryReportData //
-CREATE PROCEDURE GetSetRateHistoryReportData(IN SetId CHAR(36),
-    IN CustomerId CHAR(36),
-    IN SetName VARCHAR(500),
-    IN EntityId INT,
-    IN PlantId VARCHAR(500))
+CREATE PROCEDURE GetSetRateHistoryReportData(IN `SetId` CHAR(36),
+    IN `CustomerId` CHAR(36),
+    IN `SetName` VARCHAR(500),
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500))
 BEGIN
     SELECT sr.SetId, sr.SetName, cu.CustomerName, cm.CastingCode, cm.CastingName, sr.Rate, DATE(sr.EffectiveDate) AS EffectiveDate FROM CustomerSetRate sr LEFT JOIN CustomerMaster cu ON cu.CustomerId = sr.CustomerId LEFT JOIN CastingMaster cm ON cm.CastingId = sr.CastingId
     WHERE sr.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(sr.PlantId, PlantId) > 0) AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR sr.CustomerId = CustomerId)
@@ -457,8 +457,8 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetSetRateHistorySubReportdata //
-CREATE PROCEDURE GetSetRateHistorySubReportdata(IN SetId CHAR(36),
-    IN CustomerId CHAR(36))
+CREATE PROCEDURE GetSetRateHistorySubReportdata(IN `SetId` CHAR(36),
+    IN `CustomerId` CHAR(36))
 BEGIN
     SELECT sr.SetName, cm.CastingCode, cm.CastingName, sr.Rate, DATE(sr.EffectiveDate) AS EffectiveDate FROM CustomerSetRate sr LEFT JOIN CastingMaster cm ON cm.CastingId = sr.CastingId
     WHERE (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR sr.CustomerId = CustomerId) AND (IFNULL(SetId, 0) = 0 OR sr.SetId = SetId)

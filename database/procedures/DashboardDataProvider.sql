@@ -1,22 +1,24 @@
+
+
 -- Reports, charts and dashboards (M10)
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS GetRejectionByReason //
-CREATE PROCEDURE GetRejectionByReason(IN CastingID CHAR(36),
-    IN CustomerId CHAR(36),
-    IN MetalID INT,
-    IN CastingName VARCHAR(500),
-    IN OperatorID INT,
-    IN Furnace VARCHAR(500),
-    IN Shift VARCHAR(500),
-    IN IsProductionDate TINYINT(1),
-    IN ProductionDateFrom DATETIME,
-    IN ProductionDateTo DATETIME,
-    IN MetalType VARCHAR(500),
-    IN ComponentId CHAR(36),
-    IN EntityId INT,
-    IN PlantIdString VARCHAR(500),
-    IN IsPOPlantWiseUser INT)
+CREATE PROCEDURE GetRejectionByReason(IN `CastingID` CHAR(36),
+    IN `CustomerId` CHAR(36),
+    IN `MetalID` INT,
+    IN `CastingName` VARCHAR(500),
+    IN `OperatorID` INT,
+    IN `Furnace` VARCHAR(500),
+    IN `Shift` VARCHAR(500),
+    IN `IsProductionDate` TINYINT(1),
+    IN `ProductionDateFrom` DATETIME,
+    IN `ProductionDateTo` DATETIME,
+    IN `MetalType` VARCHAR(500),
+    IN `ComponentId` CHAR(36),
+    IN `EntityId` INT,
+    IN `PlantIdString` VARCHAR(500),
+    IN `IsPOPlantWiseUser` INT)
 BEGIN
     SELECT rm.ReasonName AS Reason, SUM(re.Quantity) AS RejectedQty, ROUND(SUM(re.Quantity * IFNULL(cm.NetWeight, 0)), 2) AS RejectedWeight
     FROM RejectionEntry re LEFT JOIN ReasonMaster rm ON rm.ReasonId = re.ReasonId LEFT JOIN CastingMaster cm ON cm.CastingId = re.CastingId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId LEFT JOIN CustomerMaster cu ON cu.CustomerId = cm.CustomerId LEFT JOIN ProductionBatch pb ON pb.BatchId = re.BatchId

@@ -1,11 +1,13 @@
+
+
 -- Reports, charts and dashboards (M10)
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS GetExportSummary //
-CREATE PROCEDURE GetExportSummary(IN StartDate DATETIME,
-    IN EndDate DATETIME,
-    IN EntityId INT,
-    IN PlantId VARCHAR(500))
+CREATE PROCEDURE GetExportSummary(IN `StartDate` DATETIME,
+    IN `EndDate` DATETIME,
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500))
 BEGIN
     SELECT dm.DispatchSlipNo, DATE(dm.DispatchDate) AS DispatchDate, cu.CustomerName, SUM(dt.Qty) AS Qty, ROUND(SUM(dt.Weight), 2) AS TotalWeight, ROUND(SUM(dt.Qty * dt.Rate), 2) AS Amount
     FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId

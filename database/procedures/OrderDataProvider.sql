@@ -238,27 +238,27 @@ DELIMITER ;
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS GetOrderStatusReport //
-CREATE PROCEDURE GetOrderStatusReport(IN CustomerOrderNo VARCHAR(500),
-    IN CastingName VARCHAR(500),
-    IN CastingId CHAR(36),
-    IN CustomerId CHAR(36),
-    IN MoldLineId CHAR(36),
-    IN Priority INT,
-    IN SandTypeId INT,
-    IN Core INT,
-    IN SeriesId INT,
-    IN EntityId INT,
-    IN PlantId VARCHAR(500),
-    IN IsDelivered VARCHAR(500),
-    IN PageType VARCHAR(500),
-    IN FromDate VARCHAR(500),
-    IN ToDate VARCHAR(500),
-    IN MetalType VARCHAR(500),
-    IN MetalId INT,
-    IN OStatus VARCHAR(500),
-    IN PortCode VARCHAR(500),
-    IN OrderApprovalRequire TINYINT(1),
-    IN CustomerGroupId CHAR(36))
+CREATE PROCEDURE GetOrderStatusReport(IN `CustomerOrderNo` VARCHAR(500),
+    IN `CastingName` VARCHAR(500),
+    IN `CastingId` CHAR(36),
+    IN `CustomerId` CHAR(36),
+    IN `MoldLineId` CHAR(36),
+    IN `Priority` INT,
+    IN `SandTypeId` INT,
+    IN `Core` INT,
+    IN `SeriesId` INT,
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500),
+    IN `IsDelivered` VARCHAR(500),
+    IN `PageType` VARCHAR(500),
+    IN `FromDate` VARCHAR(500),
+    IN `ToDate` VARCHAR(500),
+    IN `MetalType` VARCHAR(500),
+    IN `MetalId` INT,
+    IN `OStatus` VARCHAR(500),
+    IN `PortCode` VARCHAR(500),
+    IN `OrderApprovalRequire` TINYINT(1),
+    IN `CustomerGroupId` CHAR(36))
 BEGIN
     SELECT om.OrderID AS CustomerOrderId, om.CustomerOrderNo, DATE(om.OrderDate) AS OrderDate, cu.CustomerName, cm.CastingCode, cm.CastingName, mm.MetalName, DATE(ot.DeliveryDate) AS DeliveryDate, ot.Qty AS OrderQty, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS DispatchQty, ot.Qty - (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS PendingQty, ot.Rate, ot.Weight
     FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(ot.MetalId, cm.MetalId)
@@ -279,27 +279,27 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetOrderStatusReportStock //
-CREATE PROCEDURE GetOrderStatusReportStock(IN CustomerOrderNo VARCHAR(500),
-    IN CastingName VARCHAR(500),
-    IN CastingId CHAR(36),
-    IN CustomerId CHAR(36),
-    IN MoldLineId CHAR(36),
-    IN Priority INT,
-    IN SandTypeId INT,
-    IN Core INT,
-    IN SeriesId INT,
-    IN EntityId INT,
-    IN PlantId VARCHAR(500),
-    IN IsDelivered VARCHAR(500),
-    IN PageType VARCHAR(500),
-    IN FromDate VARCHAR(500),
-    IN ToDate VARCHAR(500),
-    IN MetalType VARCHAR(500),
-    IN MetalId INT,
-    IN OStatus VARCHAR(500),
-    IN PortCode VARCHAR(500),
-    IN OrderApprovalRequire TINYINT(1),
-    IN CustomerGroupId CHAR(36))
+CREATE PROCEDURE GetOrderStatusReportStock(IN `CustomerOrderNo` VARCHAR(500),
+    IN `CastingName` VARCHAR(500),
+    IN `CastingId` CHAR(36),
+    IN `CustomerId` CHAR(36),
+    IN `MoldLineId` CHAR(36),
+    IN `Priority` INT,
+    IN `SandTypeId` INT,
+    IN `Core` INT,
+    IN `SeriesId` INT,
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500),
+    IN `IsDelivered` VARCHAR(500),
+    IN `PageType` VARCHAR(500),
+    IN `FromDate` VARCHAR(500),
+    IN `ToDate` VARCHAR(500),
+    IN `MetalType` VARCHAR(500),
+    IN `MetalId` INT,
+    IN `OStatus` VARCHAR(500),
+    IN `PortCode` VARCHAR(500),
+    IN `OrderApprovalRequire` TINYINT(1),
+    IN `CustomerGroupId` CHAR(36))
 BEGIN
     SELECT om.OrderID AS CustomerOrderId, om.CustomerOrderNo, DATE(om.OrderDate) AS OrderDate, cu.CustomerName, cm.CastingCode, cm.CastingName, mm.MetalName, DATE(ot.DeliveryDate) AS DeliveryDate, ot.Qty AS OrderQty, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS DispatchQty, ot.Qty - (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS PendingQty, ot.Rate, ot.Weight, IFNULL((SELECT SUM(s.Qty) FROM CastingStock s WHERE s.CastingId = ot.CastingId AND s.EntityId = om.EntityId AND s.Stage = 'FG'), 0) AS Stock
     FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(ot.MetalId, cm.MetalId)
@@ -320,25 +320,25 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetPendingOrderDetails //
-CREATE PROCEDURE GetPendingOrderDetails(IN CustomerOrderNo VARCHAR(500),
-    IN CastingName VARCHAR(500),
-    IN CastingId CHAR(36),
-    IN CustomerId CHAR(36),
-    IN MoldLineId CHAR(36),
-    IN Priority INT,
-    IN SandTypeId INT,
-    IN Core INT,
-    IN SeriesId INT,
-    IN EntityId INT,
-    IN PlantId VARCHAR(500),
-    IN IsDelivered VARCHAR(500),
-    IN PageType VARCHAR(500),
-    IN FromDate VARCHAR(500),
-    IN ToDate VARCHAR(500),
-    IN MetalType VARCHAR(500),
-    IN MetalId INT,
-    IN UserId INT,
-    IN PrintCustomerCode INT)
+CREATE PROCEDURE GetPendingOrderDetails(IN `CustomerOrderNo` VARCHAR(500),
+    IN `CastingName` VARCHAR(500),
+    IN `CastingId` CHAR(36),
+    IN `CustomerId` CHAR(36),
+    IN `MoldLineId` CHAR(36),
+    IN `Priority` INT,
+    IN `SandTypeId` INT,
+    IN `Core` INT,
+    IN `SeriesId` INT,
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500),
+    IN `IsDelivered` VARCHAR(500),
+    IN `PageType` VARCHAR(500),
+    IN `FromDate` VARCHAR(500),
+    IN `ToDate` VARCHAR(500),
+    IN `MetalType` VARCHAR(500),
+    IN `MetalId` INT,
+    IN `UserId` INT,
+    IN `PrintCustomerCode` INT)
 BEGIN
     SELECT ROW_NUMBER() OVER (ORDER BY om.OrderDate, om.OrderID) AS SrNo, om.OrderID AS CustomerOrderId, om.CustomerOrderNo, cu.CustomerName, DATE_FORMAT(om.OrderDate, '%d-%m-%Y') AS OrderDate, DATE_FORMAT(ot.DeliveryDate, '%d-%m-%Y') AS DeliveryDate, ot.CastingId, cm.CastingName, cm.CastingCode, ot.OrderItemId AS SerialNo, cm.DrawingNo AS drawingNo, mm.MetalName AS MetalGrade, ot.Weight, ot.Qty AS RequiredQty, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS Dispatchqty, ot.Qty - (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS PendingQty, ot.Qty * ot.Weight AS TotalOrderWeight, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) * ot.Weight AS TotalDispatchWeight, (ot.Qty - (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0)) * ot.Weight AS TotalPendingWeight, ot.Qty * ot.Rate AS TotalOrderValue, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) * ot.Rate AS TotalDispatchValue, ot.Rate AS value, DATE_FORMAT(om.CustomerOrderDate, '%d-%m-%Y') AS PODATE
     FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(ot.MetalId, cm.MetalId)
@@ -359,9 +359,9 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetPendingOrderDispatchDetails //
-CREATE PROCEDURE GetPendingOrderDispatchDetails(IN CastingId CHAR(36),
-    IN CustomerOrderId CHAR(36),
-    IN SerialNo INT)
+CREATE PROCEDURE GetPendingOrderDispatchDetails(IN `CastingId` CHAR(36),
+    IN `CustomerOrderId` CHAR(36),
+    IN `SerialNo` INT)
 BEGIN
     SELECT dm.DispatchSlipNo, DATE_FORMAT(dm.DispatchDate, '%d-%m-%Y') AS InvoiceDate, CAST(d.Qty AS CHAR) AS DispatchQty
     FROM DispatchTrans d JOIN DispatchMaster dm ON dm.DispatchID = d.DispatchID JOIN OrderTrans ot ON ot.OrderID = d.OrderID AND ot.CastingId = d.CastingId
@@ -370,12 +370,12 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetReadyForDispatchReport //
-CREATE PROCEDURE GetReadyForDispatchReport(IN CastingId CHAR(36),
-    IN CustomerId CHAR(36),
-    IN EntityId INT,
-    IN PlantId VARCHAR(500),
-    IN UserId INT,
-    IN PrintCustomerCode INT)
+CREATE PROCEDURE GetReadyForDispatchReport(IN `CastingId` CHAR(36),
+    IN `CustomerId` CHAR(36),
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500),
+    IN `UserId` INT,
+    IN `PrintCustomerCode` INT)
 BEGIN
     SELECT ROW_NUMBER() OVER (ORDER BY cu.CustomerName, cm.CastingName) AS SrNo, cu.CustomerName, cm.CastingName, cm.CastingCode, mm.MetalName, SUM(ot.Qty) AS TotalOrderQty, SUM((SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0)) AS TotalDispatchQty, SUM(ot.Qty - (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0)) AS PendingQty, IFNULL((SELECT SUM(s.Qty) FROM CastingStock s WHERE s.CastingId = ot.CastingId AND s.EntityId = om.EntityId AND s.Stage = 'FG'), 0) AS ReadyQty, MAX(cm.NetWeight) AS PerPcWeight, ROUND(MAX(cm.NetWeight) * IFNULL((SELECT SUM(s.Qty) FROM CastingStock s WHERE s.CastingId = ot.CastingId AND s.EntityId = om.EntityId AND s.Stage = 'FG'), 0), 2) AS TotalWeight
     FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(ot.MetalId, cm.MetalId)
@@ -390,18 +390,18 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetScheduleDeliveries //
-CREATE PROCEDURE GetScheduleDeliveries(IN EntityId INT,
-    IN PlantId VARCHAR(500),
-    IN OrderOrSchedule TINYINT(1),
-    IN CustomerId CHAR(36),
-    IN CastingId CHAR(36),
-    IN CastingName VARCHAR(500),
-    IN IsPending TINYINT(1),
-    IN CustomerOrderID CHAR(36),
-    IN DeliveryDateFrom DATETIME,
-    IN DeliveryDateTo DATETIME,
-    IN OrderApprovalRequire TINYINT(1),
-    IN CustomerGroupId CHAR(36))
+CREATE PROCEDURE GetScheduleDeliveries(IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500),
+    IN `OrderOrSchedule` TINYINT(1),
+    IN `CustomerId` CHAR(36),
+    IN `CastingId` CHAR(36),
+    IN `CastingName` VARCHAR(500),
+    IN `IsPending` TINYINT(1),
+    IN `CustomerOrderID` CHAR(36),
+    IN `DeliveryDateFrom` DATETIME,
+    IN `DeliveryDateTo` DATETIME,
+    IN `OrderApprovalRequire` TINYINT(1),
+    IN `CustomerGroupId` CHAR(36))
 BEGIN
     SELECT om.OrderID AS CustomerOrderId, om.CustomerOrderNo, DATE(om.OrderDate) AS OrderDate, cu.CustomerName, cm.CastingCode, cm.CastingName, mm.MetalName, DATE(ot.DeliveryDate) AS DeliveryDate, ot.Qty AS OrderQty, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS DispatchQty, ot.Qty - (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS PendingQty, ot.Rate, ot.Weight
     FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(ot.MetalId, cm.MetalId)
@@ -419,16 +419,16 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetDeliveryStatus //
-CREATE PROCEDURE GetDeliveryStatus(IN CastingId CHAR(36),
-    IN CustomerId CHAR(36),
-    IN CastingName VARCHAR(500),
-    IN CustomerOrderNumber VARCHAR(500),
-    IN DispatchDateFrom DATETIME,
-    IN DispatchDateTo DATETIME,
-    IN OrderDateFrom DATETIME,
-    IN OrderDateTo DATETIME,
-    IN EntityId INT,
-    IN PlantId VARCHAR(500))
+CREATE PROCEDURE GetDeliveryStatus(IN `CastingId` CHAR(36),
+    IN `CustomerId` CHAR(36),
+    IN `CastingName` VARCHAR(500),
+    IN `CustomerOrderNumber` VARCHAR(500),
+    IN `DispatchDateFrom` DATETIME,
+    IN `DispatchDateTo` DATETIME,
+    IN `OrderDateFrom` DATETIME,
+    IN `OrderDateTo` DATETIME,
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500))
 BEGIN
     SELECT om.OrderID AS CustomerOrderId, om.CustomerOrderNo, DATE(om.OrderDate) AS OrderDate, cu.CustomerName, cm.CastingCode, cm.CastingName, mm.MetalName, DATE(ot.DeliveryDate) AS DeliveryDate, ot.Qty AS OrderQty, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS DispatchQty, ot.Qty - (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS PendingQty, ot.Rate, ot.Weight
     FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(ot.MetalId, cm.MetalId)
@@ -448,14 +448,14 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS CustomerOrderSplit //
-CREATE PROCEDURE CustomerOrderSplit(IN CastingName VARCHAR(500),
-    IN CastingId CHAR(36),
-    IN CustomerId CHAR(36),
-    IN EntityId INT,
-    IN PlantId VARCHAR(500),
-    IN FromDate VARCHAR(500),
-    IN ToDate VARCHAR(500),
-    IN OrderApprovalRequire TINYINT(1))
+CREATE PROCEDURE CustomerOrderSplit(IN `CastingName` VARCHAR(500),
+    IN `CastingId` CHAR(36),
+    IN `CustomerId` CHAR(36),
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500),
+    IN `FromDate` VARCHAR(500),
+    IN `ToDate` VARCHAR(500),
+    IN `OrderApprovalRequire` TINYINT(1))
 BEGIN
     SELECT om.OrderID AS CustomerOrderId, om.CustomerOrderNo, DATE(om.OrderDate) AS OrderDate, cu.CustomerName, cm.CastingCode, cm.CastingName, mm.MetalName, DATE(ot.DeliveryDate) AS DeliveryDate, ot.Qty AS OrderQty, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS DispatchQty, ot.Qty - (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS PendingQty, ot.Rate, ot.Weight, ot.OrderItemId AS OrderTransId
     FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(ot.MetalId, cm.MetalId)
@@ -471,7 +471,7 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetPurchaseOrderData //
-CREATE PROCEDURE GetPurchaseOrderData(IN OrderTransId CHAR(36))
+CREATE PROCEDURE GetPurchaseOrderData(IN `OrderTransId` CHAR(36))
 BEGIN
     SELECT om.OrderID AS CustomerOrderId, om.CustomerOrderNo, DATE(om.OrderDate) AS OrderDate, cu.CustomerName, cm.CastingName, ot.Qty, ot.Rate, DATE(ot.DeliveryDate) AS DeliveryDate
     FROM OrderTrans ot JOIN OrderMaster om ON om.OrderID = ot.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId
@@ -479,9 +479,9 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetCustomerOrderNo //
-CREATE PROCEDURE GetCustomerOrderNo(IN EntityId INT,
-    IN PlantId VARCHAR(500),
-    IN CustomerId CHAR(36))
+CREATE PROCEDURE GetCustomerOrderNo(IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500),
+    IN `CustomerId` CHAR(36))
 BEGIN
     SELECT DISTINCT om.CustomerOrderNo, om.OrderID AS CustomerOrderId FROM OrderMaster om
     WHERE om.IsDeleted = 0 AND om.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(om.PlantId, PlantId) > 0)
@@ -490,7 +490,7 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetOrderNumber //
-CREATE PROCEDURE GetOrderNumber(IN PrintOrderNumber TINYINT(1))
+CREATE PROCEDURE GetOrderNumber(IN `PrintOrderNumber` TINYINT(1))
 BEGIN
     SELECT om.CustomerOrderNo AS OrderNo, om.OrderID AS CustomerOrderId FROM OrderMaster om
     WHERE om.IsDeleted = 0 AND om.IsCancel = 0 AND (IFNULL(PrintOrderNumber, 0) = 0 OR IFNULL(om.CustomerOrderNo, '') <> '')
@@ -498,25 +498,25 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetPortCodeFromOrder //
-CREATE PROCEDURE GetPortCodeFromOrder(IN EntityId INT)
+CREATE PROCEDURE GetPortCodeFromOrder(IN `EntityId` INT)
 BEGIN
     SELECT DISTINCT om.CondOfSupply AS PortCode FROM OrderMaster om WHERE om.IsDeleted = 0 AND om.EntityId = EntityId AND IFNULL(om.CondOfSupply, '') <> '' ORDER BY om.CondOfSupply;
 END //
 
 DROP PROCEDURE IF EXISTS OrderWiseStockReport //
-CREATE PROCEDURE OrderWiseStockReport(IN CustomerId CHAR(36),
-    IN CastingName VARCHAR(500),
-    IN CastingId CHAR(36),
-    IN MetalId INT,
-    IN ShowHeatWise TINYINT(1),
-    IN ShowHeatCodeWise TINYINT(1),
-    IN IsKgCheck TINYINT(1),
-    IN OrderId CHAR(36),
-    IN BatchId INT,
-    IN PrintOrderNumber TINYINT(1),
-    IN EntityId INT,
-    IN PlantId VARCHAR(500),
-    IN HeatCode VARCHAR(500))
+CREATE PROCEDURE OrderWiseStockReport(IN `CustomerId` CHAR(36),
+    IN `CastingName` VARCHAR(500),
+    IN `CastingId` CHAR(36),
+    IN `MetalId` INT,
+    IN `ShowHeatWise` TINYINT(1),
+    IN `ShowHeatCodeWise` TINYINT(1),
+    IN `IsKgCheck` TINYINT(1),
+    IN `OrderId` CHAR(36),
+    IN `BatchId` INT,
+    IN `PrintOrderNumber` TINYINT(1),
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500),
+    IN `HeatCode` VARCHAR(500))
 BEGIN
     SELECT om.CustomerOrderNo, cu.CustomerName, cm.CastingCode, cm.CastingName, ot.Qty AS OrderQty, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS DispatchQty, IFNULL((SELECT SUM(s.Qty) FROM CastingStock s WHERE s.CastingId = ot.CastingId AND s.EntityId = om.EntityId AND (IFNULL(HeatCode, '') = '' OR s.HeatCode = HeatCode)), 0) AS StockQty
     FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(ot.MetalId, cm.MetalId)
@@ -532,11 +532,11 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetMetalGrade //
-CREATE PROCEDURE GetMetalGrade(IN EntityId INT,
-    IN MetalId INT,
-    IN AssemblyNotFetch INT,
-    IN MetalType VARCHAR(500),
-    IN IsDeleted INT)
+CREATE PROCEDURE GetMetalGrade(IN `EntityId` INT,
+    IN `MetalId` INT,
+    IN `AssemblyNotFetch` INT,
+    IN `MetalType` VARCHAR(500),
+    IN `IsDeleted` INT)
 BEGIN
     SELECT m.MetalId, m.MetalName, m.MetalType, m.IsDeleted FROM MetalMaster m
     WHERE m.EntityId = EntityId AND (IFNULL(MetalId, 0) = 0 OR m.MetalId = MetalId) AND (IFNULL(AssemblyNotFetch, 0) = 0 OR IFNULL(m.IsAssembly, 0) = 0)
@@ -545,10 +545,10 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetSeriesType_Reports //
-CREATE PROCEDURE GetSeriesType_Reports(IN PlantId VARCHAR(500),
-    IN SeriesType INT,
-    IN PageName VARCHAR(500),
-    IN IsBlock TINYINT(1))
+CREATE PROCEDURE GetSeriesType_Reports(IN `PlantId` VARCHAR(500),
+    IN `SeriesType` INT,
+    IN `PageName` VARCHAR(500),
+    IN `IsBlock` TINYINT(1))
 BEGIN
     SELECT s.InvoiceSeriesName, s.SeriesId, s.IsDefault, s.IsRejection FROM InvoiceSeriesMaster s
     WHERE s.IsDeleted = 0 AND (IFNULL(PlantId, '') = '' OR s.PlantId = 0 OR FIND_IN_SET(s.PlantId, PlantId) > 0)

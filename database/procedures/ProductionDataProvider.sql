@@ -149,17 +149,17 @@ DELIMITER ;
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS GetItemWiseProductionDetail //
-CREATE PROCEDURE GetItemWiseProductionDetail(IN StartDate DATETIME,
-    IN EndDate DATETIME,
-    IN IsRejectionDateWise TINYINT(1),
-    IN CastingId CHAR(36),
-    IN CustomerId CHAR(36),
-    IN Furnace VARCHAR(500),
-    IN Shift VARCHAR(500),
-    IN MetalId INT,
-    IN EntityId INT,
-    IN PlantId VARCHAR(500),
-    IN IsRequestFromApp TINYINT(1))
+CREATE PROCEDURE GetItemWiseProductionDetail(IN `StartDate` DATETIME,
+    IN `EndDate` DATETIME,
+    IN `IsRejectionDateWise` TINYINT(1),
+    IN `CastingId` CHAR(36),
+    IN `CustomerId` CHAR(36),
+    IN `Furnace` VARCHAR(500),
+    IN `Shift` VARCHAR(500),
+    IN `MetalId` INT,
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500),
+    IN `IsRequestFromApp` TINYINT(1))
 BEGIN
     SELECT ROW_NUMBER() OVER (ORDER BY cm.CastingName) AS RowNo, cm.CastingCode, cm.CastingName, mm.MetalId, mm.MetalName, SUM(cp.ProductionQty) AS TotalQty, ROUND(SUM(cp.ProductionQty * IFNULL(cm.NetWeight, 0)), 2) AS TotalWeight, MAX(IFNULL(cm.NetWeight, 0)) AS PerPcWeight, SUM(cp.RejectedQty) AS RejQty, ROUND(SUM(cp.RejectedQty * IFNULL(cm.NetWeight, 0)), 2) AS Weight, cm.CastingId, '' AS FilePath
     FROM CastingProduction cp LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(cp.MetalId, cm.MetalId) LEFT JOIN CustomerMaster cu ON cu.CustomerId = cm.CustomerId LEFT JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId
@@ -178,11 +178,11 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetItemWiseProductionDetailChild //
-CREATE PROCEDURE GetItemWiseProductionDetailChild(IN CastingId CHAR(36),
-    IN ProductionFromDate DATETIME,
-    IN ProductionToDate DATETIME,
-    IN MetalId INT,
-    IN IsRejectionDateWise TINYINT(1))
+CREATE PROCEDURE GetItemWiseProductionDetailChild(IN `CastingId` CHAR(36),
+    IN `ProductionFromDate` DATETIME,
+    IN `ProductionToDate` DATETIME,
+    IN `MetalId` INT,
+    IN `IsRejectionDateWise` TINYINT(1))
 BEGIN
     SELECT DATE_FORMAT(cp.ProductionDate, '%d-%m-%Y') AS ProductionDate, COUNT(DISTINCT cp.BatchId) AS NoOfHeat, SUM(cp.ProductionQty) AS ProductionQty, ROUND(SUM(cp.ProductionQty * IFNULL(cm.NetWeight, 0)), 2) AS TotalWeight, SUM(cp.RejectedQty) AS RejQty
     FROM CastingProduction cp LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId
@@ -193,10 +193,10 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetItemWiseProductionDetailGrandChild //
-CREATE PROCEDURE GetItemWiseProductionDetailGrandChild(IN CastingId CHAR(36),
-    IN ProductionDate DATETIME,
-    IN MetalId INT,
-    IN IsRejectionDateWise TINYINT(1))
+CREATE PROCEDURE GetItemWiseProductionDetailGrandChild(IN `CastingId` CHAR(36),
+    IN `ProductionDate` DATETIME,
+    IN `MetalId` INT,
+    IN `IsRejectionDateWise` TINYINT(1))
 BEGIN
     SELECT rm.ReasonName AS RejectionReason, ROUND(SUM(re.Quantity * IFNULL(cm.NetWeight, 0)), 2) AS Weight, SUM(re.Quantity) AS RejQty
     FROM RejectionEntry re LEFT JOIN ReasonMaster rm ON rm.ReasonId = re.ReasonId LEFT JOIN CastingMaster cm ON cm.CastingId = re.CastingId
@@ -209,11 +209,11 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetMonthWiseProduction //
-CREATE PROCEDURE GetMonthWiseProduction(IN StartDate DATETIME,
-    IN EndDate DATETIME,
-    IN IsProductionDate TINYINT(1),
-    IN EntityId INT,
-    IN PlantId VARCHAR(500))
+CREATE PROCEDURE GetMonthWiseProduction(IN `StartDate` DATETIME,
+    IN `EndDate` DATETIME,
+    IN `IsProductionDate` TINYINT(1),
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500))
 BEGIN
     SELECT YEAR(cp.ProductionDate) AS `Year`, MONTH(cp.ProductionDate) AS `Month`, DATE_FORMAT(cp.ProductionDate, '%b-%Y') AS MonthName, SUM(cp.ProductionQty) AS ProductionQty, SUM(cp.OKQty) AS OKQty, SUM(cp.RejectedQty) AS RejectedQty, ROUND(SUM(cp.ProductionQty * IFNULL(cm.NetWeight, 0)), 2) AS TotalWeight
     FROM CastingProduction cp LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(cp.MetalId, cm.MetalId) LEFT JOIN CustomerMaster cu ON cu.CustomerId = cm.CustomerId LEFT JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId
@@ -227,13 +227,13 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetCastingProductionTrendChart //
-CREATE PROCEDURE GetCastingProductionTrendChart(IN CastingId CHAR(36),
-    IN CastingName VARCHAR(500),
-    IN MetalId INT,
-    IN MetalName VARCHAR(500),
-    IN MetalGroup VARCHAR(500),
-    IN EntityId INT,
-    IN PlantId VARCHAR(500))
+CREATE PROCEDURE GetCastingProductionTrendChart(IN `CastingId` CHAR(36),
+    IN `CastingName` VARCHAR(500),
+    IN `MetalId` INT,
+    IN `MetalName` VARCHAR(500),
+    IN `MetalGroup` VARCHAR(500),
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500))
 BEGIN
     SELECT YEAR(cp.ProductionDate) AS `Year`, MONTH(cp.ProductionDate) AS `Month`, DATE_FORMAT(cp.ProductionDate, '%b-%Y') AS MonthName, SUM(cp.ProductionQty) AS ProductionQty, ROUND(SUM(cp.ProductionQty * IFNULL(cm.NetWeight, 0)), 2) AS TotalWeight
     FROM CastingProduction cp LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(cp.MetalId, cm.MetalId) LEFT JOIN CustomerMaster cu ON cu.CustomerId = cm.CustomerId LEFT JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId
@@ -250,16 +250,16 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetProductionVsRejectionTrendChart //
-CREATE PROCEDURE GetProductionVsRejectionTrendChart(IN CastingId CHAR(36),
-    IN CastingName VARCHAR(500),
-    IN MetalId INT,
-    IN MetalName VARCHAR(500),
-    IN MetalGroup VARCHAR(500),
-    IN CustomerId CHAR(36),
-    IN CustomerName VARCHAR(500),
-    IN CustomerGroup VARCHAR(500),
-    IN EntityId INT,
-    IN PlantId VARCHAR(500))
+CREATE PROCEDURE GetProductionVsRejectionTrendChart(IN `CastingId` CHAR(36),
+    IN `CastingName` VARCHAR(500),
+    IN `MetalId` INT,
+    IN `MetalName` VARCHAR(500),
+    IN `MetalGroup` VARCHAR(500),
+    IN `CustomerId` CHAR(36),
+    IN `CustomerName` VARCHAR(500),
+    IN `CustomerGroup` VARCHAR(500),
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500))
 BEGIN
     SELECT YEAR(cp.ProductionDate) AS `Year`, MONTH(cp.ProductionDate) AS `Month`, DATE_FORMAT(cp.ProductionDate, '%b-%Y') AS MonthName, SUM(cp.ProductionQty) AS ProductionQty, SUM(cp.RejectedQty) AS RejectedQty, ROUND(IF(SUM(cp.ProductionQty) = 0, 0, SUM(cp.RejectedQty) * 100 / SUM(cp.ProductionQty)), 2) AS RejectionPer
     FROM CastingProduction cp LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(cp.MetalId, cm.MetalId) LEFT JOIN CustomerMaster cu ON cu.CustomerId = cm.CustomerId LEFT JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId
@@ -279,18 +279,18 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetProductionVsRejectionTrendChartDrillThrough //
-CREATE PROCEDURE GetProductionVsRejectionTrendChartDrillThrough(IN CastingId CHAR(36),
-    IN CastingName VARCHAR(500),
-    IN MetalID INT,
-    IN MetalName VARCHAR(500),
-    IN MetalGroup VARCHAR(500),
-    IN CustomerId CHAR(36),
-    IN CustomerName VARCHAR(500),
-    IN CustomerGroup VARCHAR(500),
-    IN ProductionMonth VARCHAR(500),
-    IN StartYear INT,
-    IN EntityId INT,
-    IN PlantId VARCHAR(500))
+CREATE PROCEDURE GetProductionVsRejectionTrendChartDrillThrough(IN `CastingId` CHAR(36),
+    IN `CastingName` VARCHAR(500),
+    IN `MetalID` INT,
+    IN `MetalName` VARCHAR(500),
+    IN `MetalGroup` VARCHAR(500),
+    IN `CustomerId` CHAR(36),
+    IN `CustomerName` VARCHAR(500),
+    IN `CustomerGroup` VARCHAR(500),
+    IN `ProductionMonth` VARCHAR(500),
+    IN `StartYear` INT,
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500))
 BEGIN
     SELECT cm.CastingCode, cm.CastingName, SUM(cp.ProductionQty) AS ProductionQty, SUM(cp.RejectedQty) AS RejectedQty, ROUND(IF(SUM(cp.ProductionQty) = 0, 0, SUM(cp.RejectedQty) * 100 / SUM(cp.ProductionQty)), 2) AS RejectionPer
     FROM CastingProduction cp LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(cp.MetalId, cm.MetalId) LEFT JOIN CustomerMaster cu ON cu.CustomerId = cm.CustomerId LEFT JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId
@@ -312,10 +312,10 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetGradeWiseProductionChart //
-CREATE PROCEDURE GetGradeWiseProductionChart(IN StartDate DATETIME,
-    IN EndDate DATETIME,
-    IN EntityId INT,
-    IN PlantId VARCHAR(500))
+CREATE PROCEDURE GetGradeWiseProductionChart(IN `StartDate` DATETIME,
+    IN `EndDate` DATETIME,
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500))
 BEGIN
     SELECT mm.MetalName, SUM(cp.ProductionQty) AS ProductionQty, ROUND(SUM(cp.ProductionQty * IFNULL(cm.NetWeight, 0)), 2) AS TotalWeight
     FROM CastingProduction cp LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(cp.MetalId, cm.MetalId) LEFT JOIN CustomerMaster cu ON cu.CustomerId = cm.CustomerId LEFT JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId
@@ -329,12 +329,12 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetDailyProductionChart //
-CREATE PROCEDURE GetDailyProductionChart(IN StartDate DATETIME,
-    IN EndDate DATETIME,
-    IN Furncae VARCHAR(500),
-    IN Shift VARCHAR(500),
-    IN EntityId INT,
-    IN PlantId VARCHAR(500))
+CREATE PROCEDURE GetDailyProductionChart(IN `StartDate` DATETIME,
+    IN `EndDate` DATETIME,
+    IN `Furncae` VARCHAR(500),
+    IN `Shift` VARCHAR(500),
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500))
 BEGIN
     SELECT DATE_FORMAT(cp.ProductionDate, '%d-%m-%Y') AS `DATE`, ROUND(SUM(cp.ProductionQty * IFNULL(cm.NetWeight, 0)), 2) AS TotalProductionWeight
     FROM CastingProduction cp LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(cp.MetalId, cm.MetalId) LEFT JOIN CustomerMaster cu ON cu.CustomerId = cm.CustomerId LEFT JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId
@@ -353,27 +353,27 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetproductionReportSand //
-CREATE PROCEDURE GetproductionReportSand(IN PageNumber INT,
-    IN PageSize INT,
-    IN InitialLoad INT,
-    IN StartDate DATETIME,
-    IN EndDate DATETIME,
-    IN DieId CHAR(36),
-    IN CastingId CHAR(36),
-    IN OperatorId INT,
-    IN MetalId INT,
-    IN BatchId INT,
-    IN Furnace VARCHAR(500),
-    IN Shift VARCHAR(500),
-    IN HeatCode VARCHAR(500),
-    IN CustomerCode VARCHAR(500),
-    IN MetalType VARCHAR(500),
-    IN CastingName VARCHAR(500),
-    IN CustomerId CHAR(36),
-    IN MoldlineId CHAR(36),
-    IN EntityId INT,
-    IN PlantId VARCHAR(500),
-    IN NonCoreCasting TINYINT(1))
+CREATE PROCEDURE GetproductionReportSand(IN `PageNumber` INT,
+    IN `PageSize` INT,
+    IN `InitialLoad` INT,
+    IN `StartDate` DATETIME,
+    IN `EndDate` DATETIME,
+    IN `DieId` CHAR(36),
+    IN `CastingId` CHAR(36),
+    IN `OperatorId` INT,
+    IN `MetalId` INT,
+    IN `BatchId` INT,
+    IN `Furnace` VARCHAR(500),
+    IN `Shift` VARCHAR(500),
+    IN `HeatCode` VARCHAR(500),
+    IN `CustomerCode` VARCHAR(500),
+    IN `MetalType` VARCHAR(500),
+    IN `CastingName` VARCHAR(500),
+    IN `CustomerId` CHAR(36),
+    IN `MoldlineId` CHAR(36),
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500),
+    IN `NonCoreCasting` TINYINT(1))
 BEGIN
     DECLARE pageLimit INT DEFAULT IF(IFNULL(PageSize, 0) > 0, PageSize, 1000000);
     DECLARE pageOffset INT DEFAULT IF(IFNULL(PageSize, 0) > 0, (GREATEST(IFNULL(PageNumber, 1), 1) - 1) * PageSize, 0);
@@ -401,27 +401,27 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetTotalRecordsProductionReport //
-CREATE PROCEDURE GetTotalRecordsProductionReport(IN PageNumber INT,
-    IN PageSize INT,
-    IN InitialLoad INT,
-    IN StartDate DATETIME,
-    IN EndDate DATETIME,
-    IN DieId CHAR(36),
-    IN CastingId CHAR(36),
-    IN OperatorId INT,
-    IN MetalId INT,
-    IN BatchId INT,
-    IN Furnace VARCHAR(500),
-    IN Shift VARCHAR(500),
-    IN HeatCode VARCHAR(500),
-    IN CustomerCode VARCHAR(500),
-    IN MetalType VARCHAR(500),
-    IN CastingName VARCHAR(500),
-    IN CustomerId CHAR(36),
-    IN MoldlineId CHAR(36),
-    IN EntityId INT,
-    IN PlantId VARCHAR(500),
-    IN NonCoreCasting TINYINT(1))
+CREATE PROCEDURE GetTotalRecordsProductionReport(IN `PageNumber` INT,
+    IN `PageSize` INT,
+    IN `InitialLoad` INT,
+    IN `StartDate` DATETIME,
+    IN `EndDate` DATETIME,
+    IN `DieId` CHAR(36),
+    IN `CastingId` CHAR(36),
+    IN `OperatorId` INT,
+    IN `MetalId` INT,
+    IN `BatchId` INT,
+    IN `Furnace` VARCHAR(500),
+    IN `Shift` VARCHAR(500),
+    IN `HeatCode` VARCHAR(500),
+    IN `CustomerCode` VARCHAR(500),
+    IN `MetalType` VARCHAR(500),
+    IN `CastingName` VARCHAR(500),
+    IN `CustomerId` CHAR(36),
+    IN `MoldlineId` CHAR(36),
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500),
+    IN `NonCoreCasting` TINYINT(1))
 BEGIN
     SELECT COUNT(*) AS TotalRecords
     FROM CastingProduction cp LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(cp.MetalId, cm.MetalId) LEFT JOIN CustomerMaster cu ON cu.CustomerId = cm.CustomerId LEFT JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId
@@ -445,25 +445,25 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetproductionReportSandDownload //
-CREATE PROCEDURE GetproductionReportSandDownload(IN StartDate DATETIME,
-    IN EndDate DATETIME,
-    IN DieId CHAR(36),
-    IN CastingId CHAR(36),
-    IN OperatorId INT,
-    IN MetalId INT,
-    IN BatchId INT,
-    IN Furnace VARCHAR(500),
-    IN Shift VARCHAR(500),
-    IN HeatCode VARCHAR(500),
-    IN CustomerCode VARCHAR(500),
-    IN MetalType VARCHAR(500),
-    IN CastingName VARCHAR(500),
-    IN CustomerId CHAR(36),
-    IN MoldlineId CHAR(36),
-    IN EntityId INT,
-    IN PlantId VARCHAR(500),
-    IN IsWithheatProperty INT,
-    IN NonCoreCasting TINYINT(1))
+CREATE PROCEDURE GetproductionReportSandDownload(IN `StartDate` DATETIME,
+    IN `EndDate` DATETIME,
+    IN `DieId` CHAR(36),
+    IN `CastingId` CHAR(36),
+    IN `OperatorId` INT,
+    IN `MetalId` INT,
+    IN `BatchId` INT,
+    IN `Furnace` VARCHAR(500),
+    IN `Shift` VARCHAR(500),
+    IN `HeatCode` VARCHAR(500),
+    IN `CustomerCode` VARCHAR(500),
+    IN `MetalType` VARCHAR(500),
+    IN `CastingName` VARCHAR(500),
+    IN `CustomerId` CHAR(36),
+    IN `MoldlineId` CHAR(36),
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500),
+    IN `IsWithheatProperty` INT,
+    IN `NonCoreCasting` TINYINT(1))
 BEGIN
     SELECT cp.ProductionId, cp.EntryNo, DATE(cp.ProductionDate) AS ProductionDate, pb.BatchNo, cp.HeatNo, cp.HeatCode, cm.CastingCode, cm.CastingName, mm.MetalName, cu.CustomerName, cp.ProductionQty, cp.OKQty, cp.RejectedQty, ROUND(cp.ProductionQty * IFNULL(cm.NetWeight, 0), 2) AS TotalWeight
     FROM CastingProduction cp LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(cp.MetalId, cm.MetalId) LEFT JOIN CustomerMaster cu ON cu.CustomerId = cm.CustomerId LEFT JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId
@@ -488,10 +488,10 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetProductionDailyReport //
-CREATE PROCEDURE GetProductionDailyReport(IN DateFrom DATETIME,
-    IN DateTo DATETIME,
-    IN EntityId INT,
-    IN PlantId VARCHAR(500))
+CREATE PROCEDURE GetProductionDailyReport(IN `DateFrom` DATETIME,
+    IN `DateTo` DATETIME,
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500))
 BEGIN
     SELECT cp.ProductionId, cp.EntryNo, DATE(cp.ProductionDate) AS ProductionDate, pb.BatchNo, cp.HeatNo, cp.HeatCode, cm.CastingCode, cm.CastingName, mm.MetalName, cu.CustomerName, cp.ProductionQty, cp.OKQty, cp.RejectedQty, ROUND(cp.ProductionQty * IFNULL(cm.NetWeight, 0), 2) AS TotalWeight
     FROM CastingProduction cp LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(cp.MetalId, cm.MetalId) LEFT JOIN CustomerMaster cu ON cu.CustomerId = cm.CustomerId LEFT JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId
@@ -507,11 +507,11 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetProductionDashboardCount //
-CREATE PROCEDURE GetProductionDashboardCount(IN EntityId INT,
-    IN Plant VARCHAR(500),
-    IN Parameter INT,
-    IN StartDate DATETIME,
-    IN EndDate DATETIME)
+CREATE PROCEDURE GetProductionDashboardCount(IN `EntityId` INT,
+    IN `Plant` VARCHAR(500),
+    IN `Parameter` INT,
+    IN `StartDate` DATETIME,
+    IN `EndDate` DATETIME)
 BEGIN
     SELECT IFNULL(SUM(cp.ProductionQty), 0) AS ProductionQty, IFNULL(SUM(cp.OKQty), 0) AS OKQty, IFNULL(SUM(cp.RejectedQty), 0) AS RejectedQty, IFNULL(ROUND(SUM(cp.ProductionQty * IFNULL(cm.NetWeight, 0)), 2), 0) AS TotalWeight
     FROM CastingProduction cp LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId
@@ -522,26 +522,26 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetRejectionWithReasonReport //
-CREATE PROCEDURE GetRejectionWithReasonReport(IN CastingId CHAR(36),
-    IN CustomerId CHAR(36),
-    IN CastingName VARCHAR(500),
-    IN MetalId INT,
-    IN Furnace VARCHAR(500),
-    IN IsProductionDate TINYINT(1),
-    IN ProductionDateFrom DATETIME,
-    IN ProductionDateTo DATETIME,
-    IN RejectionDateFrom DATETIME,
-    IN RejectionDateTo DATETIME,
-    IN EntityId INT,
-    IN PlantidString VARCHAR(500),
-    IN MetalType VARCHAR(500),
-    IN ComponentId CHAR(36),
-    IN IsDashboard TINYINT(1),
-    IN IsInhouse INT,
-    IN HeatCode VARCHAR(500),
-    IN BatchId INT,
-    IN IsCastingWise TINYINT(1),
-    IN ShowData INT)
+CREATE PROCEDURE GetRejectionWithReasonReport(IN `CastingId` CHAR(36),
+    IN `CustomerId` CHAR(36),
+    IN `CastingName` VARCHAR(500),
+    IN `MetalId` INT,
+    IN `Furnace` VARCHAR(500),
+    IN `IsProductionDate` TINYINT(1),
+    IN `ProductionDateFrom` DATETIME,
+    IN `ProductionDateTo` DATETIME,
+    IN `RejectionDateFrom` DATETIME,
+    IN `RejectionDateTo` DATETIME,
+    IN `EntityId` INT,
+    IN `PlantidString` VARCHAR(500),
+    IN `MetalType` VARCHAR(500),
+    IN `ComponentId` CHAR(36),
+    IN `IsDashboard` TINYINT(1),
+    IN `IsInhouse` INT,
+    IN `HeatCode` VARCHAR(500),
+    IN `BatchId` INT,
+    IN `IsCastingWise` TINYINT(1),
+    IN `ShowData` INT)
 BEGIN
     SELECT ROW_NUMBER() OVER (ORDER BY SUM(re.Quantity) DESC) AS SrNo, SUM(re.Quantity) AS TotalRejectQty, ROUND(SUM(re.Quantity * IFNULL(cm.NetWeight, 0)), 2) AS TotalRejectedQtyWeight, re.ReasonId AS ReasonID, rm.ReasonName AS Reason
     FROM RejectionEntry re LEFT JOIN ReasonMaster rm ON rm.ReasonId = re.ReasonId LEFT JOIN CastingMaster cm ON cm.CastingId = re.CastingId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId LEFT JOIN CustomerMaster cu ON cu.CustomerId = cm.CustomerId LEFT JOIN ProductionBatch pb ON pb.BatchId = re.BatchId
@@ -562,26 +562,26 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetDefectWisePareToChart //
-CREATE PROCEDURE GetDefectWisePareToChart(IN CastingId CHAR(36),
-    IN CustomerId CHAR(36),
-    IN CastingName VARCHAR(500),
-    IN MetalId INT,
-    IN Furnace VARCHAR(500),
-    IN IsProductionDate TINYINT(1),
-    IN ProductionDateFrom DATETIME,
-    IN ProductionDateTo DATETIME,
-    IN RejectionDateFrom DATETIME,
-    IN RejectionDateTo DATETIME,
-    IN EntityId INT,
-    IN PlantidString VARCHAR(500),
-    IN MetalType VARCHAR(500),
-    IN ComponentId CHAR(36),
-    IN IsDashboard TINYINT(1),
-    IN IsInhouse INT,
-    IN HeatCode VARCHAR(500),
-    IN BatchId INT,
-    IN IsCastingWise TINYINT(1),
-    IN ShowData INT)
+CREATE PROCEDURE GetDefectWisePareToChart(IN `CastingId` CHAR(36),
+    IN `CustomerId` CHAR(36),
+    IN `CastingName` VARCHAR(500),
+    IN `MetalId` INT,
+    IN `Furnace` VARCHAR(500),
+    IN `IsProductionDate` TINYINT(1),
+    IN `ProductionDateFrom` DATETIME,
+    IN `ProductionDateTo` DATETIME,
+    IN `RejectionDateFrom` DATETIME,
+    IN `RejectionDateTo` DATETIME,
+    IN `EntityId` INT,
+    IN `PlantidString` VARCHAR(500),
+    IN `MetalType` VARCHAR(500),
+    IN `ComponentId` CHAR(36),
+    IN `IsDashboard` TINYINT(1),
+    IN `IsInhouse` INT,
+    IN `HeatCode` VARCHAR(500),
+    IN `BatchId` INT,
+    IN `IsCastingWise` TINYINT(1),
+    IN `ShowData` INT)
 BEGIN
     SELECT IF(IFNULL(ShowData, 0) = 0, cm.CastingName, rm.ReasonName) AS Name, SUM(re.Quantity) AS RejectedQty, ROUND(SUM(re.Quantity * IFNULL(cm.NetWeight, 0)), 2) AS RejectedWeight
     FROM RejectionEntry re LEFT JOIN ReasonMaster rm ON rm.ReasonId = re.ReasonId LEFT JOIN CastingMaster cm ON cm.CastingId = re.CastingId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId LEFT JOIN CustomerMaster cu ON cu.CustomerId = cm.CustomerId LEFT JOIN ProductionBatch pb ON pb.BatchId = re.BatchId
@@ -602,22 +602,22 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetCastingWiseRejection //
-CREATE PROCEDURE GetCastingWiseRejection(IN CastingId CHAR(36),
-    IN CustomerId CHAR(36),
-    IN MetalId INT,
-    IN CastingName VARCHAR(500),
-    IN FlagReasonGroup TINYINT(1),
-    IN FlagoperatorGroup TINYINT(1),
-    IN StartDate DATETIME,
-    IN EndDate DATETIME,
-    IN EntityId INT,
-    IN IsHeatWiseDetail TINYINT(1),
-    IN PlantId VARCHAR(500),
-    IN ComponentId CHAR(36),
-    IN MetalType VARCHAR(500),
-    IN MoldLineId CHAR(36),
-    IN HeatCode VARCHAR(500),
-    IN BatchId INT)
+CREATE PROCEDURE GetCastingWiseRejection(IN `CastingId` CHAR(36),
+    IN `CustomerId` CHAR(36),
+    IN `MetalId` INT,
+    IN `CastingName` VARCHAR(500),
+    IN `FlagReasonGroup` TINYINT(1),
+    IN `FlagoperatorGroup` TINYINT(1),
+    IN `StartDate` DATETIME,
+    IN `EndDate` DATETIME,
+    IN `EntityId` INT,
+    IN `IsHeatWiseDetail` TINYINT(1),
+    IN `PlantId` VARCHAR(500),
+    IN `ComponentId` CHAR(36),
+    IN `MetalType` VARCHAR(500),
+    IN `MoldLineId` CHAR(36),
+    IN `HeatCode` VARCHAR(500),
+    IN `BatchId` INT)
 BEGIN
     SELECT cm.CastingCode, cm.CastingName, mm.MetalName, IF(IFNULL(FlagReasonGroup, 0) = 1, rm.ReasonName, '') AS Reason, SUM(re.Quantity) AS RejectedQty, ROUND(SUM(re.Quantity * IFNULL(cm.NetWeight, 0)), 2) AS RejectedWeight
     FROM RejectionEntry re LEFT JOIN ReasonMaster rm ON rm.ReasonId = re.ReasonId LEFT JOIN CastingMaster cm ON cm.CastingId = re.CastingId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId LEFT JOIN CustomerMaster cu ON cu.CustomerId = cm.CustomerId LEFT JOIN ProductionBatch pb ON pb.BatchId = re.BatchId
@@ -637,18 +637,18 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetCastingWiseRejectionMainScreen //
-CREATE PROCEDURE GetCastingWiseRejectionMainScreen(IN RejectionDateFrom DATETIME,
-    IN RejectionDateTo DATETIME,
-    IN EntityId INT,
-    IN MetalId INT,
-    IN CastingId CHAR(36),
-    IN CastingName VARCHAR(500),
-    IN CustomerId CHAR(36),
-    IN PageNumber INT,
-    IN PageSize INT,
-    IN IsRequestFromApp TINYINT(1),
-    IN UserId INT,
-    IN PrintCustomerCode INT)
+CREATE PROCEDURE GetCastingWiseRejectionMainScreen(IN `RejectionDateFrom` DATETIME,
+    IN `RejectionDateTo` DATETIME,
+    IN `EntityId` INT,
+    IN `MetalId` INT,
+    IN `CastingId` CHAR(36),
+    IN `CastingName` VARCHAR(500),
+    IN `CustomerId` CHAR(36),
+    IN `PageNumber` INT,
+    IN `PageSize` INT,
+    IN `IsRequestFromApp` TINYINT(1),
+    IN `UserId` INT,
+    IN `PrintCustomerCode` INT)
 BEGIN
     SELECT RANK() OVER (ORDER BY SUM(re.Quantity) DESC) AS RankNo, cm.CastingName, cm.CastingCode, mm.MetalName, SUM(re.Quantity) AS RejectedQty, ROUND(SUM(re.Quantity * IFNULL(cm.NetWeight, 0)), 2) AS RejectedWeight,
         ROUND(SUM(re.Quantity) * 100 / NULLIF((SELECT SUM(r2.Quantity) FROM RejectionEntry r2 WHERE r2.EntityId = EntityId AND (IFNULL(RejectionDateFrom, '0001-01-01') < '1901-01-01' OR r2.RejectionDate >= DATE(RejectionDateFrom)) AND (IFNULL(RejectionDateTo, '0001-01-01') < '1901-01-01' OR r2.RejectionDate < DATE_ADD(DATE(RejectionDateTo), INTERVAL 1 DAY))), 0), 2) AS PercentageOfTotal,
@@ -667,11 +667,11 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetCastingWiseRejectionClickScreen //
-CREATE PROCEDURE GetCastingWiseRejectionClickScreen(IN RejectionDateFrom DATETIME,
-    IN RejectionDateTo DATETIME,
-    IN EntityId INT,
-    IN CastingId CHAR(36),
-    IN MetalId INT)
+CREATE PROCEDURE GetCastingWiseRejectionClickScreen(IN `RejectionDateFrom` DATETIME,
+    IN `RejectionDateTo` DATETIME,
+    IN `EntityId` INT,
+    IN `CastingId` CHAR(36),
+    IN `MetalId` INT)
 BEGIN
     SELECT DATE_FORMAT(re.RejectionDate, '%d-%m-%Y') AS RejectionDate, rm.ReasonName AS RejectionReason, SUM(re.Quantity) AS RejectedQty, ROUND(SUM(re.Quantity * IFNULL(cm.NetWeight, 0)), 2) AS RejectedWeight
     FROM RejectionEntry re LEFT JOIN ReasonMaster rm ON rm.ReasonId = re.ReasonId LEFT JOIN CastingMaster cm ON cm.CastingId = re.CastingId
@@ -682,9 +682,9 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetHeatNo //
-CREATE PROCEDURE GetHeatNo(IN CastingId CHAR(36),
-    IN EntityId INT,
-    IN PlantId VARCHAR(500))
+CREATE PROCEDURE GetHeatNo(IN `CastingId` CHAR(36),
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500))
 BEGIN
     SELECT DISTINCT pb.BatchId, pb.BatchNo FROM ProductionBatch pb LEFT JOIN CastingProduction cp ON cp.BatchId = pb.BatchId
     WHERE pb.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(pb.PlantId, PlantId) > 0) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cp.CastingId = CastingId)
@@ -692,9 +692,9 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetHeatNoOfAvailStock //
-CREATE PROCEDURE GetHeatNoOfAvailStock(IN CastingId CHAR(36),
-    IN EntityId INT,
-    IN PlantId VARCHAR(500))
+CREATE PROCEDURE GetHeatNoOfAvailStock(IN `CastingId` CHAR(36),
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500))
 BEGIN
     SELECT DISTINCT pb.BatchId AS BatchID, pb.BatchNo FROM ProductionBatch pb JOIN CastingStock cs ON cs.HeatNo = pb.HeatNo AND cs.EntityId = pb.EntityId
     WHERE cs.Qty > 0 AND pb.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(pb.PlantId, PlantId) > 0) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cs.CastingId = CastingId)
@@ -702,9 +702,9 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetHeatCodeOfAvailStock //
-CREATE PROCEDURE GetHeatCodeOfAvailStock(IN CastingId CHAR(36),
-    IN EntityId INT,
-    IN PlantId VARCHAR(500))
+CREATE PROCEDURE GetHeatCodeOfAvailStock(IN `CastingId` CHAR(36),
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500))
 BEGIN
     SELECT DISTINCT cs.HeatCode FROM CastingStock cs
     WHERE cs.Qty > 0 AND IFNULL(cs.HeatCode, '') <> '' AND cs.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(cs.PlantId, PlantId) > 0) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cs.CastingId = CastingId)
@@ -718,9 +718,9 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetHeatNo_Casting_Dispatch_Report //
-CREATE PROCEDURE GetHeatNo_Casting_Dispatch_Report(IN EntityID INT,
-    IN FromDate DATETIME,
-    IN ToDate DATETIME)
+CREATE PROCEDURE GetHeatNo_Casting_Dispatch_Report(IN `EntityID` INT,
+    IN `FromDate` DATETIME,
+    IN `ToDate` DATETIME)
 BEGIN
     SELECT DISTINCT dt.HeatNo AS HeatNo FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID
     WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0 AND dm.EntityId = EntityID AND IFNULL(dt.HeatNo, '') <> ''
@@ -729,9 +729,9 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetHeatCode_Casting_Dispatch_Report //
-CREATE PROCEDURE GetHeatCode_Casting_Dispatch_Report(IN EntityID INT,
-    IN FromDate DATETIME,
-    IN ToDate DATETIME)
+CREATE PROCEDURE GetHeatCode_Casting_Dispatch_Report(IN `EntityID` INT,
+    IN `FromDate` DATETIME,
+    IN `ToDate` DATETIME)
 BEGIN
     SELECT DISTINCT cs.HeatCode AS HeatCode FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID JOIN CastingStock cs ON cs.CastingId = dt.CastingId AND cs.HeatNo = dt.HeatNo
     WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0 AND dm.EntityId = EntityID AND IFNULL(cs.HeatCode, '') <> ''
@@ -740,11 +740,11 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetHeatNo_MeltingAndPouringRegister //
-CREATE PROCEDURE GetHeatNo_MeltingAndPouringRegister(IN EntityId INT,
-    IN StartDate DATETIME,
-    IN EndDate DATETIME,
-    IN IsMelting TINYINT(1),
-    IN IsPouring TINYINT(1))
+CREATE PROCEDURE GetHeatNo_MeltingAndPouringRegister(IN `EntityId` INT,
+    IN `StartDate` DATETIME,
+    IN `EndDate` DATETIME,
+    IN `IsMelting` TINYINT(1),
+    IN `IsPouring` TINYINT(1))
 BEGIN
     SELECT pb.BatchId, pb.BatchNo, pb.HeatNo, DATE(pb.ProductionDate) AS ProductionDate, mm.MetalName, fm.FurnaceName
     FROM ProductionBatch pb LEFT JOIN MetalMaster mm ON mm.MetalId = pb.MetalId LEFT JOIN FurnaceMaster fm ON fm.FurnaceId = pb.FurnaceId
@@ -756,10 +756,10 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetDayWiseTotalHeat //
-CREATE PROCEDURE GetDayWiseTotalHeat(IN StartDate DATETIME,
-    IN EndDate DATETIME,
-    IN EntityId INT,
-    IN PlantId VARCHAR(500))
+CREATE PROCEDURE GetDayWiseTotalHeat(IN `StartDate` DATETIME,
+    IN `EndDate` DATETIME,
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500))
 BEGIN
     SELECT DATE_FORMAT(pb.ProductionDate, '%d-%m-%Y') AS ProductionDate, COUNT(*) AS TotalHeat, IFNULL(SUM(pb.HMA), 0) AS TotalHMA
     FROM ProductionBatch pb LEFT JOIN MetalMaster mm ON mm.MetalId = pb.MetalId LEFT JOIN FurnaceMaster fm ON fm.FurnaceId = pb.FurnaceId
@@ -773,14 +773,14 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetMeltingSummaryData //
-CREATE PROCEDURE GetMeltingSummaryData(IN OperatorId INT,
-    IN BatchId INT,
-    IN Furnace VARCHAR(500),
-    IN Shift VARCHAR(500),
-    IN ProductiondateFrom DATETIME,
-    IN ProductionDateTo DATETIME,
-    IN EntityId INT,
-    IN PlantId VARCHAR(500))
+CREATE PROCEDURE GetMeltingSummaryData(IN `OperatorId` INT,
+    IN `BatchId` INT,
+    IN `Furnace` VARCHAR(500),
+    IN `Shift` VARCHAR(500),
+    IN `ProductiondateFrom` DATETIME,
+    IN `ProductionDateTo` DATETIME,
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500))
 BEGIN
     SELECT ROW_NUMBER() OVER (ORDER BY pb.ProductionDate, pb.BatchId) AS SrNo, DATE_FORMAT(pb.ProductionDate, '%d-%m-%Y') AS ProductionDate, pb.ProductionDate AS ProductionDateOrderBy, pb.HeatNo, fm.FurnaceName AS Furnace, '' AS Shift, mm.MetalName, '' AS Melter, IFNULL(pb.HMA, 0) AS MoltenMetalQty, 0 AS CF, IFNULL((SELECT ROUND(SUM(cp.ProductionQty * IFNULL(c.NetWeight, 0)), 2) FROM CastingProduction cp LEFT JOIN CastingMaster c ON c.CastingId = cp.CastingId WHERE cp.BatchId = pb.BatchId AND cp.IsDeleted = 0), 0) AS TotalProductionWeight, IFNULL((SELECT ROUND(SUM(cp.OKQty * IFNULL(c.NetWeight, 0)), 2) FROM CastingProduction cp LEFT JOIN CastingMaster c ON c.CastingId = cp.CastingId WHERE cp.BatchId = pb.BatchId AND cp.IsDeleted = 0), 0) AS OKWeight, 0 AS IgnotQty, IFNULL((SELECT ROUND(SUM(r.Quantity * IFNULL(c.NetWeight, 0)), 2) FROM RejectionEntry r LEFT JOIN CastingMaster c ON c.CastingId = r.CastingId WHERE r.BatchId = pb.BatchId), 0) AS TotalRejWeightinKG, 0 AS Yield, 0 AS RejPer, 0 AS UnitConsumed, 0 AS UnitPerKg, IFNULL((SELECT SUM(b.ReturnQty) FROM BatchChargeConsumption b WHERE b.BatchId = pb.BatchId), 0) AS ReclaimedQtyinKG, IFNULL((SELECT SUM(b.LossKg) FROM BatchChargeConsumption b WHERE b.BatchId = pb.BatchId), 0) AS LossQtyinKG, '' AS MTime, pb.MetalId, pb.BatchId, fm.ShortCode AS FShortCode
     FROM ProductionBatch pb LEFT JOIN MetalMaster mm ON mm.MetalId = pb.MetalId LEFT JOIN FurnaceMaster fm ON fm.FurnaceId = pb.FurnaceId
@@ -796,10 +796,10 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetFurnaceSummaryData //
-CREATE PROCEDURE GetFurnaceSummaryData(IN FurnaceId INT,
-    IN EntityId INT,
-    IN ProductiondateFrom DATETIME,
-    IN ProductionDateTo DATETIME)
+CREATE PROCEDURE GetFurnaceSummaryData(IN `FurnaceId` INT,
+    IN `EntityId` INT,
+    IN `ProductiondateFrom` DATETIME,
+    IN `ProductionDateTo` DATETIME)
 BEGIN
     SELECT fm.FurnaceName, COUNT(*) AS TotalHeat, IFNULL(SUM(pb.HMA), 0) AS TotalHMA
     FROM ProductionBatch pb LEFT JOIN MetalMaster mm ON mm.MetalId = pb.MetalId LEFT JOIN FurnaceMaster fm ON fm.FurnaceId = pb.FurnaceId
@@ -811,6 +811,21 @@ BEGIN
       AND (IFNULL(ProductionDateTo, '0001-01-01') < '1901-01-01' OR pb.ProductionDate < DATE_ADD(DATE(ProductionDateTo), INTERVAL 1 DAY))
     GROUP BY fm.FurnaceName
     ORDER BY fm.FurnaceName;
+END //
+
+DROP PROCEDURE IF EXISTS Fetch_PlantWiseInventory //
+CREATE PROCEDURE Fetch_PlantWiseInventory(IN `EntityId` INT,
+    IN `CastingId` CHAR(36),
+    IN `CastingName` VARCHAR(500),
+    IN `CustomerId` CHAR(36),
+    IN `MetalId` INT,
+    IN `IsExclude` TINYINT(1))
+BEGIN
+    SELECT pl.PlantName, cm.CastingCode, cm.CastingName, SUM(cs.Qty) AS Qty FROM CastingStock cs JOIN CastingMaster cm ON cm.CastingId = cs.CastingId LEFT JOIN PlantMaster pl ON pl.PlantId = cs.PlantId
+    WHERE cs.EntityId = EntityId AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cs.CastingId = CastingId) AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cm.CustomerId = CustomerId) AND (IFNULL(MetalId, 0) = 0 OR cm.MetalId = MetalId) AND (IFNULL(IsExclude, 0) = 0 OR cs.Qty <> 0)
+    GROUP BY pl.PlantName, cm.CastingCode, cm.CastingName
+    ORDER BY pl.PlantName, cm.CastingName;
 END //
 
 DELIMITER ;

@@ -241,15 +241,15 @@ DELIMITER ;
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS GetCastingDispatchDetail //
-CREATE PROCEDURE GetCastingDispatchDetail(IN StartDate DATETIME,
-    IN EndDate DATETIME,
-    IN CastingId CHAR(36),
-    IN CustomerId CHAR(36),
-    IN BatchId INT,
-    IN CastingName VARCHAR(500),
-    IN EntityId INT,
-    IN PlantId VARCHAR(500),
-    IN HeatCode VARCHAR(500))
+CREATE PROCEDURE GetCastingDispatchDetail(IN `StartDate` DATETIME,
+    IN `EndDate` DATETIME,
+    IN `CastingId` CHAR(36),
+    IN `CustomerId` CHAR(36),
+    IN `BatchId` INT,
+    IN `CastingName` VARCHAR(500),
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500),
+    IN `HeatCode` VARCHAR(500))
 BEGIN
     SELECT dm.DispatchID, dm.DispatchSlipNo, DATE(dm.DispatchDate) AS DispatchDate, dm.ChallanNo, cu.CustomerName, cm.CastingCode, cm.CastingName, mm.MetalName, dt.HeatNo, dt.Qty, dt.Weight, dt.Rate, ROUND(dt.Qty * dt.Rate, 2) AS Amount
     FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
@@ -265,17 +265,17 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetDispatchDetailReport //
-CREATE PROCEDURE GetDispatchDetailReport(IN StartDate DATETIME,
-    IN EndDate DATETIME,
-    IN Active TINYINT(1),
-    IN CastingId CHAR(36),
-    IN CustomerId CHAR(36),
-    IN DispatchId INT,
-    IN CastingName VARCHAR(500),
-    IN EntityId INT,
-    IN PlantId VARCHAR(500),
-    IN CondOfSupply INT,
-    IN SeriesId INT)
+CREATE PROCEDURE GetDispatchDetailReport(IN `StartDate` DATETIME,
+    IN `EndDate` DATETIME,
+    IN `Active` TINYINT(1),
+    IN `CastingId` CHAR(36),
+    IN `CustomerId` CHAR(36),
+    IN `DispatchId` INT,
+    IN `CastingName` VARCHAR(500),
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500),
+    IN `CondOfSupply` INT,
+    IN `SeriesId` INT)
 BEGIN
     SELECT dm.DispatchID, dm.DispatchSlipNo, DATE(dm.DispatchDate) AS DispatchDate, dm.ChallanNo, cu.CustomerName, cm.CastingCode, cm.CastingName, mm.MetalName, dt.HeatNo, dt.Qty, dt.Weight, dt.Rate, ROUND(dt.Qty * dt.Rate, 2) AS Amount
     FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
@@ -292,23 +292,23 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetDispatchRecordsForDownload //
-CREATE PROCEDURE GetDispatchRecordsForDownload(IN CustomerId CHAR(36),
-    IN CastingId CHAR(36),
-    IN DispatchId INT,
-    IN ChallanNo VARCHAR(500),
-    IN CastingName VARCHAR(500),
-    IN SeriesId INT,
-    IN DateFrom DATETIME,
-    IN DateTo DATETIME,
-    IN IsExport TINYINT(1),
-    IN IsCustomerCode TINYINT(1),
-    IN EntityId INT,
-    IN PlantIdString VARCHAR(500),
-    IN PageName VARCHAR(500),
-    IN CondOfSupply INT,
-    IN PurchaseItemId CHAR(36),
-    IN ItemName VARCHAR(500),
-    IN IsProforma INT)
+CREATE PROCEDURE GetDispatchRecordsForDownload(IN `CustomerId` CHAR(36),
+    IN `CastingId` CHAR(36),
+    IN `DispatchId` INT,
+    IN `ChallanNo` VARCHAR(500),
+    IN `CastingName` VARCHAR(500),
+    IN `SeriesId` INT,
+    IN `DateFrom` DATETIME,
+    IN `DateTo` DATETIME,
+    IN `IsExport` TINYINT(1),
+    IN `IsCustomerCode` TINYINT(1),
+    IN `EntityId` INT,
+    IN `PlantIdString` VARCHAR(500),
+    IN `PageName` VARCHAR(500),
+    IN `CondOfSupply` INT,
+    IN `PurchaseItemId` CHAR(36),
+    IN `ItemName` VARCHAR(500),
+    IN `IsProforma` INT)
 BEGIN
     SELECT dm.DispatchID, dm.DispatchSlipNo, DATE(dm.DispatchDate) AS DispatchDate, dm.ChallanNo, cu.CustomerName, cm.CastingCode, cm.CastingName, mm.MetalName, dt.HeatNo, dt.Qty, dt.Weight, dt.Rate, ROUND(dt.Qty * dt.Rate, 2) AS Amount
     FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
@@ -329,23 +329,23 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetDeliveryChallanWithDetails //
-CREATE PROCEDURE GetDeliveryChallanWithDetails(IN CustomerId CHAR(36),
-    IN CastingId CHAR(36),
-    IN DispatchId INT,
-    IN ChallanNo VARCHAR(500),
-    IN CastingName VARCHAR(500),
-    IN SeriesId INT,
-    IN DateFrom DATETIME,
-    IN DateTo DATETIME,
-    IN IsExport TINYINT(1),
-    IN IsCustomerCode TINYINT(1),
-    IN EntityId INT,
-    IN PlantIdString VARCHAR(500),
-    IN PageName VARCHAR(500),
-    IN CondOfSupply INT,
-    IN PurchaseItemId CHAR(36),
-    IN ItemName VARCHAR(500),
-    IN IsProforma INT)
+CREATE PROCEDURE GetDeliveryChallanWithDetails(IN `CustomerId` CHAR(36),
+    IN `CastingId` CHAR(36),
+    IN `DispatchId` INT,
+    IN `ChallanNo` VARCHAR(500),
+    IN `CastingName` VARCHAR(500),
+    IN `SeriesId` INT,
+    IN `DateFrom` DATETIME,
+    IN `DateTo` DATETIME,
+    IN `IsExport` TINYINT(1),
+    IN `IsCustomerCode` TINYINT(1),
+    IN `EntityId` INT,
+    IN `PlantIdString` VARCHAR(500),
+    IN `PageName` VARCHAR(500),
+    IN `CondOfSupply` INT,
+    IN `PurchaseItemId` CHAR(36),
+    IN `ItemName` VARCHAR(500),
+    IN `IsProforma` INT)
 BEGIN
     SELECT dm.DispatchID, dm.DispatchSlipNo, DATE(dm.DispatchDate) AS DispatchDate, dm.ChallanNo, cu.CustomerName, cm.CastingCode, cm.CastingName, mm.MetalName, dt.HeatNo, dt.Qty, dt.Weight, dt.Rate, ROUND(dt.Qty * dt.Rate, 2) AS Amount
     FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
@@ -366,27 +366,27 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetDispatchRecords //
-CREATE PROCEDURE GetDispatchRecords(IN InitialLoad INT,
-    IN PageNumber INT,
-    IN PageSize INT,
-    IN CustomerId CHAR(36),
-    IN CastingId CHAR(36),
-    IN DispatchId INT,
-    IN ChallanNo VARCHAR(500),
-    IN CastingName VARCHAR(500),
-    IN SeriesId INT,
-    IN DateFrom DATETIME,
-    IN DateTo DATETIME,
-    IN IsExport TINYINT(1),
-    IN IsCustomerCode TINYINT(1),
-    IN EntityId INT,
-    IN PlantIdString VARCHAR(500),
-    IN PageName VARCHAR(500),
-    IN IsCancel TINYINT(1),
-    IN CondOfSupply INT,
-    IN PurchaseItemId CHAR(36),
-    IN ItemName VARCHAR(500),
-    IN IsProforma INT)
+CREATE PROCEDURE GetDispatchRecords(IN `InitialLoad` INT,
+    IN `PageNumber` INT,
+    IN `PageSize` INT,
+    IN `CustomerId` CHAR(36),
+    IN `CastingId` CHAR(36),
+    IN `DispatchId` INT,
+    IN `ChallanNo` VARCHAR(500),
+    IN `CastingName` VARCHAR(500),
+    IN `SeriesId` INT,
+    IN `DateFrom` DATETIME,
+    IN `DateTo` DATETIME,
+    IN `IsExport` TINYINT(1),
+    IN `IsCustomerCode` TINYINT(1),
+    IN `EntityId` INT,
+    IN `PlantIdString` VARCHAR(500),
+    IN `PageName` VARCHAR(500),
+    IN `IsCancel` TINYINT(1),
+    IN `CondOfSupply` INT,
+    IN `PurchaseItemId` CHAR(36),
+    IN `ItemName` VARCHAR(500),
+    IN `IsProforma` INT)
 BEGIN
     DECLARE pageLimit INT DEFAULT IF(IFNULL(PageSize, 0) > 0, PageSize, 1000000);
     DECLARE pageOffset INT DEFAULT IF(IFNULL(PageSize, 0) > 0, (GREATEST(IFNULL(PageNumber, 1), 1) - 1) * PageSize, 0);
@@ -410,23 +410,23 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetDispatchTotalRecordsCount //
-CREATE PROCEDURE GetDispatchTotalRecordsCount(IN CustomerId CHAR(36),
-    IN CastingId CHAR(36),
-    IN DispatchId INT,
-    IN ChallanNo VARCHAR(500),
-    IN CastingName VARCHAR(500),
-    IN SeriesId INT,
-    IN DateFrom DATETIME,
-    IN DateTo DATETIME,
-    IN IsExport TINYINT(1),
-    IN EntityId INT,
-    IN PlantIdString VARCHAR(500),
-    IN PageName VARCHAR(500),
-    IN IsCancel TINYINT(1),
-    IN CondOfSupply INT,
-    IN PurchaseItemId CHAR(36),
-    IN ItemName VARCHAR(500),
-    IN IsProforma INT)
+CREATE PROCEDURE GetDispatchTotalRecordsCount(IN `CustomerId` CHAR(36),
+    IN `CastingId` CHAR(36),
+    IN `DispatchId` INT,
+    IN `ChallanNo` VARCHAR(500),
+    IN `CastingName` VARCHAR(500),
+    IN `SeriesId` INT,
+    IN `DateFrom` DATETIME,
+    IN `DateTo` DATETIME,
+    IN `IsExport` TINYINT(1),
+    IN `EntityId` INT,
+    IN `PlantIdString` VARCHAR(500),
+    IN `PageName` VARCHAR(500),
+    IN `IsCancel` TINYINT(1),
+    IN `CondOfSupply` INT,
+    IN `PurchaseItemId` CHAR(36),
+    IN `ItemName` VARCHAR(500),
+    IN `IsProforma` INT)
 BEGIN
     SELECT COUNT(*) AS TotalRecords
     FROM DispatchMaster dm LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId
@@ -446,16 +446,16 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetInvoiceApprovalRight //
-CREATE PROCEDURE GetInvoiceApprovalRight(IN EntityId INT,
-    IN AccessType INT,
-    IN UserId INT)
+CREATE PROCEDURE GetInvoiceApprovalRight(IN `EntityId` INT,
+    IN `AccessType` INT,
+    IN `UserId` INT)
 BEGIN
     SELECT IF(u.UserType IN (1, 2) OR IFNULL(AccessType, '') <> '', 1, 0) FROM UserMaster u WHERE u.UserId = UserId AND u.EntityId = EntityId;
 END //
 
 DROP PROCEDURE IF EXISTS GetDispatchSlipNumber //
-CREATE PROCEDURE GetDispatchSlipNumber(IN EntityId INT,
-    IN PlantId VARCHAR(500))
+CREATE PROCEDURE GetDispatchSlipNumber(IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500))
 BEGIN
     SELECT dm.DispatchSlipNo AS Dispatchslipno, dm.DispatchID FROM DispatchMaster dm
     WHERE dm.IsDeleted = 0 AND dm.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(dm.PlantId, PlantId) > 0)
@@ -463,9 +463,9 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetChalanNo //
-CREATE PROCEDURE GetChalanNo(IN EntityId INT,
-    IN DateFrom DATETIME,
-    IN DateTo DATETIME)
+CREATE PROCEDURE GetChalanNo(IN `EntityId` INT,
+    IN `DateFrom` DATETIME,
+    IN `DateTo` DATETIME)
 BEGIN
     SELECT DISTINCT dm.ChallanNo FROM DispatchMaster dm
     WHERE dm.IsDeleted = 0 AND dm.EntityId = EntityId AND IFNULL(dm.ChallanNo, '') <> ''
@@ -475,23 +475,23 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetItemWiseSalesDetails //
-CREATE PROCEDURE GetItemWiseSalesDetails(IN CastingId CHAR(36),
-    IN CustomerId CHAR(36),
-    IN CastingName VARCHAR(500),
-    IN MetalId INT,
-    IN MetalGroup VARCHAR(500),
-    IN StartDate DATETIME,
-    IN EndDate DATETIME,
-    IN IsPartWise TINYINT(1),
-    IN EntityId INT,
-    IN PlantId VARCHAR(500),
-    IN SeriesId INT,
-    IN UserId INT,
-    IN PrintCustomerCode INT,
-    IN IsRequestFromApp TINYINT(1),
-    IN PageSize INT,
-    IN PageNumber INT,
-    IN CondOfSupply INT)
+CREATE PROCEDURE GetItemWiseSalesDetails(IN `CastingId` CHAR(36),
+    IN `CustomerId` CHAR(36),
+    IN `CastingName` VARCHAR(500),
+    IN `MetalId` INT,
+    IN `MetalGroup` VARCHAR(500),
+    IN `StartDate` DATETIME,
+    IN `EndDate` DATETIME,
+    IN `IsPartWise` TINYINT(1),
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500),
+    IN `SeriesId` INT,
+    IN `UserId` INT,
+    IN `PrintCustomerCode` INT,
+    IN `IsRequestFromApp` TINYINT(1),
+    IN `PageSize` INT,
+    IN `PageNumber` INT,
+    IN `CondOfSupply` INT)
 BEGIN
     SELECT cm.CastingId, cm.CastingCode, cm.CastingName, mm.MetalName, SUM(dt.Qty) AS Qty, ROUND(SUM(dt.Weight), 2) AS TotalWeight, ROUND(SUM(dt.Qty * dt.Rate), 2) AS TotalSales
     FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
@@ -512,13 +512,13 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetItemwiseSalesInvoice //
-CREATE PROCEDURE GetItemwiseSalesInvoice(IN CastingId CHAR(36),
-    IN StartDate DATETIME,
-    IN EndDate DATETIME,
-    IN EntityId BIGINT,
-    IN IsRequestFromApp TINYINT(1),
-    IN PageSize INT,
-    IN PageNumber INT)
+CREATE PROCEDURE GetItemwiseSalesInvoice(IN `CastingId` CHAR(36),
+    IN `StartDate` DATETIME,
+    IN `EndDate` DATETIME,
+    IN `EntityId` BIGINT,
+    IN `IsRequestFromApp` TINYINT(1),
+    IN `PageSize` INT,
+    IN `PageNumber` INT)
 BEGIN
     SELECT RANK() OVER (ORDER BY dm.DispatchDate, dm.DispatchID) AS `Rank`, dm.DispatchSlipNo, DATE_FORMAT(dm.DispatchDate, '%d-%m-%Y') AS InvoiceDate, SUM(dt.Qty) AS Qty, ROUND(SUM(dt.Weight), 2) AS TotalWeight, ROUND(SUM(dt.Qty * dt.Rate), 2) AS TotalSales, MAX(cm.CastingName) AS CastingName, 'Nos' AS UnitOfMeasure, 'INR' AS Currency, 'Rs' AS Symbol
     FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
@@ -532,11 +532,11 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetMetalGroupWiseSalesChart //
-CREATE PROCEDURE GetMetalGroupWiseSalesChart(IN StartDate DATETIME,
-    IN EndDate DATETIME,
-    IN CustomerId CHAR(36),
-    IN EntityId INT,
-    IN PlantId VARCHAR(500))
+CREATE PROCEDURE GetMetalGroupWiseSalesChart(IN `StartDate` DATETIME,
+    IN `EndDate` DATETIME,
+    IN `CustomerId` CHAR(36),
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500))
 BEGIN
     SELECT IFNULL(mm.InvoiceGroup, mm.MetalName) AS MetalGroup, SUM(dt.Qty) AS Qty, ROUND(SUM(dt.Weight), 2) AS TotalWeight, ROUND(SUM(dt.Qty * dt.Rate), 2) AS TotalAmount
     FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
@@ -551,17 +551,17 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetCastingSalesTrendChart //
-CREATE PROCEDURE GetCastingSalesTrendChart(IN CastingId CHAR(36),
-    IN CustomerId CHAR(36),
-    IN MetalId INT,
-    IN MetalGroup VARCHAR(500),
-    IN CastingName VARCHAR(500),
-    IN CustomerName VARCHAR(500),
-    IN MetalName VARCHAR(500),
-    IN CustomerGroup VARCHAR(500),
-    IN EntityId INT,
-    IN PlantId VARCHAR(500),
-    IN SeriesId INT)
+CREATE PROCEDURE GetCastingSalesTrendChart(IN `CastingId` CHAR(36),
+    IN `CustomerId` CHAR(36),
+    IN `MetalId` INT,
+    IN `MetalGroup` VARCHAR(500),
+    IN `CastingName` VARCHAR(500),
+    IN `CustomerName` VARCHAR(500),
+    IN `MetalName` VARCHAR(500),
+    IN `CustomerGroup` VARCHAR(500),
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500),
+    IN `SeriesId` INT)
 BEGIN
     SELECT YEAR(dm.DispatchDate) AS `Year`, MONTH(dm.DispatchDate) AS `Month`, DATE_FORMAT(dm.DispatchDate, '%b-%Y') AS MonthName, SUM(dt.Qty) AS Qty, ROUND(SUM(dt.Weight), 2) AS TotalWeight, ROUND(SUM(dt.Qty * dt.Rate), 2) AS TotalAmount
     FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
@@ -581,8 +581,8 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetSalesAmountTrendMoMChart //
-CREATE PROCEDURE GetSalesAmountTrendMoMChart(IN EntityId INT,
-    IN PlantId VARCHAR(500))
+CREATE PROCEDURE GetSalesAmountTrendMoMChart(IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500))
 BEGIN
     SELECT DATE_FORMAT(dm.DispatchDate, '%b') AS month, YEAR(dm.DispatchDate) AS Year, MONTH(dm.DispatchDate) AS MonthNo, ROUND(SUM(dt.Qty * dt.Rate), 2) AS TotalAmount
     FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
@@ -595,8 +595,8 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetSalesAmountTrendMoMChartDownload //
-CREATE PROCEDURE GetSalesAmountTrendMoMChartDownload(IN EntityId INT,
-    IN PlantId VARCHAR(500))
+CREATE PROCEDURE GetSalesAmountTrendMoMChartDownload(IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500))
 BEGIN
     SELECT DATE_FORMAT(dm.DispatchDate, '%b') AS month, YEAR(dm.DispatchDate) AS Year, MONTH(dm.DispatchDate) AS MonthNo, ROUND(SUM(dt.Qty * dt.Rate), 2) AS TotalAmount
     FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
@@ -609,10 +609,10 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetSalesAmountTrendMoMChartDrillThrough //
-CREATE PROCEDURE GetSalesAmountTrendMoMChartDrillThrough(IN Month VARCHAR(500),
-    IN YearId INT,
-    IN EntityId INT,
-    IN PlantId VARCHAR(500))
+CREATE PROCEDURE GetSalesAmountTrendMoMChartDrillThrough(IN `Month` VARCHAR(500),
+    IN `YearId` INT,
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500))
 BEGIN
     SELECT cu.CustomerName, SUM(dt.Qty) AS Qty, ROUND(SUM(dt.Weight), 2) AS TotalWeight, ROUND(SUM(dt.Qty * dt.Rate), 2) AS TotalAmount
     FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
@@ -626,8 +626,8 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetTop10SalesItems //
-CREATE PROCEDURE GetTop10SalesItems(IN EntityId INT,
-    IN PlantId VARCHAR(500))
+CREATE PROCEDURE GetTop10SalesItems(IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500))
 BEGIN
     SELECT cm.CastingName AS ItemName, SUM(dt.Qty) AS Qty, ROUND(SUM(dt.Qty * dt.Rate), 2) AS TotalAmount
     FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
@@ -640,17 +640,17 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetCastingWiseComparisonAnalysis //
-CREATE PROCEDURE GetCastingWiseComparisonAnalysis(IN StartDate DATETIME,
-    IN EndDate DATETIME,
-    IN CastingId CHAR(36),
-    IN CustomerId CHAR(36),
-    IN MetalId INT,
-    IN IsProductionDate TINYINT(1),
-    IN MetalGroup VARCHAR(500),
-    IN CastingName VARCHAR(500),
-    IN CustomerName VARCHAR(500),
-    IN EntityId INT,
-    IN PlantId VARCHAR(500))
+CREATE PROCEDURE GetCastingWiseComparisonAnalysis(IN `StartDate` DATETIME,
+    IN `EndDate` DATETIME,
+    IN `CastingId` CHAR(36),
+    IN `CustomerId` CHAR(36),
+    IN `MetalId` INT,
+    IN `IsProductionDate` TINYINT(1),
+    IN `MetalGroup` VARCHAR(500),
+    IN `CastingName` VARCHAR(500),
+    IN `CustomerName` VARCHAR(500),
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500))
 BEGIN
     SELECT cm.CastingCode, cm.CastingName, cu.CustomerName, SUM(dt.Qty) AS Qty, ROUND(SUM(dt.Weight), 2) AS TotalWeight, ROUND(SUM(dt.Qty * dt.Rate), 2) AS TotalAmount
     FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
@@ -670,16 +670,16 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetComparisionAnalysis //
-CREATE PROCEDURE GetComparisionAnalysis(IN StartDate DATETIME,
-    IN EndDate DATETIME,
-    IN CastingId CHAR(36),
-    IN CustomerId CHAR(36),
-    IN CustomerGroupId CHAR(36),
-    IN Active TINYINT(1),
-    IN IsProductionDate TINYINT(1),
-    IN CastingName VARCHAR(500),
-    IN EntityId INT,
-    IN PlantId VARCHAR(500))
+CREATE PROCEDURE GetComparisionAnalysis(IN `StartDate` DATETIME,
+    IN `EndDate` DATETIME,
+    IN `CastingId` CHAR(36),
+    IN `CustomerId` CHAR(36),
+    IN `CustomerGroupId` CHAR(36),
+    IN `Active` TINYINT(1),
+    IN `IsProductionDate` TINYINT(1),
+    IN `CastingName` VARCHAR(500),
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500))
 BEGIN
     SELECT cu.CustomerName, SUM(dt.Qty) AS Qty, ROUND(SUM(dt.Weight), 2) AS TotalWeight, ROUND(SUM(dt.Qty * dt.Rate), 2) AS TotalAmount
     FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
@@ -697,17 +697,17 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetBusinessAnalysisDetails //
-CREATE PROCEDURE GetBusinessAnalysisDetails(IN TopResult INT,
-    IN StartTime DATETIME,
-    IN EndDate DATETIME,
-    IN CompareStartDate DATETIME,
-    IN CompareEndDate DATETIME,
-    IN Active TINYINT(1),
-    IN CastingId CHAR(36),
-    IN CustomerId CHAR(36),
-    IN CastingName VARCHAR(500),
-    IN EntityId INT,
-    IN PlantId VARCHAR(500))
+CREATE PROCEDURE GetBusinessAnalysisDetails(IN `TopResult` INT,
+    IN `StartTime` DATETIME,
+    IN `EndDate` DATETIME,
+    IN `CompareStartDate` DATETIME,
+    IN `CompareEndDate` DATETIME,
+    IN `Active` TINYINT(1),
+    IN `CastingId` CHAR(36),
+    IN `CustomerId` CHAR(36),
+    IN `CastingName` VARCHAR(500),
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500))
 BEGIN
     DECLARE TopCount INT DEFAULT IF(IFNULL(TopResult, 0) > 0, TopResult, 1000000);
     SELECT cu.CustomerName,
@@ -726,15 +726,15 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetBusinessAnalysisItems //
-CREATE PROCEDURE GetBusinessAnalysisItems(IN StartTime DATETIME,
-    IN EndDate DATETIME,
-    IN CompareStartDate DATETIME,
-    IN CompareEndDate DATETIME,
-    IN CastingId CHAR(36),
-    IN CustomerId CHAR(36),
-    IN CastingName VARCHAR(500),
-    IN EntityId INT,
-    IN PlantId VARCHAR(500))
+CREATE PROCEDURE GetBusinessAnalysisItems(IN `StartTime` DATETIME,
+    IN `EndDate` DATETIME,
+    IN `CompareStartDate` DATETIME,
+    IN `CompareEndDate` DATETIME,
+    IN `CastingId` CHAR(36),
+    IN `CustomerId` CHAR(36),
+    IN `CastingName` VARCHAR(500),
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500))
 BEGIN
     SELECT cm.CastingCode, cm.CastingName,
         ROUND(SUM(IF(dm.DispatchDate >= DATE(StartTime) AND dm.DispatchDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY), dt.Qty * dt.Rate, 0)), 2) AS CurrentAmount,
@@ -751,10 +751,10 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS HSNSalesSummaryReport //
-CREATE PROCEDURE HSNSalesSummaryReport(IN FromDate DATETIME,
-    IN ToDate DATETIME,
-    IN EntityId INT,
-    IN PlantString VARCHAR(500))
+CREATE PROCEDURE HSNSalesSummaryReport(IN `FromDate` DATETIME,
+    IN `ToDate` DATETIME,
+    IN `EntityId` INT,
+    IN `PlantString` VARCHAR(500))
 BEGIN
     SELECT IFNULL(mm.InvoiceGroup, mm.MetalName) AS HSNGroup, SUM(dt.Qty) AS Qty, ROUND(SUM(dt.Weight), 2) AS TotalWeight, ROUND(SUM(dt.Qty * dt.Rate), 2) AS TaxableAmount, ROUND(SUM(dt.Qty * dt.Rate * IFNULL(dm.TaxPer, 0) / 100), 2) AS TaxAmount
     FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
@@ -768,14 +768,14 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS SalesReport //
-CREATE PROCEDURE SalesReport(IN CustomerId CHAR(36),
-    IN FromDate DATETIME,
-    IN ToDate DATETIME,
-    IN EntityId INT,
-    IN Active TINYINT(1),
-    IN SeriesId INT,
-    IN CondOfSupply INT,
-    IN TypeOfVoucher INT)
+CREATE PROCEDURE SalesReport(IN `CustomerId` CHAR(36),
+    IN `FromDate` DATETIME,
+    IN `ToDate` DATETIME,
+    IN `EntityId` INT,
+    IN `Active` TINYINT(1),
+    IN `SeriesId` INT,
+    IN `CondOfSupply` INT,
+    IN `TypeOfVoucher` INT)
 BEGIN
     SELECT dm.DispatchSlipNo, DATE(dm.DispatchDate) AS DispatchDate, cu.CustomerName, SUM(dt.Qty) AS Qty, ROUND(SUM(dt.Weight), 2) AS TotalWeight, ROUND(SUM(dt.Qty * dt.Rate), 2) AS TaxableAmount, ROUND(SUM(dt.Qty * dt.Rate * IFNULL(dm.TaxPer, 0) / 100), 2) AS TaxAmount
     FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
@@ -791,17 +791,17 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS SalesVsReturn //
-CREATE PROCEDURE SalesVsReturn(IN StartDate DATETIME,
-    IN EndDate DATETIME,
-    IN Active TINYINT(1),
-    IN CastingId CHAR(36),
-    IN CustomerId CHAR(36),
-    IN DispatchId INT,
-    IN CastingName VARCHAR(500),
-    IN EntityId INT,
-    IN PlantId VARCHAR(500),
-    IN ItemName VARCHAR(500),
-    IN ExcludeZeroValues TINYINT(1))
+CREATE PROCEDURE SalesVsReturn(IN `StartDate` DATETIME,
+    IN `EndDate` DATETIME,
+    IN `Active` TINYINT(1),
+    IN `CastingId` CHAR(36),
+    IN `CustomerId` CHAR(36),
+    IN `DispatchId` INT,
+    IN `CastingName` VARCHAR(500),
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500),
+    IN `ItemName` VARCHAR(500),
+    IN `ExcludeZeroValues` TINYINT(1))
 BEGIN
     SELECT cm.CastingCode, cm.CastingName, cu.CustomerName, SUM(dt.Qty) AS DispatchQty, IFNULL((SELECT SUM(rt.Qty) FROM CustomerReturnTrans rt JOIN CustomerReturn r ON r.CustomerReturnId = rt.CustomerReturnId WHERE r.CustomerId = dm.CustomerId AND rt.CastingId = dt.CastingId AND r.EntityId = dm.EntityId), 0) AS ReturnQty
     FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
@@ -820,11 +820,11 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS DispatchVsReturnData //
-CREATE PROCEDURE DispatchVsReturnData(IN CustomerId CHAR(36),
-    IN FromDate DATETIME,
-    IN ToDate DATETIME,
-    IN EntityId INT,
-    IN PlantIdString VARCHAR(500))
+CREATE PROCEDURE DispatchVsReturnData(IN `CustomerId` CHAR(36),
+    IN `FromDate` DATETIME,
+    IN `ToDate` DATETIME,
+    IN `EntityId` INT,
+    IN `PlantIdString` VARCHAR(500))
 BEGIN
     SELECT cu.CustomerName, SUM(dt.Qty) AS DispatchQty, ROUND(SUM(dt.Weight), 2) AS DispatchWeight,
         IFNULL((SELECT SUM(rt.Qty) FROM CustomerReturnTrans rt JOIN CustomerReturn r ON r.CustomerReturnId = rt.CustomerReturnId WHERE r.CustomerId = dm.CustomerId AND r.EntityId = EntityId
@@ -841,9 +841,9 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetDailySalesChart //
-CREATE PROCEDURE GetDailySalesChart(IN EntityId INT,
-    IN PlantId VARCHAR(500),
-    IN Parameter INT)
+CREATE PROCEDURE GetDailySalesChart(IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500),
+    IN `Parameter` INT)
 BEGIN
     SELECT DATE_FORMAT(dm.DispatchDate, '%d-%m-%Y') AS `DATE`, ROUND(SUM(dt.Qty * dt.Rate), 2) AS TotalDeliverdAmount
     FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID
@@ -854,13 +854,13 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetMonthwiseOrderVsSalesComparision //
-CREATE PROCEDURE GetMonthwiseOrderVsSalesComparision(IN CustomerId CHAR(36),
-    IN CastingId CHAR(36),
-    IN EntityId INT,
-    IN PlantId VARCHAR(500),
-    IN FYear VARCHAR(500),
-    IN Inkg TINYINT(1),
-    IN OrderApprovalRequire TINYINT(1))
+CREATE PROCEDURE GetMonthwiseOrderVsSalesComparision(IN `CustomerId` CHAR(36),
+    IN `CastingId` CHAR(36),
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500),
+    IN `FYear` VARCHAR(500),
+    IN `Inkg` TINYINT(1),
+    IN `OrderApprovalRequire` TINYINT(1))
 BEGIN
     SELECT m.MonthNo, DATE_FORMAT(STR_TO_DATE(CONCAT(FYear, '-', m.MonthNo, '-01'), '%Y-%m-%d'), '%b') AS `Month`,
         IFNULL((SELECT IF(IFNULL(Inkg, 0) = 1, SUM(ot.Weight * ot.Qty), SUM(ot.Qty * ot.Rate)) FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID WHERE om.IsDeleted = 0 AND om.IsCancel = 0 AND om.EntityId = EntityId AND YEAR(om.OrderDate) = FYear AND MONTH(om.OrderDate) = m.MonthNo
@@ -872,10 +872,10 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetDispatchAdviceNo //
-CREATE PROCEDURE GetDispatchAdviceNo(IN EntityId INT,
-    IN PlantString VARCHAR(500),
-    IN IsDone INT,
-    IN CustomerID CHAR(36))
+CREATE PROCEDURE GetDispatchAdviceNo(IN `EntityId` INT,
+    IN `PlantString` VARCHAR(500),
+    IN `IsDone` INT,
+    IN `CustomerID` CHAR(36))
 BEGIN
     SELECT dm.DispatchID AS DispatchAdviceId, dm.DispatchSlipNo AS DispatchAdviceNo, DATE(dm.DispatchDate) AS DispatchDate FROM DispatchMaster dm
     WHERE dm.IsDeleted = 0 AND dm.EntityId = EntityId AND (IFNULL(PlantString, '') = '' OR FIND_IN_SET(dm.PlantId, PlantString) > 0)
@@ -884,12 +884,12 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS DispatchAdvicePendingReport //
-CREATE PROCEDURE DispatchAdvicePendingReport(IN FromDate DATETIME,
-    IN ToDate DATETIME,
-    IN EntityId INT,
-    IN PlantString VARCHAR(500),
-    IN CustomerID CHAR(36),
-    IN DispatchAdviceId CHAR(36))
+CREATE PROCEDURE DispatchAdvicePendingReport(IN `FromDate` DATETIME,
+    IN `ToDate` DATETIME,
+    IN `EntityId` INT,
+    IN `PlantString` VARCHAR(500),
+    IN `CustomerID` CHAR(36),
+    IN `DispatchAdviceId` CHAR(36))
 BEGIN
     SELECT dm.DispatchID, dm.DispatchSlipNo, DATE(dm.DispatchDate) AS DispatchDate, dm.ChallanNo, cu.CustomerName, cm.CastingCode, cm.CastingName, mm.MetalName, dt.HeatNo, dt.Qty, dt.Weight, dt.Rate, ROUND(dt.Qty * dt.Rate, 2) AS Amount
     FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
@@ -905,13 +905,13 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetSalesDashboardCount //
-CREATE PROCEDURE GetSalesDashboardCount(IN EntityId BIGINT,
-    IN Plant VARCHAR(500),
-    IN Parameter INT,
-    IN StartDate DATETIME,
-    IN EndDate DATETIME,
-    IN CastingCode VARCHAR(500),
-    IN OrderApprovalRequire TINYINT(1))
+CREATE PROCEDURE GetSalesDashboardCount(IN `EntityId` BIGINT,
+    IN `Plant` VARCHAR(500),
+    IN `Parameter` INT,
+    IN `StartDate` DATETIME,
+    IN `EndDate` DATETIME,
+    IN `CastingCode` VARCHAR(500),
+    IN `OrderApprovalRequire` TINYINT(1))
 BEGIN
     SELECT COUNT(DISTINCT dm.DispatchID) AS InvoiceCount, IFNULL(SUM(dt.Qty), 0) AS TotalQty, IFNULL(ROUND(SUM(dt.Weight), 2), 0) AS TotalWeight, IFNULL(ROUND(SUM(dt.Qty * dt.Rate), 2), 0) AS TotalAmount
     FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId
@@ -926,16 +926,16 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS GetItemWiseOrdervsDispatchDetail //
-CREATE PROCEDURE GetItemWiseOrdervsDispatchDetail(IN CastingId CHAR(36),
-    IN CustomerId CHAR(36),
-    IN FlagForCustomerGroup TINYINT(1),
-    IN Active TINYINT(1),
-    IN ExcluedZero TINYINT(1),
-    IN DateFrom DATETIME,
-    IN DateTo DATETIME,
-    IN EntityId INT,
-    IN PlantId VARCHAR(500),
-    IN OrderApprovalRequire TINYINT(1))
+CREATE PROCEDURE GetItemWiseOrdervsDispatchDetail(IN `CastingId` CHAR(36),
+    IN `CustomerId` CHAR(36),
+    IN `FlagForCustomerGroup` TINYINT(1),
+    IN `Active` TINYINT(1),
+    IN `ExcluedZero` TINYINT(1),
+    IN `DateFrom` DATETIME,
+    IN `DateTo` DATETIME,
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500),
+    IN `OrderApprovalRequire` TINYINT(1))
 BEGIN
     SELECT cm.CastingCode, cm.CastingName, cu.CustomerName, SUM(ot.Qty) AS OrderQty, SUM((SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0)) AS DispatchQty, SUM(ot.Qty - (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0)) AS PendingQty
     FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(ot.MetalId, cm.MetalId)
@@ -952,12 +952,12 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS DailyProductionChart //
-CREATE PROCEDURE DailyProductionChart(IN StartDate VARCHAR(500),
-    IN EndtDate VARCHAR(500),
-    IN Furnace VARCHAR(500),
-    IN Shift VARCHAR(500),
-    IN EntityId BIGINT,
-    IN PlantId VARCHAR(500))
+CREATE PROCEDURE DailyProductionChart(IN `StartDate` VARCHAR(500),
+    IN `EndtDate` VARCHAR(500),
+    IN `Furnace` VARCHAR(500),
+    IN `Shift` VARCHAR(500),
+    IN `EntityId` BIGINT,
+    IN `PlantId` VARCHAR(500))
 BEGIN
     SELECT DATE_FORMAT(cp.ProductionDate, '%d-%m-%Y') AS `DATE`, ROUND(SUM(cp.ProductionQty * IFNULL(cm.NetWeight, 0)), 2) AS TotalProductionWeight
     FROM CastingProduction cp LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId LEFT JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId
@@ -969,11 +969,11 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS DailyProductionChartMultiQuery //
-CREATE PROCEDURE DailyProductionChartMultiQuery(IN StartDate VARCHAR(500),
-    IN EndtDate VARCHAR(500),
-    IN Furnace VARCHAR(500),
-    IN Shift VARCHAR(500),
-    IN EntityId BIGINT)
+CREATE PROCEDURE DailyProductionChartMultiQuery(IN `StartDate` VARCHAR(500),
+    IN `EndtDate` VARCHAR(500),
+    IN `Furnace` VARCHAR(500),
+    IN `Shift` VARCHAR(500),
+    IN `EntityId` BIGINT)
 BEGIN
     SELECT DATE_FORMAT(cp.ProductionDate, '%d-%m-%Y') AS `DATE`, ROUND(SUM(cp.ProductionQty * IFNULL(cm.NetWeight, 0)), 2) AS TotalProductionWeight
     FROM CastingProduction cp LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId LEFT JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId

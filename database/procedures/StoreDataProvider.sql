@@ -126,3 +126,250 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- Reports, charts and dashboards (M10)
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetInventoryDetails //
+CREATE PROCEDURE GetInventoryDetails(IN `IncludeZero` VARCHAR(500),
+    IN `PurchaseItemId` VARCHAR(500),
+    IN `ItemType` VARCHAR(500),
+    IN `ItemGroup` VARCHAR(500),
+    IN `ItemSubGroup` VARCHAR(500),
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500),
+    IN `PageType` VARCHAR(500),
+    IN `CastingName` VARCHAR(500))
+BEGIN
+    SELECT pim.ItemName, pim.ItemCode, SUM(ibs.BatchStock) AS Stock, 0 AS OnFloorStock, SUM(ibs.BatchStock) AS TotalStock, um.UOM, pl.PlantName, pim.IsDeleted, pim.PurchaseItemID AS PurchaseItemId, ibs.PlantId
+    FROM ItemBatchStock ibs JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = ibs.PurchaseItemId LEFT JOIN UOMMaster um ON um.UOMId = pim.UOMId LEFT JOIN PurchaseItemGroup pig ON pig.PurchaseItemGroupId = pim.PurchaseItemGroupId LEFT JOIN PurchaseItemType pit ON pit.PurchaseItemTypeId = pim.PurchaseItemTypeId LEFT JOIN PlantMaster pl ON pl.PlantId = ibs.PlantId
+    WHERE pim.IsDeleted = 0
+      AND (IFNULL(IncludeZero, 0) = 1 OR ibs.BatchStock <> 0)
+      AND (IFNULL(CastingName, '') = '' OR pim.ItemName LIKE CONCAT('%', CastingName, '%'))
+      AND (IFNULL(PurchaseItemId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR ibs.PurchaseItemId = PurchaseItemId)
+      AND (IFNULL(ItemType, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR pim.PurchaseItemTypeId = ItemType)
+      AND (IFNULL(ItemGroup, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR pim.PurchaseItemGroupId = ItemGroup)
+      AND (IFNULL(ItemSubGroup, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR pim.PurchaseItemCategoryId = ItemSubGroup)
+      AND ibs.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(ibs.PlantId, PlantId) > 0)
+    GROUP BY pim.PurchaseItemID, pim.ItemName, pim.ItemCode, um.UOM, pl.PlantName, pim.IsDeleted, ibs.PlantId
+    ORDER BY pim.ItemName;
+END //
+
+DROP PROCEDURE IF EXISTS GetItemInventoryDetailsRMDownload //
+CREATE PROCEDURE GetItemInventoryDetailsRMDownload(IN `IncludeZero` TINYINT(1),
+    IN `PurchaseItemId` CHAR(36),
+    IN `PurchaseItemTypeId` CHAR(36),
+    IN `PurchaseItemGroupId` CHAR(36),
+    IN `PurchaseItemSubGroupId` CHAR(36),
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500),
+    IN `PageType` VARCHAR(500),
+    IN `CastingName` VARCHAR(500))
+BEGIN
+    SELECT pim.ItemName, pim.ItemCode, SUM(ibs.BatchStock) AS Stock, 0 AS OnFloorStock, SUM(ibs.BatchStock) AS TotalStock, um.UOM, pl.PlantName, pim.IsDeleted, pim.PurchaseItemID AS PurchaseItemId, ibs.PlantId
+    FROM ItemBatchStock ibs JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = ibs.PurchaseItemId LEFT JOIN UOMMaster um ON um.UOMId = pim.UOMId LEFT JOIN PurchaseItemGroup pig ON pig.PurchaseItemGroupId = pim.PurchaseItemGroupId LEFT JOIN PurchaseItemType pit ON pit.PurchaseItemTypeId = pim.PurchaseItemTypeId LEFT JOIN PlantMaster pl ON pl.PlantId = ibs.PlantId
+    WHERE pim.IsDeleted = 0
+      AND (IFNULL(IncludeZero, 0) = 1 OR ibs.BatchStock <> 0)
+      AND (IFNULL(PurchaseItemTypeId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR pim.PurchaseItemTypeId = PurchaseItemTypeId)
+      AND (IFNULL(PurchaseItemGroupId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR pim.PurchaseItemGroupId = PurchaseItemGroupId)
+      AND (IFNULL(PurchaseItemSubGroupId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR pim.PurchaseItemCategoryId = PurchaseItemSubGroupId)
+      AND (IFNULL(PurchaseItemId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR ibs.PurchaseItemId = PurchaseItemId)
+      AND (IFNULL(PurchaseItemGroupId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR pim.PurchaseItemGroupId = PurchaseItemGroupId)
+      AND ibs.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(ibs.PlantId, PlantId) > 0)
+    GROUP BY pim.PurchaseItemID, pim.ItemName, pim.ItemCode, um.UOM, pl.PlantName, pim.IsDeleted, ibs.PlantId
+    ORDER BY pim.ItemName;
+END //
+
+DROP PROCEDURE IF EXISTS GetConsuptionReport //
+CREATE PROCEDURE GetConsuptionReport(IN `StartDate` DATETIME,
+    IN `EndDate` DATETIME,
+    IN `PurchaseItemId` CHAR(36),
+    IN `ItemGroup` CHAR(36),
+    IN `ItemSubGroup` CHAR(36),
+    IN `RateType` INT,
+    IN `InwardBatchWise` TINYINT(1),
+    IN `Parameter` INT,
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500))
+BEGIN
+    SELECT pim.ItemCode, pim.ItemName, um.UOM, SUM(mii.Qty) AS IssuedQty, ROUND(SUM(mii.Qty * IFNULL(mii.Rate, 0)), 2) AS Value
+    FROM MaterialIssue mi JOIN MaterialIssueItem mii ON mii.IssueId = mi.IssueId LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = mii.PurchaseItemId LEFT JOIN UOMMaster um ON um.UOMId = pim.UOMId LEFT JOIN PurchaseItemGroup pig ON pig.PurchaseItemGroupId = pim.PurchaseItemGroupId
+    WHERE 1 = 1
+      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR mi.IssueDate >= DATE(StartDate))
+      AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR mi.IssueDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
+      AND (IFNULL(PurchaseItemId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR mii.PurchaseItemId = PurchaseItemId)
+      AND (IFNULL(ItemGroup, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR pim.PurchaseItemGroupId = ItemGroup)
+      AND (IFNULL(ItemSubGroup, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR pim.PurchaseItemCategoryId = ItemSubGroup)
+      AND mi.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(mi.PlantId, PlantId) > 0)
+    GROUP BY pim.ItemCode, pim.ItemName, um.UOM
+    ORDER BY pim.ItemName;
+END //
+
+DROP PROCEDURE IF EXISTS GetBatchWiseStockBreakup //
+CREATE PROCEDURE GetBatchWiseStockBreakup(IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500),
+    IN `CastingId` CHAR(36),
+    IN `MetalId` INT,
+    IN `CastingName` VARCHAR(500),
+    IN `IsUnMapped` TINYINT(1))
+BEGIN
+    SELECT cm.CastingCode, cm.CastingName, cs.HeatNo, cs.HeatCode, cs.Stage, SUM(cs.Qty) AS Qty FROM CastingStock cs JOIN CastingMaster cm ON cm.CastingId = cs.CastingId
+    WHERE cs.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(cs.PlantId, PlantId) > 0) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cs.CastingId = CastingId)
+      AND (IFNULL(MetalId, 0) = 0 OR cm.MetalId = MetalId) AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
+    GROUP BY cm.CastingCode, cm.CastingName, cs.HeatNo, cs.HeatCode, cs.Stage
+    ORDER BY cm.CastingName, cs.HeatNo;
+END //
+
+DROP PROCEDURE IF EXISTS GetUnmappedStock //
+CREATE PROCEDURE GetUnmappedStock(IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500),
+    IN `CastingId` CHAR(36),
+    IN `MetalId` INT,
+    IN `CastingName` VARCHAR(500),
+    IN `IsUnMapped` TINYINT(1))
+BEGIN
+    SELECT cm.CastingCode, cm.CastingName, cs.HeatNo, cs.HeatCode, SUM(cs.Qty) AS Qty FROM CastingStock cs JOIN CastingMaster cm ON cm.CastingId = cs.CastingId
+    WHERE cs.Qty > 0 AND cs.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(cs.PlantId, PlantId) > 0) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cs.CastingId = CastingId)
+      AND (IFNULL(MetalId, 0) = 0 OR cm.MetalId = MetalId) AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND (IFNULL(IsUnMapped, 0) = 0 OR NOT EXISTS (SELECT 1 FROM OrderTrans ot JOIN OrderMaster om ON om.OrderID = ot.OrderID WHERE ot.CastingId = cs.CastingId AND om.IsDeleted = 0 AND om.IsCancel = 0))
+    GROUP BY cm.CastingCode, cm.CastingName, cs.HeatNo, cs.HeatCode
+    ORDER BY cm.CastingName;
+END //
+
+DROP PROCEDURE IF EXISTS GetInhouseVsPurchaseCastingStock //
+CREATE PROCEDURE GetInhouseVsPurchaseCastingStock(IN `CastingId` CHAR(36),
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500))
+BEGIN
+    SELECT cm.CastingCode, cm.CastingName, IFNULL(SUM(cs.Qty), 0) AS InhouseStock,
+        IFNULL((SELECT SUM(i.Qty) FROM CastingPurchaseInward w JOIN CastingPurchaseInwardItem i ON i.InwardId = w.InwardId WHERE i.CastingId = cm.CastingId AND w.EntityId = EntityId), 0) AS PurchaseStock
+    FROM CastingMaster cm LEFT JOIN CastingStock cs ON cs.CastingId = cm.CastingId AND cs.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(cs.PlantId, PlantId) > 0)
+    WHERE cm.EntityId = EntityId AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cm.CastingId = CastingId)
+    GROUP BY cm.CastingId, cm.CastingCode, cm.CastingName
+    ORDER BY cm.CastingName;
+    SELECT IFNULL(SUM(cs.Qty), 0) AS TotalInhouseStock FROM CastingStock cs WHERE cs.EntityId = EntityId;
+END //
+
+DROP PROCEDURE IF EXISTS GetWIPolderdays //
+CREATE PROCEDURE GetWIPolderdays()
+BEGIN
+    SELECT cm.CastingCode, cm.CastingName, IFNULL(pr.ProcessName, cs.Stage) AS Stage, cs.Qty, DATEDIFF(CURDATE(), DATE(cs.ProductionDate)) AS Days FROM CastingStock cs JOIN CastingMaster cm ON cm.CastingId = cs.CastingId LEFT JOIN ProcessMaster pr ON pr.ProcessId = cs.ProcessId
+    WHERE cs.Qty > 0 AND cs.Stage <> 'FG' ORDER BY Days DESC;
+END //
+
+DROP PROCEDURE IF EXISTS GetFillitemolderDaysGetdata //
+CREATE PROCEDURE GetFillitemolderDaysGetdata()
+BEGIN
+    SELECT pim.ItemCode, pim.ItemName, SUM(ibs.BatchStock) AS Stock, DATEDIFF(CURDATE(), (SELECT MAX(g.GRNDate) FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId WHERE gi.PurchaseItemId = ibs.PurchaseItemId)) AS Days
+    FROM ItemBatchStock ibs JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = ibs.PurchaseItemId
+    WHERE ibs.BatchStock > 0 GROUP BY ibs.PurchaseItemId, pim.ItemCode, pim.ItemName ORDER BY Days DESC;
+END //
+
+DROP PROCEDURE IF EXISTS GetCoreStockReport //
+CREATE PROCEDURE GetCoreStockReport(IN `Parameter` INT,
+    IN `StartDate` DATETIME,
+    IN `EndDate` DATETIME,
+    IN `CastingId` CHAR(36),
+    IN `CoreBoxId` CHAR(36),
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500),
+    IN `UsedFor` TINYINT(1))
+BEGIN
+    SELECT cs.CoreName, cm.CastingCode, cm.CastingName, cs.Qty FROM CoreStock cs LEFT JOIN CastingMaster cm ON cm.CastingId = cs.CastingId
+    WHERE cs.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(cs.PlantId, PlantId) > 0) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cs.CastingId = CastingId)
+      AND (IFNULL(UsedFor, '') = '' OR cs.UsedForProduction = UsedFor)
+    ORDER BY cs.CoreName;
+END //
+
+DROP PROCEDURE IF EXISTS GetMoldingReport //
+CREATE PROCEDURE GetMoldingReport(IN `StartDate` DATETIME,
+    IN `EndDate` DATETIME,
+    IN `PatternID` CHAR(36),
+    IN `OperatorId` BIGINT,
+    IN `IncludeZero` TINYINT(1),
+    IN `AvailableStock` TINYINT(1),
+    IN `CustomerID` CHAR(36),
+    IN `EntityID` INT,
+    IN `PlantId` VARCHAR(500))
+BEGIN
+    SELECT pm.PatternCode, cm.CastingCode, cm.CastingName, ms.Qty AS MoldQty FROM MoldStock ms LEFT JOIN PatternMaster pm ON pm.PatternId = ms.PatternId LEFT JOIN CastingMaster cm ON cm.CastingId = ms.CastingId
+    WHERE ms.EntityId = EntityID AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(ms.PlantId, PlantId) > 0) AND (IFNULL(PatternID, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR ms.PatternId = PatternID)
+      AND (IFNULL(CustomerID, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cm.CustomerId = CustomerID) AND (IFNULL(IncludeZero, 0) = 1 OR ms.Qty <> 0)
+    ORDER BY pm.PatternCode;
+END //
+
+DROP PROCEDURE IF EXISTS GetMoldRequiredForProduction //
+CREATE PROCEDURE GetMoldRequiredForProduction(IN `PatternId` CHAR(36),
+    IN `CastingId` CHAR(36),
+    IN `StartDate` DATETIME,
+    IN `EndDate` DATETIME,
+    IN `IsPlan` TINYINT(1),
+    IN `EntityID` INT,
+    IN `PlantId` VARCHAR(500),
+    IN `MoldPlanAuto` TINYINT(1))
+BEGIN
+    SELECT pm.PatternCode, cm.CastingCode, cm.CastingName, SUM(ot.Qty) AS OrderQty, IFNULL(pm.CavityCount, 1) AS Cavity, CEILING(SUM(ot.Qty) / GREATEST(IFNULL(pm.CavityCount, 1), 1)) AS MoldRequired
+    FROM OrderTrans ot JOIN OrderMaster om ON om.OrderID = ot.OrderID JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN PatternMaster pm ON pm.CastingId = cm.CastingId
+    WHERE om.IsDeleted = 0 AND om.IsCancel = 0 AND om.EntityId = EntityID AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(om.PlantId, PlantId) > 0)
+      AND (IFNULL(PatternId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR pm.PatternId = PatternId) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR ot.CastingId = CastingId)
+      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR ot.DeliveryDate >= DATE(StartDate)) AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR ot.DeliveryDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
+    GROUP BY pm.PatternCode, cm.CastingCode, cm.CastingName, pm.CavityCount
+    ORDER BY cm.CastingName;
+END //
+
+DROP PROCEDURE IF EXISTS GetAllOutwardData //
+CREATE PROCEDURE GetAllOutwardData(IN `CustomerId` CHAR(36),
+    IN `PurchaseItemId` CHAR(36),
+    IN `PurchaseOrderId` CHAR(36),
+    IN `EntityId` INT,
+    IN `PlantIdString` VARCHAR(500),
+    IN `StartDate` DATETIME,
+    IN `EndDate` DATETIME)
+BEGIN
+    SELECT gp.GatePassNo, DATE(gp.GatePassDate) AS GatePassDate, IFNULL(cu.CustomerName, gp.PartyName) AS PartyName, pim.ItemName, gi.Qty, IFNULL((SELECT SUM(r.Qty) FROM GatePassReturnItem r WHERE r.GatePassItemId = gi.GatePassItemId), 0) AS ReturnedQty
+    FROM GatePass gp JOIN GatePassItem gi ON gi.GatePassId = gp.GatePassId LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = gi.PurchaseItemId LEFT JOIN CustomerMaster cu ON cu.CustomerId = gp.SupplierId
+    WHERE gp.IsReturnable = 1 AND gp.EntityId = EntityId AND (IFNULL(PlantIdString, '') = '' OR FIND_IN_SET(gp.PlantId, PlantIdString) > 0)
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR gp.SupplierId = CustomerId) AND (IFNULL(PurchaseItemId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR gi.PurchaseItemId = PurchaseItemId)
+      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR gp.GatePassDate >= DATE(StartDate)) AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR gp.GatePassDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
+      AND gi.Qty > IFNULL((SELECT SUM(r.Qty) FROM GatePassReturnItem r WHERE r.GatePassItemId = gi.GatePassItemId), 0)
+    ORDER BY gp.GatePassDate;
+END //
+
+DROP PROCEDURE IF EXISTS PendingReturnReport //
+CREATE PROCEDURE PendingReturnReport(IN `CustomerId` CHAR(36),
+    IN `IssueId` CHAR(36),
+    IN `DateFrom` DATETIME,
+    IN `DateTo` DATETIME,
+    IN `IsSandOrDie` VARCHAR(500))
+BEGIN
+    SELECT mi.IssueNo, DATE(mi.IssueDate) AS IssueDate, pim.ItemName, ii.Qty AS IssuedQty, IFNULL((SELECT SUM(ri.Qty) FROM StoreReturn sr JOIN StoreReturnItem ri ON ri.ReturnId = sr.ReturnId WHERE sr.IssueId = mi.IssueId AND ri.PurchaseItemId = ii.PurchaseItemId), 0) AS ReturnedQty
+    FROM MaterialIssue mi JOIN MaterialIssueItem ii ON ii.IssueId = mi.IssueId LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = ii.PurchaseItemId
+    WHERE (IFNULL(IssueId, 0) = 0 OR mi.IssueId = IssueId)
+      AND (IFNULL(DateFrom, '0001-01-01') < '1901-01-01' OR mi.IssueDate >= DATE(DateFrom)) AND (IFNULL(DateTo, '0001-01-01') < '1901-01-01' OR mi.IssueDate < DATE_ADD(DATE(DateTo), INTERVAL 1 DAY))
+    ORDER BY mi.IssueDate;
+END //
+
+DROP PROCEDURE IF EXISTS Investment_castingReport //
+CREATE PROCEDURE Investment_castingReport(IN `CastingID` CHAR(36),
+    IN `PlantIdString` VARCHAR(500),
+    IN `PrintOrderNo` TINYINT(1))
+BEGIN
+    SELECT cm.CastingCode, cm.CastingName, pl.PlantName, SUM(cs.Qty) AS Qty FROM CastingStock cs JOIN CastingMaster cm ON cm.CastingId = cs.CastingId LEFT JOIN PlantMaster pl ON pl.PlantId = cs.PlantId
+    WHERE (IFNULL(CastingID, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cs.CastingId = CastingID) AND (IFNULL(PlantIdString, '') = '' OR FIND_IN_SET(cs.PlantId, PlantIdString) > 0)
+    GROUP BY cm.CastingCode, cm.CastingName, pl.PlantName ORDER BY cm.CastingName;
+END //
+
+DROP PROCEDURE IF EXISTS FetchDieRetificationData //
+CREATE PROCEDURE FetchDieRetificationData(IN `DieId` CHAR(36),
+    IN `DieName` VARCHAR(500),
+    IN `EntityID` INT)
+BEGIN
+    SELECT pm.PatternId AS DieId, pm.DieCode, pw.ReworkNo, DATE(pw.ReworkDate) AS ReworkDate, pw.Remarks FROM PatternMaster pm JOIN PatternRework pw ON pw.PatternId = pm.PatternId
+    WHERE pm.EntityId = EntityID AND (IFNULL(DieId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR pm.PatternId = DieId) AND (IFNULL(DieName, '') = '' OR pm.DieCode LIKE CONCAT('%', DieName, '%'))
+    ORDER BY pw.ReworkDate;
+END //
+
+DELIMITER ;
