@@ -1,3 +1,5 @@
+
+
 -- Reports, charts and dashboards (M10)
 DELIMITER //
 
@@ -92,7 +94,7 @@ CREATE PROCEDURE GetAccountPaybleData(IN `StartDate` DATETIME,
     IN `PlantId` VARCHAR(500))
 BEGIN
     SELECT su.CustomerName, g.GRNNo, DATE(g.GRNDate) AS GRNDate, DATE_ADD(DATE(g.GRNDate), INTERVAL IFNULL(su.PaymentTermsInDays, 0) DAY) AS DueDate, ROUND(SUM(gi.Qty * gi.Rate), 2) AS Amount, DATEDIFF(CURDATE(), DATE(g.GRNDate)) AS Days
-    FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = gi.PurchaseItemId LEFT JOIN CustomerMaster su ON su.CustomerId = g.SupplierId LEFT JOIN UOMMaster um ON um.UOMId = pim.UOMId LEFT JOIN PurchaseItemGroup pig ON pig.PurchaseItemGroupId = pim.PurchaseItemGroupId LEFT JOIN PurchaseItemType pit ON pit.PurchaseItemTypeId = pim.PurchaseItemTypeId
+    FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = gi.PurchaseItemId LEFT JOIN CustomerMaster su ON su.CustomerId = g.SupplierId LEFT JOIN UOMMaster um ON um.UOMId = pim.UOMId LEFT JOIN PurchaseItemGroupMaster pig ON pig.PurchaseItemGroupId = pim.PurchaseItemGroupId LEFT JOIN PurchaseItemTypeMaster pit ON pit.PurchaseItemTypeId = pim.PurchaseItemTypeId
     WHERE 1 = 1
       AND (IFNULL(`All`, 0) = 1 OR (IFNULL(Due, 0) = 1 AND DATE_ADD(DATE(g.GRNDate), INTERVAL IFNULL(su.PaymentTermsInDays, 0) DAY) >= CURDATE()) OR (IFNULL(OverDue, 0) = 1 AND DATE_ADD(DATE(g.GRNDate), INTERVAL IFNULL(su.PaymentTermsInDays, 0) DAY) < CURDATE()) OR (IFNULL(Due, 0) = 0 AND IFNULL(OverDue, 0) = 0))
       AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR g.GRNDate >= DATE(StartDate))
@@ -115,7 +117,7 @@ CREATE PROCEDURE GetAccountPaybleDetails(IN `StartDate` DATETIME,
     IN `PlantId` VARCHAR(500))
 BEGIN
     SELECT su.CustomerName, g.GRNNo, DATE(g.GRNDate) AS GRNDate, DATE_ADD(DATE(g.GRNDate), INTERVAL IFNULL(su.PaymentTermsInDays, 0) DAY) AS DueDate, ROUND(SUM(gi.Qty * gi.Rate), 2) AS Amount, DATEDIFF(CURDATE(), DATE(g.GRNDate)) AS Days
-    FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = gi.PurchaseItemId LEFT JOIN CustomerMaster su ON su.CustomerId = g.SupplierId LEFT JOIN UOMMaster um ON um.UOMId = pim.UOMId LEFT JOIN PurchaseItemGroup pig ON pig.PurchaseItemGroupId = pim.PurchaseItemGroupId LEFT JOIN PurchaseItemType pit ON pit.PurchaseItemTypeId = pim.PurchaseItemTypeId
+    FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = gi.PurchaseItemId LEFT JOIN CustomerMaster su ON su.CustomerId = g.SupplierId LEFT JOIN UOMMaster um ON um.UOMId = pim.UOMId LEFT JOIN PurchaseItemGroupMaster pig ON pig.PurchaseItemGroupId = pim.PurchaseItemGroupId LEFT JOIN PurchaseItemTypeMaster pit ON pit.PurchaseItemTypeId = pim.PurchaseItemTypeId
     WHERE 1 = 1
       AND (IFNULL(`All`, 0) = 1 OR (IFNULL(Due, 0) = 1 AND DATE_ADD(DATE(g.GRNDate), INTERVAL IFNULL(su.PaymentTermsInDays, 0) DAY) >= CURDATE()) OR (IFNULL(OverDue, 0) = 1 AND DATE_ADD(DATE(g.GRNDate), INTERVAL IFNULL(su.PaymentTermsInDays, 0) DAY) < CURDATE()) OR (IFNULL(Due, 0) = 0 AND IFNULL(OverDue, 0) = 0))
       AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR g.GRNDate >= DATE(StartDate))
@@ -138,7 +140,7 @@ CREATE PROCEDURE GetAccountPaybleReport(IN `StartDate` DATETIME,
     IN `PlantId` VARCHAR(500))
 BEGIN
     SELECT g.SupplierId AS CustomerId, su.CustomerName, ROUND(SUM(gi.Qty * gi.Rate), 2) AS Amount
-    FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = gi.PurchaseItemId LEFT JOIN CustomerMaster su ON su.CustomerId = g.SupplierId LEFT JOIN UOMMaster um ON um.UOMId = pim.UOMId LEFT JOIN PurchaseItemGroup pig ON pig.PurchaseItemGroupId = pim.PurchaseItemGroupId LEFT JOIN PurchaseItemType pit ON pit.PurchaseItemTypeId = pim.PurchaseItemTypeId
+    FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = gi.PurchaseItemId LEFT JOIN CustomerMaster su ON su.CustomerId = g.SupplierId LEFT JOIN UOMMaster um ON um.UOMId = pim.UOMId LEFT JOIN PurchaseItemGroupMaster pig ON pig.PurchaseItemGroupId = pim.PurchaseItemGroupId LEFT JOIN PurchaseItemTypeMaster pit ON pit.PurchaseItemTypeId = pim.PurchaseItemTypeId
     WHERE 1 = 1
       AND (IFNULL(`All`, 0) = 1 OR (IFNULL(Due, 0) = 1 AND DATE_ADD(DATE(g.GRNDate), INTERVAL IFNULL(su.PaymentTermsInDays, 0) DAY) >= CURDATE()) OR (IFNULL(OverDue, 0) = 1 AND DATE_ADD(DATE(g.GRNDate), INTERVAL IFNULL(su.PaymentTermsInDays, 0) DAY) < CURDATE()) OR (IFNULL(Due, 0) = 0 AND IFNULL(OverDue, 0) = 0))
       AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR g.GRNDate >= DATE(StartDate))

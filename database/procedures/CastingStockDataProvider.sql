@@ -1,3 +1,5 @@
+
+
 -- Reports, charts and dashboards (M10)
 DELIMITER //
 
@@ -176,8 +178,8 @@ CREATE PROCEDURE GetCastingTransectionReport(IN `CastingId` CHAR(36),
     IN `IsTransection` TINYINT(1))
 BEGIN
     SELECT IFNULL(SUM(cs.Qty), 0) AS OpeningStock FROM CastingStock cs JOIN CastingMaster cm ON cm.CastingId = cs.CastingId WHERE cs.CastingId = CastingId AND (IFNULL(MetalId, 0) = 0 OR cm.MetalId = MetalId) AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR cs.ProductionDate < DATE(StartDate));
-    SELECT 'Production' AS TransactionType, DATE(cp.ProductionDate) AS TransactionDate, cp.EntryNo AS DocumentNo, cp.ProductionQty AS TransactionQty, cp.ProductionQty AS StockQty, 0 AS BalanceQty, cp.RejectedQty AS RejectedQty, 0 AS JOPendingQty FROM CastingProduction cp
-    WHERE cp.IsDeleted = 0 AND cp.CastingId = CastingId AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR cp.ProductionDate >= DATE(StartDate)) AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR cp.ProductionDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
+    SELECT 'Production' AS TransactionType, DATE(pb.ProductionDate) AS TransactionDate, pb.EntryNo AS DocumentNo, cp.ProdQnty AS TransactionQty, cp.ProdQnty AS StockQty, 0 AS BalanceQty, (cp.ProdQnty - cp.OkQnty) AS RejectedQty, 0 AS JOPendingQty FROM ProductionCasting cp JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId
+    WHERE IFNULL(pb.IsDeleted, 0) = 0 AND cp.CastingId = CastingId AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate >= DATE(StartDate)) AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
     UNION ALL
     SELECT 'Dispatch', DATE(dm.DispatchDate), dm.DispatchSlipNo, -dt.Qty, -dt.Qty, 0, 0, 0 FROM DispatchTrans dt JOIN DispatchMaster dm ON dm.DispatchID = dt.DispatchID
     WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0 AND dt.CastingId = CastingId AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate >= DATE(StartDate)) AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))

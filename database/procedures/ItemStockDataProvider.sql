@@ -1,3 +1,5 @@
+
+
 -- Reports, charts and dashboards (M10)
 DELIMITER //
 
@@ -30,7 +32,7 @@ CREATE PROCEDURE GetGRNWiseInventoryValue(IN `Itemid` CHAR(36),
     IN `StockFlag` INT)
 BEGIN
     SELECT g.GRNNo, DATE(g.GRNDate) AS GRNDate, su.CustomerName AS SupplierName, pim.ItemCode, pim.ItemName, gi.Qty, gi.Rate, ROUND(gi.Qty * gi.Rate, 2) AS Value
-    FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = gi.PurchaseItemId LEFT JOIN CustomerMaster su ON su.CustomerId = g.SupplierId LEFT JOIN UOMMaster um ON um.UOMId = pim.UOMId LEFT JOIN PurchaseItemGroup pig ON pig.PurchaseItemGroupId = pim.PurchaseItemGroupId LEFT JOIN PurchaseItemType pit ON pit.PurchaseItemTypeId = pim.PurchaseItemTypeId
+    FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = gi.PurchaseItemId LEFT JOIN CustomerMaster su ON su.CustomerId = g.SupplierId LEFT JOIN UOMMaster um ON um.UOMId = pim.UOMId LEFT JOIN PurchaseItemGroupMaster pig ON pig.PurchaseItemGroupId = pim.PurchaseItemGroupId LEFT JOIN PurchaseItemTypeMaster pit ON pit.PurchaseItemTypeId = pim.PurchaseItemTypeId
     WHERE 1 = 1
       AND (IFNULL(Itemid, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR gi.PurchaseItemId = Itemid)
       AND (IFNULL(ItemGroupId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR pim.PurchaseItemGroupId = ItemGroupId)
@@ -51,7 +53,7 @@ CREATE PROCEDURE GetGRNWiseStock(IN `StartDate` DATETIME,
     IN `EntityId` INT)
 BEGIN
     SELECT g.GRNNo, DATE(g.GRNDate) AS GRNDate, su.CustomerName AS SupplierName, pim.ItemCode, pim.ItemName, gi.Qty AS GRNQty, IFNULL((SELECT SUM(s.BatchStock) FROM ItemBatchStock s WHERE s.PurchaseItemId = gi.PurchaseItemId AND s.EntityId = g.EntityId), 0) AS Stock
-    FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = gi.PurchaseItemId LEFT JOIN CustomerMaster su ON su.CustomerId = g.SupplierId LEFT JOIN UOMMaster um ON um.UOMId = pim.UOMId LEFT JOIN PurchaseItemGroup pig ON pig.PurchaseItemGroupId = pim.PurchaseItemGroupId LEFT JOIN PurchaseItemType pit ON pit.PurchaseItemTypeId = pim.PurchaseItemTypeId
+    FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = gi.PurchaseItemId LEFT JOIN CustomerMaster su ON su.CustomerId = g.SupplierId LEFT JOIN UOMMaster um ON um.UOMId = pim.UOMId LEFT JOIN PurchaseItemGroupMaster pig ON pig.PurchaseItemGroupId = pim.PurchaseItemGroupId LEFT JOIN PurchaseItemTypeMaster pit ON pit.PurchaseItemTypeId = pim.PurchaseItemTypeId
     WHERE 1 = 1
       AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR g.GRNDate >= DATE(StartDate))
       AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR g.GRNDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
@@ -76,7 +78,7 @@ CREATE PROCEDURE GetItemBalancedStockDteWise(IN `IsStockDeduct` TINYINT(1),
     IN `EntityId` INT)
 BEGIN
     SELECT pim.ItemCode, pim.ItemName, um.UOM, SUM(ibs.BatchStock) AS OpeningStock, IFNULL((SELECT SUM(gi.Qty) FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId WHERE gi.PurchaseItemId = ibs.PurchaseItemId AND g.EntityId = ibs.EntityId AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR g.GRNDate >= DATE(StartDate)) AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR g.GRNDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))), 0) AS ReceivedQty, IFNULL((SELECT SUM(ii.Qty) FROM MaterialIssue mi JOIN MaterialIssueItem ii ON ii.IssueId = mi.IssueId WHERE ii.PurchaseItemId = ibs.PurchaseItemId AND mi.EntityId = ibs.EntityId AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR mi.IssueDate >= DATE(StartDate)) AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR mi.IssueDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))), 0) AS IssuedQty, SUM(ibs.BatchStock) AS ClosingStock
-    FROM ItemBatchStock ibs JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = ibs.PurchaseItemId LEFT JOIN UOMMaster um ON um.UOMId = pim.UOMId LEFT JOIN PurchaseItemGroup pig ON pig.PurchaseItemGroupId = pim.PurchaseItemGroupId LEFT JOIN PurchaseItemType pit ON pit.PurchaseItemTypeId = pim.PurchaseItemTypeId LEFT JOIN PlantMaster pl ON pl.PlantId = ibs.PlantId
+    FROM ItemBatchStock ibs JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = ibs.PurchaseItemId LEFT JOIN UOMMaster um ON um.UOMId = pim.UOMId LEFT JOIN PurchaseItemGroupMaster pig ON pig.PurchaseItemGroupId = pim.PurchaseItemGroupId LEFT JOIN PurchaseItemTypeMaster pit ON pit.PurchaseItemTypeId = pim.PurchaseItemTypeId LEFT JOIN PlantMaster pl ON pl.PlantId = ibs.PlantId
     WHERE pim.IsDeleted = 0
       AND (IFNULL(IsIncludeZero, 0) = 1 OR ibs.BatchStock <> 0)
       AND (IFNULL(ItemId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR ibs.PurchaseItemId = ItemId)
@@ -98,7 +100,7 @@ CREATE PROCEDURE GetDeadInventoryDetails(IN `Days` INT,
     IN `IsDeadItemList` TINYINT(1))
 BEGIN
     SELECT pim.ItemCode, pim.ItemName, um.UOM, SUM(ibs.BatchStock) AS Stock, (SELECT MAX(mi.IssueDate) FROM MaterialIssue mi JOIN MaterialIssueItem ii ON ii.IssueId = mi.IssueId WHERE ii.PurchaseItemId = ibs.PurchaseItemId) AS LastIssueDate
-    FROM ItemBatchStock ibs JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = ibs.PurchaseItemId LEFT JOIN UOMMaster um ON um.UOMId = pim.UOMId LEFT JOIN PurchaseItemGroup pig ON pig.PurchaseItemGroupId = pim.PurchaseItemGroupId LEFT JOIN PurchaseItemType pit ON pit.PurchaseItemTypeId = pim.PurchaseItemTypeId LEFT JOIN PlantMaster pl ON pl.PlantId = ibs.PlantId
+    FROM ItemBatchStock ibs JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = ibs.PurchaseItemId LEFT JOIN UOMMaster um ON um.UOMId = pim.UOMId LEFT JOIN PurchaseItemGroupMaster pig ON pig.PurchaseItemGroupId = pim.PurchaseItemGroupId LEFT JOIN PurchaseItemTypeMaster pit ON pit.PurchaseItemTypeId = pim.PurchaseItemTypeId LEFT JOIN PlantMaster pl ON pl.PlantId = ibs.PlantId
     WHERE pim.IsDeleted = 0
       AND ibs.BatchStock > 0
       AND NOT EXISTS (SELECT 1 FROM MaterialIssue mi JOIN MaterialIssueItem ii ON ii.IssueId = mi.IssueId WHERE ii.PurchaseItemId = ibs.PurchaseItemId AND mi.IssueDate >= DATE_SUB(CURDATE(), INTERVAL IFNULL(Days, 0) DAY))
@@ -122,7 +124,7 @@ CREATE PROCEDURE GetRawMaterialDetailsWithExpiryCard(IN `StartDate` DATETIME,
     IN `ShelfLife` TINYINT(1))
 BEGIN
     SELECT pim.ItemCode, pim.ItemName, g.GRNNo, DATE(g.GRNDate) AS GRNDate, gi.Qty, pim.ShelfLife, DATE_ADD(DATE(g.GRNDate), INTERVAL IFNULL(pim.ShelfLife, 0) DAY) AS ExpiryDate
-    FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = gi.PurchaseItemId LEFT JOIN CustomerMaster su ON su.CustomerId = g.SupplierId LEFT JOIN UOMMaster um ON um.UOMId = pim.UOMId LEFT JOIN PurchaseItemGroup pig ON pig.PurchaseItemGroupId = pim.PurchaseItemGroupId LEFT JOIN PurchaseItemType pit ON pit.PurchaseItemTypeId = pim.PurchaseItemTypeId
+    FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = gi.PurchaseItemId LEFT JOIN CustomerMaster su ON su.CustomerId = g.SupplierId LEFT JOIN UOMMaster um ON um.UOMId = pim.UOMId LEFT JOIN PurchaseItemGroupMaster pig ON pig.PurchaseItemGroupId = pim.PurchaseItemGroupId LEFT JOIN PurchaseItemTypeMaster pit ON pit.PurchaseItemTypeId = pim.PurchaseItemTypeId
     WHERE 1 = 1
       AND (IFNULL(CheckExpired, 0) = 0 OR DATE_ADD(DATE(g.GRNDate), INTERVAL IFNULL(pim.ShelfLife, 0) DAY) < CURDATE())
       AND (IFNULL(ShelfLife, 0) = 0 OR pim.ShelfLife = ShelfLife)
@@ -151,7 +153,7 @@ CREATE PROCEDURE GetTopInvemtoryByStore(IN `StartDate` DATETIME,
     IN `StockFlag` INT)
 BEGIN
     SELECT pl.PlantName, pim.ItemCode, pim.ItemName, SUM(ibs.BatchStock) AS Stock, ROUND(SUM(ibs.BatchStock * IFNULL(pim.Rate, 0)), 2) AS Value
-    FROM ItemBatchStock ibs JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = ibs.PurchaseItemId LEFT JOIN UOMMaster um ON um.UOMId = pim.UOMId LEFT JOIN PurchaseItemGroup pig ON pig.PurchaseItemGroupId = pim.PurchaseItemGroupId LEFT JOIN PurchaseItemType pit ON pit.PurchaseItemTypeId = pim.PurchaseItemTypeId LEFT JOIN PlantMaster pl ON pl.PlantId = ibs.PlantId
+    FROM ItemBatchStock ibs JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = ibs.PurchaseItemId LEFT JOIN UOMMaster um ON um.UOMId = pim.UOMId LEFT JOIN PurchaseItemGroupMaster pig ON pig.PurchaseItemGroupId = pim.PurchaseItemGroupId LEFT JOIN PurchaseItemTypeMaster pit ON pit.PurchaseItemTypeId = pim.PurchaseItemTypeId LEFT JOIN PlantMaster pl ON pl.PlantId = ibs.PlantId
     WHERE pim.IsDeleted = 0
       AND (IFNULL(ItemGroupId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR pim.PurchaseItemGroupId = ItemGroupId)
       AND (IFNULL(ItemSubGroupId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR pim.PurchaseItemCategoryId = ItemSubGroupId)

@@ -959,13 +959,13 @@ CREATE PROCEDURE DailyProductionChart(IN `StartDate` VARCHAR(500),
     IN `EntityId` BIGINT,
     IN `PlantId` VARCHAR(500))
 BEGIN
-    SELECT DATE_FORMAT(cp.ProductionDate, '%d-%m-%Y') AS `DATE`, ROUND(SUM(cp.ProductionQty * IFNULL(cm.NetWeight, 0)), 2) AS TotalProductionWeight
-    FROM CastingProduction cp LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId LEFT JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId
-    WHERE cp.IsDeleted = 0 AND cp.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(cp.PlantId, PlantId) > 0)
-      AND (IFNULL(StartDate, '') = '' OR cp.ProductionDate >= DATE(StartDate)) AND (IFNULL(EndtDate, '') = '' OR cp.ProductionDate < DATE_ADD(DATE(EndtDate), INTERVAL 1 DAY))
-      AND (IFNULL(Furnace, '') = '' OR FIND_IN_SET(pb.FurnaceId, Furnace) > 0) AND (IFNULL(Shift, '') = '' OR cp.ShiftId = Shift)
-    GROUP BY DATE(cp.ProductionDate), DATE_FORMAT(cp.ProductionDate, '%d-%m-%Y')
-    ORDER BY DATE(cp.ProductionDate);
+    SELECT DATE_FORMAT(pb.ProductionDate, '%d-%m-%Y') AS `DATE`, ROUND(SUM(cp.ProdQnty * IFNULL(cm.NetWeight, 0)), 2) AS TotalProductionWeight
+    FROM ProductionCasting cp JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId
+    WHERE IFNULL(pb.IsDeleted, 0) = 0 AND pb.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(pb.PlantId, PlantId) > 0)
+      AND (IFNULL(StartDate, '') = '' OR pb.ProductionDate >= DATE(StartDate)) AND (IFNULL(EndtDate, '') = '' OR pb.ProductionDate < DATE_ADD(DATE(EndtDate), INTERVAL 1 DAY))
+      AND (IFNULL(Furnace, '') = '' OR FIND_IN_SET(pb.FurnaceId, Furnace) > 0) AND (IFNULL(Shift, '') = '' OR pb.Shift = Shift)
+    GROUP BY DATE(pb.ProductionDate), DATE_FORMAT(pb.ProductionDate, '%d-%m-%Y')
+    ORDER BY DATE(pb.ProductionDate);
 END //
 
 DROP PROCEDURE IF EXISTS DailyProductionChartMultiQuery //
@@ -975,13 +975,13 @@ CREATE PROCEDURE DailyProductionChartMultiQuery(IN `StartDate` VARCHAR(500),
     IN `Shift` VARCHAR(500),
     IN `EntityId` BIGINT)
 BEGIN
-    SELECT DATE_FORMAT(cp.ProductionDate, '%d-%m-%Y') AS `DATE`, ROUND(SUM(cp.ProductionQty * IFNULL(cm.NetWeight, 0)), 2) AS TotalProductionWeight
-    FROM CastingProduction cp LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId LEFT JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId
-    WHERE cp.IsDeleted = 0 AND cp.EntityId = EntityId 
-      AND (IFNULL(StartDate, '') = '' OR cp.ProductionDate >= DATE(StartDate)) AND (IFNULL(EndtDate, '') = '' OR cp.ProductionDate < DATE_ADD(DATE(EndtDate), INTERVAL 1 DAY))
-      AND (IFNULL(Furnace, '') = '' OR FIND_IN_SET(pb.FurnaceId, Furnace) > 0) AND (IFNULL(Shift, '') = '' OR cp.ShiftId = Shift)
-    GROUP BY DATE(cp.ProductionDate), DATE_FORMAT(cp.ProductionDate, '%d-%m-%Y')
-    ORDER BY DATE(cp.ProductionDate);
+    SELECT DATE_FORMAT(pb.ProductionDate, '%d-%m-%Y') AS `DATE`, ROUND(SUM(cp.ProdQnty * IFNULL(cm.NetWeight, 0)), 2) AS TotalProductionWeight
+    FROM ProductionCasting cp JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId
+    WHERE IFNULL(pb.IsDeleted, 0) = 0 AND pb.EntityId = EntityId 
+      AND (IFNULL(StartDate, '') = '' OR pb.ProductionDate >= DATE(StartDate)) AND (IFNULL(EndtDate, '') = '' OR pb.ProductionDate < DATE_ADD(DATE(EndtDate), INTERVAL 1 DAY))
+      AND (IFNULL(Furnace, '') = '' OR FIND_IN_SET(pb.FurnaceId, Furnace) > 0) AND (IFNULL(Shift, '') = '' OR pb.Shift = Shift)
+    GROUP BY DATE(pb.ProductionDate), DATE_FORMAT(pb.ProductionDate, '%d-%m-%Y')
+    ORDER BY DATE(pb.ProductionDate);
 END //
 
 DELIMITER ;

@@ -29,9 +29,16 @@ CREATE TABLE IF NOT EXISTS PurchaseItemMaster (
     IsNonConsumable TINYINT(1) NOT NULL DEFAULT 0,
     IsSample TINYINT(1) NOT NULL DEFAULT 0,
     MSDSFileName VARCHAR(300),
+    ItemParameters VARCHAR(500),
+    ToleranceOn INT NOT NULL DEFAULT 0,
+    ToleranceType INT NOT NULL DEFAULT 1,
+    Tolerance DECIMAL(18,3) NOT NULL DEFAULT 0,
+    PlantId INT,
     IsActive TINYINT(1) NOT NULL DEFAULT 1,
     IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
     CreatedBy BIGINT,
     CreatedOn DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    ModifiedBy BIGINT,
+    ModifiedOn DATETIME,
     PRIMARY KEY (PurchaseItemID)
 );

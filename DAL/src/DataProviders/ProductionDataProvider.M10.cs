@@ -16,9 +16,6 @@ namespace DAL
         public DataSet FetchAllElements() =>
             GetDataSet("FetchAllElements");
 
-        public DataSet FetchElements() =>
-            GetDataSet("FetchElements");
-
         public string FetchISONo(string pageCode, long entityId) =>
             Convert.ToString(ExecuteScalar("FetchISONo", p => { p.AddWithValue("@PageCode", pageCode); p.AddWithValue("@EntityId", entityId); }));
 
@@ -85,9 +82,6 @@ namespace DAL
         public Task<DataTable> GetHeatNo_MeltingAndPouringRegister(int entityId, DateTime startDate, DateTime endDate, bool isMelting, bool isPouring) =>
             Task.FromResult(GetDataTable("GetHeatNo_MeltingAndPouringRegister", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); p.AddWithValue("@IsMelting", isMelting); p.AddWithValue("@IsPouring", isPouring); }));
 
-        public DataTable GetHeatPropertyReading(int batchId) =>
-            GetDataTable("GetHeatPropertyReading", p => { p.AddWithValue("@BatchId", batchId); });
-
         public DataTable GetItemWiseProductionDetail(DateTime startDate, DateTime endDate, bool isRejectionDateWise, Guid castingId, Guid customerId, string furnace, string shift, int metalId, int entityId, string plantId, bool isRequestFromApp) =>
             GetDataTable("GetItemWiseProductionDetail", p => { p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); p.AddWithValue("@IsRejectionDateWise", isRejectionDateWise); p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@Furnace", furnace); p.AddWithValue("@Shift", shift); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); p.AddWithValue("@IsRequestFromApp", isRequestFromApp); });
 
@@ -97,17 +91,11 @@ namespace DAL
         public DataSet GetItemWiseProductionDetailGrandChild(Guid castingId, DateTime productionDate, int metalId, bool isRejectionDateWise) =>
             GetDataSet("GetItemWiseProductionDetailGrandChild", p => { p.AddWithValue("@CastingId", castingId); p.AddWithValue("@ProductionDate", productionDate); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@IsRejectionDateWise", isRejectionDateWise); });
 
-        public DataSet GetMeltingLogSheet(int batchId, bool active, object printCastingTotalinLogSheet) =>
-            GetDataSet("GetMeltingLogSheet", p => { p.AddWithValue("@BatchId", batchId); p.AddWithValue("@Active", active); p.AddWithValue("@PrintCastingTotalinLogSheet", printCastingTotalinLogSheet); });
-
         public DataTable GetMeltingSummaryData(int operatorId, int batchId, string furnace, string shift, DateTime productiondateFrom, DateTime productionDateTo, int entityId, string plantId) =>
             GetDataTable("GetMeltingSummaryData", p => { p.AddWithValue("@OperatorId", operatorId); p.AddWithValue("@BatchId", batchId); p.AddWithValue("@Furnace", furnace); p.AddWithValue("@Shift", shift); p.AddWithValue("@ProductiondateFrom", productiondateFrom); p.AddWithValue("@ProductionDateTo", productionDateTo); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); });
 
         public DataSet GetMinMaxPropertyOfMetalOrCasting(int metalId, Guid castingId) =>
             GetDataSet("GetMinMaxPropertyOfMetalOrCasting", p => { p.AddWithValue("@MetalId", metalId); p.AddWithValue("@CastingId", castingId); });
-
-        public DataTable GetMinMaxpropertyOfMicrostructure(int metalId, object castingId, bool isCastingId) =>
-            GetDataTable("GetMinMaxpropertyOfMicrostructure", p => { p.AddWithValue("@MetalId", metalId); p.AddWithValue("@CastingId", castingId); p.AddWithValue("@IsCastingId", isCastingId); });
 
         public DataTable GetMonthWiseProduction(DateTime startDate, DateTime endDate, bool isProductionDate, int entityId, string plantId) =>
             GetDataTable("GetMonthWiseProduction", p => { p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); p.AddWithValue("@IsProductionDate", isProductionDate); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); });
@@ -133,7 +121,7 @@ namespace DAL
         public DataTable GetProductionVsRejectionTrendChartDrillThrough(Guid castingId, string castingName, int metalID, string metalName, string metalGroup, Guid customerId, string customerName, string customerGroup, string productionMonth, int startYear, int entityId, string plantId) =>
             GetDataTable("GetProductionVsRejectionTrendChartDrillThrough", p => { p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@MetalID", metalID); p.AddWithValue("@MetalName", metalName); p.AddWithValue("@MetalGroup", metalGroup); p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@CustomerName", customerName); p.AddWithValue("@CustomerGroup", customerGroup); p.AddWithValue("@ProductionMonth", productionMonth); p.AddWithValue("@StartYear", startYear); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); });
 
-        public DataSet GetPurchaseOrderSummary(Guid customerOrderId, object printDesc, long entityId) =>
+        public DataSet GetPurchaseOrderSummary(Guid customerOrderId, bool printDesc, long entityId) =>
             GetDataSet("GetPurchaseOrderSummary", p => { p.AddWithValue("@CustomerOrderId", customerOrderId); p.AddWithValue("@PrintDesc", printDesc); p.AddWithValue("@EntityId", entityId); });
 
         public DataTable GetRejectionWithReasonReport(RejectionRequestContext rejectionRequestContext) =>

@@ -23,9 +23,6 @@ namespace DAL
         public DataSet DispatchVsReturnData(Guid customerId, DateTime fromDate, DateTime toDate, int entityId, string plantIdString) =>
             GetDataSet("DispatchVsReturnData", p => { p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@FromDate", fromDate); p.AddWithValue("@ToDate", toDate); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantIdString", plantIdString); });
 
-        public DataTable FetchAllConfigarationSettingsProdcutinMethod() =>
-            GetDataTable("FetchAllConfigarationSettingsProdcutinMethod");
-
         public Task<DataTable> FetchDispatchDetailReportAsync(int dispatchId, bool ifActive, int entityId, bool heatFlag) =>
             Task.FromResult(GetDataTable("FetchDispatchDetailReport", p => { p.AddWithValue("@DispatchId", dispatchId); p.AddWithValue("@IfActive", ifActive); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@HeatFlag", heatFlag); }));
 

@@ -31,7 +31,7 @@ namespace DAL
         public DataSet GetInhouseVsPurchaseCastingStock(Guid castingId, int entityId, string plantId) =>
             GetDataSet("GetInhouseVsPurchaseCastingStock", p => { p.AddWithValue("@CastingId", castingId); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); });
 
-        public DataTable GetInventoryDetails(object includeZero, object purchaseItemId, object itemType, object itemGroup, object itemSubGroup, int entityId, object plantId, object pageType, object castingName) =>
+        public DataTable GetInventoryDetails(bool includeZero, Guid purchaseItemId, Guid itemType, Guid itemGroup, Guid itemSubGroup, int entityId, string plantId, string pageType, string castingName) =>
             GetDataTable("GetInventoryDetails", p => { p.AddWithValue("@IncludeZero", includeZero); p.AddWithValue("@PurchaseItemId", purchaseItemId); p.AddWithValue("@ItemType", itemType); p.AddWithValue("@ItemGroup", itemGroup); p.AddWithValue("@ItemSubGroup", itemSubGroup); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); p.AddWithValue("@PageType", pageType); p.AddWithValue("@CastingName", castingName); });
 
         public DataTable GetItemInventoryDetailsRMDownload(bool includeZero, Guid purchaseItemId, Guid purchaseItemTypeId, Guid purchaseItemGroupId, Guid purchaseItemSubGroupId, short entityId, string plantId, string pageType, string castingName) =>

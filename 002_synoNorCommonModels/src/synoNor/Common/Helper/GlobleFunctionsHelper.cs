@@ -1088,6 +1088,15 @@ namespace synoNor.Common.Helper
             };
         }
 
+        /// <summary>
+        /// The form the purchase exports call: report and export folders by name, PDF or not, and
+        /// whether the letterhead with the logo goes on the report.
+        /// </summary>
+        public static ReportContext BuildReportContext(Dictionary<string, DataTable> dataSources, Dictionary<string, string> parameters, int entityId, string userName, bool isPrintLayout, string pageCode, bool isLogoRequired, string path, string directoryPath, bool pdf, bool canAttachLogo = false)
+        {
+            return BuildReportContext(dataSources, parameters, entityId, userName, isPrintLayout, pageCode, isLogoRequired, path, directoryPath, false, false, pdf ? ExportFormat.PDF : default, letterhead: canAttachLogo);
+        }
+
         #region Testing and its method
 
         /// <summary>
