@@ -112,3 +112,20 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- Reports, charts and dashboards (M10)
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetCommonDataTable //
+CREATE PROCEDURE GetCommonDataTable(IN `GroupName` VARCHAR(500))
+BEGIN
+    SELECT c.CommonDataId AS Id, c.DataValue AS Displaytext, IF(c.CommonDataId = (SELECT MIN(c2.CommonDataId) FROM CommonData c2 WHERE c2.GroupName = GroupName), 1, 0) AS IsDefault FROM CommonData c WHERE c.GroupName = GroupName ORDER BY c.CommonDataId;
+END //
+
+DROP PROCEDURE IF EXISTS GetOrderWiseFlagForPendingProduction //
+CREATE PROCEDURE GetOrderWiseFlagForPendingProduction()
+BEGIN
+    SELECT c.ConfigName, c.ConfigValue FROM ConfigurationSetting c WHERE c.ConfigName = 'OrderWisePendingProduction';
+END //
+
+DELIMITER ;

@@ -37,4 +37,10 @@ BEGIN
     ORDER BY RejectedQty DESC;
 END //
 
+DROP PROCEDURE IF EXISTS IsPOPlantWiseUser //
+CREATE PROCEDURE IsPOPlantWiseUser(IN `EntityID` BIGINT)
+BEGIN
+    SELECT DISTINCT cm.CastingId FROM CastingMaster cm JOIN PurchaseOrderMaster pom ON pom.CastingId = cm.CastingId WHERE pom.EntityId = EntityID AND pom.IsDeleted = 0;
+END //
+
 DELIMITER ;

@@ -74,3 +74,14 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- Reports, charts and dashboards (M10)
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetContractor //
+CREATE PROCEDURE GetContractor()
+BEGIN
+    SELECT e.EmployeeId AS OperatorID, e.EmployeeName AS OperatorName, e.IsDeleted, IF(IFNULL(e.IsContractor, 0) = 1, 2, 1) AS OperatorType, IF(IFNULL(e.IsContractor, 0) = 1, 'Contractor', 'Employee') AS OperatorTypeName FROM EmployeeMaster e WHERE IFNULL(e.IsDeleted, 0) = 0 ORDER BY e.EmployeeName;
+END //
+
+DELIMITER ;

@@ -21,4 +21,10 @@ BEGIN
     ORDER BY dm.DispatchDate;
 END //
 
+DROP PROCEDURE IF EXISTS FetchExportConfigSetting //
+CREATE PROCEDURE FetchExportConfigSetting()
+BEGIN
+    SELECT IFNULL((SELECT IF(c.ConfigValue IN ('1', 'true', 'True'), 1, 0) FROM ConfigurationSetting c WHERE c.ConfigName = 'DisplayOrderDateInExport' LIMIT 1), 0) AS DisplayOrderDateInExport;
+END //
+
 DELIMITER ;

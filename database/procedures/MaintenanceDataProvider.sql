@@ -129,3 +129,24 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- Reports, charts and dashboards (M10)
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetBreakDownDetails //
+CREATE PROCEDURE GetBreakDownDetails(IN `EntityId` INT,
+    IN `Parameter` INT,
+    IN `PageCode` INT,
+    IN `IsMonthWise` TINYINT(1),
+    IN `FromDate` DATETIME,
+    IN `ToDate` DATETIME)
+BEGIN
+    SELECT IF(IFNULL(IsMonthWise, 0) = 1, DATE_FORMAT(me.FromDate, '%b-%Y'), eq.EquipmentName) AS Name, mr.ReasonName AS Reason, COUNT(*) AS BreakDowns,
+        ROUND(SUM(TIMESTAMPDIFF(MINUTE, TIMESTAMP(DATE(me.FromDate), IFNULL(me.FromTime, '00:00:00')), TIMESTAMP(DATE(IFNULL(me.ToDate, me.FromDate)), IFNULL(me.ToTime, '00:00:00')))) / 60, 2) AS Hours
+    FROM MaintenanceEntry me LEFT JOIN Equipment eq ON eq.EquipmentId = me.EquipmentId LEFT JOIN ReasonMaster mr ON mr.ReasonId = me.ReasonID
+    WHERE me.EntityId = EntityId AND (IFNULL(FromDate, '0001-01-01') < '1901-01-01' OR me.FromDate >= DATE(FromDate)) AND (IFNULL(ToDate, '0001-01-01') < '1901-01-01' OR me.FromDate < DATE_ADD(DATE(ToDate), INTERVAL 1 DAY))
+    GROUP BY IF(IFNULL(IsMonthWise, 0) = 1, DATE_FORMAT(me.FromDate, '%b-%Y'), eq.EquipmentName), mr.ReasonName
+    ORDER BY Name;
+END //
+
+DELIMITER ;

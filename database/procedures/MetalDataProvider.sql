@@ -88,3 +88,31 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- Reports, charts and dashboards (M10)
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetMetalName //
+CREATE PROCEDURE GetMetalName(IN `EntityID` INT)
+BEGIN
+    SELECT m.MetalId, m.MetalName FROM MetalMaster m WHERE m.IsDeleted = 0 AND m.EntityId = EntityID ORDER BY m.MetalName;
+END //
+
+DROP PROCEDURE IF EXISTS GetMetalNameOfCasting //
+CREATE PROCEDURE GetMetalNameOfCasting(IN `CastingId` CHAR(36),
+    IN `MetalId` INT,
+    IN `WithoutProductionGrade` TINYINT(1),
+    IN `Block` INT)
+BEGIN
+    SELECT DISTINCT m.MetalId AS MetalID, m.MetalName FROM MetalMaster m LEFT JOIN CastingMaster cm ON cm.MetalId = m.MetalId
+    WHERE m.IsDeleted = 0 AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cm.CastingId = CastingId) AND (IFNULL(MetalId, 0) = 0 OR m.MetalId = MetalId) AND (IFNULL(Block, 0) = 1 OR IFNULL(m.IsDelete, 0) = 0)
+    ORDER BY m.MetalName;
+END //
+
+DROP PROCEDURE IF EXISTS GetMicroStructureElementDetails //
+CREATE PROCEDURE GetMicroStructureElementDetails()
+BEGIN
+    SELECT e.ElementId AS MicrostructureMetalElementId, e.ElementName AS MSName, e.ElementName AS Name, '' AS Minimum, '' AS Maximum, '' AS Achieved FROM ElementMaster e WHERE e.ElementType = 'Microstructure' ORDER BY e.Seq;
+END //
+
+DELIMITER ;

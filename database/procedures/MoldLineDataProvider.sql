@@ -14,3 +14,14 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- Reports, charts and dashboards (M10)
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetMoldType //
+CREATE PROCEDURE GetMoldType()
+BEGIN
+    SELECT ml.MoldLineId AS MoldLineID, ml.MoldLine FROM MoldLineMaster ml WHERE ml.IsDeleted = 0 ORDER BY ml.MoldLine;
+END //
+
+DELIMITER ;

@@ -223,3 +223,18 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- Reports, charts and dashboards (M10)
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetMonthPlaningDetails //
+CREATE PROCEDURE GetMonthPlaningDetails(IN `EntityId` INT,
+    IN `PlanStartDate` DATETIME,
+    IN `PlanEndDate` DATETIME)
+BEGIN
+    SELECT DATE(pm.PlanDate) AS PlanDate, cm.CastingCode, cm.CastingName, SUM(pt.PlanQty) AS PlanQty FROM PlanningMaster pm JOIN PlanningTrans pt ON pt.PlanMasterId = pm.PlanMasterId LEFT JOIN CastingMaster cm ON cm.CastingId = pt.CastingId
+    WHERE pm.IsDeleted = 0 AND pm.EntityId = EntityId AND (IFNULL(PlanStartDate, '0001-01-01') < '1901-01-01' OR pm.PlanDate >= DATE(PlanStartDate)) AND (IFNULL(PlanEndDate, '0001-01-01') < '1901-01-01' OR pm.PlanDate < DATE_ADD(DATE(PlanEndDate), INTERVAL 1 DAY))
+    GROUP BY DATE(pm.PlanDate), cm.CastingCode, cm.CastingName ORDER BY PlanDate, cm.CastingName;
+END //
+
+DELIMITER ;

@@ -1071,4 +1071,261 @@ BEGIN
     ORDER BY pl.PlantName, cm.CastingName;
 END //
 
+DROP PROCEDURE IF EXISTS Fetch_PendingProductionOrderWise //
+CREATE PROCEDURE Fetch_PendingProductionOrderWise()
+BEGIN
+    SELECT IFNULL((SELECT IF(c.ConfigValue IN ('1', 'true', 'True'), 1, 0) FROM ConfigurationSetting c WHERE c.ConfigName = 'OrderWisePendingProduction' LIMIT 1), 0);
+END //
+
+DROP PROCEDURE IF EXISTS FetchISONo //
+CREATE PROCEDURE FetchISONo(IN `PageCode` VARCHAR(500),
+    IN `EntityId` INT)
+BEGIN
+    SELECT CONCAT_WS(':', MAX(IF(c.ConfigName = 'DocNo', c.ConfigValue, NULL)), MAX(IF(c.ConfigName = 'RevisionNo', c.ConfigValue, NULL)), MAX(IF(c.ConfigName = 'RevisionDate', c.ConfigValue, NULL)))
+    FROM ConfigurationSetting c WHERE c.ConfigGroup = CONCAT('ISO_', PageCode) AND (c.EntityId = EntityId OR IFNULL(c.EntityId, 0) = 0);
+END //
+
+DROP PROCEDURE IF EXISTS FetchAllElements //
+CREATE PROCEDURE FetchAllElements()
+BEGIN
+    SELECT e.ElementId, e.ElementName, e.ElementType, e.Seq FROM ElementMaster e ORDER BY e.ElementType, e.Seq;
+END //
+
+DROP PROCEDURE IF EXISTS GetDayWisePowerConsuption //
+CREATE PROCEDURE GetDayWisePowerConsuption(IN `StartDate` DATETIME,
+    IN `EndDate` DATETIME,
+    IN `Meters` VARCHAR(500),
+    IN `IsDayWise` TINYINT(1),
+    IN `IsAllMeter` TINYINT(1),
+    IN `FinancialYear` VARCHAR(500),
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500))
+BEGIN
+    SELECT pm.MeterName, DATE_FORMAT(mr.ReadingDate, '%d-%m-%Y') AS ReadingDate, SUM(mr.ClosingReading - mr.OpeningReading) AS UnitConsumed
+    FROM MeterReading mr JOIN PowerMeter pm ON pm.MeterId = mr.MeterId
+    WHERE mr.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(mr.PlantId, PlantId) > 0) AND (IFNULL(IsAllMeter, 0) = 1 OR IFNULL(Meters, '') = '' OR FIND_IN_SET(mr.MeterId, Meters) > 0)
+      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR mr.ReadingDate >= DATE(StartDate)) AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR mr.ReadingDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
+    GROUP BY pm.MeterName, DATE(mr.ReadingDate), DATE_FORMAT(mr.ReadingDate, '%d-%m-%Y')
+    ORDER BY DATE(mr.ReadingDate), pm.MeterName;
+END //
+
+DROP PROCEDURE IF EXISTS CastingWiseConsumption //
+CREATE PROCEDURE CastingWiseConsumption(IN `StartDate` DATETIME,
+    IN `EndDate` DATETIME,
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500),
+    IN `CastingId` CHAR(36),
+    IN `IsHeatwise` TINYINT(1),
+    IN `CastingName` VARCHAR(500))
+BEGIN
+    SELECT cm.CastingCode, cm.CastingName, IF(IFNULL(IsHeatwise, 0) = 1, pb.HeatNo, '') AS HeatNo, SUM(cp.ProdQnty) AS ProductionQty,
+        ROUND(SUM(IFNULL((SELECT SUM(b.ChargingQty) FROM BatchChargeConsumption b WHERE b.BatchId = cp.BatchId), 0) * cp.ProdQnty * IFNULL(cm.NetWeight, 0) / NULLIF((SELECT SUM(c2.ProdQnty * IFNULL(m2.NetWeight, 0)) FROM ProductionCasting c2 LEFT JOIN CastingMaster m2 ON m2.CastingId = c2.CastingId WHERE c2.BatchId = cp.BatchId), 0)), 3) AS ConsumedQty
+    FROM ProductionCasting cp JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId
+    WHERE pb.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(pb.PlantId, PlantId) > 0) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cp.CastingId = CastingId) AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate >= DATE(StartDate)) AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
+    GROUP BY cm.CastingCode, cm.CastingName, IF(IFNULL(IsHeatwise, 0) = 1, pb.HeatNo, '')
+    ORDER BY cm.CastingName;
+END //
+
+DROP PROCEDURE IF EXISTS ForgingReport //
+CREATE PROCEDURE ForgingReport(IN `EntityId` INT,
+    IN `Month` INT,
+    IN `Year` INT,
+    IN `PlantId` VARCHAR(500))
+BEGIN
+    SELECT cm.CastingCode, cm.CastingName, SUM(cp.ProdQnty) AS ProductionQty, SUM(cp.OkQnty) AS OKQty FROM ProductionCasting cp JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId
+    WHERE pb.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(pb.PlantId, PlantId) > 0) AND (IFNULL(`Month`, 0) = 0 OR MONTH(pb.ProductionDate) = `Month`) AND (IFNULL(`Year`, 0) = 0 OR YEAR(pb.ProductionDate) = `Year`)
+    GROUP BY cm.CastingCode, cm.CastingName ORDER BY cm.CastingName;
+END //
+
+DROP PROCEDURE IF EXISTS GetPendingProduction //
+CREATE PROCEDURE GetPendingProduction(IN `IsOrderWise` TINYINT(1),
+    IN `OrderWisePouring` TINYINT(1),
+    IN `DieId` CHAR(36),
+    IN `CastingId` CHAR(36),
+    IN `MetalId` INT,
+    IN `MetalType` VARCHAR(500),
+    IN `OrderNo` VARCHAR(500),
+    IN `CastingName` VARCHAR(500),
+    IN `CustomerId` CHAR(36),
+    IN `PatternId` CHAR(36),
+    IN `MoldlineId` CHAR(36),
+    IN `CustomerOrderId` CHAR(36),
+    IN `Priority` INT,
+    IN `SandTypeId` INT,
+    IN `Core` INT,
+    IN `AvailPattern` TINYINT(1),
+    IN `Active` TINYINT(1),
+    IN `IncludeSaftyStock` TINYINT(1),
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500),
+    IN `StartDate` DATETIME,
+    IN `EndDate` DATETIME,
+    IN `IsExcessReport` TINYINT(1),
+    IN `ShowAll` TINYINT(1),
+    IN `ExcludeScheduleOrder` TINYINT(1),
+    IN `IsCustomerWiseGrouping` TINYINT(1),
+    IN `ExcludePendingQty` TINYINT(1),
+    IN `OrderApprovalRequire` TINYINT(1),
+    IN `MoldPlanAuto` TINYINT(1),
+    IN `IncludePreviousDayPlanning` TINYINT(1),
+    IN `PatternTypeId` INT)
+BEGIN
+    SELECT cm.CastingCode, cm.CastingName, mm.MetalName, cu.CustomerName, SUM(ot.Qty) AS OrderQty, SUM(IFNULL((SELECT SUM(d.Qty) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0), 0)) AS DispatchQty, IFNULL((SELECT SUM(s.Qty) FROM CastingStock s WHERE s.CastingId = ot.CastingId AND s.EntityId = om.EntityId), 0) AS StockQty, GREATEST(SUM(ot.Qty) - SUM(IFNULL((SELECT SUM(d.Qty) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0), 0)) - IFNULL((SELECT SUM(s.Qty) FROM CastingStock s WHERE s.CastingId = ot.CastingId AND s.EntityId = om.EntityId), 0), 0) AS PendingProductionQty
+    FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(ot.MetalId, cm.MetalId)
+    WHERE om.IsDeleted = 0 AND om.IsCancel = 0
+      AND (IFNULL(CustomerOrderId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR om.OrderID = CustomerOrderId)
+      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR ot.DeliveryDate >= DATE(StartDate))
+      AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR ot.DeliveryDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
+      AND (IFNULL(OrderNo, '') = '' OR om.CustomerOrderNo LIKE CONCAT('%', OrderNo, '%'))
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR ot.CastingId = CastingId)
+      AND (IFNULL(MetalId, 0) = 0 OR IFNULL(ot.MetalId, cm.MetalId) = MetalId)
+      AND (IFNULL(MetalType, '') = '' OR mm.MetalType = MetalType)
+      AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR om.CustomerId = CustomerId)
+      AND om.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(om.PlantId, PlantId) > 0)
+    GROUP BY ot.CastingId, om.EntityId, cm.CastingCode, cm.CastingName, mm.MetalName, cu.CustomerName
+    ORDER BY cm.CastingName;
+END //
+
+DROP PROCEDURE IF EXISTS GetPendingProductionWithAssembly //
+CREATE PROCEDURE GetPendingProductionWithAssembly(IN `IsOrderWise` TINYINT(1),
+    IN `OrderWisePouring` TINYINT(1),
+    IN `DieId` CHAR(36),
+    IN `CastingId` CHAR(36),
+    IN `MetalId` INT,
+    IN `MetalType` VARCHAR(500),
+    IN `OrderNo` VARCHAR(500),
+    IN `CastingName` VARCHAR(500),
+    IN `CustomerId` CHAR(36),
+    IN `PatternId` CHAR(36),
+    IN `MoldlineId` CHAR(36),
+    IN `CustomerOrderId` CHAR(36),
+    IN `Priority` INT,
+    IN `SandTypeId` INT,
+    IN `Core` INT,
+    IN `AvailPattern` TINYINT(1),
+    IN `Active` TINYINT(1),
+    IN `IncludeSaftyStock` TINYINT(1),
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500),
+    IN `StartDate` DATETIME,
+    IN `EndDate` DATETIME,
+    IN `IsExcessReport` TINYINT(1),
+    IN `ShowAll` TINYINT(1),
+    IN `ExcludeScheduleOrder` TINYINT(1),
+    IN `IsCustomerWiseGrouping` TINYINT(1),
+    IN `ExcludePendingQty` TINYINT(1),
+    IN `Parameter` INT,
+    IN `OrderApprovalRequire` TINYINT(1),
+    IN `MoldPlanAuto` TINYINT(1),
+    IN `IncludePreviousDayPlanning` TINYINT(1),
+    IN `PatternTypeId` INT)
+BEGIN
+    SELECT cm.CastingCode, cm.CastingName, mm.MetalName, cu.CustomerName, SUM(ot.Qty) AS OrderQty, SUM(IFNULL((SELECT SUM(d.Qty) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0), 0)) AS DispatchQty, IFNULL((SELECT SUM(s.Qty) FROM CastingStock s WHERE s.CastingId = ot.CastingId AND s.EntityId = om.EntityId), 0) AS StockQty, GREATEST(SUM(ot.Qty) - SUM(IFNULL((SELECT SUM(d.Qty) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0), 0)) - IFNULL((SELECT SUM(s.Qty) FROM CastingStock s WHERE s.CastingId = ot.CastingId AND s.EntityId = om.EntityId), 0), 0) AS PendingProductionQty
+    FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(ot.MetalId, cm.MetalId)
+    WHERE om.IsDeleted = 0 AND om.IsCancel = 0
+      AND (IFNULL(CustomerOrderId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR om.OrderID = CustomerOrderId)
+      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR ot.DeliveryDate >= DATE(StartDate))
+      AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR ot.DeliveryDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
+      AND (IFNULL(OrderNo, '') = '' OR om.CustomerOrderNo LIKE CONCAT('%', OrderNo, '%'))
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR ot.CastingId = CastingId)
+      AND (IFNULL(MetalId, 0) = 0 OR IFNULL(ot.MetalId, cm.MetalId) = MetalId)
+      AND (IFNULL(MetalType, '') = '' OR mm.MetalType = MetalType)
+      AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR om.CustomerId = CustomerId)
+      AND om.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(om.PlantId, PlantId) > 0)
+    GROUP BY ot.CastingId, om.EntityId, cm.CastingCode, cm.CastingName, mm.MetalName, cu.CustomerName
+    ORDER BY cm.CastingName;
+END //
+
+DROP PROCEDURE IF EXISTS GetPendingProduction_ScheduleBal //
+CREATE PROCEDURE GetPendingProduction_ScheduleBal(IN `IsOrderWise` TINYINT(1),
+    IN `OrderWisePouring` TINYINT(1),
+    IN `DieId` CHAR(36),
+    IN `CastingId` CHAR(36),
+    IN `MetalId` INT,
+    IN `MetalType` VARCHAR(500),
+    IN `OrderNo` VARCHAR(500),
+    IN `CastingName` VARCHAR(500),
+    IN `CustomerId` CHAR(36),
+    IN `PatternId` CHAR(36),
+    IN `MoldlineId` CHAR(36),
+    IN `CustomerOrderId` CHAR(36),
+    IN `Priority` INT,
+    IN `SandTypeId` INT,
+    IN `Core` INT,
+    IN `AvailPattern` TINYINT(1),
+    IN `Active` TINYINT(1),
+    IN `IncludeSaftyStock` TINYINT(1),
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500),
+    IN `StartDate` DATETIME,
+    IN `EndDate` DATETIME)
+BEGIN
+    SELECT cm.CastingCode, cm.CastingName, mm.MetalName, cu.CustomerName, SUM(ot.Qty) AS OrderQty, SUM(IFNULL((SELECT SUM(d.Qty) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0), 0)) AS DispatchQty, IFNULL((SELECT SUM(s.Qty) FROM CastingStock s WHERE s.CastingId = ot.CastingId AND s.EntityId = om.EntityId), 0) AS StockQty, GREATEST(SUM(ot.Qty) - SUM(IFNULL((SELECT SUM(d.Qty) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0), 0)) - IFNULL((SELECT SUM(s.Qty) FROM CastingStock s WHERE s.CastingId = ot.CastingId AND s.EntityId = om.EntityId), 0), 0) AS PendingProductionQty
+    FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(ot.MetalId, cm.MetalId)
+    WHERE om.IsDeleted = 0 AND om.IsCancel = 0
+      AND (IFNULL(CustomerOrderId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR om.OrderID = CustomerOrderId)
+      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR ot.DeliveryDate >= DATE(StartDate))
+      AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR ot.DeliveryDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
+      AND (IFNULL(OrderNo, '') = '' OR om.CustomerOrderNo LIKE CONCAT('%', OrderNo, '%'))
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR ot.CastingId = CastingId)
+      AND (IFNULL(MetalId, 0) = 0 OR IFNULL(ot.MetalId, cm.MetalId) = MetalId)
+      AND (IFNULL(MetalType, '') = '' OR mm.MetalType = MetalType)
+      AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR om.CustomerId = CustomerId)
+      AND om.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(om.PlantId, PlantId) > 0)
+    GROUP BY ot.CastingId, om.EntityId, cm.CastingCode, cm.CastingName, mm.MetalName, cu.CustomerName
+    ORDER BY cm.CastingName;
+END //
+
+DROP PROCEDURE IF EXISTS GetPendingProductionCustomerWise //
+CREATE PROCEDURE GetPendingProductionCustomerWise(IN `IsOrderWise` TINYINT(1),
+    IN `OrderWisePouring` TINYINT(1),
+    IN `DieId` CHAR(36),
+    IN `CastingId` CHAR(36),
+    IN `MetalId` INT,
+    IN `MetalType` VARCHAR(500),
+    IN `OrderNo` VARCHAR(500),
+    IN `CastingName` VARCHAR(500),
+    IN `CustomerId` CHAR(36),
+    IN `PatternId` CHAR(36),
+    IN `MoldlineId` CHAR(36),
+    IN `CustomerOrderId` CHAR(36),
+    IN `Priority` INT,
+    IN `SandTypeId` INT,
+    IN `Core` INT,
+    IN `AvailPattern` TINYINT(1),
+    IN `Active` TINYINT(1),
+    IN `IncludeSaftyStock` TINYINT(1),
+    IN `EntityId` INT,
+    IN `PlantId` VARCHAR(500),
+    IN `StartDate` DATETIME,
+    IN `EndDate` DATETIME,
+    IN `OrderApprovalRequire` TINYINT(1),
+    IN `MoldPlanAuto` TINYINT(1),
+    IN `IncludePreviousDayPlanning` TINYINT(1),
+    IN `PatternTypeId` INT)
+BEGIN
+    SELECT cu.CustomerName, SUM(ot.Qty) AS OrderQty, SUM(IFNULL((SELECT SUM(d.Qty) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0), 0)) AS DispatchQty, 0 AS StockQty, GREATEST(SUM(ot.Qty) - SUM(IFNULL((SELECT SUM(d.Qty) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0), 0)) - 0, 0) AS PendingProductionQty
+    FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(ot.MetalId, cm.MetalId)
+    WHERE om.IsDeleted = 0 AND om.IsCancel = 0
+      AND (IFNULL(CustomerOrderId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR om.OrderID = CustomerOrderId)
+      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR ot.DeliveryDate >= DATE(StartDate))
+      AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR ot.DeliveryDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR ot.CastingId = CastingId)
+      AND (IFNULL(MetalId, 0) = 0 OR IFNULL(ot.MetalId, cm.MetalId) = MetalId)
+      AND (IFNULL(MetalType, '') = '' OR mm.MetalType = MetalType)
+      AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR om.CustomerId = CustomerId)
+      AND om.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(om.PlantId, PlantId) > 0)
+    GROUP BY om.CustomerId, cu.CustomerName
+    ORDER BY cu.CustomerName;
+END //
+
 DELIMITER ;

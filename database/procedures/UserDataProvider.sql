@@ -237,3 +237,14 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- Reports, charts and dashboards (M10)
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetUserName //
+CREATE PROCEDURE GetUserName(IN `UserId` INT)
+BEGIN
+    SELECT u.UserName FROM UserMaster u WHERE u.UserId = UserId;
+END //
+
+DELIMITER ;
