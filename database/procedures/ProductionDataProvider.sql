@@ -1328,4 +1328,37 @@ BEGIN
     ORDER BY cu.CustomerName;
 END //
 
+DROP PROCEDURE IF EXISTS GetPurchaseOrderSummary //
+CREATE PROCEDURE GetPurchaseOrderSummary(IN `CustomerOrderId` CHAR(36),
+    IN `PrintDesc` TINYINT(1),
+    IN `EntityId` BIGINT)
+BEGIN
+    SELECT pom.PurchaseOrderId, pom.PONo, pom.OrderDate, su.CustomerName AS SupplierName, pom.SupplierAddress, su.GST AS SupplierGST, pom.CurrencySymbol, IFNULL(pom.CreatedBy, 0) AS CreatedBy, 0 AS IsImport, 'Purchase Order' AS ReportTitle FROM PurchaseOrderMaster pom LEFT JOIN CustomerMaster su ON su.CustomerId = pom.SupplierId WHERE pom.PurchaseOrderId = CustomerOrderId AND pom.EntityId = EntityId;
+    SELECT co.NameOfOrganization, co.Address, co.GSTNo, co.EmailId, co.MobileNo FROM CompanyMaster co WHERE co.EntityId = EntityId;
+    SELECT ROW_NUMBER() OVER (ORDER BY pot.PurchaseOrderTransId) AS SrNo, pim.ItemCode, IF(IFNULL(PrintDesc, 0) = 1, CONCAT(pim.ItemName, IFNULL(CONCAT(' ', pim.Remarks), '')), pim.ItemName) AS ItemName, um.UOM, pot.Qty, pot.Rate, ROUND(pot.Qty * pot.Rate, 2) AS Amount
+    FROM PurchaseOrderTrans pot LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = pot.PurchaseItemId LEFT JOIN UOMMaster um ON um.UOMId = IFNULL(pot.UOMId, pim.UOMId) WHERE pot.PurchaseOrderId = CustomerOrderId;
+    SELECT '' AS ChargeName, 0 AS ChargeAmount FROM PurchaseOrderMaster pom WHERE 1 = 0;
+    SELECT '' AS TaxName, 0 AS TaxAmount FROM PurchaseOrderMaster pom WHERE 1 = 0;
+    SELECT ROUND(SUM(pot.Qty * pot.Rate), 2) AS TotalAmount FROM PurchaseOrderTrans pot WHERE pot.PurchaseOrderId = CustomerOrderId;
+    SELECT '' AS Tolerance FROM PurchaseOrderMaster pom WHERE 1 = 0;
+    SELECT '' AS Scrap FROM PurchaseOrderMaster pom WHERE 1 = 0;
+    SELECT GROUP_CONCAT(DISTINCT pit.Indent_Code) AS IndentCode FROM PurchaseOrderTrans pot JOIN PurchaseIndentTrans pt ON pt.IndentTransID = pot.IndentTransID JOIN PurchaseIndentMaster pit ON pit.IndentID = pt.IndentID WHERE pot.PurchaseOrderId = CustomerOrderId HAVING IndentCode IS NOT NULL;
+    SELECT '' AS QuotationNo FROM PurchaseOrderMaster pom WHERE 1 = 0;
+    SELECT pom.PONo, pom.OrderDate FROM PurchaseOrderMaster pom WHERE pom.PurchaseOrderId = CustomerOrderId;
+    SELECT '' AS Terms FROM PurchaseOrderMaster pom WHERE 1 = 0;
+END //
+
+DROP PROCEDURE IF EXISTS GetMinMaxPropertyOfMetalOrCasting //
+CREATE PROCEDURE GetMinMaxPropertyOfMetalOrCasting(IN `MetalId` INT,
+    IN `CastingId` CHAR(36))
+BEGIN
+    IF EXISTS (SELECT 1 FROM CastingGradeProperty g WHERE g.CastingId = CastingId) THEN
+        SELECT e.ElementId AS ChemicalMetalElementId, e.ElementName AS Name, g.MinValue AS Minimum, g.MaxValue AS Maximum, e.Seq AS SqNo FROM CastingGradeProperty g JOIN ElementMaster e ON e.ElementId = g.ElementId WHERE g.CastingId = CastingId AND e.ElementType = 'Chemical' ORDER BY e.Seq;
+        SELECT e.ElementId AS MechanicalMetalElementId, e.ElementName AS Name, g.MinValue AS Minimum, g.MaxValue AS Maximum, e.Seq AS SqNo FROM CastingGradeProperty g JOIN ElementMaster e ON e.ElementId = g.ElementId WHERE g.CastingId = CastingId AND e.ElementType = 'Mechanical' ORDER BY e.Seq;
+    ELSE
+        SELECT e.ElementId AS ChemicalMetalElementId, e.ElementName AS Name, g.MinValue AS Minimum, g.MaxValue AS Maximum, e.Seq AS SqNo FROM MetalGradeProperty g JOIN ElementMaster e ON e.ElementId = g.ElementId WHERE g.MetalId = MetalId AND e.ElementType = 'Chemical' ORDER BY e.Seq;
+        SELECT e.ElementId AS MechanicalMetalElementId, e.ElementName AS Name, g.MinValue AS Minimum, g.MaxValue AS Maximum, e.Seq AS SqNo FROM MetalGradeProperty g JOIN ElementMaster e ON e.ElementId = g.ElementId WHERE g.MetalId = MetalId AND e.ElementType = 'Mechanical' ORDER BY e.Seq;
+    END IF;
+END //
+
 DELIMITER ;

@@ -984,4 +984,111 @@ BEGIN
     ORDER BY DATE(pb.ProductionDate);
 END //
 
+DROP PROCEDURE IF EXISTS TotalSpprDashboard //
+CREATE PROCEDURE TotalSpprDashboard(IN `PageName` VARCHAR(500),
+    IN `EntityId` BIGINT,
+    IN `PlantId` VARCHAR(500))
+BEGIN
+    SELECT CAST(ROUND(SUM(IF(DATE(f.Dt) = DATE_SUB(CURDATE(), INTERVAL 1 DAY), f.Amount, 0)), 2) AS CHAR) AS Yesterday_Total, CAST(ROUND(SUM(IF(DATE(f.Dt) = CURDATE(), f.Amount, 0)), 2) AS CHAR) AS Today_Total,
+        CAST(ROUND(SUM(IF(f.Dt >= DATE_FORMAT(CURDATE(), '%Y-%m-01'), f.Amount, 0)), 2) AS CHAR) AS TM_Total, CAST(ROUND(SUM(IF(f.Dt >= MAKEDATE(YEAR(CURDATE()), 1), f.Amount, 0)), 2) AS CHAR) AS TY_Total,
+        CAST(ROUND(SUM(IF(DATE(f.Dt) = DATE_SUB(CURDATE(), INTERVAL 1 DAY), f.Weight, 0)), 2) AS CHAR) AS Yesterday_Total_Weight, CAST(ROUND(SUM(IF(DATE(f.Dt) = CURDATE(), f.Weight, 0)), 2) AS CHAR) AS Today_Total_Weight,
+        CAST(ROUND(SUM(IF(f.Dt >= DATE_FORMAT(CURDATE(), '%Y-%m-01'), f.Weight, 0)), 2) AS CHAR) AS TM_Total_Weight, CAST(ROUND(SUM(IF(f.Dt >= MAKEDATE(YEAR(CURDATE()), 1), f.Weight, 0)), 2) AS CHAR) AS TY_Total_Weight
+    FROM (SELECT 'Sales' AS PageName, dm.DispatchDate AS Dt, dm.CustomerId, cm.CastingName AS ItemName, dt.Qty * dt.Rate AS Amount, dt.Qty, dt.Weight, dm.EntityId, dm.PlantId FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0
+      UNION ALL SELECT 'Production', pb.ProductionDate, cm.CustomerId, cm.CastingName, cp.ProdQnty * IFNULL(cm.NetWeight, 0), cp.ProdQnty, cp.ProdQnty * IFNULL(cm.NetWeight, 0), pb.EntityId, pb.PlantId FROM ProductionCasting cp JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId
+      UNION ALL SELECT 'Purchase', pom.OrderDate, pom.SupplierId, pim.ItemName, pot.Qty * pot.Rate, pot.Qty, 0, pom.EntityId, pom.PlantId FROM PurchaseOrderMaster pom JOIN PurchaseOrderTrans pot ON pot.PurchaseOrderId = pom.PurchaseOrderId LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = pot.PurchaseItemId WHERE pom.IsDeleted = 0 AND pom.IsCancel = 0
+      UNION ALL SELECT 'Rejection', re.RejectionDate, cm.CustomerId, cm.CastingName, re.Quantity * IFNULL(cm.NetWeight, 0), re.Quantity, re.Quantity * IFNULL(cm.NetWeight, 0), re.EntityId, NULL FROM RejectionEntry re LEFT JOIN CastingMaster cm ON cm.CastingId = re.CastingId) f
+    WHERE f.PageName = PageName AND f.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(f.PlantId, PlantId) > 0);
+END //
+
+DROP PROCEDURE IF EXISTS TotalSpprDashboardDetails //
+CREATE PROCEDURE TotalSpprDashboardDetails(IN `PageName` VARCHAR(500),
+    IN `PageCycle` VARCHAR(500),
+    IN `EntityId` BIGINT,
+    IN `PlantId` VARCHAR(500),
+    IN `UserId` INT,
+    IN `PrintCustomerCode` INT)
+BEGIN
+    SELECT f.CustomerId, IFNULL(cu.CustomerName, '') AS CustomerName, CAST(ROUND(SUM(f.Amount), 2) AS CHAR) AS TotalAmount
+    FROM (SELECT 'Sales' AS PageName, dm.DispatchDate AS Dt, dm.CustomerId, cm.CastingName AS ItemName, dt.Qty * dt.Rate AS Amount, dt.Qty, dt.Weight, dm.EntityId, dm.PlantId FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0
+      UNION ALL SELECT 'Production', pb.ProductionDate, cm.CustomerId, cm.CastingName, cp.ProdQnty * IFNULL(cm.NetWeight, 0), cp.ProdQnty, cp.ProdQnty * IFNULL(cm.NetWeight, 0), pb.EntityId, pb.PlantId FROM ProductionCasting cp JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId
+      UNION ALL SELECT 'Purchase', pom.OrderDate, pom.SupplierId, pim.ItemName, pot.Qty * pot.Rate, pot.Qty, 0, pom.EntityId, pom.PlantId FROM PurchaseOrderMaster pom JOIN PurchaseOrderTrans pot ON pot.PurchaseOrderId = pom.PurchaseOrderId LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = pot.PurchaseItemId WHERE pom.IsDeleted = 0 AND pom.IsCancel = 0
+      UNION ALL SELECT 'Rejection', re.RejectionDate, cm.CustomerId, cm.CastingName, re.Quantity * IFNULL(cm.NetWeight, 0), re.Quantity, re.Quantity * IFNULL(cm.NetWeight, 0), re.EntityId, NULL FROM RejectionEntry re LEFT JOIN CastingMaster cm ON cm.CastingId = re.CastingId) f LEFT JOIN CustomerMaster cu ON cu.CustomerId = f.CustomerId
+    WHERE f.PageName = PageName AND f.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(f.PlantId, PlantId) > 0) AND (CASE IFNULL(PageCycle, '') WHEN 'Yesterday' THEN DATE(f.Dt) = DATE_SUB(CURDATE(), INTERVAL 1 DAY) WHEN 'Today' THEN DATE(f.Dt) = CURDATE() WHEN 'TM' THEN f.Dt >= DATE_FORMAT(CURDATE(), '%Y-%m-01') WHEN 'TY' THEN f.Dt >= MAKEDATE(YEAR(CURDATE()), 1) ELSE 1 = 1 END)
+    GROUP BY f.CustomerId, cu.CustomerName ORDER BY SUM(f.Amount) DESC;
+END //
+
+DROP PROCEDURE IF EXISTS TotalSpprDashboardItemDetails //
+CREATE PROCEDURE TotalSpprDashboardItemDetails(IN `PageName` VARCHAR(500),
+    IN `PageCycle` VARCHAR(500),
+    IN `CustomerId` VARCHAR(500),
+    IN `EntityId` BIGINT,
+    IN `ShowCastingName` INT,
+    IN `PlantId` VARCHAR(500))
+BEGIN
+    SELECT IF(IFNULL(ShowCastingName, 1) = 1, f.ItemName, '') AS ItemName, CAST(ROUND(SUM(f.Amount), 2) AS CHAR) AS TotalAmount, CAST(SUM(f.Qty) AS CHAR) AS Qty, CAST(ROUND(SUM(f.Weight), 2) AS CHAR) AS TotalWeight
+    FROM (SELECT 'Sales' AS PageName, dm.DispatchDate AS Dt, dm.CustomerId, cm.CastingName AS ItemName, dt.Qty * dt.Rate AS Amount, dt.Qty, dt.Weight, dm.EntityId, dm.PlantId FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0
+      UNION ALL SELECT 'Production', pb.ProductionDate, cm.CustomerId, cm.CastingName, cp.ProdQnty * IFNULL(cm.NetWeight, 0), cp.ProdQnty, cp.ProdQnty * IFNULL(cm.NetWeight, 0), pb.EntityId, pb.PlantId FROM ProductionCasting cp JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId
+      UNION ALL SELECT 'Purchase', pom.OrderDate, pom.SupplierId, pim.ItemName, pot.Qty * pot.Rate, pot.Qty, 0, pom.EntityId, pom.PlantId FROM PurchaseOrderMaster pom JOIN PurchaseOrderTrans pot ON pot.PurchaseOrderId = pom.PurchaseOrderId LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = pot.PurchaseItemId WHERE pom.IsDeleted = 0 AND pom.IsCancel = 0
+      UNION ALL SELECT 'Rejection', re.RejectionDate, cm.CustomerId, cm.CastingName, re.Quantity * IFNULL(cm.NetWeight, 0), re.Quantity, re.Quantity * IFNULL(cm.NetWeight, 0), re.EntityId, NULL FROM RejectionEntry re LEFT JOIN CastingMaster cm ON cm.CastingId = re.CastingId) f
+    WHERE f.PageName = PageName AND f.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(f.PlantId, PlantId) > 0) AND (CASE IFNULL(PageCycle, '') WHEN 'Yesterday' THEN DATE(f.Dt) = DATE_SUB(CURDATE(), INTERVAL 1 DAY) WHEN 'Today' THEN DATE(f.Dt) = CURDATE() WHEN 'TM' THEN f.Dt >= DATE_FORMAT(CURDATE(), '%Y-%m-01') WHEN 'TY' THEN f.Dt >= MAKEDATE(YEAR(CURDATE()), 1) ELSE 1 = 1 END) AND (IFNULL(CustomerId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR f.CustomerId = CustomerId)
+    GROUP BY IF(IFNULL(ShowCastingName, 1) = 1, f.ItemName, '') ORDER BY SUM(f.Amount) DESC;
+END //
+
+DROP PROCEDURE IF EXISTS Fetch_InvoiceReportDataset //
+CREATE PROCEDURE Fetch_InvoiceReportDataset(IN `EntityId` INT,
+    IN `DispatchId` INT,
+    IN `IsCastCodeEnable` TINYINT(1),
+    IN `IsHeatwise` TINYINT(1),
+    IN `IsInwardBatchWise` TINYINT(1))
+BEGIN
+    SELECT dm.DispatchID, dm.DispatchSlipNo, dm.DispatchDate AS dispatchdate, dm.ChallanNo, dm.CustomerId, cu.CustomerName, cu.CustomerCode, cu.GST, dm.TransporterName, dm.VehicleNo, dm.LRNo, dm.EwayBillNo, dm.CondOfSupply, dm.TaxPer, IFNULL(dm.CreatedBy, 0) AS CreatedBy,
+        (SELECT ROUND(SUM(t.Qty * t.Rate), 2) FROM DispatchTrans t WHERE t.DispatchID = dm.DispatchID) AS TaxableAmount, co.NameOfOrganization, co.Address AS CompanyAddress, co.GSTNo AS CompanyGSTNo
+    FROM DispatchMaster dm LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN CompanyMaster co ON co.EntityId = dm.EntityId
+    WHERE dm.DispatchID = DispatchId AND dm.EntityId = EntityId;
+    SELECT IF(IFNULL(IsCastCodeEnable, 0) = 1, cm.CastingCode, cm.CastingName) AS ItemName, cm.CastingCode, IF(IFNULL(IsHeatwise, 0) = 1, t.HeatNo, '') AS HeatNo, SUM(t.Qty) AS Qty, ROUND(SUM(t.Weight), 2) AS Weight, t.Rate, ROUND(SUM(t.Qty * t.Rate), 2) AS Amount
+    FROM DispatchTrans t LEFT JOIN CastingMaster cm ON cm.CastingId = t.CastingId
+    WHERE t.DispatchID = DispatchId
+    GROUP BY t.CastingId, cm.CastingName, cm.CastingCode, IF(IFNULL(IsHeatwise, 0) = 1, t.HeatNo, ''), t.Rate ORDER BY cm.CastingName;
+    SELECT dm.TaxPer, ROUND(SUM(t.Qty * t.Rate) * dm.TaxPer / 100, 2) AS TaxAmount, ROUND(SUM(t.Qty * t.Rate) * (1 + dm.TaxPer / 100), 2) AS GrandTotal
+    FROM DispatchMaster dm JOIN DispatchTrans t ON t.DispatchID = dm.DispatchID WHERE dm.DispatchID = DispatchId GROUP BY dm.DispatchID, dm.TaxPer;
+END //
+
+DROP PROCEDURE IF EXISTS FetchDispatchDetails //
+CREATE PROCEDURE FetchDispatchDetails(IN `DispatchId` INT,
+    IN `EntityId` INT)
+BEGIN
+    SELECT dm.DispatchID, dm.DispatchSlipNo, dm.DispatchDate, dm.ChallanNo, cu.CustomerName, dm.VehicleNo, dm.TransporterName, IFNULL(dm.CreatedBy, 0) AS CreatedBY FROM DispatchMaster dm LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId WHERE dm.DispatchID = DispatchId AND dm.EntityId = EntityId;
+END //
+
+DROP PROCEDURE IF EXISTS FetchDispatchMasterInfo //
+CREATE PROCEDURE FetchDispatchMasterInfo(IN `DispatchId` INT)
+BEGIN
+    SELECT dm.DispatchID, dm.DispatchSlipNo, dm.DispatchDate, dm.ChallanNo, cu.CustomerName, dm.VehicleNo, dm.TransporterName, IFNULL(dm.CreatedBy, 0) AS CreatedBY FROM DispatchMaster dm LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId WHERE dm.DispatchID = DispatchId;
+END //
+
+DROP PROCEDURE IF EXISTS GetTransferToMachineShopData //
+CREATE PROCEDURE GetTransferToMachineShopData(IN `DispatchId` INT)
+BEGIN
+    SELECT cm.CastingCode, cm.CastingName, t.HeatNo, t.Qty, ROUND(t.Weight, 2) AS Weight, IFNULL(dm.CreatedBy, 0) AS CreatedBY FROM DispatchTrans t JOIN DispatchMaster dm ON dm.DispatchID = t.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = t.CastingId WHERE t.DispatchID = DispatchId ORDER BY cm.CastingName;
+END //
+
+DROP PROCEDURE IF EXISTS FetchDispatchDetailReport //
+CREATE PROCEDURE FetchDispatchDetailReport(IN `DispatchId` INT,
+    IN `IfActive` TINYINT(1),
+    IN `EntityId` INT,
+    IN `HeatFlag` TINYINT(1))
+BEGIN
+    SELECT cm.CastingCode, cm.CastingName, IF(IFNULL(HeatFlag, 0) = 1, t.HeatNo, '') AS batchno, SUM(t.Qty) AS Qty, ROUND(SUM(t.Weight), 2) AS Weight
+    FROM DispatchTrans t JOIN DispatchMaster dm ON dm.DispatchID = t.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = t.CastingId
+    WHERE t.DispatchID = DispatchId AND dm.EntityId = EntityId AND (IFNULL(IfActive, 0) = 0 OR dm.IsCancel = 0)
+    GROUP BY cm.CastingCode, cm.CastingName, IF(IFNULL(HeatFlag, 0) = 1, t.HeatNo, '') ORDER BY cm.CastingName;
+END //
+
+DROP PROCEDURE IF EXISTS FetchPackingDetails //
+CREATE PROCEDURE FetchPackingDetails(IN `DispatchId` INT)
+BEGIN
+    SELECT cm.CastingName, t.HeatNo AS batchno, t.Qty, ROUND(t.Weight, 2) AS Weight FROM DispatchTrans t LEFT JOIN CastingMaster cm ON cm.CastingId = t.CastingId WHERE t.DispatchID = DispatchId ORDER BY t.DispatchTransId;
+    SELECT COUNT(*) AS TotalPackages, IFNULL(SUM(t.Qty), 0) AS TotalQty, IFNULL(ROUND(SUM(t.Weight), 2), 0) AS TotalWeight FROM DispatchTrans t WHERE t.DispatchID = DispatchId;
+END //
+
 DELIMITER ;

@@ -1,3 +1,5 @@
+
+
 -- Reports, charts and dashboards (M10)
 DELIMITER //
 
