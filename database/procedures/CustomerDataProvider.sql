@@ -421,7 +421,7 @@ CREATE PROCEDURE GetOrderNo(IN `PageName` VARCHAR(500),
     IN `OrderNo` VARCHAR(500),
     IN `OrderApprovalRequire` TINYINT(1))
 BEGIN
-    SELECT DISTINCT om.CustomerOrderNo, om.OrderID AS CustomerOrderId FROM OrderMaster om
+    SELECT DISTINCT om.CustomerOrderNo, om.OrderUniqueId AS CustomerOrderId FROM OrderMaster om
     WHERE om.IsDeleted = 0 AND om.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(om.PlantId, PlantId) > 0)
       AND (IFNULL(OrderNo, '') = '' OR om.CustomerOrderNo LIKE CONCAT('%', OrderNo, '%'))
     ORDER BY om.CustomerOrderNo;

@@ -260,7 +260,7 @@ CREATE PROCEDURE GetOrderStatusReport(IN `CustomerOrderNo` VARCHAR(500),
     IN `OrderApprovalRequire` TINYINT(1),
     IN `CustomerGroupId` CHAR(36))
 BEGIN
-    SELECT om.OrderID AS CustomerOrderId, om.CustomerOrderNo, DATE(om.OrderDate) AS OrderDate, cu.CustomerName, cm.CastingCode, cm.CastingName, mm.MetalName, DATE(ot.DeliveryDate) AS DeliveryDate, ot.Qty AS OrderQty, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS DispatchQty, ot.Qty - (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS PendingQty, ot.Rate, ot.Weight
+    SELECT om.OrderUniqueId AS CustomerOrderId, om.CustomerOrderNo, DATE(om.OrderDate) AS OrderDate, cu.CustomerName, cm.CastingCode, cm.CastingName, mm.MetalName, DATE(ot.DeliveryDate) AS DeliveryDate, ot.Qty AS OrderQty, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS DispatchQty, ot.Qty - (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS PendingQty, ot.Rate, ot.Weight
     FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(ot.MetalId, cm.MetalId)
     WHERE om.IsDeleted = 0 AND om.IsCancel = 0
       AND (IFNULL(CustomerOrderNo, '') = '' OR om.CustomerOrderNo LIKE CONCAT('%', CustomerOrderNo, '%'))
@@ -301,7 +301,7 @@ CREATE PROCEDURE GetOrderStatusReportStock(IN `CustomerOrderNo` VARCHAR(500),
     IN `OrderApprovalRequire` TINYINT(1),
     IN `CustomerGroupId` CHAR(36))
 BEGIN
-    SELECT om.OrderID AS CustomerOrderId, om.CustomerOrderNo, DATE(om.OrderDate) AS OrderDate, cu.CustomerName, cm.CastingCode, cm.CastingName, mm.MetalName, DATE(ot.DeliveryDate) AS DeliveryDate, ot.Qty AS OrderQty, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS DispatchQty, ot.Qty - (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS PendingQty, ot.Rate, ot.Weight, IFNULL((SELECT SUM(s.Qty) FROM CastingStock s WHERE s.CastingId = ot.CastingId AND s.EntityId = om.EntityId AND s.Stage = 'FG'), 0) AS Stock
+    SELECT om.OrderUniqueId AS CustomerOrderId, om.CustomerOrderNo, DATE(om.OrderDate) AS OrderDate, cu.CustomerName, cm.CastingCode, cm.CastingName, mm.MetalName, DATE(ot.DeliveryDate) AS DeliveryDate, ot.Qty AS OrderQty, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS DispatchQty, ot.Qty - (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS PendingQty, ot.Rate, ot.Weight, IFNULL((SELECT SUM(s.Qty) FROM CastingStock s WHERE s.CastingId = ot.CastingId AND s.EntityId = om.EntityId AND s.Stage = 'FG'), 0) AS Stock
     FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(ot.MetalId, cm.MetalId)
     WHERE om.IsDeleted = 0 AND om.IsCancel = 0
       AND (IFNULL(CustomerOrderNo, '') = '' OR om.CustomerOrderNo LIKE CONCAT('%', CustomerOrderNo, '%'))
@@ -340,7 +340,7 @@ CREATE PROCEDURE GetPendingOrderDetails(IN `CustomerOrderNo` VARCHAR(500),
     IN `UserId` INT,
     IN `PrintCustomerCode` INT)
 BEGIN
-    SELECT ROW_NUMBER() OVER (ORDER BY om.OrderDate, om.OrderID) AS SrNo, om.OrderID AS CustomerOrderId, om.CustomerOrderNo, cu.CustomerName, DATE_FORMAT(om.OrderDate, '%d-%m-%Y') AS OrderDate, DATE_FORMAT(ot.DeliveryDate, '%d-%m-%Y') AS DeliveryDate, ot.CastingId, cm.CastingName, cm.CastingCode, ot.OrderItemId AS SerialNo, cm.DrawingNo AS drawingNo, mm.MetalName AS MetalGrade, ot.Weight, ot.Qty AS RequiredQty, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS Dispatchqty, ot.Qty - (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS PendingQty, ot.Qty * ot.Weight AS TotalOrderWeight, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) * ot.Weight AS TotalDispatchWeight, (ot.Qty - (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0)) * ot.Weight AS TotalPendingWeight, ot.Qty * ot.Rate AS TotalOrderValue, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) * ot.Rate AS TotalDispatchValue, ot.Rate AS value, DATE_FORMAT(om.CustomerOrderDate, '%d-%m-%Y') AS PODATE
+    SELECT ROW_NUMBER() OVER (ORDER BY om.OrderDate, om.OrderID) AS SrNo, om.OrderUniqueId AS CustomerOrderId, om.CustomerOrderNo, cu.CustomerName, DATE_FORMAT(om.OrderDate, '%d-%m-%Y') AS OrderDate, DATE_FORMAT(ot.DeliveryDate, '%d-%m-%Y') AS DeliveryDate, ot.CastingId, cm.CastingName, cm.CastingCode, ot.OrderItemId AS SerialNo, cm.DrawingNo AS drawingNo, mm.MetalName AS MetalGrade, ot.Weight, ot.Qty AS RequiredQty, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS Dispatchqty, ot.Qty - (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS PendingQty, ot.Qty * ot.Weight AS TotalOrderWeight, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) * ot.Weight AS TotalDispatchWeight, (ot.Qty - (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0)) * ot.Weight AS TotalPendingWeight, ot.Qty * ot.Rate AS TotalOrderValue, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) * ot.Rate AS TotalDispatchValue, ot.Rate AS value, DATE_FORMAT(om.CustomerOrderDate, '%d-%m-%Y') AS PODATE
     FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(ot.MetalId, cm.MetalId)
     WHERE om.IsDeleted = 0 AND om.IsCancel = 0
       AND (IFNULL(CustomerOrderNo, '') = '' OR om.CustomerOrderNo LIKE CONCAT('%', CustomerOrderNo, '%'))
@@ -365,7 +365,7 @@ CREATE PROCEDURE GetPendingOrderDispatchDetails(IN `CastingId` CHAR(36),
 BEGIN
     SELECT dm.DispatchSlipNo, DATE_FORMAT(dm.DispatchDate, '%d-%m-%Y') AS InvoiceDate, CAST(d.Qty AS CHAR) AS DispatchQty
     FROM DispatchTrans d JOIN DispatchMaster dm ON dm.DispatchID = d.DispatchID JOIN OrderTrans ot ON ot.OrderID = d.OrderID AND ot.CastingId = d.CastingId
-    WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0 AND d.CastingId = CastingId AND d.OrderID = CustomerOrderId AND (IFNULL(SerialNo, 0) = 0 OR ot.OrderItemId = SerialNo)
+    WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0 AND d.CastingId = CastingId AND ot.OrderID = (SELECT o.OrderID FROM OrderMaster o WHERE o.OrderUniqueId = CustomerOrderId) AND (IFNULL(SerialNo, 0) = 0 OR ot.OrderItemId = SerialNo)
     ORDER BY dm.DispatchDate;
 END //
 
@@ -403,10 +403,10 @@ CREATE PROCEDURE GetScheduleDeliveries(IN `EntityId` INT,
     IN `OrderApprovalRequire` TINYINT(1),
     IN `CustomerGroupId` CHAR(36))
 BEGIN
-    SELECT om.OrderID AS CustomerOrderId, om.CustomerOrderNo, DATE(om.OrderDate) AS OrderDate, cu.CustomerName, cm.CastingCode, cm.CastingName, mm.MetalName, DATE(ot.DeliveryDate) AS DeliveryDate, ot.Qty AS OrderQty, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS DispatchQty, ot.Qty - (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS PendingQty, ot.Rate, ot.Weight
+    SELECT om.OrderUniqueId AS CustomerOrderId, om.CustomerOrderNo, DATE(om.OrderDate) AS OrderDate, cu.CustomerName, cm.CastingCode, cm.CastingName, mm.MetalName, DATE(ot.DeliveryDate) AS DeliveryDate, ot.Qty AS OrderQty, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS DispatchQty, ot.Qty - (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS PendingQty, ot.Rate, ot.Weight
     FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(ot.MetalId, cm.MetalId)
     WHERE om.IsDeleted = 0 AND om.IsCancel = 0
-      AND (IFNULL(CustomerOrderID, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR om.OrderID = CustomerOrderID)
+      AND (IFNULL(CustomerOrderID, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR om.OrderUniqueId = CustomerOrderID)
       AND (IFNULL(DeliveryDateFrom, '0001-01-01') < '1901-01-01' OR ot.DeliveryDate >= DATE(DeliveryDateFrom))
       AND (IFNULL(DeliveryDateTo, '0001-01-01') < '1901-01-01' OR ot.DeliveryDate < DATE_ADD(DATE(DeliveryDateTo), INTERVAL 1 DAY))
       AND (IFNULL(IsPending, 0) = 0 OR ot.Qty > (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0))
@@ -430,7 +430,7 @@ CREATE PROCEDURE GetDeliveryStatus(IN `CastingId` CHAR(36),
     IN `EntityId` INT,
     IN `PlantId` VARCHAR(500))
 BEGIN
-    SELECT om.OrderID AS CustomerOrderId, om.CustomerOrderNo, DATE(om.OrderDate) AS OrderDate, cu.CustomerName, cm.CastingCode, cm.CastingName, mm.MetalName, DATE(ot.DeliveryDate) AS DeliveryDate, ot.Qty AS OrderQty, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS DispatchQty, ot.Qty - (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS PendingQty, ot.Rate, ot.Weight
+    SELECT om.OrderUniqueId AS CustomerOrderId, om.CustomerOrderNo, DATE(om.OrderDate) AS OrderDate, cu.CustomerName, cm.CastingCode, cm.CastingName, mm.MetalName, DATE(ot.DeliveryDate) AS DeliveryDate, ot.Qty AS OrderQty, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS DispatchQty, ot.Qty - (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS PendingQty, ot.Rate, ot.Weight
     FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(ot.MetalId, cm.MetalId)
     WHERE om.IsDeleted = 0 AND om.IsCancel = 0
       AND (IFNULL(CustomerOrderNumber, '') = '' OR om.CustomerOrderNo LIKE CONCAT('%', CustomerOrderNumber, '%'))
@@ -457,7 +457,7 @@ CREATE PROCEDURE CustomerOrderSplit(IN `CastingName` VARCHAR(500),
     IN `ToDate` VARCHAR(500),
     IN `OrderApprovalRequire` TINYINT(1))
 BEGIN
-    SELECT om.OrderID AS CustomerOrderId, om.CustomerOrderNo, DATE(om.OrderDate) AS OrderDate, cu.CustomerName, cm.CastingCode, cm.CastingName, mm.MetalName, DATE(ot.DeliveryDate) AS DeliveryDate, ot.Qty AS OrderQty, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS DispatchQty, ot.Qty - (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS PendingQty, ot.Rate, ot.Weight, ot.OrderItemId AS OrderTransId
+    SELECT om.OrderUniqueId AS CustomerOrderId, om.CustomerOrderNo, DATE(om.OrderDate) AS OrderDate, cu.CustomerName, cm.CastingCode, cm.CastingName, mm.MetalName, DATE(ot.DeliveryDate) AS DeliveryDate, ot.Qty AS OrderQty, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS DispatchQty, ot.Qty - (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS PendingQty, ot.Rate, ot.Weight, om.OrderUniqueId AS OrderTransId
     FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(ot.MetalId, cm.MetalId)
     WHERE om.IsDeleted = 0 AND om.IsCancel = 0
       AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
@@ -473,9 +473,9 @@ END //
 DROP PROCEDURE IF EXISTS GetPurchaseOrderData //
 CREATE PROCEDURE GetPurchaseOrderData(IN `OrderTransId` CHAR(36))
 BEGIN
-    SELECT om.OrderID AS CustomerOrderId, om.CustomerOrderNo, DATE(om.OrderDate) AS OrderDate, cu.CustomerName, cm.CastingName, ot.Qty, ot.Rate, DATE(ot.DeliveryDate) AS DeliveryDate
+    SELECT om.OrderUniqueId AS CustomerOrderId, om.CustomerOrderNo, DATE(om.OrderDate) AS OrderDate, cu.CustomerName, cm.CastingName, ot.Qty, ot.Rate, DATE(ot.DeliveryDate) AS DeliveryDate
     FROM OrderTrans ot JOIN OrderMaster om ON om.OrderID = ot.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId
-    WHERE ot.OrderItemId = OrderTransId;
+    WHERE om.OrderUniqueId = OrderTransId;
 END //
 
 DROP PROCEDURE IF EXISTS GetCustomerOrderNo //
@@ -483,7 +483,7 @@ CREATE PROCEDURE GetCustomerOrderNo(IN `EntityId` INT,
     IN `PlantId` VARCHAR(500),
     IN `CustomerId` CHAR(36))
 BEGIN
-    SELECT DISTINCT om.CustomerOrderNo, om.OrderID AS CustomerOrderId FROM OrderMaster om
+    SELECT DISTINCT om.CustomerOrderNo, om.OrderUniqueId AS CustomerOrderId FROM OrderMaster om
     WHERE om.IsDeleted = 0 AND om.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(om.PlantId, PlantId) > 0)
       AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR om.CustomerId = CustomerId)
     ORDER BY om.CustomerOrderNo;
@@ -492,7 +492,7 @@ END //
 DROP PROCEDURE IF EXISTS GetOrderNumber //
 CREATE PROCEDURE GetOrderNumber(IN `PrintOrderNumber` TINYINT(1))
 BEGIN
-    SELECT om.CustomerOrderNo AS OrderNo, om.OrderID AS CustomerOrderId FROM OrderMaster om
+    SELECT om.CustomerOrderNo AS OrderNo, om.OrderUniqueId AS CustomerOrderId FROM OrderMaster om
     WHERE om.IsDeleted = 0 AND om.IsCancel = 0 AND (IFNULL(PrintOrderNumber, 0) = 0 OR IFNULL(om.CustomerOrderNo, '') <> '')
     ORDER BY om.OrderDate DESC;
 END //
@@ -521,7 +521,7 @@ BEGIN
     SELECT om.CustomerOrderNo, cu.CustomerName, cm.CastingCode, cm.CastingName, ot.Qty AS OrderQty, (SELECT IFNULL(SUM(d.Qty), 0) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0) AS DispatchQty, IFNULL((SELECT SUM(s.Qty) FROM CastingStock s WHERE s.CastingId = ot.CastingId AND s.EntityId = om.EntityId AND (IFNULL(HeatCode, '') = '' OR s.HeatCode = HeatCode)), 0) AS StockQty
     FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(ot.MetalId, cm.MetalId)
     WHERE om.IsDeleted = 0 AND om.IsCancel = 0
-      AND (IFNULL(OrderId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR om.OrderID = OrderId)
+      AND (IFNULL(OrderId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR om.OrderUniqueId = OrderId)
       AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR om.CustomerId = CustomerId)
       AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
       AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR ot.CastingId = CastingId)

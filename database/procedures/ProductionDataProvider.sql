@@ -1174,7 +1174,7 @@ BEGIN
     SELECT cm.CastingCode, cm.CastingName, mm.MetalName, cu.CustomerName, SUM(ot.Qty) AS OrderQty, SUM(IFNULL((SELECT SUM(d.Qty) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0), 0)) AS DispatchQty, IFNULL((SELECT SUM(s.Qty) FROM CastingStock s WHERE s.CastingId = ot.CastingId AND s.EntityId = om.EntityId), 0) AS StockQty, GREATEST(SUM(ot.Qty) - SUM(IFNULL((SELECT SUM(d.Qty) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0), 0)) - IFNULL((SELECT SUM(s.Qty) FROM CastingStock s WHERE s.CastingId = ot.CastingId AND s.EntityId = om.EntityId), 0), 0) AS PendingProductionQty
     FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(ot.MetalId, cm.MetalId)
     WHERE om.IsDeleted = 0 AND om.IsCancel = 0
-      AND (IFNULL(CustomerOrderId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR om.OrderID = CustomerOrderId)
+      AND (IFNULL(CustomerOrderId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR om.OrderUniqueId = CustomerOrderId)
       AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR ot.DeliveryDate >= DATE(StartDate))
       AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR ot.DeliveryDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
       AND (IFNULL(OrderNo, '') = '' OR om.CustomerOrderNo LIKE CONCAT('%', OrderNo, '%'))
@@ -1226,7 +1226,7 @@ BEGIN
     SELECT cm.CastingCode, cm.CastingName, mm.MetalName, cu.CustomerName, SUM(ot.Qty) AS OrderQty, SUM(IFNULL((SELECT SUM(d.Qty) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0), 0)) AS DispatchQty, IFNULL((SELECT SUM(s.Qty) FROM CastingStock s WHERE s.CastingId = ot.CastingId AND s.EntityId = om.EntityId), 0) AS StockQty, GREATEST(SUM(ot.Qty) - SUM(IFNULL((SELECT SUM(d.Qty) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0), 0)) - IFNULL((SELECT SUM(s.Qty) FROM CastingStock s WHERE s.CastingId = ot.CastingId AND s.EntityId = om.EntityId), 0), 0) AS PendingProductionQty
     FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(ot.MetalId, cm.MetalId)
     WHERE om.IsDeleted = 0 AND om.IsCancel = 0
-      AND (IFNULL(CustomerOrderId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR om.OrderID = CustomerOrderId)
+      AND (IFNULL(CustomerOrderId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR om.OrderUniqueId = CustomerOrderId)
       AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR ot.DeliveryDate >= DATE(StartDate))
       AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR ot.DeliveryDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
       AND (IFNULL(OrderNo, '') = '' OR om.CustomerOrderNo LIKE CONCAT('%', OrderNo, '%'))
@@ -1268,7 +1268,7 @@ BEGIN
     SELECT cm.CastingCode, cm.CastingName, mm.MetalName, cu.CustomerName, SUM(ot.Qty) AS OrderQty, SUM(IFNULL((SELECT SUM(d.Qty) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0), 0)) AS DispatchQty, IFNULL((SELECT SUM(s.Qty) FROM CastingStock s WHERE s.CastingId = ot.CastingId AND s.EntityId = om.EntityId), 0) AS StockQty, GREATEST(SUM(ot.Qty) - SUM(IFNULL((SELECT SUM(d.Qty) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0), 0)) - IFNULL((SELECT SUM(s.Qty) FROM CastingStock s WHERE s.CastingId = ot.CastingId AND s.EntityId = om.EntityId), 0), 0) AS PendingProductionQty
     FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(ot.MetalId, cm.MetalId)
     WHERE om.IsDeleted = 0 AND om.IsCancel = 0
-      AND (IFNULL(CustomerOrderId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR om.OrderID = CustomerOrderId)
+      AND (IFNULL(CustomerOrderId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR om.OrderUniqueId = CustomerOrderId)
       AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR ot.DeliveryDate >= DATE(StartDate))
       AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR ot.DeliveryDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
       AND (IFNULL(OrderNo, '') = '' OR om.CustomerOrderNo LIKE CONCAT('%', OrderNo, '%'))
@@ -1314,7 +1314,7 @@ BEGIN
     SELECT cu.CustomerName, SUM(ot.Qty) AS OrderQty, SUM(IFNULL((SELECT SUM(d.Qty) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0), 0)) AS DispatchQty, 0 AS StockQty, GREATEST(SUM(ot.Qty) - SUM(IFNULL((SELECT SUM(d.Qty) FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID WHERE d.OrderID = om.OrderID AND d.CastingId = ot.CastingId AND m.IsDeleted = 0 AND m.IsCancel = 0), 0)) - 0, 0) AS PendingProductionQty
     FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID LEFT JOIN CastingMaster cm ON cm.CastingId = ot.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = om.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(ot.MetalId, cm.MetalId)
     WHERE om.IsDeleted = 0 AND om.IsCancel = 0
-      AND (IFNULL(CustomerOrderId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR om.OrderID = CustomerOrderId)
+      AND (IFNULL(CustomerOrderId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR om.OrderUniqueId = CustomerOrderId)
       AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR ot.DeliveryDate >= DATE(StartDate))
       AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR ot.DeliveryDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
       AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR ot.CastingId = CastingId)
