@@ -87,16 +87,18 @@ BEGIN
     SELECT m.MetalId, m.MetalName FROM MetalMaster m WHERE m.MetalId = MetalId AND m.EntityId = EntityId;
 END //
 
+DROP PROCEDURE IF EXISTS GetMetalName //
+CREATE PROCEDURE GetMetalName(IN EntityId INT)
+BEGIN
+    SELECT m.MetalId, m.MetalName FROM MetalMaster m
+    WHERE m.EntityId = EntityId AND m.IsDelete = 0 AND m.IsDeleted = 0
+    ORDER BY m.MetalName;
+END //
+
 DELIMITER ;
 
 -- Reports, charts and dashboards (M10)
 DELIMITER //
-
-DROP PROCEDURE IF EXISTS GetMetalName //
-CREATE PROCEDURE GetMetalName(IN `EntityID` INT)
-BEGIN
-    SELECT m.MetalId, m.MetalName FROM MetalMaster m WHERE m.IsDeleted = 0 AND m.EntityId = EntityID ORDER BY m.MetalName;
-END //
 
 DROP PROCEDURE IF EXISTS GetMetalNameOfCasting //
 CREATE PROCEDURE GetMetalNameOfCasting(IN `CastingId` CHAR(36),

@@ -10,9 +10,6 @@ namespace DAL
 {
     public partial class MetalDataProvider
     {
-        public DataTable GetMetalName(int entityID) =>
-            GetDataTable("GetMetalName", p => { p.AddWithValue("@EntityID", entityID); });
-
         public DataTable GetMetalNameOfCasting(Guid castingId, int metalId, bool withoutProductionGrade, int block) =>
             GetDataTable("GetMetalNameOfCasting", p => { p.AddWithValue("@CastingId", castingId); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@WithoutProductionGrade", withoutProductionGrade); p.AddWithValue("@Block", block); });
 

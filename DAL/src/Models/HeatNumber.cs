@@ -1,11 +1,8 @@
-using System;
-
 namespace DAL.Models
 {
     public partial class HeatNumber
     {
-        public Guid CastingId { get; set; }
         public int EntityId { get; set; }
-        public string PlantId { get; set; }
+        public int PageType { get; set; }
     }
 }
