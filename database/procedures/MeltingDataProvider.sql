@@ -182,37 +182,16 @@ DELIMITER ;
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS GetStdVsActualConsumption //
-CREATE PROCEDURE GetStdVsActualConsumption(IN `Furnace` VARCHAR(500),
-    IN `MeltingDate` DATETIME,
-    IN `Shift` VARCHAR(500),
-    IN `HeatNo` VARCHAR(500),
-    IN `Metal` VARCHAR(500),
-    IN `Melter` VARCHAR(500),
-    IN `MetalCharge` VARCHAR(500),
-    IN `EntityId` INT,
+CREATE PROCEDURE GetStdVsActualConsumption(IN `EntityId` INT,
     IN `PlantId` BIGINT,
     IN `Batchid` BIGINT,
     IN `MetalID` INT,
-    IN `ChargeName` VARCHAR(500),
-    IN `ConsumptionMethod` TINYINT(1),
-    IN `InitialLoad` INT,
-    IN `ChkBoxCCtoRR` TINYINT(1),
-    IN `PassOut` TINYINT(1),
-    IN `ValueRR` DOUBLE,
-    IN `LnkTotalPourText` VARCHAR(500),
-    IN `LnkNetWtText` VARCHAR(500),
-    IN `LnkLossText` VARCHAR(500),
-    IN `LblperText` VARCHAR(500),
-    IN `LnkRRText` VARCHAR(500),
-    IN `ROWINDEX` INT,
-    IN `VALUECHANGE` DOUBLE,
-    IN `PURCHASEITEMID` CHAR(36),
     IN `StartDate` DATETIME,
     IN `EndDate` DATETIME)
 BEGIN
     SELECT pb.BatchNo, pb.HeatNo, DATE(pb.ProductionDate) AS ProductionDate, pim.ItemName, ROUND(SUM(b.ChargingQty), 3) AS ActualQty, ROUND(SUM(b.ChargingQty - IFNULL(b.ReturnQty, 0)), 3) AS NetQty, ROUND(SUM(IFNULL(b.LossKg, 0)), 3) AS LossKg
     FROM BatchChargeConsumption b JOIN ProductionBatch pb ON pb.BatchId = b.BatchId LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = b.PurchaseItemId
-    WHERE pb.EntityId = EntityId AND (IFNULL(Batchid, 0) = 0 OR pb.BatchId = Batchid) AND (IFNULL(MetalID, 0) = 0 OR pb.MetalId = MetalID)
+    WHERE pb.EntityId = EntityId AND (IFNULL(PlantId, 0) = 0 OR pb.PlantId = PlantId) AND (IFNULL(Batchid, 0) = 0 OR pb.BatchId = Batchid) AND (IFNULL(MetalID, 0) = 0 OR pb.MetalId = MetalID)
       AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate >= DATE(StartDate)) AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
     GROUP BY pb.BatchId, pb.BatchNo, pb.HeatNo, pb.ProductionDate, pim.ItemName
     ORDER BY pb.ProductionDate, pb.BatchId;

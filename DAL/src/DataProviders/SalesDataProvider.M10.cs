@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
-using DAL.Models;
-using DAL.Models.Request;
-using DAL.Entities;
 
 namespace DAL
 {

@@ -1,10 +1,7 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.Threading.Tasks;
 using DAL.Models;
-using DAL.Models.Request;
-using DAL.Entities;
 
 namespace DAL
 {
