@@ -177,14 +177,14 @@ CREATE PROCEDURE GetCastingTransectionReport(IN `CastingId` CHAR(36),
     IN `EndDate` DATETIME,
     IN `IsTransection` TINYINT(1))
 BEGIN
-    SELECT IFNULL(SUM(cs.Qty), 0) AS OpeningStock FROM CastingStock cs JOIN CastingMaster cm ON cm.CastingId = cs.CastingId WHERE cs.CastingId = CastingId AND (IFNULL(MetalId, 0) = 0 OR cm.MetalId = MetalId) AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR cs.ProductionDate < DATE(StartDate));
-    SELECT 'Production' AS TransactionType, DATE(pb.ProductionDate) AS TransactionDate, pb.EntryNo AS DocumentNo, cp.ProdQnty AS TransactionQty, cp.ProdQnty AS StockQty, 0 AS BalanceQty, (cp.ProdQnty - cp.OkQnty) AS RejectedQty, 0 AS JOPendingQty FROM ProductionCasting cp JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId
-    WHERE IFNULL(pb.IsDeleted, 0) = 0 AND cp.CastingId = CastingId AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate >= DATE(StartDate)) AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
-    UNION ALL
-    SELECT 'Dispatch', DATE(dm.DispatchDate), dm.DispatchSlipNo, -dt.Qty, -dt.Qty, 0, 0, 0 FROM DispatchTrans dt JOIN DispatchMaster dm ON dm.DispatchID = dt.DispatchID
-    WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0 AND dt.CastingId = CastingId AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate >= DATE(StartDate)) AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
-    ORDER BY TransactionDate;
-    SELECT IFNULL(SUM(cs.Qty), 0) AS ClosingStock FROM CastingStock cs WHERE cs.CastingId = CastingId;
+    DECLARE opening DECIMAL(18,3) DEFAULT IFNULL((SELECT SUM(x.Qty) FROM (SELECT 'Production' AS TransactionType, pb.ProductionDate AS Dt, pb.EntryNo AS DocumentNo, cp.ProdQnty AS Qty FROM ProductionCasting cp JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId WHERE cp.CastingId = CastingId AND IFNULL(pb.IsDeleted, 0) = 0 AND (IFNULL(StartDate, '0001-01-01') >= '1901-01-01' AND pb.ProductionDate < DATE(StartDate))
+        UNION ALL SELECT 'Dispatch', dm.DispatchDate, dm.DispatchSlipNo, -dt.Qty FROM DispatchTrans dt JOIN DispatchMaster dm ON dm.DispatchID = dt.DispatchID WHERE dt.CastingId = CastingId AND dm.IsDeleted = 0 AND dm.IsCancel = 0 AND (IFNULL(StartDate, '0001-01-01') >= '1901-01-01' AND dm.DispatchDate < DATE(StartDate))) x), 0);
+    SELECT t.TransactionType, DATE(t.Dt) AS TransactionDate, t.DocumentNo, t.Qty AS TransactionQty, opening + SUM(t.Qty) OVER (ORDER BY t.Dt, t.DocumentNo ROWS UNBOUNDED PRECEDING) - t.Qty AS StockQty, opening + SUM(t.Qty) OVER (ORDER BY t.Dt, t.DocumentNo ROWS UNBOUNDED PRECEDING) AS BalanceQty
+    FROM (SELECT 'Production' AS TransactionType, pb.ProductionDate AS Dt, pb.EntryNo AS DocumentNo, cp.ProdQnty AS Qty FROM ProductionCasting cp JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId WHERE cp.CastingId = CastingId AND IFNULL(pb.IsDeleted, 0) = 0 AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate >= DATE(StartDate)) AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
+        UNION ALL SELECT 'Dispatch', dm.DispatchDate, dm.DispatchSlipNo, -dt.Qty FROM DispatchTrans dt JOIN DispatchMaster dm ON dm.DispatchID = dt.DispatchID WHERE dt.CastingId = CastingId AND dm.IsDeleted = 0 AND dm.IsCancel = 0 AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate >= DATE(StartDate)) AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))) t
+    ORDER BY t.Dt, t.DocumentNo;
+    SELECT IFNULL(SUM(re.Quantity), 0) AS RejectedQty FROM RejectionEntry re WHERE re.CastingId = CastingId AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR re.RejectionDate >= DATE(StartDate)) AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR re.RejectionDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY));
+    SELECT IFNULL(SUM(jo.Qty - jo.ReturnedQty), 0) AS JOPendingQty FROM JobOutChallan jo WHERE jo.CastingId = CastingId;
 END //
 
 DELIMITER ;

@@ -172,14 +172,12 @@ CREATE PROCEDURE GetStockTransactionReport(IN `StartDate` DATETIME,
     IN `EntityId` INT,
     IN `WithBatchDetails` TINYINT(1))
 BEGIN
-    SELECT 'GRN' AS TransactionType, g.GRNNo AS DocumentNo, DATE(g.GRNDate) AS TransactionDate, pim.ItemName, gi.Qty AS TransactionQty, 0 AS StockQty, 0 AS BalanceQty FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = gi.PurchaseItemId
-    WHERE g.EntityId = EntityId AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR gi.PurchaseItemId = CastingId)
-      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR g.GRNDate >= DATE(StartDate)) AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR g.GRNDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
-    UNION ALL
-    SELECT 'Issue', mi.IssueNo, DATE(mi.IssueDate), pim.ItemName, -ii.Qty, 0, 0 FROM MaterialIssue mi JOIN MaterialIssueItem ii ON ii.IssueId = mi.IssueId LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = ii.PurchaseItemId
-    WHERE mi.EntityId = EntityId AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR ii.PurchaseItemId = CastingId)
-      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR mi.IssueDate >= DATE(StartDate)) AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR mi.IssueDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
-    ORDER BY TransactionDate;
+    DECLARE opening DECIMAL(18,3) DEFAULT IFNULL((SELECT SUM(x.Qty) FROM (SELECT 'GRN' AS TransactionType, g.GRNDate AS Dt, g.GRNNo AS DocumentNo, pim.ItemName, gi.Qty FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = gi.PurchaseItemId WHERE g.EntityId = EntityId AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR gi.PurchaseItemId = CastingId) AND (IFNULL(StartDate, '0001-01-01') >= '1901-01-01' AND g.GRNDate < DATE(StartDate))
+        UNION ALL SELECT 'Issue', mi.IssueDate, mi.IssueNo, pim.ItemName, -ii.Qty FROM MaterialIssue mi JOIN MaterialIssueItem ii ON ii.IssueId = mi.IssueId LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = ii.PurchaseItemId WHERE mi.EntityId = EntityId AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR ii.PurchaseItemId = CastingId) AND (IFNULL(StartDate, '0001-01-01') >= '1901-01-01' AND mi.IssueDate < DATE(StartDate))) x), 0);
+    SELECT t.TransactionType, DATE(t.Dt) AS TransactionDate, t.DocumentNo, t.ItemName, t.Qty AS TransactionQty, opening + SUM(t.Qty) OVER (ORDER BY t.Dt, t.DocumentNo ROWS UNBOUNDED PRECEDING) - t.Qty AS StockQty, opening + SUM(t.Qty) OVER (ORDER BY t.Dt, t.DocumentNo ROWS UNBOUNDED PRECEDING) AS BalanceQty
+    FROM (SELECT 'GRN' AS TransactionType, g.GRNDate AS Dt, g.GRNNo AS DocumentNo, pim.ItemName, gi.Qty FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = gi.PurchaseItemId WHERE g.EntityId = EntityId AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR gi.PurchaseItemId = CastingId) AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR g.GRNDate >= DATE(StartDate)) AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR g.GRNDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
+        UNION ALL SELECT 'Issue', mi.IssueDate, mi.IssueNo, pim.ItemName, -ii.Qty FROM MaterialIssue mi JOIN MaterialIssueItem ii ON ii.IssueId = mi.IssueId LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = ii.PurchaseItemId WHERE mi.EntityId = EntityId AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR ii.PurchaseItemId = CastingId) AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR mi.IssueDate >= DATE(StartDate)) AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR mi.IssueDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))) t
+    ORDER BY t.Dt, t.DocumentNo;
 END //
 
 DELIMITER ;
