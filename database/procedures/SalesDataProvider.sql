@@ -450,7 +450,8 @@ CREATE PROCEDURE GetInvoiceApprovalRight(IN `EntityId` INT,
     IN `AccessType` INT,
     IN `UserId` INT)
 BEGIN
-    SELECT IF(u.UserType IN (1, 2) OR IFNULL(AccessType, '') <> '', 1, 0) FROM UserMaster u WHERE u.UserId = UserId AND u.EntityId = EntityId;
+    SELECT IF(EXISTS (SELECT 1 FROM UserMaster u LEFT JOIN UserTypeMaster t ON t.UserTypeId = u.UserType WHERE u.UserId = UserId AND u.EntityId = EntityId AND IFNULL(u.IsDeleted, 0) = 0
+        AND (t.UserType = 'Admin' OR EXISTS (SELECT 1 FROM UserMenuAccess a JOIN MenuMaster m ON m.MenuId = a.MenuId WHERE a.UserId = u.UserId AND a.CanEdit = 1 AND m.Name LIKE '%Invoice%' AND (IFNULL(AccessType, 0) = 0 OR m.MenuId = AccessType)))), 1, 0);
 END //
 
 DROP PROCEDURE IF EXISTS GetDispatchSlipNumber //
