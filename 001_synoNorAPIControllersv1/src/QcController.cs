@@ -154,7 +154,7 @@ namespace synoNor.API.Controllers.v1
                 // goes to a "Logs" folder under the site root found through HttpContext.Current,
                 // so it needs a live request context and a writable folder there, or the logger
                 // itself can throw and hide the original error.
-                IExceptionLogger _ExceptionLogger = new FileExceptionLogger("Api-Error-", System.IO.Path.Combine(HttpContext.Current.Server.MapPath("~"), "Logs")); _ExceptionLogger.Log(Newtonsoft.Json.JsonConvert.SerializeObject(getCastingDetail), ex);
+                IExceptionLogger _ExceptionLogger = new FileExceptionLogger("Api-Error-", System.IO.Path.Combine(System.Web.Hosting.HostingEnvironment.MapPath("~"), "Logs")); _ExceptionLogger.Log(Newtonsoft.Json.JsonConvert.SerializeObject(getCastingDetail), ex);
                 // "throw ex" resets the exception's stack trace to this line; a bare "throw" would
                 // keep the frame where the service actually failed.
                 throw ex;

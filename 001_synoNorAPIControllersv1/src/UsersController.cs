@@ -516,7 +516,7 @@ namespace synoNor.API.Controllers.v1
 			}
 			catch (Exception ex)
 			{
-				IExceptionLogger _ExceptionLogger = new FileExceptionLogger("Api-Error-", Path.Combine(HttpContext.Current.Server.MapPath("~"), "Logs"));
+				IExceptionLogger _ExceptionLogger = new FileExceptionLogger("Api-Error-", Path.Combine(System.Web.Hosting.HostingEnvironment.MapPath("~"), "Logs"));
 				_ExceptionLogger.Log(Newtonsoft.Json.JsonConvert.SerializeObject(getUserLoginDetail), ex);
 
 				throw ex;

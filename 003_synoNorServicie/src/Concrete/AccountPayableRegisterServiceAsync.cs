@@ -97,7 +97,7 @@ namespace synoNor.Servicie.Concrete
 
             // Shares the same attachment folder as the bill pass export, so the cleanup below also
             // removes those files.
-            string directoryPath = HttpContext.Current.Server.MapPath("~/AttechmentPDF/");
+            string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
 
             if (!Directory.Exists(directoryPath))
                 Directory.CreateDirectory(directoryPath);

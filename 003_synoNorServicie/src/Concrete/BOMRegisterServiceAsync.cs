@@ -158,7 +158,7 @@ namespace synoNor.Servicie.Concrete
                 dataSources.Add("AssemblyRegisterReport", dt);
             else
                 dataSources.Add("BOQ", dt);
-            string directoryPath = HttpContext.Current.Server.MapPath("~/AttechmentPDF/");
+            string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
             // Clearing the shared folder deletes files from every export, not only this
             // register's.
             if (!Directory.Exists(directoryPath)) { Directory.CreateDirectory(directoryPath); } else { foreach (string file in Directory.GetFiles(directoryPath)) { File.Delete(file); } }

@@ -96,7 +96,7 @@ namespace synoNor.Servicie.Concrete
 
             // Needs a live HTTP request; HttpContext.Current is null outside one, such as on a
             // background thread.
-            string directoryPath = HttpContext.Current!.Server.MapPath("~/AttechmentPDF/");
+            string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
 
             if (!Directory.Exists(directoryPath))
             {

@@ -161,7 +161,7 @@ namespace synoNor.Servicie.Concrete
                         response.Add(new ImageUploadcls { Photo = fn });
                         // Needs a live HttpContext; outside a request HttpContext.Current is null
                         // and this throws.
-                        string path = System.Web.HttpContext.Current.Server.MapPath("~/synoNorFiles/BreakDown/") + fn;
+                        string path = System.Web.Hosting.HostingEnvironment.MapPath("~/synoNorFiles/BreakDown/") + fn;
                         bm.Save(path, format);
                     }
                 }

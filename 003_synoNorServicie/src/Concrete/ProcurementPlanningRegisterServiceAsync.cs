@@ -98,7 +98,7 @@ namespace synoNor.Servicie.Concrete
             // as-is.
             parameters.Add("Report_Header", letterHeadImage);
 
-            string directoryPath = HttpContext.Current.Server.MapPath("~/AttechmentPDF/");
+            string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
             // Clears the shared attachment folder first, so earlier exports from any register are
             // removed.
             if (!Directory.Exists(directoryPath)) { Directory.CreateDirectory(directoryPath); } else { foreach (string file in Directory.GetFiles(directoryPath)) { File.Delete(file); } }

@@ -834,7 +834,7 @@ namespace synoNor.Servicie.Concrete
             var userName = getRequiredCore.CreatedBy;
             // HttpContext.Current exists only on a request thread, so this export must run inside
             // an ASP.NET request.
-            string directoryPath = HttpContext.Current.Server.MapPath("~/AttachmentPDF/");
+            string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttachmentPDF/");
             if (!Directory.Exists(directoryPath))
                 Directory.CreateDirectory(directoryPath); // Create directory if it doesn't exist
             else
@@ -990,7 +990,7 @@ namespace synoNor.Servicie.Concrete
                 {"Filters", filters}
             };
             // Get the directory path
-            string directoryPath = HttpContext.Current.Server.MapPath("~/AttachmentPDF/");
+            string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttachmentPDF/");
             if (!Directory.Exists(directoryPath))
                 Directory.CreateDirectory(directoryPath); // Create directory if it doesn't exist
             else
@@ -1115,7 +1115,7 @@ namespace synoNor.Servicie.Concrete
 
             // This export writes to "~/AttechmentPDF/", a different folder from the other exports,
             // so clearing it does not touch their files.
-            string directoryPath = HttpContext.Current.Server.MapPath("~/AttechmentPDF/");
+            string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
             if (!Directory.Exists(directoryPath))
                 Directory.CreateDirectory(directoryPath); // Create directory if it doesn't exist
             else

@@ -179,7 +179,7 @@ namespace synoNor.Servicie.Concrete
             string userName = obj.CreatedBy;
             // The PDF is written under the web root, so this needs a live HttpContext; calling it
             // from a background thread or after the request ends throws a NullReferenceException.
-            var directoryPath = System.Web.HttpContext.Current.Server.MapPath("~/AttechmentPDF/");
+            var directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
             if (!System.IO.Directory.Exists(directoryPath))
             {
                 System.IO.Directory.CreateDirectory(directoryPath);

@@ -106,7 +106,7 @@ namespace synoNor.Servicie.Concrete
             // rows gives a columnCount of 3. Every row must have a SupplierId column or the
             // indexer throws.
             int columnCount = (dt.AsEnumerable().Select(r => r["SupplierId"]).Distinct()).Count();
-            string directoryPath = HttpContext.Current.Server.MapPath("~/AttechmentPDF/");
+            string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
             // The folder is shared by every export and cleared before each one. Only the newest
             // file survives, and two exports running together can delete each other's output.
             if (!Directory.Exists(directoryPath)) { Directory.CreateDirectory(directoryPath); } else { foreach (string file in Directory.GetFiles(directoryPath)) { File.Delete(file); } }

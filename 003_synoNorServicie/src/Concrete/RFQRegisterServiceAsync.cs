@@ -107,7 +107,7 @@ namespace synoNor.Servicie.Concrete
             parameters.Add("Filters", filters);
             // This folder is shared by every export in this class, and each call deletes all files
             // already in it.
-            var directoryPath = HttpContext.Current.Server.MapPath("~/AttechmentPDF/");
+            var directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
             if (!Directory.Exists(directoryPath))
                 Directory.CreateDirectory(directoryPath);
             else
@@ -159,7 +159,7 @@ namespace synoNor.Servicie.Concrete
             // The report title is read from the first details row, so an empty result gives an
             // empty title.
             parameters.Add("ReportTitle", dtDetails.Rows.Count > 0 ? dtDetails.Rows[0]["ReportTitle"].ToString() : "");
-            var directoryPath = HttpContext.Current.Server.MapPath("~/AttechmentPDF/");
+            var directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
             if (!Directory.Exists(directoryPath))
                 Directory.CreateDirectory(directoryPath);
             else

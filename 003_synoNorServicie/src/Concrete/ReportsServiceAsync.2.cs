@@ -172,7 +172,7 @@ namespace synoNor.Servicie.Concrete
             // The shared attachment folder is emptied before each export. Concurrent exports can
             // therefore delete each other's files, and files that are locked make File.Delete
             // throw.
-            string directoryPath = HttpContext.Current.Server.MapPath("~/AttechmentPDF/");
+            string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
             if (!Directory.Exists(directoryPath))
             {
                 Directory.CreateDirectory(directoryPath);

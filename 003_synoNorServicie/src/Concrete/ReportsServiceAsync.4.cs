@@ -68,7 +68,7 @@ namespace synoNor.Servicie.Concrete
             // This export resolves its folder through the current HTTP request, so it needs a live
             // HttpContext. Calling it from a background thread or outside a request fails here,
             // before any file is written.
-            string directoryPath = HttpContext.Current.Server.MapPath("~/AttechmentPDF/");
+            string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
             if (!Directory.Exists(directoryPath))
             {
                 Directory.CreateDirectory(directoryPath);
@@ -456,7 +456,7 @@ namespace synoNor.Servicie.Concrete
 
             // This clears the same shared folder as the other request-mapped exports. The returned
             // path stays valid only until one of them runs again.
-            string directoryPath = HttpContext.Current.Server.MapPath("~/AttechmentPDF/");
+            string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
 
             if (!Directory.Exists(directoryPath))
             {

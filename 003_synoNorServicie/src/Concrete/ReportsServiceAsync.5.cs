@@ -145,7 +145,7 @@ namespace synoNor.Servicie.Concrete
             // empties it before writing. A second export that starts before the first one's file
             // is read removes that file. Keep this in mind before reusing the folder for anything
             // that must persist.
-            string directoryPath = HttpContext.Current.Server.MapPath("~/AttechmentPDF/");
+            string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
             if (!Directory.Exists(directoryPath))
                 Directory.CreateDirectory(directoryPath);
             else
@@ -247,7 +247,7 @@ namespace synoNor.Servicie.Concrete
 
             var parameters = new Dictionary<string, string>();
             parameters.Add("Filters", Filters);
-            string directoryPath = HttpContext.Current.Server.MapPath("~/AttechmentPDF/");
+            string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
             if (!Directory.Exists(directoryPath))
                 Directory.CreateDirectory(directoryPath);
             else
@@ -419,7 +419,7 @@ namespace synoNor.Servicie.Concrete
             var dataSources = new Dictionary<string, DataTable>();
             dataSources.Add("DataSet1", dt);
 
-            string directoryPath = HttpContext.Current.Server.MapPath("~/AttechmentPDF/");
+            string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
             if (!Directory.Exists(directoryPath))
                 Directory.CreateDirectory(directoryPath);
             else
@@ -538,7 +538,7 @@ namespace synoNor.Servicie.Concrete
 
             var parameters = new Dictionary<string, string>();
             parameters.Add("Filters", filters);
-            string directoryPath = HttpContext.Current.Server.MapPath("~/AttechmentPDF/");
+            string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
             if (!Directory.Exists(directoryPath))
                 Directory.CreateDirectory(directoryPath);
             else

@@ -54,7 +54,7 @@ namespace synoNor.Servicie.Concrete
             parameters.Add("Filters", Filter_Paramter);
             // Every export writes into the same AttechmentPDF folder and first deletes every file
             // already in it. After this method runs, only the newest export is left there.
-            string directoryPath = HttpContext.Current.Server.MapPath("~/AttechmentPDF/");
+            string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
             if (!Directory.Exists(directoryPath))
                 Directory.CreateDirectory(directoryPath);
             else
@@ -134,7 +134,7 @@ namespace synoNor.Servicie.Concrete
             Dictionary<string, DataTable> dataSources = new Dictionary<string, DataTable>();
             // The key "DataSet1" must match the data source name in the ACPR report template.
             dataSources.Add("DataSet1", dt);
-            string directoryPath = HttpContext.Current.Server.MapPath("~/AttechmentPDF/");
+            string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
             if (!Directory.Exists(directoryPath))
                 Directory.CreateDirectory(directoryPath);
             else

@@ -293,7 +293,7 @@ namespace synoNor.Servicie.Concrete
             var userName = requestContext.CreatedBy;
             // This folder (AttachmentPDF) is not the one the RFQ exports use, and it is never
             // cleared, so files stay there between calls.
-            var directoryPath = HttpContext.Current.Server.MapPath("~/AttachmentPDF/");           
+            var directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttachmentPDF/");           
             if (!Directory.Exists(directoryPath))
                 Directory.CreateDirectory(directoryPath);
             // The report always runs as "System" and not as requestContext.CreatedBy; "PIE"

@@ -16,7 +16,7 @@ namespace synoNor.API.Filters
             if (_ExceptionLogger == null)
                 _ExceptionLogger = new FileExceptionLogger(
                     filePrefix: "Api-Error-",
-                    filePath: Path.Combine(System.Web.HttpContext.Current.Server.MapPath("~"), "Logs")
+                    filePath: Path.Combine(System.Web.Hosting.HostingEnvironment.MapPath("~"), "Logs")
                 );
 
             _ExceptionLogger.Log(context.Exception);
