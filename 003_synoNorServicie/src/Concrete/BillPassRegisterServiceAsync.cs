@@ -94,8 +94,6 @@ namespace synoNor.Servicie.Concrete
             Dictionary<string, DataTable> dataSource = new Dictionary<string, DataTable>();
             dataSource.Add("BillPass", billPassDetails);
 
-            // Needs a live HTTP request; HttpContext.Current is null outside one, such as on a
-            // background thread.
             string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
 
             if (!Directory.Exists(directoryPath))

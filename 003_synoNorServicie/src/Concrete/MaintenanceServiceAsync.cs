@@ -159,8 +159,6 @@ namespace synoNor.Servicie.Concrete
                         }
 
                         response.Add(new ImageUploadcls { Photo = fn });
-                        // Needs a live HttpContext; outside a request HttpContext.Current is null
-                        // and this throws.
                         string path = System.Web.Hosting.HostingEnvironment.MapPath("~/synoNorFiles/BreakDown/") + fn;
                         bm.Save(path, format);
                     }
