@@ -176,4 +176,22 @@ BEGIN
     ORDER BY d.ChargeDetailId;
 END //
 
+-- Reports, charts and dashboards (M10)
+
+DROP PROCEDURE IF EXISTS GetStdVsActualConsumption //
+CREATE PROCEDURE GetStdVsActualConsumption(IN `EntityId` INT,
+    IN `PlantId` BIGINT,
+    IN `Batchid` BIGINT,
+    IN `MetalID` INT,
+    IN `StartDate` DATETIME,
+    IN `EndDate` DATETIME)
+BEGIN
+    SELECT pb.BatchNo, pb.HeatNo, DATE(pb.ProductionDate) AS ProductionDate, pim.ItemName, ROUND(SUM(b.ChargingQty), 3) AS ActualQty, ROUND(SUM(b.ChargingQty - IFNULL(b.ReturnQty, 0)), 3) AS NetQty, ROUND(SUM(IFNULL(b.LossKg, 0)), 3) AS LossKg
+    FROM BatchChargeConsumption b JOIN ProductionBatch pb ON pb.BatchId = b.BatchId LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = b.PurchaseItemId
+    WHERE pb.EntityId = EntityId AND (IFNULL(PlantId, 0) = 0 OR pb.PlantId = PlantId) AND (IFNULL(Batchid, 0) = 0 OR pb.BatchId = Batchid) AND (IFNULL(MetalID, 0) = 0 OR pb.MetalId = MetalID)
+      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate >= DATE(StartDate)) AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
+    GROUP BY pb.BatchId, pb.BatchNo, pb.HeatNo, pb.ProductionDate, pim.ItemName
+    ORDER BY pb.ProductionDate, pb.BatchId;
+END //
+
 DELIMITER ;

@@ -17,19 +17,10 @@ namespace DAL
                 p.AddWithValue("@DateTo", obj.DateTo); p.AddWithValue("@EntityId", obj.EntityId); p.AddWithValue("@PlantId", obj.PlantId);
             }));
 
-        public DataTable GetDefectWisePareToChart(RejectionRequestContext obj) =>
-            GetDataTable("GetDefectWisePareToChart", p =>
-            {
-                AddRejectionFilters(p, obj);
-                p.AddWithValue("@IsCastingWise", obj.IsCastingWise); p.AddWithValue("@ShowData", obj.ShowData); p.AddWithValue("@isQtywise", obj.isQtywise);
-            });
-
         public DataTable GetRejectionWithOnHoldReasonReport(RejectionRequestContext obj) => GetDataTable("GetRejectionWithOnHoldReasonReport", p => AddRejectionFilters(p, obj));
 
         /// <summary>Tables: [0] rejection by process, [1] by process and reason.</summary>
         public DataSet GetProcessWiseRejectionReport(RejectionRequestContext obj) => GetDataSet("GetProcessWiseRejectionReport", p => AddRejectionFilters(p, obj));
-
-        public DataTable GetRejectionWithReasonReport(RejectionRequestContext obj) => GetDataTable("GetRejectionWithReasonReport", p => AddRejectionFilters(p, obj));
 
         public DataTable GetItemWiseRejectionReport(RejectionRequestContext obj) => GetDataTable("GetItemWiseRejectionReport", p => AddRejectionFilters(p, obj));
 
@@ -85,25 +76,6 @@ namespace DAL
             p.AddWithValue("@HeatCode", obj.HeatCode); p.AddWithValue("@BatchId", obj.BatchId); p.AddWithValue("@isInhouse", obj.isInhouse);
         }
 
-        /// <summary>Month-wise production weight against in-house and customer rejection weight. The four text filters (furnace, shift and two spares) match when empty.</summary>
-        public DataTable GetProductionVsRejectionTrendChart(Guid castingId, string castingName, int metalId, string furnace, string shift, Guid customerId, string filter1, string filter2,
-            int entityId, string plantId) =>
-            GetDataTable("GetProductionVsRejectionTrendChart", p =>
-            {
-                p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@Furnace", furnace);
-                p.AddWithValue("@Shift", shift); p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId);
-            });
-
-        /// <summary>Day-wise production and rejection weight of one month ("MM" or month name with the year).</summary>
-        public DataTable GetProductionVsRejectionTrendChartDrillThrough(Guid castingId, string castingName, int metalId, string furnace, string shift, Guid customerId, string filter1,
-            string filter2, string productionMonth, int startYear, int entityId, string plantId) =>
-            GetDataTable("GetProductionVsRejectionTrendChartDrillThrough", p =>
-            {
-                p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@Furnace", furnace);
-                p.AddWithValue("@Shift", shift); p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@ProductionMonth", productionMonth); p.AddWithValue("@StartYear", startYear);
-                p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId);
-            });
-
         /// <summary>Castings on open customer orders, to plan production.</summary>
         public DataTable GetPlanningCasting(int entityId, string plantId) =>
             GetDataTable("GetPlanningCasting", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); });
@@ -116,14 +88,5 @@ namespace DAL
                 p.AddWithValue("@ProcessId", processId); p.AddWithValue("@MachineId", machineId);
             });
 
-        /// <summary>Production per casting and metal in the period (rejections by production or rejection date), with rejections.</summary>
-        public DataTable GetItemWiseProductionDetail(DateTime fromDate, DateTime toDate, bool rejProductionDateWise, Guid castingId, Guid customerId, string furnace, string shift,
-            int metalId, int entityId, string plantId, bool isRequestFromApp) =>
-            GetDataTable("GetItemWiseProductionDetail", p =>
-            {
-                p.AddWithValue("@FromDate", fromDate); p.AddWithValue("@ToDate", toDate); p.AddWithValue("@RejProductionDateWise", rejProductionDateWise); p.AddWithValue("@CastingId", castingId);
-                p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@Furnace", furnace); p.AddWithValue("@Shift", shift); p.AddWithValue("@MetalId", metalId);
-                p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId);
-            });
     }
 }

@@ -10,7 +10,7 @@ namespace DAL
         public DataTable GetDispatchRecords(int initialLoad, int pageNumber, int pageSize, Guid customerId, Guid castingId, int dispatchId, string challanNo, string castingName,
             int seriesId, DateTime dateFrom, DateTime dateTo, bool isExport, bool isCustomerCode, int entityId, string plantIdString, string pageName, bool isCancel,
             int condOfSupply, Guid purchaseItemId, string itemName, int isProforma, int fromPlant = 0, int toPlant = 0, string heatNo = null, string heatCode = null) =>
-            GetDataTable("GetDispatchRecords", p =>
+            GetDataTable("GetInterplantDispatchRecords", p =>
             {
                 AddDispatchFilters(p, customerId, castingId, dispatchId, challanNo, castingName, seriesId, dateFrom, dateTo, isExport, entityId, plantIdString, pageName, isCancel,
                     condOfSupply, purchaseItemId, itemName, isProforma, fromPlant, toPlant, heatNo, heatCode);
@@ -21,7 +21,7 @@ namespace DAL
         public int GetDispatchTotalRecordsCount(Guid customerId, Guid castingId, int dispatchId, string challanNo, string castingName, int seriesId, DateTime dateFrom, DateTime dateTo,
             bool isExport, int entityId, string plantIdString, string pageName, bool isCancel, int condOfSupply, Guid purchaseItemId, string itemName, int isProforma,
             int fromPlant = 0, int toPlant = 0, string heatNo = null, string heatCode = null) =>
-            Convert.ToInt32(ExecuteScalar("GetDispatchTotalRecordsCount", p => AddDispatchFilters(p, customerId, castingId, dispatchId, challanNo, castingName, seriesId, dateFrom, dateTo,
+            Convert.ToInt32(ExecuteScalar("GetInterplantDispatchTotalRecordsCount", p => AddDispatchFilters(p, customerId, castingId, dispatchId, challanNo, castingName, seriesId, dateFrom, dateTo,
                 isExport, entityId, plantIdString, pageName, isCancel, condOfSupply, purchaseItemId, itemName, isProforma, fromPlant, toPlant, heatNo, heatCode)));
 
         /// <summary>Dispatch rows with their items for download; type "Transfer" keeps the transfers between plants.</summary>
@@ -50,13 +50,5 @@ namespace DAL
             p.AddWithValue("@HeatCode", heatCode);
         }
 
-        /// <summary>Production weight per day of the period, for the furnaces and shifts named.</summary>
-        public DataTable DailyProductionChartMultiQuery(string startDate, string endDate, string furnace, string shift, long entityId) =>
-            GetDataTable("DailyProductionChartMultiQuery", p =>
-            {
-                p.AddWithValue("@StartDate", string.IsNullOrWhiteSpace(startDate) ? (object)DBNull.Value : startDate);
-                p.AddWithValue("@EndDate", string.IsNullOrWhiteSpace(endDate) ? (object)DBNull.Value : endDate);
-                p.AddWithValue("@Furnace", furnace); p.AddWithValue("@Shift", shift); p.AddWithValue("@EntityId", entityId);
-            });
     }
 }
