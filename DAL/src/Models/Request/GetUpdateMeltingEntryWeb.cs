@@ -1,9 +1,0 @@
-using System;
-using System.Collections.Generic;
-
-namespace DAL.Models.Request
-{
-    public partial class GetUpdateMeltingEntryWeb
-    {
-    }
-}
