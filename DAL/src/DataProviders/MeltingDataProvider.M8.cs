@@ -86,7 +86,7 @@ namespace DAL
         /// <summary>
         /// The items of the metal's charge with their ratio and stock (Type R: runner and riser return).
         /// </summary>
-        public Task<DataTable> GetChargingEntry(int metalId, string chargeName, bool isConsumptionMethod, int initialLoad, int entityId, int plantId, long batchId) =>
+        public Task<DataTable> GetChargingEntry(int metalId, string chargeName, bool isConsumptionMethod, int initialLoad, int entityId, long plantId, long batchId) =>
             Task.FromResult(GetDataTable("GetChargingEntryMelting", p =>
             {
                 p.AddWithValue("@MetalId", metalId);

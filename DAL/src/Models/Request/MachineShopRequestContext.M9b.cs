@@ -1,0 +1,9 @@
+using System;
+
+namespace DAL.Models.Request
+{
+    public partial class MachineShopRequestContext
+    {
+        public Guid ProcessPerformID { get; set; }
+    }
+}
