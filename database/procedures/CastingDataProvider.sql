@@ -615,3 +615,215 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- Production process (M9b): castings moving from process to process, heat by heat, with what the moves consume.
+DELIMITER //
+
+-- Moves Qty castings out of the stock row StockId into the same heat's stock at ToProcessId (as ToCastingId when given).
+DROP PROCEDURE IF EXISTS MoveCastingStockToProcess //
+CREATE PROCEDURE MoveCastingStockToProcess(IN StockId BIGINT, IN ToProcessId CHAR(36), IN ToCastingId CHAR(36), IN Qty DECIMAL(18,3))
+BEGIN
+    DECLARE vTarget BIGINT DEFAULT NULL;
+    UPDATE CastingStock s SET s.Qty = s.Qty - Qty WHERE s.CastingStockId = StockId;
+    SELECT t.CastingStockId INTO vTarget FROM CastingStock s JOIN CastingStock t
+        ON t.CastingId = IFNULL(NULLIF(ToCastingId, '00000000-0000-0000-0000-000000000000'), s.CastingId) AND t.ProcessId = ToProcessId AND t.EntityId = s.EntityId
+       AND IFNULL(t.PlantId, 0) = IFNULL(s.PlantId, 0) AND IFNULL(t.HeatNo, '') = IFNULL(s.HeatNo, '') AND IFNULL(t.HeatCode, '') = IFNULL(s.HeatCode, '')
+    WHERE s.CastingStockId = StockId LIMIT 1;
+    IF vTarget IS NULL THEN
+        INSERT INTO CastingStock (CastingId, HeatNo, HeatCode, Stage, Qty, EntityId, PlantId, ProductionDate, ProcessId)
+        SELECT IFNULL(NULLIF(ToCastingId, '00000000-0000-0000-0000-000000000000'), s.CastingId), s.HeatNo, s.HeatCode, 'Process', Qty, s.EntityId, s.PlantId, s.ProductionDate, ToProcessId
+        FROM CastingStock s WHERE s.CastingStockId = StockId;
+    ELSE
+        UPDATE CastingStock t SET t.Qty = t.Qty + Qty WHERE t.CastingStockId = vTarget;
+    END IF;
+END //
+
+-- Items an entry (ReferenceId) consumed, batch by batch: stored against the entry and taken out of the batch stock.
+DROP PROCEDURE IF EXISTS SaveProcessConsumption //
+CREATE PROCEDURE SaveProcessConsumption(IN ReferenceId CHAR(36), IN BatchRows LONGTEXT, IN EntityId INT, IN PlantId INT)
+BEGIN
+    DROP TEMPORARY TABLE IF EXISTS m9b_consumption;
+    CREATE TEMPORARY TABLE m9b_consumption AS
+    SELECT j.RawBatchId, IFNULL(NULLIF(j.PurchaseItemId, ''), j.PurchaseitemID) AS PurchaseItemId, IFNULL(NULLIF(j.ConsumptionQty, 0), j.TransactionQty) AS Qty
+    FROM JSON_TABLE(IFNULL(BatchRows, '[]'), '$[*]' COLUMNS (RawBatchId INT PATH '$.RawBatchId', PurchaseItemId VARCHAR(36) PATH '$.PurchaseItemId',
+        PurchaseitemID VARCHAR(36) PATH '$.PurchaseitemID', ConsumptionQty DOUBLE PATH '$.ConsumptionQty', TransactionQty DOUBLE PATH '$.TransactionQty')) j
+    WHERE IFNULL(j.RawBatchId, 0) > 0 AND IFNULL(NULLIF(j.ConsumptionQty, 0), j.TransactionQty) > 0;
+    INSERT INTO ConsumptionBatchDetail (ConsumptionBatchId, ReferenceId, RawBatchId, PurchaseItemId, EntityId, PlantId, ConsumptionQty)
+    SELECT UUID(), ReferenceId, c.RawBatchId, c.PurchaseItemId, EntityId, NULLIF(PlantId, 0), c.Qty FROM m9b_consumption c;
+    UPDATE ItemBatchStock b JOIN (SELECT c.RawBatchId, SUM(c.Qty) AS Qty FROM m9b_consumption c GROUP BY c.RawBatchId) c ON c.RawBatchId = b.RawBatchId
+    SET b.BatchStock = b.BatchStock - c.Qty;
+    DROP TEMPORARY TABLE IF EXISTS m9b_consumption;
+END //
+
+-- Gives back what an entry consumed and forgets it (before an update stores the new consumption).
+DROP PROCEDURE IF EXISTS ReverseProcessConsumption //
+CREATE PROCEDURE ReverseProcessConsumption(IN ReferenceId CHAR(36))
+BEGIN
+    UPDATE ItemBatchStock b JOIN (SELECT c.RawBatchId, SUM(c.ConsumptionQty) AS Qty FROM ConsumptionBatchDetail c WHERE c.ReferenceId = ReferenceId GROUP BY c.RawBatchId) c
+        ON c.RawBatchId = b.RawBatchId
+    SET b.BatchStock = b.BatchStock + c.Qty;
+    DELETE FROM ConsumptionBatchDetail WHERE ConsumptionBatchDetail.ReferenceId = ReferenceId;
+END //
+
+-- The delays (hours and minutes by reason) booked against an entry, counted from its start.
+DROP PROCEDURE IF EXISTS SaveProcessDelays //
+CREATE PROCEDURE SaveProcessDelays(IN PerformId CHAR(36), IN TimeRows LONGTEXT, IN FromTime DATETIME, IN EntityId INT, IN PlantId INT)
+BEGIN
+    DELETE FROM MSProcessDelay WHERE MSProcessDelay.MSProcessPerformID = PerformId;
+    INSERT INTO MSProcessDelay (MSProcessPerformID, ReasonId, FromTime, ToTime, EntityId, PlantId)
+    SELECT PerformId, NULLIF(j.ReasonId, 0), FromTime, FromTime + INTERVAL (IFNULL(j.TimeInHr, 0) * 60 + IFNULL(j.TimeInMin, 0)) MINUTE, EntityId, NULLIF(PlantId, 0)
+    FROM JSON_TABLE(IFNULL(TimeRows, '[]'), '$[*]' COLUMNS (TimeInHr INT PATH '$.TimeInHr', TimeInMin INT PATH '$.TimeInMin', ReasonId BIGINT PATH '$.ReasonId')) j
+    WHERE IFNULL(j.TimeInHr, 0) * 60 + IFNULL(j.TimeInMin, 0) > 0;
+END //
+
+-- How many castings of the casting stand at the previous process.
+DROP PROCEDURE IF EXISTS GetPrevProcessWiseStockCount //
+CREATE PROCEDURE GetPrevProcessWiseStockCount(IN CastingId CHAR(36), IN MetalId BIGINT, IN PrevProcess CHAR(36))
+BEGIN
+    SELECT PrevProcess AS ProcessID, pm.ProcessName, CAST(IFNULL(SUM(s.Qty), 0) AS SIGNED) AS ProcessStock,
+           CAST(IFNULL((SELECT SUM(t.Qty) FROM CastingStock t WHERE t.CastingId = CastingId), 0) AS SIGNED) AS TotalStock
+    FROM ProcessMaster pm LEFT JOIN CastingStock s ON s.ProcessId = pm.ProcessId AND s.CastingId = CastingId
+    WHERE pm.ProcessId = PrevProcess
+    GROUP BY pm.ProcessName;
+END //
+
+-- Heat-wise stock at the earlier processes, oldest first (newest first with InvMethod 2), with the transfer quantity spread over it.
+DROP PROCEDURE IF EXISTS GetHeatWiseEntryByProcess //
+CREATE PROCEDURE GetHeatWiseEntryByProcess(IN CastingId CHAR(36), IN MetalID BIGINT, IN ProcessId CHAR(36), IN PrevProcessIDs VARCHAR(4000), IN TransferQty BIGINT,
+    IN IsCastCodeEnable TINYINT(1), IN InvMethod INT, IN OrderWisePouring TINYINT(1), IN IsCastingDim INT, IN CustomerOrderId CHAR(36), IN EntityID INT, IN PlantID VARCHAR(500))
+BEGIN
+    SELECT x.batchID, x.batchno, x.ProcessName, x.MetalName, CAST(x.Stock AS CHAR) AS BatchStock, CAST(x.CastingStockId AS CHAR) AS stockbatchid,
+           x.HeatCode, x.ProductionDate, CAST(x.Stock * x.NetWeight AS CHAR) AS BatchWeight, x.ProcessID, CAST(x.Stock AS SIGNED) AS OldBatchStock, 0 AS HeatCodeId,
+           CAST(LEAST(x.Stock, GREATEST(TransferQty - x.Prior, 0)) AS CHAR) AS TransferStock, CAST(LEAST(x.Stock, GREATEST(TransferQty - x.Prior, 0)) AS SIGNED) AS TransferQty
+    FROM (SELECT s.CastingStockId, IFNULL(b.BatchId, 0) AS batchID, IFNULL(b.BatchNo, s.HeatNo) AS batchno, pm.ProcessName, mm.MetalName, s.Qty AS Stock,
+                 IF(IsCastCodeEnable, s.HeatCode, NULL) AS HeatCode, DATE_FORMAT(IFNULL(s.ProductionDate, b.ProductionDate), '%d-%m-%Y') AS ProductionDate, IFNULL(c.NetWeight, 0) AS NetWeight,
+                 s.ProcessId AS ProcessID,
+                 IFNULL(SUM(s.Qty) OVER (ORDER BY IF(InvMethod = 2, -UNIX_TIMESTAMP(IFNULL(s.ProductionDate, NOW())), UNIX_TIMESTAMP(IFNULL(s.ProductionDate, NOW()))), s.CastingStockId
+                     ROWS BETWEEN UNBOUNDED PRECEDING AND 1 PRECEDING), 0) AS Prior,
+                 IFNULL(s.ProductionDate, NOW()) AS SortDate
+          FROM CastingStock s JOIN CastingMaster c ON c.CastingId = s.CastingId
+          LEFT JOIN ProductionBatch b ON b.HeatNo = s.HeatNo AND b.EntityId = s.EntityId
+          LEFT JOIN ProcessMaster pm ON pm.ProcessId = s.ProcessId
+          LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(NULLIF(MetalID, 0), c.MetalId)
+          WHERE s.CastingId = CastingId AND s.EntityId = EntityID AND s.Qty > 0
+            AND (IFNULL(PrevProcessIDs, '') = '' OR FIND_IN_SET(s.ProcessId, PrevProcessIDs) > 0)
+            AND (IFNULL(PlantID, '') = '' OR FIND_IN_SET(s.PlantId, PlantID) > 0)) x
+    ORDER BY IF(InvMethod = 2, -UNIX_TIMESTAMP(x.SortDate), UNIX_TIMESTAMP(x.SortDate)), x.CastingStockId;
+END //
+
+-- An in-house process entry: one perform row per stock row moved, the castings moved from their stock row into the
+-- process (as the converted part when given), the delays and what was consumed.
+DROP PROCEDURE IF EXISTS InsertInhouseProcessPerform //
+CREATE PROCEDURE InsertInhouseProcessPerform(IN MenuId BIGINT, IN PartId CHAR(36), IN PrevProcess CHAR(36), IN ProcessId CHAR(36), IN CastingID CHAR(36), IN MetalID BIGINT,
+    IN TransferQty BIGINT, IN ProcessTransferDate VARCHAR(30), IN ProcessTransferEndDate VARCHAR(30), IN StartTime VARCHAR(30), IN EndTime VARCHAR(30), IN Weight DOUBLE,
+    IN ContractorID BIGINT, IN UserID BIGINT, IN EntityID BIGINT, IN MachineId CHAR(36), IN ConvertPartID CHAR(36), IN ProcessFrom CHAR(36), IN ShiftId BIGINT,
+    IN Toollifeflg TINYINT(1), IN DieID CHAR(36), IN NoOfShots BIGINT, IN TargetQty INT, IN PageName VARCHAR(100), IN PlantId INT, IN ProcessRemarks VARCHAR(500),
+    IN BatchRows LONGTEXT, IN TimeRows LONGTEXT, IN ConsumptionRows LONGTEXT, IN OrderWisePouring TINYINT(1), IN IsConsumptionMethod TINYINT(1), IN IsInwardBatchWise TINYINT(1),
+    IN IsProcessInspection TINYINT(1), IN IsProcessTransferModule TINYINT(1), IN PageType INT, IN IsInspectionSeq INT, IN InspAgainstFinalRej TINYINT(1))
+BEGIN
+    DECLARE vFirst CHAR(36);
+    DECLARE vDate DATETIME DEFAULT IFNULL(STR_TO_DATE(ProcessTransferDate, '%m-%d-%Y %H:%i:%s'), NOW());
+    DECLARE vStart DATETIME DEFAULT STR_TO_DATE(StartTime, '%m-%d-%Y %H:%i:%s');
+    DECLARE done INT DEFAULT 0;
+    DECLARE vStock BIGINT;
+    DECLARE vQty DECIMAL(18,3);
+    DECLARE cur CURSOR FOR SELECT r.StockId, r.Qty FROM m9b_perform r;
+    DECLARE CONTINUE HANDLER FOR NOT FOUND SET done = 1;
+    DROP TEMPORARY TABLE IF EXISTS m9b_perform;
+    CREATE TEMPORARY TABLE m9b_perform AS
+    SELECT UUID() AS PerformId, IFNULL(j.stockbatchid, j.dgvStockBatchId) AS StockId, IFNULL(j.batchID, j.dgvbatchID) AS BatchId,
+           IFNULL(j.TransferQty, j.dgvTransferQty) AS Qty, IFNULL(NULLIF(j.ProcessId, ''), NULLIF(j.dgvFromProcessId, '')) AS FromProcessId
+    FROM JSON_TABLE(IFNULL(BatchRows, '[]'), '$[*]' COLUMNS (stockbatchid BIGINT PATH '$.stockbatchid', dgvStockBatchId BIGINT PATH '$.dgvStockBatchId',
+        batchID BIGINT PATH '$.batchID', dgvbatchID BIGINT PATH '$.dgvbatchID', TransferQty DECIMAL(18,3) PATH '$.TransferQty', dgvTransferQty DECIMAL(18,3) PATH '$.dgvTransferQty',
+        ProcessId VARCHAR(36) PATH '$.ProcessId', dgvFromProcessId VARCHAR(36) PATH '$.dgvFromProcessId')) j
+    WHERE IFNULL(j.TransferQty, j.dgvTransferQty) > 0;
+    INSERT INTO MSProcessPerform (MSProcessPerformID, ProcessDate, ProcessEndDate, StartTime, EndTime, CastingId, ProcessId, FromProcessId, MetalId, Weight, BatchId, HeatCode,
+        Qty, MachineId, ContractorId, ShiftId, TargetQty, Remarks, PageName, EntityId, PlantId, CreatedBy)
+    SELECT r.PerformId, vDate, STR_TO_DATE(ProcessTransferEndDate, '%m-%d-%Y %H:%i:%s'), vStart, STR_TO_DATE(EndTime, '%m-%d-%Y %H:%i:%s'),
+           IFNULL(NULLIF(ConvertPartID, '00000000-0000-0000-0000-000000000000'), IFNULL(s.CastingId, CastingID)), ProcessId,
+           IFNULL(r.FromProcessId, IFNULL(NULLIF(PrevProcess, '00000000-0000-0000-0000-000000000000'), ProcessFrom)), MetalID, Weight, IFNULL(r.BatchId, 0), s.HeatCode,
+           r.Qty, NULLIF(MachineId, '00000000-0000-0000-0000-000000000000'), NULLIF(ContractorID, 0), NULLIF(ShiftId, 0), TargetQty, ProcessRemarks, PageName, EntityID, NULLIF(PlantId, 0), UserID
+    FROM m9b_perform r LEFT JOIN CastingStock s ON s.CastingStockId = r.StockId;
+    OPEN cur;
+    moves: LOOP
+        FETCH cur INTO vStock, vQty;
+        IF done THEN LEAVE moves; END IF;
+        CALL MoveCastingStockToProcess(vStock, ProcessId, ConvertPartID, vQty);
+    END LOOP;
+    CLOSE cur;
+    SELECT r.PerformId INTO vFirst FROM m9b_perform r LIMIT 1;
+    IF vFirst IS NOT NULL THEN
+        CALL SaveProcessDelays(vFirst, TimeRows, IFNULL(vStart, vDate), EntityID, PlantId);
+        CALL SaveProcessConsumption(vFirst, ConsumptionRows, EntityID, PlantId);
+    END IF;
+    DROP TEMPORARY TABLE IF EXISTS m9b_perform;
+END //
+
+-- Changes a stored in-house process entry: its times, contractor, machine, shift, target and remark, then its delays and consumption anew.
+DROP PROCEDURE IF EXISTS updateInhouseProcessPerform //
+CREATE PROCEDURE updateInhouseProcessPerform(IN MenuId BIGINT, IN PartId CHAR(36), IN PrevProcess CHAR(36), IN ProcessId CHAR(36), IN CastingID CHAR(36), IN MetalID BIGINT,
+    IN TransferQty BIGINT, IN ProcessTransferDate VARCHAR(30), IN ProcessTransferEndDate VARCHAR(30), IN StartTime VARCHAR(30), IN EndTime VARCHAR(30), IN Weight DOUBLE,
+    IN ContractorID BIGINT, IN UserID BIGINT, IN EntityID BIGINT, IN MachineId CHAR(36), IN ConvertPartID CHAR(36), IN ProcessFrom CHAR(36), IN ShiftId BIGINT,
+    IN Toollifeflg TINYINT(1), IN DieID CHAR(36), IN NoOfShots BIGINT, IN TargetQty INT, IN PageName VARCHAR(100), IN PlantId INT, IN ProcessRemarks VARCHAR(500),
+    IN TimeRows LONGTEXT, IN ConsumptionRows LONGTEXT, IN IsConsumptionMethod TINYINT(1), IN IsInwardBatchWise TINYINT(1), IN ProcessPerformID CHAR(36))
+BEGIN
+    DECLARE vStart DATETIME DEFAULT STR_TO_DATE(StartTime, '%m-%d-%Y %H:%i:%s');
+    UPDATE MSProcessPerform p
+    SET p.ProcessDate = IFNULL(STR_TO_DATE(ProcessTransferDate, '%m-%d-%Y %H:%i:%s'), p.ProcessDate), p.ProcessEndDate = STR_TO_DATE(ProcessTransferEndDate, '%m-%d-%Y %H:%i:%s'),
+        p.StartTime = vStart, p.EndTime = STR_TO_DATE(EndTime, '%m-%d-%Y %H:%i:%s'), p.ContractorId = NULLIF(ContractorID, 0),
+        p.MachineId = NULLIF(MachineId, '00000000-0000-0000-0000-000000000000'), p.ShiftId = NULLIF(ShiftId, 0), p.TargetQty = TargetQty, p.Remarks = ProcessRemarks,
+        p.UpdatedBy = UserID, p.UpdatedOn = NOW()
+    WHERE p.MSProcessPerformID = ProcessPerformID AND p.IsDeleted = 0;
+    IF ROW_COUNT() > 0 THEN
+        CALL SaveProcessDelays(ProcessPerformID, TimeRows, IFNULL(vStart, NOW()), EntityID, PlantId);
+        CALL ReverseProcessConsumption(ProcessPerformID);
+        CALL SaveProcessConsumption(ProcessPerformID, ConsumptionRows, EntityID, PlantId);
+    END IF;
+END //
+
+-- The casting's route after the given process: the next process of its route card, else of the menu's process.
+DROP PROCEDURE IF EXISTS FetchNextPocessName //
+CREATE PROCEDURE FetchNextPocessName(IN CastingId CHAR(36), IN MetalId BIGINT, IN ProcessId CHAR(36), IN MenuId BIGINT)
+BEGIN
+    SELECT n.ProcessId AS ProcessID, pm.ProcessName, n.Sequence
+    FROM CastingRouteCard n JOIN ProcessMaster pm ON pm.ProcessId = n.ProcessId
+    WHERE n.CastingId = CastingId
+      AND n.Sequence > IFNULL((SELECT r.Sequence FROM CastingRouteCard r WHERE r.CastingId = CastingId
+                               AND r.ProcessId = IFNULL(NULLIF(ProcessId, '00000000-0000-0000-0000-000000000000'), (SELECT mm.ProcessId FROM MenuMaster mm WHERE mm.MenuId = MenuId)) LIMIT 1), 0)
+    ORDER BY n.Sequence LIMIT 1;
+END //
+
+-- Stock of the casting at the process.
+DROP PROCEDURE IF EXISTS FetchCastingGradeProcessStock //
+CREATE PROCEDURE FetchCastingGradeProcessStock(IN CastingId CHAR(36), IN MetalId BIGINT, IN ProcessId CHAR(36))
+BEGIN
+    SELECT CAST(IFNULL(SUM(s.Qty), 0) AS SIGNED) AS Stock FROM CastingStock s WHERE s.CastingId = CastingId AND s.ProcessId = ProcessId;
+END //
+
+-- Castings sent to and back from contractors, by contractor and casting: [0] the totals, [1] day by day (or entry by entry).
+DROP PROCEDURE IF EXISTS ContractorwiseCastingStockBreakup //
+CREATE PROCEDURE ContractorwiseCastingStockBreakup(IN CastingID CHAR(36), IN CastingName VARCHAR(200), IN CustomerID CHAR(36), IN ContractMasterId CHAR(36), IN ContractorId INT,
+    IN StartDate DATETIME, IN EndDate DATETIME, IN EntityID INT, IN PlantId VARCHAR(500), IN IsDayWise TINYINT(1), IN ComponentID CHAR(36))
+BEGIN
+    DROP TEMPORARY TABLE IF EXISTS m9b_contractor;
+    CREATE TEMPORARY TABLE m9b_contractor AS
+    SELECT p.ContractorId, e.EmployeeName AS ContractorName, p.CastingId, c.CastingCode, c.CastingName, pm.ProcessName, DATE(p.ProcessDate) AS ProcessDate, p.Qty, p.RejectedQty, p.Weight
+    FROM MSProcessPerform p JOIN CastingMaster c ON c.CastingId = p.CastingId
+    LEFT JOIN EmployeeMaster e ON e.EmployeeId = p.ContractorId LEFT JOIN ProcessMaster pm ON pm.ProcessId = p.ProcessId
+    WHERE p.IsDeleted = 0 AND p.EntityId = EntityID AND IFNULL(p.ContractorId, 0) > 0
+      AND (IFNULL(ContractorId, 0) = 0 OR p.ContractorId = ContractorId)
+      AND (IFNULL(CastingID, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR p.CastingId = CastingID)
+      AND (IFNULL(ComponentID, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR p.CastingId = ComponentID)
+      AND (IFNULL(CastingName, '') = '' OR c.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND (IFNULL(CustomerID, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CustomerId = CustomerID)
+      AND (StartDate IS NULL OR p.ProcessDate >= DATE(StartDate)) AND (EndDate IS NULL OR p.ProcessDate < DATE(EndDate) + INTERVAL 1 DAY)
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(p.PlantId, PlantId) > 0);
+    SELECT t.ContractorId, t.ContractorName, t.CastingId, t.CastingCode, t.CastingName, SUM(t.Qty) AS Qty, SUM(t.RejectedQty) AS RejectedQty, SUM(t.Qty - t.RejectedQty) AS OkQty, SUM(t.Weight) AS Weight
+    FROM m9b_contractor t GROUP BY t.ContractorId, t.ContractorName, t.CastingId, t.CastingCode, t.CastingName ORDER BY t.ContractorName, t.CastingName;
+    SELECT t.ContractorId, t.ContractorName, t.CastingId, t.CastingName, t.ProcessName, IF(IsDayWise, t.ProcessDate, NULL) AS ProcessDate, SUM(t.Qty) AS Qty, SUM(t.RejectedQty) AS RejectedQty
+    FROM m9b_contractor t GROUP BY t.ContractorId, t.ContractorName, t.CastingId, t.CastingName, t.ProcessName, IF(IsDayWise, t.ProcessDate, NULL)
+    ORDER BY t.ContractorName, t.CastingName, ProcessDate;
+    DROP TEMPORARY TABLE IF EXISTS m9b_contractor;
+END //
+
+DELIMITER ;

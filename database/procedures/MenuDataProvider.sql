@@ -33,3 +33,17 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- Production process (M9b): whether the menu's process is entered heat by heat.
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS GetProcessHeatWise //
+CREATE PROCEDURE GetProcessHeatWise(IN MenuId BIGINT, IN ProcessId CHAR(36))
+BEGIN
+    SELECT pc.ConfigValue AS ProcessHeatWiseOrNot
+    FROM PageConfig pc
+    WHERE pc.ConfigName = 'ProcessHeatWise' AND (pc.MenuId = MenuId OR pc.ProcessId = ProcessId)
+    ORDER BY pc.MenuId = MenuId DESC LIMIT 1;
+END //
+
+DELIMITER ;

@@ -133,3 +133,17 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- Production process (M9b): the metals that have been melted.
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS FetchMetalNameFromProduction //
+CREATE PROCEDURE FetchMetalNameFromProduction(IN EntityId INT)
+BEGIN
+    SELECT DISTINCT m.MetalId AS MetalID, m.MetalName
+    FROM ProductionBatch b JOIN MetalMaster m ON m.MetalId = b.MetalId
+    WHERE b.EntityId = EntityId AND b.IsDeleted = 0
+    ORDER BY m.MetalName;
+END //
+
+DELIMITER ;

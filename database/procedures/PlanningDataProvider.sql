@@ -235,3 +235,31 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- Production process (M9b): planned against molded, mold line by mold line.
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS MoldLineWisePlanningAnalysis //
+CREATE PROCEDURE MoldLineWisePlanningAnalysis(IN CustomerId CHAR(36), IN CastingId CHAR(36), IN MetalId INT, IN MetalType VARCHAR(100), IN CastingName VARCHAR(200),
+    IN DateFrom DATETIME, IN DateTo DATETIME, IN EntityId INT, IN PlantIdString VARCHAR(500))
+BEGIN
+    SELECT ml.MoldLineId, ml.MoldLine, c.CastingId, c.CastingCode, c.CastingName, SUM(t.PlanQty) AS PlanQty,
+           IFNULL((SELECT SUM(mt.Qty) FROM MoldingEntryMaster me JOIN MoldingEntryTrans mt ON mt.MoldingEntryId = me.MoldingEntryId
+                   WHERE me.IsDeleted = 0 AND me.MoldLineId = p.MoldLineId AND mt.CastingId = c.CastingId AND me.EntityId = EntityId
+                     AND (DateFrom IS NULL OR me.MoldingDate >= DATE(DateFrom)) AND (DateTo IS NULL OR me.MoldingDate < DATE(DateTo) + INTERVAL 1 DAY)), 0) AS ActualQty
+    FROM PlanningMaster p JOIN PlanningTrans t ON t.PlanMasterId = p.PlanMasterId
+    JOIN CastingMaster c ON c.CastingId = t.CastingId
+    LEFT JOIN MoldLineMaster ml ON ml.MoldLineId = p.MoldLineId
+    LEFT JOIN MetalMaster m ON m.MetalId = c.MetalId
+    WHERE p.IsDeleted = 0 AND p.EntityId = EntityId
+      AND (DateFrom IS NULL OR t.PlanDate >= DATE(DateFrom)) AND (DateTo IS NULL OR t.PlanDate < DATE(DateTo) + INTERVAL 1 DAY)
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CustomerId = CustomerId)
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CastingId = CastingId)
+      AND (IFNULL(MetalId, 0) = 0 OR c.MetalId = MetalId) AND (IFNULL(MetalType, '') = '' OR m.MetalType = MetalType)
+      AND (IFNULL(CastingName, '') = '' OR c.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND (IFNULL(PlantIdString, '') = '' OR FIND_IN_SET(p.PlantId, PlantIdString) > 0)
+    GROUP BY ml.MoldLineId, ml.MoldLine, c.CastingId, c.CastingCode, c.CastingName, p.MoldLineId
+    ORDER BY ml.MoldLine, c.CastingName;
+END //
+
+DELIMITER ;

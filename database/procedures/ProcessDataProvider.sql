@@ -128,3 +128,130 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- Production process (M9b): process lists and stock transfers between processes.
+DELIMITER //
+
+-- Machine-shop processes (or in-house ones), of the cycle's heat-treatment route when a cycle is given.
+DROP PROCEDURE IF EXISTS FetchPocessNameInhouseOrMachineShop //
+CREATE PROCEDURE FetchPocessNameInhouseOrMachineShop(IN IsMachineShop TINYINT(1), IN CycleId INT, IN MachineShopType INT)
+BEGIN
+    SELECT pm.ProcessId AS ProcessID, pm.ProcessName, pm.ProcessCode AS ShortCode, pm.Sequence
+    FROM ProcessMaster pm
+    WHERE pm.IsDeleted = 0 AND pm.IsMachineShop = IFNULL(IsMachineShop, 0)
+      AND (IFNULL(MachineShopType, 0) = 0 OR pm.IsInspection = IF(MachineShopType = 2, 1, 0))
+    ORDER BY pm.Sequence, pm.ProcessName;
+END //
+
+-- Moves castings from one process to another, stock row by stock row (the batch rows name the rows and quantities).
+DROP PROCEDURE IF EXISTS ProcessStockTransfer //
+CREATE PROCEDURE ProcessStockTransfer(IN CastingID CHAR(36), IN PartId CHAR(36), IN MetalID BIGINT, IN TransferFromProcessID CHAR(36), IN TransferToProcessID CHAR(36),
+    IN TransferQty INT, IN ProcessTransferDate VARCHAR(30), IN TransferStartTime VARCHAR(30), IN TransferEndTime VARCHAR(30), IN UserId BIGINT, IN EntityID BIGINT,
+    IN ContractorID BIGINT, IN LstBatchDetails LONGTEXT)
+BEGIN
+    DECLARE done INT DEFAULT 0;
+    DECLARE vStock BIGINT;
+    DECLARE vQty DECIMAL(18,3);
+    DECLARE cur CURSOR FOR
+        SELECT j.stockbatchid, j.TransferQty FROM JSON_TABLE(IFNULL(LstBatchDetails, '[]'), '$[*]' COLUMNS (stockbatchid BIGINT PATH '$.stockbatchid', TransferQty DECIMAL(18,3) PATH '$.TransferQty')) j
+        JOIN CastingStock s ON s.CastingStockId = j.stockbatchid AND s.ProcessId = TransferFromProcessID
+        WHERE j.TransferQty > 0;
+    DECLARE CONTINUE HANDLER FOR NOT FOUND SET done = 1;
+    OPEN cur;
+    moves: LOOP
+        FETCH cur INTO vStock, vQty;
+        IF done THEN LEAVE moves; END IF;
+        INSERT INTO MSProcessPerform (MSProcessPerformID, ProcessDate, StartTime, EndTime, CastingId, ProcessId, FromProcessId, MetalId, BatchId, HeatCode, Qty, ContractorId,
+            PageName, EntityId, PlantId, CreatedBy)
+        SELECT UUID(), IFNULL(STR_TO_DATE(ProcessTransferDate, '%m-%d-%Y %H:%i:%s'), NOW()), STR_TO_DATE(TransferStartTime, '%m-%d-%Y %H:%i:%s'),
+               STR_TO_DATE(TransferEndTime, '%m-%d-%Y %H:%i:%s'), IFNULL(NULLIF(PartId, '00000000-0000-0000-0000-000000000000'), s.CastingId), TransferToProcessID, TransferFromProcessID,
+               MetalID, IFNULL((SELECT b.BatchId FROM ProductionBatch b WHERE b.HeatNo = s.HeatNo AND b.EntityId = s.EntityId LIMIT 1), 0), s.HeatCode, vQty, NULLIF(ContractorID, 0),
+               'ProcessStockTransfer', EntityID, s.PlantId, UserId
+        FROM CastingStock s WHERE s.CastingStockId = vStock;
+        CALL MoveCastingStockToProcess(vStock, TransferToProcessID, PartId, vQty);
+    END LOOP;
+    CLOSE cur;
+END //
+
+-- Heat-wise in-house process entry: each grid row moves its castings from its process into ProcessID.
+DROP PROCEDURE IF EXISTS InsertInhouseProcessPerformHeatWise //
+CREATE PROCEDURE InsertInhouseProcessPerformHeatWise(IN ProcessID CHAR(36), IN ContractorID BIGINT, IN ProcessTransferDate VARCHAR(30), IN ProcessTransferEndDate VARCHAR(30),
+    IN StartTime VARCHAR(30), IN EndTime VARCHAR(30), IN UserID BIGINT, IN EntityID BIGINT, IN IsCastCodeEnable TINYINT(1), IN MachineId CHAR(36), IN DgvlstBatchDetails LONGTEXT,
+    IN PlantId INT, IN ProcessRemarks VARCHAR(500), IN ShiftId BIGINT, IN InspAgainstFinalRej TINYINT(1))
+BEGIN
+    DECLARE done INT DEFAULT 0;
+    DECLARE vStock BIGINT;
+    DECLARE vQty DECIMAL(18,3);
+    DECLARE vPart CHAR(36);
+    DECLARE cur CURSOR FOR SELECT r.StockId, r.Qty, r.ConvertPartId FROM m9b_heatwise r;
+    DECLARE CONTINUE HANDLER FOR NOT FOUND SET done = 1;
+    DROP TEMPORARY TABLE IF EXISTS m9b_heatwise;
+    CREATE TEMPORARY TABLE m9b_heatwise AS
+    SELECT j.dgvStockBatchId AS StockId, j.dgvTransferQty AS Qty, NULLIF(j.dgvConvertPartId, '00000000-0000-0000-0000-000000000000') AS ConvertPartId,
+           j.dgvFromProcessId AS FromProcessId, j.dgvbatchID AS BatchId, j.dgvMetalID AS MetalId, j.dgvCastingWeight AS Weight
+    FROM JSON_TABLE(IFNULL(DgvlstBatchDetails, '[]'), '$[*]' COLUMNS (dgvStockBatchId BIGINT PATH '$.dgvStockBatchId', dgvTransferQty DECIMAL(18,3) PATH '$.dgvTransferQty',
+        dgvConvertPartId VARCHAR(36) PATH '$.dgvConvertPartId', dgvFromProcessId VARCHAR(36) PATH '$.dgvFromProcessId', dgvbatchID BIGINT PATH '$.dgvbatchID',
+        dgvMetalID BIGINT PATH '$.dgvMetalID', dgvCastingWeight DOUBLE PATH '$.dgvCastingWeight')) j
+    WHERE j.dgvTransferQty > 0;
+    INSERT INTO MSProcessPerform (MSProcessPerformID, ProcessDate, ProcessEndDate, StartTime, EndTime, CastingId, ProcessId, FromProcessId, MetalId, Weight, BatchId, HeatCode, Qty,
+        MachineId, ContractorId, ShiftId, Remarks, PageName, EntityId, PlantId, CreatedBy)
+    SELECT UUID(), IFNULL(STR_TO_DATE(ProcessTransferDate, '%m-%d-%Y %H:%i:%s'), NOW()), STR_TO_DATE(ProcessTransferEndDate, '%m-%d-%Y %H:%i:%s'),
+           STR_TO_DATE(StartTime, '%m-%d-%Y %H:%i:%s'), STR_TO_DATE(EndTime, '%m-%d-%Y %H:%i:%s'), IFNULL(r.ConvertPartId, s.CastingId), ProcessID, IFNULL(r.FromProcessId, s.ProcessId),
+           r.MetalId, IFNULL(r.Weight, 0) * r.Qty, IFNULL(r.BatchId, 0), IF(IsCastCodeEnable, s.HeatCode, NULL), r.Qty, NULLIF(MachineId, '00000000-0000-0000-0000-000000000000'),
+           NULLIF(ContractorID, 0), NULLIF(ShiftId, 0), ProcessRemarks, 'HeatWise', EntityID, NULLIF(PlantId, 0), UserID
+    FROM m9b_heatwise r JOIN CastingStock s ON s.CastingStockId = r.StockId;
+    OPEN cur;
+    moves: LOOP
+        FETCH cur INTO vStock, vQty, vPart;
+        IF done THEN LEAVE moves; END IF;
+        CALL MoveCastingStockToProcess(vStock, ProcessID, vPart, vQty);
+    END LOOP;
+    CLOSE cur;
+    DROP TEMPORARY TABLE IF EXISTS m9b_heatwise;
+END //
+
+-- Processes for the job-out screens: the automatic (default) ones or the others.
+DROP PROCEDURE IF EXISTS GetProcessList //
+CREATE PROCEDURE GetProcessList(IN IsAutoProcess TINYINT(1), IN IsDefault TINYINT(1))
+BEGIN
+    SELECT pm.ProcessName, pm.ProcessId AS ProcessID, pm.ProcessCode AS ShortCode
+    FROM ProcessMaster pm
+    WHERE pm.IsDeleted = 0 AND (IFNULL(IsAutoProcess, 0) = 0 OR pm.IsDefault = 1) AND (IFNULL(IsDefault, 0) = 0 OR pm.IsDefault = 1)
+    ORDER BY pm.Sequence, pm.ProcessName;
+END //
+
+DROP PROCEDURE IF EXISTS GetProcess //
+CREATE PROCEDURE GetProcess(IN IsAutoProcess TINYINT(1), IN IsDefault TINYINT(1), IN IsInspProcess TINYINT(1), IN IsForging TINYINT(1))
+BEGIN
+    SELECT pm.ProcessId AS ProcessID, pm.ProcessName, pm.ProcessCode AS ShortCode, pm.Sequence, pm.IsDefault, pm.IsInspection, pm.IsForging
+    FROM ProcessMaster pm
+    WHERE pm.IsDeleted = 0 AND (IFNULL(IsAutoProcess, 0) = 0 OR pm.IsDefault = 1) AND (IFNULL(IsDefault, 0) = 0 OR pm.IsDefault = 1)
+      AND (IFNULL(IsInspProcess, 0) = 0 OR pm.IsInspection = 1) AND (IFNULL(IsForging, 0) = 0 OR pm.IsForging = 1)
+    ORDER BY pm.Sequence, pm.ProcessName;
+END //
+
+-- Processes the user may transfer to: all for an administrator, else those of the user's departments.
+DROP PROCEDURE IF EXISTS FetchToProcessNameAccrdingUser //
+CREATE PROCEDURE FetchToProcessNameAccrdingUser(IN UserId INT, IN AutoProcess TINYINT(1), IN IsStockTransReq INT, IN CycleID INT, IN UserType VARCHAR(50))
+BEGIN
+    SELECT pm.ProcessId AS ProcessID, pm.ProcessName, pm.Sequence
+    FROM ProcessMaster pm
+    WHERE pm.IsDeleted = 0 AND (IFNULL(AutoProcess, 0) = 0 OR pm.IsDefault = 1)
+      AND (UserType IN ('Admin', 'Administrator', '1') OR pm.DepartmentId IS NULL
+           OR EXISTS (SELECT 1 FROM UserDepartment ud WHERE ud.UserId = UserId AND ud.DepartmentId = pm.DepartmentId))
+    ORDER BY pm.Sequence, pm.ProcessName;
+END //
+
+DROP PROCEDURE IF EXISTS GetPageCode //
+CREATE PROCEDURE GetPageCode(IN ProcessId CHAR(36))
+BEGIN
+    SELECT pm.PageCode, pm.ProcessName FROM ProcessMaster pm WHERE pm.ProcessId = ProcessId;
+END //
+
+DROP PROCEDURE IF EXISTS GetShortCode //
+CREATE PROCEDURE GetShortCode(IN ProcessId CHAR(36))
+BEGIN
+    SELECT pm.ProcessCode AS ShortCode, pm.ProcessName FROM ProcessMaster pm WHERE pm.ProcessId = ProcessId;
+END //
+
+DELIMITER ;
