@@ -230,3 +230,28 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- Production process (M9b): changing a machine-shop entry.
+DELIMITER //
+
+-- Changes the entry's times, contractor, shift and remark, and stores its delays and consumption anew.
+DROP PROCEDURE IF EXISTS UpdateMachineShopEntry //
+CREATE PROCEDURE UpdateMachineShopEntry(IN MSProcessPerformID CHAR(36), IN PartId CHAR(36), IN CastingId CHAR(36), IN ProcessId CHAR(36), IN ProcessFrom CHAR(36), IN MetalId BIGINT,
+    IN TransferQty BIGINT, IN ProcessTransferDate DATETIME, IN ProcessTransferEndDate DATETIME, IN StartTime DATETIME, IN EndTime DATETIME, IN SetupStartTime DATETIME,
+    IN SetupEndTime DATETIME, IN IsSetupNotRequired TINYINT(1), IN Weight DOUBLE, IN ContractorID INT, IN UserID INT, IN EntityID INT, IN PlantId INT, IN MachineId CHAR(36),
+    IN ConvertToPartId CHAR(36), IN LastFewEntriesForWt INT, IN ShiftId INT, IN Remarks VARCHAR(500), IN ConsumptionRows LONGTEXT, IN TimeRows LONGTEXT,
+    IN IsConsumptionMethod TINYINT(1), IN IsInwardBatchWise TINYINT(1), IN IsCastCodeEnable TINYINT(1))
+BEGIN
+    UPDATE MSProcessPerform p
+    SET p.ProcessDate = ProcessTransferDate, p.ProcessEndDate = ProcessTransferEndDate, p.StartTime = StartTime, p.EndTime = EndTime,
+        p.SetupStartTime = IF(IsSetupNotRequired, NULL, SetupStartTime), p.SetupEndTime = IF(IsSetupNotRequired, NULL, SetupEndTime),
+        p.ContractorId = NULLIF(ContractorID, 0), p.ShiftId = NULLIF(ShiftId, 0), p.Remarks = Remarks, p.UpdatedBy = UserID, p.UpdatedOn = NOW()
+    WHERE p.MSProcessPerformID = MSProcessPerformID AND p.IsDeleted = 0;
+    IF ROW_COUNT() > 0 THEN
+        CALL SaveProcessDelays(MSProcessPerformID, TimeRows, StartTime, EntityID, PlantId);
+        CALL ReverseProcessConsumption(MSProcessPerformID);
+        CALL SaveProcessConsumption(MSProcessPerformID, ConsumptionRows, EntityID, PlantId);
+    END IF;
+END //
+
+DELIMITER ;

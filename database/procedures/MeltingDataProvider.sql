@@ -195,3 +195,272 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- Production process (M9b): melting entries changed from the web page (header, tappings, linings, charge with its
+-- stock batches, return material, documents), consumption corrections and the heat lookups of the melting page.
+DELIMITER //
+
+-- Charge lines of a heat: each line's consumption (Type C) and the stock batches it was taken from (taken out of their stock).
+DROP PROCEDURE IF EXISTS SaveMeltingCharge //
+CREATE PROCEDURE SaveMeltingCharge(IN BatchId BIGINT, IN EntityId INT, IN PlantId INT, IN ChargeRows LONGTEXT)
+BEGIN
+    INSERT INTO BatchChargeConsumption (BatchId, EntityId, PurchaseItemId, Type, ChargingQty)
+    SELECT BatchId, EntityId, j.purchaseitemid, 'C', IFNULL(j.chargingQnty, 0)
+    FROM JSON_TABLE(IFNULL(ChargeRows, '[]'), '$[*]' COLUMNS (purchaseitemid VARCHAR(36) PATH '$.purchaseitemid', chargingQnty DOUBLE PATH '$.chargingQnty',
+        ExcludeInConsumption INT PATH '$.ExcludeInConsumption')) j
+    WHERE IFNULL(j.purchaseitemid, '') <> '' AND IFNULL(j.chargingQnty, 0) > 0 AND IFNULL(j.ExcludeInConsumption, 0) = 0;
+    CALL SaveProcessConsumption(CAST(BatchId AS CHAR), (SELECT JSON_ARRAYAGG(JSON_OBJECT('RawBatchId', b.RawBatchId, 'PurchaseItemId', IFNULL(NULLIF(b.PurchaseItemId, ''), b.purchaseitemid),
+            'ConsumptionQty', b.ConsumptionQty))
+        FROM JSON_TABLE(IFNULL(ChargeRows, '[]'), '$[*]' COLUMNS (purchaseitemid VARCHAR(36) PATH '$.purchaseitemid', ExcludeInConsumption INT PATH '$.ExcludeInConsumption',
+            NESTED PATH '$.BatchDetails[*]' COLUMNS (RawBatchId INT PATH '$.RawBatchId', PurchaseItemId VARCHAR(36) PATH '$.PurchaseItemId', ConsumptionQty DOUBLE PATH '$.ConsumptionQty'))) b
+        WHERE IFNULL(b.ExcludeInConsumption, 0) = 0 AND IFNULL(b.RawBatchId, 0) > 0), EntityId, PlantId);
+END //
+
+-- Gives back a heat's charge (its stock batches back into stock) and forgets it.
+DROP PROCEDURE IF EXISTS RemoveMeltingCharge //
+CREATE PROCEDURE RemoveMeltingCharge(IN BatchId BIGINT)
+BEGIN
+    CALL ReverseProcessConsumption(CAST(BatchId AS CHAR));
+    DELETE FROM BatchChargeConsumption WHERE BatchChargeConsumption.BatchId = BatchId AND BatchChargeConsumption.Type = 'C';
+END //
+
+-- Return material (runners and risers) booked against the heat, replacing what it held.
+DROP PROCEDURE IF EXISTS SaveMeltingReturns //
+CREATE PROCEDURE SaveMeltingReturns(IN BatchId BIGINT, IN EntityId INT, IN RRRows LONGTEXT)
+BEGIN
+    DELETE FROM BatchChargeConsumption WHERE BatchChargeConsumption.BatchId = BatchId AND BatchChargeConsumption.Type = 'R';
+    INSERT INTO BatchChargeConsumption (BatchId, EntityId, PurchaseItemId, Type, ReturnQty)
+    SELECT BatchId, EntityId, j.purchaseItemId, 'R', IFNULL(CAST(NULLIF(j.RRQty, '') AS DOUBLE), 0)
+    FROM JSON_TABLE(IFNULL(RRRows, '[]'), '$[*]' COLUMNS (purchaseItemId VARCHAR(36) PATH '$.purchaseItemId', RRQty VARCHAR(50) PATH '$.RRQty')) j
+    WHERE IFNULL(j.purchaseItemId, '') <> '' AND IFNULL(CAST(NULLIF(j.RRQty, '') AS DOUBLE), 0) > 0;
+END //
+
+-- Documents of a heat: the new ones stored (ImageType 1 photos, 2 reference documents), the listed ones removed.
+DROP PROCEDURE IF EXISTS SaveMeltingImages //
+CREATE PROCEDURE SaveMeltingImages(IN BatchId BIGINT, IN ImageType INT, IN ImageRows LONGTEXT, IN DeleteImageRows LONGTEXT)
+BEGIN
+    DELETE bi FROM BatchImage bi
+    JOIN JSON_TABLE(IFNULL(DeleteImageRows, '[]'), '$[*]' COLUMNS (Photo VARCHAR(500) PATH '$.Photo', FileName VARCHAR(500) PATH '$.FileName')) d
+        ON bi.Photo = IFNULL(NULLIF(d.Photo, ''), d.FileName)
+    WHERE bi.BatchId = BatchId AND bi.ImageType = ImageType;
+    INSERT INTO BatchImage (BatchId, ImageType, Photo, SrNo)
+    SELECT BatchId, ImageType, IFNULL(NULLIF(j.Photo, ''), j.FileName), IFNULL(j.SrNo, 0)
+    FROM JSON_TABLE(IFNULL(ImageRows, '[]'), '$[*]' COLUMNS (Photo VARCHAR(500) PATH '$.Photo', FileName VARCHAR(500) PATH '$.FileName', SrNo INT PATH '$.SrNo')) j
+    WHERE IFNULL(NULLIF(j.Photo, ''), j.FileName) IS NOT NULL;
+END //
+
+-- Tappings of the heat (replacing what it held) and the furnace's new lining numbers.
+DROP PROCEDURE IF EXISTS SaveMeltingTappingLining //
+CREATE PROCEDURE SaveMeltingTappingLining(IN BatchId BIGINT, IN FurnaceId INT, IN TappingRows LONGTEXT, IN LiningRows LONGTEXT)
+BEGIN
+    DELETE FROM MeltingTapping WHERE MeltingTapping.BatchId = BatchId;
+    INSERT INTO MeltingTapping (BatchId, SrNo, TappingTime, TappingQty, TappingTemp)
+    SELECT BatchId, IFNULL(j.SrNo, 0), j.TappingTime, IFNULL(j.TappingQty, 0), j.TappingTemp
+    FROM JSON_TABLE(IFNULL(TappingRows, '[]'), '$[*]' COLUMNS (SrNo INT PATH '$.SrNo', TappingTime VARCHAR(50) PATH '$.TappingTime', TappingQty DOUBLE PATH '$.TappingQty',
+        TappingTemp VARCHAR(50) PATH '$.TappingTemp')) j;
+    INSERT INTO FurnaceLining (FurnaceId, LiningNo)
+    SELECT DISTINCT FurnaceId, j.LiningNo
+    FROM JSON_TABLE(IFNULL(LiningRows, '[]'), '$[*]' COLUMNS (LiningNo INT PATH '$.LiningNo')) j
+    WHERE IFNULL(FurnaceId, 0) > 0 AND IFNULL(j.LiningNo, 0) > 0
+      AND NOT EXISTS (SELECT 1 FROM FurnaceLining l WHERE l.FurnaceId = FurnaceId AND l.LiningNo = j.LiningNo);
+END //
+
+-- Changes a melting entry: its header, tappings, linings, charge (given back, then taken anew), returns and documents.
+DROP PROCEDURE IF EXISTS UpdateMeltingEntry //
+CREATE PROCEDURE UpdateMeltingEntry(IN BatchId BIGINT, IN BatchNo VARCHAR(100), IN MetalId INT, IN EntityId INT, IN PlantId INT, IN FurnaceId INT, IN Furnace VARCHAR(200), IN Shift VARCHAR(50),
+    IN LogsheetNo VARCHAR(50), IN ProductionDate DATETIME, IN StartTime DATETIME, IN EndTime DATETIME, IN TimeDuration VARCHAR(50), IN MeltingTemp VARCHAR(50), IN Reason VARCHAR(500),
+    IN ModifiedBy INT, IN FromDate DATETIME, IN ToDate DATETIME, IN ConsumptionMethod TINYINT(1), IN IsInwardBatchWise TINYINT(1), IN IsPouring TINYINT(1), IN IsMeltConvertToRR TINYINT(1),
+    IN TappingRows LONGTEXT, IN LiningRows LONGTEXT, IN RRRows LONGTEXT, IN ChargeRows LONGTEXT, IN ImageRows LONGTEXT, IN DeleteImageRows LONGTEXT)
+BEGIN
+    UPDATE ProductionBatch b
+    SET b.BatchNo = IFNULL(NULLIF(BatchNo, ''), b.BatchNo), b.MetalId = IFNULL(NULLIF(MetalId, 0), b.MetalId), b.FurnaceId = IFNULL(NULLIF(FurnaceId, 0), b.FurnaceId),
+        b.Furnace = IFNULL(Furnace, b.Furnace), b.Shift = IFNULL(Shift, b.Shift), b.LogsheetNo = IFNULL(LogsheetNo, b.LogsheetNo),
+        b.ProductionDate = IF(YEAR(ProductionDate) > 1, ProductionDate, b.ProductionDate), b.StartTime = IF(YEAR(StartTime) > 1, DATE_FORMAT(StartTime, '%Y-%m-%d %H:%i:%s'), b.StartTime),
+        b.EndTime = IF(YEAR(EndTime) > 1, DATE_FORMAT(EndTime, '%Y-%m-%d %H:%i:%s'), b.EndTime), b.TimeDuration = IFNULL(TimeDuration, b.TimeDuration),
+        b.MeltingTemp = IFNULL(MeltingTemp, b.MeltingTemp), b.HeatTimeReason = IFNULL(Reason, b.HeatTimeReason), b.ModifiedOn = NOW()
+    WHERE b.BatchId = BatchId AND b.IsDeleted = 0;
+    IF ROW_COUNT() > 0 THEN
+        CALL SaveMeltingTappingLining(BatchId, FurnaceId, TappingRows, LiningRows);
+        CALL RemoveMeltingCharge(BatchId);
+        CALL SaveMeltingCharge(BatchId, EntityId, PlantId, ChargeRows);
+        CALL SaveMeltingReturns(BatchId, EntityId, RRRows);
+        CALL SaveMeltingImages(BatchId, 1, ImageRows, DeleteImageRows);
+        INSERT INTO BatchEditLog (BatchId, EntryType, Action, Details, EditedOn) VALUES (BatchId, 'Melting', 'Update', CONCAT('User ', ModifiedBy), NOW());
+    END IF;
+END //
+
+-- Changes only the consumption of a heat: its charge and return material (and adds documents).
+DROP PROCEDURE IF EXISTS UpdateConsumptionDetails //
+CREATE PROCEDURE UpdateConsumptionDetails(IN BatchId BIGINT, IN BatchNo VARCHAR(100), IN MetalId INT, IN EntityId INT, IN PlantId INT, IN FurnaceId INT, IN Furnace VARCHAR(200), IN Shift VARCHAR(50),
+    IN LogsheetNo VARCHAR(50), IN ProductionDate DATETIME, IN StartTime DATETIME, IN EndTime DATETIME, IN TimeDuration VARCHAR(50), IN MeltingTemp VARCHAR(50), IN Reason VARCHAR(500),
+    IN ModifiedBy INT, IN FromDate DATETIME, IN ToDate DATETIME, IN ConsumptionMethod TINYINT(1), IN IsInwardBatchWise TINYINT(1), IN IsPouring TINYINT(1), IN IsMeltConvertToRR TINYINT(1),
+    IN ChargeRows LONGTEXT, IN RRRows LONGTEXT, IN ImageRows LONGTEXT)
+BEGIN
+    IF EXISTS (SELECT 1 FROM ProductionBatch b WHERE b.BatchId = BatchId AND b.IsDeleted = 0) THEN
+        CALL RemoveMeltingCharge(BatchId);
+        CALL SaveMeltingCharge(BatchId, EntityId, PlantId, ChargeRows);
+        CALL SaveMeltingReturns(BatchId, EntityId, RRRows);
+        CALL SaveMeltingImages(BatchId, 1, ImageRows, NULL);
+        UPDATE ProductionBatch b SET b.ModifiedOn = NOW() WHERE b.BatchId = BatchId;
+    END IF;
+END //
+
+-- Heats melted between the two dates (the production date alone when no range is given) at the furnace.
+DROP PROCEDURE IF EXISTS GetHeatDateWise //
+CREATE PROCEDURE GetHeatDateWise(IN BatchId BIGINT, IN BatchNo VARCHAR(100), IN MetalId INT, IN EntityId INT, IN PlantId INT, IN FurnaceId INT, IN Furnace VARCHAR(200), IN Shift VARCHAR(50),
+    IN LogsheetNo VARCHAR(50), IN ProductionDate DATETIME, IN StartTime DATETIME, IN EndTime DATETIME, IN TimeDuration VARCHAR(50), IN MeltingTemp VARCHAR(50), IN Reason VARCHAR(500),
+    IN ModifiedBy INT, IN FromDate DATETIME, IN ToDate DATETIME, IN ConsumptionMethod TINYINT(1), IN IsInwardBatchWise TINYINT(1), IN IsPouring TINYINT(1), IN IsMeltConvertToRR TINYINT(1))
+BEGIN
+    SELECT b.BatchId, b.BatchNo, b.HeatNo, DATE_FORMAT(b.ProductionDate, '%d-%m-%Y') AS ProductionDate, b.Furnace, b.Shift, b.MetalName, b.ChargeName,
+           b.StartTime, b.EndTime, b.TimeDuration, b.MeltingTemp, b.LogsheetNo
+    FROM ProductionBatch b
+    WHERE b.EntityId = EntityId AND b.IsDeleted = 0 AND (IFNULL(PlantId, 0) = 0 OR b.PlantId = PlantId) AND (IFNULL(FurnaceId, 0) = 0 OR b.FurnaceId = FurnaceId)
+      AND DATE(b.ProductionDate) BETWEEN DATE(IF(YEAR(FromDate) > 1, FromDate, ProductionDate)) AND DATE(IF(YEAR(ToDate) > 1, ToDate, ProductionDate))
+    ORDER BY b.ProductionDate, b.BatchId;
+END //
+
+-- Changes a heat's timings, temperature, log sheet and reason, and its photos.
+DROP PROCEDURE IF EXISTS UpdateHeatDetails //
+CREATE PROCEDURE UpdateHeatDetails(IN BatchId BIGINT, IN BatchNo VARCHAR(100), IN MetalId INT, IN EntityId INT, IN PlantId INT, IN FurnaceId INT, IN Furnace VARCHAR(200), IN Shift VARCHAR(50),
+    IN LogsheetNo VARCHAR(50), IN ProductionDate DATETIME, IN StartTime DATETIME, IN EndTime DATETIME, IN TimeDuration VARCHAR(50), IN MeltingTemp VARCHAR(50), IN Reason VARCHAR(500),
+    IN ModifiedBy INT, IN FromDate DATETIME, IN ToDate DATETIME, IN ConsumptionMethod TINYINT(1), IN IsInwardBatchWise TINYINT(1), IN IsPouring TINYINT(1), IN IsMeltConvertToRR TINYINT(1),
+    IN ImageRows LONGTEXT, IN DeleteImageRows LONGTEXT)
+BEGIN
+    UPDATE ProductionBatch b
+    SET b.StartTime = IF(YEAR(StartTime) > 1, DATE_FORMAT(StartTime, '%Y-%m-%d %H:%i:%s'), b.StartTime), b.EndTime = IF(YEAR(EndTime) > 1, DATE_FORMAT(EndTime, '%Y-%m-%d %H:%i:%s'), b.EndTime),
+        b.TimeDuration = IFNULL(TimeDuration, b.TimeDuration), b.MeltingTemp = IFNULL(MeltingTemp, b.MeltingTemp), b.LogsheetNo = IFNULL(LogsheetNo, b.LogsheetNo),
+        b.HeatTimeReason = IFNULL(Reason, b.HeatTimeReason), b.ModifiedOn = NOW()
+    WHERE b.BatchId = BatchId AND b.IsDeleted = 0;
+    IF ROW_COUNT() > 0 THEN
+        CALL SaveMeltingImages(BatchId, 1, ImageRows, DeleteImageRows);
+    END IF;
+END //
+
+-- Reference documents of a heat: added and removed.
+DROP PROCEDURE IF EXISTS UpdateRefDoc //
+CREATE PROCEDURE UpdateRefDoc(IN BatchId BIGINT, IN ImageRows LONGTEXT, IN DeleteImageRows LONGTEXT)
+BEGIN
+    CALL SaveMeltingImages(BatchId, 2, ImageRows, DeleteImageRows);
+END //
+
+-- Completes a heat: its end time, duration and the reason for its time, and marks it passed out.
+DROP PROCEDURE IF EXISTS HeatCompletionDetails //
+CREATE PROCEDURE HeatCompletionDetails(IN BatchId BIGINT, IN BatchNo VARCHAR(100), IN MetalId INT, IN EntityId INT, IN PlantId INT, IN FurnaceId INT, IN Furnace VARCHAR(200), IN Shift VARCHAR(50),
+    IN LogsheetNo VARCHAR(50), IN ProductionDate DATETIME, IN StartTime DATETIME, IN EndTime DATETIME, IN TimeDuration VARCHAR(50), IN MeltingTemp VARCHAR(50), IN Reason VARCHAR(500),
+    IN ModifiedBy INT, IN FromDate DATETIME, IN ToDate DATETIME, IN ConsumptionMethod TINYINT(1), IN IsInwardBatchWise TINYINT(1), IN IsPouring TINYINT(1), IN IsMeltConvertToRR TINYINT(1))
+BEGIN
+    UPDATE ProductionBatch b
+    SET b.EndTime = IF(YEAR(EndTime) > 1, DATE_FORMAT(EndTime, '%Y-%m-%d %H:%i:%s'), DATE_FORMAT(NOW(), '%Y-%m-%d %H:%i:%s')),
+        b.TimeDuration = IFNULL(TimeDuration, b.TimeDuration), b.HeatTimeReason = IFNULL(Reason, b.HeatTimeReason), b.PassOut = 1, b.ModifiedOn = NOW()
+    WHERE b.BatchId = BatchId AND b.IsDeleted = 0;
+END //
+
+-- A consumption correction: further charge booked against the heat, batch by batch.
+DROP PROCEDURE IF EXISTS InsertCorrectionDetails //
+CREATE PROCEDURE InsertCorrectionDetails(IN BatchId BIGINT, IN BatchNo VARCHAR(100), IN MetalId INT, IN EntityId INT, IN PlantId INT, IN FurnaceId INT, IN Furnace VARCHAR(200), IN Shift VARCHAR(50),
+    IN LogsheetNo VARCHAR(50), IN ProductionDate DATETIME, IN StartTime DATETIME, IN EndTime DATETIME, IN TimeDuration VARCHAR(50), IN MeltingTemp VARCHAR(50), IN Reason VARCHAR(500),
+    IN ModifiedBy INT, IN FromDate DATETIME, IN ToDate DATETIME, IN ConsumptionMethod TINYINT(1), IN IsInwardBatchWise TINYINT(1), IN IsPouring TINYINT(1), IN IsMeltConvertToRR TINYINT(1),
+    IN ChargeRows LONGTEXT)
+BEGIN
+    IF EXISTS (SELECT 1 FROM ProductionBatch b WHERE b.BatchId = BatchId AND b.IsDeleted = 0) THEN
+        CALL SaveMeltingCharge(BatchId, EntityId, PlantId, ChargeRows);
+        INSERT INTO BatchEditLog (BatchId, EntryType, Action, Details, EditedOn) VALUES (BatchId, 'Melting', 'Correction', CONCAT('User ', ModifiedBy), NOW());
+    END IF;
+END //
+
+-- A correction of stored charge lines (by consumption id): each line's quantity changed and its item's batches taken anew.
+DROP PROCEDURE IF EXISTS UpdateCorrectionDetails //
+CREATE PROCEDURE UpdateCorrectionDetails(IN BatchId BIGINT, IN BatchNo VARCHAR(100), IN MetalId INT, IN EntityId INT, IN PlantId INT, IN FurnaceId INT, IN Furnace VARCHAR(200), IN Shift VARCHAR(50),
+    IN LogsheetNo VARCHAR(50), IN ProductionDate DATETIME, IN StartTime DATETIME, IN EndTime DATETIME, IN TimeDuration VARCHAR(50), IN MeltingTemp VARCHAR(50), IN Reason VARCHAR(500),
+    IN ModifiedBy INT, IN FromDate DATETIME, IN ToDate DATETIME, IN ConsumptionMethod TINYINT(1), IN IsInwardBatchWise TINYINT(1), IN IsPouring TINYINT(1), IN IsMeltConvertToRR TINYINT(1),
+    IN ChargeRows LONGTEXT)
+BEGIN
+    DECLARE vRef CHAR(36) DEFAULT CAST(BatchId AS CHAR);
+    DROP TEMPORARY TABLE IF EXISTS m9b_correction;
+    CREATE TEMPORARY TABLE m9b_correction AS
+    SELECT j.consumptionID, j.purchaseitemid, IFNULL(j.chargingQnty, 0) AS Qty
+    FROM JSON_TABLE(IFNULL(ChargeRows, '[]'), '$[*]' COLUMNS (consumptionID BIGINT PATH '$.consumptionID', purchaseitemid VARCHAR(36) PATH '$.purchaseitemid',
+        chargingQnty DOUBLE PATH '$.chargingQnty')) j
+    WHERE IFNULL(j.consumptionID, 0) > 0;
+    UPDATE BatchChargeConsumption c JOIN m9b_correction t ON t.consumptionID = c.ConsumptionId
+    SET c.ChargingQty = t.Qty
+    WHERE c.BatchId = BatchId;
+    UPDATE ItemBatchStock s JOIN (SELECT d.RawBatchId, SUM(d.ConsumptionQty) AS Qty FROM ConsumptionBatchDetail d
+                                  WHERE d.ReferenceId = vRef AND d.PurchaseItemId IN (SELECT t.purchaseitemid FROM m9b_correction t) GROUP BY d.RawBatchId) d ON d.RawBatchId = s.RawBatchId
+    SET s.BatchStock = s.BatchStock + d.Qty;
+    DELETE FROM ConsumptionBatchDetail WHERE ConsumptionBatchDetail.ReferenceId = vRef AND ConsumptionBatchDetail.PurchaseItemId IN (SELECT t.purchaseitemid FROM m9b_correction t);
+    CALL SaveProcessConsumption(vRef, (SELECT JSON_ARRAYAGG(JSON_OBJECT('RawBatchId', b.RawBatchId, 'PurchaseItemId', IFNULL(NULLIF(b.PurchaseItemId, ''), b.purchaseitemid),
+            'ConsumptionQty', b.ConsumptionQty))
+        FROM JSON_TABLE(IFNULL(ChargeRows, '[]'), '$[*]' COLUMNS (purchaseitemid VARCHAR(36) PATH '$.purchaseitemid',
+            NESTED PATH '$.BatchDetails[*]' COLUMNS (RawBatchId INT PATH '$.RawBatchId', PurchaseItemId VARCHAR(36) PATH '$.PurchaseItemId', ConsumptionQty DOUBLE PATH '$.ConsumptionQty'))) b
+        WHERE IFNULL(b.RawBatchId, 0) > 0), EntityId, PlantId);
+    DROP TEMPORARY TABLE IF EXISTS m9b_correction;
+END //
+
+-- How many charge lines the heat has consumed (0: nothing charged yet).
+DROP PROCEDURE IF EXISTS CheckConsumption //
+CREATE PROCEDURE CheckConsumption(IN BatchId BIGINT, IN BatchNo VARCHAR(100), IN MetalId INT, IN EntityId INT, IN PlantId INT, IN FurnaceId INT, IN Furnace VARCHAR(200), IN Shift VARCHAR(50),
+    IN LogsheetNo VARCHAR(50), IN ProductionDate DATETIME, IN StartTime DATETIME, IN EndTime DATETIME, IN TimeDuration VARCHAR(50), IN MeltingTemp VARCHAR(50), IN Reason VARCHAR(500),
+    IN ModifiedBy INT, IN FromDate DATETIME, IN ToDate DATETIME, IN ConsumptionMethod TINYINT(1), IN IsInwardBatchWise TINYINT(1), IN IsPouring TINYINT(1), IN IsMeltConvertToRR TINYINT(1))
+BEGIN
+    SELECT COUNT(*) FROM BatchChargeConsumption c WHERE c.BatchId = BatchId AND c.Type = 'C';
+END //
+
+-- A new heat of the sand-pouring screen, with its tappings, linings, charge, returns and photos.
+DROP PROCEDURE IF EXISTS InsertProductionSandPouring //
+CREATE PROCEDURE InsertProductionSandPouring(IN BatchId BIGINT, IN BatchNo VARCHAR(100), IN MetalId INT, IN EntityId INT, IN PlantId INT, IN FurnaceId INT, IN Furnace VARCHAR(200), IN Shift VARCHAR(50),
+    IN LogsheetNo VARCHAR(50), IN ProductionDate DATETIME, IN StartTime DATETIME, IN EndTime DATETIME, IN TimeDuration VARCHAR(50), IN MeltingTemp VARCHAR(50), IN Reason VARCHAR(500),
+    IN ModifiedBy INT, IN FromDate DATETIME, IN ToDate DATETIME, IN ConsumptionMethod TINYINT(1), IN IsInwardBatchWise TINYINT(1), IN IsPouring TINYINT(1), IN IsMeltConvertToRR TINYINT(1),
+    IN TappingRows LONGTEXT, IN LiningRows LONGTEXT, IN RRRows LONGTEXT, IN ChargeRows LONGTEXT, IN ImageRows LONGTEXT)
+BEGIN
+    DECLARE vBatch BIGINT;
+    INSERT INTO ProductionBatch (BatchNo, HeatNo, EntityId, PlantId, MetalId, MetalName, FurnaceId, Furnace, Shift, BatchType, ProductionDate, LogsheetNo, StartTime, EndTime,
+        TimeDuration, MeltingTemp, HeatTimeReason, CreatedBy)
+    SELECT BatchNo, BatchNo, EntityId, NULLIF(PlantId, 0), NULLIF(MetalId, 0), (SELECT m.MetalName FROM MetalMaster m WHERE m.MetalId = MetalId), NULLIF(FurnaceId, 0),
+           IFNULL(Furnace, (SELECT f.FurnaceName FROM FurnaceMaster f WHERE f.FurnaceId = FurnaceId)), Shift, IF(IsPouring, 1, 3), IF(YEAR(ProductionDate) > 1, ProductionDate, NOW()),
+           LogsheetNo, IF(YEAR(StartTime) > 1, DATE_FORMAT(StartTime, '%Y-%m-%d %H:%i:%s'), NULL), IF(YEAR(EndTime) > 1, DATE_FORMAT(EndTime, '%Y-%m-%d %H:%i:%s'), NULL),
+           TimeDuration, MeltingTemp, Reason, ModifiedBy;
+    SET vBatch = LAST_INSERT_ID();
+    CALL SaveMeltingTappingLining(vBatch, FurnaceId, TappingRows, LiningRows);
+    CALL SaveMeltingCharge(vBatch, EntityId, PlantId, ChargeRows);
+    CALL SaveMeltingReturns(vBatch, EntityId, RRRows);
+    CALL SaveMeltingImages(vBatch, 1, ImageRows, NULL);
+END //
+
+-- How many heats the furnace's current lining has done, and the lining number.
+DROP PROCEDURE IF EXISTS GetLifeofLining //
+CREATE PROCEDURE GetLifeofLining(IN FurnaceId INT, IN EntityId INT)
+BEGIN
+    SELECT IFNULL(MAX(l.LiningNo), 0) AS LiningNo,
+           (SELECT COUNT(*) FROM ProductionBatch b WHERE b.FurnaceId = FurnaceId AND b.EntityId = EntityId AND b.IsDeleted = 0) AS LifeofLining
+    FROM FurnaceLining l WHERE l.FurnaceId = FurnaceId;
+END //
+
+-- The furnace's next heat number on its current lining.
+DROP PROCEDURE IF EXISTS GetHeatLineNumber //
+CREATE PROCEDURE GetHeatLineNumber(IN FurnaceId INT)
+BEGIN
+    SELECT IFNULL(MAX(l.LiningNo), 0) AS LiningNo,
+           (SELECT COUNT(*) FROM ProductionBatch b WHERE b.FurnaceId = FurnaceId AND b.IsDeleted = 0) + 1 AS HeatLineNumber
+    FROM FurnaceLining l WHERE l.FurnaceId = FurnaceId;
+END //
+
+-- The furnace's average heat time in minutes, over its heats with both times.
+DROP PROCEDURE IF EXISTS GetAvgHeatTimeFurnaceWise //
+CREATE PROCEDURE GetAvgHeatTimeFurnaceWise(IN FurnaceId INT, IN EntityId INT)
+BEGIN
+    SELECT IFNULL(ROUND(AVG(TIMESTAMPDIFF(MINUTE, CAST(b.StartTime AS DATETIME), CAST(b.EndTime AS DATETIME))), 0), 0) AS AvgHeatTime
+    FROM ProductionBatch b
+    WHERE b.FurnaceId = FurnaceId AND b.EntityId = EntityId AND b.IsDeleted = 0 AND IFNULL(b.StartTime, '') <> '' AND IFNULL(b.EndTime, '') <> '';
+END //
+
+-- The next entry number of the module: its code, the month (when numbered monthly) and the count so far, zero-padded.
+DROP PROCEDURE IF EXISTS GetEntryNo //
+CREATE PROCEDURE GetEntryNo(IN Module VARCHAR(100), IN ModuleCode VARCHAR(50), IN PaddingZeros VARCHAR(10), IN Date DATETIME, IN EntityId INT, IN Month INT)
+BEGIN
+    DECLARE vPrefix VARCHAR(100) DEFAULT CONCAT(IFNULL(ModuleCode, ''), IF(IFNULL(Month, 0) > 0, DATE_FORMAT(Date, '%y%m'), ''));
+    SELECT CONCAT(vPrefix, LPAD((SELECT COUNT(*) FROM EntryNumberLog l WHERE l.EntityId = EntityId AND l.ModuleCode = ModuleCode AND l.EntryNo LIKE CONCAT(vPrefix, '%')) + 1,
+                                GREATEST(CHAR_LENGTH(IFNULL(PaddingZeros, '')), 1), '0')) AS EntryNo;
+END //
+
+DELIMITER ;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using DAL.Models;
 using DAL.Models.Request;
@@ -19,7 +20,7 @@ namespace DAL
             GetListAsync<T>("GetHeatWiseEntryByProcess", p => { p.AddWithValue("@CastingId", castingId); p.AddWithValue("@MetalID", metalID); p.AddWithValue("@ProcessId", processId); p.AddWithValue("@PrevProcessIDs", prevProcessIDs); p.AddWithValue("@TransferQty", transferQty); p.AddWithValue("@IsCastCodeEnable", isCastCodeEnable); p.AddWithValue("@InvMethod", invMethod); p.AddWithValue("@OrderWisePouring", orderWisePouring); p.AddWithValue("@IsCastingDim", isCastingDim); p.AddWithValue("@CustomerOrderId", customerOrderId); p.AddWithValue("@EntityID", entityID); p.AddWithValue("@PlantID", plantID); });
 
         public Task<int> InsertInhouseProcessPerformAsync(InsertInhouseProcess objInsertInHouseProcess, string xmlBatch, string xmlTime, string xMLConsumption, bool orderWisePouring, bool isConsumptionMethod, bool isInwardBatchWise, bool isProcessInspection, bool isProcessTransferModule, int pageType, int isInspectionSeq, bool inspAgainstFinalRej) =>
-            Task.FromResult(ExecuteNonQuery("InsertInhouseProcessPerform", p => { AddInhouseProcess(p, objInsertInHouseProcess); p.AddWithValue("@BatchRows", XmlRows.ToJson(xmlBatch, "BatchTable")); p.AddWithValue("@TimeRows", XmlRows.ToJson(xmlTime, "XMLMaintenance")); p.AddWithValue("@ConsumptionRows", XmlRows.ToJson(xMLConsumption, "ConsumptionDetails")); p.AddWithValue("@OrderWisePouring", orderWisePouring); p.AddWithValue("@IsConsumptionMethod", isConsumptionMethod); p.AddWithValue("@IsInwardBatchWise", isInwardBatchWise); p.AddWithValue("@IsProcessInspection", isProcessInspection); p.AddWithValue("@IsProcessTransferModule", isProcessTransferModule); p.AddWithValue("@PageType", pageType); p.AddWithValue("@IsInspectionSeq", isInspectionSeq); p.AddWithValue("@InspAgainstFinalRej", inspAgainstFinalRej); }));
+            Task.FromResult(ExecuteNonQuery("InsertInhouseProcessPerform", p => { AddInhouseProcess(p, objInsertInHouseProcess); p.AddWithValue("@BatchRows", XmlRows.ToJson(xmlBatch, "BatchTable")); p.AddWithValue("@TimeRows", XmlRows.ToJson(xmlTime, "XMLMaintenance")); p.AddWithValue("@ConsumptionRows", ConsumptionBatchRows(xMLConsumption)); p.AddWithValue("@OrderWisePouring", orderWisePouring); p.AddWithValue("@IsConsumptionMethod", isConsumptionMethod); p.AddWithValue("@IsInwardBatchWise", isInwardBatchWise); p.AddWithValue("@IsProcessInspection", isProcessInspection); p.AddWithValue("@IsProcessTransferModule", isProcessTransferModule); p.AddWithValue("@PageType", pageType); p.AddWithValue("@IsInspectionSeq", isInspectionSeq); p.AddWithValue("@InspAgainstFinalRej", inspAgainstFinalRej); }));
 
         public DataTable FetchNextPocessName(Guid castingId, long metalId, Guid processId, long menuId) =>
             GetDataTable("FetchNextPocessName", p => { p.AddWithValue("@CastingId", castingId); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@ProcessId", processId); p.AddWithValue("@MenuId", menuId); });
@@ -31,7 +32,7 @@ namespace DAL
             GetDataSet("ContractorwiseCastingStockBreakup", p => { p.AddWithValue("@CastingID", castingID); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@CustomerID", customerID); p.AddWithValue("@ContractMasterId", contractMasterId); p.AddWithValue("@ContractorId", contractorId); p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); p.AddWithValue("@EntityID", entityID); p.AddWithValue("@PlantId", plantId); p.AddWithValue("@IsDayWise", isDayWise); p.AddWithValue("@ComponentID", componentID); });
 
         public Task<int> updateInhouseProcessPerformAsync(InsertInhouseProcess objInsertInHouseProcess, string xmlTime, string xMLConsumption, bool isConsumptionMethod, bool isInwardBatchWise, Guid processPerformID) =>
-            Task.FromResult(ExecuteNonQuery("updateInhouseProcessPerform", p => { AddInhouseProcess(p, objInsertInHouseProcess); p.AddWithValue("@TimeRows", XmlRows.ToJson(xmlTime, "XMLMaintenance")); p.AddWithValue("@ConsumptionRows", XmlRows.ToJson(xMLConsumption, "ConsumptionDetails")); p.AddWithValue("@IsConsumptionMethod", isConsumptionMethod); p.AddWithValue("@IsInwardBatchWise", isInwardBatchWise); p.AddWithValue("@ProcessPerformID", processPerformID); }));
+            Task.FromResult(ExecuteNonQuery("updateInhouseProcessPerform", p => { AddInhouseProcess(p, objInsertInHouseProcess); p.AddWithValue("@TimeRows", XmlRows.ToJson(xmlTime, "XMLMaintenance")); p.AddWithValue("@ConsumptionRows", ConsumptionBatchRows(xMLConsumption)); p.AddWithValue("@IsConsumptionMethod", isConsumptionMethod); p.AddWithValue("@IsInwardBatchWise", isInwardBatchWise); p.AddWithValue("@ProcessPerformID", processPerformID); }));
 
         /// <summary>The in-house process entry's own values, as the insert and the update pass them.</summary>
         private static void AddInhouseProcess(MySqlParameterCollection p, InsertInhouseProcess obj)
@@ -46,5 +47,12 @@ namespace DAL
             p.AddWithValue("@NoOfShots", obj.NoOfShots); p.AddWithValue("@TargetQty", obj.TargetQty); p.AddWithValue("@PageName", obj.PageName);
             p.AddWithValue("@PlantId", obj.PlantId); p.AddWithValue("@ProcessRemarks", obj.ProcessRemarks);
         }
+
+        /// <summary>
+        /// The batch rows of a consumption XML (ConsumptionDetails, each holding its own BatchDetails table as
+        /// nested XML), each with its item; the nested tables' own declarations are dropped so that it parses.
+        /// </summary>
+        internal static string ConsumptionBatchRows(string xml) =>
+            XmlRows.ToJson(string.IsNullOrEmpty(xml) ? xml : Regex.Replace(xml, @"<\?xml[^>]*\?>", ""), "BatchDetails", "PurchaseitemID");
     }
 }

@@ -12,6 +12,11 @@ namespace DAL
     public partial class MachineShopDataProvider
     {
         public Task<int> UpdateMachineShopEntryAsync(GetMachineShopEntry _getMachineShopEntry, string xMLConsumption, string xMLMaintenance, bool isConsumptionMethod, bool isInwardBatchWise, bool isCastCodeEnable) =>
-            Task.FromResult(ExecuteNonQuery("UpdateMachineShopEntry", p => { p.AddWithValue("@XMLConsumption", xMLConsumption); p.AddWithValue("@XMLMaintenance", xMLMaintenance); p.AddWithValue("@IsConsumptionMethod", isConsumptionMethod); p.AddWithValue("@IsInwardBatchWise", isInwardBatchWise); p.AddWithValue("@IsCastCodeEnable", isCastCodeEnable); }));  // MODEL
+            Task.FromResult(ExecuteNonQuery("UpdateMachineShopEntry", p =>
+            {
+                ProductionDataProvider.AddMachineShopEntry(p, _getMachineShopEntry);
+                p.AddWithValue("@ConsumptionRows", CastingDataProvider.ConsumptionBatchRows(xMLConsumption)); p.AddWithValue("@TimeRows", XmlRows.ToJson(xMLMaintenance, "XMLMaintenance"));
+                p.AddWithValue("@IsConsumptionMethod", isConsumptionMethod); p.AddWithValue("@IsInwardBatchWise", isInwardBatchWise); p.AddWithValue("@IsCastCodeEnable", isCastCodeEnable);
+            }));
     }
 }

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using DAL.Models;
 using DAL.Models.Request;
+using MySqlConnector;
 using Newtonsoft.Json;
 
 namespace DAL
@@ -15,7 +16,14 @@ namespace DAL
             (await GetListAsync<T>("CheckHeatNo", p => { p.AddWithValue("@BatchNo", batchNo); p.AddWithValue("@BatchId", batchId); p.AddWithValue("@EntityId", entityId); })).FirstOrDefault();
 
         public Task<int> InsertMachineShopEntryAsync(GetMachineShopEntry _getMachineShopEntry, string xMLConsumption, string xMLBatch, string xMLBreakTime, string xMLToolMapping, string xMLMaintenance, bool isConsumptionMethod, bool isInwardBatchWise, bool isCastCodeEnable) =>
-            Task.FromResult(ExecuteNonQuery("InsertMachineShopEntry", p => { p.AddWithValue("@XMLConsumption", xMLConsumption); p.AddWithValue("@XMLBatch", xMLBatch); p.AddWithValue("@XMLBreakTime", xMLBreakTime); p.AddWithValue("@XMLToolMapping", xMLToolMapping); p.AddWithValue("@XMLMaintenance", xMLMaintenance); p.AddWithValue("@IsConsumptionMethod", isConsumptionMethod); p.AddWithValue("@IsInwardBatchWise", isInwardBatchWise); p.AddWithValue("@IsCastCodeEnable", isCastCodeEnable); }));  // MODEL
+            Task.FromResult(ExecuteNonQuery("InsertMachineShopEntry", p =>
+            {
+                AddMachineShopEntry(p, _getMachineShopEntry);
+                p.AddWithValue("@ConsumptionRows", CastingDataProvider.ConsumptionBatchRows(xMLConsumption)); p.AddWithValue("@BatchRows", XmlRows.ToJson(xMLBatch, "BatchTable"));
+                p.AddWithValue("@BreakTimeRows", XmlRows.ToJson(xMLBreakTime, "XMLBreakTime")); p.AddWithValue("@ToolRows", XmlRows.ToJson(xMLToolMapping, "XMLToolMapping"));
+                p.AddWithValue("@TimeRows", XmlRows.ToJson(xMLMaintenance, "XMLMaintenance")); p.AddWithValue("@IsConsumptionMethod", isConsumptionMethod);
+                p.AddWithValue("@IsInwardBatchWise", isInwardBatchWise); p.AddWithValue("@IsCastCodeEnable", isCastCodeEnable);
+            }));
 
         public Task<IEnumerable<T>> FetchProcessFromProcessAsync<T>(long userId, Guid castingId, long metalId, int qc, int isDisplayAllProcess, long entityId) =>
             GetListAsync<T>("FetchProcessFromProcess", p => { p.AddWithValue("@UserId", userId); p.AddWithValue("@CastingId", castingId); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@Qc", qc); p.AddWithValue("@IsDisplayAllProcess", isDisplayAllProcess); p.AddWithValue("@EntityId", entityId); });
@@ -151,5 +159,18 @@ namespace DAL
 
         public Task<DataTable> GetProcessPerformEditData(MachineShopRequestContext obj) =>
             Task.FromResult(GetDataTable("GetProcessPerformEditData"));  // MODEL
+
+        /// <summary>The machine-shop entry's own values, as the insert and the update pass them.</summary>
+        internal static void AddMachineShopEntry(MySqlParameterCollection p, GetMachineShopEntry obj)
+        {
+            p.AddWithValue("@MSProcessPerformID", obj.MSProcessPerformID); p.AddWithValue("@PartId", obj.PartId); p.AddWithValue("@CastingId", obj.Casting_ID);
+            p.AddWithValue("@ProcessId", obj.Process_ID); p.AddWithValue("@ProcessFrom", obj.ProcessFrom); p.AddWithValue("@MetalId", obj.Metal_ID);
+            p.AddWithValue("@TransferQty", obj.Transfer_Qty); p.AddWithValue("@ProcessTransferDate", obj.ProcessTransfer_Date); p.AddWithValue("@ProcessTransferEndDate", obj.ProcessTransfer_EndDate);
+            p.AddWithValue("@StartTime", obj.StartTime); p.AddWithValue("@EndTime", obj.EndTime); p.AddWithValue("@SetupStartTime", obj.SetupStartTime);
+            p.AddWithValue("@SetupEndTime", obj.SetupEndTime); p.AddWithValue("@IsSetupNotRequired", obj.IsSetupNotRequired); p.AddWithValue("@Weight", obj.Weight);
+            p.AddWithValue("@ContractorID", obj.ContractorID); p.AddWithValue("@UserID", obj.UserID); p.AddWithValue("@EntityID", obj.EntityID);
+            p.AddWithValue("@PlantId", obj.PlantId); p.AddWithValue("@MachineId", obj.MachineId); p.AddWithValue("@ConvertToPartId", obj.ConvertToPartId);
+            p.AddWithValue("@LastFewEntriesForWt", obj.LastFewEntriesForWt); p.AddWithValue("@ShiftId", obj.ShiftId); p.AddWithValue("@Remarks", obj.Remarks);
+        }
     }
 }
