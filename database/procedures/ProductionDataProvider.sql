@@ -1654,3 +1654,715 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- Production process (M9b): machine-shop entries, process lists and stock by heat, heat lookups and the production,
+-- rejection, melting and analysis reports of the production pages.
+DELIMITER //
+
+-- A machine-shop entry: the castings moved from their stock rows into the process (as the converted part when
+-- given), its breaks and maintenance delays, the tools it used and what it consumed.
+DROP PROCEDURE IF EXISTS InsertMachineShopEntry //
+CREATE PROCEDURE InsertMachineShopEntry(IN MSProcessPerformID CHAR(36), IN PartId CHAR(36), IN CastingId CHAR(36), IN ProcessId CHAR(36), IN ProcessFrom CHAR(36), IN MetalId BIGINT,
+    IN TransferQty BIGINT, IN ProcessTransferDate DATETIME, IN ProcessTransferEndDate DATETIME, IN StartTime DATETIME, IN EndTime DATETIME, IN SetupStartTime DATETIME,
+    IN SetupEndTime DATETIME, IN IsSetupNotRequired TINYINT(1), IN Weight DOUBLE, IN ContractorID INT, IN UserID INT, IN EntityID INT, IN PlantId INT, IN MachineId CHAR(36),
+    IN ConvertToPartId CHAR(36), IN LastFewEntriesForWt INT, IN ShiftId INT, IN Remarks VARCHAR(500), IN ConsumptionRows LONGTEXT, IN BatchRows LONGTEXT, IN BreakTimeRows LONGTEXT,
+    IN ToolRows LONGTEXT, IN TimeRows LONGTEXT, IN IsConsumptionMethod TINYINT(1), IN IsInwardBatchWise TINYINT(1), IN IsCastCodeEnable TINYINT(1))
+BEGIN
+    DECLARE vId CHAR(36) DEFAULT UUID();
+    DECLARE done INT DEFAULT 0;
+    DECLARE vStock BIGINT;
+    DECLARE vQty DECIMAL(18,3);
+    DECLARE cur CURSOR FOR
+        SELECT j.stockbatchid, j.TransferQty FROM JSON_TABLE(IFNULL(BatchRows, '[]'), '$[*]' COLUMNS (stockbatchid BIGINT PATH '$.stockbatchid', TransferQty DECIMAL(18,3) PATH '$.TransferQty')) j
+        WHERE j.TransferQty > 0;
+    DECLARE CONTINUE HANDLER FOR NOT FOUND SET done = 1;
+    INSERT INTO MSProcessPerform (MSProcessPerformID, ProcessDate, ProcessEndDate, StartTime, EndTime, SetupStartTime, SetupEndTime, CastingId, ProcessId, FromProcessId, MetalId,
+        Weight, BatchId, HeatCode, Qty, MachineId, ContractorId, ShiftId, Remarks, PageName, EntityId, PlantId, CreatedBy)
+    SELECT vId, ProcessTransferDate, ProcessTransferEndDate, StartTime, EndTime, IF(IsSetupNotRequired, NULL, SetupStartTime), IF(IsSetupNotRequired, NULL, SetupEndTime),
+           IFNULL(NULLIF(ConvertToPartId, '00000000-0000-0000-0000-000000000000'), IFNULL(NULLIF(PartId, '00000000-0000-0000-0000-000000000000'), CastingId)), ProcessId, ProcessFrom, MetalId, Weight,
+           IFNULL((SELECT MIN(j.batchID) FROM JSON_TABLE(IFNULL(BatchRows, '[]'), '$[*]' COLUMNS (batchID BIGINT PATH '$.batchID')) j), 0),
+           (SELECT s.HeatCode FROM JSON_TABLE(IFNULL(BatchRows, '[]'), '$[*]' COLUMNS (stockbatchid BIGINT PATH '$.stockbatchid')) j JOIN CastingStock s ON s.CastingStockId = j.stockbatchid LIMIT 1),
+           TransferQty, NULLIF(MachineId, '00000000-0000-0000-0000-000000000000'), NULLIF(ContractorID, 0), NULLIF(ShiftId, 0), Remarks, 'MachineShop', EntityID, NULLIF(PlantId, 0), UserID;
+    OPEN cur;
+    moves: LOOP
+        FETCH cur INTO vStock, vQty;
+        IF done THEN LEAVE moves; END IF;
+        CALL MoveCastingStockToProcess(vStock, ProcessId, ConvertToPartId, vQty);
+    END LOOP;
+    CLOSE cur;
+    CALL SaveProcessDelays(vId, TimeRows, StartTime, EntityID, PlantId);
+    INSERT INTO MSProcessDelay (MSProcessPerformID, FromTime, ToTime, Remarks, EntityId, PlantId)
+    SELECT vId, STR_TO_DATE(j.StartTime, '%d-%m-%Y %H:%i:%s'), STR_TO_DATE(j.EndTime, '%d-%m-%Y %H:%i:%s'), j.Reason, EntityID, NULLIF(PlantId, 0)
+    FROM JSON_TABLE(IFNULL(BreakTimeRows, '[]'), '$[*]' COLUMNS (StartTime VARCHAR(30) PATH '$.StartTime', EndTime VARCHAR(30) PATH '$.EndTime', Reason VARCHAR(500) PATH '$.Reason')) j;
+    INSERT INTO MachineToolConsumption (ConsumptionDate, MachineId, CastingId, PurchaseItemId, Qty, EntityId, PlantId)
+    SELECT DATE(ProcessTransferDate), NULLIF(MachineId, '00000000-0000-0000-0000-000000000000'), CastingId, j.PurchaseitemID, IFNULL(j.Qty, 0), EntityID, NULLIF(PlantId, 0)
+    FROM JSON_TABLE(IFNULL(ToolRows, '[]'), '$[*]' COLUMNS (PurchaseitemID VARCHAR(36) PATH '$.PurchaseitemID', Qty DECIMAL(18,3) PATH '$.Qty')) j
+    WHERE IFNULL(j.PurchaseitemID, '') <> '';
+    CALL SaveProcessConsumption(vId, ConsumptionRows, EntityID, PlantId);
+END //
+
+-- A heat with the same number under another batch, if any.
+DROP PROCEDURE IF EXISTS CheckHeatNo //
+CREATE PROCEDURE CheckHeatNo(IN BatchNo VARCHAR(100), IN BatchId BIGINT, IN EntityId INT)
+BEGIN
+    SELECT b.BatchId, b.BatchNo, b.HeatNo, b.HMA, DATE_FORMAT(b.ProductionDate, '%d-%m-%Y') AS DateFromat, b.EntityId
+    FROM ProductionBatch b
+    WHERE b.EntityId = EntityId AND b.IsDeleted = 0 AND (b.BatchNo = BatchNo OR b.HeatNo = BatchNo) AND b.BatchId <> IFNULL(BatchId, 0)
+    ORDER BY b.BatchId LIMIT 1;
+END //
+
+-- Processes of the casting's route holding stock, to transfer from (every process with QC or 'display all').
+DROP PROCEDURE IF EXISTS FetchProcessFromProcess //
+CREATE PROCEDURE FetchProcessFromProcess(IN UserId BIGINT, IN CastingId CHAR(36), IN MetalId BIGINT, IN Qc INT, IN IsDisplayAllProcess INT, IN EntityId BIGINT)
+BEGIN
+    SELECT pm.ProcessId AS ProcessID, pm.ProcessName, IFNULL(rc.Sequence, pm.Sequence) AS ProcessSequence, IFNULL(rc.Sequence, pm.Sequence) AS Sequence,
+           CAST(IFNULL((SELECT SUM(s.Qty) FROM CastingStock s WHERE s.CastingId = CastingId AND s.ProcessId = pm.ProcessId AND s.EntityId = EntityId), 0) AS SIGNED) AS ProcessStock,
+           CAST(IFNULL((SELECT SUM(s.Qty) FROM CastingStock s WHERE s.CastingId = CastingId AND s.EntityId = EntityId), 0) AS SIGNED) AS TotalStock
+    FROM ProcessMaster pm LEFT JOIN CastingRouteCard rc ON rc.ProcessId = pm.ProcessId AND rc.CastingId = CastingId
+    WHERE pm.IsDeleted = 0 AND (rc.CastingId IS NOT NULL OR IFNULL(IsDisplayAllProcess, 0) = 1 OR IFNULL(Qc, 0) = 1)
+      AND EXISTS (SELECT 1 FROM CastingStock s WHERE s.CastingId = CastingId AND s.ProcessId = pm.ProcessId AND s.EntityId = EntityId AND s.Qty > 0)
+    ORDER BY ProcessSequence, pm.ProcessName;
+END //
+
+-- Processes of the casting's route to transfer to (every process with 'display all').
+DROP PROCEDURE IF EXISTS FetchProcessToProcess //
+CREATE PROCEDURE FetchProcessToProcess(IN UserId BIGINT, IN CastingId CHAR(36), IN MetalId BIGINT, IN Qc INT, IN IsDisplayAllProcess INT, IN EntityId BIGINT)
+BEGIN
+    SELECT pm.ProcessId AS ProcessID, pm.ProcessName, IFNULL(rc.Sequence, pm.Sequence) AS ProcessSequence, IFNULL(rc.Sequence, pm.Sequence) AS Sequence,
+           CAST(IFNULL((SELECT SUM(s.Qty) FROM CastingStock s WHERE s.CastingId = CastingId AND s.ProcessId = pm.ProcessId AND s.EntityId = EntityId), 0) AS SIGNED) AS ProcessStock
+    FROM ProcessMaster pm LEFT JOIN CastingRouteCard rc ON rc.ProcessId = pm.ProcessId AND rc.CastingId = CastingId
+    WHERE pm.IsDeleted = 0 AND (rc.CastingId IS NOT NULL OR IFNULL(IsDisplayAllProcess, 0) = 1) AND (IFNULL(Qc, 0) = 0 OR pm.IsInspection = 1)
+    ORDER BY ProcessSequence, pm.ProcessName;
+END //
+
+-- The chosen process on the casting's route: its sequence, the route's earlier processes and the stock they hold.
+DROP PROCEDURE IF EXISTS SelectedToProcess //
+CREATE PROCEDURE SelectedToProcess(IN ProcessId CHAR(36), IN CastingId CHAR(36), IN MetalId BIGINT, IN EntityId BIGINT)
+BEGIN
+    SELECT pm.ProcessId AS ProcessID, pm.ProcessName, IFNULL(rc.Sequence, 0) AS Sequence, IFNULL(rc.Sequence, 0) AS ProcessSequence,
+           IFNULL((SELECT MAX(e.Sequence) FROM CastingRouteCard e WHERE e.CastingId = CastingId AND e.Sequence < rc.Sequence), 0) AS PrevProcess,
+           (SELECT GROUP_CONCAT(e.ProcessId ORDER BY e.Sequence) FROM CastingRouteCard e WHERE e.CastingId = CastingId AND e.Sequence < rc.Sequence) AS LstEarlierProcess,
+           CAST(IFNULL((SELECT SUM(s.Qty) FROM CastingStock s JOIN CastingRouteCard e ON e.CastingId = s.CastingId AND e.ProcessId = s.ProcessId
+                        WHERE s.CastingId = CastingId AND s.EntityId = EntityId AND e.Sequence < rc.Sequence), 0) AS SIGNED) AS ProcessStock
+    FROM ProcessMaster pm LEFT JOIN CastingRouteCard rc ON rc.ProcessId = pm.ProcessId AND rc.CastingId = CastingId
+    WHERE pm.ProcessId = ProcessId;
+END //
+
+-- The heat number stored for the batch number (with the same HMA setting), else the batch number itself.
+DROP PROCEDURE IF EXISTS GetProductionHeatNo //
+CREATE PROCEDURE GetProductionHeatNo(IN BatchNo VARCHAR(100), IN Hma INT)
+BEGIN
+    SELECT IFNULL((SELECT b.HeatNo FROM ProductionBatch b WHERE b.BatchNo = BatchNo AND b.IsDeleted = 0 AND b.HMA = IFNULL(Hma, 0) ORDER BY b.BatchId DESC LIMIT 1), BatchNo) AS HeatNo;
+END //
+
+-- The heat already poured against the plan, if any.
+DROP PROCEDURE IF EXISTS CheckMeltingExist //
+CREATE PROCEDURE CheckMeltingExist(IN PlanMasterId VARCHAR(50), IN EntityId BIGINT)
+BEGIN
+    SELECT b.HeatNo FROM PouringDetail pd JOIN ProductionBatch b ON b.BatchId = pd.BatchId
+    WHERE pd.PlanMasterId = PlanMasterId AND b.EntityId = EntityId AND b.IsDeleted = 0
+    ORDER BY b.BatchId DESC LIMIT 1;
+END //
+
+-- The heat's castings in stock, row by row, as the heat-wise process grid shows them (all processes, or the process's earlier ones).
+DROP PROCEDURE IF EXISTS GetHeatWiseEntry //
+CREATE PROCEDURE GetHeatWiseEntry(IN BatchID BIGINT, IN PrintOrderNo TINYINT(1), IN UserId BIGINT, IN MenuId BIGINT, IN ProcessId CHAR(36), IN IsProcessTransferModule TINYINT(1),
+    IN IsProcessInspection TINYINT(1), IN DisplayAllProcess TINYINT(1), IN EntityId BIGINT, IN PlantId INT, IN CastingId CHAR(36), IN CastingName VARCHAR(200))
+BEGIN
+    SELECT s.CastingId AS dgvCastingID, IFNULL(b.MetalId, c.MetalId) AS dgvMetalID, CAST(s.Qty AS SIGNED) AS dgvTransferQty, IFNULL(c.NetWeight, 0) AS dgvCastingWeight,
+           s.ProcessId AS dgvFromProcessId, s.CastingId AS dgvPartId, b.BatchId AS dgvbatchID, 0 AS dgvRejectionID, s.CastingId AS dgvConvertPartId, 0 AS dgvConvertPartCount,
+           0 AS dgvHeatCodeID, s.CastingStockId AS dgvStockBatchId, c.CastingCode AS dgvCastingCode, s.HeatCode AS dgvHeatCode, pm.ProcessName AS dgvProcessName,
+           CAST(s.Qty AS SIGNED) AS dgvBatchstock, c.CastingName AS dgvCastingName, c.Grade AS dgvGrade, s.HeatNo AS asdgvHeatNo, NULL AS dgvCustomerOrderNo
+    FROM ProductionBatch b JOIN CastingStock s ON s.HeatNo = b.HeatNo AND s.EntityId = b.EntityId
+    JOIN CastingMaster c ON c.CastingId = s.CastingId LEFT JOIN ProcessMaster pm ON pm.ProcessId = s.ProcessId
+    WHERE b.BatchId = BatchID AND s.Qty > 0 AND (IFNULL(PlantId, 0) = 0 OR s.PlantId = PlantId)
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR s.CastingId = CastingId) AND (IFNULL(CastingName, '') = '' OR c.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND (IFNULL(DisplayAllProcess, 0) = 1 OR IFNULL(ProcessId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR IFNULL(s.ProcessId, '') <> ProcessId)
+    ORDER BY c.CastingName, s.HeatCode;
+END //
+
+DROP PROCEDURE IF EXISTS GetProcessIdFormMenuId //
+CREATE PROCEDURE GetProcessIdFormMenuId(IN MenuId BIGINT)
+BEGIN
+    SELECT pm.ProcessId AS ProcessID, pm.ProcessName, pm.Sequence FROM MenuMaster mm JOIN ProcessMaster pm ON pm.ProcessId = mm.ProcessId WHERE mm.MenuId = MenuId;
+END //
+
+DROP PROCEDURE IF EXISTS GetShift //
+CREATE PROCEDURE GetShift(IN ShiftType INT, IN EntityId INT)
+BEGIN
+    SELECT sm.ShiftId, sm.ShiftName, sm.StartTime, sm.EndTime, sm.ShortCode FROM ShiftMaster sm
+    WHERE sm.EntityId = EntityId AND sm.IsDeleted = 0 AND (IFNULL(ShiftType, 0) = 0 OR sm.ShiftType = ShiftType) ORDER BY sm.StartTime;
+END //
+
+-- Heat codes poured for the casting in the period.
+DROP PROCEDURE IF EXISTS GetHeatCodeByCasting //
+CREATE PROCEDURE GetHeatCodeByCasting(IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN EntityId INT, IN FromDate DATETIME, IN ToDate DATETIME)
+BEGIN
+    SELECT DISTINCT pc.HeatCode, b.HeatNo, b.BatchId FROM ProductionCasting pc JOIN ProductionBatch b ON b.BatchId = pc.BatchId JOIN CastingMaster c ON c.CastingId = pc.CastingId
+    WHERE b.EntityId = EntityId AND b.IsDeleted = 0 AND IFNULL(pc.HeatCode, '') <> ''
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR pc.CastingId = CastingId) AND (IFNULL(CastingName, '') = '' OR c.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND (FromDate IS NULL OR b.ProductionDate >= DATE(FromDate)) AND (ToDate IS NULL OR b.ProductionDate < DATE(ToDate) + INTERVAL 1 DAY)
+    ORDER BY pc.HeatCode;
+END //
+
+-- Rejections of the period by reason, biggest first, with their running share (heat-code and heat-number forms).
+DROP PROCEDURE IF EXISTS GetHeatCode_Rejection_Pareto_Chart //
+CREATE PROCEDURE GetHeatCode_Rejection_Pareto_Chart(IN EntityID INT, IN FromDate DATETIME, IN ToDate DATETIME)
+BEGIN
+    SELECT x.ReasonName, x.Qty, ROUND(100 * SUM(x.Qty) OVER (ORDER BY x.Qty DESC, x.ReasonName) / SUM(x.Qty) OVER (), 2) AS CumulativePer
+    FROM (SELECT IFNULL(r.ReasonName, 'Other') AS ReasonName, SUM(re.Quantity) AS Qty FROM RejectionEntry re LEFT JOIN ReasonMaster r ON r.ReasonId = re.ReasonId
+          WHERE re.EntityId = EntityID AND re.IsDeleted = 0 AND IFNULL(re.HeatCode, '') <> '' AND re.RejectionDate >= DATE(FromDate) AND re.RejectionDate < DATE(ToDate) + INTERVAL 1 DAY
+          GROUP BY IFNULL(r.ReasonName, 'Other')) x
+    ORDER BY x.Qty DESC, x.ReasonName;
+END //
+
+DROP PROCEDURE IF EXISTS GetHeatNo_Rejection_Pareto_Chart //
+CREATE PROCEDURE GetHeatNo_Rejection_Pareto_Chart(IN EntityID INT, IN FromDate DATETIME, IN ToDate DATETIME)
+BEGIN
+    SELECT x.ReasonName, x.Qty, ROUND(100 * SUM(x.Qty) OVER (ORDER BY x.Qty DESC, x.ReasonName) / SUM(x.Qty) OVER (), 2) AS CumulativePer
+    FROM (SELECT IFNULL(r.ReasonName, 'Other') AS ReasonName, SUM(re.Quantity) AS Qty FROM RejectionEntry re LEFT JOIN ReasonMaster r ON r.ReasonId = re.ReasonId
+          WHERE re.EntityId = EntityID AND re.IsDeleted = 0 AND IFNULL(re.HeatNo, '') <> '' AND re.RejectionDate >= DATE(FromDate) AND re.RejectionDate < DATE(ToDate) + INTERVAL 1 DAY
+          GROUP BY IFNULL(r.ReasonName, 'Other')) x
+    ORDER BY x.Qty DESC, x.ReasonName;
+END //
+
+-- Per heat code (heat number): poured, rejected and rejection per cent, by rejection or by production date, in-house only or all.
+DROP PROCEDURE IF EXISTS GetHeatCode_Rejection_Summary //
+CREATE PROCEDURE GetHeatCode_Rejection_Summary(IN EntityID INT, IN FromDate DATETIME, IN ToDate DATETIME, IN IsInHouseRej INT, IN IsProductionDate INT)
+BEGIN
+    SELECT pc.HeatCode, c.CastingName, SUM(pc.ProdQnty) AS ProductionQty,
+           IFNULL((SELECT SUM(re.Quantity) FROM RejectionEntry re WHERE re.HeatCode = pc.HeatCode AND re.CastingId = pc.CastingId AND re.IsDeleted = 0
+                   AND (IFNULL(IsInHouseRej, 0) = 0 OR IFNULL(re.Stage, '') <> 'Customer')
+                   AND (IFNULL(IsProductionDate, 0) = 1 OR (re.RejectionDate >= DATE(FromDate) AND re.RejectionDate < DATE(ToDate) + INTERVAL 1 DAY))), 0) AS RejectedQty,
+           ROUND(100 * IFNULL((SELECT SUM(re.Quantity) FROM RejectionEntry re WHERE re.HeatCode = pc.HeatCode AND re.CastingId = pc.CastingId AND re.IsDeleted = 0
+                   AND (IFNULL(IsInHouseRej, 0) = 0 OR IFNULL(re.Stage, '') <> 'Customer')
+                   AND (IFNULL(IsProductionDate, 0) = 1 OR (re.RejectionDate >= DATE(FromDate) AND re.RejectionDate < DATE(ToDate) + INTERVAL 1 DAY))), 0) / NULLIF(SUM(pc.ProdQnty), 0), 2) AS RejectionPer
+    FROM ProductionCasting pc JOIN ProductionBatch b ON b.BatchId = pc.BatchId JOIN CastingMaster c ON c.CastingId = pc.CastingId
+    WHERE b.EntityId = EntityID AND b.IsDeleted = 0 AND IFNULL(pc.HeatCode, '') <> ''
+      AND (IFNULL(IsProductionDate, 0) = 0 OR (b.ProductionDate >= DATE(FromDate) AND b.ProductionDate < DATE(ToDate) + INTERVAL 1 DAY))
+    GROUP BY pc.HeatCode, pc.CastingId, c.CastingName
+    HAVING IFNULL(IsProductionDate, 0) = 1 OR RejectedQty > 0
+    ORDER BY pc.HeatCode, c.CastingName;
+END //
+
+DROP PROCEDURE IF EXISTS GetHeatNo_Rejection_Summary //
+CREATE PROCEDURE GetHeatNo_Rejection_Summary(IN EntityID INT, IN FromDate DATETIME, IN ToDate DATETIME, IN IsInHouseRej INT, IN IsProductionDate INT)
+BEGIN
+    SELECT b.HeatNo, c.CastingName, SUM(pc.ProdQnty) AS ProductionQty,
+           IFNULL((SELECT SUM(re.Quantity) FROM RejectionEntry re WHERE re.HeatNo = b.HeatNo AND re.CastingId = pc.CastingId AND re.IsDeleted = 0
+                   AND (IFNULL(IsInHouseRej, 0) = 0 OR IFNULL(re.Stage, '') <> 'Customer')
+                   AND (IFNULL(IsProductionDate, 0) = 1 OR (re.RejectionDate >= DATE(FromDate) AND re.RejectionDate < DATE(ToDate) + INTERVAL 1 DAY))), 0) AS RejectedQty,
+           ROUND(100 * IFNULL((SELECT SUM(re.Quantity) FROM RejectionEntry re WHERE re.HeatNo = b.HeatNo AND re.CastingId = pc.CastingId AND re.IsDeleted = 0
+                   AND (IFNULL(IsInHouseRej, 0) = 0 OR IFNULL(re.Stage, '') <> 'Customer')
+                   AND (IFNULL(IsProductionDate, 0) = 1 OR (re.RejectionDate >= DATE(FromDate) AND re.RejectionDate < DATE(ToDate) + INTERVAL 1 DAY))), 0) / NULLIF(SUM(pc.ProdQnty), 0), 2) AS RejectionPer
+    FROM ProductionCasting pc JOIN ProductionBatch b ON b.BatchId = pc.BatchId JOIN CastingMaster c ON c.CastingId = pc.CastingId
+    WHERE b.EntityId = EntityID AND b.IsDeleted = 0
+      AND (IFNULL(IsProductionDate, 0) = 0 OR (b.ProductionDate >= DATE(FromDate) AND b.ProductionDate < DATE(ToDate) + INTERVAL 1 DAY))
+    GROUP BY b.HeatNo, pc.CastingId, c.CastingName
+    HAVING IFNULL(IsProductionDate, 0) = 1 OR RejectedQty > 0
+    ORDER BY b.HeatNo, c.CastingName;
+END //
+
+-- Castings poured in the period per heat number (heat code), with their weight.
+DROP PROCEDURE IF EXISTS GetHeatNo_ProductionReport //
+CREATE PROCEDURE GetHeatNo_ProductionReport(IN EntityID INT, IN FromDate DATETIME, IN ToDate DATETIME)
+BEGIN
+    SELECT b.HeatNo, DATE_FORMAT(b.ProductionDate, '%d-%m-%Y') AS ProductionDate, c.CastingCode, c.CastingName, SUM(pc.ProdQnty) AS ProductionQty, SUM(pc.OkQnty) AS OkQty,
+           SUM(pc.OkQnty * pc.NetWeight) AS Weight
+    FROM ProductionCasting pc JOIN ProductionBatch b ON b.BatchId = pc.BatchId JOIN CastingMaster c ON c.CastingId = pc.CastingId
+    WHERE b.EntityId = EntityID AND b.IsDeleted = 0 AND b.ProductionDate >= DATE(FromDate) AND b.ProductionDate < DATE(ToDate) + INTERVAL 1 DAY
+    GROUP BY b.HeatNo, DATE_FORMAT(b.ProductionDate, '%d-%m-%Y'), c.CastingCode, c.CastingName
+    ORDER BY b.HeatNo, c.CastingName;
+END //
+
+DROP PROCEDURE IF EXISTS GetHeatCode_ProductionReport //
+CREATE PROCEDURE GetHeatCode_ProductionReport(IN EntityID INT, IN FromDate DATETIME, IN ToDate DATETIME)
+BEGIN
+    SELECT pc.HeatCode, DATE_FORMAT(b.ProductionDate, '%d-%m-%Y') AS ProductionDate, c.CastingCode, c.CastingName, SUM(pc.ProdQnty) AS ProductionQty, SUM(pc.OkQnty) AS OkQty,
+           SUM(pc.OkQnty * pc.NetWeight) AS Weight
+    FROM ProductionCasting pc JOIN ProductionBatch b ON b.BatchId = pc.BatchId JOIN CastingMaster c ON c.CastingId = pc.CastingId
+    WHERE b.EntityId = EntityID AND b.IsDeleted = 0 AND IFNULL(pc.HeatCode, '') <> '' AND b.ProductionDate >= DATE(FromDate) AND b.ProductionDate < DATE(ToDate) + INTERVAL 1 DAY
+    GROUP BY pc.HeatCode, DATE_FORMAT(b.ProductionDate, '%d-%m-%Y'), c.CastingCode, c.CastingName
+    ORDER BY pc.HeatCode, c.CastingName;
+END //
+
+-- Per casting: planned in the period against poured (actual) and the difference.
+DROP PROCEDURE IF EXISTS GetPlanningVsActualReport //
+CREATE PROCEDURE GetPlanningVsActualReport(IN StartDate DATETIME, IN EndDate DATETIME, IN Active TINYINT(1), IN CastingID CHAR(36), IN MetalID BIGINT, IN CastingName VARCHAR(200),
+    IN EntityID INT, IN PlantId VARCHAR(500), IN IsApp INT)
+BEGIN
+    SELECT c.CastingId, c.CastingCode, c.CastingName, SUM(x.PlanQty) AS PlanQty, SUM(x.ActualQty) AS ActualQty, SUM(x.ActualQty) - SUM(x.PlanQty) AS Difference
+    FROM (SELECT t.CastingId, t.PlanQty, 0 AS ActualQty FROM PlanningMaster p JOIN PlanningTrans t ON t.PlanMasterId = p.PlanMasterId
+          WHERE p.IsDeleted = 0 AND p.EntityId = EntityID AND t.PlanDate >= DATE(StartDate) AND t.PlanDate < DATE(EndDate) + INTERVAL 1 DAY
+            AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(p.PlantId, PlantId) > 0)
+          UNION ALL
+          SELECT pc.CastingId, 0, pc.ProdQnty FROM ProductionCasting pc JOIN ProductionBatch b ON b.BatchId = pc.BatchId
+          WHERE b.IsDeleted = 0 AND b.EntityId = EntityID AND b.ProductionDate >= DATE(StartDate) AND b.ProductionDate < DATE(EndDate) + INTERVAL 1 DAY
+            AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(b.PlantId, PlantId) > 0)) x
+    JOIN CastingMaster c ON c.CastingId = x.CastingId
+    WHERE (IFNULL(CastingID, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CastingId = CastingID) AND (IFNULL(MetalID, 0) = 0 OR c.MetalId = MetalID)
+      AND (IFNULL(CastingName, '') = '' OR c.CastingName LIKE CONCAT('%', CastingName, '%')) AND (IFNULL(Active, 0) = 0 OR c.IsActive = 1)
+    GROUP BY c.CastingId, c.CastingCode, c.CastingName
+    ORDER BY c.CastingName;
+END //
+
+-- Cores needed for the planned castings (or the open orders) of the period against the cores in stock.
+DROP PROCEDURE IF EXISTS GetRequiredCoreForProduction //
+CREATE PROCEDURE GetRequiredCoreForProduction(IN PatternId CHAR(36), IN CastingId CHAR(36), IN MachineId CHAR(36), IN CastingName VARCHAR(200), IN OrderPriority INT,
+    IN TotalOrOrderwise TINYINT(1), IN IsPlan TINYINT(1), IN StartDate DATETIME, IN EndDate DATETIME, IN EntityID INT, IN PlantIdString VARCHAR(500), IN OrderApprovalRequire TINYINT(1))
+BEGIN
+    SELECT c.CastingId, c.CastingCode, c.CastingName, cm.CoreId, cm.CoreName, cm.CoreCode, cm.NoOfCorePerCasting, x.Qty AS CastingQty,
+           x.Qty * cm.NoOfCorePerCasting AS RequiredCore,
+           IFNULL((SELECT SUM(cs.Qty) FROM CoreStock cs WHERE cs.CoreId = cm.CoreId AND cs.EntityId = EntityID), 0) AS CoreStock,
+           GREATEST(x.Qty * cm.NoOfCorePerCasting - IFNULL((SELECT SUM(cs.Qty) FROM CoreStock cs WHERE cs.CoreId = cm.CoreId AND cs.EntityId = EntityID), 0), 0) AS ShortCore
+    FROM (SELECT t.CastingId, SUM(t.PlanQty) AS Qty FROM PlanningMaster p JOIN PlanningTrans t ON t.PlanMasterId = p.PlanMasterId
+          WHERE IsPlan AND p.IsDeleted = 0 AND p.EntityId = EntityID AND t.PlanDate >= DATE(StartDate) AND t.PlanDate < DATE(EndDate) + INTERVAL 1 DAY
+            AND (IFNULL(PlantIdString, '') = '' OR FIND_IN_SET(p.PlantId, PlantIdString) > 0)
+          GROUP BY t.CastingId
+          UNION ALL
+          SELECT ot.CastingId, SUM(ot.Qty) - IFNULL((SELECT SUM(dt.Qty) FROM DispatchTrans dt JOIN DispatchMaster dm ON dm.DispatchID = dt.DispatchID
+                                                    WHERE dt.CastingId = ot.CastingId AND dm.EntityId = EntityID AND dm.IsDeleted = 0), 0)
+          FROM OrderMaster om JOIN OrderTrans ot ON ot.OrderID = om.OrderID
+          WHERE NOT IsPlan AND om.EntityId = EntityID AND om.IsDeleted = 0 AND om.IsCancel = 0 AND ot.IsShortClose = 0
+          GROUP BY ot.CastingId) x
+    JOIN CastingMaster c ON c.CastingId = x.CastingId JOIN CoreMaster cm ON cm.CastingId = c.CastingId AND cm.IsDeleted = 0
+    WHERE x.Qty > 0 AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CastingId = CastingId) AND (IFNULL(PatternId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cm.PatternId = PatternId)
+      AND (IFNULL(CastingName, '') = '' OR c.CastingName LIKE CONCAT('%', CastingName, '%'))
+    ORDER BY c.CastingName, cm.CoreName;
+END //
+
+-- Month by month: castings poured against castings dispatched, in pieces or in kilograms.
+DROP PROCEDURE IF EXISTS GetMonthWiseProductionVsDispatchReport //
+CREATE PROCEDURE GetMonthWiseProductionVsDispatchReport(IN StartDate DATETIME, IN EndDate DATETIME, IN IsQtyWise TINYINT(1), IN CastingId CHAR(36), IN CustomerId CHAR(36),
+    IN MetalId INT, IN EntityId INT, IN PlantId VARCHAR(500))
+BEGIN
+    SELECT x.MonthKey, DATE_FORMAT(STR_TO_DATE(CONCAT(x.MonthKey, '-01'), '%Y-%m-%d'), '%b-%Y') AS MonthName, SUM(x.Production) AS Production, SUM(x.Dispatch) AS Dispatch
+    FROM (SELECT DATE_FORMAT(b.ProductionDate, '%Y-%m') AS MonthKey, IF(IsQtyWise, pc.OkQnty, pc.OkQnty * pc.NetWeight) AS Production, 0 AS Dispatch, pc.CastingId
+          FROM ProductionCasting pc JOIN ProductionBatch b ON b.BatchId = pc.BatchId
+          WHERE b.IsDeleted = 0 AND b.EntityId = EntityId AND b.ProductionDate >= DATE(StartDate) AND b.ProductionDate < DATE(EndDate) + INTERVAL 1 DAY
+            AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(b.PlantId, PlantId) > 0)
+          UNION ALL
+          SELECT DATE_FORMAT(dm.DispatchDate, '%Y-%m'), 0, IF(IsQtyWise, dt.Qty, dt.Weight), dt.CastingId
+          FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID
+          WHERE dm.IsDeleted = 0 AND dm.EntityId = EntityId AND dm.DispatchDate >= DATE(StartDate) AND dm.DispatchDate < DATE(EndDate) + INTERVAL 1 DAY
+            AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(dm.PlantId, PlantId) > 0)) x
+    JOIN CastingMaster c ON c.CastingId = x.CastingId
+    WHERE (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CastingId = CastingId) AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CustomerId = CustomerId)
+      AND (IFNULL(MetalId, 0) = 0 OR c.MetalId = MetalId)
+    GROUP BY x.MonthKey ORDER BY x.MonthKey;
+END //
+
+-- Average heat time (minutes) per furnace and shift in the period.
+DROP PROCEDURE IF EXISTS GetAvgHeatTime //
+CREATE PROCEDURE GetAvgHeatTime(IN StartDate DATETIME, IN EndDate DATETIME, IN OperatorId INT, IN Furnace VARCHAR(200), IN Shift VARCHAR(50), IN EntityId INT, IN PlantID VARCHAR(500))
+BEGIN
+    SELECT b.Furnace, b.Shift, COUNT(*) AS Heats, ROUND(AVG(TIMESTAMPDIFF(MINUTE, CAST(b.StartTime AS DATETIME), CAST(b.EndTime AS DATETIME))), 2) AS AvgHeatTime
+    FROM ProductionBatch b
+    WHERE b.EntityId = EntityId AND b.IsDeleted = 0 AND IFNULL(b.StartTime, '') <> '' AND IFNULL(b.EndTime, '') <> ''
+      AND b.ProductionDate >= DATE(StartDate) AND b.ProductionDate < DATE(EndDate) + INTERVAL 1 DAY
+      AND (IFNULL(OperatorId, 0) = 0 OR b.OperatorId = OperatorId) AND (IFNULL(Furnace, '') = '' OR b.Furnace = Furnace)
+      AND (IFNULL(Shift, '') = '' OR b.Shift = Shift) AND (IFNULL(PlantID, '') = '' OR FIND_IN_SET(b.PlantId, PlantID) > 0)
+    GROUP BY b.Furnace, b.Shift ORDER BY b.Furnace, b.Shift;
+END //
+
+-- Per casting: molds made against castings poured in the period, and the difference.
+DROP PROCEDURE IF EXISTS GetProductionDifferanceReport //
+CREATE PROCEDURE GetProductionDifferanceReport(IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN StartDate DATETIME, IN EndDate DATETIME, IN EntityId INT, IN PlantId VARCHAR(500))
+BEGIN
+    SELECT c.CastingId, c.CastingCode, c.CastingName, SUM(x.MoldQty) AS MoldQty, SUM(x.PouredQty) AS PouredQty, SUM(x.MoldQty) - SUM(x.PouredQty) AS Difference
+    FROM (SELECT mt.CastingId, mt.Qty AS MoldQty, 0 AS PouredQty FROM MoldingEntryMaster me JOIN MoldingEntryTrans mt ON mt.MoldingEntryId = me.MoldingEntryId
+          WHERE me.IsDeleted = 0 AND me.EntityId = EntityId AND me.MoldingDate >= DATE(StartDate) AND me.MoldingDate < DATE(EndDate) + INTERVAL 1 DAY
+            AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(me.PlantId, PlantId) > 0)
+          UNION ALL
+          SELECT pc.CastingId, 0, pc.ProdQnty FROM ProductionCasting pc JOIN ProductionBatch b ON b.BatchId = pc.BatchId
+          WHERE b.IsDeleted = 0 AND b.EntityId = EntityId AND b.ProductionDate >= DATE(StartDate) AND b.ProductionDate < DATE(EndDate) + INTERVAL 1 DAY
+            AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(b.PlantId, PlantId) > 0)) x
+    JOIN CastingMaster c ON c.CastingId = x.CastingId
+    WHERE (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CastingId = CastingId) AND (IFNULL(CastingName, '') = '' OR c.CastingName LIKE CONCAT('%', CastingName, '%'))
+    GROUP BY c.CastingId, c.CastingCode, c.CastingName ORDER BY c.CastingName;
+END //
+
+-- Patterns that have been poured (for the knock-out screen), and the customers of poured castings.
+DROP PROCEDURE IF EXISTS GetKnockOutPattern //
+CREATE PROCEDURE GetKnockOutPattern(IN EntityId INT, IN PlantId VARCHAR(500))
+BEGIN
+    SELECT DISTINCT pm.PatternId, pm.PatternCode FROM ProductionCasting pc JOIN ProductionBatch b ON b.BatchId = pc.BatchId JOIN PatternMaster pm ON pm.PatternId = pc.PatternId
+    WHERE b.EntityId = EntityId AND b.IsDeleted = 0 AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(b.PlantId, PlantId) > 0)
+    ORDER BY pm.PatternCode;
+END //
+
+DROP PROCEDURE IF EXISTS GetKnockOutCustomer //
+CREATE PROCEDURE GetKnockOutCustomer()
+BEGIN
+    SELECT DISTINCT cu.CustomerId, cu.CustomerName, cu.CustomerCode FROM ProductionCasting pc JOIN CastingMaster c ON c.CastingId = pc.CastingId
+    JOIN CustomerMaster cu ON cu.CustomerId = c.CustomerId
+    ORDER BY cu.CustomerName;
+END //
+
+-- Poured castings by mold line with their heat, furnace, shift and customer (filtered); paged, or all for the download.
+DROP PROCEDURE IF EXISTS GetMoldlineWiseProductionReportDownload //
+CREATE PROCEDURE GetMoldlineWiseProductionReportDownload(IN DieID CHAR(36), IN CastingID CHAR(36), IN OperatorID INT, IN MetalID INT, IN CastingName VARCHAR(200), IN BatchID INT,
+    IN CustomerId CHAR(36), IN Furnace VARCHAR(200), IN Shift VARCHAR(50), IN HeatCode VARCHAR(100), IN CustomerCode VARCHAR(100), IN MoldlineId CHAR(36), IN MetalType VARCHAR(100),
+    IN ProductionDatefrom DATETIME, IN ProductionDateto DATETIME, IN EntityId INT, IN PlantIdString VARCHAR(500))
+BEGIN
+    SELECT ml.MoldLine, DATE_FORMAT(b.ProductionDate, '%d-%m-%Y') AS ProductionDate, b.HeatNo, pc.HeatCode, b.Furnace, b.Shift, m.MetalName, cu.CustomerName, cu.CustomerCode,
+           c.CastingCode, c.CastingName, pm.PatternCode, pc.ProdQnty AS ProductionQty, pc.OkQnty AS OkQty, pc.OkQnty * pc.NetWeight AS Weight
+    FROM ProductionCasting pc JOIN ProductionBatch b ON b.BatchId = pc.BatchId JOIN CastingMaster c ON c.CastingId = pc.CastingId
+    LEFT JOIN PatternMaster pm ON pm.PatternId = pc.PatternId LEFT JOIN MoldLineMaster ml ON ml.MoldLineId = pm.MoldLineId
+    LEFT JOIN MetalMaster m ON m.MetalId = b.MetalId LEFT JOIN CustomerMaster cu ON cu.CustomerId = c.CustomerId
+    WHERE b.EntityId = EntityId AND b.IsDeleted = 0
+      AND (ProductionDatefrom IS NULL OR YEAR(ProductionDatefrom) < 2 OR b.ProductionDate >= DATE(ProductionDatefrom))
+      AND (ProductionDateto IS NULL OR YEAR(ProductionDateto) < 2 OR b.ProductionDate < DATE(ProductionDateto) + INTERVAL 1 DAY)
+      AND (IFNULL(DieID, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR pc.PatternId = DieID) AND (IFNULL(CastingID, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR pc.CastingId = CastingID)
+      AND (IFNULL(OperatorID, 0) = 0 OR b.OperatorId = OperatorID) AND (IFNULL(MetalID, 0) = 0 OR b.MetalId = MetalID)
+      AND (IFNULL(CastingName, '') = '' OR c.CastingName LIKE CONCAT('%', CastingName, '%')) AND (IFNULL(BatchID, 0) = 0 OR b.BatchId = BatchID)
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CustomerId = CustomerId) AND (IFNULL(Furnace, '') = '' OR b.Furnace = Furnace)
+      AND (IFNULL(Shift, '') = '' OR b.Shift = Shift) AND (IFNULL(HeatCode, '') = '' OR pc.HeatCode = HeatCode)
+      AND (IFNULL(CustomerCode, '') = '' OR cu.CustomerCode = CustomerCode) AND (IFNULL(MoldlineId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR pm.MoldLineId = MoldlineId)
+      AND (IFNULL(MetalType, '') = '' OR m.MetalType = MetalType) AND (IFNULL(PlantIdString, '') = '' OR FIND_IN_SET(b.PlantId, PlantIdString) > 0)
+    ORDER BY b.ProductionDate DESC, b.HeatNo, c.CastingName;
+END //
+
+DROP PROCEDURE IF EXISTS GetMoldlineWiseProductionAnalysis //
+CREATE PROCEDURE GetMoldlineWiseProductionAnalysis(IN PageNumber INT, IN PageSize INT, IN InitialLoad INT, IN DieID CHAR(36), IN CastingID CHAR(36), IN OperatorID INT, IN MetalID INT,
+    IN CastingName VARCHAR(200), IN BatchID INT, IN CustomerId CHAR(36), IN Furnace VARCHAR(200), IN Shift VARCHAR(50), IN HeatCode VARCHAR(100), IN CustomerCode VARCHAR(100),
+    IN MoldlineId CHAR(36), IN MetalType VARCHAR(100), IN ProductionDatefrom DATETIME, IN ProductionDateto DATETIME, IN EntityId INT, IN PlantIdString VARCHAR(500))
+BEGIN
+    DECLARE vSize INT DEFAULT GREATEST(IFNULL(PageSize, 0), 1);
+    DECLARE vOffset INT DEFAULT GREATEST(IFNULL(PageNumber, 1) - 1, 0) * GREATEST(IFNULL(PageSize, 0), 1);
+    DECLARE vTotal INT;
+    DROP TEMPORARY TABLE IF EXISTS m9b_moldline;
+    CREATE TEMPORARY TABLE m9b_moldline AS
+    SELECT ml.MoldLine, DATE_FORMAT(b.ProductionDate, '%d-%m-%Y') AS ProductionDate, b.HeatNo, pc.HeatCode, b.Furnace, b.Shift, m.MetalName, cu.CustomerName, cu.CustomerCode,
+           c.CastingCode, c.CastingName, pm.PatternCode, pc.ProdQnty AS ProductionQty, pc.OkQnty AS OkQty, pc.OkQnty * pc.NetWeight AS Weight, b.ProductionDate AS SortDate
+    FROM ProductionCasting pc JOIN ProductionBatch b ON b.BatchId = pc.BatchId JOIN CastingMaster c ON c.CastingId = pc.CastingId
+    LEFT JOIN PatternMaster pm ON pm.PatternId = pc.PatternId LEFT JOIN MoldLineMaster ml ON ml.MoldLineId = pm.MoldLineId
+    LEFT JOIN MetalMaster m ON m.MetalId = b.MetalId LEFT JOIN CustomerMaster cu ON cu.CustomerId = c.CustomerId
+    WHERE b.EntityId = EntityId AND b.IsDeleted = 0
+      AND (IFNULL(InitialLoad, 0) = 1 OR ProductionDatefrom IS NULL OR YEAR(ProductionDatefrom) < 2 OR b.ProductionDate >= DATE(ProductionDatefrom))
+      AND (IFNULL(InitialLoad, 0) = 1 OR ProductionDateto IS NULL OR YEAR(ProductionDateto) < 2 OR b.ProductionDate < DATE(ProductionDateto) + INTERVAL 1 DAY)
+      AND (IFNULL(DieID, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR pc.PatternId = DieID) AND (IFNULL(CastingID, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR pc.CastingId = CastingID)
+      AND (IFNULL(OperatorID, 0) = 0 OR b.OperatorId = OperatorID) AND (IFNULL(MetalID, 0) = 0 OR b.MetalId = MetalID)
+      AND (IFNULL(CastingName, '') = '' OR c.CastingName LIKE CONCAT('%', CastingName, '%')) AND (IFNULL(BatchID, 0) = 0 OR b.BatchId = BatchID)
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CustomerId = CustomerId) AND (IFNULL(Furnace, '') = '' OR b.Furnace = Furnace)
+      AND (IFNULL(Shift, '') = '' OR b.Shift = Shift) AND (IFNULL(HeatCode, '') = '' OR pc.HeatCode = HeatCode)
+      AND (IFNULL(CustomerCode, '') = '' OR cu.CustomerCode = CustomerCode) AND (IFNULL(MoldlineId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR pm.MoldLineId = MoldlineId)
+      AND (IFNULL(MetalType, '') = '' OR m.MetalType = MetalType) AND (IFNULL(PlantIdString, '') = '' OR FIND_IN_SET(b.PlantId, PlantIdString) > 0);
+    SELECT COUNT(*) INTO vTotal FROM m9b_moldline;
+    SELECT t.MoldLine, t.ProductionDate, t.HeatNo, t.HeatCode, t.Furnace, t.Shift, t.MetalName, t.CustomerName, t.CustomerCode, t.CastingCode, t.CastingName, t.PatternCode,
+           t.ProductionQty, t.OkQty, t.Weight, vTotal AS TotalRecords
+    FROM m9b_moldline t ORDER BY t.SortDate DESC, t.HeatNo, t.CastingName
+    LIMIT vSize OFFSET vOffset;
+    DROP TEMPORARY TABLE IF EXISTS m9b_moldline;
+END //
+
+-- The heat numbers (and castings) a heat code was poured in.
+DROP PROCEDURE IF EXISTS GetHeatNoByHeatCode //
+CREATE PROCEDURE GetHeatNoByHeatCode(IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN HeatCode VARCHAR(100), IN EntityId INT)
+BEGIN
+    SELECT DISTINCT b.BatchId, b.HeatNo FROM ProductionCasting pc JOIN ProductionBatch b ON b.BatchId = pc.BatchId JOIN CastingMaster c ON c.CastingId = pc.CastingId
+    WHERE b.EntityId = EntityId AND b.IsDeleted = 0 AND pc.HeatCode = HeatCode
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR pc.CastingId = CastingId) AND (IFNULL(CastingName, '') = '' OR c.CastingName LIKE CONCAT('%', CastingName, '%'))
+    ORDER BY b.HeatNo;
+END //
+
+DROP PROCEDURE IF EXISTS GetCastingNameCodeByHeatCode //
+CREATE PROCEDURE GetCastingNameCodeByHeatCode(IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN HeatCode VARCHAR(100), IN EntityId INT)
+BEGIN
+    SELECT DISTINCT c.CastingId, c.CastingCode, c.CastingName FROM ProductionCasting pc JOIN ProductionBatch b ON b.BatchId = pc.BatchId JOIN CastingMaster c ON c.CastingId = pc.CastingId
+    WHERE b.EntityId = EntityId AND b.IsDeleted = 0 AND pc.HeatCode = HeatCode
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR pc.CastingId = CastingId) AND (IFNULL(CastingName, '') = '' OR c.CastingName LIKE CONCAT('%', CastingName, '%'))
+    ORDER BY c.CastingName;
+END //
+
+-- A heat's history: [0] the heat, [1] its charge (batch-wise when inward is batch-wise), [2] the castings poured, [3] their moves between processes, [4] their rejections.
+DROP PROCEDURE IF EXISTS GetHeatHistory //
+CREATE PROCEDURE GetHeatHistory(IN CastingId CHAR(36), IN BatchID INT, IN HeatCode VARCHAR(100), IN IsInwardBatchwise TINYINT(1))
+BEGIN
+    DECLARE vBatch BIGINT DEFAULT IFNULL(NULLIF(BatchID, 0), (SELECT pc.BatchId FROM ProductionCasting pc WHERE pc.HeatCode = HeatCode ORDER BY pc.BatchId DESC LIMIT 1));
+    SELECT b.BatchId, b.BatchNo, b.HeatNo, DATE_FORMAT(b.ProductionDate, '%d-%m-%Y') AS ProductionDate, b.Furnace, b.Shift, b.MetalName, b.ChargeName, b.StartTime, b.EndTime,
+           b.MeltingTemp, b.ChemFirstReading, b.MechanicalReading, b.MicroStructureReading
+    FROM ProductionBatch b WHERE b.BatchId = vBatch;
+    SELECT i.ItemName, c.Type, c.ChargingQty, c.ReturnQty, IF(IsInwardBatchwise, s.RawBatchNo, NULL) AS RawBatchNo, IF(IsInwardBatchwise, d.ConsumptionQty, NULL) AS BatchQty
+    FROM BatchChargeConsumption c LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemID = c.PurchaseItemId
+    LEFT JOIN ConsumptionBatchDetail d ON IsInwardBatchwise AND d.ReferenceId = CAST(vBatch AS CHAR) AND d.PurchaseItemId = c.PurchaseItemId AND c.Type = 'C'
+    LEFT JOIN ItemBatchStock s ON s.RawBatchId = d.RawBatchId
+    WHERE c.BatchId = vBatch ORDER BY i.ItemName;
+    SELECT c.CastingCode, c.CastingName, pc.HeatCode, pc.ProdQnty AS ProductionQty, pc.OkQnty AS OkQty
+    FROM ProductionCasting pc JOIN CastingMaster c ON c.CastingId = pc.CastingId
+    WHERE pc.BatchId = vBatch AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR pc.CastingId = CastingId) AND (IFNULL(HeatCode, '') = '' OR pc.HeatCode = HeatCode);
+    SELECT DATE_FORMAT(p.ProcessDate, '%d-%m-%Y') AS ProcessDate, c.CastingName, f.ProcessName AS FromProcess, t.ProcessName AS ToProcess, p.HeatCode, p.Qty, p.RejectedQty
+    FROM MSProcessPerform p JOIN CastingMaster c ON c.CastingId = p.CastingId
+    LEFT JOIN ProcessMaster f ON f.ProcessId = p.FromProcessId LEFT JOIN ProcessMaster t ON t.ProcessId = p.ProcessId
+    WHERE p.IsDeleted = 0 AND p.BatchId = vBatch AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR p.CastingId = CastingId) AND (IFNULL(HeatCode, '') = '' OR p.HeatCode = HeatCode)
+    ORDER BY p.ProcessDate;
+    SELECT DATE_FORMAT(re.RejectionDate, '%d-%m-%Y') AS RejectionDate, c.CastingName, r.ReasonName, re.Quantity, re.Stage, re.HeatCode
+    FROM RejectionEntry re JOIN CastingMaster c ON c.CastingId = re.CastingId LEFT JOIN ReasonMaster r ON r.ReasonId = re.ReasonId
+    WHERE re.IsDeleted = 0 AND re.BatchId = vBatch AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR re.CastingId = CastingId) AND (IFNULL(HeatCode, '') = '' OR re.HeatCode = HeatCode)
+    ORDER BY re.RejectionDate;
+END //
+
+-- Per metal (grade): what was charged in the period, its cost at the items' rates, the metal poured and the cost per kilogram.
+DROP PROCEDURE IF EXISTS GetGradeWiseMeltingCost //
+CREATE PROCEDURE GetGradeWiseMeltingCost(IN StartDate DATETIME, IN EndDate DATETIME, IN IsInwardBatchWise TINYINT(1), IN MetalId INT, IN IsApp INT, IN BatchId INT)
+BEGIN
+    SELECT m.MetalId, m.MetalName, COUNT(DISTINCT b.BatchId) AS Heats, SUM(c.ChargingQty) AS ChargedQty, SUM(c.ChargingQty * IFNULL(i.Rate, 0)) AS ChargeCost,
+           IFNULL((SELECT SUM(pc.OkQnty * pc.GrossWeight) FROM ProductionCasting pc JOIN ProductionBatch pb ON pb.BatchId = pc.BatchId
+                   WHERE pb.MetalId = m.MetalId AND pb.IsDeleted = 0 AND pb.ProductionDate >= DATE(StartDate) AND pb.ProductionDate < DATE(EndDate) + INTERVAL 1 DAY
+                     AND (IFNULL(BatchId, 0) = 0 OR pb.BatchId = BatchId)), 0) AS PouredWeight,
+           ROUND(SUM(c.ChargingQty * IFNULL(i.Rate, 0)) / NULLIF(SUM(c.ChargingQty), 0), 2) AS CostPerKg
+    FROM ProductionBatch b JOIN BatchChargeConsumption c ON c.BatchId = b.BatchId AND c.Type = 'C'
+    JOIN MetalMaster m ON m.MetalId = b.MetalId LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemID = c.PurchaseItemId
+    WHERE b.IsDeleted = 0 AND b.ProductionDate >= DATE(StartDate) AND b.ProductionDate < DATE(EndDate) + INTERVAL 1 DAY
+      AND (IFNULL(MetalId, 0) = 0 OR b.MetalId = MetalId) AND (IFNULL(BatchId, 0) = 0 OR b.BatchId = BatchId)
+    GROUP BY m.MetalId, m.MetalName ORDER BY m.MetalName;
+END //
+
+-- Castings waiting at each process (per casting; per heat code or heat when asked).
+DROP PROCEDURE IF EXISTS GetProcessWisePendingCastingStock //
+CREATE PROCEDURE GetProcessWisePendingCastingStock(IN Parameter INT, IN ProcessId CHAR(36), IN ShowHeatCodeWise TINYINT(1), IN ShowHeatWise TINYINT(1), IN PlantId VARCHAR(500),
+    IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN IsProcessTransfer TINYINT(1), IN Plant_Id INT, IN IgnoreCustomer TINYINT(1))
+BEGIN
+    SELECT pm.ProcessName, c.CastingCode, c.CastingName, IF(IgnoreCustomer, NULL, cu.CustomerName) AS CustomerName, IF(ShowHeatCodeWise, s.HeatCode, NULL) AS HeatCode,
+           IF(ShowHeatWise, s.HeatNo, NULL) AS HeatNo, SUM(s.Qty) AS Stock, SUM(s.Qty * IFNULL(c.NetWeight, 0)) AS StockWeight
+    FROM CastingStock s JOIN CastingMaster c ON c.CastingId = s.CastingId JOIN ProcessMaster pm ON pm.ProcessId = s.ProcessId
+    LEFT JOIN CustomerMaster cu ON cu.CustomerId = c.CustomerId
+    WHERE s.Qty > 0 AND (IFNULL(ProcessId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR s.ProcessId = ProcessId)
+      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR s.CastingId = CastingId) AND (IFNULL(CastingName, '') = '' OR c.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(s.PlantId, PlantId) > 0) AND (IFNULL(Plant_Id, 0) = 0 OR s.PlantId = Plant_Id)
+    GROUP BY pm.ProcessName, pm.Sequence, c.CastingCode, c.CastingName, IF(IgnoreCustomer, NULL, cu.CustomerName), IF(ShowHeatCodeWise, s.HeatCode, NULL), IF(ShowHeatWise, s.HeatNo, NULL)
+    ORDER BY pm.Sequence, pm.ProcessName, c.CastingName;
+END //
+
+DROP PROCEDURE IF EXISTS GetPendingProcessWiseCastingStock //
+CREATE PROCEDURE GetPendingProcessWiseCastingStock(IN ProcessId CHAR(36), IN EntityId INT, IN IsProcessTransfer TINYINT(1))
+BEGIN
+    SELECT s.CastingId, c.CastingCode, c.CastingName, SUM(s.Qty) AS Stock
+    FROM CastingStock s JOIN CastingMaster c ON c.CastingId = s.CastingId
+    WHERE s.EntityId = EntityId AND s.ProcessId = ProcessId AND s.Qty > 0
+    GROUP BY s.CastingId, c.CastingCode, c.CastingName ORDER BY c.CastingName;
+END //
+
+-- The meter's daily readings in the period and the units used.
+DROP PROCEDURE IF EXISTS GetPowerFactorDetails //
+CREATE PROCEDURE GetPowerFactorDetails(IN StartDate DATETIME, IN EndDate DATETIME, IN MeterId INT)
+BEGIN
+    SELECT pm.MeterName, DATE_FORMAT(r.ReadingDate, '%d-%m-%Y') AS ReadingDate, r.OpeningReading, r.ClosingReading, r.ClosingReading - r.OpeningReading AS UnitConsumed
+    FROM MeterReading r LEFT JOIN PowerMeter pm ON pm.MeterId = r.MeterId
+    WHERE r.ReadingDate >= DATE(StartDate) AND r.ReadingDate < DATE(EndDate) + INTERVAL 1 DAY AND (IFNULL(MeterId, 0) = 0 OR r.MeterId = MeterId)
+    ORDER BY r.ReadingDate;
+END //
+
+-- The day's production: [0] heats melted, [1] castings poured, [2] rejections booked.
+DROP PROCEDURE IF EXISTS DailyProductionReport //
+CREATE PROCEDURE DailyProductionReport(IN FromDate DATETIME, IN EntityId INT)
+BEGIN
+    SELECT b.BatchId, b.HeatNo, b.Furnace, b.Shift, b.MetalName, b.StartTime, b.EndTime,
+           IFNULL((SELECT SUM(c.ChargingQty) FROM BatchChargeConsumption c WHERE c.BatchId = b.BatchId AND c.Type = 'C'), 0) AS ChargedQty
+    FROM ProductionBatch b WHERE b.EntityId = EntityId AND b.IsDeleted = 0 AND DATE(b.ProductionDate) = DATE(FromDate) ORDER BY b.BatchId;
+    SELECT b.HeatNo, c.CastingCode, c.CastingName, SUM(pc.ProdQnty) AS ProductionQty, SUM(pc.OkQnty) AS OkQty, SUM(pc.OkQnty * pc.NetWeight) AS Weight
+    FROM ProductionCasting pc JOIN ProductionBatch b ON b.BatchId = pc.BatchId JOIN CastingMaster c ON c.CastingId = pc.CastingId
+    WHERE b.EntityId = EntityId AND b.IsDeleted = 0 AND DATE(b.ProductionDate) = DATE(FromDate)
+    GROUP BY b.HeatNo, c.CastingCode, c.CastingName ORDER BY b.HeatNo, c.CastingName;
+    SELECT c.CastingName, r.ReasonName, re.Stage, SUM(re.Quantity) AS Qty
+    FROM RejectionEntry re JOIN CastingMaster c ON c.CastingId = re.CastingId LEFT JOIN ReasonMaster r ON r.ReasonId = re.ReasonId
+    WHERE re.EntityId = EntityId AND re.IsDeleted = 0 AND DATE(re.RejectionDate) = DATE(FromDate)
+    GROUP BY c.CastingName, r.ReasonName, re.Stage ORDER BY c.CastingName;
+END //
+
+-- A lot card: [0] the heat code's castings and heat, [1] their moves through the processes.
+DROP PROCEDURE IF EXISTS LotCardDetail //
+CREATE PROCEDURE LotCardDetail(IN EntityId INT, IN PlantId VARCHAR(500), IN HeatCode VARCHAR(100), IN CastingName VARCHAR(200), IN CastingID CHAR(36))
+BEGIN
+    SELECT c.CastingCode, c.CastingName, c.DrawingNo, b.HeatNo, pc.HeatCode, DATE_FORMAT(b.ProductionDate, '%d-%m-%Y') AS ProductionDate, b.MetalName, pc.ProdQnty AS ProductionQty,
+           pc.OkQnty AS OkQty
+    FROM ProductionCasting pc JOIN ProductionBatch b ON b.BatchId = pc.BatchId JOIN CastingMaster c ON c.CastingId = pc.CastingId
+    WHERE b.EntityId = EntityId AND b.IsDeleted = 0 AND (IFNULL(HeatCode, '') = '' OR pc.HeatCode = HeatCode)
+      AND (IFNULL(CastingID, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR pc.CastingId = CastingID) AND (IFNULL(CastingName, '') = '' OR c.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(b.PlantId, PlantId) > 0);
+    SELECT DATE_FORMAT(p.ProcessDate, '%d-%m-%Y') AS ProcessDate, c.CastingName, pm.ProcessName, p.HeatCode, p.Qty, p.RejectedQty, p.Remarks
+    FROM MSProcessPerform p JOIN CastingMaster c ON c.CastingId = p.CastingId LEFT JOIN ProcessMaster pm ON pm.ProcessId = p.ProcessId
+    WHERE p.EntityId = EntityId AND p.IsDeleted = 0 AND (IFNULL(HeatCode, '') = '' OR p.HeatCode = HeatCode)
+      AND (IFNULL(CastingID, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR p.CastingId = CastingID) AND (IFNULL(CastingName, '') = '' OR c.CastingName LIKE CONCAT('%', CastingName, '%'))
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(p.PlantId, PlantId) > 0)
+    ORDER BY p.ProcessDate;
+END //
+
+-- For the period: [0] the castings with the highest rejection share, [1] the castings poured with no rejection.
+DROP PROCEDURE IF EXISTS GetHighestRejectionAndNoRejection //
+CREATE PROCEDURE GetHighestRejectionAndNoRejection(IN EntityId INT, IN PlantId VARCHAR(500), IN StartDate DATETIME, IN EndDate DATETIME)
+BEGIN
+    DROP TEMPORARY TABLE IF EXISTS m9b_rejection_share;
+    CREATE TEMPORARY TABLE m9b_rejection_share AS
+    SELECT c.CastingId, c.CastingCode, c.CastingName, SUM(pc.ProdQnty) AS ProductionQty,
+           IFNULL((SELECT SUM(re.Quantity) FROM RejectionEntry re WHERE re.CastingId = c.CastingId AND re.EntityId = EntityId AND re.IsDeleted = 0
+                   AND re.RejectionDate >= DATE(StartDate) AND re.RejectionDate < DATE(EndDate) + INTERVAL 1 DAY), 0) AS RejectedQty
+    FROM ProductionCasting pc JOIN ProductionBatch b ON b.BatchId = pc.BatchId JOIN CastingMaster c ON c.CastingId = pc.CastingId
+    WHERE b.EntityId = EntityId AND b.IsDeleted = 0 AND b.ProductionDate >= DATE(StartDate) AND b.ProductionDate < DATE(EndDate) + INTERVAL 1 DAY
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(b.PlantId, PlantId) > 0)
+    GROUP BY c.CastingId, c.CastingCode, c.CastingName;
+    SELECT t.CastingCode, t.CastingName, t.ProductionQty, t.RejectedQty, ROUND(100 * t.RejectedQty / NULLIF(t.ProductionQty, 0), 2) AS RejectionPer
+    FROM m9b_rejection_share t WHERE t.RejectedQty > 0 ORDER BY t.RejectedQty / NULLIF(t.ProductionQty, 0) DESC LIMIT 10;
+    SELECT t.CastingCode, t.CastingName, t.ProductionQty FROM m9b_rejection_share t WHERE t.RejectedQty = 0 ORDER BY t.ProductionQty DESC;
+    DROP TEMPORARY TABLE IF EXISTS m9b_rejection_share;
+END //
+
+-- Melting loss month by month: metal charged against metal poured.
+DROP PROCEDURE IF EXISTS GetMonthWiseLoss //
+CREATE PROCEDURE GetMonthWiseLoss(IN EntityId INT, IN PlantId VARCHAR(500))
+BEGIN
+    SELECT DATE_FORMAT(b.ProductionDate, '%b-%Y') AS MonthName,
+           SUM(IFNULL((SELECT SUM(c.ChargingQty) FROM BatchChargeConsumption c WHERE c.BatchId = b.BatchId AND c.Type = 'C'), 0)) AS ChargedQty,
+           SUM(IFNULL((SELECT SUM(pc.OkQnty * pc.GrossWeight) FROM ProductionCasting pc WHERE pc.BatchId = b.BatchId), 0)) AS PouredQty,
+           SUM(IFNULL((SELECT SUM(c.ChargingQty) FROM BatchChargeConsumption c WHERE c.BatchId = b.BatchId AND c.Type = 'C'), 0))
+             - SUM(IFNULL((SELECT SUM(pc.OkQnty * pc.GrossWeight) FROM ProductionCasting pc WHERE pc.BatchId = b.BatchId), 0)) AS LossKg
+    FROM ProductionBatch b
+    WHERE b.EntityId = EntityId AND b.IsDeleted = 0 AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(b.PlantId, PlantId) > 0)
+    GROUP BY DATE_FORMAT(b.ProductionDate, '%Y-%m'), DATE_FORMAT(b.ProductionDate, '%b-%Y') ORDER BY DATE_FORMAT(b.ProductionDate, '%Y-%m');
+END //
+
+-- Overall equipment effectiveness per machine: availability (time less delays), performance (made against target) and quality (good against made).
+DROP PROCEDURE IF EXISTS OEEReport //
+CREATE PROCEDURE OEEReport(IN FromDate DATETIME, IN ToDate DATETIME, IN PlantIdString VARCHAR(500), IN EntityId INT, IN PurchaseItemId CHAR(36), IN WorkCenterId INT)
+BEGIN
+    SELECT x.MachineId, e.EquipmentName AS MachineName, x.PlannedMin, x.DelayMin, x.Qty, x.TargetQty, x.RejectedQty,
+           ROUND(100 * (x.PlannedMin - x.DelayMin) / NULLIF(x.PlannedMin, 0), 2) AS Availability,
+           ROUND(100 * x.Qty / NULLIF(x.TargetQty, 0), 2) AS Performance,
+           ROUND(100 * (x.Qty - x.RejectedQty) / NULLIF(x.Qty, 0), 2) AS Quality,
+           ROUND(100 * ((x.PlannedMin - x.DelayMin) / NULLIF(x.PlannedMin, 0)) * (x.Qty / NULLIF(x.TargetQty, 0)) * ((x.Qty - x.RejectedQty) / NULLIF(x.Qty, 0)), 2) AS OEE
+    FROM (SELECT p.MachineId, SUM(TIMESTAMPDIFF(MINUTE, p.StartTime, p.EndTime)) AS PlannedMin,
+                 SUM(IFNULL((SELECT SUM(TIMESTAMPDIFF(MINUTE, d.FromTime, d.ToTime)) FROM MSProcessDelay d WHERE d.MSProcessPerformID = p.MSProcessPerformID), 0)) AS DelayMin,
+                 SUM(p.Qty) AS Qty, SUM(p.TargetQty) AS TargetQty, SUM(p.RejectedQty) AS RejectedQty
+          FROM MSProcessPerform p
+          WHERE p.IsDeleted = 0 AND p.EntityId = EntityId AND p.MachineId IS NOT NULL AND p.ProcessDate >= DATE(FromDate) AND p.ProcessDate < DATE(ToDate) + INTERVAL 1 DAY
+            AND (IFNULL(PlantIdString, '') = '' OR FIND_IN_SET(p.PlantId, PlantIdString) > 0)
+          GROUP BY p.MachineId) x
+    LEFT JOIN Equipment e ON e.EquipmentId = x.MachineId
+    WHERE (IFNULL(WorkCenterId, 0) = 0 OR e.SysDepartmentId = WorkCenterId)
+    ORDER BY MachineName;
+END //
+
+-- Spectro results of the heats poured for the castings in the period (with the heat's own readings when asked).
+DROP PROCEDURE IF EXISTS GetChemicalAnalysisReport //
+CREATE PROCEDURE GetChemicalAnalysisReport(IN StartDate DATETIME, IN EndDate DATETIME, IN IsAll TINYINT(1), IN CastingId CHAR(36), IN CustomerId CHAR(36), IN CastingName VARCHAR(200),
+    IN MetalId INT, IN HeatNo INT, IN EntityId INT, IN PlantIdString VARCHAR(500), IN HeatPropertyreport TINYINT(1))
+BEGIN
+    SELECT b.BatchId, b.HeatNo, DATE_FORMAT(b.ProductionDate, '%d-%m-%Y') AS ProductionDate, b.MetalName, sr.SampleNo, DATE_FORMAT(sr.SampleDate, '%d-%m-%Y') AS SampleDate,
+           sr.ElementType, sr.Data, IF(HeatPropertyreport, b.ChemFirstReading, NULL) AS ChemFirstReading
+    FROM ProductionBatch b JOIN SpectroResult sr ON sr.BatchId = b.BatchId
+    WHERE b.EntityId = EntityId AND b.IsDeleted = 0 AND b.ProductionDate >= DATE(StartDate) AND b.ProductionDate < DATE(EndDate) + INTERVAL 1 DAY
+      AND (IFNULL(MetalId, 0) = 0 OR b.MetalId = MetalId) AND (IFNULL(HeatNo, 0) = 0 OR b.BatchId = HeatNo)
+      AND (IFNULL(PlantIdString, '') = '' OR FIND_IN_SET(b.PlantId, PlantIdString) > 0)
+      AND (IsAll OR EXISTS (SELECT 1 FROM ProductionCasting pc JOIN CastingMaster c ON c.CastingId = pc.CastingId WHERE pc.BatchId = b.BatchId
+                          AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CastingId = CastingId) AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CustomerId = CustomerId)
+                          AND (IFNULL(CastingName, '') = '' OR c.CastingName LIKE CONCAT('%', CastingName, '%'))))
+    ORDER BY b.ProductionDate, b.HeatNo, sr.SampleNo;
+END //
+
+-- Micro-structure: [0] the heats' readings in the period, [1] the limits for their metals and castings.
+DROP PROCEDURE IF EXISTS GetMicroAnalysisReport //
+CREATE PROCEDURE GetMicroAnalysisReport(IN StartDate DATETIME, IN EndDate DATETIME, IN IsAll TINYINT(1), IN CastingId CHAR(36), IN CustomerId CHAR(36), IN CastingName VARCHAR(200),
+    IN MetalId INT, IN HeatNo INT, IN EntityId INT, IN PlantIdString VARCHAR(500))
+BEGIN
+    SELECT b.BatchId, b.HeatNo, DATE_FORMAT(b.ProductionDate, '%d-%m-%Y') AS ProductionDate, b.MetalId, b.MetalName, b.MicroStructureReading
+    FROM ProductionBatch b
+    WHERE b.EntityId = EntityId AND b.IsDeleted = 0 AND IFNULL(b.MicroStructureReading, '') <> ''
+      AND b.ProductionDate >= DATE(StartDate) AND b.ProductionDate < DATE(EndDate) + INTERVAL 1 DAY
+      AND (IFNULL(MetalId, 0) = 0 OR b.MetalId = MetalId) AND (IFNULL(HeatNo, 0) = 0 OR b.BatchId = HeatNo)
+      AND (IFNULL(PlantIdString, '') = '' OR FIND_IN_SET(b.PlantId, PlantIdString) > 0)
+      AND (IsAll OR EXISTS (SELECT 1 FROM ProductionCasting pc JOIN CastingMaster c ON c.CastingId = pc.CastingId WHERE pc.BatchId = b.BatchId
+                          AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CastingId = CastingId) AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CustomerId = CustomerId)
+                          AND (IFNULL(CastingName, '') = '' OR c.CastingName LIKE CONCAT('%', CastingName, '%'))))
+    ORDER BY b.ProductionDate, b.HeatNo;
+    SELECT l.MetalId, l.CastingId, l.MS_Nodularity_Min, l.MS_Perlite_Min, l.MS_Ferrite_Min, l.MS_Nodule_Count_Min, l.MS_NodulePerMMSquare_Min
+    FROM MicroStructureLimit l
+    WHERE (IFNULL(MetalId, 0) = 0 OR l.MetalId = MetalId) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR l.CastingId = CastingId);
+END //
+
+-- Mechanical test results in the period.
+DROP PROCEDURE IF EXISTS GetMechanicalAnalysisReport //
+CREATE PROCEDURE GetMechanicalAnalysisReport(IN StartDate DATETIME, IN EndDate DATETIME, IN IsAll TINYINT(1), IN CastingId CHAR(36), IN CustomerId CHAR(36), IN CastingName VARCHAR(200),
+    IN MetalId INT, IN HeatNo INT, IN EntityId INT, IN PlantIdString VARCHAR(500))
+BEGIN
+    SELECT DATE_FORMAT(mi.InspectionDate, '%d-%m-%Y') AS InspectionDate, b.HeatNo, mi.HeatCode, c.CastingCode, c.CastingName, mi.TensileStrength, mi.YieldStrength,
+           mi.Elongation, mi.Hardness, mi.Result
+    FROM MechanicalInspection mi LEFT JOIN ProductionBatch b ON b.BatchId = mi.BatchId LEFT JOIN CastingMaster c ON c.CastingId = mi.CastingId
+    WHERE mi.EntityId = EntityId AND mi.InspectionDate >= DATE(StartDate) AND mi.InspectionDate < DATE(EndDate) + INTERVAL 1 DAY
+      AND (IFNULL(MetalId, 0) = 0 OR b.MetalId = MetalId) AND (IFNULL(HeatNo, 0) = 0 OR mi.BatchId = HeatNo)
+      AND (IFNULL(PlantIdString, '') = '' OR FIND_IN_SET(mi.PlantId, PlantIdString) > 0)
+      AND (IsAll OR ((IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR mi.CastingId = CastingId) AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CustomerId = CustomerId)
+                   AND (IFNULL(CastingName, '') = '' OR c.CastingName LIKE CONCAT('%', CastingName, '%'))))
+    ORDER BY mi.InspectionDate, b.HeatNo;
+END //
+
+-- Process entries between the two dates at the process (by heat, heat code when given).
+DROP PROCEDURE IF EXISTS GetDateWiseProcessDetail //
+CREATE PROCEDURE GetDateWiseProcessDetail(IN ProcessDate DATETIME, IN ProcessId CHAR(36), IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN EntityId INT, IN PlantId VARCHAR(500),
+    IN IsOrderWise TINYINT(1), IN BatchId VARCHAR(500), IN ToProcessDate DATETIME, IN HeatCodeId VARCHAR(500))
+BEGIN
+    SELECT DATE_FORMAT(p.ProcessDate, '%d-%m-%Y') AS ProcessDate, pm.ProcessName, c.CastingCode, c.CastingName, b.HeatNo, p.HeatCode, p.Qty, p.RejectedQty, p.Qty - p.RejectedQty AS OkQty,
+           p.Remarks
+    FROM MSProcessPerform p JOIN CastingMaster c ON c.CastingId = p.CastingId LEFT JOIN ProcessMaster pm ON pm.ProcessId = p.ProcessId
+    LEFT JOIN ProductionBatch b ON b.BatchId = p.BatchId
+    WHERE p.EntityId = EntityId AND p.IsDeleted = 0 AND p.ProcessDate >= DATE(ProcessDate)
+      AND p.ProcessDate < DATE(IF(ToProcessDate IS NULL OR YEAR(ToProcessDate) < 2, ProcessDate, ToProcessDate)) + INTERVAL 1 DAY
+      AND (IFNULL(ProcessId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR p.ProcessId = ProcessId) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR p.CastingId = CastingId)
+      AND (IFNULL(CastingName, '') = '' OR c.CastingName LIKE CONCAT('%', CastingName, '%')) AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(p.PlantId, PlantId) > 0)
+      AND (IFNULL(BatchId, '') = '' OR FIND_IN_SET(p.BatchId, BatchId) > 0) AND (IFNULL(HeatCodeId, '') = '' OR FIND_IN_SET(p.HeatCode, HeatCodeId) > 0)
+    ORDER BY p.ProcessDate, c.CastingName;
+END //
+
+-- The meter multiplication factor of the plant's latest heat.
+DROP PROCEDURE IF EXISTS GetMultiplicationFactorofHeat //
+CREATE PROCEDURE GetMultiplicationFactorofHeat(IN EntityId INT, IN PlantId INT)
+BEGIN
+    SELECT IFNULL(CAST(NULLIF(b.MeterMultiplicationFactor, '') AS DOUBLE), 0) FROM ProductionBatch b
+    WHERE b.EntityId = EntityId AND b.IsDeleted = 0 AND (IFNULL(PlantId, 0) = 0 OR b.PlantId = PlantId) AND IFNULL(b.MeterMultiplicationFactor, '') <> ''
+    ORDER BY b.BatchId DESC LIMIT 1;
+END //
+
+-- The items the casting's bill of quantities consumes, per casting made (QtyPerCasting castings take Qty).
+DROP PROCEDURE IF EXISTS GetConsumptionItemList //
+CREATE PROCEDURE GetConsumptionItemList(IN CastingId CHAR(36), IN MetalId BIGINT, IN ProcessId CHAR(36), IN EntityId INT, IN PlantId INT)
+BEGIN
+    SELECT t.PurchaseItemId, i.ItemName, i.ItemCode, t.Qty, 1 AS QtyPerCasting
+    FROM BOQMaster m JOIN BOQTrans t ON t.BOQId = m.BOQId JOIN PurchaseItemMaster i ON i.PurchaseItemID = t.PurchaseItemId
+    WHERE m.CastingId = CastingId AND m.IsDeleted = 0 AND m.EntityId = EntityId AND (IFNULL(MetalId, 0) = 0 OR IFNULL(m.MetalId, 0) IN (0, MetalId))
+    ORDER BY i.ItemName;
+END //
+
+DROP PROCEDURE IF EXISTS GetConsumptionItemNameCode //
+CREATE PROCEDURE GetConsumptionItemNameCode(IN CastingId CHAR(36), IN MetalId BIGINT, IN ProcessId CHAR(36), IN EntityId INT, IN PlantId INT)
+BEGIN
+    SELECT DISTINCT t.PurchaseItemId, i.ItemName, i.ItemCode
+    FROM BOQMaster m JOIN BOQTrans t ON t.BOQId = m.BOQId JOIN PurchaseItemMaster i ON i.PurchaseItemID = t.PurchaseItemId
+    WHERE m.CastingId = CastingId AND m.IsDeleted = 0 AND m.EntityId = EntityId AND (IFNULL(MetalId, 0) = 0 OR IFNULL(m.MetalId, 0) IN (0, MetalId))
+    ORDER BY i.ItemName;
+END //
+
+-- The heats (and their stock at the process) a heat code stands in.
+DROP PROCEDURE IF EXISTS GetheatNoFromHeatCode //
+CREATE PROCEDURE GetheatNoFromHeatCode(IN EntityId INT, IN PlantId VARCHAR(500), IN ProcessID CHAR(36), IN HeatCode VARCHAR(100))
+BEGIN
+    SELECT s.HeatNo, b.BatchId, s.CastingId, c.CastingName, SUM(s.Qty) AS Stock
+    FROM CastingStock s JOIN CastingMaster c ON c.CastingId = s.CastingId LEFT JOIN ProductionBatch b ON b.HeatNo = s.HeatNo AND b.EntityId = s.EntityId
+    WHERE s.EntityId = EntityId AND s.HeatCode = HeatCode AND (IFNULL(ProcessID, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR s.ProcessId = ProcessID)
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(s.PlantId, PlantId) > 0)
+    GROUP BY s.HeatNo, b.BatchId, s.CastingId, c.CastingName ORDER BY s.HeatNo;
+END //
+
+-- A process entry for its edit form: the casting, processes, heat and quantities.
+DROP PROCEDURE IF EXISTS GetProcessPerformEditData //
+CREATE PROCEDURE GetProcessPerformEditData(IN ProcessPerformID CHAR(36))
+BEGIN
+    SELECT p.MSProcessPerformID, p.CastingId, c.CastingCode, c.CastingName, p.ProcessId, pm.ProcessName, p.FromProcessId, f.ProcessName AS FromProcessName, p.MetalId,
+           p.BatchId, b.HeatNo, p.HeatCode, p.Qty, p.RejectedQty, p.Weight, p.MachineId, p.ContractorId, p.ShiftId, p.TargetQty, p.Remarks,
+           DATE_FORMAT(p.ProcessDate, '%d-%m-%Y %H:%i:%s') AS ProcessDate, DATE_FORMAT(p.ProcessEndDate, '%d-%m-%Y %H:%i:%s') AS ProcessEndDate,
+           DATE_FORMAT(p.StartTime, '%d-%m-%Y %H:%i:%s') AS StartTime, DATE_FORMAT(p.EndTime, '%d-%m-%Y %H:%i:%s') AS EndTime,
+           DATE_FORMAT(p.SetupStartTime, '%d-%m-%Y %H:%i:%s') AS SetupStartTime, DATE_FORMAT(p.SetupEndTime, '%d-%m-%Y %H:%i:%s') AS SetupEndTime
+    FROM MSProcessPerform p JOIN CastingMaster c ON c.CastingId = p.CastingId LEFT JOIN ProcessMaster pm ON pm.ProcessId = p.ProcessId
+    LEFT JOIN ProcessMaster f ON f.ProcessId = p.FromProcessId LEFT JOIN ProductionBatch b ON b.BatchId = p.BatchId
+    WHERE p.MSProcessPerformID = ProcessPerformID AND p.IsDeleted = 0;
+END //
+
+DELIMITER ;

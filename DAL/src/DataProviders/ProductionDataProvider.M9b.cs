@@ -134,31 +134,39 @@ namespace DAL
             GetDataTable("OEEReport", p => { p.AddWithValue("@FromDate", fromDate); p.AddWithValue("@ToDate", toDate); p.AddWithValue("@PlantIdString", plantIdString); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PurchaseItemId", purchaseItemId); p.AddWithValue("@WorkCenterId", workCenterId); });
 
         public DataTable GetChemicalAnalysisReport(DateTime startDate, DateTime endDate, bool all, Guid castingId, Guid customerId, string castingName, int metalId, int heatNo, int entityId, string plantIdString, bool heatPropertyreport) =>
-            GetDataTable("GetChemicalAnalysisReport", p => { p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); p.AddWithValue("@All", all); p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@HeatNo", heatNo); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantIdString", plantIdString); p.AddWithValue("@HeatPropertyreport", heatPropertyreport); });
+            GetDataTable("GetChemicalAnalysisReport", p => { p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); p.AddWithValue("@IsAll", all); p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@HeatNo", heatNo); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantIdString", plantIdString); p.AddWithValue("@HeatPropertyreport", heatPropertyreport); });
 
         public DataSet GetMicroAnalysisReport(DateTime startDate, DateTime endDate, bool all, Guid castingId, Guid customerId, string castingName, int metalId, int heatNo, int entityId, string plantIdString) =>
-            GetDataSet("GetMicroAnalysisReport", p => { p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); p.AddWithValue("@All", all); p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@HeatNo", heatNo); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantIdString", plantIdString); });
+            GetDataSet("GetMicroAnalysisReport", p => { p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); p.AddWithValue("@IsAll", all); p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@HeatNo", heatNo); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantIdString", plantIdString); });
 
         public DataTable GetMechanicalAnalysisReport(DateTime startDate, DateTime endDate, bool all, Guid castingId, Guid customerId, string castingName, int metalId, int heatNo, int entityId, string plantIdString) =>
-            GetDataTable("GetMechanicalAnalysisReport", p => { p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); p.AddWithValue("@All", all); p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@HeatNo", heatNo); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantIdString", plantIdString); });
+            GetDataTable("GetMechanicalAnalysisReport", p => { p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); p.AddWithValue("@IsAll", all); p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@HeatNo", heatNo); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantIdString", plantIdString); });
 
         public DataTable GetDateWiseProcessDetail(DateTime processDate, Guid processId, Guid castingId, string castingName, int entityId, string plantId, bool isOrderWise, string batchId, DateTime toProcessDate, string heatCodeId) =>
             GetDataTable("GetDateWiseProcessDetail", p => { p.AddWithValue("@ProcessDate", processDate); p.AddWithValue("@ProcessId", processId); p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); p.AddWithValue("@IsOrderWise", isOrderWise); p.AddWithValue("@BatchId", batchId); p.AddWithValue("@ToProcessDate", toProcessDate); p.AddWithValue("@HeatCodeId", heatCodeId); });
 
         public Task<double> GetMultiplicationFactorofHeat(GetMachineShopEntry obj) =>
-            Task.FromResult(Convert.ToDouble(ExecuteScalar("GetMultiplicationFactorofHeat") ?? 0));  // MODEL
+            Task.FromResult(Convert.ToDouble(ExecuteScalar("GetMultiplicationFactorofHeat", p => { p.AddWithValue("@EntityId", obj.EntityID); p.AddWithValue("@PlantId", obj.PlantId); }) ?? 0));
 
         public Task<DataTable> GetConsumptionItemList(GetMachineShopEntry obj) =>
-            Task.FromResult(GetDataTable("GetConsumptionItemList"));  // MODEL
+            Task.FromResult(GetDataTable("GetConsumptionItemList", p =>
+            {
+                p.AddWithValue("@CastingId", obj.Casting_ID); p.AddWithValue("@MetalId", obj.Metal_ID); p.AddWithValue("@ProcessId", obj.Process_ID);
+                p.AddWithValue("@EntityId", obj.EntityID); p.AddWithValue("@PlantId", obj.PlantId);
+            }));
 
         public Task<DataTable> GetConsumptionItemNameCode(GetMachineShopEntry obj) =>
-            Task.FromResult(GetDataTable("GetConsumptionItemNameCode"));  // MODEL
+            Task.FromResult(GetDataTable("GetConsumptionItemNameCode", p =>
+            {
+                p.AddWithValue("@CastingId", obj.Casting_ID); p.AddWithValue("@MetalId", obj.Metal_ID); p.AddWithValue("@ProcessId", obj.Process_ID);
+                p.AddWithValue("@EntityId", obj.EntityID); p.AddWithValue("@PlantId", obj.PlantId);
+            }));
 
         public Task<DataTable> GetheatNoFromHeatCode(int entityId, string plantId, Guid processID, string heatCode) =>
             Task.FromResult(GetDataTable("GetheatNoFromHeatCode", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); p.AddWithValue("@ProcessID", processID); p.AddWithValue("@HeatCode", heatCode); }));
 
         public Task<DataTable> GetProcessPerformEditData(MachineShopRequestContext obj) =>
-            Task.FromResult(GetDataTable("GetProcessPerformEditData"));  // MODEL
+            Task.FromResult(GetDataTable("GetProcessPerformEditData", p => p.AddWithValue("@ProcessPerformID", obj.ProcessPerformID)));
 
         /// <summary>The machine-shop entry's own values, as the insert and the update pass them.</summary>
         internal static void AddMachineShopEntry(MySqlParameterCollection p, GetMachineShopEntry obj)
