@@ -644,9 +644,9 @@ CREATE PROCEDURE SaveProcessConsumption(IN ReferenceId CHAR(36), IN BatchRows LO
 BEGIN
     DROP TEMPORARY TABLE IF EXISTS m9b_consumption;
     CREATE TEMPORARY TABLE m9b_consumption AS
-    SELECT j.RawBatchId, IFNULL(NULLIF(j.PurchaseItemId, ''), j.PurchaseitemID) AS PurchaseItemId, IFNULL(NULLIF(j.ConsumptionQty, 0), j.TransactionQty) AS Qty
+    SELECT j.RawBatchId, IFNULL(NULLIF(j.PurchaseItemId, ''), j.LineItemId) AS PurchaseItemId, IFNULL(NULLIF(j.ConsumptionQty, 0), j.TransactionQty) AS Qty
     FROM JSON_TABLE(IFNULL(BatchRows, '[]'), '$[*]' COLUMNS (RawBatchId INT PATH '$.RawBatchId', PurchaseItemId VARCHAR(36) PATH '$.PurchaseItemId',
-        PurchaseitemID VARCHAR(36) PATH '$.PurchaseitemID', ConsumptionQty DOUBLE PATH '$.ConsumptionQty', TransactionQty DOUBLE PATH '$.TransactionQty')) j
+        LineItemId VARCHAR(36) PATH '$.PurchaseitemID', ConsumptionQty DOUBLE PATH '$.ConsumptionQty', TransactionQty DOUBLE PATH '$.TransactionQty')) j
     WHERE IFNULL(j.RawBatchId, 0) > 0 AND IFNULL(NULLIF(j.ConsumptionQty, 0), j.TransactionQty) > 0;
     INSERT INTO ConsumptionBatchDetail (ConsumptionBatchId, ReferenceId, RawBatchId, PurchaseItemId, EntityId, PlantId, ConsumptionQty)
     SELECT UUID(), ReferenceId, c.RawBatchId, c.PurchaseItemId, EntityId, NULLIF(PlantId, 0), c.Qty FROM m9b_consumption c;

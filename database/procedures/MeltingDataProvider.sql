@@ -209,10 +209,10 @@ BEGIN
     FROM JSON_TABLE(IFNULL(ChargeRows, '[]'), '$[*]' COLUMNS (purchaseitemid VARCHAR(36) PATH '$.purchaseitemid', chargingQnty DOUBLE PATH '$.chargingQnty',
         ExcludeInConsumption INT PATH '$.ExcludeInConsumption')) j
     WHERE IFNULL(j.purchaseitemid, '') <> '' AND IFNULL(j.chargingQnty, 0) > 0 AND IFNULL(j.ExcludeInConsumption, 0) = 0;
-    CALL SaveProcessConsumption(CAST(BatchId AS CHAR), (SELECT JSON_ARRAYAGG(JSON_OBJECT('RawBatchId', b.RawBatchId, 'PurchaseItemId', IFNULL(NULLIF(b.PurchaseItemId, ''), b.purchaseitemid),
+    CALL SaveProcessConsumption(CAST(BatchId AS CHAR), (SELECT JSON_ARRAYAGG(JSON_OBJECT('RawBatchId', b.RawBatchId, 'PurchaseItemId', IFNULL(NULLIF(b.BatchItemId, ''), b.purchaseitemid),
             'ConsumptionQty', b.ConsumptionQty))
         FROM JSON_TABLE(IFNULL(ChargeRows, '[]'), '$[*]' COLUMNS (purchaseitemid VARCHAR(36) PATH '$.purchaseitemid', ExcludeInConsumption INT PATH '$.ExcludeInConsumption',
-            NESTED PATH '$.BatchDetails[*]' COLUMNS (RawBatchId INT PATH '$.RawBatchId', PurchaseItemId VARCHAR(36) PATH '$.PurchaseItemId', ConsumptionQty DOUBLE PATH '$.ConsumptionQty'))) b
+            NESTED PATH '$.BatchDetails[*]' COLUMNS (RawBatchId INT PATH '$.RawBatchId', BatchItemId VARCHAR(36) PATH '$.PurchaseItemId', ConsumptionQty DOUBLE PATH '$.ConsumptionQty'))) b
         WHERE IFNULL(b.ExcludeInConsumption, 0) = 0 AND IFNULL(b.RawBatchId, 0) > 0), EntityId, PlantId);
 END //
 
@@ -389,10 +389,10 @@ BEGIN
                                   WHERE d.ReferenceId = vRef AND d.PurchaseItemId IN (SELECT t.purchaseitemid FROM m9b_correction t) GROUP BY d.RawBatchId) d ON d.RawBatchId = s.RawBatchId
     SET s.BatchStock = s.BatchStock + d.Qty;
     DELETE FROM ConsumptionBatchDetail WHERE ConsumptionBatchDetail.ReferenceId = vRef AND ConsumptionBatchDetail.PurchaseItemId IN (SELECT t.purchaseitemid FROM m9b_correction t);
-    CALL SaveProcessConsumption(vRef, (SELECT JSON_ARRAYAGG(JSON_OBJECT('RawBatchId', b.RawBatchId, 'PurchaseItemId', IFNULL(NULLIF(b.PurchaseItemId, ''), b.purchaseitemid),
+    CALL SaveProcessConsumption(vRef, (SELECT JSON_ARRAYAGG(JSON_OBJECT('RawBatchId', b.RawBatchId, 'PurchaseItemId', IFNULL(NULLIF(b.BatchItemId, ''), b.purchaseitemid),
             'ConsumptionQty', b.ConsumptionQty))
         FROM JSON_TABLE(IFNULL(ChargeRows, '[]'), '$[*]' COLUMNS (purchaseitemid VARCHAR(36) PATH '$.purchaseitemid',
-            NESTED PATH '$.BatchDetails[*]' COLUMNS (RawBatchId INT PATH '$.RawBatchId', PurchaseItemId VARCHAR(36) PATH '$.PurchaseItemId', ConsumptionQty DOUBLE PATH '$.ConsumptionQty'))) b
+            NESTED PATH '$.BatchDetails[*]' COLUMNS (RawBatchId INT PATH '$.RawBatchId', BatchItemId VARCHAR(36) PATH '$.PurchaseItemId', ConsumptionQty DOUBLE PATH '$.ConsumptionQty'))) b
         WHERE IFNULL(b.RawBatchId, 0) > 0), EntityId, PlantId);
     DROP TEMPORARY TABLE IF EXISTS m9b_correction;
 END //
