@@ -17,22 +17,48 @@ namespace DAL
             (await GetListAsync<T>("GetPrevProcessWiseStockCount", p => { p.AddWithValue("@CastingId", castingId); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@PrevProcess", prevProcess); })).FirstOrDefault();
 
         public Task<IEnumerable<T>> GetHeatWiseEntryByProcessAsync<T>(Guid castingId, long metalID, Guid processId, string prevProcessIDs, long transferQty, bool isCastCodeEnable, int invMethod, bool orderWisePouring, int isCastingDim, Guid customerOrderId, int entityID, string plantID) =>
-            GetListAsync<T>("GetHeatWiseEntryByProcess", p => { p.AddWithValue("@CastingId", castingId); p.AddWithValue("@MetalID", metalID); p.AddWithValue("@ProcessId", processId); p.AddWithValue("@PrevProcessIDs", prevProcessIDs); p.AddWithValue("@TransferQty", transferQty); p.AddWithValue("@IsCastCodeEnable", isCastCodeEnable); p.AddWithValue("@InvMethod", invMethod); p.AddWithValue("@OrderWisePouring", orderWisePouring); p.AddWithValue("@IsCastingDim", isCastingDim); p.AddWithValue("@CustomerOrderId", customerOrderId); p.AddWithValue("@EntityID", entityID); p.AddWithValue("@PlantID", plantID); });
+            GetListAsync<T>("GetHeatWiseEntryByProcess", p =>
+            {
+                p.AddWithValue("@CastingId", castingId); p.AddWithValue("@MetalID", metalID); p.AddWithValue("@ProcessId", processId);
+                p.AddWithValue("@PrevProcessIDs", prevProcessIDs); p.AddWithValue("@TransferQty", transferQty); p.AddWithValue("@IsCastCodeEnable", isCastCodeEnable);
+                p.AddWithValue("@InvMethod", invMethod); p.AddWithValue("@OrderWisePouring", orderWisePouring); p.AddWithValue("@IsCastingDim", isCastingDim);
+                p.AddWithValue("@CustomerOrderId", customerOrderId); p.AddWithValue("@EntityID", entityID); p.AddWithValue("@PlantID", plantID);
+            });
 
         public Task<int> InsertInhouseProcessPerformAsync(InsertInhouseProcess objInsertInHouseProcess, string xmlBatch, string xmlTime, string xMLConsumption, bool orderWisePouring, bool isConsumptionMethod, bool isInwardBatchWise, bool isProcessInspection, bool isProcessTransferModule, int pageType, int isInspectionSeq, bool inspAgainstFinalRej) =>
-            Task.FromResult(ExecuteNonQuery("InsertInhouseProcessPerform", p => { AddInhouseProcess(p, objInsertInHouseProcess); p.AddWithValue("@BatchRows", XmlRows.ToJson(xmlBatch, "BatchTable")); p.AddWithValue("@TimeRows", XmlRows.ToJson(xmlTime, "XMLMaintenance")); p.AddWithValue("@ConsumptionRows", ConsumptionBatchRows(xMLConsumption)); p.AddWithValue("@OrderWisePouring", orderWisePouring); p.AddWithValue("@IsConsumptionMethod", isConsumptionMethod); p.AddWithValue("@IsInwardBatchWise", isInwardBatchWise); p.AddWithValue("@IsProcessInspection", isProcessInspection); p.AddWithValue("@IsProcessTransferModule", isProcessTransferModule); p.AddWithValue("@PageType", pageType); p.AddWithValue("@IsInspectionSeq", isInspectionSeq); p.AddWithValue("@InspAgainstFinalRej", inspAgainstFinalRej); }));
+            Task.FromResult(ExecuteNonQuery("InsertInhouseProcessPerform", p =>
+            {
+                AddInhouseProcess(p, objInsertInHouseProcess); p.AddWithValue("@BatchRows", XmlRows.ToJson(xmlBatch, "BatchTable")); p.AddWithValue("@TimeRows", XmlRows.ToJson(xmlTime, "XMLMaintenance"));
+                p.AddWithValue("@ConsumptionRows", ConsumptionBatchRows(xMLConsumption)); p.AddWithValue("@OrderWisePouring", orderWisePouring); p.AddWithValue("@IsConsumptionMethod", isConsumptionMethod);
+                p.AddWithValue("@IsInwardBatchWise", isInwardBatchWise); p.AddWithValue("@IsProcessInspection", isProcessInspection); p.AddWithValue("@IsProcessTransferModule", isProcessTransferModule);
+                p.AddWithValue("@PageType", pageType); p.AddWithValue("@IsInspectionSeq", isInspectionSeq); p.AddWithValue("@InspAgainstFinalRej", inspAgainstFinalRej);
+            }));
 
         public DataTable FetchNextPocessName(Guid castingId, long metalId, Guid processId, long menuId) =>
-            GetDataTable("FetchNextPocessName", p => { p.AddWithValue("@CastingId", castingId); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@ProcessId", processId); p.AddWithValue("@MenuId", menuId); });
+            GetDataTable("FetchNextPocessName", p =>
+            {
+                p.AddWithValue("@CastingId", castingId); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@ProcessId", processId);
+                p.AddWithValue("@MenuId", menuId);
+            });
 
         public async Task<T> FetchCastingGradeProcessStockAsync<T>(Guid castingId, long metalId, Guid processId) =>
             (await GetListAsync<T>("FetchCastingGradeProcessStock", p => { p.AddWithValue("@CastingId", castingId); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@ProcessId", processId); })).FirstOrDefault();
 
         public DataSet ContractorwiseCastingStockBreakup(Guid castingID, string castingName, Guid customerID, Guid contractMasterId, int contractorId, DateTime startDate, DateTime endDate, int entityID, string plantId, bool isDayWise, Guid componentID) =>
-            GetDataSet("ContractorwiseCastingStockBreakup", p => { p.AddWithValue("@CastingID", castingID); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@CustomerID", customerID); p.AddWithValue("@ContractMasterId", contractMasterId); p.AddWithValue("@ContractorId", contractorId); p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); p.AddWithValue("@EntityID", entityID); p.AddWithValue("@PlantId", plantId); p.AddWithValue("@IsDayWise", isDayWise); p.AddWithValue("@ComponentID", componentID); });
+            GetDataSet("ContractorwiseCastingStockBreakup", p =>
+            {
+                p.AddWithValue("@CastingID", castingID); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@CustomerID", customerID);
+                p.AddWithValue("@ContractMasterId", contractMasterId); p.AddWithValue("@ContractorId", contractorId); p.AddWithValue("@StartDate", startDate);
+                p.AddWithValue("@EndDate", endDate); p.AddWithValue("@EntityID", entityID); p.AddWithValue("@PlantId", plantId);
+                p.AddWithValue("@IsDayWise", isDayWise); p.AddWithValue("@ComponentID", componentID);
+            });
 
         public Task<int> updateInhouseProcessPerformAsync(InsertInhouseProcess objInsertInHouseProcess, string xmlTime, string xMLConsumption, bool isConsumptionMethod, bool isInwardBatchWise, Guid processPerformID) =>
-            Task.FromResult(ExecuteNonQuery("updateInhouseProcessPerform", p => { AddInhouseProcess(p, objInsertInHouseProcess); p.AddWithValue("@TimeRows", XmlRows.ToJson(xmlTime, "XMLMaintenance")); p.AddWithValue("@ConsumptionRows", ConsumptionBatchRows(xMLConsumption)); p.AddWithValue("@IsConsumptionMethod", isConsumptionMethod); p.AddWithValue("@IsInwardBatchWise", isInwardBatchWise); p.AddWithValue("@ProcessPerformID", processPerformID); }));
+            Task.FromResult(ExecuteNonQuery("updateInhouseProcessPerform", p =>
+            {
+                AddInhouseProcess(p, objInsertInHouseProcess); p.AddWithValue("@TimeRows", XmlRows.ToJson(xmlTime, "XMLMaintenance")); p.AddWithValue("@ConsumptionRows", ConsumptionBatchRows(xMLConsumption));
+                p.AddWithValue("@IsConsumptionMethod", isConsumptionMethod); p.AddWithValue("@IsInwardBatchWise", isInwardBatchWise); p.AddWithValue("@ProcessPerformID", processPerformID);
+            }));
 
         /// <summary>The in-house process entry's own values, as the insert and the update pass them.</summary>
         private static void AddInhouseProcess(MySqlParameterCollection p, InsertInhouseProcess obj)

@@ -23,7 +23,11 @@ namespace DAL
             Task.FromResult(GetDataTable("GetAvgHeatTimeFurnaceWise", p => { p.AddWithValue("@Furnaceid", furnaceid); p.AddWithValue("@EntityId", entityId); }));
 
         public Task<DataTable> GetEntryNo(string module, string moduleCode, string paddingZeros, DateTime date, int entityId, int month) =>
-            Task.FromResult(GetDataTable("GetEntryNo", p => { p.AddWithValue("@Module", module); p.AddWithValue("@ModuleCode", moduleCode); p.AddWithValue("@PaddingZeros", paddingZeros); p.AddWithValue("@Date", date); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@Month", month); }));
+            Task.FromResult(GetDataTable("GetEntryNo", p =>
+            {
+                p.AddWithValue("@Module", module); p.AddWithValue("@ModuleCode", moduleCode); p.AddWithValue("@PaddingZeros", paddingZeros);
+                p.AddWithValue("@Date", date); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@Month", month);
+            }));
 
         public Task<int> UpdateMeltingEntry(GetUpdateMeltingEntryWeb obj, DataTable dtTappingDetail, DataTable dTLiningDetails, DataTable dt_RR, DataTable dt_chargeEntry, DataTable dt_Image, DataTable dtDeleteImage) =>
             Task.FromResult(ExecuteNonQuery("UpdateMeltingEntry", p =>

@@ -26,10 +26,18 @@ namespace DAL
             }));
 
         public Task<IEnumerable<T>> FetchProcessFromProcessAsync<T>(long userId, Guid castingId, long metalId, int qc, int isDisplayAllProcess, long entityId) =>
-            GetListAsync<T>("FetchProcessFromProcess", p => { p.AddWithValue("@UserId", userId); p.AddWithValue("@CastingId", castingId); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@Qc", qc); p.AddWithValue("@IsDisplayAllProcess", isDisplayAllProcess); p.AddWithValue("@EntityId", entityId); });
+            GetListAsync<T>("FetchProcessFromProcess", p =>
+            {
+                p.AddWithValue("@UserId", userId); p.AddWithValue("@CastingId", castingId); p.AddWithValue("@MetalId", metalId);
+                p.AddWithValue("@Qc", qc); p.AddWithValue("@IsDisplayAllProcess", isDisplayAllProcess); p.AddWithValue("@EntityId", entityId);
+            });
 
         public Task<IEnumerable<T>> FetchProcessToProcessAsync<T>(long userId, Guid castingId, long metalId, int qc, int isDisplayAllProcess, long entityId) =>
-            GetListAsync<T>("FetchProcessToProcess", p => { p.AddWithValue("@UserId", userId); p.AddWithValue("@CastingId", castingId); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@Qc", qc); p.AddWithValue("@IsDisplayAllProcess", isDisplayAllProcess); p.AddWithValue("@EntityId", entityId); });
+            GetListAsync<T>("FetchProcessToProcess", p =>
+            {
+                p.AddWithValue("@UserId", userId); p.AddWithValue("@CastingId", castingId); p.AddWithValue("@MetalId", metalId);
+                p.AddWithValue("@Qc", qc); p.AddWithValue("@IsDisplayAllProcess", isDisplayAllProcess); p.AddWithValue("@EntityId", entityId);
+            });
 
         public async Task<T> SelectedToProcessAsync<T>(Guid processId, Guid castingId, long metalId, long entityId) =>
             (await GetListAsync<T>("SelectedToProcess", p => { p.AddWithValue("@ProcessId", processId); p.AddWithValue("@CastingId", castingId); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@EntityId", entityId); })).FirstOrDefault();
@@ -41,7 +49,13 @@ namespace DAL
             (await GetListAsync<T>("CheckMeltingExist", p => { p.AddWithValue("@PlanMasterId", planMasterId); p.AddWithValue("@EntityId", entityId); })).FirstOrDefault();
 
         public Task<IEnumerable<T>> GetHeatWiseEntryAsync<T>(long batchID, bool printOrderNo, long userId, long menuId, Guid processId, bool isProcessTransferModule, bool isProcessInspection, bool displayAllProcess, long entityId, int plantId, Guid castingId, string castingName) =>
-            GetListAsync<T>("GetHeatWiseEntry", p => { p.AddWithValue("@BatchID", batchID); p.AddWithValue("@PrintOrderNo", printOrderNo); p.AddWithValue("@UserId", userId); p.AddWithValue("@MenuId", menuId); p.AddWithValue("@ProcessId", processId); p.AddWithValue("@IsProcessTransferModule", isProcessTransferModule); p.AddWithValue("@IsProcessInspection", isProcessInspection); p.AddWithValue("@DisplayAllProcess", displayAllProcess); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CastingName", castingName); });
+            GetListAsync<T>("GetHeatWiseEntry", p =>
+            {
+                p.AddWithValue("@BatchID", batchID); p.AddWithValue("@PrintOrderNo", printOrderNo); p.AddWithValue("@UserId", userId);
+                p.AddWithValue("@MenuId", menuId); p.AddWithValue("@ProcessId", processId); p.AddWithValue("@IsProcessTransferModule", isProcessTransferModule);
+                p.AddWithValue("@IsProcessInspection", isProcessInspection); p.AddWithValue("@DisplayAllProcess", displayAllProcess); p.AddWithValue("@EntityId", entityId);
+                p.AddWithValue("@PlantId", plantId); p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CastingName", castingName);
+            });
 
         public async Task<T> GetProcessIdFormMenuIdAsync<T>(long menuId) =>
             (await GetListAsync<T>("GetProcessIdFormMenuId", p => { p.AddWithValue("@MenuId", menuId); })).FirstOrDefault();
@@ -50,40 +64,89 @@ namespace DAL
             GetDataTable("GetShift", p => { p.AddWithValue("@ShiftType", shiftType); p.AddWithValue("@EntityId", entityId); });
 
         public DataTable GetHeatCode(Guid castingId, string castingName, int entityId, DateTime? fromDate, DateTime? toDate) =>
-            GetDataTable("GetHeatCodeByCasting", p => { p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@FromDate", fromDate); p.AddWithValue("@ToDate", toDate); });
+            GetDataTable("GetHeatCodeByCasting", p =>
+            {
+                p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@EntityId", entityId);
+                p.AddWithValue("@FromDate", fromDate); p.AddWithValue("@ToDate", toDate);
+            });
 
         public DataTable GetHeatCode_Rejection_Pareto_Chart(int entityID, DateTime fromDate, DateTime toDate) =>
-            GetDataTable("GetHeatCode_Rejection_Pareto_Chart", p => { p.AddWithValue("@EntityID", entityID); p.AddWithValue("@FromDate", fromDate); p.AddWithValue("@ToDate", toDate); });
+            GetDataTable("GetHeatCode_Rejection_Pareto_Chart", p =>
+            {
+                p.AddWithValue("@EntityID", entityID); p.AddWithValue("@FromDate", fromDate); p.AddWithValue("@ToDate", toDate);
+            });
 
         public DataTable GetHeatNo_Rejection_Pareto_Chart(int entityID, DateTime fromDate, DateTime toDate) =>
-            GetDataTable("GetHeatNo_Rejection_Pareto_Chart", p => { p.AddWithValue("@EntityID", entityID); p.AddWithValue("@FromDate", fromDate); p.AddWithValue("@ToDate", toDate); });
+            GetDataTable("GetHeatNo_Rejection_Pareto_Chart", p =>
+            {
+                p.AddWithValue("@EntityID", entityID); p.AddWithValue("@FromDate", fromDate); p.AddWithValue("@ToDate", toDate);
+            });
 
         public DataTable GetHeatCode_Rejection_Summary(int entityID, DateTime fromDate, DateTime toDate, int isInHouseRej, int isProductionDate) =>
-            GetDataTable("GetHeatCode_Rejection_Summary", p => { p.AddWithValue("@EntityID", entityID); p.AddWithValue("@FromDate", fromDate); p.AddWithValue("@ToDate", toDate); p.AddWithValue("@IsInHouseRej", isInHouseRej); p.AddWithValue("@IsProductionDate", isProductionDate); });
+            GetDataTable("GetHeatCode_Rejection_Summary", p =>
+            {
+                p.AddWithValue("@EntityID", entityID); p.AddWithValue("@FromDate", fromDate); p.AddWithValue("@ToDate", toDate);
+                p.AddWithValue("@IsInHouseRej", isInHouseRej); p.AddWithValue("@IsProductionDate", isProductionDate);
+            });
 
         public DataTable GetHeatNo_Rejection_Summary(int entityID, DateTime fromDate, DateTime toDate, int isInHouseRej, int isProductionDate) =>
-            GetDataTable("GetHeatNo_Rejection_Summary", p => { p.AddWithValue("@EntityID", entityID); p.AddWithValue("@FromDate", fromDate); p.AddWithValue("@ToDate", toDate); p.AddWithValue("@IsInHouseRej", isInHouseRej); p.AddWithValue("@IsProductionDate", isProductionDate); });
+            GetDataTable("GetHeatNo_Rejection_Summary", p =>
+            {
+                p.AddWithValue("@EntityID", entityID); p.AddWithValue("@FromDate", fromDate); p.AddWithValue("@ToDate", toDate);
+                p.AddWithValue("@IsInHouseRej", isInHouseRej); p.AddWithValue("@IsProductionDate", isProductionDate);
+            });
 
         public DataTable GetHeatNo_ProductionReport(int entityID, DateTime fromDate, DateTime toDate) =>
-            GetDataTable("GetHeatNo_ProductionReport", p => { p.AddWithValue("@EntityID", entityID); p.AddWithValue("@FromDate", fromDate); p.AddWithValue("@ToDate", toDate); });
+            GetDataTable("GetHeatNo_ProductionReport", p =>
+            {
+                p.AddWithValue("@EntityID", entityID); p.AddWithValue("@FromDate", fromDate); p.AddWithValue("@ToDate", toDate);
+            });
 
         public DataTable GetHeatCode_ProductionReport(int entityID, DateTime fromDate, DateTime toDate) =>
-            GetDataTable("GetHeatCode_ProductionReport", p => { p.AddWithValue("@EntityID", entityID); p.AddWithValue("@FromDate", fromDate); p.AddWithValue("@ToDate", toDate); });
+            GetDataTable("GetHeatCode_ProductionReport", p =>
+            {
+                p.AddWithValue("@EntityID", entityID); p.AddWithValue("@FromDate", fromDate); p.AddWithValue("@ToDate", toDate);
+            });
 
         public DataTable GetPlanningVsActualReport(DateTime startDate, DateTime endDate, bool active, Guid castingID, long metalID, string castingName, int entityID, string plantId, int isApp) =>
-            GetDataTable("GetPlanningVsActualReport", p => { p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); p.AddWithValue("@Active", active); p.AddWithValue("@CastingID", castingID); p.AddWithValue("@MetalID", metalID); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@EntityID", entityID); p.AddWithValue("@PlantId", plantId); p.AddWithValue("@IsApp", isApp); });
+            GetDataTable("GetPlanningVsActualReport", p =>
+            {
+                p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); p.AddWithValue("@Active", active);
+                p.AddWithValue("@CastingID", castingID); p.AddWithValue("@MetalID", metalID); p.AddWithValue("@CastingName", castingName);
+                p.AddWithValue("@EntityID", entityID); p.AddWithValue("@PlantId", plantId); p.AddWithValue("@IsApp", isApp);
+            });
 
         public DataTable GetRequiredCoreForProduction(Guid patternId, Guid castingId, Guid machineId, string castingName, int orderPriority, bool totalOrOrderwise, bool isPlan, DateTime startDate, DateTime endDate, int entityID, string plantIdString, bool orderApprovalRequire) =>
-            GetDataTable("GetRequiredCoreForProduction", p => { p.AddWithValue("@PatternId", patternId); p.AddWithValue("@CastingId", castingId); p.AddWithValue("@MachineId", machineId); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@OrderPriority", orderPriority); p.AddWithValue("@TotalOrOrderwise", totalOrOrderwise); p.AddWithValue("@IsPlan", isPlan); p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); p.AddWithValue("@EntityID", entityID); p.AddWithValue("@PlantIdString", plantIdString); p.AddWithValue("@OrderApprovalRequire", orderApprovalRequire); });
+            GetDataTable("GetRequiredCoreForProduction", p =>
+            {
+                p.AddWithValue("@PatternId", patternId); p.AddWithValue("@CastingId", castingId); p.AddWithValue("@MachineId", machineId);
+                p.AddWithValue("@CastingName", castingName); p.AddWithValue("@OrderPriority", orderPriority); p.AddWithValue("@TotalOrOrderwise", totalOrOrderwise);
+                p.AddWithValue("@IsPlan", isPlan); p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate);
+                p.AddWithValue("@EntityID", entityID); p.AddWithValue("@PlantIdString", plantIdString); p.AddWithValue("@OrderApprovalRequire", orderApprovalRequire);
+            });
 
         public DataTable GetMonthWiseProductionVsDispatchReport(DateTime startDate, DateTime endDate, bool isQtyWise, Guid castingId, Guid customerId, int metalId, int entityId, string plantId) =>
-            GetDataTable("GetMonthWiseProductionVsDispatchReport", p => { p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); p.AddWithValue("@IsQtyWise", isQtyWise); p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); });
+            GetDataTable("GetMonthWiseProductionVsDispatchReport", p =>
+            {
+                p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); p.AddWithValue("@IsQtyWise", isQtyWise);
+                p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@MetalId", metalId);
+                p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId);
+            });
 
         public DataTable GetAvgHeatTime(DateTime startDate, DateTime endDate, int operatorId, string furnace, string shift, int entityId, string plantID) =>
-            GetDataTable("GetAvgHeatTime", p => { p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); p.AddWithValue("@OperatorId", operatorId); p.AddWithValue("@Furnace", furnace); p.AddWithValue("@Shift", shift); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantID", plantID); });
+            GetDataTable("GetAvgHeatTime", p =>
+            {
+                p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); p.AddWithValue("@OperatorId", operatorId);
+                p.AddWithValue("@Furnace", furnace); p.AddWithValue("@Shift", shift); p.AddWithValue("@EntityId", entityId);
+                p.AddWithValue("@PlantID", plantID);
+            });
 
         public DataTable GetProductionDifferanceReport(Guid castingId, string castingName, DateTime startDate, DateTime endDate, int entityId, string plantId) =>
-            GetDataTable("GetProductionDifferanceReport", p => { p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); });
+            GetDataTable("GetProductionDifferanceReport", p =>
+            {
+                p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@StartDate", startDate);
+                p.AddWithValue("@EndDate", endDate); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId);
+            });
 
         public DataTable GetKnockOutPattern(int entityId, string plantId) =>
             GetDataTable("GetKnockOutPattern", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); });
@@ -92,58 +155,139 @@ namespace DAL
             GetDataTable("GetKnockOutCustomer");
 
         public DataTable GetMoldlineWiseProductionAnalysis(int pageNumber, int pageSize, int initialLoad, Guid dieID, Guid castingID, int operatorID, int metalID, string castingName, int batchID, Guid customerId, string furnace, string shift, string heatCode, string customerCode, Guid moldlineId, string metalType, DateTime productionDatefrom, DateTime productionDateto, int entityId, string plantIdString) =>
-            GetDataTable("GetMoldlineWiseProductionAnalysis", p => { p.AddWithValue("@PageNumber", pageNumber); p.AddWithValue("@PageSize", pageSize); p.AddWithValue("@InitialLoad", initialLoad); p.AddWithValue("@DieID", dieID); p.AddWithValue("@CastingID", castingID); p.AddWithValue("@OperatorID", operatorID); p.AddWithValue("@MetalID", metalID); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@BatchID", batchID); p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@Furnace", furnace); p.AddWithValue("@Shift", shift); p.AddWithValue("@HeatCode", heatCode); p.AddWithValue("@CustomerCode", customerCode); p.AddWithValue("@MoldlineId", moldlineId); p.AddWithValue("@MetalType", metalType); p.AddWithValue("@ProductionDatefrom", productionDatefrom); p.AddWithValue("@ProductionDateto", productionDateto); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantIdString", plantIdString); });
+            GetDataTable("GetMoldlineWiseProductionAnalysis", p =>
+            {
+                p.AddWithValue("@PageNumber", pageNumber); p.AddWithValue("@PageSize", pageSize); p.AddWithValue("@InitialLoad", initialLoad);
+                p.AddWithValue("@DieID", dieID); p.AddWithValue("@CastingID", castingID); p.AddWithValue("@OperatorID", operatorID);
+                p.AddWithValue("@MetalID", metalID); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@BatchID", batchID);
+                p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@Furnace", furnace); p.AddWithValue("@Shift", shift);
+                p.AddWithValue("@HeatCode", heatCode); p.AddWithValue("@CustomerCode", customerCode); p.AddWithValue("@MoldlineId", moldlineId);
+                p.AddWithValue("@MetalType", metalType); p.AddWithValue("@ProductionDatefrom", productionDatefrom); p.AddWithValue("@ProductionDateto", productionDateto);
+                p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantIdString", plantIdString);
+            });
 
         public DataTable GetMoldlineWiseProductionReportDownload(Guid dieID, Guid castingID, int operatorID, int metalID, string castingName, int batchID, Guid customerId, string furnace, string shift, string heatCode, string customerCode, Guid moldlineId, string metalType, DateTime productionDatefrom, DateTime productionDateto, int entityId, string plantIdString) =>
-            GetDataTable("GetMoldlineWiseProductionReportDownload", p => { p.AddWithValue("@DieID", dieID); p.AddWithValue("@CastingID", castingID); p.AddWithValue("@OperatorID", operatorID); p.AddWithValue("@MetalID", metalID); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@BatchID", batchID); p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@Furnace", furnace); p.AddWithValue("@Shift", shift); p.AddWithValue("@HeatCode", heatCode); p.AddWithValue("@CustomerCode", customerCode); p.AddWithValue("@MoldlineId", moldlineId); p.AddWithValue("@MetalType", metalType); p.AddWithValue("@ProductionDatefrom", productionDatefrom); p.AddWithValue("@ProductionDateto", productionDateto); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantIdString", plantIdString); });
+            GetDataTable("GetMoldlineWiseProductionReportDownload", p =>
+            {
+                p.AddWithValue("@DieID", dieID); p.AddWithValue("@CastingID", castingID); p.AddWithValue("@OperatorID", operatorID);
+                p.AddWithValue("@MetalID", metalID); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@BatchID", batchID);
+                p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@Furnace", furnace); p.AddWithValue("@Shift", shift);
+                p.AddWithValue("@HeatCode", heatCode); p.AddWithValue("@CustomerCode", customerCode); p.AddWithValue("@MoldlineId", moldlineId);
+                p.AddWithValue("@MetalType", metalType); p.AddWithValue("@ProductionDatefrom", productionDatefrom); p.AddWithValue("@ProductionDateto", productionDateto);
+                p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantIdString", plantIdString);
+            });
 
         public DataTable GetHeatNoByHeatCode(Guid castingId, string castingName, string heatCode, int entityId) =>
-            GetDataTable("GetHeatNoByHeatCode", p => { p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@HeatCode", heatCode); p.AddWithValue("@EntityId", entityId); });
+            GetDataTable("GetHeatNoByHeatCode", p =>
+            {
+                p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@HeatCode", heatCode);
+                p.AddWithValue("@EntityId", entityId);
+            });
 
         public DataTable GetCastingNameCodeByHeatCode(Guid castingId, string castingName, string heatCode, int entityId) =>
-            GetDataTable("GetCastingNameCodeByHeatCode", p => { p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@HeatCode", heatCode); p.AddWithValue("@EntityId", entityId); });
+            GetDataTable("GetCastingNameCodeByHeatCode", p =>
+            {
+                p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@HeatCode", heatCode);
+                p.AddWithValue("@EntityId", entityId);
+            });
 
         public DataSet GetHeatHistory(Guid castingId, int batchID, string heatCode, bool isInwardBatchwise) =>
-            GetDataSet("GetHeatHistory", p => { p.AddWithValue("@CastingId", castingId); p.AddWithValue("@BatchID", batchID); p.AddWithValue("@HeatCode", heatCode); p.AddWithValue("@IsInwardBatchwise", isInwardBatchwise); });
+            GetDataSet("GetHeatHistory", p =>
+            {
+                p.AddWithValue("@CastingId", castingId); p.AddWithValue("@BatchID", batchID); p.AddWithValue("@HeatCode", heatCode);
+                p.AddWithValue("@IsInwardBatchwise", isInwardBatchwise);
+            });
 
         public DataTable GetGradeWiseMeltingCost(DateTime startDate, DateTime endDate, bool isInwardBatchWise, int metalId, int isApp, int batchId) =>
-            GetDataTable("GetGradeWiseMeltingCost", p => { p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); p.AddWithValue("@IsInwardBatchWise", isInwardBatchWise); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@IsApp", isApp); p.AddWithValue("@BatchId", batchId); });
+            GetDataTable("GetGradeWiseMeltingCost", p =>
+            {
+                p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); p.AddWithValue("@IsInwardBatchWise", isInwardBatchWise);
+                p.AddWithValue("@MetalId", metalId); p.AddWithValue("@IsApp", isApp); p.AddWithValue("@BatchId", batchId);
+            });
 
         public DataTable GetProcessWisePendingCastingStock(int parameter, Guid processId, bool showHeatCodeWise, bool showHeatWise, string plantId, Guid castingId, string castingName, bool isProcessTransfer, int plant_Id, bool ignoreCustomer) =>
-            GetDataTable("GetProcessWisePendingCastingStock", p => { p.AddWithValue("@Parameter", parameter); p.AddWithValue("@ProcessId", processId); p.AddWithValue("@ShowHeatCodeWise", showHeatCodeWise); p.AddWithValue("@ShowHeatWise", showHeatWise); p.AddWithValue("@PlantId", plantId); p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@IsProcessTransfer", isProcessTransfer); p.AddWithValue("@Plant_Id", plant_Id); p.AddWithValue("@IgnoreCustomer", ignoreCustomer); });
+            GetDataTable("GetProcessWisePendingCastingStock", p =>
+            {
+                p.AddWithValue("@Parameter", parameter); p.AddWithValue("@ProcessId", processId); p.AddWithValue("@ShowHeatCodeWise", showHeatCodeWise);
+                p.AddWithValue("@ShowHeatWise", showHeatWise); p.AddWithValue("@PlantId", plantId); p.AddWithValue("@CastingId", castingId);
+                p.AddWithValue("@CastingName", castingName); p.AddWithValue("@IsProcessTransfer", isProcessTransfer); p.AddWithValue("@Plant_Id", plant_Id);
+                p.AddWithValue("@IgnoreCustomer", ignoreCustomer);
+            });
 
         public DataTable GetPendingProcessWiseCastingStock(Guid processId, int entityId, bool isProcessTransfer) =>
-            GetDataTable("GetPendingProcessWiseCastingStock", p => { p.AddWithValue("@ProcessId", processId); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@IsProcessTransfer", isProcessTransfer); });
+            GetDataTable("GetPendingProcessWiseCastingStock", p =>
+            {
+                p.AddWithValue("@ProcessId", processId); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@IsProcessTransfer", isProcessTransfer);
+            });
 
         public DataTable GetPowerFactorDetails(DateTime startDate, DateTime endDate, int meterId) =>
-            GetDataTable("GetPowerFactorDetails", p => { p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); p.AddWithValue("@MeterId", meterId); });
+            GetDataTable("GetPowerFactorDetails", p =>
+            {
+                p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); p.AddWithValue("@MeterId", meterId);
+            });
 
         public DataSet DailyProductionReport(DateTime fromDate, int entityId) =>
             GetDataSet("DailyProductionReport", p => { p.AddWithValue("@FromDate", fromDate); p.AddWithValue("@EntityId", entityId); });
 
         public DataSet LotCardDetail(int entityId, string plantId, string heatCode, string castingName, Guid castingID) =>
-            GetDataSet("LotCardDetail", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); p.AddWithValue("@HeatCode", heatCode); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@CastingID", castingID); });
+            GetDataSet("LotCardDetail", p =>
+            {
+                p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); p.AddWithValue("@HeatCode", heatCode);
+                p.AddWithValue("@CastingName", castingName); p.AddWithValue("@CastingID", castingID);
+            });
 
         public DataSet GetHighestRejectionAndNoRejection(int entityId, string plantId, DateTime startDate, DateTime endDate) =>
-            GetDataSet("GetHighestRejectionAndNoRejection", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); });
+            GetDataSet("GetHighestRejectionAndNoRejection", p =>
+            {
+                p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); p.AddWithValue("@StartDate", startDate);
+                p.AddWithValue("@EndDate", endDate);
+            });
 
         public DataTable GetMonthWiseLoss(int entityId, string plantId) =>
             GetDataTable("GetMonthWiseLoss", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); });
 
         public DataTable OEEReport(DateTime fromDate, DateTime toDate, string plantIdString, int entityId, Guid purchaseItemId, int workCenterId) =>
-            GetDataTable("OEEReport", p => { p.AddWithValue("@FromDate", fromDate); p.AddWithValue("@ToDate", toDate); p.AddWithValue("@PlantIdString", plantIdString); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PurchaseItemId", purchaseItemId); p.AddWithValue("@WorkCenterId", workCenterId); });
+            GetDataTable("OEEReport", p =>
+            {
+                p.AddWithValue("@FromDate", fromDate); p.AddWithValue("@ToDate", toDate); p.AddWithValue("@PlantIdString", plantIdString);
+                p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PurchaseItemId", purchaseItemId); p.AddWithValue("@WorkCenterId", workCenterId);
+            });
 
         public DataTable GetChemicalAnalysisReport(DateTime startDate, DateTime endDate, bool all, Guid castingId, Guid customerId, string castingName, int metalId, int heatNo, int entityId, string plantIdString, bool heatPropertyreport) =>
-            GetDataTable("GetChemicalAnalysisReport", p => { p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); p.AddWithValue("@IsAll", all); p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@HeatNo", heatNo); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantIdString", plantIdString); p.AddWithValue("@HeatPropertyreport", heatPropertyreport); });
+            GetDataTable("GetChemicalAnalysisReport", p =>
+            {
+                p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); p.AddWithValue("@IsAll", all);
+                p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@CastingName", castingName);
+                p.AddWithValue("@MetalId", metalId); p.AddWithValue("@HeatNo", heatNo); p.AddWithValue("@EntityId", entityId);
+                p.AddWithValue("@PlantIdString", plantIdString); p.AddWithValue("@HeatPropertyreport", heatPropertyreport);
+            });
 
         public DataSet GetMicroAnalysisReport(DateTime startDate, DateTime endDate, bool all, Guid castingId, Guid customerId, string castingName, int metalId, int heatNo, int entityId, string plantIdString) =>
-            GetDataSet("GetMicroAnalysisReport", p => { p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); p.AddWithValue("@IsAll", all); p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@HeatNo", heatNo); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantIdString", plantIdString); });
+            GetDataSet("GetMicroAnalysisReport", p =>
+            {
+                p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); p.AddWithValue("@IsAll", all);
+                p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@CastingName", castingName);
+                p.AddWithValue("@MetalId", metalId); p.AddWithValue("@HeatNo", heatNo); p.AddWithValue("@EntityId", entityId);
+                p.AddWithValue("@PlantIdString", plantIdString);
+            });
 
         public DataTable GetMechanicalAnalysisReport(DateTime startDate, DateTime endDate, bool all, Guid castingId, Guid customerId, string castingName, int metalId, int heatNo, int entityId, string plantIdString) =>
-            GetDataTable("GetMechanicalAnalysisReport", p => { p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); p.AddWithValue("@IsAll", all); p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@HeatNo", heatNo); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantIdString", plantIdString); });
+            GetDataTable("GetMechanicalAnalysisReport", p =>
+            {
+                p.AddWithValue("@StartDate", startDate); p.AddWithValue("@EndDate", endDate); p.AddWithValue("@IsAll", all);
+                p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@CastingName", castingName);
+                p.AddWithValue("@MetalId", metalId); p.AddWithValue("@HeatNo", heatNo); p.AddWithValue("@EntityId", entityId);
+                p.AddWithValue("@PlantIdString", plantIdString);
+            });
 
         public DataTable GetDateWiseProcessDetail(DateTime processDate, Guid processId, Guid castingId, string castingName, int entityId, string plantId, bool isOrderWise, string batchId, DateTime toProcessDate, string heatCodeId) =>
-            GetDataTable("GetDateWiseProcessDetail", p => { p.AddWithValue("@ProcessDate", processDate); p.AddWithValue("@ProcessId", processId); p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); p.AddWithValue("@IsOrderWise", isOrderWise); p.AddWithValue("@BatchId", batchId); p.AddWithValue("@ToProcessDate", toProcessDate); p.AddWithValue("@HeatCodeId", heatCodeId); });
+            GetDataTable("GetDateWiseProcessDetail", p =>
+            {
+                p.AddWithValue("@ProcessDate", processDate); p.AddWithValue("@ProcessId", processId); p.AddWithValue("@CastingId", castingId);
+                p.AddWithValue("@CastingName", castingName); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId);
+                p.AddWithValue("@IsOrderWise", isOrderWise); p.AddWithValue("@BatchId", batchId); p.AddWithValue("@ToProcessDate", toProcessDate);
+                p.AddWithValue("@HeatCodeId", heatCodeId);
+            });
 
         public Task<double> GetMultiplicationFactorofHeat(GetMachineShopEntry obj) =>
             Task.FromResult(Convert.ToDouble(ExecuteScalar("GetMultiplicationFactorofHeat", p => { p.AddWithValue("@EntityId", obj.EntityID); p.AddWithValue("@PlantId", obj.PlantId); }) ?? 0));
@@ -163,7 +307,11 @@ namespace DAL
             }));
 
         public Task<DataTable> GetheatNoFromHeatCode(int entityId, string plantId, Guid processID, string heatCode) =>
-            Task.FromResult(GetDataTable("GetheatNoFromHeatCode", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); p.AddWithValue("@ProcessID", processID); p.AddWithValue("@HeatCode", heatCode); }));
+            Task.FromResult(GetDataTable("GetheatNoFromHeatCode", p =>
+            {
+                p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); p.AddWithValue("@ProcessID", processID);
+                p.AddWithValue("@HeatCode", heatCode);
+            }));
 
         public Task<DataTable> GetProcessPerformEditData(MachineShopRequestContext obj) =>
             Task.FromResult(GetDataTable("GetProcessPerformEditData", p => p.AddWithValue("@ProcessPerformID", obj.ProcessPerformID)));
