@@ -143,7 +143,8 @@ BEGIN
     ORDER BY pm.Sequence, pm.ProcessName;
 END //
 
--- Moves castings from one process to another, stock row by stock row (the batch rows name the rows and quantities).
+-- Moves castings from one process to another, stock row by stock row (the batch rows name the rows and quantities);
+-- the dates come as the screen sends them (dd-MM-yyyy).
 DROP PROCEDURE IF EXISTS ProcessStockTransfer //
 CREATE PROCEDURE ProcessStockTransfer(IN CastingID CHAR(36), IN PartId CHAR(36), IN MetalID BIGINT, IN TransferFromProcessID CHAR(36), IN TransferToProcessID CHAR(36),
     IN TransferQty INT, IN ProcessTransferDate VARCHAR(30), IN TransferStartTime VARCHAR(30), IN TransferEndTime VARCHAR(30), IN UserId BIGINT, IN EntityID BIGINT,
@@ -163,8 +164,9 @@ BEGIN
         IF done THEN LEAVE moves; END IF;
         INSERT INTO MSProcessPerform (MSProcessPerformID, ProcessDate, StartTime, EndTime, CastingId, ProcessId, FromProcessId, MetalId, BatchId, HeatCode, Qty, ContractorId,
             PageName, EntityId, PlantId, CreatedBy)
-        SELECT UUID(), IFNULL(STR_TO_DATE(ProcessTransferDate, '%m-%d-%Y %H:%i:%s'), NOW()), STR_TO_DATE(TransferStartTime, '%m-%d-%Y %H:%i:%s'),
-               STR_TO_DATE(TransferEndTime, '%m-%d-%Y %H:%i:%s'), IFNULL(NULLIF(PartId, '00000000-0000-0000-0000-000000000000'), s.CastingId), TransferToProcessID, TransferFromProcessID,
+        SELECT UUID(), COALESCE(STR_TO_DATE(ProcessTransferDate, '%d-%m-%Y %H:%i:%s'), STR_TO_DATE(ProcessTransferDate, '%Y-%m-%d %H:%i:%s'), NOW()),
+               COALESCE(STR_TO_DATE(TransferStartTime, '%d-%m-%Y %H:%i:%s'), STR_TO_DATE(TransferStartTime, '%Y-%m-%d %H:%i:%s')),
+               COALESCE(STR_TO_DATE(TransferEndTime, '%d-%m-%Y %H:%i:%s'), STR_TO_DATE(TransferEndTime, '%Y-%m-%d %H:%i:%s')), IFNULL(NULLIF(PartId, '00000000-0000-0000-0000-000000000000'), s.CastingId), TransferToProcessID, TransferFromProcessID,
                MetalID, IFNULL((SELECT b.BatchId FROM ProductionBatch b WHERE b.HeatNo = s.HeatNo AND b.EntityId = s.EntityId LIMIT 1), 0), s.HeatCode, vQty, NULLIF(ContractorID, 0),
                'ProcessStockTransfer', EntityID, s.PlantId, UserId
         FROM CastingStock s WHERE s.CastingStockId = vStock;

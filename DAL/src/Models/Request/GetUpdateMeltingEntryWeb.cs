@@ -107,7 +107,11 @@ namespace DAL.Models.Request
         public string RawBatchNo { get; set; }
         public double BatchStock { get; set; }
         public Guid PurchaseItemId { get; set; }
+        public double Qty { get; set; }
+        public double TransactionQty { get; set; }
         public double ConsumptionQty { get; set; }
+        public Guid ConsumptionBatchId { get; set; }
+        public double ActualQty { get; set; }
     }
 
     public partial class MeltingDocument
