@@ -55,7 +55,7 @@ http {
   }
 }
 EOF
-  (cd "$WEB_DIR" && MONO_IOMAP=all exec setsid fastcgi-mono-server4 /applications=/:"$WEB_DIR" \
+  (cd "$WEB_DIR" && MONO_IOMAP=all MONO_PATH="$WEB_DIR/bin" exec setsid fastcgi-mono-server4 /applications=/:"$WEB_DIR" \
     /socket=unix:"$RUN/fcgi.sock" > "$RUN/mono.log" 2>&1 < /dev/null) &
   echo $! > "$RUN/mono.pid"
   # The order-intake stand-in that Web.config's NodezeApiUrl names (stubs/Nodeze).

@@ -1,4 +1,4 @@
-using synoNor.Common.Common;
+using synoNor.Common.Helper;
 using synoNor.Common.Models.Response;
 using synoNor.Servicie.Interface;
 using Microsoft.Owin.Security.OAuth;
@@ -36,7 +36,7 @@ namespace synoNor.API
             string entity_id = form["entity_id"];
             // When entity_id is missing, Convert.ToInt32 gives 0. A non-numeric value throws
             // FormatException.
-            AuthorizedUser user = await _UserService.AuthenticateUser(Convert.ToInt32(entity_id), context.UserName, context.Password, "").ConfigureAwait(false);
+            AuthorizedUser user = await _UserService.AuthenticateUser(Convert.ToInt32(entity_id), context.UserName, EncryptionDecryptionHelper.MD5HashData(context.Password), "").ConfigureAwait(false);
             if (user != null)
             {
                 // These claims, including the role taken from UserType, go into the issued bearer

@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Text;
+using System.Threading.Tasks;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace synoNor.Tests
+{
+    /// <summary>
+    /// Starts the program as the README does (scripts/host.sh: nginx + fastcgi-mono-server4 over
+    /// the built web folder, MariaDB prepared by database/setup.sh) and stops it after the tests.
+    /// </summary>
+    public sealed class ApiFixture : IDisposable
+    {
+        private static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
+        private string _Token;
+
+        public HttpClient Client { get; } = new HttpClient
+        {
+            BaseAddress = new Uri("http://127.0.0.1:" + (Environment.GetEnvironmentVariable("PORT") ?? "8080") + "/"),
+            Timeout = TimeSpan.FromMinutes(5)
+        };
+
+        public ApiFixture()
+        {
+            Host("start");
+        }
+
+        public void Dispose()
+        {
+            Client.Dispose();
+            Host("stop");
+        }
+
+        private static void Host(string verb)
+        {
+            using (var process = Process.Start(new ProcessStartInfo("bash", "scripts/host.sh " + verb) { WorkingDirectory = Root, UseShellExecute = false }))
+            {
+                process.WaitForExit();
+                if (process.ExitCode != 0)
+                    throw new InvalidOperationException("scripts/host.sh " + verb + " failed");
+            }
+        }
+
+        /// <summary>
+        /// Asks the token endpoint for a password grant.
+        /// </summary>
+        public Task<HttpResponseMessage> RequestToken(string userName, string password, string entityId)
+        {
+            return Client.PostAsync("api/v1/token", new FormUrlEncodedContent(new Dictionary<string, string>
+            {
+                { "grant_type", "password" }, { "username", userName }, { "password", password }, { "entity_id", entityId }
+            }));
+        }
+
+        /// <summary>
+        /// Calls a controller as the seeded administrator and reads its JSON answer.
+        /// </summary>
+        public async Task<JObject> Call(HttpMethod method, string path, object body = null)
+        {
+            if (_Token == null)
+                _Token = JObject.Parse(await (await RequestToken("admin", "admin", "1")).Content.ReadAsStringAsync())["access_token"].ToString();
+            var request = new HttpRequestMessage(method, path);
+            request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", _Token);
+            if (body != null)
+                request.Content = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json");
+            var response = await Client.SendAsync(request);
+            return JObject.Parse(await response.Content.ReadAsStringAsync());
+        }
+    }
+
+    [CollectionDefinition("api")]
+    public class ApiCollection : ICollectionFixture<ApiFixture>
+    {
+    }
+}

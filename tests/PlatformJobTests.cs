@@ -1,0 +1,85 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace synoNor.Tests
+{
+    [Collection("api")]
+    public class PlatformJobTests
+    {
+        private readonly ApiFixture _Api;
+
+        public PlatformJobTests(ApiFixture api)
+        {
+            _Api = api;
+        }
+
+        [Fact]
+        public async Task SignInWithTheRightPasswordAnswersABearerToken()
+        {
+            var response = await _Api.RequestToken("admin", "admin", "1");
+            var body = JObject.Parse(await response.Content.ReadAsStringAsync());
+
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            Assert.Equal("bearer", body["token_type"].ToString());
+            Assert.False(string.IsNullOrEmpty(body["access_token"].ToString()));
+        }
+
+        [Fact]
+        public async Task SignInWithAWrongPasswordIsRefused()
+        {
+            var response = await _Api.RequestToken("admin", "not-the-password", "1");
+            var body = JObject.Parse(await response.Content.ReadAsStringAsync());
+
+            Assert.Equal(HttpStatusCode.BadRequest, response.StatusCode);
+            Assert.Equal("invalid_grant", body["error"].ToString());
+        }
+
+        [Fact]
+        public async Task ControllerRefusesACallWithoutAToken()
+        {
+            var response = await _Api.Client.GetAsync("api/v1/Users/GetUser/1");
+
+            Assert.Equal(HttpStatusCode.Unauthorized, response.StatusCode);
+        }
+
+        [Fact]
+        public async Task UsersJobCreatesListsAndDeletesAUser()
+        {
+            string name = "tester" + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+            var created = await _Api.Call(HttpMethod.Post, "api/v1/Users/CreateUser", new { UserName = name, Password = "secret", UserType = 1, CreatedBy = 1, CreatedOn = DateTime.Now });
+            Assert.True((bool)created["isSuccess"]);
+
+            var users = await _Api.Call(HttpMethod.Get, "api/v1/Users/GetAllUsers");
+            var user = users["responseModel"].Single(u => u["userName"].ToString() == name);
+
+            var deleted = await _Api.Call(HttpMethod.Delete, "api/v1/Users/DeleteUser/" + user["userId"]);
+            Assert.True((bool)deleted["isSuccess"]);
+            var fetched = await _Api.Call(HttpMethod.Get, "api/v1/Users/GetUser/" + user["userId"]);
+            Assert.True((bool)fetched["responseModel"]["isDeleted"]);
+        }
+
+        [Fact]
+        public async Task MenusJobAnswersTheUsersMenus()
+        {
+            var menus = await _Api.Call(HttpMethod.Post, "api/v1/Menus/GetMenus", new { UserId = 1, UserType = "Admin" });
+
+            Assert.True((bool)menus["isSuccess"]);
+            Assert.Contains(menus["responseModel"], m => m["name"].ToString() == "Masters");
+        }
+
+        [Fact]
+        public async Task MenusJobWarnsWithoutAUserType()
+        {
+            var menus = await _Api.Call(HttpMethod.Post, "api/v1/Menus/GetMenus", new { UserId = 1 });
+
+            Assert.False((bool)menus["isSuccess"]);
+            Assert.Equal("User type is required", menus["message"].ToString());
+        }
+    }
+}
