@@ -8,7 +8,8 @@
 # stand-in stubs/Nodeze on 127.0.0.1:8091.
 # Web.config's ApiConnection is "..\config", relative: the server is started from the web
 # folder, so the code (which appends "\SQLConnector.xml"; MONO_IOMAP=all maps the
-# backslashes) reads <repo>/config/SQLConnector.xml. Nothing is patched.
+# backslashes) reads <repo>/config/SQLConnector.xml. Nothing is patched. MONO_PATH names bin/ so that
+# the server's own domain can read the settings object the code keeps in the logical call context.
 set -euo pipefail
 ROOT=$(cd "$(dirname "$0")/.." && pwd)
 WEB_DIR=$(cd "${WEB_DIR:-$ROOT/001_synoNorAPIControllersv1}" && pwd)

@@ -149,4 +149,34 @@ BEGIN
     WHERE m.EntityId = EntityId AND m.IsDeleted = 0 AND (AssemblyNotFetch = 0 OR m.IsAssembly = 0) ORDER BY m.MetalName;
 END //
 
+-- CastingDataProvider (M4 part).
+
+DROP PROCEDURE IF EXISTS GetCastingWiseGradeProperty //
+CREATE PROCEDURE GetCastingWiseGradeProperty(IN CastingId CHAR(36))
+BEGIN
+    SELECT c.CastingId, c.CastingCode, c.CastingName, cm.MetalId, m.MetalName, g.ElementId, e.ElementName, g.`MinValue`, g.`MaxValue`
+    FROM CastingMaster c JOIN CastingMetalMapping cm ON cm.CastingId = c.CastingId LEFT JOIN MetalMaster m ON m.MetalId = cm.MetalId
+    JOIN MetalGradeProperty g ON g.MetalId = cm.MetalId LEFT JOIN SpectroElement e ON e.ElementId = g.ElementId
+    WHERE c.CastingId = CastingId ORDER BY e.DisplayOrder, g.ElementId;
+END //
+
+-- M8: the casting lookups of the pouring entry and register.
+
+DROP PROCEDURE IF EXISTS GetCastingDetailsFromCastingId //
+CREATE PROCEDURE GetCastingDetailsFromCastingId(IN CastingId CHAR(36), IN EntityId INT)
+BEGIN
+    SELECT c.CastingId, c.CastingName, c.CastingCode, c.PatternId AS DieId
+    FROM CastingMaster c WHERE c.CastingId = CastingId AND c.EntityId = EntityId;
+END //
+
+-- The customer's castings (every casting when CustomerId is empty); inactive ones only when ShowDeleted is 1.
+DROP PROCEDURE IF EXISTS GetCastingNameByCustomer //
+CREATE PROCEDURE GetCastingNameByCustomer(IN EntityId INT, IN PlantIdString VARCHAR(1000), IN CustomerId CHAR(36), IN ShowDeleted INT, IN JobWork INT, IN Active INT)
+BEGIN
+    SELECT c.CastingId, c.CastingName, c.CastingCode FROM CastingMaster c
+    WHERE c.EntityId = EntityId AND (ShowDeleted = 1 OR c.IsActive = 1)
+      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CustomerId = CustomerId)
+    ORDER BY c.CastingName;
+END //
+
 DELIMITER ;
