@@ -109,53 +109,53 @@ namespace synoNor.API
             container.RegisterType<IDataabseUtilitiesServiceAsync, DataabseUtilitiesServiceAsync>();
             container.RegisterType<IUserServiceAsync, UserServiceAsync>();
             container.RegisterType<ISQLViewServiceAsync, SQLViewServiceAsync>();
-//            container.RegisterType<IHeatServiceAsync, HeatServiceAsync>();
+            container.RegisterType<IHeatServiceAsync, HeatServiceAsync>();
             container.RegisterType<IReminderServiceAsync, ReminderServiceAsync>();
 
             // Registering the same interface again without a name replaces the earlier mapping.
             // Both point to MenuServiceAsync, so resolution stays the same.
             container.RegisterType<IMenuServiceAsync, MenuServiceAsync>();
-//            container.RegisterType<ICastingServiceAsync, CastingServiceAsync>();
+            container.RegisterType<ICastingServiceAsync, CastingServiceAsync>();
             container.RegisterType<IPatternServiceAsync, PatternServiceAsync>();
             container.RegisterType<IMachineServiceAsync, MachineServiceAsync>();
             container.RegisterType<IMetalServiceAsync, MetalServiceAsync>();
-//            container.RegisterType<IProductionProcessServiceAsync, ProductionProcessServiceAsync>();
+            container.RegisterType<IProductionProcessServiceAsync, ProductionProcessServiceAsync>();
             container.RegisterType<IFurnaceServiceAsync, FurnaceServiceAsync>();
             container.RegisterType<ICustomerServiceAsync, CustomerServiceAsync>();
-//            container.RegisterType<IRejectionReportsServiceAsync, RejectionReportsServiceAsync>();
-//            container.RegisterType<IPurchaseOrderServiceAsync, PurchaseOrderServiceAsync>();
+            container.RegisterType<IRejectionReportsServiceAsync, RejectionReportsServiceAsync>();
+            container.RegisterType<IPurchaseOrderServiceAsync, PurchaseOrderServiceAsync>();
             container.RegisterType<IInvoiceSeriesServiceAsync, InvoiceSeriesServiceAsync>();
-//            container.RegisterType<IPurchaseItemServiceAsync, PurchaseItemServiceAsync>();
+            container.RegisterType<IPurchaseItemServiceAsync, PurchaseItemServiceAsync>();
 
             container.RegisterType<IShiftServiceAsync, ShiftServiceAsync>();
             container.RegisterType<IChargeServiceAsync, ChargeServiceAsync>();
-//            container.RegisterType<IChartsServiceAsync, ChartsServiceAsync>();
-//            container.RegisterType<IPurchaseIndentServiceAsync, PurchaseIndentServiceAsync>();
+            container.RegisterType<IChartsServiceAsync, ChartsServiceAsync>();
+            container.RegisterType<IPurchaseIndentServiceAsync, PurchaseIndentServiceAsync>();
             container.RegisterType<IMaterialRequisitionServiceAsync, MaterialRequisitionServiceAsync>();
             container.RegisterType<ISalesInvoiceServiceAsync, SalesInvoiceServiceAsync>();
             container.RegisterType<IConfigurationServiceAsync, ConfigurationServiceAsync>();
             container.RegisterType<IPlantServiceAsync, PlantServiceAsync>();
-//            container.RegisterType<IReportsServiceAsync, ReportsServiceAsync>();
-//            container.RegisterType<IQcServiceAsync, QcServiceAsync>();
+            container.RegisterType<IReportsServiceAsync, ReportsServiceAsync>();
+            container.RegisterType<IQcServiceAsync, QcServiceAsync>();
             container.RegisterType<IMaintenanceServiceAsync, MaintenanceServiceAsync>();
-//            container.RegisterType<IPouringServiceAsync, PouringServiceAsync>();
-//            container.RegisterType<IMeltingHeatServiceAsync, MeltingHeatServiceAsync>();
-//            container.RegisterType<IDashboardServiceAsync, DashboardServiceAsync>();
-//            container.RegisterType<ISchedulePlanningServiceAsync, SchedulePlanningServiceAsync>();
+            container.RegisterType<IPouringServiceAsync, PouringServiceAsync>();
+            container.RegisterType<IMeltingHeatServiceAsync, MeltingHeatServiceAsync>();
+            container.RegisterType<IDashboardServiceAsync, DashboardServiceAsync>();
+            container.RegisterType<ISchedulePlanningServiceAsync, SchedulePlanningServiceAsync>();
             container.RegisterType<IMoldLineServiceAsync, MoldLineServiceAsync>();
             container.RegisterType<IReportStoresServiceAsync, ReportStoresServiceAsync>();
-//            container.RegisterType<ICoreServiceAsync, CoreServiceAsync>();
+            container.RegisterType<ICoreServiceAsync, CoreServiceAsync>();
 
-//            container.RegisterType<ICastingRegisterServiceAsync, CastingRegisterServiceAsync>();
+            container.RegisterType<ICastingRegisterServiceAsync, CastingRegisterServiceAsync>();
             container.RegisterType<IContractRegisterServiceAsync, ContractRegisterServiceAsync>();
-//            container.RegisterType<ICoreRegisterServiceAsync, CoreRegisterServiceAsync>();
+            container.RegisterType<ICoreRegisterServiceAsync, CoreRegisterServiceAsync>();
             container.RegisterType<ICustomerRegisterServiceAsync, CustomerRegisterServiceAsync>();
             container.RegisterType<IFGRateRegisterServiceAsync, FGRateRegisterServiceAsync>();
-//            container.RegisterType<IFoundryReturnMasterRegisterServiceAsync, FoundryReturnMasterRegisterServiceAsync>();
+            container.RegisterType<IFoundryReturnMasterRegisterServiceAsync, FoundryReturnMasterRegisterServiceAsync>();
             container.RegisterType<IPartProcessMappingRegisterServiceAsync, PartProcessMappingRegisterServiceAsync>();
             container.RegisterType<IPatternRegisterServiceAsync, PatternRegisterServiceAsync>();
-//            container.RegisterType<IPurchaseItemRegisterServiceAsync, PurchaseItemRegisterServiceAsync>();
-//            container.RegisterType<IServiceItemRegisterServiceAsync, ServiceItemRegisterServiceAsync>();
+            container.RegisterType<IPurchaseItemRegisterServiceAsync, PurchaseItemRegisterServiceAsync>();
+            container.RegisterType<IServiceItemRegisterServiceAsync, ServiceItemRegisterServiceAsync>();
 
             container.RegisterType<IGetpassRegisterServiceAsync, GetpassRegisterServiceAsync>();
             container.RegisterType<IPatternDimInspRegisterServiceAsync, PatternDimInspRegisterServiceAsync>();
@@ -170,87 +170,87 @@ namespace synoNor.API
             container.RegisterType<ICustomerOrderRegisterServiceAsync, CustomerOrderRegisterServiceAsync>();
             container.RegisterType<IInquiryRegisterServiceAsync, InquiryRegisterServiceAsync>();
             container.RegisterType<IQuotationRegisterServiceAsync, QuotationRegisterServiceAsync>();
-//            container.RegisterType<IAccountPayableRegisterServiceAsync, AccountPayableRegisterServiceAsync>();
-//            container.RegisterType<IBillPassRegisterServiceAsync, BillPassRegisterServiceAsync>();
-//            container.RegisterType<IBOMRegisterServiceAsync, BOMRegisterServiceAsync>();
-//            container.RegisterType<IProcurementPlanningRegisterServiceAsync, ProcurementPlanningRegisterServiceAsync>();
-//            container.RegisterType<IQuotationCompareRegisterServiceAsync, QuotationCompareRegisterServiceAsync>();
-//            container.RegisterType<ISupplierApprovalRegisterServiceAsync, SupplierApprovalRegisterServiceAsync>();
+            container.RegisterType<IAccountPayableRegisterServiceAsync, AccountPayableRegisterServiceAsync>();
+            container.RegisterType<IBillPassRegisterServiceAsync, BillPassRegisterServiceAsync>();
+            container.RegisterType<IBOMRegisterServiceAsync, BOMRegisterServiceAsync>();
+            container.RegisterType<IProcurementPlanningRegisterServiceAsync, ProcurementPlanningRegisterServiceAsync>();
+            container.RegisterType<IQuotationCompareRegisterServiceAsync, QuotationCompareRegisterServiceAsync>();
+            container.RegisterType<ISupplierApprovalRegisterServiceAsync, SupplierApprovalRegisterServiceAsync>();
 
-//            container.RegisterType<ISupplierBillBookingRegisterServiceAsync, SupplierBillBookingRegisterServiceAsync>();
-//            container.RegisterType<ISupplierQuotationRegisterServiceAsync, SupplierQuotationRegisterServiceAsync>();
-//            container.RegisterType<IRFQRegisterServiceAsync, RFQRegisterServiceAsync>();
-//            container.RegisterType<IPlanningServiceAsync, PlanningServiceAsync>();
+            container.RegisterType<ISupplierBillBookingRegisterServiceAsync, SupplierBillBookingRegisterServiceAsync>();
+            container.RegisterType<ISupplierQuotationRegisterServiceAsync, SupplierQuotationRegisterServiceAsync>();
+            container.RegisterType<IRFQRegisterServiceAsync, RFQRegisterServiceAsync>();
+            container.RegisterType<IPlanningServiceAsync, PlanningServiceAsync>();
             container.RegisterType<ICastingPurchaseInwardServiceAsync, CastingPurchaseInwardServiceAsync>();
             container.RegisterType<ICustomerReturnRegisterServiceAsync, CustomerReturnRegisterServiceAsync>();
             container.RegisterType<IGateInOutRegisterServiceAsync, GateInOutRegisterServiceAsync>();
             container.RegisterType<IGatepassInOutRegisterServiceAsync, GatepassInOutRegisterServiceAsync>();
             container.RegisterType<IInventoryRegisterServiceAsync, InventoryRegisterServiceAsync>();
 
-//            container.RegisterType<IInterplantCastingInwardRegisterServiceAsync, InterplantCastingInwardRegisterServiceAsync>();
+            container.RegisterType<IInterplantCastingInwardRegisterServiceAsync, InterplantCastingInwardRegisterServiceAsync>();
             // This interface name does not follow the ServiceAsync suffix used elsewhere.
             // Controllers must depend on IInspecationIntimationRegisterAsync exactly as spelled.
-//            container.RegisterType<IInspecationIntimationRegisterAsync, InspecationIntimationRegisterServiceAsync>();
-//            container.RegisterType<IInterplantCastingTransferRegisterServiceAsync, InterplantCastingTransferRegisterServiceAsync>();
-//            container.RegisterType<IInterplantCoreInwardRegisterServiceAsync, InterplantCoreInwardRegisterServiceAsync>();
-//            container.RegisterType<IInterplantCoreTransferRegisterServiceAsync, InterplantCoreTransferRegisterServiceAsync>();
+            container.RegisterType<IInspecationIntimationRegisterAsync, InspecationIntimationRegisterServiceAsync>();
+            container.RegisterType<IInterplantCastingTransferRegisterServiceAsync, InterplantCastingTransferRegisterServiceAsync>();
+            container.RegisterType<IInterplantCoreInwardRegisterServiceAsync, InterplantCoreInwardRegisterServiceAsync>();
+            container.RegisterType<IInterplantCoreTransferRegisterServiceAsync, InterplantCoreTransferRegisterServiceAsync>();
             container.RegisterType<IMaterialForwadingNoteRegisterServiceAsync, MaterialForwadingNoteRegisterServiceAsync>();
             container.RegisterType<IWareHouseRegisterServiceAsync, WareHouseRegisterServiceAsync>();
             container.RegisterType<IMaterialTransferIssueRegisterServiceAsync, MaterialTransferIssueRegisterServiceAsync>();
 
             container.RegisterType<ISampleMaterialInspectionRegisterServiceAsync, SampleMaterialInspectionRegisterServiceAsync>();
             container.RegisterType<IRawMaterialRejectionRegisterServiceAsync, RawMaterialRejectionRegisterServiceAsync>();
-//            container.RegisterType<IPurchaseIndentRegisterServiceAsync, PurchaseIndentRegisterServiceAsync>();
+            container.RegisterType<IPurchaseIndentRegisterServiceAsync, PurchaseIndentRegisterServiceAsync>();
             container.RegisterType<IMaterialReturnRegisterServiceAsync, MaterialReturnRegisterServiceAsync>();
             container.RegisterType<ICustomerGRNRegisterServiceAsync, CustomerGRNRegisterServiceAsync>();
-//            container.RegisterType<IInterplantMoldInwardRegisterServiceAsync, InterplantMoldInwardRegisterServiceAsync>();
+            container.RegisterType<IInterplantMoldInwardRegisterServiceAsync, InterplantMoldInwardRegisterServiceAsync>();
             container.RegisterType<IMaterialRequisitionRegisterServiceAsync, MaterialRequisitionRegisterServiceAsync>();
             container.RegisterType<IBOQConsumptionRegisterServiceAsync, BOQConsumptionRegisterServiceAsync>();
             container.RegisterType<IReclaimRegisterServiceAsync, ReclaimRegisterServiceAsync>();
 
-//            container.RegisterType<ICoreMaterialConsumptionRegisterServiceAsync, CoreMaterialConsumptionRegisterServiceAsync>();
+            container.RegisterType<ICoreMaterialConsumptionRegisterServiceAsync, CoreMaterialConsumptionRegisterServiceAsync>();
             container.RegisterType<IPowerConsumptionRegisterServiceAsync, PowerConsumptionRegisterServiceAsync>();
-//            container.RegisterType<IMoldingRejectionRegisterServiceAsync, MoldingRejectionRegisterServiceAsync>();
-//            container.RegisterType<ICastingOnHoldRegisterServiceAsync, CastingOnHoldRegisterServiceAsync>();
+            container.RegisterType<IMoldingRejectionRegisterServiceAsync, MoldingRejectionRegisterServiceAsync>();
+            container.RegisterType<ICastingOnHoldRegisterServiceAsync, CastingOnHoldRegisterServiceAsync>();
             container.RegisterType<IConsumptionRegisterServiceAsync, ConsumptionRegisterServiceAsync>();
-//            container.RegisterType<ICoreProductionRegisterServiceAsync, CoreProductionRegisterServiceAsync>();
-//            container.RegisterType<ICoreRejectionRegisterServiceAsync, CoreRejectionRegisterServiceAsync>();
-//            container.RegisterType<IHeatPropertiesRegisterServiceAsync, HeatPropertiesRegisterServiceAsync>();
+            container.RegisterType<ICoreProductionRegisterServiceAsync, CoreProductionRegisterServiceAsync>();
+            container.RegisterType<ICoreRejectionRegisterServiceAsync, CoreRejectionRegisterServiceAsync>();
+            container.RegisterType<IHeatPropertiesRegisterServiceAsync, HeatPropertiesRegisterServiceAsync>();
 
             // Inhouse Process 
-//            container.RegisterType<IInhouseProcessPerformService, InhouseProcessPerformService>();
+            container.RegisterType<IInhouseProcessPerformService, InhouseProcessPerformService>();
 
-//            container.RegisterType<IHeatTratmentRegisterServiceAsync, HeatTratmentRegisterServiceAsync>();
-//            container.RegisterType<IMechanicalInspectionRegisterServiceAsync, MechanicalInspectionRegisterServiceAsync>();
-//            container.RegisterType<IMeltingEntryRegisterServiceAsync, MeltingEntryRegisterServiceAsync>();
-//            container.RegisterType<IPouringRegisterServiceAsync, PouringRegisterServiceAsync>();
+            container.RegisterType<IHeatTratmentRegisterServiceAsync, HeatTratmentRegisterServiceAsync>();
+            container.RegisterType<IMechanicalInspectionRegisterServiceAsync, MechanicalInspectionRegisterServiceAsync>();
+            container.RegisterType<IMeltingEntryRegisterServiceAsync, MeltingEntryRegisterServiceAsync>();
+            container.RegisterType<IPouringRegisterServiceAsync, PouringRegisterServiceAsync>();
             container.RegisterType<IWhatsappAPIServiceAsync, WhatsappAPIServiceAsync>();
-//            container.RegisterType<IDeAssembleServiceAsync, DeAssembleServiceAsync>();
+            container.RegisterType<IDeAssembleServiceAsync, DeAssembleServiceAsync>();
 
             // Employee Console
             container.RegisterType<IEmployeeShiftServiceAsync, EmployeeShiftServiceAsync>();
             // In the employee console group several interfaces end in Async while the classes end
             // in ServiceAsync. A constructor must ask for the interface name as written here.
-//            container.RegisterType<IMachineShopAsync, MachineShopServiceAsync>();
-//            container.RegisterType<IMachineShopRejectionAsync, MachineShopRejectionServiceAsync>();
-//            container.RegisterType<IMSReworkServiceAsync, MSReworkServiceAsync>();
-//            container.RegisterType<IMachineShopScrapAsync, MachineShopScrapServiceAsync>();
-//            container.RegisterType<IJobLossCastingRegAsync, JobLossCastingRegServiceAsync>();
-//            container.RegisterType<IJobOutCastingRegAsync, JobOutCastingRegServiceAsync>();
-//            container.RegisterType<IJobReturnForCastingRegAsync, JobReturnForCastingRegServiceAsync>();
-//            container.RegisterType<IJobReturnForOtherProRegAsync, JobReturnForOtherProRegServiceAsync>();
+            container.RegisterType<IMachineShopAsync, MachineShopServiceAsync>();
+            container.RegisterType<IMachineShopRejectionAsync, MachineShopRejectionServiceAsync>();
+            container.RegisterType<IMSReworkServiceAsync, MSReworkServiceAsync>();
+            container.RegisterType<IMachineShopScrapAsync, MachineShopScrapServiceAsync>();
+            container.RegisterType<IJobLossCastingRegAsync, JobLossCastingRegServiceAsync>();
+            container.RegisterType<IJobOutCastingRegAsync, JobOutCastingRegServiceAsync>();
+            container.RegisterType<IJobReturnForCastingRegAsync, JobReturnForCastingRegServiceAsync>();
+            container.RegisterType<IJobReturnForOtherProRegAsync, JobReturnForOtherProRegServiceAsync>();
             container.RegisterType<IRateContractCastingAsync, RateContractCastingServiceAsync>();
 
             //Diess Production
-//            container.RegisterType<IDieProductionServiceAsync, DieProductionServiceAsync>();
+            container.RegisterType<IDieProductionServiceAsync, DieProductionServiceAsync>();
 
             //Stock Application
-//            container.RegisterType<IProductionRegisterServiceAsync, ProductionRegisterServiceAsync>();
+            container.RegisterType<IProductionRegisterServiceAsync, ProductionRegisterServiceAsync>();
 
             //MousePouring Service
-//            container.RegisterType<IMoldingEntryServiceAsync, MoldingEntryServiceAsync>();
+            container.RegisterType<IMoldingEntryServiceAsync, MoldingEntryServiceAsync>();
             //MouldProduction Service
-//            container.RegisterType<IMoldProductionRegisterServiceAsync, MoldProductionRegisterServiceAsync>();
+            container.RegisterType<IMoldProductionRegisterServiceAsync, MoldProductionRegisterServiceAsync>();
             // The implementation class is CommonService without the Async suffix; it is still
             // resolved through ICommonServiceAsync.
             container.RegisterType<ICommonServiceAsync, CommonService>();
@@ -258,19 +258,19 @@ namespace synoNor.API
             //SystemConfiguration
             container.RegisterType<ISystemConfigurationServiceAsync, SystemConfigurationServiceAsync>();
             container.RegisterType<ICustomerOrderServiceAsync, CustomerOrderServiceAsync>();
-//            container.RegisterType<IHeatPropertiesServiceAsync, HeatPropertiesServiceAsync>();
+            container.RegisterType<IHeatPropertiesServiceAsync, HeatPropertiesServiceAsync>();
 
             //Masters
             container.RegisterType<ICustomerMasterServiceAsync, CustomerMasterServiceAsync>();
             container.RegisterType<ICastingMasterServiceAsync, CastingMasterServiceAsync>();
             container.RegisterType<IMetalMasterServiceAsync, MetalMasterServiceAsync>();
-//            container.RegisterType<IPurchaseItemMasterServiceAsync, PurchaseItemMasterServiceAsync>();
-//            container.RegisterType<IFoundryReturnsMasterServiceAsync, FoundryReturnsMasterServiceAsync>();
+            container.RegisterType<IPurchaseItemMasterServiceAsync, PurchaseItemMasterServiceAsync>();
+            container.RegisterType<IFoundryReturnsMasterServiceAsync, FoundryReturnsMasterServiceAsync>();
             container.RegisterType<IRouteCardMasterServiceAsync, RouteCardMasterServiceAsync>();
             container.RegisterType<ICastingRouteMappingServiceAsync, CastingRouteMappingServiceAsync>();
             container.RegisterType<IReasonMasterServiceAsync, ReasonMasterServiceAsync>();
             container.RegisterType<IChargeMasterServiceAsync, ChargeMasterServiceAsync>();
-//            container.RegisterType<IRejectionEntryServiceAsync, RejectionEntryServiceAsync>();
+            container.RegisterType<IRejectionEntryServiceAsync, RejectionEntryServiceAsync>();
             container.RegisterType<IUserConfigurationServiceAsync, UserConfigurationServiceAsync>();
             container.RegisterType<IEnviromentConfigurationServiceAsync, EnviromentConfigurationServiceAsync>();
             container.RegisterType<IDispatchAdviceServiceAsync, DispatchAdviceServiceAsync>();
@@ -284,8 +284,11 @@ namespace synoNor.API
             container.RegisterType<ITestCertificateRegisterServiceAsync, TestCertificateRegisterServiceAsync>();
             container.RegisterType<ISpectroConfigServiceAsync, SpectroConfigServiceAsync>();
             container.RegisterType<ICompanyServiceAsync, CompanyServiceAsync>();
-//            container.RegisterType<IMeltingDashboardServiceAsync, MeltingDashboardServiceAsync>();
-//            container.RegisterType<IMaterialProductionRegisterServiceAsync, MaterialProductionRegisterServiceAsync>();
+            container.RegisterType<IMeltingDashboardServiceAsync, MeltingDashboardServiceAsync>();
+            container.RegisterType<IMaterialProductionRegisterServiceAsync, MaterialProductionRegisterServiceAsync>();
+            container.RegisterType<ISupplierServiceAsync, SupplierServiceAsync>();
+            container.RegisterType<IReportMarketingServiceAsync, ReportMarketingServiceAsync>();
+            container.RegisterType<Repositories.Web.INotificationRepository, Repositories.Web.NotificationRepository>();
         }
     }
 }
