@@ -111,4 +111,27 @@ BEGIN
     SELECT r.ReportId, r.ReportName FROM ExcelReportMaster r WHERE r.PageCode = PageCode AND r.EntityId = EntityId ORDER BY r.ReportName;
 END //
 
+-- Reports, charts and dashboards (M10)
+
+DROP PROCEDURE IF EXISTS GetCommonDataTable //
+CREATE PROCEDURE GetCommonDataTable(IN `GroupName` VARCHAR(500))
+BEGIN
+    SELECT c.CommonDataId AS Id, c.DataValue AS Displaytext, IF(c.CommonDataId = (SELECT MIN(c2.CommonDataId) FROM CommonData c2 WHERE c2.GroupName = GroupName), 1, 0) AS IsDefault FROM CommonData c WHERE c.GroupName = GroupName ORDER BY c.CommonDataId;
+END //
+
+DROP PROCEDURE IF EXISTS GetOrderWiseFlagForPendingProduction //
+CREATE PROCEDURE GetOrderWiseFlagForPendingProduction()
+BEGIN
+    SELECT c.ConfigName, c.ConfigValue FROM ConfigurationSetting c WHERE c.ConfigName = 'OrderWisePendingProduction';
+END //
+
+-- M9: series prefix for the quality entry numbers
+
+DROP PROCEDURE IF EXISTS GetPrefixSuffix //
+CREATE PROCEDURE GetPrefixSuffix(IN SeriesId INT, IN ApplyDate DATETIME)
+BEGIN
+    SELECT 0 AS IsProforma, 0 AS IsRawMaterial, s.Prefix, '/' AS `Separator`, '' AS Suffix, s.CreatedOn AS Applydate
+    FROM InvoiceSeriesMaster s WHERE s.SeriesId = SeriesId AND (ApplyDate IS NULL OR s.CreatedOn <= ApplyDate + INTERVAL 1 DAY);
+END //
+
 DELIMITER ;

@@ -128,4 +128,34 @@ BEGIN
     END IF;
 END //
 
+-- Reports, charts and dashboards (M10)
+
+DROP PROCEDURE IF EXISTS GetBreakDownDetails //
+CREATE PROCEDURE GetBreakDownDetails(IN `EntityId` INT,
+    IN `Parameter` INT,
+    IN `PageCode` INT,
+    IN `IsMonthWise` TINYINT(1),
+    IN `FromDate` DATETIME,
+    IN `ToDate` DATETIME)
+BEGIN
+    SELECT IF(IFNULL(IsMonthWise, 0) = 1, DATE_FORMAT(me.FromDate, '%b-%Y'), eq.EquipmentName) AS Name, mr.ReasonName AS Reason, COUNT(*) AS BreakDowns,
+        ROUND(SUM(TIMESTAMPDIFF(MINUTE, TIMESTAMP(DATE(me.FromDate), IFNULL(me.FromTime, '00:00:00')), TIMESTAMP(DATE(IFNULL(me.ToDate, me.FromDate)), IFNULL(me.ToTime, '00:00:00')))) / 60, 2) AS Hours
+    FROM MaintenanceEntry me LEFT JOIN Equipment eq ON eq.EquipmentId = me.EquipmentId LEFT JOIN ReasonMaster mr ON mr.ReasonId = me.ReasonID
+    WHERE me.EntityId = EntityId AND (IFNULL(FromDate, '0001-01-01') < '1901-01-01' OR me.FromDate >= DATE(FromDate)) AND (IFNULL(ToDate, '0001-01-01') < '1901-01-01' OR me.FromDate < DATE_ADD(DATE(ToDate), INTERVAL 1 DAY))
+    GROUP BY IF(IFNULL(IsMonthWise, 0) = 1, DATE_FORMAT(me.FromDate, '%b-%Y'), eq.EquipmentName), mr.ReasonName
+    ORDER BY Name;
+END //
+
+-- M9: machines of a process
+
+DROP PROCEDURE IF EXISTS GetEquipmentNameCodeOfProcess //
+CREATE PROCEDURE GetEquipmentNameCodeOfProcess(IN ProcessId CHAR(36), IN EntityId INT, IN PlantId INT, IN IsDepartmentwise TINYINT(1))
+BEGIN
+    SELECT e.EquipmentId, e.EquipmentCode, e.EquipmentName, CONCAT(e.EquipmentName, ' - ', IFNULL(e.EquipmentCode, '')) AS EquipmentNameCode FROM Equipment e
+    WHERE e.EntityId = EntityId AND e.IsInActive = 0 AND (IFNULL(PlantId, 0) = 0 OR e.PlantId IS NULL OR e.PlantId = PlantId)
+      AND (IFNULL(IsDepartmentwise, 0) = 0 OR IFNULL(ProcessId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000'
+           OR e.SysDepartmentId IN (SELECT CAST(d.SysDepartmentId AS CHAR) FROM ProcessMaster pm JOIN DepartmentMaster d ON d.DepartmentId = pm.DepartmentId WHERE pm.ProcessId = ProcessId))
+    ORDER BY e.EquipmentName;
+END //
+
 DELIMITER ;

@@ -87,4 +87,49 @@ BEGIN
     SELECT m.MetalId, m.MetalName FROM MetalMaster m WHERE m.MetalId = MetalId AND m.EntityId = EntityId;
 END //
 
+DROP PROCEDURE IF EXISTS GetMetalName //
+CREATE PROCEDURE GetMetalName(IN EntityId INT)
+BEGIN
+    SELECT m.MetalId, m.MetalName FROM MetalMaster m
+    WHERE m.EntityId = EntityId AND m.IsDelete = 0 AND m.IsDeleted = 0
+    ORDER BY m.MetalName;
+END //
+
+-- Reports, charts and dashboards (M10)
+
+DROP PROCEDURE IF EXISTS GetMetalNameOfCasting //
+CREATE PROCEDURE GetMetalNameOfCasting(IN `CastingId` CHAR(36),
+    IN `MetalId` INT,
+    IN `WithoutProductionGrade` TINYINT(1),
+    IN `Block` INT)
+BEGIN
+    SELECT DISTINCT m.MetalId AS MetalID, m.MetalName FROM MetalMaster m LEFT JOIN CastingMaster cm ON cm.MetalId = m.MetalId
+    WHERE m.IsDeleted = 0 AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cm.CastingId = CastingId) AND (IFNULL(MetalId, 0) = 0 OR m.MetalId = MetalId) AND (IFNULL(Block, 0) = 1 OR IFNULL(m.IsDelete, 0) = 0)
+    ORDER BY m.MetalName;
+END //
+
+DROP PROCEDURE IF EXISTS GetMicroStructureElementDetails //
+CREATE PROCEDURE GetMicroStructureElementDetails()
+BEGIN
+    SELECT e.ElementId AS MicrostructureMetalElementId, e.ElementName AS MSName, e.ElementName AS Name, '' AS Minimum, '' AS Maximum, '' AS Achieved FROM ElementMaster e WHERE e.ElementType = 'Microstructure' ORDER BY e.Seq;
+END //
+
+-- M9: metals of a casting
+
+DROP PROCEDURE IF EXISTS GetMetalNameFromCastingName //
+CREATE PROCEDURE GetMetalNameFromCastingName(IN CastingName VARCHAR(200))
+BEGIN
+    SELECT DISTINCT CAST(m.MetalId AS SIGNED) AS MetalId, m.MetalName FROM CastingMaster c
+    JOIN MetalMaster m ON m.MetalId = c.MetalId OR m.MetalId IN (SELECT cm.MetalId FROM CastingMetalMapping cm WHERE cm.CastingId = c.CastingId)
+    WHERE c.CastingName = CastingName ORDER BY m.MetalName;
+END //
+
+DROP PROCEDURE IF EXISTS FetchGradeDetails //
+CREATE PROCEDURE FetchGradeDetails(IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN EntityId INT)
+BEGIN
+    SELECT DISTINCT CAST(m.MetalId AS SIGNED) AS MetalId, m.MetalName FROM CastingMaster c
+    JOIN MetalMaster m ON m.MetalId = c.MetalId OR m.MetalId IN (SELECT cm.MetalId FROM CastingMetalMapping cm WHERE cm.CastingId = c.CastingId)
+    WHERE c.EntityId = EntityId AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CastingId = CastingId) AND (IFNULL(CastingName, '') = '' OR c.CastingName = CastingName) ORDER BY m.MetalName;
+END //
+
 DELIMITER ;

@@ -13,4 +13,12 @@ BEGIN
     WHERE pm.PatternId = PatternId;
 END //
 
+-- Reports, charts and dashboards (M10)
+
+DROP PROCEDURE IF EXISTS GetMoldType //
+CREATE PROCEDURE GetMoldType()
+BEGIN
+    SELECT ml.MoldLineId AS MoldLineID, ml.MoldLine FROM MoldLineMaster ml WHERE ml.IsDeleted = 0 ORDER BY ml.MoldLine;
+END //
+
 DELIMITER ;

@@ -236,4 +236,12 @@ BEGIN
     SELECT c.EntityId, c.NameOfOrganization, c.CompanyCode FROM CompanyMaster c WHERE c.CompanyCode = CompanyCode AND c.IsDeleted = 0;
 END //
 
+-- Reports, charts and dashboards (M10)
+
+DROP PROCEDURE IF EXISTS GetUserName //
+CREATE PROCEDURE GetUserName(IN `UserId` INT)
+BEGIN
+    SELECT u.UserName FROM UserMaster u WHERE u.UserId = UserId;
+END //
+
 DELIMITER ;

@@ -4,7 +4,6 @@ using synoNor.Common;
 using synoNor.Common.Helper;
 using synoNor.Common.Models;
 using synoNor.Common.Models.Request;
-using synoNor.Common.Models.Request.Production;
 using synoNor.Common.Models.Response;
 using synoNor.Db;
 using synoNor.Repository;
@@ -25,6 +24,7 @@ using DAL.Models;
 using DataTable = System.Data.DataTable;
 using System.Globalization;
 using System.Xml;
+using InsertInhouseProcess = synoNor.Common.Models.Request.InsertInhouseProcess;
 using ProductionTransfer = synoNor.Common.Models.Request.GetMachineShopEntry;
 using static CommonUtilities.SQLExtensions;
 
@@ -834,7 +834,7 @@ namespace synoNor.Servicie.Concrete
             var userName = getRequiredCore.CreatedBy;
             // HttpContext.Current exists only on a request thread, so this export must run inside
             // an ASP.NET request.
-            string directoryPath = HttpContext.Current.Server.MapPath("~/AttachmentPDF/");
+            string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttachmentPDF/");
             if (!Directory.Exists(directoryPath))
                 Directory.CreateDirectory(directoryPath); // Create directory if it doesn't exist
             else
@@ -990,7 +990,7 @@ namespace synoNor.Servicie.Concrete
                 {"Filters", filters}
             };
             // Get the directory path
-            string directoryPath = HttpContext.Current.Server.MapPath("~/AttachmentPDF/");
+            string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttachmentPDF/");
             if (!Directory.Exists(directoryPath))
                 Directory.CreateDirectory(directoryPath); // Create directory if it doesn't exist
             else
@@ -1115,7 +1115,7 @@ namespace synoNor.Servicie.Concrete
 
             // This export writes to "~/AttechmentPDF/", a different folder from the other exports,
             // so clearing it does not touch their files.
-            string directoryPath = HttpContext.Current.Server.MapPath("~/AttechmentPDF/");
+            string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
             if (!Directory.Exists(directoryPath))
                 Directory.CreateDirectory(directoryPath); // Create directory if it doesn't exist
             else
@@ -1675,7 +1675,7 @@ namespace synoNor.Servicie.Concrete
                     {
                         if (dt_BatchStock.Columns.Contains("ExistConsumQty"))
                         {
-                            if (synoNor.Common.Extensions.IsNullOrEmpty(Convert.ToString(dr["ExistConsumQty"])) != true)
+                            if (string.IsNullOrEmpty(Convert.ToString(dr["ExistConsumQty"])) != true)
                             {
                                 if (Convert.ToDouble(dr["ExistConsumQty"]) > 0)
                                 {

@@ -1,15 +1,11 @@
 extern alias ReportsPrimary;
 using System;
-using synoNor.Servicie.Model;
-using synoNor.Servicie.Mapper;
 using System.Threading.Tasks;
 using System.Linq;
 using synoNor.Servicie.Interface;
-using synoNor.DAL.Interface;
 using CommonUtilities;
 using synoNor.Repository.Interface;
 using synoNor.Common;
-using DAL = ReportsPrimary::synoNor.DAL;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Collections.Generic;
@@ -19,9 +15,7 @@ using synoNor.Repository.Concrete;
 using System.IO;
 using System.Data;
 using System.Web;
-using ReportService;
 using ReportViewer;
-using CryptSoft;
 using ReportsPrimary::Reports;
 using System.Net.Mail;
 using System.Net.Mime;
@@ -178,7 +172,7 @@ namespace synoNor.Servicie.Concrete
             // The shared attachment folder is emptied before each export. Concurrent exports can
             // therefore delete each other's files, and files that are locked make File.Delete
             // throw.
-            string directoryPath = HttpContext.Current.Server.MapPath("~/AttechmentPDF/");
+            string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
             if (!Directory.Exists(directoryPath))
             {
                 Directory.CreateDirectory(directoryPath);
@@ -445,13 +439,13 @@ namespace synoNor.Servicie.Concrete
 
                 }
                 DataTable dtMicrostructureGradeProperty = _ProductionDataProvider.GetMinMaxpropertyOfMicrostructure(metalId,CastingId, IsCastingId);
-                DataTable dtAllElementMicrostruture = _ProductionDataProvider.FillMicrostructure_Metal_Itemwise_Heat();
+                DataTable dtAllElementMicrostruture = fillMicrostructure_Metal_Itemwise_Heat();
                 #region New
                 // With no grade limits for the metal or casting, the full element list is used, so
                 // microstructure rows still appear, only without limits.
                 if (dtMicrostructureGradeProperty != null && dtMicrostructureGradeProperty.Rows.Count > 0)
                 {
-                    DataTable dtMicrostructureProcess = _ProductionDataProvider.SetRecordofMicrostructure_Metal_Itemwise_Heat(dtMicrostructureGradeProperty, dtAllElementMicrostruture);
+                    DataTable dtMicrostructureProcess = SetRecordofMicrostructure_Metal_Itemwise_Heat(dtMicrostructureGradeProperty, dtAllElementMicrostruture);
                     dtMicro1Process = dtMicrostructureProcess.Copy();
                     dtMicro2Process = dtMicrostructureProcess.Copy();
                 }
@@ -522,8 +516,8 @@ namespace synoNor.Servicie.Concrete
             }
             // Both microstructure tables are passed through RemoveBlankMinMax before the merge. If
             // dtProperty was null they are still empty tables at this point.
-            dtMicro1Process = _ProductionDataProvider.RemoveBlankMinMax(dtMicro1Process);
-            dtMicro2Process = _ProductionDataProvider.RemoveBlankMinMax(dtMicro2Process);
+            dtMicro1Process = RemoveBlankMinMax(dtMicro1Process);
+            dtMicro2Process = RemoveBlankMinMax(dtMicro2Process);
             // Each merge appends reading 2 rows below reading 1 rows in the first table, and
             // missing schema is added. From here on the "1" tables hold both readings.
             dtChemical1Process.Merge(dtChemical2Process, true);

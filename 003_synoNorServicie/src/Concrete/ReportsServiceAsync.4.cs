@@ -68,7 +68,7 @@ namespace synoNor.Servicie.Concrete
             // This export resolves its folder through the current HTTP request, so it needs a live
             // HttpContext. Calling it from a background thread or outside a request fails here,
             // before any file is written.
-            string directoryPath = HttpContext.Current.Server.MapPath("~/AttechmentPDF/");
+            string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
             if (!Directory.Exists(directoryPath))
             {
                 Directory.CreateDirectory(directoryPath);
@@ -90,7 +90,7 @@ namespace synoNor.Servicie.Concrete
             string reportPath = ApplicationPathHelper.GetReportPath();
             // The page code "DS" picks the report definition. This is the only export here that
             // passes true for PDFOrExcel, even though the format is still ExportFormat.PDF.
-            ReportContext reportContext = GlobleFunctionsHelper.BuildReportContext(dataSource, parameters, (int)entityId, userName, true, "DS", PDFOrExcel: true, reportPath, directoryPath, IsGroupExport: false, hasHeaderRep: true, reportFormat: ExportFormat.PDF);
+            ReportContext reportContext = GlobleFunctionsHelper.BuildReportContext(dataSource, parameters, (int)entityId, userName, true, "DS", true, reportPath, directoryPath, false, true, ExportFormat.PDF);
             Report report = ReportFactory.GetReport(reportContext, _DataProviderFactory);
             Viewer reportViewer = new Viewer(report);
             string exportPath = reportViewer.Export();
@@ -301,7 +301,7 @@ namespace synoNor.Servicie.Concrete
             if (!Directory.Exists(directoryPath))
                 Directory.CreateDirectory(directoryPath);
 
-            ReportContext reportContext = GlobleFunctionsHelper.BuildReportContext(dataSource, parameters, getOrderStatus.entityId, getOrderStatus.CreatedBy, true, pageCode, PDFOrExcel: false, ApplicationPathHelper.GetReportPath(), directoryPath, IsGroupExport: false, hasHeaderRep: true, reportFormat: ExportFormat.PDF);
+            ReportContext reportContext = GlobleFunctionsHelper.BuildReportContext(dataSource, parameters, getOrderStatus.entityId, getOrderStatus.CreatedBy, true, pageCode, false, ApplicationPathHelper.GetReportPath(), directoryPath, false, true, ExportFormat.PDF);
             Report report = ReportFactory.GetReport(reportContext, _DataProviderFactory);
             Viewer reportViewer = new Viewer(report);
             string exportPath = reportViewer.Export();
@@ -356,9 +356,9 @@ namespace synoNor.Servicie.Concrete
             parameters.Add("Filters", Filters);
             parameters.Add("PlantVisibility", PlantVisibility.ToString());
 
-            // This uses the same request-mapped folder and clear-all step as the delivery status
+            // This uses the same folder and clear-all step as the delivery status
             // export, so either export removes the other's earlier output.
-            string directoryPath = HttpContext.Current.Server.MapPath("~/AttechmentPDF/");
+            string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
             if (!Directory.Exists(directoryPath))
             {
                 Directory.CreateDirectory(directoryPath);
@@ -374,7 +374,7 @@ namespace synoNor.Servicie.Concrete
 
             string userName = getReadyForDispatch.CreatedBy;
             string reportPath = ApplicationPathHelper.GetReportPath();
-            ReportContext reportContext = GlobleFunctionsHelper.BuildReportContext(dataSources, parameters, getReadyForDispatch.entityId, userName, true, "RFDR", PDFOrExcel: false, reportPath, directoryPath, IsGroupExport: false, hasHeaderRep: true, reportFormat: ExportFormat.PDF);
+            ReportContext reportContext = GlobleFunctionsHelper.BuildReportContext(dataSources, parameters, getReadyForDispatch.entityId, userName, true, "RFDR", false, reportPath, directoryPath, false, true, ExportFormat.PDF);
             Report report = ReportFactory.GetReport(reportContext, _DataProviderFactory);
             Viewer reportViewer = new Viewer(report);
             string exportPath = reportViewer.Export();
@@ -456,7 +456,7 @@ namespace synoNor.Servicie.Concrete
 
             // This clears the same shared folder as the other request-mapped exports. The returned
             // path stays valid only until one of them runs again.
-            string directoryPath = HttpContext.Current.Server.MapPath("~/AttechmentPDF/");
+            string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
 
             if (!Directory.Exists(directoryPath))
             {
@@ -474,7 +474,7 @@ namespace synoNor.Servicie.Concrete
             string reportPath = ApplicationPathHelper.GetReportPath();
             // The trailing positional arguments are passed as plain defaults: false, null or
             // false. Changing BuildReportContext's parameter order changes their meaning here.
-            ReportContext reportContext = GlobleFunctionsHelper.BuildReportContext(dataSources, parameters, (int)entityId, getScheduleReportStatus.CreatedBy, true, pageCode, PDFOrExcel: false, reportPath, directoryPath, IsGroupExport: false, hasHeaderRep: true, reportFormat: ExportFormat.PDF, false, null, null, false, false, null, null, null, null, false, false);
+            ReportContext reportContext = GlobleFunctionsHelper.BuildReportContext(dataSources, parameters, (int)entityId, getScheduleReportStatus.CreatedBy, true, pageCode, false, reportPath, directoryPath, false, true, ExportFormat.PDF, false, null, null, false, false, null, null, null, null, false, false);
             Report report = ReportFactory.GetReport(reportContext, _DataProviderFactory);
             Viewer reportViewer = new Viewer(report);
             string exportPath = reportViewer.Export();

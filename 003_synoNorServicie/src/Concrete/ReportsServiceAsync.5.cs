@@ -1,14 +1,10 @@
-using synoNor.Common.Constants;
 using synoNor.Common.Helper;
 using synoNor.Common.Models.Request;
 using synoNor.Common.Models.Response;
-using synoNor.Common.Util;
 using CommonUtilities;
 using DAL;
 using DAL.Models;
-using synoNor.Servicie.Helper;
 using synoNor.Servicie.Interface;
-using synoNor.Repository.Implementation;
 using synoNor.Repository.Interface;
 using Reports;
 using ReportViewer;
@@ -149,7 +145,7 @@ namespace synoNor.Servicie.Concrete
             // empties it before writing. A second export that starts before the first one's file
             // is read removes that file. Keep this in mind before reusing the folder for anything
             // that must persist.
-            string directoryPath = HttpContext.Current.Server.MapPath("~/AttechmentPDF/");
+            string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
             if (!Directory.Exists(directoryPath))
                 Directory.CreateDirectory(directoryPath);
             else
@@ -251,7 +247,7 @@ namespace synoNor.Servicie.Concrete
 
             var parameters = new Dictionary<string, string>();
             parameters.Add("Filters", Filters);
-            string directoryPath = HttpContext.Current.Server.MapPath("~/AttechmentPDF/");
+            string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
             if (!Directory.Exists(directoryPath))
                 Directory.CreateDirectory(directoryPath);
             else
@@ -423,7 +419,7 @@ namespace synoNor.Servicie.Concrete
             var dataSources = new Dictionary<string, DataTable>();
             dataSources.Add("DataSet1", dt);
 
-            string directoryPath = HttpContext.Current.Server.MapPath("~/AttechmentPDF/");
+            string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
             if (!Directory.Exists(directoryPath))
                 Directory.CreateDirectory(directoryPath);
             else
@@ -542,7 +538,7 @@ namespace synoNor.Servicie.Concrete
 
             var parameters = new Dictionary<string, string>();
             parameters.Add("Filters", filters);
-            string directoryPath = HttpContext.Current.Server.MapPath("~/AttechmentPDF/");
+            string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
             if (!Directory.Exists(directoryPath))
                 Directory.CreateDirectory(directoryPath);
             else
