@@ -48,3 +48,5 @@ INSERT IGNORE INTO UserMenuAccess (UserId, MenuId, CanView, CanAdd, CanEdit, Can
     (1, 3, 1, 1, 1, 1, 1), (1, 4, 1, 1, 1, 1, 1);
 -- The colours a foundry return item is marked with.
 INSERT IGNORE INTO ColorCode (ColorCodeId, ColorName, ColorCode) VALUES (1, 'Red', '#FF0000'), (2, 'Green', '#008000'), (3, 'Blue', '#0000FF'), (4, 'Yellow', '#FFFF00');
+-- Tenant 'synonor' (X-Tenant-Id) is this database, settings encrypted as in config/SQLConnector.xml.
+INSERT IGNORE INTO ClientMaster (ClientCode, ServerName, DatabaseName, Username, Password) VALUES ('synonor', 'kBqAEp8hmTq0S2Ae5m2qXA==', 'SyC95UzYYKE=', 'SyC95UzYYKE=', 'SyC95UzYYKE=');

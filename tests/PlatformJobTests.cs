@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -80,6 +81,29 @@ namespace synoNor.Tests
 
             Assert.False((bool)menus["isSuccess"]);
             Assert.Equal("User type is required", menus["message"].ToString());
+        }
+
+        [Fact]
+        public async Task TenantHeaderSignsInAgainstTheTenantsDatabaseAndRefusesAnUnknownTenant()
+        {
+            var known = new HttpRequestMessage(HttpMethod.Post, "api/v1/token") { Content = new FormUrlEncodedContent(new[] { new KeyValuePair<string, string>("grant_type", "password"), new KeyValuePair<string, string>("username", "admin"), new KeyValuePair<string, string>("password", "admin"), new KeyValuePair<string, string>("entity_id", "1") }) };
+            known.Headers.Add("X-Tenant-Id", "synonor");
+            var unknown = new HttpRequestMessage(HttpMethod.Get, "api/v1/Users/GetAllUsers");
+            unknown.Headers.Add("X-Tenant-Id", "no-such-tenant");
+
+            Assert.Equal(HttpStatusCode.OK, (await _Api.Client.SendAsync(known)).StatusCode);
+            var refused = await _Api.Client.SendAsync(unknown);
+            Assert.Equal(HttpStatusCode.BadRequest, refused.StatusCode);
+            Assert.Contains("subdomain is invalid", await refused.Content.ReadAsStringAsync());
+        }
+
+        [Fact]
+        public async Task AFailingActionAnswersTheExceptionFiltersError()
+        {
+            var answer = await _Api.Call(HttpMethod.Post, "api/v1/Users/AuthenticateUser", new { Username = "admin", EntityId = 1 });
+
+            Assert.True((bool)answer["isExceptionOccured"]);
+            Assert.Equal("ServerError", answer["status"].ToString());
         }
     }
 }

@@ -25,7 +25,20 @@ namespace Microsoft.Owin.Host.SystemWeb
                     _Pipeline = BuildPipeline();
             }
             var handler = new EventHandlerTaskAsyncHelper(RunAsync);
+            application.BeginRequest += (sender, e) => ResetLogicalCallContext();
             application.AddOnPostAuthenticateRequestAsync(handler.BeginEventHandler, handler.EndEventHandler);
+        }
+
+        /// <summary>
+        /// Each request starts with an empty logical call context, as under IIS. Mono's FastCGI host runs
+        /// requests on reused threads whose context still holds the previous request's data (the tenant's
+        /// connection string among it); the runtime offers no public call to empty it.
+        /// </summary>
+        private static void ResetLogicalCallContext()
+        {
+            var context = typeof(System.Threading.Thread).GetMethod("GetMutableExecutionContext", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(System.Threading.Thread.CurrentThread, null);
+            context.GetType().GetProperty("LogicalCallContext", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(context, null);
         }
 
         public void Dispose()
