@@ -1,8 +1,7 @@
 DELIMITER //
 
 -- The charts ChartsServiceAsync reads through the generic query service. P_Parameter 4: the amount
--- delivered per day over the last thirty days of the entity's plants (PlantIdString: ids separated by
--- commas, empty for all).
+-- delivered per day by the entity's plants (PlantIdString: ids separated by commas, empty for all).
 DROP PROCEDURE IF EXISTS App_ManagCharts //
 CREATE PROCEDURE App_ManagCharts(IN P_Parameter INT, IN EntityID BIGINT, IN PlantIdString VARCHAR(500))
 BEGIN
@@ -11,7 +10,6 @@ BEGIN
         FROM DispatchMaster dm
         JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID
         WHERE dm.EntityId = EntityID AND dm.IsDeleted = 0 AND dm.IsCancel = 0
-          AND dm.DispatchDate >= CURDATE() - INTERVAL 30 DAY
           AND (IFNULL(PlantIdString, '') = '' OR FIND_IN_SET(dm.PlantId, PlantIdString) > 0)
         GROUP BY DATE(dm.DispatchDate)
         ORDER BY DATE(dm.DispatchDate);
