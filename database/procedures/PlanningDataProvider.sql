@@ -134,8 +134,8 @@ BEGIN
     ORDER BY pt.PlanDate, pt.PlanTransId;
 END //
 
-DROP PROCEDURE IF EXISTS FetchProductionBatchno //
-CREATE PROCEDURE FetchProductionBatchno(IN EntityId INT, IN PlantId VARCHAR(500), IN FromDate DATETIME, IN ToDate DATETIME, IN PlanType INT)
+DROP PROCEDURE IF EXISTS FetchPlanningProductionBatchno //
+CREATE PROCEDURE FetchPlanningProductionBatchno(IN EntityId INT, IN PlantId VARCHAR(500), IN FromDate DATETIME, IN ToDate DATETIME, IN PlanType INT)
 BEGIN
     SELECT DISTINCT p.PlanMasterId, p.ProductionBatchNo
     FROM PlanningMaster p

@@ -955,7 +955,7 @@ CREATE PROCEDURE GetCastingWiseRejectionMainScreen(IN `RejectionDateFrom` DATETI
 BEGIN
     SELECT RANK() OVER (ORDER BY SUM(re.Quantity) DESC) AS RankNo, cm.CastingName, cm.CastingCode, mm.MetalName, SUM(re.Quantity) AS RejectedQty, ROUND(SUM(re.Quantity * IFNULL(cm.NetWeight, 0)), 2) AS RejectedWeight,
         ROUND(SUM(re.Quantity) * 100 / NULLIF((SELECT SUM(r2.Quantity) FROM RejectionEntry r2 WHERE r2.EntityId = EntityId AND (IFNULL(RejectionDateFrom, '0001-01-01') < '1901-01-01' OR r2.RejectionDate >= DATE(RejectionDateFrom)) AND (IFNULL(RejectionDateTo, '0001-01-01') < '1901-01-01' OR r2.RejectionDate < DATE_ADD(DATE(RejectionDateTo), INTERVAL 1 DAY))), 0), 2) AS PercentageOfTotal,
-        cm.CastingId, '00000000-0000-0000-0000-000000000000' AS DieId, mm.MetalId, '' AS FilePath, cu.CustomerName
+        cm.CastingId, MAX(re.DieId) AS DieId, mm.MetalId, '' AS FilePath, cu.CustomerName
     FROM RejectionEntry re LEFT JOIN ReasonMaster rm ON rm.ReasonId = re.ReasonId LEFT JOIN CastingMaster cm ON cm.CastingId = re.CastingId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId LEFT JOIN CustomerMaster cu ON cu.CustomerId = cm.CustomerId LEFT JOIN ProductionBatch pb ON pb.BatchId = re.BatchId
     WHERE 1 = 1
       AND (IFNULL(RejectionDateFrom, '0001-01-01') < '1901-01-01' OR re.RejectionDate >= DATE(RejectionDateFrom))

@@ -26,7 +26,7 @@ namespace DAL
             Task.FromResult(GetDataTable("GetPlanningDetail", p => p.AddWithValue("@PlanMasterId", obj.PLANMASTERID)));
 
         public Task<DataTable> FetchProductionBatchno(PlanningRequestContext obj) =>
-            Task.FromResult(GetDataTable("FetchProductionBatchno", p => Range(p, obj)));
+            Task.FromResult(GetDataTable("FetchPlanningProductionBatchno", p => Range(p, obj)));
 
         public Task<DataTable> SearchPlanningReasons(PlanningRequestContext obj) =>
             Task.FromResult(GetDataTable("SearchPlanningReasons", p => { p.AddWithValue("@EntityId", obj.ENTITYID); p.AddWithValue("@SearchText", obj.SEARCHTEXT); }));
