@@ -9,7 +9,7 @@ using synoNor.Servicie.Concrete.Employees;
 using synoNor.Servicie.Interface;
 using synoNor.Servicie.Interface.Employees;
 using System;
-using System.Data.SqlClient;
+using MySqlConnector;
 using Unity;
 using Unity.Injection;
 using Unity.Lifetime;
@@ -65,9 +65,9 @@ namespace synoNor.API
                 // captured once at startup, so each resolve picks up whatever tenant connection
                 // WebApiConfig returns at that moment.
                 var _connectionString = synoNor.Common.App_Code.WebApiConfig.GetConnectionString();
-                // The container creates this SqlConnection but does not dispose of objects with a
+                // The container creates this MySqlConnection but does not dispose of objects with a
                 // PerResolve lifetime, so closing it is left to DbContext or its callers.
-                return new DbContext(new SqlConnection(_connectionString));
+                return new DbContext(new MySqlConnection(_connectionString));
             }));
 
             // AutoMapper Configuration
@@ -119,7 +119,7 @@ namespace synoNor.API
             container.RegisterType<IPatternServiceAsync, PatternServiceAsync>();
             container.RegisterType<IMachineServiceAsync, MachineServiceAsync>();
             container.RegisterType<IMetalServiceAsync, MetalServiceAsync>();
-            container.RegisterType<IProductionProcessServiceAsync, ProductionProcessServiceAsync>();
+            // container.RegisterType<IProductionProcessServiceAsync, ProductionProcessServiceAsync>(); (service out of the build: README)
             container.RegisterType<IFurnaceServiceAsync, FurnaceServiceAsync>();
             container.RegisterType<ICustomerServiceAsync, CustomerServiceAsync>();
             container.RegisterType<IRejectionReportsServiceAsync, RejectionReportsServiceAsync>();
@@ -286,6 +286,9 @@ namespace synoNor.API
             container.RegisterType<ICompanyServiceAsync, CompanyServiceAsync>();
             container.RegisterType<IMeltingDashboardServiceAsync, MeltingDashboardServiceAsync>();
             container.RegisterType<IMaterialProductionRegisterServiceAsync, MaterialProductionRegisterServiceAsync>();
+            container.RegisterType<ISupplierServiceAsync, SupplierServiceAsync>();
+            container.RegisterType<IReportMarketingServiceAsync, ReportMarketingServiceAsync>();
+            container.RegisterType<Repositories.Web.INotificationRepository, Repositories.Web.NotificationRepository>();
         }
     }
 }
