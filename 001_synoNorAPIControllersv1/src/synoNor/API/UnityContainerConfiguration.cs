@@ -119,7 +119,7 @@ namespace synoNor.API
             container.RegisterType<IPatternServiceAsync, PatternServiceAsync>();
             container.RegisterType<IMachineServiceAsync, MachineServiceAsync>();
             container.RegisterType<IMetalServiceAsync, MetalServiceAsync>();
-            // container.RegisterType<IProductionProcessServiceAsync, ProductionProcessServiceAsync>(); (service out of the build: README)
+            container.RegisterType<IProductionProcessServiceAsync, ProductionProcessServiceAsync>();
             container.RegisterType<IFurnaceServiceAsync, FurnaceServiceAsync>();
             container.RegisterType<ICustomerServiceAsync, CustomerServiceAsync>();
             container.RegisterType<IRejectionReportsServiceAsync, RejectionReportsServiceAsync>();
