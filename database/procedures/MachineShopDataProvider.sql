@@ -1,3 +1,5 @@
+DELIMITER //
+
 -- A machine shop (or rework) process-perform entry with the names of what it points at; deleted entries left out.
 CREATE OR REPLACE VIEW vwProcessPerform AS
 SELECT p.MSProcessPerformID, p.EntryNo, p.ProcessDate, p.ProcessEndDate, p.StartTime, p.EndTime,
@@ -14,8 +16,6 @@ LEFT JOIN Equipment e ON e.EquipmentId = p.MachineId
 LEFT JOIN EmployeeMaster emp ON emp.EmployeeId = p.OperatorId
 LEFT JOIN PlantMaster pl ON pl.PlantId = p.PlantId
 WHERE p.IsDeleted = 0;
-
-DELIMITER //
 
 -- Fills tmpProcessPerform with the entries of the register's filters (an empty plant, date, casting, process or heat code means any).
 DROP PROCEDURE IF EXISTS FilterProcessPerform //
@@ -227,6 +227,28 @@ BEGIN
     WHERE v.RejectedQty > 0
     GROUP BY v.CastingId, v.CastingName, v.ProcessName, v.HeatCode, v.ReasonId, v.ReasonName
     ORDER BY v.CastingName, v.HeatCode;
+END //
+
+-- Production process (M9b): changing a machine-shop entry.
+
+-- Changes the entry's times, contractor, shift and remark, and stores its delays and consumption anew.
+DROP PROCEDURE IF EXISTS UpdateMachineShopEntry //
+CREATE PROCEDURE UpdateMachineShopEntry(IN MSProcessPerformID CHAR(36), IN PartId CHAR(36), IN CastingId CHAR(36), IN ProcessId CHAR(36), IN ProcessFrom CHAR(36), IN MetalId BIGINT,
+    IN TransferQty BIGINT, IN ProcessTransferDate DATETIME, IN ProcessTransferEndDate DATETIME, IN StartTime DATETIME, IN EndTime DATETIME, IN SetupStartTime DATETIME,
+    IN SetupEndTime DATETIME, IN IsSetupNotRequired TINYINT(1), IN Weight DOUBLE, IN ContractorID INT, IN UserID INT, IN EntityID INT, IN PlantId INT, IN MachineId CHAR(36),
+    IN ConvertToPartId CHAR(36), IN LastFewEntriesForWt INT, IN ShiftId INT, IN Remarks VARCHAR(500), IN ConsumptionRows LONGTEXT, IN TimeRows LONGTEXT,
+    IN IsConsumptionMethod TINYINT(1), IN IsInwardBatchWise TINYINT(1), IN IsCastCodeEnable TINYINT(1))
+BEGIN
+    UPDATE MSProcessPerform p
+    SET p.ProcessDate = ProcessTransferDate, p.ProcessEndDate = ProcessTransferEndDate, p.StartTime = StartTime, p.EndTime = EndTime,
+        p.SetupStartTime = IF(IsSetupNotRequired, NULL, SetupStartTime), p.SetupEndTime = IF(IsSetupNotRequired, NULL, SetupEndTime),
+        p.ContractorId = NULLIF(ContractorID, 0), p.ShiftId = NULLIF(ShiftId, 0), p.Remarks = Remarks, p.UpdatedBy = UserID, p.UpdatedOn = NOW()
+    WHERE p.MSProcessPerformID = MSProcessPerformID AND p.IsDeleted = 0;
+    IF ROW_COUNT() > 0 THEN
+        CALL SaveProcessDelays(MSProcessPerformID, TimeRows, StartTime, EntityID, PlantId);
+        CALL ReverseProcessConsumption(MSProcessPerformID);
+        CALL SaveProcessConsumption(MSProcessPerformID, ConsumptionRows, EntityID, PlantId);
+    END IF;
 END //
 
 DELIMITER ;

@@ -132,4 +132,15 @@ BEGIN
     WHERE c.EntityId = EntityId AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CastingId = CastingId) AND (IFNULL(CastingName, '') = '' OR c.CastingName = CastingName) ORDER BY m.MetalName;
 END //
 
+-- Production process (M9b): the metals that have been melted.
+
+DROP PROCEDURE IF EXISTS FetchMetalNameFromProduction //
+CREATE PROCEDURE FetchMetalNameFromProduction(IN EntityId INT)
+BEGIN
+    SELECT DISTINCT m.MetalId AS MetalID, m.MetalName
+    FROM ProductionBatch b JOIN MetalMaster m ON m.MetalId = b.MetalId
+    WHERE b.EntityId = EntityId AND b.IsDeleted = 0
+    ORDER BY m.MetalName;
+END //
+
 DELIMITER ;
