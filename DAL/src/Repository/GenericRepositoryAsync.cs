@@ -114,9 +114,16 @@ namespace synoNor.Repository.Concrete
 
         public Task<int> DeleteAsync(string procedureName, ProcedureParameters procedureParameters) => ExecuteProcedureAsync(procedureName, procedureParameters);
 
-        private Task<int> ExecuteProcedureAsync(string procedureName, ProcedureParameters procedureParameters)
+        /// <summary>
+        /// A parameter the caller leaves out goes as NULL, as a T-SQL procedure would take its
+        /// default: the callers add optional values only when they have them.
+        /// </summary>
+        private async Task<int> ExecuteProcedureAsync(string procedureName, ProcedureParameters procedureParameters)
         {
-            return _Connection.ExecuteAsync(procedureName, procedureParameters, commandType: CommandType.StoredProcedure);
+            var declared = await _Connection.QueryAsync<string>("SELECT p.PARAMETER_NAME FROM information_schema.PARAMETERS p WHERE p.SPECIFIC_SCHEMA = DATABASE() AND p.SPECIFIC_NAME = @procedureName", new { procedureName }).ConfigureAwait(false);
+            foreach (var name in declared.Where(n => n != null && !procedureParameters.ParameterNames.Contains(n, StringComparer.OrdinalIgnoreCase)).ToList())
+                procedureParameters.Add(name, null);
+            return await _Connection.ExecuteAsync(procedureName, procedureParameters, commandType: CommandType.StoredProcedure).ConfigureAwait(false);
         }
 
         public Task<int> ExecuteQueryAsync(string query)
