@@ -1,8 +1,7 @@
 namespace DAL
 {
     /// <summary>
-    /// Builds data providers through the application's container, so each gets the tenant
-    /// connection string provider registered there.
+    /// The data layer's hold on the application's container, handed to the report renderer.
     /// </summary>
     public class DataProviderFactory
     {
@@ -11,11 +10,6 @@ namespace DAL
         public DataProviderFactory(IoCContainer container)
         {
             _Container = container;
-        }
-
-        public T GetDataProvider<T>() where T : DataProviderBase
-        {
-            return _Container.Resolve<T>();
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using Unity;
-using Unity.Lifetime;
 
 namespace DAL
 {
@@ -12,8 +11,7 @@ namespace DAL
     }
 
     /// <summary>
-    /// Wraps the application's container for the data layer; types it registers get the default
-    /// lifetime given here.
+    /// Wraps the application's container for the data layer, with the lifetime its types default to.
     /// </summary>
     public class IoCContainer
     {
@@ -26,25 +24,5 @@ namespace DAL
         }
 
         public DependencyInjectionLifetimeType DefaultLifetime { get; }
-
-        public T Resolve<T>()
-        {
-            if (!_Container.IsRegistered<T>() && !typeof(T).IsAbstract)
-                _Container.RegisterType<T>(CreateLifetimeManager());
-            return _Container.Resolve<T>();
-        }
-
-        private ITypeLifetimeManager CreateLifetimeManager()
-        {
-            switch (DefaultLifetime)
-            {
-                case DependencyInjectionLifetimeType.Singleton:
-                    return new ContainerControlledLifetimeManager();
-                case DependencyInjectionLifetimeType.PerResolve:
-                    return new PerResolveLifetimeManager();
-                default:
-                    return new TransientLifetimeManager();
-            }
-        }
     }
 }
