@@ -1,13 +1,18 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text;
 using System.Threading.Tasks;
+using MySqlConnector;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using synoNor.Common.Providers;
+using UglyToad.PdfPig;
 using Xunit;
 
 namespace synoNor.Tests
@@ -57,6 +62,35 @@ namespace synoNor.Tests
             {
                 { "grant_type", "password" }, { "username", userName }, { "password", password }, { "entity_id", entityId }
             }));
+        }
+
+        /// <summary>
+        /// Runs SQL on the program's database, with @Name parameters from the properties of args: tests insert
+        /// the rows of registers that no route writes, as their own data. Answers the first result set.
+        /// </summary>
+        public static DataTable Sql(string sql, object args = null)
+        {
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            using (var cn = new MySqlConnection(new TenantConnectionStringProvider().GetConnectionString()))
+            using (var cmd = new MySqlCommand(sql, cn))
+            {
+                foreach (var property in args?.GetType().GetProperties() ?? Enumerable.Empty<System.Reflection.PropertyInfo>())
+                    cmd.Parameters.AddWithValue("@" + property.Name, property.GetValue(args));
+                cn.Open();
+                var table = new DataTable();
+                using (var reader = cmd.ExecuteReader())
+                    table.Load(reader);
+                return table;
+            }
+        }
+
+        /// <summary>
+        /// The text of every page of a PDF the program exported.
+        /// </summary>
+        public static string PdfText(string file)
+        {
+            using (var document = PdfDocument.Open(file))
+                return string.Join("\n", document.GetPages().Select(p => p.Text));
         }
 
         /// <summary>
