@@ -166,6 +166,34 @@ BEGIN
         c.CustomerGroupId = NULLIF(CustomerGroupId, '00000000-0000-0000-0000-000000000000'), c.PAN = PAN, c.GST = GST, c.PaymentTermsInDays = PaymentTermsInDays,
         c.LedgerGroupId = NULLIF(LedgerGroupId, 0), c.IsActive = IsActive
     WHERE c.CustomerId = CustomerId;
+    -- The address, contact and bank given replace the customer's first ones, or are added when it has none yet.
+    IF IFNULL(Street, '') <> '' OR IFNULL(Area, '') <> '' THEN
+        IF EXISTS (SELECT 1 FROM CustomerAddress a WHERE a.CustomerId = CustomerId) THEN
+            UPDATE CustomerAddress a SET a.Street = Street, a.Area = Area, a.CityId = NULLIF(CityId, 0), a.Pincode = NULLIF(Pincode, 0)
+            WHERE a.CustomerId = CustomerId ORDER BY a.IsBilling DESC, a.LocationId LIMIT 1;
+        ELSE
+            INSERT INTO CustomerAddress (LocationId, CustomerId, Street, Area, CityId, Pincode, IsBilling, IsShipping)
+            VALUES (UUID(), CustomerId, Street, Area, NULLIF(CityId, 0), NULLIF(Pincode, 0), 1, 1);
+        END IF;
+    END IF;
+    IF IFNULL(PersonName, '') <> '' THEN
+        IF EXISTS (SELECT 1 FROM CustomerContact k WHERE k.CustomerId = CustomerId) THEN
+            UPDATE CustomerContact k SET k.PersonName = PersonName, k.Email = Email, k.ContactNo = ContactNo
+            WHERE k.CustomerId = CustomerId ORDER BY k.ContactId LIMIT 1;
+        ELSE
+            INSERT INTO CustomerContact (ContactId, CustomerId, PersonName, Email, ContactNo) VALUES (UUID(), CustomerId, PersonName, Email, ContactNo);
+        END IF;
+    END IF;
+    IF IFNULL(BankName, '') <> '' THEN
+        IF EXISTS (SELECT 1 FROM CustomerBank b WHERE b.CustomerId = CustomerId) THEN
+            UPDATE CustomerBank b SET b.BankName = BankName, b.BranchName = BranchName, b.ACCNo = AccNo, b.IFSCNo = IFSCCode,
+                b.MICRNo = MICRCode, b.CityId = NULLIF(CityId, 0)
+            WHERE b.CustomerId = CustomerId ORDER BY b.CustomerBankId LIMIT 1;
+        ELSE
+            INSERT INTO CustomerBank (CustomerBankId, CustomerId, BankName, BranchName, ACCNo, IFSCNo, MICRNo, CityId)
+            VALUES (UUID(), CustomerId, BankName, BranchName, AccNo, IFSCCode, MICRCode, NULLIF(CityId, 0));
+        END IF;
+    END IF;
 END //
 
 DROP PROCEDURE IF EXISTS CheckCustomerOrSupplierName //
