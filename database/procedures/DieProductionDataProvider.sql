@@ -119,7 +119,7 @@ CREATE PROCEDURE GetProductionCastingEditData(IN BatchId BIGINT, IN EntityId INT
 BEGIN
     SELECT cp.CastingId AS Casting_ID, c.CastingCode AS Casting_Code, c.CastingName AS Casting_Name, d.CavityCount AS No_of_cavity, c.NetWeight AS Weight,
            cp.OKQty AS OK_Qty, cp.RejectedQty AS Rejected_qty, cp.OKQty * c.NetWeight AS OKQtyWeight, cp.RejectedQty * c.NetWeight AS RejectedQtyWeight, '' AS Reason_rejection,
-           cp.DieId AS Die_ID, cp.HeatNo AS Batch_No, DENSE_RANK() OVER (ORDER BY cp.EntryId) AS SerialNo, cp.ProductionQty,
+           cp.DieId AS Die_ID, cp.HeatNo AS Batch_No, DENSE_RANK() OVER (ORDER BY cp.EntryId) AS SerialNo, CAST(cp.ProductionQty AS SIGNED) AS ProductionQty, cp.MetalId AS MetalID, cp.MachineId AS machineid,
            (SELECT MIN(re.ReasonId) FROM RejectionEntry re WHERE re.BatchId = cp.BatchId AND re.CastingId = cp.CastingId AND re.PageType = 'Production' AND re.IsDeleted = 0) AS ReasonID,
            cp.HeatCode, c.GrossWeight, cp.ReferenceId AS ReferanceId, cp.EntryId AS UniqueId, 0 AS HeatCodeId, cp.OKQty AS OKQtyTEMP, cp.RejectedQty AS RejectedQtyTEMP,
            cp.ProductionId AS ProductionID, cp.EntryId AS KnockoutID,
