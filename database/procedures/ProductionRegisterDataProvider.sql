@@ -63,7 +63,7 @@ BEGIN
     DECLARE off BIGINT UNSIGNED DEFAULT IF(IFNULL(PageSize, 0) <= 0 OR IFNULL(PageNumber, 0) <= 1, 0, (PageNumber - 1) * PageSize);
     SELECT cp.EntryId, MIN(cp.EntryNo) AS EntryNo, MIN(cp.ProductionDate) AS ProductionDate, MIN(b.BatchNo) AS BatchNo, MIN(cp.HeatNo) AS HeatNo,
            MIN(d.DieCode) AS DieCode, MIN(d.PatternCode) AS DieName, MIN(m.MetalName) AS MetalName, MIN(pm.ProcessName) AS ProcessName, MIN(e.EquipmentName) AS MachineName,
-           SUM(cp.NoOfShots) AS NoOfShots, SUM(cp.ProductionQty) AS ProductionQty, SUM(cp.OKQty) AS OKQty, SUM(cp.RejectedQty) AS RejectedQty, SUM(cp.Weight) AS Weight
+           MAX(cp.NoOfShots) AS NoOfShots, SUM(cp.ProductionQty) AS ProductionQty, SUM(cp.OKQty) AS OKQty, SUM(cp.RejectedQty) AS RejectedQty, SUM(cp.Weight) AS Weight
     FROM CastingProduction cp LEFT JOIN CastingMaster c ON c.CastingId = cp.CastingId LEFT JOIN PatternMaster d ON d.PatternId = cp.DieId LEFT JOIN ProductionBatch b ON b.BatchId = cp.BatchId LEFT JOIN MetalMaster m ON m.MetalId = cp.MetalId LEFT JOIN ProcessMaster pm ON pm.ProcessId = cp.ProcessId LEFT JOIN Equipment e ON e.EquipmentId = cp.MachineId
     WHERE cp.EntityId = EntityId AND cp.IsDeleted = 0 AND (IFNULL(EntryId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cp.EntryId = EntryId) AND (IFNULL(DieId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cp.DieId = DieId) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cp.CastingId = CastingId)
       AND (IFNULL(MetalId, 0) = 0 OR cp.MetalId = MetalId) AND (IFNULL(BatchId, 0) = 0 OR cp.BatchId = BatchId)
