@@ -30,7 +30,8 @@ BEGIN
       AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
       AND (IFNULL(MetalType, '') = '' OR mm.MetalType = MetalType)
       AND re.EntityId = EntityId
-      AND (IFNULL(PlantIdString, '') = '' OR FIND_IN_SET(pb.PlantId, PlantIdString) > 0)
+      AND re.IsDeleted = 0
+      AND (IFNULL(PlantIdString, '') = '' OR FIND_IN_SET(re.PlantId, PlantIdString) > 0)
       AND (IFNULL(ProductionDateFrom, '0001-01-01') < '1901-01-01' OR IF(IFNULL(IsProductionDate, 0) = 1, pb.ProductionDate, re.RejectionDate) >= DATE(ProductionDateFrom))
       AND (IFNULL(ProductionDateTo, '0001-01-01') < '1901-01-01' OR IF(IFNULL(IsProductionDate, 0) = 1, pb.ProductionDate, re.RejectionDate) < DATE_ADD(DATE(ProductionDateTo), INTERVAL 1 DAY))
     GROUP BY rm.ReasonName

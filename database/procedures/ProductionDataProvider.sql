@@ -857,7 +857,8 @@ BEGIN
       AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
       AND (IFNULL(MetalId, 0) = 0 OR cm.MetalId = MetalId)
       AND re.EntityId = EntityId
-      AND (IFNULL(PlantidString, '') = '' OR FIND_IN_SET(pb.PlantId, PlantidString) > 0)
+      AND re.IsDeleted = 0
+      AND (IFNULL(PlantidString, '') = '' OR FIND_IN_SET(re.PlantId, PlantidString) > 0)
       AND (IFNULL(MetalType, '') = '' OR mm.MetalType = MetalType)
       AND (IFNULL(BatchId, 0) = 0 OR re.BatchId = BatchId)
     GROUP BY re.ReasonId, rm.ReasonName
@@ -897,7 +898,8 @@ BEGIN
       AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
       AND (IFNULL(MetalId, 0) = 0 OR cm.MetalId = MetalId)
       AND re.EntityId = EntityId
-      AND (IFNULL(PlantidString, '') = '' OR FIND_IN_SET(pb.PlantId, PlantidString) > 0)
+      AND re.IsDeleted = 0
+      AND (IFNULL(PlantidString, '') = '' OR FIND_IN_SET(re.PlantId, PlantidString) > 0)
       AND (IFNULL(MetalType, '') = '' OR mm.MetalType = MetalType)
       AND (IFNULL(BatchId, 0) = 0 OR re.BatchId = BatchId)
     GROUP BY IF(IFNULL(ShowData, 0) = 0, cm.CastingName, rm.ReasonName)
@@ -1085,7 +1087,7 @@ CREATE PROCEDURE GetMeltingSummaryData(IN `OperatorId` INT,
     IN `EntityId` INT,
     IN `PlantId` VARCHAR(500))
 BEGIN
-    SELECT ROW_NUMBER() OVER (ORDER BY pb.ProductionDate, pb.BatchId) AS SrNo, DATE_FORMAT(pb.ProductionDate, '%d-%m-%Y') AS ProductionDate, pb.ProductionDate AS ProductionDateOrderBy, pb.HeatNo, fm.FurnaceName AS Furnace, '' AS Shift, mm.MetalName, '' AS Melter, IFNULL(pb.HMA, 0) AS MoltenMetalQty, 0 AS CF, IFNULL((SELECT ROUND(SUM(cp.ProdQnty * IFNULL(c.NetWeight, 0)), 2) FROM ProductionCasting cp LEFT JOIN CastingMaster c ON c.CastingId = cp.CastingId WHERE cp.BatchId = pb.BatchId), 0) AS TotalProductionWeight, IFNULL((SELECT ROUND(SUM(cp.OkQnty * IFNULL(c.NetWeight, 0)), 2) FROM ProductionCasting cp LEFT JOIN CastingMaster c ON c.CastingId = cp.CastingId WHERE cp.BatchId = pb.BatchId), 0) AS OKWeight, 0 AS IgnotQty, IFNULL((SELECT ROUND(SUM(r.Quantity * IFNULL(c.NetWeight, 0)), 2) FROM RejectionEntry r LEFT JOIN CastingMaster c ON c.CastingId = r.CastingId WHERE r.BatchId = pb.BatchId), 0) AS TotalRejWeightinKG, 0 AS Yield, 0 AS RejPer, 0 AS UnitConsumed, 0 AS UnitPerKg, IFNULL((SELECT SUM(b.ReturnQty) FROM BatchChargeConsumption b WHERE b.BatchId = pb.BatchId), 0) AS ReclaimedQtyinKG, IFNULL((SELECT SUM(b.LossKg) FROM BatchChargeConsumption b WHERE b.BatchId = pb.BatchId), 0) AS LossQtyinKG, '' AS MTime, pb.MetalId, pb.BatchId, fm.ShortCode AS FShortCode
+    SELECT ROW_NUMBER() OVER (ORDER BY pb.ProductionDate, pb.BatchId) AS SrNo, DATE_FORMAT(pb.ProductionDate, '%d-%m-%Y') AS ProductionDate, pb.ProductionDate AS ProductionDateOrderBy, pb.HeatNo, fm.FurnaceName AS Furnace, '' AS Shift, mm.MetalName, '' AS Melter, IFNULL(pb.HMA, 0) AS MoltenMetalQty, 0 AS CF, IFNULL((SELECT ROUND(SUM(cp.ProdQnty * IFNULL(c.NetWeight, 0)), 2) FROM ProductionCasting cp LEFT JOIN CastingMaster c ON c.CastingId = cp.CastingId WHERE cp.BatchId = pb.BatchId), 0) AS TotalProductionWeight, IFNULL((SELECT ROUND(SUM(cp.OkQnty * IFNULL(c.NetWeight, 0)), 2) FROM ProductionCasting cp LEFT JOIN CastingMaster c ON c.CastingId = cp.CastingId WHERE cp.BatchId = pb.BatchId), 0) AS OKWeight, 0 AS IgnotQty, IFNULL((SELECT ROUND(SUM(r.Quantity * IFNULL(c.NetWeight, 0)), 2) FROM RejectionEntry r LEFT JOIN CastingMaster c ON c.CastingId = r.CastingId WHERE r.BatchId = pb.BatchId AND r.IsDeleted = 0), 0) AS TotalRejWeightinKG, 0 AS Yield, 0 AS RejPer, 0 AS UnitConsumed, 0 AS UnitPerKg, IFNULL((SELECT SUM(b.ReturnQty) FROM BatchChargeConsumption b WHERE b.BatchId = pb.BatchId), 0) AS ReclaimedQtyinKG, IFNULL((SELECT SUM(b.LossKg) FROM BatchChargeConsumption b WHERE b.BatchId = pb.BatchId), 0) AS LossQtyinKG, '' AS MTime, pb.MetalId, pb.BatchId, fm.ShortCode AS FShortCode
     FROM ProductionBatch pb LEFT JOIN MetalMaster mm ON mm.MetalId = pb.MetalId LEFT JOIN FurnaceMaster fm ON fm.FurnaceId = pb.FurnaceId
     WHERE 1 = 1
       AND (IFNULL(Furnace, '') = '' OR FIND_IN_SET(pb.FurnaceId, Furnace) > 0)
