@@ -21,11 +21,11 @@ namespace DAL
         public DataTable SalesAnalysisChart(long entityId, string plantId) =>
             GetDataTable("SalesAnalysisChart", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); });
 
-        /// <summary>Stores the inspection report with its parameters and heats; returns the new inspection id.</summary>
+        /// <summary>Stores the inspection report with its parameters and heats; answers 1 once stored (the procedure selects the new inspection id).</summary>
         public int InsertCastingDimInspEntry(string reportNo, string inspectionDate, string castingId, string entryNo, string createdBy, string entityId, long seriesId, string orderId,
             string inspectionQty, string note, int updateSrNo, string sampleQty, string drawingNo, string isStatic, string userId, string isCastCodeEnable, string processId,
             string metalId, string surfaceCondition, DataTable inspectionDetail, DataTable heatWiseEntry) =>
-            Convert.ToInt32(ExecuteScalar("InsertCastingDimInspEntry", p =>
+            Convert.ToInt64(ExecuteScalar("InsertCastingDimInspEntry", p =>
             {
                 p.AddWithValue("@ReportNo", reportNo); p.AddWithValue("@InspectionDate", Value(inspectionDate)); p.AddWithValue("@CastingId", Value(castingId));
                 p.AddWithValue("@EntryNo", entryNo); p.AddWithValue("@CreatedBy", Value(createdBy ?? userId)); p.AddWithValue("@EntityId", Value(entityId));
@@ -35,7 +35,7 @@ namespace DAL
                 p.AddWithValue("@ProcessId", Value(processId)); p.AddWithValue("@MetalId", Value(metalId)); p.AddWithValue("@SurfaceCondition", surfaceCondition);
                 p.AddWithValue("@InspectionDetail", JsonConvert.SerializeObject(inspectionDetail ?? new DataTable()));
                 p.AddWithValue("@HeatWiseEntry", JsonConvert.SerializeObject(heatWiseEntry ?? new DataTable()));
-            }));
+            })) > 0 ? 1 : 0;
 
         public DataTable GradeWiseProductionChart(string startDate, string endDate, Guid customerId, long entityId, string plantId) =>
             GetDataTable("GradeWiseProductionChart", p =>
