@@ -3,18 +3,25 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using System.Web.Http;
 using synoNor.Common.Models.Request;
+using synoNor.Common.Models.Response;
+using synoNor.Servicie.Interface;
 
 namespace synoNor.API.Controllers.v1
 {
     public class ProductionController : ControllerBase
     {
-        /// <summary>
-        /// The request body is ignored and always answered with an empty 200 OK.
-        /// </summary>
+        private readonly IProductionService _ProductionService;
+
+        public ProductionController(IProductionService productionService)
+        {
+            _ProductionService = productionService;
+        }
+
         public async Task<HttpResponseMessage> GetItemWiseProduction(
     [FromBody]GetItemwiseProduction getItemwiseProduction)
         {
-            return Request.CreateResponse(HttpStatusCode.OK);
+            var result = await _ProductionService.GetItemWiseProduction(getItemwiseProduction).ConfigureAwait(false);
+            return GetHttpResponse(ResponseStatus.OK, result);
         }
     }
 }

@@ -10,9 +10,6 @@ using System.Threading.Tasks;
 
 namespace synoNor.Servicie.Concrete
 {
-    /// <summary>
-    /// Holds no state and no members; the charge data provider it receives is not stored.
-    /// </summary>
     public class ProductionService : ServiceBase, IProductionService
     {
         private readonly ProductionDataProvider _ProductionDataProvider;

@@ -120,6 +120,7 @@ namespace synoNor.API
             container.RegisterType<IMachineServiceAsync, MachineServiceAsync>();
             container.RegisterType<IMetalServiceAsync, MetalServiceAsync>();
             container.RegisterType<IProductionProcessServiceAsync, ProductionProcessServiceAsync>();
+            container.RegisterType<IProductionService, ProductionService>();
             container.RegisterType<IFurnaceServiceAsync, FurnaceServiceAsync>();
             container.RegisterType<ICustomerServiceAsync, CustomerServiceAsync>();
             container.RegisterType<IRejectionReportsServiceAsync, RejectionReportsServiceAsync>();
