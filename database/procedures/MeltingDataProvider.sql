@@ -8,27 +8,30 @@ END //
 
 -- M8: the melting entry (a heat with BatchType 3 in ProductionBatch) and its lookups.
 
+-- The readings go onto the heat (the latest ProductionBatch of the heat number), where the log sheet, registers and dashboard read them.
 DROP PROCEDURE IF EXISTS MeltingHeatProperties_Insert //
 CREATE PROCEDURE MeltingHeatProperties_Insert(IN HeatNo VARCHAR(100), IN LogSheetNo VARCHAR(50), IN StartTime DATETIME, IN EndTime DATETIME,
     IN SuperHeatTime DATETIME, IN StartMeterReading DECIMAL(18,3), IN EndMeterReading DECIMAL(18,3), IN MeltingTemp FLOAT,
     IN FirstBoxPouringTemp FLOAT, IN LasttBoxPouringTemp FLOAT)
 BEGIN
-    INSERT INTO MeltingHeatProperties (HeatNo, LogSheetNo, StartTime, EndTime, SuperHeatTime, StartMeterReading, EndMeterReading, MeltingTemp, FirstBoxPouringTemp, LasttBoxPouringTemp)
-    VALUES (HeatNo, LogSheetNo, StartTime, EndTime, SuperHeatTime, StartMeterReading, EndMeterReading, MeltingTemp, FirstBoxPouringTemp, LasttBoxPouringTemp);
+    UPDATE ProductionBatch b SET b.LogsheetNo = LogSheetNo, b.StartTime = DATE_FORMAT(StartTime, '%Y-%m-%d %H:%i:%s'), b.EndTime = DATE_FORMAT(EndTime, '%Y-%m-%d %H:%i:%s'),
+        b.TimeDuration = TIMESTAMPDIFF(MINUTE, StartTime, EndTime), b.MeltingTemp = MeltingTemp, b.FirstBoxPouringTemp = FirstBoxPouringTemp,
+        b.LastBoxPouringTemp = LasttBoxPouringTemp, b.Electricalreadingfrom = StartMeterReading, b.Electricalreadingto = EndMeterReading,
+        b.Electricalreadingused = EndMeterReading - StartMeterReading, b.ElectricMeterReadingUnitConsumed = EndMeterReading - StartMeterReading, b.ModifiedOn = NOW()
+    WHERE b.HeatNo = HeatNo AND b.IsDeleted = 0 ORDER BY b.BatchId DESC LIMIT 1;
 END //
 
 -- Transactions: <DataTable><Table><ItemName/><ConsumptionQTY/></Table>...</DataTable>, item names XML-escaped.
 DROP PROCEDURE IF EXISTS MeltingMasterTransactions_Insert //
 CREATE PROCEDURE MeltingMasterTransactions_Insert(IN Furnace VARCHAR(200), IN MeltingDate DATETIME, IN Shift VARCHAR(50), IN HeatNo VARCHAR(100),
-    IN Metal VARCHAR(200), IN Melter VARCHAR(200), IN MetalCharge VARCHAR(200), IN Transactions LONGTEXT)
+    IN Metal VARCHAR(200), IN Melter VARCHAR(200), IN MetalCharge VARCHAR(200), IN Transactions LONGTEXT, IN EntityId INT, IN PlantId BIGINT)
 BEGIN
     DECLARE v_BatchId BIGINT;
     DECLARE v_Count INT DEFAULT ExtractValue(Transactions, 'count(/DataTable/Table)');
     DECLARE v_Index INT DEFAULT 1;
-    INSERT INTO ProductionBatch (BatchNo, HeatNo, BatchType, ProductionDate, Furnace, FurnaceId, Shift, Melter, MetalName, ChargeName, MetalId, EntityId)
+    INSERT INTO ProductionBatch (BatchNo, HeatNo, BatchType, ProductionDate, Furnace, FurnaceId, Shift, Melter, MetalName, ChargeName, MetalId, EntityId, PlantId)
     SELECT HeatNo, HeatNo, 3, MeltingDate, Furnace, (SELECT f.FurnaceId FROM FurnaceMaster f WHERE f.FurnaceName = Furnace AND f.IsDeleted = 0 LIMIT 1), Shift, Melter, Metal, MetalCharge,
-        (SELECT m.MetalId FROM MetalMaster m WHERE m.MetalName = Metal AND m.IsDeleted = 0 LIMIT 1),
-        (SELECT m.EntityId FROM MetalMaster m WHERE m.MetalName = Metal AND m.IsDeleted = 0 LIMIT 1);
+        (SELECT m.MetalId FROM MetalMaster m WHERE m.MetalName = Metal AND m.IsDeleted = 0 LIMIT 1), EntityId, PlantId;
     SET v_BatchId = LAST_INSERT_ID();
     WHILE v_Index <= v_Count DO
         INSERT INTO MeltingTransaction (BatchId, ItemName, ConsumptionQty)
