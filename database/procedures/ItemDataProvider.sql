@@ -1,10 +1,18 @@
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS GetItemCode //
-CREATE PROCEDURE GetItemCode(IN EntityId INT, IN OnlyPurchaseItem TINYINT(1))
+CREATE PROCEDURE GetItemCode(IN EntityId INT, IN OnlyPurchaseItem TINYINT(1), IN AllItem TINYINT(1), IN ItemGroupId CHAR(36), IN ItemSubGroupId CHAR(36), IN ItemTypeId CHAR(36),
+    IN PurchaseItemId CHAR(36), IN OnlyIssueAsConsumed TINYINT(1), IN CustomerId CHAR(36))
 BEGIN
     SELECT i.PurchaseItemID, i.ItemCode, i.ItemName FROM PurchaseItemMaster i
-    WHERE i.EntityId = EntityId AND (OnlyPurchaseItem = 0 OR i.IsPurchaseItem = 1) ORDER BY i.ItemCode;
+    WHERE i.IsDeleted = 0 AND i.EntityId = EntityId AND (AllItem = 1 OR i.IsActive = 1) AND (OnlyPurchaseItem = 0 OR i.IsPurchaseItem = 1)
+      AND (ItemGroupId = '00000000-0000-0000-0000-000000000000' OR i.PurchaseItemGroupId = ItemGroupId)
+      AND (ItemSubGroupId = '00000000-0000-0000-0000-000000000000' OR i.PurchaseItemCategoryId = ItemSubGroupId)
+      AND (ItemTypeId = '00000000-0000-0000-0000-000000000000' OR i.PurchaseItemTypeId = ItemTypeId)
+      AND (PurchaseItemId = '00000000-0000-0000-0000-000000000000' OR i.PurchaseItemID = PurchaseItemId)
+      AND (OnlyIssueAsConsumed = 0 OR i.IsIssueAsConsumed = 1)
+      AND (CustomerId = '00000000-0000-0000-0000-000000000000' OR EXISTS (SELECT 1 FROM PurchaseItemSupplier s WHERE s.PurchaseItemID = i.PurchaseItemID AND s.CustomerId = CustomerId))
+    ORDER BY i.ItemCode;
 END //
 
 DROP PROCEDURE IF EXISTS GetEvaluationNumber //

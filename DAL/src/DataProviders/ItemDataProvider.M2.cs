@@ -6,6 +6,6 @@ namespace DAL
     public partial class ItemDataProvider
     {
         public DataTable GetItemCode(ItemRequestContext obj) =>
-            GetDataTable("GetItemCode", p => { p.AddWithValue("@EntityId", obj.EntityId); p.AddWithValue("@OnlyPurchaseItem", obj.OnlyPurchaseItem); });
+            GetDataTable("GetItemCode", p => AddItemFilters(p, obj));
     }
 }
