@@ -2,13 +2,13 @@
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS GetInvoicePass //
-CREATE PROCEDURE GetInvoicePass(IN EntityId INT, IN PurchaseInvoiceId CHAR(36), IN InwardId CHAR(36), IN StartDate DATETIME, IN EndDate DATETIME)
+CREATE PROCEDURE GetInvoicePass(IN EntityId INT, IN PurchaseInvoiceId CHAR(36), IN InwardId BIGINT, IN StartDate DATETIME, IN EndDate DATETIME)
 BEGIN
     SELECT b.BillPassId, b.PassDate, b.PassAmount, b.Remarks, i.PurchaseInvoiceId, i.CrntInvoice AS InvoiceNo, i.SupplierInvoiceNo, g.GRNNo, c.CustomerName AS SupplierName
     FROM InvoiceBillPass b JOIN PurchaseInvoiceMaster i ON i.PurchaseInvoiceId = b.PurchaseInvoiceId LEFT JOIN GRN g ON g.GRNId = b.GRNId
     LEFT JOIN CustomerMaster c ON c.CustomerId = i.SupplierId
     WHERE b.IsDeleted = 0 AND (EntityId = 0 OR b.EntityId = EntityId) AND (PurchaseInvoiceId = '00000000-0000-0000-0000-000000000000' OR b.PurchaseInvoiceId = PurchaseInvoiceId)
-      AND (InwardId = '00000000-0000-0000-0000-000000000000' OR CAST(b.GRNId AS CHAR) = InwardId)
+      AND (InwardId = 0 OR b.GRNId = InwardId)
       AND (StartDate < '1900-01-01' OR b.PassDate >= DATE(StartDate)) AND (EndDate < '1900-01-01' OR b.PassDate <= DATE(EndDate))
     ORDER BY b.PassDate DESC;
 END //

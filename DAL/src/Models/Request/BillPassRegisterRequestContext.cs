@@ -7,7 +7,7 @@ namespace DAL.Models.Request
         public int entityId { get; set; }
         public Guid BillPassId { get; set; }
         public Guid PurchaseInvoiceId { get; set; }
-        public Guid InwardId { get; set; }
+        public long InwardId { get; set; }
         public DateTime StartDate { get; set; }
         public DateTime EndDate { get; set; }
         public long UserId { get; set; }
