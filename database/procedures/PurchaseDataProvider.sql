@@ -274,9 +274,10 @@ END //
 DROP PROCEDURE IF EXISTS ApprovePurchaseOrder //
 CREATE PROCEDURE ApprovePurchaseOrder(IN PurchaseOrderId CHAR(36), IN UserType VARCHAR(50), IN PageCon_ApproveLevel INT, IN UserId BIGINT)
 BEGIN
-    -- Each approval raises the order one level; the last configured level makes it final.
+    -- Each approval raises the order one level; the last configured level makes it final
+    -- (assignments run left to right, so IsApproveFinal reads the raised level).
     UPDATE PurchaseOrderMaster o SET o.ApproveLevel = o.ApproveLevel + 1, o.IsApprove = 1, o.ApproveBy = UserId,
-           o.IsApproveFinal = IF(o.ApproveLevel + 1 >= GREATEST(PageCon_ApproveLevel, 1), 1, 0), o.IsDisapprove = 0, o.DisapproveUserId = 0, o.Reason = NULL
+           o.IsApproveFinal = IF(o.ApproveLevel >= GREATEST(PageCon_ApproveLevel, 1), 1, 0), o.IsDisapprove = 0, o.DisapproveUserId = 0, o.Reason = NULL
     WHERE o.PurchaseOrderId = PurchaseOrderId AND o.IsDeleted = 0 AND o.IsApproveFinal = 0;
 END //
 
