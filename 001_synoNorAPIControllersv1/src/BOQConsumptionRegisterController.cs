@@ -110,7 +110,7 @@ namespace synoNor.API.Controllers.v1
             }
         }
         /// <summary>
-        /// The process name list takes no input, so every caller receives the same list.
+        /// The process name list takes no input: it lists the live processes of the signed-in user's entity.
         /// </summary>
         [HttpGet]
         [Route("GetProcessName")]

@@ -56,9 +56,10 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS BOQConsumptionGetProcessName //
-CREATE PROCEDURE BOQConsumptionGetProcessName()
+CREATE PROCEDURE BOQConsumptionGetProcessName(IN UserId INT)
 BEGIN
-    SELECT pr.ProcessId, pr.ProcessName FROM ProcessMaster pr ORDER BY pr.ProcessName;
+    SELECT pr.ProcessId, pr.ProcessName FROM ProcessMaster pr JOIN UserMaster um ON um.EntityId = pr.EntityId AND um.UserId = UserId
+    WHERE pr.IsDeleted = 0 ORDER BY pr.ProcessName;
 END //
 
 DELIMITER ;

@@ -55,7 +55,7 @@ namespace synoNor.Servicie.Concrete
             return await Task.FromResult(response);
         }
         /// <summary>
-        /// Batch and process lookups take no filter and return the full list.
+        /// Batch and process lookups take no filter; the process list is that of the signed-in user's entity.
         /// </summary>
         public async Task<System.Collections.Generic.IEnumerable<object>> GetBatchNo()
         {

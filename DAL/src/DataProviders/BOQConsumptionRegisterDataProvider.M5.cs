@@ -21,7 +21,11 @@ namespace DAL
 
         public Task<DataTable> GetBatchNo() => Task.FromResult(GetDataTable("BOQConsumptionGetBatchNo"));
 
-        public Task<DataTable> GetProcessName() => Task.FromResult(GetDataTable("BOQConsumptionGetProcessName"));
+        /// <summary>
+        /// The lookup takes no input: the processes are those of the signed-in user's entity (the token's user id).
+        /// </summary>
+        public Task<DataTable> GetProcessName() => Task.FromResult(GetDataTable("BOQConsumptionGetProcessName",
+            p => p.AddWithValue("@UserId", System.Security.Claims.ClaimsPrincipal.Current?.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier)?.Value)));
 
         /// <summary>
         /// Register filters; the paged calls also send the page.
