@@ -104,5 +104,180 @@ namespace synoNor.Tests
             Assert.DoesNotContain("deleted" + _Id, processes);
             Assert.DoesNotContain("other" + _Id, processes);
         }
+        [Fact]
+        public async Task InventoryRegisterSumsCoreAndMouldStockAndLeavesOutEmptyCores()
+        {
+            string casting = Guid.NewGuid().ToString(), pattern = Guid.NewGuid().ToString(), core = Guid.NewGuid().ToString(), sand = Guid.NewGuid().ToString();
+            ApiFixture.Sql("INSERT INTO CastingMaster (CastingId, CastingCode, CastingName, PatternId, EntityId) VALUES (@C, @Code, @Name, @P, 1)", new { C = casting, Code = "CC" + _Id, Name = "inv" + _Id, P = pattern });
+            ApiFixture.Sql("INSERT INTO CoreStock (CoreId, CoreName, CastingId, PatternId, Qty, EntityId, PlantId) VALUES (@K, @Kn, @C, @P, 30, 1, 1), (@K, @Kn, @C, @P, 12, 1, 2), (UUID(), @En, @C, @P, 0, 1, 1)",
+                new { K = core, Kn = "core" + _Id, En = "empty" + _Id, C = casting, P = pattern });
+            ApiFixture.Sql("INSERT INTO MoldStock (PatternId, CastingId, SandTypeId, Qty, EntityId, PlantId) VALUES (@P, @C, @S, 5, 1, 1), (@P, @C, @S, 3, 1, 1), (@P, @C, UUID(), 4, 1, 2)", new { P = pattern, C = casting, S = sand });
+
+            var cores = Rows(await _Api.Call(HttpMethod.Post, "api/v1/InventoryRegister/GetCoreInventoryData", new { EntityId = 1, CastingId = casting, UsedForProduction = true }));
+            Assert.Equal(42m, (decimal)cores.Single()["Stock"]);
+            var withZero = Rows(await _Api.Call(HttpMethod.Post, "api/v1/InventoryRegister/GetCoreInventoryData", new { EntityId = 1, CastingName = "inv" + _Id, IncludeZero = true, UsedForProduction = true }));
+            Assert.Equal(2, withZero.Count());
+            var byPlant = Rows(await _Api.Call(HttpMethod.Post, "api/v1/InventoryRegister/GetCoreInventoryByPlantId", new { CoreId = core }));
+            Assert.Equal(new[] { 30m, 12m }, byPlant.Select(r => (decimal)r["Stock"]));
+
+            var moulds = Rows(await _Api.Call(HttpMethod.Post, "api/v1/InventoryRegister/GetMoldingInventoryData", new { EntityId = 1, PlantId = "1", PatternId = pattern }));
+            Assert.Equal(8m, (decimal)moulds.Single()["Stock"]);
+            var bySand = Rows(await _Api.Call(HttpMethod.Post, "api/v1/InventoryRegister/GetMoldInventoryByPlantId", new { PatternId = pattern, SandTypeId = sand }));
+            Assert.Equal(8m, (decimal)bySand.Single()["Stock"]);
+        }
+
+        [Fact]
+        public async Task StoreReturnRegisterListsReturnsAgainstAnIssue()
+        {
+            string item = Item("ret" + _Id);
+            long issue = Insert("INSERT INTO MaterialIssue (IssueNo, IssueDate, EntityId, PlantId) VALUES (@N, CURDATE(), 1, 1)", new { N = "RI" + _Id });
+            long first = Insert("INSERT INTO StoreReturn (ReturnNo, ReturnDate, IssueId, EntityId, PlantId) VALUES (@N, CURDATE(), @S, 1, 1)", new { N = "SRa" + _Id, S = issue });
+            long second = Insert("INSERT INTO StoreReturn (ReturnNo, ReturnDate, EntityId, PlantId) VALUES (@N, CURDATE(), 1, 1)", new { N = "SRb" + _Id });
+            ApiFixture.Sql("INSERT INTO StoreReturnItem (ReturnId, PurchaseItemId, Qty) VALUES (@A, @I, 4), (@B, @I, 1.5)", new { A = first, B = second, I = item });
+
+            var rows = Rows(await _Api.Call(HttpMethod.Post, "api/v1/MaterialReturnRegister/GetStoreReturnDetails", new { EntityId = 1, PurchaseItemId = item }));
+            Assert.Equal(5.5m, rows.Sum(r => (decimal)r["Qty"]));
+            var againstIssue = Rows(await _Api.Call(HttpMethod.Post, "api/v1/MaterialReturnRegister/GetStoreReturnDataForDownload", new { EntityId = 1, IssueNo = "RI" + _Id }));
+            Assert.Equal("SRa" + _Id, againstIssue.Single()["ReturnNo"].ToString());
+            Assert.Equal(2, (int)(await _Api.Call(HttpMethod.Post, "api/v1/MaterialReturnRegister/GetTotalRecords", new { EntityId = 1, PlantId = "1", PurchaseItemId = item }))["responseModel"]);
+            Assert.Contains(Rows(await _Api.Call(HttpMethod.Post, "api/v1/MaterialReturnRegister/GetItemData", new { EntityId = 1 })), r => r["ItemName"].ToString() == "ret" + _Id);
+            Assert.Contains(Rows(await _Api.Call(HttpMethod.Post, "api/v1/MaterialReturnRegister/StoreReturnGetIssueNo", new { EntityId = 1 })), r => r["IssueNo"].ToString() == "RI" + _Id);
+        }
+
+        [Fact]
+        public async Task MaterialIssueRegisterTotalsIssuesByHeatAndByDepartment()
+        {
+            string item = Item("iss" + _Id);
+            long melting = Insert("INSERT INTO DepartmentMaster (DepartmentName, EntityId) VALUES (@N, 1)", new { N = "melt" + _Id });
+            long moulding = Insert("INSERT INTO DepartmentMaster (DepartmentName, EntityId) VALUES (@N, 1)", new { N = "mould" + _Id });
+            long first = Insert("INSERT INTO MaterialIssue (IssueNo, IssueDate, DepartmentId, EntityId, PlantId) VALUES (@N, CURDATE(), @D, 1, 1)", new { N = "MIa" + _Id, D = melting });
+            long second = Insert("INSERT INTO MaterialIssue (IssueNo, IssueDate, DepartmentId, EntityId, PlantId) VALUES (@N, CURDATE(), @D, 1, 1)", new { N = "MIb" + _Id, D = moulding });
+            ApiFixture.Sql("INSERT INTO MaterialIssueItem (IssueId, PurchaseItemId, HeatNo, BatchNo, Qty, Rate) VALUES (@A, @I, 'H1', 'B1', 10, 2), (@A, @I, 'H1', 'B1', 5, 2), (@B, @I, 'H2', 'B1', 4, 3)",
+                new { A = first, B = second, I = item });
+            var filter = new { EntityId = 1, PurchaseItemId = item };
+
+            var rows = Rows(await _Api.Call(HttpMethod.Post, "api/v1/MaterialTransferIssueRegister/GetAllRecord", filter));
+            Assert.Equal(42m, rows.Sum(r => (decimal)r["Amount"]));
+            Assert.Equal(3, (int)(await _Api.Call(HttpMethod.Post, "api/v1/MaterialTransferIssueRegister/GetTotalRecords", filter))["responseModel"]);
+            Assert.Equal(3, Rows(await _Api.Call(HttpMethod.Post, "api/v1/MaterialTransferIssueRegister/MaterialIssueRegisterReport", filter)).Count());
+            var heats = Rows(await _Api.Call(HttpMethod.Post, "api/v1/MaterialTransferIssueRegister/GetHeatWiseBatchWIseIssueConsumption", filter));
+            Assert.Equal(15m, (decimal)heats.Single(r => r["HeatNo"].ToString() == "H1")["Qty"]);
+            var departments = Rows(await _Api.Call(HttpMethod.Post, "api/v1/MaterialTransferIssueRegister/DepartmentWiseMaterialIssueReport", filter));
+            Assert.Equal(12m, (decimal)departments.Single(r => r["DepartmentName"].ToString() == "mould" + _Id)["Amount"]);
+            var one = Rows(await _Api.Call(HttpMethod.Post, "api/v1/MaterialTransferIssueRegister/GetMaterialIssueById", new { IssueId = second }));
+            Assert.Equal("MIb" + _Id, one.Single()["IssueNo"].ToString());
+            var byDepartment = Rows(await _Api.Call(HttpMethod.Post, "api/v1/MaterialTransferIssueRegister/GetAllRecord", new { EntityId = 1, PurchaseItemId = item, DepartmentId = melting }));
+            Assert.Equal(2, byDepartment.Count());
+        }
+
+        [Fact]
+        public async Task MaterialForwardingNoteRegisterListsIssueLinesOfAnItem()
+        {
+            string item = Item("fwd" + _Id);
+            long issue = Insert("INSERT INTO MaterialIssue (IssueNo, IssueDate, EntityId, PlantId) VALUES (@N, CURDATE(), 1, 1)", new { N = "FN" + _Id });
+            ApiFixture.Sql("INSERT INTO MaterialIssueItem (IssueId, PurchaseItemId, BatchNo, Qty) VALUES (@S, @I, 'B1', 6), (@S, @I, 'B2', 9)", new { S = issue, I = item });
+
+            var rows = Rows(await _Api.Call(HttpMethod.Post, "api/v1/MaterialForwadingNoteRegister/GetAllDataMaterialIssue", new { EntityId = 1, PlantId = "1", PurchaseItemId = item }));
+            Assert.Equal(new[] { 6m, 9m }, rows.Select(r => (decimal)r["Qty"]));
+            Assert.All(rows, r => Assert.Equal("FN" + _Id, r["IssueNo"].ToString()));
+            Assert.Equal(2, (int)(await _Api.Call(HttpMethod.Post, "api/v1/MaterialForwadingNoteRegister/GetTotalRecords", new { EntityId = 1, PurchaseItemId = item }))["responseModel"]);
+            Assert.Contains(Rows(await _Api.Call(HttpMethod.Post, "api/v1/MaterialForwadingNoteRegister/GetItemCodeItemNameMaterialIssue", new { EntityId = 1 })), r => r["ItemName"].ToString() == "fwd" + _Id);
+        }
+
+        [Fact]
+        public async Task WarehouseRegisterTotalsEachLocation()
+        {
+            string casting = Guid.NewGuid().ToString();
+            ApiFixture.Sql("INSERT INTO CastingMaster (CastingId, CastingCode, CastingName, EntityId) VALUES (@C, @Code, @Name, 1)", new { C = casting, Code = "WC" + _Id, Name = "wh" + _Id });
+            long rack = Insert("INSERT INTO WareHouseLocation (LocationName, EntityId) VALUES (@N, 1)", new { N = "rack" + _Id });
+            long yard = Insert("INSERT INTO WareHouseLocation (LocationName, EntityId) VALUES (@N, 1)", new { N = "yard" + _Id });
+            ApiFixture.Sql("INSERT INTO WareHouseEntry (EntryDate, InvoiceNo, CastingId, LocationId, Qty, EntityId, PlantId) VALUES (CURDATE(), @Inv, @C, @R, 20, 1, 1), (CURDATE(), @Inv, @C, @R, 15, 1, 1), (CURDATE(), NULL, @C, @Y, 7, 1, 1)",
+                new { Inv = "INV" + _Id, C = casting, R = rack, Y = yard });
+
+            var locations = Rows(await _Api.Call(HttpMethod.Post, "api/v1/WareHouseRegister/GetLocationDetails", new { EntityId = 1 }));
+            Assert.Equal(35m, (decimal)locations.Single(r => (long)r["LocationId"] == rack)["Qty"]);
+            Assert.Equal(7m, (decimal)locations.Single(r => (long)r["LocationId"] == yard)["Qty"]);
+            var rows = Rows(await _Api.Call(HttpMethod.Post, "api/v1/WareHouseRegister/GetAllRecord", new { EntityId = 1, CastingId = casting }));
+            Assert.Equal(3, rows.Count());
+            var invoice = new { EntityId = 1, InvoiceNo = "INV" + _Id };
+            Assert.Equal(2, (int)(await _Api.Call(HttpMethod.Post, "api/v1/WareHouseRegister/GetTotalRecords", invoice))["responseModel"]);
+            Assert.All(Rows(await _Api.Call(HttpMethod.Post, "api/v1/WareHouseRegister/GetWareHouseDownload", invoice)), r => Assert.Equal("rack" + _Id, r["LocationName"].ToString()));
+            Assert.Contains(Rows(await _Api.Call(HttpMethod.Post, "api/v1/WareHouseRegister/GetInvoiceNo", new { EntityId = 1 })), r => r["InvoiceNo"].ToString() == "INV" + _Id);
+        }
+
+        [Fact]
+        public async Task GateInwardRegisterListsInwardsOfAPartyAndPrintsTheChallan()
+        {
+            string party = "party" + _Id;
+            long first = Insert("INSERT INTO GateInward (InwardNo, InwardDate, PartyName, ChallanNo, ChallanDate, VehicleNo, EntityId, PlantId) VALUES (@N, CURDATE(), @P, 'CH1', CURDATE(), 'MH12', 1, 1)", new { N = "GIa" + _Id, P = party });
+            Insert("INSERT INTO GateInward (InwardNo, InwardDate, PartyName, EntityId, PlantId) VALUES (@N, CURDATE(), @P, 1, 1)", new { N = "GIb" + _Id, P = party });
+            ApiFixture.Sql("INSERT INTO GateInwardItem (InwardId, ItemName, Qty, UOM) VALUES (@A, 'pig iron', 100, 'KG'), (@A, 'ferro silicon', 25.5, 'KG')", new { A = first });
+            var filter = new { EntityId = 1, PlantId = "1", PartyName = party };
+
+            var inwards = Rows(await _Api.Call(HttpMethod.Post, "api/v1/GateInOutRegister/GetInAllDetails", filter));
+            Assert.Equal(new[] { 0L, 2L }, inwards.Select(r => (long)r["Items"]).OrderBy(n => n));
+            Assert.Equal(2, (int)(await _Api.Call(HttpMethod.Post, "api/v1/GateInOutRegister/GetTotalRecords", filter))["responseModel"]);
+            Assert.Equal(3, Rows(await _Api.Call(HttpMethod.Post, "api/v1/GateInOutRegister/GateInOutDownload", filter)).Count());
+            Assert.Contains(Rows(await _Api.Call(HttpMethod.Post, "api/v1/GateInOutRegister/GetPartyNames", new { EntityId = 1 })), r => r["PartyName"].ToString() == party);
+
+            var details = Rows(await _Api.Call(HttpMethod.Post, "api/v1/GateInOutRegister/GetInIDWiseDetails", new { InwardId = first }));
+            Assert.Equal("CH1", details[0]["Table"][0]["ChallanNo"].ToString());
+            Assert.Equal(2, details[1]["Table1"].Count());
+            var challan = Rows(await _Api.Call(HttpMethod.Post, "api/v1/GateInOutRegister/GetInRegisterChallanReport", new { InwardId = first }));
+            Assert.Equal(125.5m, (decimal)challan[0]["Table"][0]["TotalQty"]);
+            var lines = Rows(await _Api.Call(HttpMethod.Post, "api/v1/GateInOutRegister/GetInRegisterChallanTrans", new { InwardId = first }));
+            Assert.Equal("ferro silicon", lines[0]["Table"][1]["ItemName"].ToString());
+        }
+        /// <summary>A gate pass to a new supplier with two lines (10 and 6) and one return of 4 against the first; answers its ids.</summary>
+        private (long Pass, string Supplier, string Item) GatePassWithReturn()
+        {
+            string supplier = Guid.NewGuid().ToString(), item = Item("gp" + _Id);
+            ApiFixture.Sql("INSERT INTO CustomerMaster (CustomerId, EntityId, CustomerFlag, CustomerName) VALUES (@S, 1, 'S', @N)", new { S = supplier, N = "supplier" + _Id });
+            long pass = Insert("INSERT INTO GatePass (GatePassNo, GatePassDate, SupplierId, PartyName, Purpose, EntityId, PlantId) VALUES (@N, CURDATE(), @S, @P, 'repair', 1, 1)", new { N = "GP" + _Id, S = supplier, P = "party" + _Id });
+            long line = Insert("INSERT INTO GatePassItem (GatePassId, PurchaseItemId, Qty) VALUES (@G, @I, 10)", new { G = pass, I = item });
+            Insert("INSERT INTO GatePassItem (GatePassId, PurchaseItemId, Qty) VALUES (@G, @I, 6)", new { G = pass, I = item });
+            long back = Insert("INSERT INTO GatePassReturn (ReturnNo, ReturnDate, GatePassId, EntityId, PlantId) VALUES (@N, CURDATE(), @G, 1, 1)", new { N = "GR" + _Id, G = pass });
+            ApiFixture.Sql("INSERT INTO GatePassReturnItem (GatePassReturnId, GatePassItemId, Qty) VALUES (@R, @L, 4)", new { R = back, L = line });
+            return (pass, supplier, item);
+        }
+
+        [Fact]
+        public async Task GatePassRegisterShowsThePendingQuantityOfEachLine()
+        {
+            var (pass, supplier, item) = GatePassWithReturn();
+            var filter = new { EntityId = 1, PlantId = "1", SupplierId = supplier };
+
+            var lines = Rows(await _Api.Call(HttpMethod.Post, "api/v1/GetpassRegister/GetReturnDetails", filter));
+            Assert.Equal(new[] { 6m, 6m }, lines.Select(r => (decimal)r["PendingQty"]));
+            Assert.Equal(4m, lines.Sum(r => (decimal)r["ReturnedQty"]));
+            Assert.All(lines, r => Assert.Equal("supplier" + _Id, r["PartyName"].ToString()));
+            Assert.Equal(2, (int)(await _Api.Call(HttpMethod.Post, "api/v1/GetpassRegister/GetTotalReturnDetails", filter))["responseModel"]);
+            Assert.Equal(2, Rows(await _Api.Call(HttpMethod.Post, "api/v1/GetpassRegister/GetGatePassDetailsForDownload", new { EntityId = 1, PurchaseItemId = item })).Count());
+            Assert.Contains(Rows(await _Api.Call(HttpMethod.Post, "api/v1/GetpassRegister/GetAllGatePass", new { EntityId = 1 })), r => (long)r["GatePassId"] == pass);
+            Assert.Contains(Rows(await _Api.Call(HttpMethod.Post, "api/v1/GetpassRegister/GetSupplierName", new { EntityId = 1 })), r => r["SupplierId"].ToString() == supplier);
+            Assert.Contains(Rows(await _Api.Call(HttpMethod.Post, "api/v1/GetpassRegister/GetItemNameItemCode", new { EntityId = 1 })), r => r["PurchaseItemId"].ToString() == item);
+        }
+
+        [Fact]
+        public async Task GatePassReturnRegisterListsWhatCameBackAndPrintsTheOutwardChallan()
+        {
+            var (pass, supplier, _) = GatePassWithReturn();
+            var filter = new { EntityId = 1, PartyName = "party" + _Id };
+
+            var returned = Rows(await _Api.Call(HttpMethod.Post, "api/v1/GatepassInOutRegister/GetInwardDetails", filter)).Single();
+            Assert.Equal(10m, (decimal)returned["GatePassQty"]);
+            Assert.Equal(4m, (decimal)returned["ReturnQty"]);
+            Assert.Equal(1, (int)(await _Api.Call(HttpMethod.Post, "api/v1/GatepassInOutRegister/GetTotalRecords", filter))["responseModel"]);
+            Assert.Equal("GR" + _Id, Rows(await _Api.Call(HttpMethod.Post, "api/v1/GatepassInOutRegister/GetInwardDetailsReport", new { EntityId = 1, ReturnNo = "GR" + _Id })).Single()["ReturnNo"].ToString());
+            var otherParty = Rows(await _Api.Call(HttpMethod.Post, "api/v1/GatepassInOutRegister/GetInwardDetails", new { EntityId = 1, ReturnNo = "GR" + _Id, PartyName = "nobody" + _Id }));
+            Assert.Equal("", otherParty.Single()["ReturnNo"].ToString());
+            Assert.Contains(Rows(await _Api.Call(HttpMethod.Post, "api/v1/GatepassInOutRegister/GetReturnNo", new { EntityId = 1 })), r => r["ReturnNo"].ToString() == "GR" + _Id);
+            Assert.Contains(Rows(await _Api.Call(HttpMethod.Post, "api/v1/GatepassInOutRegister/GePartyName", new { EntityId = 1 })), r => r["PartyName"].ToString() == "party" + _Id);
+            Assert.Contains(Rows(await _Api.Call(HttpMethod.Post, "api/v1/GatepassInOutRegister/GetSupplierName", new { EntityId = 1 })), r => r["SupplierId"].ToString() == supplier);
+
+            var challan = Rows(await _Api.Call(HttpMethod.Post, "api/v1/GatepassInOutRegister/GetOutwardDetailsForChallan", new { GatePassId = pass }));
+            Assert.Equal("repair", challan[0]["Table"][0]["Purpose"].ToString());
+            Assert.Equal(new[] { 10m, 6m }, challan[1]["Table1"].Select(r => (decimal)r["Qty"]));
+        }
     }
 }
