@@ -279,5 +279,72 @@ namespace synoNor.Tests
             Assert.Equal("repair", challan[0]["Table"][0]["Purpose"].ToString());
             Assert.Equal(new[] { 10m, 6m }, challan[1]["Table1"].Select(r => (decimal)r["Qty"]));
         }
+        /// <summary>
+        /// Receives the items (code, quantity, rate) from a new supplier on one GRN through the purchase order import,
+        /// the job that makes GRNs; answers the GRN number and the supplier's id.
+        /// </summary>
+        private async Task<(string GRNNo, string Supplier)> Receive(params (string Code, double Qty, double Rate)[] lines)
+        {
+            string supplier = Guid.NewGuid().ToString(), grnNo = "GRN" + _Id;
+            ApiFixture.Sql("INSERT INTO CustomerMaster (CustomerId, EntityId, CustomerFlag, CustomerName) VALUES (@S, 1, 'S', @N); " +
+                "INSERT INTO InvoiceSeriesMaster (InvoiceSeriesName, SeriesType, EntityId) VALUES (@Po, 2, 1), (@Grn, 3, 1)",
+                new { S = supplier, N = "supplier" + _Id, Po = "PO" + _Id, Grn = "GS" + _Id });
+            var orders = lines.Select(l => new
+            {
+                CompanyName = "synoNor Foundry", SupplierName = "supplier" + _Id, POVoucherType = "PO" + _Id, PONo = "PO" + _Id, PODate = DateTime.Today, ItemCode = l.Code, UOM = "KG",
+                l.Rate, GRNVoucherType = "GS" + _Id, GRNNo = grnNo, GRNDate = DateTime.Today, InwardQty = l.Qty
+            });
+            var imported = await _Api.Call(HttpMethod.Post, "api/v1/PurchaseOrder/PurchaseOrders", orders);
+            Assert.True((bool)imported["isSuccess"], imported.ToString());
+            return (grnNo, supplier);
+        }
+
+        [Fact]
+        public async Task SampleMaterialInspectionRegisterShowsReceivedSamplesWithTheirResult()
+        {
+            string tested = Item("sa" + _Id), waiting = Item("sb" + _Id);
+            ApiFixture.Sql("UPDATE PurchaseItemMaster SET IsSample = 1 WHERE PurchaseItemID IN (@A, @B)", new { A = tested, B = waiting });
+            var (grnNo, _) = await Receive(("Csa" + _Id, 5, 10), ("Csb" + _Id, 3, 10));
+            long image = Insert("INSERT INTO ImagePath (Photo) VALUES (@P)", new { P = "sample" + _Id + ".jpg" });
+            ApiFixture.Sql("INSERT INTO SampleMaterialInspection (GRNItemId, InspectionDate, Result, InspectedBy, ImagePathId, EntityId, PlantId) SELECT gi.GRNItemId, CURDATE(), 'Accepted', 'QA', @Img, 1, 1 FROM GRNItem gi WHERE gi.PurchaseItemId = @A",
+                new { Img = image, A = tested });
+
+            var rows = Rows(await _Api.Call(HttpMethod.Post, "api/v1/SampleMaterialInspectionRegister/GetMaterialSampleInspectionDetail", new { EntityId = 1, GRNNo = grnNo }));
+            Assert.Equal("Accepted", rows.Single(r => r["ItemName"].ToString() == "sa" + _Id)["Result"].ToString());
+            Assert.Equal("Pending", rows.Single(r => r["ItemName"].ToString() == "sb" + _Id)["Result"].ToString());
+            Assert.Equal(3m, (decimal)rows.Single(r => r["ItemName"].ToString() == "sb" + _Id)["Qty"]);
+            Assert.Equal("supplier" + _Id, rows.First()["SupplierName"].ToString());
+            Assert.Single(Rows(await _Api.Call(HttpMethod.Post, "api/v1/SampleMaterialInspectionRegister/GetMaterialSampleInspectionDetail", new { EntityId = 1, GRNNo = grnNo, PurchaseItemId = waiting })));
+            Assert.Contains(Rows(await _Api.Call(HttpMethod.Post, "api/v1/SampleMaterialInspectionRegister/GetGRNNo", new { EntityId = 1 })), r => r["GRNNo"].ToString() == grnNo);
+            Assert.Contains(Rows(await _Api.Call(HttpMethod.Post, "api/v1/SampleMaterialInspectionRegister/GetOnlySampleItemNameCode", new { EntityId = 1 })), r => r["ItemName"].ToString() == "sb" + _Id);
+            var photo = Rows(await _Api.Call(HttpMethod.Post, "api/v1/SampleMaterialInspectionRegister/GetImage", new { ImagePathId = (long)rows.Single(r => r["ItemName"].ToString() == "sa" + _Id)["ImagePathId"] }));
+            Assert.Equal("sample" + _Id + ".jpg", photo.Single()["Photo"].ToString());
+        }
+
+        [Fact]
+        public async Task RawMaterialRejectionRegisterTotalsRejectionsPerSupplierAndItem()
+        {
+            string item = Item("rj" + _Id);
+            var (grnNo, supplier) = await Receive(("Crj" + _Id, 50, 20));
+            long grnItem = Convert.ToInt64(ApiFixture.Sql("SELECT gi.GRNItemId FROM GRNItem gi WHERE gi.PurchaseItemId = @I", new { I = item }).Rows[0][0]);
+            long first = Insert("INSERT INTO RawMaterialRejection (RejectionCode, RejectionDate, GRNItemId, PurchaseItemId, SupplierId, Qty, Reason, EntityId, PlantId) VALUES (@C, CURDATE(), @G, @I, @S, 4, 'rusty', 1, 1)",
+                new { C = "RJa" + _Id, G = grnItem, I = item, S = supplier });
+            Insert("INSERT INTO RawMaterialRejection (RejectionCode, RejectionDate, GRNItemId, PurchaseItemId, SupplierId, Qty, Reason, EntityId, PlantId) VALUES (@C, CURDATE(), @G, @I, @S, 2.5, 'wet', 1, 1)",
+                new { C = "RJb" + _Id, G = grnItem, I = item, S = supplier });
+            ApiFixture.Sql("INSERT INTO RawMaterialRejectionCoat (RejectionId, CoatName, Observation) VALUES (@R, 'outer', 'flaking'), (@R, 'inner', 'sound')", new { R = first });
+            var filter = new { EntityId = 1, PlantId = "1", PurchaseItemId = item };
+
+            var rows = Rows(await _Api.Call(HttpMethod.Post, "api/v1/RawMaterialRejectionRegister/GetAllRecord", filter));
+            Assert.All(rows, r => Assert.Equal(grnNo, r["GRNNo"].ToString()));
+            Assert.Equal(6.5m, rows.Sum(r => (decimal)r["Qty"]));
+            Assert.Equal(2, (int)(await _Api.Call(HttpMethod.Post, "api/v1/RawMaterialRejectionRegister/GetTotalRecords", filter))["responseModel"]);
+            var report = Rows(await _Api.Call(HttpMethod.Post, "api/v1/RawMaterialRejectionRegister/GetAllReportRecord", filter)).Single();
+            Assert.Equal("supplier" + _Id, report["SupplierName"].ToString());
+            Assert.Equal(2L, (long)report["Rejections"]);
+            Assert.Equal("wet", Rows(await _Api.Call(HttpMethod.Post, "api/v1/RawMaterialRejectionRegister/GetAllRecord", new { EntityId = 1, RejectionCode = "RJb" + _Id })).Single()["Reason"].ToString());
+            Assert.Equal(new[] { "flaking", "sound" }, Rows(await _Api.Call(HttpMethod.Post, "api/v1/RawMaterialRejectionRegister/GetCoatDetail", new { RejectionId = first })).Select(r => r["Observation"].ToString()));
+            Assert.Contains(Rows(await _Api.Call(HttpMethod.Post, "api/v1/RawMaterialRejectionRegister/GetAllRejectionCode", new { EntityId = 1 })), r => (long)r["RejectionId"] == first);
+            Assert.Contains(Rows(await _Api.Call(HttpMethod.Post, "api/v1/RawMaterialRejectionRegister/GetItemName", new { EntityId = 1 })), r => r["ItemName"].ToString() == "rj" + _Id);
+        }
     }
 }
