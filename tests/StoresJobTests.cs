@@ -346,5 +346,62 @@ namespace synoNor.Tests
             Assert.Contains(Rows(await _Api.Call(HttpMethod.Post, "api/v1/RawMaterialRejectionRegister/GetAllRejectionCode", new { EntityId = 1 })), r => (long)r["RejectionId"] == first);
             Assert.Contains(Rows(await _Api.Call(HttpMethod.Post, "api/v1/RawMaterialRejectionRegister/GetItemName", new { EntityId = 1 })), r => r["ItemName"].ToString() == "rj" + _Id);
         }
+        [Fact]
+        public async Task StoreStockValueReportsTakeReceiptsReturnsIssuesAndRejectionsIntoTheStock()
+        {
+            string item = Item("stk" + _Id, 10);
+            await Receive(("Cstk" + _Id, 100, 12));
+            long issue = Insert("INSERT INTO MaterialIssue (IssueNo, IssueDate, EntityId, PlantId) VALUES (@N, CURDATE(), 1, 1)", new { N = "SI" + _Id });
+            ApiFixture.Sql("INSERT INTO MaterialIssueItem (IssueId, PurchaseItemId, Qty) VALUES (@S, @I, 30)", new { S = issue, I = item });
+            long old = Insert("INSERT INTO StoreReturn (ReturnNo, ReturnDate, EntityId, PlantId) VALUES (@N, DATE_SUB(CURDATE(), INTERVAL 10 DAY), 1, 1)", new { N = "SOa" + _Id });
+            long recent = Insert("INSERT INTO StoreReturn (ReturnNo, ReturnDate, EntityId, PlantId) VALUES (@N, CURDATE(), 1, 1)", new { N = "SOb" + _Id });
+            ApiFixture.Sql("INSERT INTO StoreReturnItem (ReturnId, PurchaseItemId, Qty) VALUES (@A, @I, 2), (@B, @I, 5); " +
+                "INSERT INTO RawMaterialRejection (RejectionCode, RejectionDate, PurchaseItemId, Qty, EntityId, PlantId) VALUES (@C, CURDATE(), @I, 10, 1, 1); " +
+                "INSERT INTO MaterialConsumption (ConsumptionDate, PurchaseItemId, Qty, EntityId, PlantId) VALUES (CURDATE(), @I, 8, 1, 1)",
+                new { A = old, B = recent, I = item, C = "SJ" + _Id });
+            var filter = new { itemId = item, entityId = 1, startDate = DateTime.Today.AddDays(-3), endDate = DateTime.Today, isFloorStockDisplay = true };
+
+            var stock = Rows(await _Api.Call(HttpMethod.Post, "api/v1/ReportStores/GetInventoryReportValue", filter)).Single();
+            Assert.Equal(new[] { 2m, 105m, 40m, 67m, 670m, 15m }, new[] { "OpeningStock", "InwardQty", "OutwardQty", "ClosingStock", "ClosingValue", "FloorStock" }.Select(c => (decimal)stock[c]));
+            var floor = Rows(await _Api.Call(HttpMethod.Post, "api/v1/ReportStores/GetFloorInventoryReportValue", filter)).Single();
+            Assert.Equal(new[] { -2m, 30m, 5m, 8m, 15m, 150m }, new[] { "OpeningFloorStock", "IssuedQty", "ReturnedQty", "ConsumedQty", "ClosingFloorStock", "ClosingValue" }.Select(c => (decimal)floor[c]));
+
+            string idle = Item("idle" + _Id, 10);
+            Assert.Equal("", Rows(await _Api.Call(HttpMethod.Post, "api/v1/ReportStores/GetInventoryReportValue", new { itemId = idle, entityId = 1, startDate = DateTime.Today, endDate = DateTime.Today })).Single()["ItemName"].ToString());
+            Assert.Equal(0m, (decimal)Rows(await _Api.Call(HttpMethod.Post, "api/v1/ReportStores/GetInventoryReportValue", new { itemId = idle, entityId = 1, startDate = DateTime.Today, endDate = DateTime.Today, isIncludeZero = true })).Single()["ClosingStock"]);
+        }
+
+        [Fact]
+        public async Task FinishedCastingStockReportsShowProductionByHeatAndWhatIsOutOnJobWork()
+        {
+            string casting = Guid.NewGuid().ToString(), customer = Guid.NewGuid().ToString(), jobber = Guid.NewGuid().ToString();
+            ApiFixture.Sql("INSERT INTO CustomerMaster (CustomerId, EntityId, CustomerFlag, CustomerName) VALUES (@Cu, 1, 'C', @CuN), (@J, 1, 'S', @JN); " +
+                "INSERT INTO CastingMaster (CastingId, CastingCode, CastingName, CustomerId, EntityId) VALUES (@C, @Code, @Name, @Cu, 1)",
+                new { Cu = customer, CuN = "customer" + _Id, J = jobber, JN = "jobber" + _Id, C = casting, Code = "FC" + _Id, Name = "fg" + _Id });
+            foreach (var (heat, ok) in new[] { ("H1" + _Id, 10), ("H2" + _Id, 6) })
+            {
+                var saved = await _Api.Call(HttpMethod.Post, "api/v1/DieProduction/SaveProduction", new
+                {
+                    EntityId = 1, PlantId = 1, UserId = 1, HeatNo = heat, ProductionDate = DateTime.Today, NoOfShots = ok, EntryNo = "E" + heat,
+                    Items = new[] { new { CastingId = casting, ProductionQty = ok + 1, OKQty = ok, RejectedQty = 1 } }
+                });
+                Assert.Equal(1, (int)saved["responseModel"]);
+            }
+            ApiFixture.Sql("INSERT INTO JobOutChallan (ChallanNo, ChallanDate, CastingId, SupplierId, Qty, ReturnedQty, EntityId, PlantId) VALUES (@N, CURDATE(), @C, @J, 5, 2, 1, 1), (@M, CURDATE(), @C, @J, 4, 4, 1, 1)",
+                new { N = "JOa" + _Id, M = "JOb" + _Id, C = casting, J = jobber });
+
+            Assert.Equal(16m, (decimal)Rows(await _Api.Call(HttpMethod.Post, "api/v1/ReportStores/GetInventoryDetailsFG", new { entityId = 1, plantId = "1", castingId = casting })).Single()["Qty"]);
+            var byHeat = Rows(await _Api.Call(HttpMethod.Post, "api/v1/ReportStores/GetInventoryDetailsFGDownload", new { entityId = 1, castingId = casting, isHNSWise = true, flagForCus = true }));
+            Assert.Equal(10m, (decimal)byHeat.Single(r => r["HeatNo"].ToString() == "H1" + _Id)["Qty"]);
+            Assert.All(byHeat, r => Assert.Equal("customer" + _Id, r["CustomerName"].ToString()));
+            var breakUp = Rows(await _Api.Call(HttpMethod.Post, "api/v1/ReportStores/GetStockBreakUp", new { entityId = 1, plantId = "1", castingId = casting }));
+            Assert.Equal(16m, (decimal)breakUp.Single(r => r["Stage"].ToString() == "FG")["Qty"]);
+            Assert.Equal(3m, (decimal)breakUp.Single(r => r["Stage"].ToString() == "Job Work")["Qty"]);
+            var inHouse = Rows(await _Api.Call(HttpMethod.Post, "api/v1/ReportStores/GetInhouseCastingStock", new { castingId = casting }));
+            Assert.Equal(new[] { 10m, 6m }, inHouse.Select(r => (decimal)r["Qty"]));
+            var jobOut = Rows(await _Api.Call(HttpMethod.Post, "api/v1/ReportStores/GetJobOutBreakUpByCastingId", new { castingId = casting }));
+            Assert.Equal(3m, (decimal)jobOut[0]["Table"].Single()["PendingQty"]);
+            Assert.Equal("JOa" + _Id, jobOut[1]["Table1"].Single()["ChallanNo"].ToString());
+        }
     }
 }
