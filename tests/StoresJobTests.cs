@@ -403,5 +403,139 @@ namespace synoNor.Tests
             Assert.Equal(3m, (decimal)jobOut[0]["Table"].Single()["PendingQty"]);
             Assert.Equal("JOa" + _Id, jobOut[1]["Table1"].Single()["ChallanNo"].ToString());
         }
+        [Fact]
+        public async Task CastingPurchaseInwardRegisterListsInwardsByHeatAndFindsTheInvoice()
+        {
+            string casting = Guid.NewGuid().ToString(), supplier = Guid.NewGuid().ToString();
+            ApiFixture.Sql("INSERT INTO CustomerMaster (CustomerId, EntityId, CustomerFlag, CustomerName) VALUES (@S, 1, 'S', @Sn); INSERT INTO CastingMaster (CastingId, CastingCode, CastingName, EntityId) VALUES (@C, @Code, @Name, 1)",
+                new { S = supplier, Sn = "supplier" + _Id, C = casting, Code = "PC" + _Id, Name = "bought" + _Id });
+            long returns = Insert("INSERT INTO Series (SeriesName, Module, IsSalesReturn, EntityId) VALUES (@N, 'Casting Purchase Inward', 1, 1)", new { N = "CR" + _Id });
+            long first = Insert("INSERT INTO CastingPurchaseInward (InwardNo, InwardDate, SeriesId, SupplierId, ChallanNo, InvoiceNo, IsReturnedToCustomer, EntityId, PlantId) VALUES (@N, CURDATE(), @R, @S, @Ch, @Inv, 1, 1, 1)",
+                new { N = "CIa" + _Id, R = returns, S = supplier, Ch = "CH" + _Id, Inv = "INV" + _Id });
+            long second = Insert("INSERT INTO CastingPurchaseInward (InwardNo, InwardDate, SupplierId, ChallanNo, EntityId, PlantId) VALUES (@N, CURDATE(), @S, @Ch, 1, 1)", new { N = "CIb" + _Id, S = supplier, Ch = "CX" + _Id });
+            ApiFixture.Sql("INSERT INTO CastingPurchaseInwardItem (InwardId, CastingId, HeatNo, Qty) VALUES (@A, @C, 'H1', 20), (@A, @C, 'H2', 15), (@B, @C, 'H3', 8)", new { A = first, B = second, C = casting });
+            var filter = new { EntityId = 1, PlantId = "1", SupplierId = supplier };
+
+            var rows = Rows(await _Api.Call(HttpMethod.Post, "api/v1/CastingPurchaseInward/SearchingAllDataforCastingPurchase", filter));
+            Assert.Equal(43m, rows.Sum(r => (decimal)r["Qty"]));
+            Assert.Equal(3, (int)(await _Api.Call(HttpMethod.Post, "api/v1/CastingPurchaseInward/GetTotalRecordsforCastingPurchase", filter))["responseModel"]);
+            Assert.Equal(2, Rows(await _Api.Call(HttpMethod.Post, "api/v1/CastingPurchaseInward/DownloadCastingPurchaseInward", new { EntityId = 1, SeriesId = returns })).Count());
+            Assert.Equal(new[] { "H1", "H2" }, Rows(await _Api.Call(HttpMethod.Post, "api/v1/CastingPurchaseInward/GetCastingInwardHeatDetails", new { InwardId = first })).Select(r => r["HeatNo"].ToString()));
+            Assert.Equal("CIa" + _Id, Rows(await _Api.Call(HttpMethod.Post, "api/v1/CastingPurchaseInward/CheckPurchaseInvoiceForInward", new { EntityId = 1, SupplierId = supplier, InvoiceNo = "INV" + _Id })).Single()["InwardNo"].ToString());
+            Assert.Equal(1, (int)(await _Api.Call(HttpMethod.Post, "api/v1/CastingPurchaseInward/CheckForSeriesSalesReturorNot", new { SeriesId = returns }))["responseModel"]);
+            Assert.Equal(1, (int)(await _Api.Call(HttpMethod.Post, "api/v1/CastingPurchaseInward/CheckForChallanNoDoneReturnToCustomer", new { EntityId = 1, ChallanNo = "CH" + _Id }))["responseModel"]);
+            Assert.Equal(0, (int)(await _Api.Call(HttpMethod.Post, "api/v1/CastingPurchaseInward/CheckForChallanNoDoneReturnToCustomer", new { EntityId = 1, ChallanNo = "CX" + _Id }))["responseModel"]);
+            Assert.Contains(Rows(await _Api.Call(HttpMethod.Post, "api/v1/CastingPurchaseInward/GetSeries", new { EntityId = 1 })), r => (long)r["SeriesId"] == returns);
+            Assert.Contains(Rows(await _Api.Call(HttpMethod.Post, "api/v1/CastingPurchaseInward/FillCombo", new { EntityId = 1, Flag = "Casting" })), r => r["Id"].ToString() == casting);
+        }
+
+        [Fact]
+        public async Task ReclaimRegisterListsReclaimedMaterialOfAnItemAndBatch()
+        {
+            string item = Item("rc" + _Id);
+            ApiFixture.Sql("INSERT INTO Reclaim (ReclaimDate, PurchaseItemId, BatchNo, Qty, EntityId, PlantId) VALUES (CURDATE(), @I, @B1, 120, 1, 1), (CURDATE(), @I, @B2, 80, 1, 1)",
+                new { I = item, B1 = "RB1" + _Id, B2 = "RB2" + _Id });
+
+            var rows = Rows(await _Api.Call(HttpMethod.Post, "api/v1/Reclaim/GetReclaimData", new { EntityId = 1, PlantId = "1", PurchaseItemId = item }));
+            Assert.Equal(200m, rows.Sum(r => (decimal)r["Qty"]));
+            var batch = Rows(await _Api.Call(HttpMethod.Post, "api/v1/Reclaim/GetReclaimData", new { EntityId = 1, PurchaseItemId = item, BatchNo = "RB2" + _Id }));
+            Assert.Equal(80m, (decimal)batch.Single()["Qty"]);
+            Assert.Equal(2, (int)(await _Api.Call(HttpMethod.Post, "api/v1/Reclaim/GetTotalRecords", new { EntityId = 1, PurchaseItemId = item }))["responseModel"]);
+            Assert.Contains(Rows(await _Api.Call(HttpMethod.Get, "api/v1/Reclaim/GetItemNameItemCode")), r => r["ItemName"].ToString() == "rc" + _Id);
+            Assert.Contains(Rows(await _Api.Call(HttpMethod.Get, "api/v1/Reclaim/GetBatchNo")), r => r["BatchNo"].ToString() == "RB1" + _Id);
+        }
+
+        [Fact]
+        public async Task PowerConsumptionRegisterTakesUnitsFromTheReadings()
+        {
+            long furnace = Insert("INSERT INTO PowerMeter (MeterName, EntityId, PlantId) VALUES (@N, 1, 1)", new { N = "furnace" + _Id });
+            long compressor = Insert("INSERT INTO PowerMeter (MeterName, EntityId, PlantId) VALUES (@N, 1, 1)", new { N = "compressor" + _Id });
+            ApiFixture.Sql("INSERT INTO MeterReading (MeterId, ReadingDate, OpeningReading, ClosingReading, EntityId, PlantId) VALUES (@F, CURDATE(), 1000, 1250.5, 1, 1), (@F, DATE_SUB(CURDATE(), INTERVAL 1 DAY), 900, 1000, 1, 1), (@C, CURDATE(), 50, 75, 1, 1)",
+                new { F = furnace, C = compressor });
+
+            var answer = Rows(await _Api.Call(HttpMethod.Post, "api/v1/PowerConsumption/GetMeterReading", new { EntityId = 1, PlantId = "1", MeterId = furnace }));
+            Assert.Equal(new[] { 100m, 250.5m }, answer[0]["Table"].Select(r => (decimal)r["UnitsConsumed"]));
+            Assert.Equal(350.5m, (decimal)answer[1]["Table1"].Single()["UnitsConsumed"]);
+            var today = Rows(await _Api.Call(HttpMethod.Post, "api/v1/PowerConsumption/GetMeterReading", new { EntityId = 1, FromDate = DateTime.Today, ToDate = DateTime.Today }));
+            Assert.Equal(25m, (decimal)today[1]["Table1"].Single(r => r["MeterName"].ToString() == "compressor" + _Id)["UnitsConsumed"]);
+            Assert.Equal(250.5m, (decimal)today[1]["Table1"].Single(r => r["MeterName"].ToString() == "furnace" + _Id)["UnitsConsumed"]);
+        }
+
+        [Fact]
+        public async Task MaintenanceEntryNumbersBreakdownsStoresTheirPhotoAndCountsTheIdleTime()
+        {
+            string machine = Guid.NewGuid().ToString();
+            ApiFixture.Sql("INSERT INTO Equipment (EquipmentId, EquipmentCode, EquipmentName, EntityId, PlantId) VALUES (@M, @Code, @Name, 1, 1)", new { M = machine, Code = "EQ" + _Id, Name = "press" + _Id });
+            var png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNk+M9QDwADhgGAWjR9awAAAABJRU5ErkJggg==");
+
+            string entryNo = (string)(await _Api.Call(HttpMethod.Post, "api/v1/Maintenance/GetEntryNo", new { EntityId = 1, FinancialMonth = 4 }))["message"];
+            Assert.StartsWith("22", entryNo);
+            foreach (var (from, to, photos) in new[] { ("08:00", "10:30", new[] { png }), ("13:00", "14:00", new byte[0][]) })
+            {
+                var saved = await _Api.Call(HttpMethod.Post, "api/v1/Maintenance/InsertMaintenanceEntry", new
+                {
+                    EquipmentId = machine, FromDate = DateTime.Today, FromTime = from, ToDate = DateTime.Today, ToTime = to, Details = "bearing", Operator = "op" + _Id,
+                    EntityID = 1, EntryNo = entryNo, CreatedBy = 1, CreatedOn = DateTime.Now, ModifiedOn = DateTime.Now, ByteImageList = photos
+                });
+                Assert.Equal("Data saved successfully", saved["message"].ToString());
+            }
+            string next = (string)(await _Api.Call(HttpMethod.Post, "api/v1/Maintenance/GetEntryNo", new { EntityId = 1, FinancialMonth = 4 }))["message"];
+            Assert.True(int.Parse(next) >= int.Parse(entryNo) + 2);
+            var photo = ApiFixture.Sql("SELECT i.Photo FROM MaintenanceEntryImage i JOIN MaintenanceEntry m ON m.MaintenanceEntryId = i.MaintenanceEntryId WHERE m.EquipmentId = @M", new { M = machine });
+            Assert.EndsWith(".png", photo.Rows.Cast<System.Data.DataRow>().Single()[0].ToString());
+
+            var idle = Rows(await _Api.Call(HttpMethod.Post, "api/v1/Machine/GetMachineIdealTimeReport", new { StartDate = DateTime.Today, EndDate = DateTime.Today, EntityID = 1, PlantIdString = "1" }))
+                .Single(r => r["EquipmentCode"].ToString() == "EQ" + _Id);
+            Assert.Equal(2L, (long)idle["Breakdowns"]);
+            Assert.Equal(3.5m, (decimal)idle["IdleHours"]);
+            Assert.Contains((await _Api.Call(HttpMethod.Post, "api/v1/Maintenance/FetchEquipmentName", new { EntityID = 1 }))["responseModel"], r => r["equipmentCode"].ToString() == "EQ" + _Id);
+            Assert.Contains((await _Api.Call(HttpMethod.Post, "api/v1/Maintenance/FetchEquipmentCode", new { EntityID = 1 }))["responseModel"], r => r["equipmentName"].ToString() == "press" + _Id);
+        }
+
+        [Fact]
+        public async Task MachineShopReportsCompareTargetsWithWhatTheMachinesDid()
+        {
+            string casting = Guid.NewGuid().ToString(), machine = Guid.NewGuid().ToString(), process = Guid.NewGuid().ToString(), type = Guid.NewGuid().ToString(), tool = Item("tool" + _Id);
+            long operatorId = Insert("INSERT INTO EmployeeMaster (EmployeeName, EntityId) VALUES (@N, 1)", new { N = "op" + _Id });
+            ApiFixture.Sql("INSERT INTO CastingMaster (CastingId, CastingCode, CastingName, EntityId) VALUES (@C, @Code, @Name, 1); " +
+                "INSERT INTO Equipment (EquipmentId, EquipmentCode, EquipmentName, EquipmentType, DepartmentCode, EntityId, PlantId) VALUES (@M, @MCode, @MName, 'CNC', @Dept, 1, 1); " +
+                "INSERT INTO ProcessMaster (ProcessId, ProcessName, EntityId) VALUES (@P, @PName, 1); " +
+                "INSERT INTO PurchaseItemTypeMaster (PurchaseItemTypeId, EntityId, TypeName) VALUES (@T, 1, 'Machine Tool'); UPDATE PurchaseItemMaster SET PurchaseItemTypeId = @T WHERE PurchaseItemID = @Tool; " +
+                "INSERT INTO ReasonMaster (ReasonName, ReasonType, EntityId) VALUES (@Br, 'Break', 1), (@Mr, 'Maintenance', 1); " +
+                "INSERT INTO ProductionTarget (TargetDate, CastingId, ProcessId, TargetQty, EntityId, PlantId) VALUES (CURDATE(), @C, @P, 50, 1, 1), (CURDATE(), @C, @P, 30, 1, 1); " +
+                "INSERT INTO MachineShopEntry (EntryDate, CastingId, ProcessId, MachineId, OperatorId, ProcessQty, StartTime, EndTime, EntityId, PlantId) VALUES (CURDATE(), @C, @P, @M, @O, 45, '08:00', '12:00', 1, 1), (CURDATE(), @C, @P, @M, @O, 25, '13:00', '14:30', 1, 1); " +
+                "INSERT INTO MachineToolConsumption (ConsumptionDate, MachineId, CastingId, PurchaseItemId, Qty, EntityId, PlantId) VALUES (CURDATE(), @M, @C, @Tool, 2, 1, 1), (CURDATE(), @M, @C, @Tool, 1, 1, 1)",
+                new { C = casting, Code = "MC" + _Id, Name = "machined" + _Id, M = machine, MCode = "CNC" + _Id, MName = "lathe" + _Id, Dept = "D" + _Id, P = process, PName = "turning" + _Id, T = type, Tool = tool, Br = "lunch" + _Id, Mr = "oiling" + _Id, O = operatorId });
+            var period = new { castingId = casting, fromDate = DateTime.Today, toDate = DateTime.Today, plantIdString = "1", entityId = 1 };
+
+            var target = Rows(await _Api.Call(HttpMethod.Post, "api/v1/Machine/GetMachiningTargetVSActual", period)).Single();
+            Assert.Equal(new[] { 80m, 70m, -10m }, new[] { "TargetQty", "ActualQty", "Difference" }.Select(c => (decimal)target[c]));
+            Assert.Equal("turning" + _Id, Rows(await _Api.Call(HttpMethod.Post, "api/v1/Machine/ProductionTargetVSActual", new { castingId = casting, fromDate = DateTime.Today, toDate = DateTime.Today, entityId = 1, processId = process })).Single()["ProcessName"].ToString());
+            Assert.Equal(3m, (decimal)Rows(await _Api.Call(HttpMethod.Post, "api/v1/Machine/GetMachiningConsumableReport", new { machineId = machine, fromDate = DateTime.Today, toDate = DateTime.Today, entityId = 1 })).Single()["Qty"]);
+
+            var report = Rows(await _Api.Call(HttpMethod.Post, "api/v1/Machine/GetMachineShopReport", new { startDate = DateTime.Today, endDate = DateTime.Today, machineId = machine, entityId = 1 })).Single();
+            Assert.Equal(new[] { "04:00", "01:30" }, report["machineShopReport"].Select(r => r["timeDiff"].ToString()));
+            Assert.Equal(1, (int)report["flag"].Single()["flagForColumn"]);
+            var oneOperator = Rows(await _Api.Call(HttpMethod.Post, "api/v1/Machine/GetMachineShopReport", new { startDate = DateTime.Today, endDate = DateTime.Today, machineId = machine, operatorId, entityId = 1 })).Single();
+            Assert.Equal(0, (int)oneOperator["flag"].Single()["flagForColumn"]);
+
+            Assert.Contains(Rows(await _Api.Call(HttpMethod.Post, "api/v1/Machine/GetMachineShopFilter", new { entityID = 1, parameter = 2 })), r => r["machineId"].ToString() == machine);
+            Assert.Equal("CNC", Rows(await _Api.Call(HttpMethod.Post, "api/v1/Machine/GetMachineNameForMachineShop", new { DepartmentCode = "D" + _Id, EntityId = 1 })).Single()["equipmentType"].ToString());
+            Assert.Contains(Rows(await _Api.Call(HttpMethod.Get, "api/v1/Machine/Fetch_BreakReason")), r => r["breakReason"].ToString() == "lunch" + _Id);
+            Assert.Contains(Rows(await _Api.Call(HttpMethod.Get, "api/v1/Machine/Fetch_MaintenanceReason")), r => r["reason"].ToString() == "oiling" + _Id);
+            Assert.Contains(Rows(await _Api.Call(HttpMethod.Get, "api/v1/Machine/Fetch_MachineTool")), r => r["itemName"].ToString() == "tool" + _Id);
+        }
+        [Fact]
+        public async Task RegisterPagesSplitTheRowsWhileTheTotalCountsThemAll()
+        {
+            string item = Item("pg" + _Id);
+            long issue = Insert("INSERT INTO MaterialIssue (IssueNo, IssueDate, EntityId, PlantId) VALUES (@N, CURDATE(), 1, 1)", new { N = "PG" + _Id });
+            ApiFixture.Sql("INSERT INTO MaterialIssueItem (IssueId, PurchaseItemId, Qty) VALUES (@S, @I, 1), (@S, @I, 2), (@S, @I, 3)", new { S = issue, I = item });
+
+            var first = Rows(await _Api.Call(HttpMethod.Post, "api/v1/MaterialTransferIssueRegister/GetAllRecord", new { EntityId = 1, PurchaseItemId = item, PageNumber = 1, PageSize = 2 }));
+            var second = Rows(await _Api.Call(HttpMethod.Post, "api/v1/MaterialTransferIssueRegister/GetAllRecord", new { EntityId = 1, PurchaseItemId = item, PageNumber = 2, PageSize = 2 }));
+            Assert.Equal(new[] { 1m, 2m, 3m }, first.Concat(second).Select(r => (decimal)r["Qty"]));
+            Assert.Equal(3, (int)(await _Api.Call(HttpMethod.Post, "api/v1/MaterialTransferIssueRegister/GetTotalRecords", new { EntityId = 1, PurchaseItemId = item, PageNumber = 2, PageSize = 2 }))["responseModel"]);
+        }
     }
 }
