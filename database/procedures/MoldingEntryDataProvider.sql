@@ -117,19 +117,21 @@ BEGIN
     ORDER BY cm.CastingName;
 END //
 
--- For the pattern rows (JSON: PatternId, CastingId, Qty): table 0 the castings' weight per row,
--- table 1 the weight of their cores.
+-- For the pattern rows (JSON: PatternId, CastingId, Qty): table 0 the castings' gross weight with their metal's density,
+-- table 1 their cores' weight, cores x quantity and the core sand's density.
 DROP PROCEDURE IF EXISTS FetchWeightDensity //
 CREATE PROCEDURE FetchWeightDensity(IN PatternRows LONGTEXT)
 BEGIN
-    SELECT r.PatternId, cm.CastingId, cm.CastingName, r.Qty, cm.GrossWeight AS GrossWt, cm.NetWeight AS NetWt, cm.GrossWeight * r.Qty AS TotalGrossWt
+    SELECT r.PatternId, cm.CastingId, cm.CastingName, r.Qty, cm.GrossWeight, cm.NetWeight AS NetWt, mm.Density
     FROM JSON_TABLE(IFNULL(PatternRows, '[]'), '$[*]' COLUMNS (PatternId CHAR(36) PATH '$.PatternId', CastingId VARCHAR(36) PATH '$.CastingId',
         Qty INT PATH '$.Qty')) r
     JOIN PatternMaster pm ON pm.PatternId = r.PatternId
-    JOIN CastingMaster cm ON cm.CastingId = IF(IFNULL(r.CastingId, '') IN ('', '00000000-0000-0000-0000-000000000000'), pm.CastingId, r.CastingId);
-    SELECT r.PatternId, c.CoreId, c.CoreName, c.NoOfCorePerCasting, c.CoreWeight, c.CoreWeight * c.NoOfCorePerCasting * r.Qty AS TotalCoreWt
+    JOIN CastingMaster cm ON cm.CastingId = IF(IFNULL(r.CastingId, '') IN ('', '00000000-0000-0000-0000-000000000000'), pm.CastingId, r.CastingId)
+    LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId;
+    SELECT r.PatternId, c.CoreId, c.CoreName, c.CoreWeight AS GrossWeight, c.NoOfCorePerCasting * r.Qty AS Qty, st.Density
     FROM JSON_TABLE(IFNULL(PatternRows, '[]'), '$[*]' COLUMNS (PatternId CHAR(36) PATH '$.PatternId', Qty INT PATH '$.Qty')) r
-    JOIN CoreMaster c ON c.PatternId = r.PatternId AND c.IsDeleted = 0;
+    JOIN CoreMaster c ON c.PatternId = r.PatternId AND c.IsDeleted = 0
+    LEFT JOIN SandTypeMaster st ON st.SandTypeId = c.SandTypeId;
 END //
 
 -- Table 0: the pattern's castings (names and ids comma separated); table 1: the first casting's weight.
@@ -384,7 +386,7 @@ DROP PROCEDURE IF EXISTS InsertMoldingEntryMaster //
 CREATE PROCEDURE InsertMoldingEntryMaster(IN MoldingEntryId CHAR(36), IN EntryNo VARCHAR(50), IN MoldingDate DATETIME, IN ShiftId INT, IN MolderId BIGINT,
     IN MoldLineId CHAR(36), IN MoldBoxId CHAR(36), IN MoldTypeId CHAR(36), IN SandTypeId INT, IN MoldQty INT, IN OkQty INT, IN RejectedQty INT,
     IN ReasonId BIGINT, IN BunchWeight DOUBLE, IN SandWeight DOUBLE, IN PlanMasterId BIGINT, IN Remarks VARCHAR(500), IN EntityId INT, IN PlantId BIGINT,
-    IN UserId INT, IN ProcessEntryStartFromMolding TINYINT(1), IN PatternRows LONGTEXT, IN SandRows LONGTEXT, IN BOQRows LONGTEXT)
+    IN UserId INT, IN ProcessEntryStartFromMolding TINYINT(1), IN HeatCode VARCHAR(100), IN PatternRows LONGTEXT, IN SandRows LONGTEXT, IN BOQRows LONGTEXT)
 BEGIN
     DECLARE newId CHAR(36) DEFAULT IF(IFNULL(MoldingEntryId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000', UUID(), MoldingEntryId);
     DECLARE vEntryNo VARCHAR(50) DEFAULT IFNULL(NULLIF(EntryNo, ''),
@@ -394,7 +396,7 @@ BEGIN
     VALUES (newId, vEntryNo, DATE(MoldingDate), NULLIF(ShiftId, 0), NULLIF(MolderId, 0), MoldLineId, MoldBoxId, MoldTypeId, NULLIF(SandTypeId, 0), MoldQty,
         IF(IFNULL(OkQty, 0) = 0, MoldQty - IFNULL(RejectedQty, 0), OkQty), IFNULL(RejectedQty, 0), NULLIF(ReasonId, 0), BunchWeight, SandWeight,
         IFNULL(PlanMasterId, 0), IFNULL(ProcessEntryStartFromMolding, 0), Remarks, EntityId, NULLIF(PlantId, 0), UserId);
-    CALL SaveMoldingEntryRows(newId, PatternRows, SandRows, BOQRows);
+    CALL SaveMoldingEntryRows(newId, HeatCode, PatternRows, SandRows, BOQRows);
     INSERT INTO EntryNumberLog (EntityId, ModuleCode, EntryNo) VALUES (EntityId, '25', vEntryNo);
     INSERT INTO MoldingEntryEditLog (MoldingEntryId, Action, MoldQty, OkQty, EditedBy)
     SELECT m.MoldingEntryId, 'Insert', m.MoldQty, m.OkQty, UserId FROM MoldingEntryMaster m WHERE m.MoldingEntryId = newId;
@@ -405,7 +407,7 @@ DROP PROCEDURE IF EXISTS UpdateMoldingEntryMaster //
 CREATE PROCEDURE UpdateMoldingEntryMaster(IN MoldingEntryId CHAR(36), IN EntryNo VARCHAR(50), IN MoldingDate DATETIME, IN ShiftId INT, IN MolderId BIGINT,
     IN MoldLineId CHAR(36), IN MoldBoxId CHAR(36), IN MoldTypeId CHAR(36), IN SandTypeId INT, IN MoldQty INT, IN OkQty INT, IN RejectedQty INT,
     IN ReasonId BIGINT, IN BunchWeight DOUBLE, IN SandWeight DOUBLE, IN PlanMasterId BIGINT, IN Remarks VARCHAR(500), IN EntityId INT, IN PlantId BIGINT,
-    IN UserId INT, IN ProcessEntryStartFromMolding TINYINT(1), IN PatternRows LONGTEXT, IN SandRows LONGTEXT, IN BOQRows LONGTEXT)
+    IN UserId INT, IN ProcessEntryStartFromMolding TINYINT(1), IN HeatCode VARCHAR(100), IN PatternRows LONGTEXT, IN SandRows LONGTEXT, IN BOQRows LONGTEXT)
 BEGIN
     IF NOT EXISTS (SELECT 1 FROM MoldingEntryMaster m WHERE m.MoldingEntryId = MoldingEntryId AND m.IsDeleted = 0) THEN
         SELECT 0 AS Result;
@@ -419,25 +421,25 @@ BEGIN
         WHERE m.MoldingEntryId = MoldingEntryId;
         DELETE FROM MoldingEntryTrans WHERE MoldingEntryTrans.MoldingEntryId = MoldingEntryId;
         DELETE FROM MoldingConsumption WHERE MoldingConsumption.MoldingEntryId = MoldingEntryId;
-        CALL SaveMoldingEntryRows(MoldingEntryId, PatternRows, SandRows, BOQRows);
+        CALL SaveMoldingEntryRows(MoldingEntryId, HeatCode, PatternRows, SandRows, BOQRows);
         INSERT INTO MoldingEntryEditLog (MoldingEntryId, Action, MoldQty, OkQty, EditedBy)
         SELECT m.MoldingEntryId, 'Update', m.MoldQty, m.OkQty, UserId FROM MoldingEntryMaster m WHERE m.MoldingEntryId = MoldingEntryId;
         SELECT 1 AS Result;
     END IF;
 END //
 
--- The entry's pattern rows from the mapping table's JSON, its sand and BOQ consumption (purchaseItemId, ConsumedQty),
+-- The entry's pattern rows from the mapping table's JSON, each with the entry's heat code, its sand and BOQ consumption (purchaseItemId, ConsumedQty),
 -- then its good molds into mold stock.
 DROP PROCEDURE IF EXISTS SaveMoldingEntryRows //
-CREATE PROCEDURE SaveMoldingEntryRows(IN EntryId CHAR(36), IN PatternRows LONGTEXT, IN SandRows LONGTEXT, IN BOQRows LONGTEXT)
+CREATE PROCEDURE SaveMoldingEntryRows(IN EntryId CHAR(36), IN HeatCode VARCHAR(100), IN PatternRows LONGTEXT, IN SandRows LONGTEXT, IN BOQRows LONGTEXT)
 BEGIN
     INSERT INTO MoldingEntryTrans (MoldingEntryTransId, MoldingEntryId, PatternId, CastingId, MatchPlateId, Qty, HeatCode, SrNo)
     SELECT IF(IFNULL(r.TransId, '') IN ('', '00000000-0000-0000-0000-000000000000'), UUID(), r.TransId), EntryId, r.PatternId,
         NULLIF(r.CastingId, '00000000-0000-0000-0000-000000000000'), NULLIF(NULLIF(r.MatchPlateId, ''), '00000000-0000-0000-0000-000000000000'),
-        IFNULL(r.Qty, 0), r.HeatCode, IFNULL(r.SrNo, 0)
+        IFNULL(r.Qty, 0), NULLIF(HeatCode, ''), IFNULL(r.SrNo, 0)
     FROM JSON_TABLE(IFNULL(PatternRows, '[]'), '$[*]' COLUMNS (PatternId CHAR(36) PATH '$.PatternId', CastingId VARCHAR(36) PATH '$.CastingId',
         TransId VARCHAR(36) PATH '$.MoldingEntryTransID', MatchPlateId VARCHAR(36) PATH '$.MatchPlateId', Qty INT PATH '$.Qty',
-        HeatCode VARCHAR(100) PATH '$.HeatCode', SrNo INT PATH '$.SrNo')) r;
+        SrNo INT PATH '$.SrNo')) r;
     INSERT INTO MoldingConsumption (MoldingEntryId, PurchaseItemId, ConsumedQty, IsBOQ)
     SELECT EntryId, c.PurchaseItemId, c.ConsumedQty, 0
     FROM JSON_TABLE(IFNULL(SandRows, '[]'), '$[*]' COLUMNS (PurchaseItemId CHAR(36) PATH '$.purchaseItemId', ConsumedQty DECIMAL(18,3) PATH '$.ConsumedQty')) c

@@ -123,6 +123,7 @@ namespace DAL
                 p.AddWithValue("@PlantId", obj.PLANTID);
                 p.AddWithValue("@UserId", obj.USERID);
                 p.AddWithValue("@ProcessEntryStartFromMolding", obj.PROCESSENTRYSTARTFROMMOLDING);
+                p.AddWithValue("@HeatCode", obj.HEATCODE);
                 p.AddWithValue("@PatternRows", JsonConvert.SerializeObject(obj.MOLDINGENTRYPATTERNMAPPINGTABLE ?? new DataTable()));
                 p.AddWithValue("@SandRows", JsonConvert.SerializeObject(obj.DTSANDCONSUMPTION ?? new DataTable()));
                 p.AddWithValue("@BOQRows", JsonConvert.SerializeObject(obj.DTMOLDBOQCONSUMPTION ?? new DataTable()));
