@@ -741,7 +741,7 @@ namespace synoNor.API.Controllers.v1
 
 		private String GenerateToken(int userId, String username, int entityId, string LoginType, int MenuId, String CustomerName, Guid RefreshToken, string UserType)
 		{
-			String ThisSecret = "YOUR_JWT_SIGNING_SECRET_HERE";
+			String ThisSecret = System.Configuration.ConfigurationManager.AppSettings["JwtSigningKey"];
 			String ThisIssuer = "http://localhost:45589/";
 			SymmetricSecurityKey securityKey = new SymmetricSecurityKey(System.Text.Encoding.UTF8.GetBytes(ThisSecret));
 			SigningCredentials signingCredentials = new SigningCredentials(securityKey, SecurityAlgorithms.HmacSha256);

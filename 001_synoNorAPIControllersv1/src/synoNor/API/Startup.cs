@@ -33,7 +33,7 @@ namespace synoNor.API
                     ValidateIssuerSigningKey = true,
                     ValidIssuer = "http://localhost:45589/",
                     ValidAudience = "http://localhost:45589/",
-                    IssuerSigningKey = new SymmetricSecurityKey(Encoding.UTF8.GetBytes("YOUR_JWT_SIGNING_KEY"))
+                    IssuerSigningKey = new SymmetricSecurityKey(Encoding.UTF8.GetBytes(System.Configuration.ConfigurationManager.AppSettings["JwtSigningKey"]))
                 }
             });
 

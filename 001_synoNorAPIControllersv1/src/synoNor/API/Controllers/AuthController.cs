@@ -14,7 +14,7 @@ namespace synoNor.API.Controllers
     {
         private string GetToken(AuthorizedUser userDetails, string userId)
         {
-            string key = "YOUR_JWT_SIGNING_KEY";
+            string key = System.Configuration.ConfigurationManager.AppSettings["JwtSigningKey"];
             string issuer = "http://localhost:45589/";
             var symmetricKey = new SymmetricSecurityKey(Encoding.UTF8.GetBytes(key));
             var signingCredentials = new SigningCredentials(symmetricKey, "HS256");
