@@ -355,12 +355,13 @@ namespace synoNor.Common.Helper
         /// <summary>
         /// Local storage for every page sits under "&lt;server path&gt;\synoNor-Files". For example,
         /// "\\srv\share" gives "\\srv\share\synoNor-Files". A null server path makes Path.Combine
-        /// throw before any directory check. An empty one gives the relative "synoNor-Files",
-        /// resolved against the process working directory.
+        /// throw before any directory check. A relative one (an empty one gives "synoNor-Files") is
+        /// resolved against the process working directory here: under Mono, MONO_IOMAP maps the
+        /// folder helpers' backslashes only in absolute paths.
         /// </summary>
         private static string GetDirectoryPathOfiCastFiles(string GetServerPath)
         {
-            return Path.Combine(GetServerPath, "synoNor-Files");
+            return Path.GetFullPath(Path.Combine(GetServerPath, "synoNor-Files"));
         }
 
         #region Folder File Management
