@@ -19,7 +19,7 @@ BEGIN
     SELECT e.EmployeeId AS OperatorID, e.EmployeeName AS OperatorName, e.EmployeeId, e.EmployeeName
     FROM EmployeeMaster e LEFT JOIN MenuMaster m ON m.MenuId = MenuId
     WHERE e.EmployeeType = EmployeeType AND e.IsActive = 1 AND e.IsDeleted = 0
-      AND (IsDepartmentwiseDataEnable = 0 OR e.DepartmentCode = DepartmentCode)
+      AND (IsDepartmentwiseDataEnable = 0 OR CAST(e.DepartmentId AS CHAR) = DepartmentCode)
       AND (m.ProcessId IS NULL OR e.ProcessId IS NULL OR e.ProcessId = m.ProcessId)
     ORDER BY e.EmployeeName;
 END //

@@ -5,7 +5,7 @@ CREATE PROCEDURE GetEmployee(IN DepartmentCode VARCHAR(50), IN EntityId INT)
 BEGIN
     SELECT e.EmployeeId AS OperatorID, e.EmployeeName AS OperatorName, e.EmployeeId, e.EmployeeName
     FROM EmployeeMaster e
-    WHERE e.DepartmentCode = DepartmentCode AND e.EntityId = EntityId AND e.IsActive = 1 AND e.IsDeleted = 0 ORDER BY e.EmployeeName;
+    WHERE CAST(e.DepartmentId AS CHAR) = DepartmentCode AND e.EntityId = EntityId AND e.IsActive = 1 AND e.IsDeleted = 0 ORDER BY e.EmployeeName;
 END //
 
 DROP PROCEDURE IF EXISTS GetDepartmentCodeWiseEmployee__EmployeeType //
@@ -13,7 +13,7 @@ CREATE PROCEDURE GetDepartmentCodeWiseEmployee__EmployeeType(IN DepartmentCode V
 BEGIN
     SELECT e.EmployeeId AS OperatorID, e.EmployeeName AS OperatorName, e.EmployeeId, e.EmployeeName
     FROM EmployeeMaster e
-    WHERE e.DepartmentCode = DepartmentCode AND e.EmployeeType = EmployeeType AND e.EntityId = EntityId
+    WHERE CAST(e.DepartmentId AS CHAR) = DepartmentCode AND e.EmployeeType = EmployeeType AND e.EntityId = EntityId
       AND (ProcessId = '00000000-0000-0000-0000-000000000000' OR e.ProcessId = ProcessId)
       AND e.IsActive = 1 AND e.IsDeleted = 0 ORDER BY e.EmployeeName;
 END //
@@ -24,7 +24,7 @@ BEGIN
     SELECT e.EmployeeId AS OperatorID, e.EmployeeName AS OperatorName, e.EmployeeId, e.EmployeeName
     FROM EmployeeMaster e
     WHERE e.IsContractor = 1 AND e.EmployeeType = EmployeeType AND e.EntityId = EntityId
-      AND (IsDepartmentwiseDataEnable = 0 OR e.DepartmentCode = DepartmentCode)
+      AND (IsDepartmentwiseDataEnable = 0 OR CAST(e.DepartmentId AS CHAR) = DepartmentCode)
       AND (ProcessId = '00000000-0000-0000-0000-000000000000' OR e.ProcessId = ProcessId)
       AND e.IsActive = 1 AND e.IsDeleted = 0 ORDER BY e.EmployeeName;
 END //
