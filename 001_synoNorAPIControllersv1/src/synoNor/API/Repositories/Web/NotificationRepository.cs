@@ -39,6 +39,7 @@ namespace synoNor.API.Repositories.Web
                     cmd.CommandType = CommandType.StoredProcedure;
                     cmd.Parameters.AddWithValue("@Type", newNotification.Type.ToString());
                     cmd.Parameters.AddWithValue("@Title", newNotification.Title);
+                    cmd.Parameters.AddWithValue("@Description", newNotification.Description);
                     cmd.Parameters.AddWithValue("@CreatedOn", DateTime.Now);
 
                     result = await cmd.ExecuteNonQueryAsync() > 0;
@@ -66,6 +67,7 @@ namespace synoNor.API.Repositories.Web
                     cmd.CommandType = CommandType.StoredProcedure;
                     cmd.Parameters.AddWithValue("@Type", newNotification.Type.ToString());
                     cmd.Parameters.AddWithValue("@Title", newNotification.Title);
+                    cmd.Parameters.AddWithValue("@Description", newNotification.Description);
                     cmd.Parameters.AddWithValue("@CreatedOn", DateTime.Now);
 
                     result = await cmd.ExecuteNonQueryAsync() > 0;
