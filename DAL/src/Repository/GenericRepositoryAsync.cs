@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
 using System.Data;
 using System.Linq;
 using System.Linq.Expressions;
+using System.Reflection;
 using System.Threading.Tasks;
 using Dapper;
 using DAL;
@@ -20,6 +22,9 @@ namespace synoNor.Repository.Concrete
     {
         private static readonly string _Table = "`" + EntityBase.TableName(typeof(TEntity)) + "`";
         private static readonly System.Reflection.PropertyInfo _Key = EntityBase.KeyProperty(typeof(TEntity));
+        // What an update writes: every column but the key and those marked [Editable(false)], which keep their stored value.
+        private static readonly string[] _Updated = typeof(TEntity).GetProperties()
+            .Where(p => p.CanWrite && p != _Key && p.GetCustomAttribute<EditableAttribute>()?.AllowEdit != false).Select(p => p.Name).ToArray();
         private readonly IDbConnection _Connection;
 
         public GenericRepositoryAsync(DbContext dbContext)
@@ -51,7 +56,9 @@ namespace synoNor.Repository.Concrete
         public async Task<bool> AddAsync(IEnumerable<TEntity> entities)
         {
             var columns = typeof(TEntity).GetProperties().Where(p => p.CanWrite).Select(p => p.Name).ToList();
-            string sql = $"INSERT INTO {_Table} ({string.Join(", ", columns.Select(c => "`" + c + "`"))}) VALUES ({string.Join(", ", columns.Select(c => "@" + c))})";
+            // A row whose key is already stored (a settings row such as ServerConfiguration's) is updated.
+            string sql = $"INSERT INTO {_Table} ({string.Join(", ", columns.Select(c => "`" + c + "`"))}) VALUES ({string.Join(", ", columns.Select(c => "@" + c))})"
+                + $" ON DUPLICATE KEY UPDATE {string.Join(", ", _Updated.Select(c => "`" + c + "` = VALUES(`" + c + "`)"))}";
             return await _Connection.ExecuteAsync(sql, entities.ToList()).ConfigureAwait(false) > 0;
         }
 
@@ -59,8 +66,7 @@ namespace synoNor.Repository.Concrete
 
         public async Task<bool> UpdateAsync(IEnumerable<TEntity> entities)
         {
-            var columns = typeof(TEntity).GetProperties().Where(p => p.CanWrite && p != _Key).Select(p => p.Name);
-            string sql = $"UPDATE {_Table} SET {string.Join(", ", columns.Select(c => "`" + c + "` = @" + c))} WHERE `{_Key.Name}` = @{_Key.Name}";
+            string sql = $"UPDATE {_Table} SET {string.Join(", ", _Updated.Select(c => "`" + c + "` = @" + c))} WHERE `{_Key.Name}` = @{_Key.Name}";
             return await _Connection.ExecuteAsync(sql, entities.ToList()).ConfigureAwait(false) > 0;
         }
 

@@ -13,7 +13,9 @@ namespace synoNor.Db.Entities
         public string UserName { get; set; }
         public string Password { get; set; }
         public int UserType { get; set; }
+        [Editable(false, AllowInitialValue = true)]
         public int CreatedBy { get; set; }
+        [Editable(false, AllowInitialValue = true)]
         public DateTime? CreatedOn { get; set; }
         public int? ModifiedBy { get; set; }
         public DateTime? ModifiedOn { get; set; }
