@@ -133,12 +133,14 @@ BEGIN
 END //
 
 -- The entry can go only while the good castings it put at its process are still there: then they leave that
--- stock and the entry is flagged deleted (1); 0 when they have moved on, -1 when there is no such entry.
+-- stock for the stock they came from and the entry is flagged deleted (1);
+-- 0 when they have moved on, -1 when there is no such entry.
 DROP PROCEDURE IF EXISTS CheckStockForDeleteAndDeleteProcessPerform //
 CREATE PROCEDURE CheckStockForDeleteAndDeleteProcessPerform(IN MSProcessPerformID CHAR(36), IN UserId INT)
 BEGIN
     DECLARE vOk DECIMAL(18,3);
     DECLARE vStockId BIGINT DEFAULT NULL;
+    DECLARE vFromId BIGINT DEFAULT NULL;
     DECLARE vFound INT DEFAULT 0;
     SELECT COUNT(*), MAX(p.Qty - p.RejectedQty) INTO vFound, vOk FROM MSProcessPerform p
     WHERE p.MSProcessPerformID = MSProcessPerformID AND p.IsDeleted = 0;
@@ -153,6 +155,10 @@ BEGIN
             SELECT 0 AS Result;
         ELSE
             UPDATE CastingStock s SET s.Qty = s.Qty - vOk WHERE s.CastingStockId = vStockId;
+            SELECT MIN(s.CastingStockId) INTO vFromId FROM CastingStock s JOIN MSProcessPerform p ON p.MSProcessPerformID = MSProcessPerformID
+            WHERE s.CastingId = p.CastingId AND IFNULL(s.ProcessId, '') = IFNULL(NULLIF(p.FromProcessId, '00000000-0000-0000-0000-000000000000'), '')
+              AND s.EntityId = p.EntityId AND IFNULL(s.PlantId, 0) = IFNULL(p.PlantId, 0) AND IFNULL(s.HeatCode, '') = IFNULL(p.HeatCode, '');
+            UPDATE CastingStock s SET s.Qty = s.Qty + vOk WHERE s.CastingStockId = vFromId;
             UPDATE MSProcessPerform p SET p.IsDeleted = 1, p.UpdatedBy = UserId, p.UpdatedOn = NOW() WHERE p.MSProcessPerformID = MSProcessPerformID;
             SELECT 1 AS Result;
         END IF;
