@@ -237,8 +237,11 @@ namespace synoNor.Tests
             var web = (await _Api.Call(HttpMethod.Post, "api/v1/Users/GetToken", new { Username = Encrypt("admin"), Password = Encrypt("admin"), EntityId = 1, UserType = "Company" }))["responseModel"];
             var api = (await _Api.Call(HttpMethod.Post, "api/v1/Users/GetTokenAPI", new { Username = "admin", Password = "admin", CompanyCode = "SYN" }))["responseModel"];
             Assert.Equal(1, (int)api["entityId"]);
+            var refresh = new { Token = api["token"].ToString(), RefreshToken = api["refreshToken"].ToString() };
+            var refreshed = (await _Api.Call(HttpMethod.Post, "api/v1/Users/RefreshToken", refresh))["responseModel"];
+            Assert.Equal(refresh.RefreshToken, refreshed["refreshToken"].ToString());
 
-            foreach (var token in new[] { web["token"].ToString(), api["token"].ToString() })
+            foreach (var token in new[] { web["token"].ToString(), api["token"].ToString(), refreshed["token"].ToString() })
             {
                 var request = new HttpRequestMessage(HttpMethod.Get, "api/v1/Users/GetUser/1");
                 request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", token);
@@ -250,10 +253,8 @@ namespace synoNor.Tests
             forged.Headers.Authorization = new AuthenticationHeaderValue("Bearer", api["token"].ToString().TrimEnd('=') + "x");
             Assert.Equal(HttpStatusCode.Unauthorized, (await _Api.Client.SendAsync(forged)).StatusCode);
 
-            var refresh = new { Token = api["token"].ToString(), RefreshToken = api["refreshToken"].ToString() };
-            Assert.Equal(refresh.RefreshToken, (await _Api.Call(HttpMethod.Post, "api/v1/Users/RefreshToken", refresh))["responseModel"]["refreshToken"].ToString());
             Assert.Equal(1, (int)(await _Api.Call(HttpMethod.Post, "api/v1/Users/LogOutRefreshToken", new { RefreshToken = refresh.RefreshToken }))["responseModel"]);
-            Assert.Equal("unauthorized", (await _Api.Call(HttpMethod.Post, "api/v1/Users/RefreshToken", refresh))["message"].ToString());
+            Assert.Equal("unauthorized", (await _Api.Call(HttpMethod.Post, "api/v1/Users/RefreshToken", new { Token = refreshed["token"].ToString(), refresh.RefreshToken }))["message"].ToString());
             Assert.Equal("Invalid UserName or Password", (await _Api.Call(HttpMethod.Post, "api/v1/Users/GetTokenAPI", new { Username = "admin", Password = "wrong", EntityId = 1 }))["message"].ToString());
         }
 

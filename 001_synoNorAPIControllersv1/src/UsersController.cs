@@ -698,6 +698,9 @@ namespace synoNor.API.Controllers.v1
 				AuthorizedUser userDetails = new AuthorizedUser();
 
 				userDetails.RefreshToken = refreshTokenDetail.RefreshToken;
+				userDetails.UserId = refreshTokenDetail.UserId;
+				string ClaimOf(string type) => token.Claims.First(a => a.Type == type).Value;
+				userDetails.Token = GenerateToken(userDetails.UserId, username.Value, Convert.ToInt32(ClaimOf(JwtRegisteredClaimNames.FamilyName)), ClaimOf(JwtRegisteredClaimNames.Typ), Convert.ToInt32(ClaimOf(JwtRegisteredClaimNames.Acr)), ClaimOf(JwtRegisteredClaimNames.GivenName), userDetails.RefreshToken, ClaimOf(JwtRegisteredClaimNames.Nonce));
 
 				//no need to generate new refresh token, since we will have one associated with this user
 				await InsertRefreshToken(userDetails);

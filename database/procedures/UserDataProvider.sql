@@ -104,7 +104,7 @@ CREATE PROCEDURE InsertRefreshToken(IN RefreshToken CHAR(36), IN Token TEXT, IN 
 BEGIN
     INSERT INTO RefreshTokenMaster (RefreshToken, Token, UserId, CreatedDate, ExpirationDate, IpAddress, IsFromWeb)
     VALUES (RefreshToken, Token, UserId, CreatedDate, ExpirationDate, IpAddress, IsFromWeb)
-    ON DUPLICATE KEY UPDATE ExpirationDate = VALUES(ExpirationDate);
+    ON DUPLICATE KEY UPDATE Token = VALUES(Token), ExpirationDate = VALUES(ExpirationDate);
 END //
 
 DROP PROCEDURE IF EXISTS VerifyRefreshToken //
