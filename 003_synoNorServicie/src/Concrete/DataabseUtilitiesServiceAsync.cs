@@ -97,8 +97,8 @@ namespace synoNor.Servicie.Concrete
                 DatabaseBackupFilePath = databaseBackupLocation
             };
 
-            // Every call adds a new configuration row and never updates an existing one, while
-            // GetDatabaseBackupLocation reads only the first row returned.
+            // Every call saves into the one configuration row (an add of its stored key updates it),
+            // the row GetDatabaseBackupLocation reads.
             return await _ServerConfigurationService.AddAsync(serverConfiguration).ConfigureAwait(false);
         }
 
