@@ -3,7 +3,7 @@ DELIMITER //
 DROP PROCEDURE IF EXISTS GetFurnaceList //
 CREATE PROCEDURE GetFurnaceList()
 BEGIN
-    SELECT f.FurnaceId, f.FurnaceName FROM FurnaceMaster f WHERE f.IsDeleted = 0 ORDER BY f.FurnaceName;
+    SELECT f.FurnaceId, f.FurnaceName, f.ShortCode, f.Capacity FROM FurnaceMaster f WHERE f.IsDeleted = 0 ORDER BY f.FurnaceName;
 END //
 
 DROP PROCEDURE IF EXISTS GetFurnaceWiseLiningNo //
