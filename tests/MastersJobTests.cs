@@ -1,0 +1,247 @@
+using System;
+using System.Linq;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace synoNor.Tests
+{
+    [Collection("api")]
+    public class MastersJobTests
+    {
+        private readonly ApiFixture _Api;
+
+        public MastersJobTests(ApiFixture api)
+        {
+            _Api = api;
+        }
+
+        private static string Unique() => Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        private Task<JObject> Post(string path, object body) => _Api.Call(HttpMethod.Post, "api/v1/" + path, body);
+
+        private Task<JObject> Get(string path) => _Api.Call(HttpMethod.Get, "api/v1/" + path);
+
+        private async Task<JToken> List(string path, object body) => (await Post(path, body))["responseModel"];
+
+        private async Task<string> NewProcess(string name, int sequence, bool inspection = false)
+        {
+            await Post("RouteCardMaster/InsertRouteMaster", new { ProcessName = name, Title = "T" + name, Sequence = sequence, IsInspection = inspection, EntityId = 1, UserId = 1 });
+            return (await List("RouteCardMaster/FetchProcess", new { EntityId = 1 })).Single(p => p["ProcessName"].ToString() == name)["ProcessId"].ToString();
+        }
+
+        [Fact]
+        public async Task ReasonMasterJobEditsDeletesAndRestoresReasons()
+        {
+            string type = "T" + Unique(), first = "Crack " + type, second = "Blow " + type;
+            await Post("ReasonMaster/InsertReasonMaster", new { ReasonName = first, ShortCode = "C" + type, ReasonType = type, EntityId = 1, UserId = 1 });
+            await Post("ReasonMaster/InsertReasonMaster", new { ReasonName = second, ShortCode = "B" + type, ReasonType = type, EntityId = 1, UserId = 1 });
+            var reasons = await List("ReasonMaster/FetchReasonMaster", new { ReasonType = type, EntityId = 1 });
+            var firstId = reasons.Single(r => r["ReasonName"].ToString() == first)["ReasonId"];
+            var secondId = reasons.Single(r => r["ReasonName"].ToString() == second)["ReasonId"];
+
+            await Post("ReasonMaster/InsertReasonMaster", new { ReasonId = firstId, ReasonName = first + " deep", ShortCode = "C" + type, ReasonType = type, EntityId = 1, UserId = 1 });
+            await Post("ReasonMaster/DeleteReasonMaster", new { ReasonId = secondId, UserId = 1 });
+
+            Assert.Equal(new[] { first + " deep" }, (await List("ReasonMaster/FetchReasonMaster", new { ReasonType = type, EntityId = 1 })).Select(r => r["ReasonName"].ToString()));
+            var all = await List("ReasonMaster/FetchReasonMaster", new { ReasonType = type, ShowDeleted = true, EntityId = 1 });
+            Assert.True((bool)all.Single(r => r["ReasonName"].ToString() == second)["IsDeleted"]);
+            await Post("ReasonMaster/RestoreReasonMaster", new { ReasonId = secondId, UserId = 1 });
+            Assert.Equal(2, (await List("ReasonMaster/FetchReasonMaster", new { ReasonType = type, EntityId = 1 })).Count());
+            Assert.False((bool)await List("ReasonMaster/CheckReasonUsageInProduction", new { ReasonId = secondId }));
+        }
+
+        [Fact]
+        public async Task ReasonDuplicateChecksFindOtherReasonsButNotTheReasonItself()
+        {
+            string type = "T" + Unique(), name = "Shrink " + type;
+            await Post("ReasonMaster/InsertReasonMaster", new { ReasonName = name, ShortCode = "S" + type, ReasonType = type, EntityId = 1, UserId = 1 });
+            var id = (await List("ReasonMaster/FetchReasonMaster", new { ReasonType = type, EntityId = 1 })).Single()["ReasonId"];
+
+            Assert.True((bool)await List("ReasonMaster/CheckReasonNameDuplicate", new { ReasonName = name, ReasonType = type, EntityId = 1 }));
+            Assert.False((bool)await List("ReasonMaster/CheckReasonNameDuplicate", new { ReasonId = id, ReasonName = name, ReasonType = type, EntityId = 1 }));
+            Assert.False((bool)await List("ReasonMaster/CheckReasonNameDuplicate", new { ReasonName = name, ReasonType = "X" + type, EntityId = 1 }));
+            Assert.True((bool)await List("ReasonMaster/CheckReasonShortCodeDuplicate", new { ShortCode = "S" + type, EntityId = 1 }));
+            Assert.False((bool)await List("ReasonMaster/CheckReasonShortCodeDuplicate", new { ReasonId = id, ShortCode = "S" + type, EntityId = 1 }));
+        }
+
+        [Fact]
+        public async Task RouteCardMasterJobEditsProcessesAndRefusesToDeleteOneACastingHolds()
+        {
+            string tag = Unique();
+            var cutting = await NewProcess("Cut " + tag, 3);
+            var grinding = await NewProcess("Grind " + tag, 4);
+            await Post("RouteCardMaster/UpdateRouteMaster", new { ProcessId = grinding, ProcessName = "Grind " + tag, Title = "Finish " + tag, Sequence = 7, IsInspection = true, EntityId = 1, UserId = 1 });
+            var edited = (await List("RouteCardMaster/FetchProcessUsingId", new { ProcessId = grinding })).Single();
+            Assert.Equal(7, (int)edited["Sequence"]);
+            Assert.True((bool)edited["IsInspection"]);
+            Assert.Contains("Finish " + tag, (await List("RouteCardMaster/FetchTitle", new { EntityId = 1 })).Select(t => t["Title"].ToString()));
+
+            await Post("CastingMaster/InsertCastingMaster", new { CastingCode = "RC" + tag, CastingName = "Route " + tag, EntityId = 1, PlantId = 1, UserId = 1 });
+            var casting = (await List("PartProcessMappingRegister/GetCastingNameAllDetailsByCode", new { CastingCode = "RC" + tag, EntityId = 1 })).Single()["CastingId"];
+            await Post("CastingRouteMapping/InsertRouteCard", new { CastingId = casting, ProcessId = cutting, Sequence = 1, EntityId = 1, PlantId = 1, UserId = 1 });
+
+            var holders = await List("RouteCardMaster/DeleteProcess", new { ProcessId = cutting, UserId = 1 });
+            Assert.Equal("RC" + tag, holders.Single()["CastingCode"].ToString());
+            Assert.Equal("", (await List("RouteCardMaster/DeleteProcess", new { ProcessId = grinding, UserId = 1 })).Single()["CastingCode"].ToString());
+            var names = (await List("RouteCardMaster/FetchProcess", new { EntityId = 1 })).Select(p => p["ProcessName"].ToString()).ToList();
+            Assert.Contains("Cut " + tag, names);
+            Assert.DoesNotContain("Grind " + tag, names);
+        }
+
+        [Fact]
+        public async Task RouteCardInspectionOrderCheckWantsAProductionProcessBeforeTheFirstInspection()
+        {
+            string tag = Unique();
+            var pour = await NewProcess("Pour " + tag, 1);
+            var check = await NewProcess("Check " + tag, 2, inspection: true);
+
+            Assert.Equal(1, (int)await List("RouteCardMaster/CheckInspectionProcessIsInseq", new { RouteCardDetailsList = new[] { new { ProcessId = pour, Sequence = 1 }, new { ProcessId = check, Sequence = 2 } } }));
+            Assert.Equal(0, (int)await List("RouteCardMaster/CheckInspectionProcessIsInseq", new { RouteCardDetailsList = new[] { new { ProcessId = pour, Sequence = 2 }, new { ProcessId = check, Sequence = 1 } } }));
+        }
+
+        [Fact]
+        public async Task ShiftMasterJobKeepsShiftsWithTheirProcesses()
+        {
+            int type = new Random().Next(100000, 900000);
+            string tag = Unique();
+            var melt = await NewProcess("Melt " + tag, 1);
+            var mold = await NewProcess("Mold " + tag, 2);
+            await Post("ShiftMaster/InsertShiftDetails", new { ShiftName = "Day " + tag, StartTime = new DateTime(2026, 1, 1, 6, 0, 0), EndTime = new DateTime(2026, 1, 1, 14, 0, 0), ShortCode = "D", ShiftType = type, Capacity = 40, ProcessIds = new[] { melt, mold }, EntityId = 1, UserId = 1 });
+            await Post("ShiftMaster/InsertShiftDetails", new { ShiftName = "Night " + tag, StartTime = new DateTime(2026, 1, 1, 22, 0, 0), EndTime = new DateTime(2026, 1, 2, 6, 0, 0), ShortCode = "N", ShiftType = type, Capacity = 20, ProcessIds = new[] { melt }, EntityId = 1, UserId = 1 });
+            var shifts = await List("ShiftMaster/FetchShift", new { ShiftType = type, EntityId = 1 });
+            Assert.Equal(new[] { "Day " + tag, "Night " + tag }, shifts.Select(s => s["ShiftName"].ToString()));
+            var day = (int)shifts[0]["ShiftId"];
+            var night = (int)shifts[1]["ShiftId"];
+            Assert.Equal(new[] { "Melt " + tag, "Mold " + tag }, (await List("ShiftMaster/ShiftProcess", new { ShiftId = day })).Select(p => p["ProcessName"].ToString()));
+
+            await Post("ShiftMaster/UpdateShiftDetails", new { ShiftId = day, ShiftName = "Morning " + tag, StartTime = new DateTime(2026, 1, 1, 7, 0, 0), EndTime = new DateTime(2026, 1, 1, 15, 0, 0), ShortCode = "M", ShiftType = type, Capacity = 45, ProcessIds = new[] { mold }, EntityId = 1, UserId = 1 });
+            await Post("ShiftMaster/DeleteShift", new { ShiftId = night, UserId = 1 });
+
+            var left = (await List("ShiftMaster/FetchShift", new { ShiftType = type, EntityId = 1 })).Single();
+            Assert.Equal("Morning " + tag, left["ShiftName"].ToString());
+            Assert.Equal(45, (int)left["Capacity"]);
+            Assert.Equal(new[] { "Mold " + tag }, (await List("ShiftMaster/ShiftProcess", new { ShiftId = day })).Select(p => p["ProcessName"].ToString()));
+            Assert.Equal(1, (int)await List("ShiftMaster/CheckShortCode", new { ShiftType = type, ShortCode = "M", EntityId = 1 }));
+            Assert.Equal(0, (int)await List("ShiftMaster/CheckShortCode", new { ShiftId = day, ShiftType = type, ShortCode = "M", EntityId = 1 }));
+            Assert.Equal(0, (int)await List("ShiftMaster/CheckShortCode", new { ShiftType = type, ShortCode = "N", EntityId = 1 }));
+            var listed = (await List("Shift/GetShiftList", new { EntityID = 1 })).Where(s => s["shiftType"].ToString() == type.ToString()).ToList();
+            Assert.Equal("M", listed.Single()["shortCode"].ToString());
+        }
+
+        [Fact]
+        public async Task EmployeeShiftJobSavesAShiftAndNamesEachFieldInError()
+        {
+            int type = new Random().Next(100000, 900000);
+            string name = "Gen " + Unique();
+            var made = await Post("EmployeeShift/Create", new { ShiftName = name, ShortCode = "G", StartTime = new DateTime(2026, 1, 1, 9, 0, 0), EndTime = new DateTime(2026, 1, 1, 17, 0, 0), EntityId = 1, ShiftTypeNew = type, Capacity = 12 });
+            await Post("EmployeeShift/Create", new { ShiftName = "Other " + name, ShortCode = "O", StartTime = new DateTime(2026, 1, 1, 17, 0, 0), EndTime = new DateTime(2026, 1, 1, 23, 0, 0), EntityId = 1, ShiftTypeNew = type, Capacity = 8 });
+            Assert.Equal("1", made["responseModel"]["data"].ToString());
+            var shifts = await List("ShiftMaster/FetchShift", new { ShiftType = type, EntityId = 1 });
+            Assert.Equal(new[] { 12, 8 }, shifts.Select(s => (int)s["Capacity"]));
+
+            var empty = await Post("EmployeeShift/Create", new { EntityId = 1, ShiftTypeNew = type });
+            Assert.Equal("Error", empty["status"].ToString());
+            Assert.Equal(new[] { "ShiftName", "Capacity", "ShortCode" }, empty["responseModel"]["errorDetails"].Select(e => e["fieldName"].ToString()));
+            var twice = await Post("EmployeeShift/Create", new { ShiftName = name.ToUpper(), ShortCode = "G", EntityId = 1, ShiftTypeNew = type, Capacity = 5 });
+            Assert.Equal(new[] { name.ToUpper() + " Is Already Exist.", "Short Code already exist." }, twice["responseModel"]["errorDetails"].Select(e => e["message"].ToString()));
+            Assert.Equal(2, (await List("ShiftMaster/FetchShift", new { ShiftType = type, EntityId = 1 })).Count());
+        }
+
+        [Fact]
+        public async Task EmployeeMasterJobFindsEditsAndDeletesEmployeesOfGroupsAndDepartments()
+        {
+            string tag = Unique();
+            var department = Convert.ToInt64(ApiFixture.Sql("INSERT INTO DepartmentMaster (DepartmentName, EntityId) VALUES (@Name, 1); SELECT LAST_INSERT_ID();", new { Name = "Dept " + tag }).Rows[0][0]);
+            await Post("EmployeeMaster/InsertEmployeeGroup", new { GroupName = "Crew " + tag, EntityId = 1, UserId = 1 });
+            var group = (long)(await List("EmployeeMaster/FetchEmployeeGroupList", new { EntityId = 1 })).Single(g => g["GroupName"].ToString() == "Crew " + tag)["GroupId"];
+            await Post("EmployeeMaster/InsertEmployeeDetails", new { EmployeeName = "Ann " + tag, CardNo = "A" + tag, DepartmentId = department, GroupId = group, MobileNo = "111", IsActive = true, EntityId = 1, PlantId = 1, UserId = 1 });
+            await Post("EmployeeMaster/InsertEmployeeDetails", new { EmployeeName = "Bob " + tag, CardNo = "B" + tag, GroupId = group, IsActive = true, EntityId = 1, PlantId = 1, UserId = 1 });
+
+            var found = await List("EmployeeMaster/FetchEmployeeDataSearch", new { SearchText = tag, IsActive = true, EntityId = 1 });
+            Assert.Equal(new[] { "Ann " + tag, "Bob " + tag }, found.Select(e => e["EmployeeName"].ToString()));
+            Assert.Equal("Dept " + tag, found[0]["DepartmentName"].ToString());
+            Assert.Equal("Bob " + tag, (await List("EmployeeMaster/FetchEmployeeDataSearch", new { SearchText = "B" + tag, IsActive = true, EntityId = 1 })).Single()["EmployeeName"].ToString());
+            Assert.Equal("Ann " + tag, (await List("EmployeeMaster/FetchEmployeeDataSearch", new { SearchText = tag, DepartmentId = department, IsActive = true, EntityId = 1 })).Single()["EmployeeName"].ToString());
+            Assert.Contains("Dept " + tag, (await List("EmployeeMaster/FetchDepartment", new { EntityId = 1 })).Select(d => d["DepartmentName"].ToString()));
+            Assert.Equal(2, (int)(await List("EmployeeMaster/FetchEmployeeGroupList", new { EntityId = 1 })).Single(g => (long)g["GroupId"] == group)["EmployeeCount"]);
+
+            var bob = (long)found[1]["EmployeeId"];
+            await Post("EmployeeMaster/UpdateEmployeeDetails", new { EmployeeId = bob, EmployeeName = "Rob " + tag, CardNo = "B" + tag, GroupId = group, MobileNo = "222", IsActive = false, EntityId = 1, PlantId = 1, UserId = 1 });
+            var details = (await List("EmployeeMaster/FetchEmployeeDetails", new { EmployeeId = bob })).Single();
+            Assert.Equal("Rob " + tag, details["EmployeeName"].ToString());
+            Assert.Equal("222", details["MobileNo"].ToString());
+            Assert.Equal("Rob " + tag, (await List("EmployeeMaster/FetchEmployeeDataSearch", new { SearchText = tag, IsActive = false, EntityId = 1 })).Single()["EmployeeName"].ToString());
+            Assert.Equal("Ann " + tag, (await List("EmployeeMaster/FetchFilterCardNo", new { CardNo = "A" + tag, EntityId = 1 })).Single()["EmployeeName"].ToString());
+            Assert.Equal("", (await List("EmployeeMaster/FetchFilterCardNo", new { CardNo = "B" + tag, EmployeeId = bob, EntityId = 1 })).Single()["EmployeeName"].ToString());
+
+            await Post("EmployeeMaster/DeleteEmployeeDetails", new { EmployeeId = bob, UserId = 1 });
+            Assert.Equal("", (await List("EmployeeMaster/FetchEmployeeDataSearch", new { SearchText = "B" + tag, IsActive = false, EntityId = 1 })).Single()["EmployeeName"].ToString());
+        }
+
+        [Fact]
+        public async Task EmployeeGroupsAreRenamedCheckedAndDeletedOnlyWhenNoEmployeeIsInThem()
+        {
+            string tag = Unique();
+            await Post("EmployeeMaster/InsertEmployeeGroup", new { GroupName = "Idle " + tag, EntityId = 1, UserId = 1 });
+            await Post("EmployeeMaster/InsertEmployeeGroup", new { GroupName = "Busy " + tag, EntityId = 1, UserId = 1 });
+            var groups = await List("EmployeeMaster/FetchEmployeeGroupList", new { EntityId = 1 });
+            var idle = (long)groups.Single(g => g["GroupName"].ToString() == "Idle " + tag)["GroupId"];
+            var busy = (long)groups.Single(g => g["GroupName"].ToString() == "Busy " + tag)["GroupId"];
+            await Post("EmployeeMaster/InsertEmployeeDetails", new { EmployeeName = "Cy " + tag, CardNo = "C" + tag, GroupId = busy, IsActive = true, EntityId = 1, PlantId = 1, UserId = 1 });
+
+            await Post("EmployeeMaster/UpdateEmployeeGroup", new { GroupId = idle, GroupName = "Spare " + tag });
+            Assert.Equal("Spare " + tag, (await List("EmployeeMaster/FetchEmployeeGroupById", new { GroupId = idle })).Single()["GroupName"].ToString());
+            Assert.Equal(1, (int)await List("EmployeeMaster/CheckEmployeeGroupExists", new { GroupName = "Busy " + tag, EntityId = 1 }));
+            Assert.Equal(0, (int)await List("EmployeeMaster/CheckEmployeeGroupExists", new { GroupId = busy, GroupName = "Busy " + tag, EntityId = 1 }));
+
+            await Post("EmployeeMaster/DeleteEmployeeGroup", new { GroupId = idle });
+            await Post("EmployeeMaster/DeleteEmployeeGroup", new { GroupId = busy });
+            var left = (await List("EmployeeMaster/FetchEmployeeGroupList", new { EntityId = 1 })).Select(g => g["GroupName"].ToString()).ToList();
+            Assert.DoesNotContain("Spare " + tag, left);
+            Assert.Contains("Busy " + tag, left);
+        }
+
+        [Fact]
+        public async Task FurnaceMasterJobSavesEditsAndDeletesFurnacesAndFindsDuplicates()
+        {
+            string tag = Unique();
+            await Post("FuranceMaster/SaveFurnacemaster", new { FurnaceName = "Ind " + tag, ShortCode = "I" + tag, Capacity = 2.5, EntityId = 1, PlantId = 1, UserId = 1 });
+            await Post("FuranceMaster/SaveFurnacemaster", new { FurnaceName = "Arc " + tag, ShortCode = "A" + tag, Capacity = 8, EntityId = 1, PlantId = 1, UserId = 1 });
+            var furnaces = await List("FuranceMaster/GetFurnace", new { entityId = 1 });
+            var induction = furnaces.Single(f => f["FurnaceName"].ToString() == "Ind " + tag);
+            var arc = (long)furnaces.Single(f => f["FurnaceName"].ToString() == "Arc " + tag)["FurnaceId"];
+            Assert.Equal(2.5m, (decimal)induction["Capacity"]);
+
+            await Post("FuranceMaster/SaveFurnacemaster", new { FurnaceId = induction["FurnaceId"], FurnaceName = "Ind " + tag, ShortCode = "J" + tag, Capacity = 3, EntityId = 1, PlantId = 1, UserId = 1 });
+            await Post("FuranceMaster/DeleteFurnace", new { FurnaceId = arc });
+
+            var edited = (await List("FuranceMaster/GetFurnace", new { entityId = 1 })).Where(f => f["FurnaceName"].ToString().EndsWith(tag)).ToList();
+            Assert.Equal("J" + tag, edited.Single(f => f["FurnaceName"].ToString() == "Ind " + tag)["ShortCode"].ToString());
+            Assert.Equal(3m, (decimal)edited.Single(f => f["FurnaceName"].ToString() == "Ind " + tag)["Capacity"]);
+            Assert.True((bool)edited.Single(f => (long)f["FurnaceId"] == arc)["IsDeleted"]);
+            Assert.Equal("Ind " + tag, (await List("FuranceMaster/GetDuplicateFurnace", new { FurnaceName = "Ind " + tag, EntityId = 1 })).Single()["FurnaceName"].ToString());
+            Assert.Equal("", (await List("FuranceMaster/GetDuplicateFurnace", new { FurnaceId = induction["FurnaceId"], FurnaceName = "Ind " + tag, EntityId = 1 })).Single()["FurnaceName"].ToString());
+            Assert.Equal("", (await List("FuranceMaster/GetDuplicateFurnace", new { FurnaceName = "Arc " + tag, EntityId = 1 })).Single()["FurnaceName"].ToString());
+            Assert.Equal("J" + tag, (await List("FuranceMaster/GetDuplicateShortCode", new { ShortCode = "J" + tag, EntityId = 1 })).Single()["ShortCode"].ToString());
+            Assert.Equal("", (await List("FuranceMaster/FurnaceUsed", new { FurnaceId = induction["FurnaceId"] })).Single()["BatchNo"].ToString());
+        }
+
+        [Fact]
+        public async Task FurnaceLookupsGiveTheShortCodeAndCapacityOfEachFurnace()
+        {
+            string tag = Unique();
+            await Post("FuranceMaster/SaveFurnacemaster", new { FurnaceName = "Cup " + tag, ShortCode = "C" + tag, Capacity = 4.25, EntityId = 1, PlantId = 1, UserId = 1 });
+            await Post("FuranceMaster/SaveFurnacemaster", new { FurnaceName = "Gone " + tag, ShortCode = "G" + tag, Capacity = 1, EntityId = 1, PlantId = 1, UserId = 1 });
+            var gone = (await List("FuranceMaster/GetFurnace", new { entityId = 1 })).Single(f => f["FurnaceName"].ToString() == "Gone " + tag)["FurnaceId"];
+            await Post("FuranceMaster/DeleteFurnace", new { FurnaceId = gone });
+
+            var listed = (await Get("Furnace/GetFurnaceList"))["responseModel"].Where(f => f["furnaceName"].ToString().EndsWith(tag)).ToList();
+            var cupola = listed.Single();
+            Assert.Equal("Cup " + tag, cupola["furnaceName"].ToString());
+            Assert.Equal("C" + tag, cupola["shortCode"].ToString());
+            Assert.Equal(4.25m, (decimal)cupola["capacity"]);
+        }
+    }
+}
