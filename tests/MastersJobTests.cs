@@ -31,6 +31,18 @@ namespace synoNor.Tests
             return (await List("RouteCardMaster/FetchProcess", new { EntityId = 1 })).Single(p => p["ProcessName"].ToString() == name)["ProcessId"].ToString();
         }
 
+        private async Task<long> NewMetal(string name, string type = null, long htCycle = 0, object grades = null)
+        {
+            await Post("MetalMaster/InsertMetalMaster", new { MetalName = name, MetalType = type, InvoiceGroup = "IG " + name, Density = 7.2, HTCycleId = htCycle, GradeProperties = grades, EntityId = 1, UserId = 1 });
+            return (long)(await Get("MetalMaster/FetchDetails"))["responseModel"].Single(m => m["MetalName"].ToString() == name)["MetalId"];
+        }
+
+        private async Task<string> NewCasting(string code, long metal = 0, double gross = 0, double net = 0)
+        {
+            await Post("CastingMaster/InsertCastingMaster", new { CastingCode = code, CastingName = "Name " + code, MetalId = metal, DrawingNo = "DR" + code, GrossWeight = gross, NetWeight = net, EntityId = 1, PlantId = 1, UserId = 1 });
+            return (await List("PartProcessMappingRegister/GetCastingNameAllDetailsByCode", new { CastingCode = code, EntityId = 1 })).Single()["CastingId"].ToString();
+        }
+
         [Fact]
         public async Task ReasonMasterJobEditsDeletesAndRestoresReasons()
         {
@@ -242,6 +254,197 @@ namespace synoNor.Tests
             Assert.Equal("Cup " + tag, cupola["furnaceName"].ToString());
             Assert.Equal("C" + tag, cupola["shortCode"].ToString());
             Assert.Equal(4.25m, (decimal)cupola["capacity"]);
+        }
+
+        [Fact]
+        public async Task MetalGradeMasterJobKeepsElementLimitsAndEquations()
+        {
+            string tag = Unique();
+            await Post("MetalMaster/InsertElemetMaster", new { ElementName = "Si" + tag, Seq = 1 });
+            await Post("MetalMaster/InsertElemetMaster", new { ElementName = "Mn" + tag, Seq = 2 });
+            await Post("MetalMaster/InsertElemetMaster", new { ElementName = "Zz" + tag, Seq = 3 });
+            var elements = (await Get("MetalMaster/GetElementDetails"))["responseModel"];
+            long Element(string name) => (long)elements.Single(e => e["ElementName"].ToString() == name + tag)["ElementId"];
+            var metal = await NewMetal("SG " + tag, "Ductile", grades: new[] { new { ElementId = Element("Si"), MinValue = 2.1, MaxValue = 2.6 }, new { ElementId = Element("Mn"), MinValue = 0.1, MaxValue = 0.4 } });
+            await NewMetal("GI " + tag, "Grey");
+
+            var limits = (await List("MetalMaster/GetGradeProperty", new { MetalId = metal })).Where(e => e["ElementName"].ToString().EndsWith(tag)).ToList();
+            Assert.Equal(new[] { 2.1m, 0.1m }, limits.Take(2).Select(e => (decimal)e["MinValue"]));
+            Assert.Equal("", limits[2]["MaxValue"].ToString());
+            await Post("MetalMaster/InsertMetalMaster", new { MetalId = metal, MetalName = "SG " + tag, MetalType = "Ductile", Density = 7.1, GradeProperties = new[] { new { ElementId = Element("Zz"), MinValue = 1.0, MaxValue = 1.5 } }, EntityId = 1, UserId = 1 });
+            limits = (await List("MetalMaster/GetGradeProperty", new { MetalId = metal })).Where(e => e["ElementName"].ToString().EndsWith(tag)).ToList();
+            Assert.Equal(new[] { "", "", "1.5" }, limits.Select(e => e["MaxValue"].ToString()));
+            Assert.Equal(1, (int)await List("MetalMaster/CheckElementInUse", new { ElementId = Element("Zz") }));
+            Assert.Equal(0, (int)await List("MetalMaster/CheckElementInUse", new { ElementId = Element("Si") }));
+            await Post("MetalMaster/DeleteElemetMaster", new { ElementId = Element("Si") });
+            Assert.DoesNotContain("Si" + tag, (await Get("MetalMaster/GetElementDetails"))["responseModel"].Select(e => e["ElementName"].ToString()));
+
+            await Post("MetalMaster/InsertEquation", new { MetalId = metal, EquationName = "CE", Equation = "C+Si/3" });
+            await Post("MetalMaster/InsertEquation", new { MetalId = metal, EquationName = "MnEq", Equation = "Mn/6" });
+            var equations = await List("MetalMaster/FetchEquivalentEquation", new { MetalId = metal });
+            await Post("MetalMaster/UpdateEquivalent", new { EquationId = equations[0]["EquationId"], MetalId = metal, EquationName = "CE", Equation = "C+Si/4" });
+            await Post("MetalMaster/DeleteEquation", new { EquationId = equations[1]["EquationId"] });
+            Assert.Equal("C+Si/4", (await List("MetalMaster/FetchEquivalentEquation", new { MetalId = metal })).Single()["Equation"].ToString());
+
+            Assert.Equal("SG " + tag, (await List("MetalMaster/FetchMetalnameDuplicateCheck", new { MetalName = "SG " + tag, EntityId = 1 })).Single()["MetalName"].ToString());
+            Assert.Equal("", (await List("MetalMaster/FetchMetalnameDuplicateCheck", new { MetalId = metal, MetalName = "SG " + tag, EntityId = 1 })).Single()["MetalName"].ToString());
+            await Post("MetalMaster/DeleteFromMetalMaster", new { MetalId = metal, UserId = 1 });
+            Assert.True((bool)(await Get("MetalMaster/FetchDetails"))["responseModel"].Single(m => (long)m["MetalId"] == metal)["IsDeleted"]);
+            await Post("MetalMaster/UnBlockFromMetalMaster", new { MetalId = metal, UserId = 1 });
+            var unblocked = (await Get("MetalMaster/FetchDetails"))["responseModel"].Single(m => (long)m["MetalId"] == metal);
+            Assert.False((bool)unblocked["IsDeleted"]);
+            Assert.Equal(7.1m, (decimal)unblocked["Density"]);
+        }
+
+        [Fact]
+        public async Task EquationCheckAsksForEachElementThenWeighsTheValuesByTheirCoefficients()
+        {
+            var prompt = await List("MetalMaster/ManageEquationValidation", new { ValidationString = "C+{Mn}/6", ElemRowInd = 1 });
+            Assert.Equal("enter the value of Mn %", prompt[0]["nameTbl"][0]["lblNameText"].ToString());
+            Assert.Equal(new[] { "C", "{Mn}/6" }, prompt[1]["elemValTbl"].Select(e => e["elementName"].ToString()));
+
+            var total = await List("MetalMaster/ManageEquationValidation", new { ValidationString = "C+{Mn}/6+2*Cr", ElemRowInd = 3,
+                LstElemRowInd = new[] { new { ElementName = "C", ElemVal = 0.2 }, new { ElementName = "{Mn}/6", ElemVal = 1.2 }, new { ElementName = "2*Cr", ElemVal = 0.5 } } });
+            Assert.Equal("Final answer is", total[0]["nameTbl"][0]["lblNameText"].ToString());
+            Assert.Equal(1.4, double.Parse(total[0]["nameTbl"][0]["txtValueText"].ToString(), System.Globalization.CultureInfo.InvariantCulture), 3);
+        }
+
+        [Fact]
+        public async Task HeatTreatmentCycleMasterJobEditsCyclesAndDeletesOnlyThoseNoMetalUses()
+        {
+            string tag = Unique();
+            await Post("MetalMaster/SaveDetails", new { HTCycleName = "Anneal " + tag, Temperature = 900, SoakingTime = 2.5, EntityId = 1, UserId = 1 });
+            await Post("MetalMaster/SaveDetails", new { HTCycleName = "Temper " + tag, Temperature = 550, SoakingTime = 1, EntityId = 1, UserId = 1 });
+            var cycles = await List("MetalMaster/FetchHTCycleDetail", new { EntityId = 1 });
+            var anneal = (long)cycles.Single(c => c["HTCycleName"].ToString() == "Anneal " + tag)["HTCycleId"];
+            var temper = (long)cycles.Single(c => c["HTCycleName"].ToString() == "Temper " + tag)["HTCycleId"];
+            await Post("MetalMaster/UpdateDetails", new { HTCycleId = anneal, HTCycleName = "Anneal " + tag, Temperature = 920, SoakingTime = 3, EntityId = 1, UserId = 1 });
+            var metal = await NewMetal("HT " + tag, htCycle: anneal);
+
+            var edited = (await List("MetalMaster/FetchHTCycleDetail", new { HTCycleId = anneal, EntityId = 1 })).Single();
+            Assert.Equal(920m, (decimal)edited["Temperature"]);
+            Assert.Equal(3m, (decimal)edited["SoakingTime"]);
+            Assert.Equal("Anneal " + tag, (await Get("MetalMaster/FetchDetails"))["responseModel"].Single(m => (long)m["MetalId"] == metal)["HTCycleName"].ToString());
+            Assert.Equal("Temper " + tag, (await List("MetalMaster/CheckNameAlreadyExists", new { HTCycleName = "Temper " + tag, EntityId = 1 })).Single()["HTCycleName"].ToString());
+            Assert.Equal("", (await List("MetalMaster/CheckNameAlreadyExists", new { HTCycleId = temper, HTCycleName = "Temper " + tag, EntityId = 1 })).Single()["HTCycleName"].ToString());
+            Assert.Equal("HT " + tag, (await List("MetalMaster/CheckHTIsMappedWtMetalAsync", new { HTCycleId = anneal })).Single()["MetalName"].ToString());
+            Assert.Equal("", (await List("MetalMaster/CheckHTIsMappedWtMetalAsync", new { HTCycleId = temper })).Single()["MetalName"].ToString());
+            Assert.True((bool)await List("MetalMaster/DeleteDetail", new { HTCycleId = temper }));
+            Assert.Equal(new[] { "Anneal " + tag }, (await List("MetalMaster/FetchHTCycleDetail", new { EntityId = 1 })).Select(c => c["HTCycleName"].ToString()).Where(n => n.EndsWith(tag)));
+        }
+
+        [Fact]
+        public async Task MetalLookupsGiveGradesTypesWeightsChargesAndEarlierProcesses()
+        {
+            string tag = Unique();
+            var metal = await NewMetal("LM " + tag, "Type " + tag);
+            await NewMetal("LN " + tag, "Type " + tag);
+            var casting = await NewCasting("LC" + tag, metal, 12.5, 10);
+            var core = await NewProcess("Core " + tag, 1);
+            var pour = await NewProcess("Pour " + tag, 2);
+            var fettle = await NewProcess("Fettle " + tag, 3);
+            foreach (var (process, seq) in new[] { (core, 1), (pour, 2), (fettle, 3) })
+                await Post("CastingRouteMapping/InsertRouteCard", new { CastingId = casting, ProcessId = process, Sequence = seq, EntityId = 1, PlantId = 1, UserId = 1 });
+            await Post("ChargeMaster/InsertChargeing", new { ChargeName = "Std " + tag, MetalId = metal, IsDefault = true, EntityId = 1, PlantId = 1, UserId = 1 });
+            await Post("ChargeMaster/InsertChargeing", new { ChargeName = "Alt " + tag, MetalId = metal, EntityId = 1, PlantId = 1, UserId = 1 });
+
+            Assert.Equal(new[] { "LM " + tag, "LN " + tag }, (await List("Metal/GetAllMetalList", new { EntityID = 1 })).Select(m => m["metalName"].ToString()).Where(n => n.EndsWith(tag)));
+            Assert.Contains("Type " + tag, (await List("Metal/GetMetalGroup", new { EntityID = 1 })).Select(m => m["metalType"].ToString()));
+            Assert.Contains("LM " + tag, (await List("Metal/GetPlanningMetal", new { entityId = 1 })).Select(m => m["metalName"].ToString()));
+            var weight = await List("Metal/GetMetalWiseWeight", new { CastingId = casting, MetalID = metal });
+            Assert.Equal("Name LC" + tag + " - LC" + tag, weight["castingNameCode"].ToString());
+            Assert.Equal(10.0, (double)weight["weight"]);
+            Assert.Equal(new[] { "Std " + tag, "Alt " + tag }, (await List("Metal/GetMetalWiseCharge", new { MetalId = metal, entityId = 1 })).Select(c => c["chargeName"].ToString()));
+            Assert.Equal(new[] { "Core " + tag, "Pour " + tag }, (await List("Metal/GetMetalWisePrevProcess", new { CastingId = casting, MetalID = metal, ProcessId = fettle, EntityID = 1, PlantID = "1" })).Select(p => p["processName"].ToString()));
+            Assert.Equal("Pour " + tag, (await List("Metal/GetMetalWisePrevProcessOnly", new { CastingId = casting, MetalID = metal, ProcessId = fettle }))["processName"].ToString());
+            Assert.Equal("Core " + tag, (await List("Metal/FetchProdPrevMainProcess", new { CastingId = casting, MetalID = metal, ProcessId = pour }))["processName"].ToString());
+        }
+
+        [Fact]
+        public async Task CastingMasterJobEditsCastingsAndTheirComponents()
+        {
+            string tag = Unique();
+            var metal = await NewMetal("CM " + tag);
+            var body = await NewCasting("CB" + tag, metal, 20, 16);
+            var valve = await NewCasting("CV" + tag, metal, 3, 2.5);
+            var seat = await NewCasting("CS" + tag, metal, 1, 0.8);
+
+            await Post("CastingMaster/UpdateCastingMaster", new { CastingId = body, CastingCode = "CB" + tag, CastingName = "Body " + tag, MetalId = metal, DrawingNo = "D2", GrossWeight = 20, NetWeight = 15, Specification = "Spec " + tag, EntityId = 1, UserId = 1 });
+            await Post("CastingMaster/UpdateGrossWeight", new { CastingId = body, GrossWeight = 21.5, UserId = 1 });
+            var details = (await List("CastingMaster/GetCastingDetails", new { CastingId = body, EntityId = 1 })).Single();
+            Assert.Equal("Body " + tag, details["CastingName"].ToString());
+            Assert.Equal("CM " + tag, details["MetalName"].ToString());
+            Assert.Equal(21.5m, (decimal)details["GrossWeight"]);
+            Assert.Equal(15m, (decimal)details["NetWeight"]);
+            Assert.Equal("Spec " + tag, (await List("CastingMaster/GetSpecification", new { CastingId = body })).Single()["Specification"].ToString());
+
+            await Post("CastingMaster/InsertComponentDetails", new { CastingId = body, PartId = valve, Quantity = 2, UserId = 1 });
+            await Post("CastingMaster/InsertComponentDetails", new { CastingId = body, PartId = seat, Quantity = 4, UserId = 1 });
+            var components = await List("CastingMaster/FetchComponentDetails", new { CastingId = body });
+            Assert.Equal(new[] { "CS" + tag, "CV" + tag }, components.Select(c => c["PartCode"].ToString()));
+            await Post("CastingMaster/UpdateComponentDetails", new { ComponentId = components[1]["ComponentId"], CastingId = body, PartId = valve, Quantity = 3, UserId = 1 });
+            await Post("CastingMaster/DeleteComponentDetails", new { ComponentId = components[0]["ComponentId"] });
+            var left = (await List("CastingMaster/FetchComponentDetails", new { CastingId = body })).Single();
+            Assert.Equal("CV" + tag, left["PartCode"].ToString());
+            Assert.Equal(3m, (decimal)left["Quantity"]);
+            var parts = (await List("CastingMaster/FetchComponent", new { CastingId = body, EntityId = 1 })).Select(c => c["CastingCode"].ToString()).ToList();
+            Assert.Contains("CV" + tag, parts);
+            Assert.DoesNotContain("CB" + tag, parts);
+        }
+
+        [Fact]
+        public async Task CastingCodeChecksRefuseATakenCodeButNotTheCastingsOwn()
+        {
+            string tag = Unique();
+            var casting = await NewCasting("CC" + tag);
+            await NewCasting("CD" + tag);
+
+            Assert.False((bool)await List("CastingMaster/IsValidCastingCode", new { CastingCode = "CC" + tag, EntityId = 1 }));
+            Assert.True((bool)await List("CastingMaster/IsValidCastingCode", new { CastingCode = "CE" + tag, EntityId = 1 }));
+            Assert.True((bool)await List("CastingMaster/IsValidCastingCodeForUpdate", new { CastingId = casting, CastingCode = "CC" + tag, EntityId = 1 }));
+            Assert.False((bool)await List("CastingMaster/IsValidCastingCodeForUpdate", new { CastingId = casting, CastingCode = "CD" + tag, EntityId = 1 }));
+        }
+
+        [Fact]
+        public async Task CastingRouteMappingJobMapsProcessesOnceAndRemovesThem()
+        {
+            string tag = Unique();
+            var casting = await NewCasting("RM" + tag);
+            var shake = await NewProcess("Shake " + tag, 1);
+            var blast = await NewProcess("Blast " + tag, 2);
+            Assert.Equal("Saved", (await Post("CastingRouteMapping/InsertRouteCard", new { CastingId = casting, ProcessId = blast, Sequence = 2, EntityId = 1, PlantId = 1, UserId = 1 }))["message"].ToString());
+            await Post("CastingRouteMapping/InsertRouteCard", new { CastingId = casting, ProcessId = shake, Sequence = 1, EntityId = 1, PlantId = 1, UserId = 1 });
+
+            Assert.Equal("Process already mapped to the casting.", (await Post("CastingRouteMapping/InsertRouteCard", new { CastingId = casting, ProcessId = shake, Sequence = 5, EntityId = 1, PlantId = 1, UserId = 1 }))["message"].ToString());
+            Assert.Equal(new[] { "Shake " + tag, "Blast " + tag }, (await List("CastingRouteMapping/FetchCastingProcess", new { CastingId = casting })).Select(p => p["ProcessName"].ToString()));
+            Assert.Equal(2, (int)(await List("CastingRouteMapping/FetchCastingDetailsForRouteCardMapping", new { EntityId = 1 })).Single(c => c["CastingCode"].ToString() == "RM" + tag)["ProcessCount"]);
+            Assert.Equal(0, (int)await List("CastingRouteMapping/FetchCastingStockWithProcess", new { CastingId = casting, ProcessId = shake, PlantId = 1 }));
+
+            Assert.Equal("Deleted", (await Post("CastingRouteMapping/DeleteRouteCard", new { CastingId = casting, ProcessId = shake }))["message"].ToString());
+            Assert.Equal(new[] { "Blast " + tag }, (await List("CastingRouteMapping/FetchCastingProcess", new { CastingId = casting })).Select(p => p["ProcessName"].ToString()));
+        }
+
+        [Fact]
+        public async Task PartProcessMappingRegisterListsCastingsWithTheirRouteProcesses()
+        {
+            string tag = Unique();
+            var first = await NewCasting("PA" + tag);
+            var second = await NewCasting("PB" + tag);
+            await NewCasting("PC" + tag);
+            var core = await NewProcess("Core " + tag, 1);
+            var pour = await NewProcess("Pour " + tag, 2);
+            await Post("CastingRouteMapping/InsertRouteCard", new { CastingId = first, ProcessId = pour, Sequence = 2, EntityId = 1, PlantId = 1, UserId = 1 });
+            await Post("CastingRouteMapping/InsertRouteCard", new { CastingId = first, ProcessId = core, Sequence = 1, EntityId = 1, PlantId = 1, UserId = 1 });
+            await Post("CastingRouteMapping/InsertRouteCard", new { CastingId = second, ProcessId = pour, Sequence = 1, EntityId = 1, PlantId = 1, UserId = 1 });
+
+            var register = await List("PartProcessMappingRegister/GetCastingProcessMasterDetail", new { CastingName = tag, EntityId = 1, PlantId = "1" });
+            Assert.Equal(new[] { "PA" + tag, "PB" + tag }, register.Select(c => c["CastingCode"].ToString()));
+            Assert.Equal(new[] { 2, 1 }, register.Select(c => (int)c["ProcessCount"]));
+            Assert.Equal(2, (int)await List("PartProcessMappingRegister/GetTotalCastingProcessMappingRecords", new { CastingName = tag, EntityId = 1 }));
+            Assert.Equal("PB" + tag, (await List("PartProcessMappingRegister/GetCastingProcessMasterDetail", new { CastingName = tag, EntityId = 1, PageNumber = 2, PageSize = 1 })).Single()["CastingCode"].ToString());
+            Assert.Equal(new[] { "Core " + tag, "Pour " + tag }, (await List("PartProcessMappingRegister/GetCastingProcessTransactionDetail", new { CastingId = first })).Select(p => p["ProcessName"].ToString()));
+            Assert.Equal(3, (await List("PartProcessMappingRegister/GetCastingProcessDetailForDownload", new { CastingName = tag, EntityId = 1 })).Count());
+            Assert.Equal(3, (await List("PartProcessMappingRegister/GetCastingFromCastingMaster", new { EntityId = 1 })).Count(c => c["CastingCode"].ToString().EndsWith(tag)));
         }
     }
 }
