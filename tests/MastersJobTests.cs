@@ -43,6 +43,20 @@ namespace synoNor.Tests
             return (await List("PartProcessMappingRegister/GetCastingNameAllDetailsByCode", new { CastingCode = code, EntityId = 1 })).Single()["CastingId"].ToString();
         }
 
+        private async Task<string> NewItem(string code)
+        {
+            await Post("PurchaseItemMaster/InsertPurchaseItemmaster", new { EntityId = 1, UserId = 1, ItemName = "Item " + code, ItemCode = code, IsActive = true });
+            return (await List("ChargeMaster/FetchChargingMaterial", new { EntityId = 1 })).Single(i => i["ItemCode"].ToString() == code)["ItemId"].ToString();
+        }
+
+        private static string NewPattern(string code, string casting = null, string dieCode = null, bool coreBox = false, string moldLine = null, string parent = null)
+        {
+            var id = Guid.NewGuid().ToString();
+            ApiFixture.Sql("INSERT INTO PatternMaster (PatternId, PatternCode, CastingId, ParentPatternId, DieCode, MoldLineId, IsCoreBox, EntityId, PlantId) VALUES (@Id, @Code, @Casting, @Parent, @Die, @Line, @CoreBox, 1, 1)",
+                new { Id = id, Code = code, Casting = casting, Parent = parent, Die = dieCode, Line = moldLine, CoreBox = coreBox });
+            return id;
+        }
+
         [Fact]
         public async Task ReasonMasterJobEditsDeletesAndRestoresReasons()
         {
@@ -445,6 +459,99 @@ namespace synoNor.Tests
             Assert.Equal(new[] { "Core " + tag, "Pour " + tag }, (await List("PartProcessMappingRegister/GetCastingProcessTransactionDetail", new { CastingId = first })).Select(p => p["ProcessName"].ToString()));
             Assert.Equal(3, (await List("PartProcessMappingRegister/GetCastingProcessDetailForDownload", new { CastingName = tag, EntityId = 1 })).Count());
             Assert.Equal(3, (await List("PartProcessMappingRegister/GetCastingFromCastingMaster", new { EntityId = 1 })).Count(c => c["CastingCode"].ToString().EndsWith(tag)));
+        }
+
+        [Fact]
+        public async Task ChargeMasterJobKeepsMixRatiosAndOneDefaultChargeAMetal()
+        {
+            string tag = Unique();
+            var metal = await NewMetal("CH " + tag);
+            var scrap = await NewItem("SC" + tag);
+            var pig = await NewItem("PI" + tag);
+            var returns = await NewItem("RR" + tag);
+            await Post("ChargeMaster/InsertChargeing", new { ChargeName = "Mix " + tag, MetalId = metal, IsDefault = true, RRType = "Type " + tag, EntityId = 1, PlantId = 1, UserId = 1,
+                Items = new[] { new { ItemId = scrap, Ratio = 60, IsRR = false }, new { ItemId = pig, Ratio = 40, IsRR = false }, new { ItemId = returns, Ratio = 25, IsRR = true } } });
+            await Post("ChargeMaster/InsertChargeing", new { ChargeName = "Lean " + tag, MetalId = metal, IsDefault = false, EntityId = 1, PlantId = 1, UserId = 1, Items = new[] { new { ItemId = scrap, Ratio = 100, IsRR = false } } });
+            var charges = (await List("ChargeMaster/FetchAllData", new { EntityId = 1 })).Where(c => c["ChargeName"].ToString().EndsWith(tag)).ToList();
+            var mix = (long)charges.Single(c => c["ChargeName"].ToString() == "Mix " + tag)["ChargeId"];
+            var lean = (long)charges.Single(c => c["ChargeName"].ToString() == "Lean " + tag)["ChargeId"];
+
+            var edit = await List("ChargeMaster/FetchDataForChargeEdit", new { ChargeId = mix });
+            Assert.Equal(new[] { 60m, 40m, 25m }, edit.Select(i => (decimal)i["Ratio"]));
+            Assert.Equal(new[] { "Item SC" + tag, "Item PI" + tag }, (await List("ChargeMaster/FetchAllItemByChargeName", new { ChargeName = "Mix " + tag, EntityId = 1 })).Select(i => i["ItemName"].ToString()));
+            Assert.Equal("Item RR" + tag, (await List("ChargeMaster/FetchAllRRItemByChargeName", new { ChargeName = "Mix " + tag, EntityId = 1 })).Single()["ItemName"].ToString());
+            Assert.Contains("Type " + tag, (await List("ChargeMaster/FetchRRType", new { EntityId = 1 })).Select(r => r["RRType"].ToString()));
+            Assert.Equal("Mix " + tag, (await List("ChargeMaster/FetchIsDefault", new { MetalId = metal, EntityId = 1 })).Single()["ChargeName"].ToString());
+
+            await Post("ChargeMaster/UpdateChargeing", new { ChargeId = lean, ChargeName = "Lean " + tag, MetalId = metal, IsDefault = true, EntityId = 1, PlantId = 1, UserId = 1, Items = new[] { new { ItemId = scrap, Ratio = 70, IsRR = false }, new { ItemId = pig, Ratio = 30, IsRR = false } } });
+            Assert.Equal("Lean " + tag, (await List("ChargeMaster/FetchIsDefault", new { MetalId = metal, EntityId = 1 })).Single()["ChargeName"].ToString());
+            Assert.Equal("", (await List("ChargeMaster/FetchIsDefault", new { MetalId = metal, ChargeId = lean, EntityId = 1 })).Single()["ChargeName"].ToString());
+            Assert.Equal(new[] { 70m, 30m }, (await List("ChargeMaster/FetchDataForChargeEdit", new { ChargeId = lean })).Select(i => (decimal)i["Ratio"]));
+            Assert.Equal("Mix " + tag, (await List("ChargeMaster/CheckChargeName", new { ChargeName = "Mix " + tag, EntityId = 1 })).Single()["ChargeName"].ToString());
+            Assert.Equal("", (await List("ChargeMaster/CheckChargeName", new { ChargeId = mix, ChargeName = "Mix " + tag, EntityId = 1 })).Single()["ChargeName"].ToString());
+
+            await Post("ChargeMaster/DeleteCharge", new { ChargeId = mix });
+            Assert.True((bool)(await List("ChargeMaster/FetchAllData", new { EntityId = 1 })).Single(c => (long)c["ChargeId"] == mix)["IsDeleted"]);
+            await Post("ChargeMaster/UnBlockCharge", new { ChargeId = mix });
+            Assert.False((bool)(await List("ChargeMaster/FetchAllData", new { EntityId = 1 })).Single(c => (long)c["ChargeId"] == mix)["IsDeleted"]);
+            Assert.Contains("CH " + tag, (await Get("ChargeMaster/FetchGradeForFilter"))["responseModel"].Select(m => m["MetalName"].ToString()));
+            Assert.Contains("Mix " + tag, (await List("ChargeMaster/FetchChargeNameForFilter", new { EntityId = 1 })).Select(c => c["ChargeName"].ToString()));
+            Assert.Contains("Item PI" + tag, (await List("ChargeMaster/FetchItemForFilter", new { EntityId = 1 })).Select(i => i["ItemName"].ToString()));
+        }
+
+        [Fact]
+        public async Task ChargeEntryLookupsGiveTheDefaultOrTheNamedChargeOfAMetal()
+        {
+            string tag = Unique();
+            var metal = await NewMetal("CE " + tag);
+            var scrap = await NewItem("SE" + tag);
+            var pig = await NewItem("PE" + tag);
+            await Post("ChargeMaster/InsertChargeing", new { ChargeName = "Base " + tag, MetalId = metal, IsDefault = true, EntityId = 1, PlantId = 1, UserId = 1, Items = new[] { new { ItemId = scrap, Ratio = 55, IsRR = false }, new { ItemId = pig, Ratio = 45, IsRR = false } } });
+            await Post("ChargeMaster/InsertChargeing", new { ChargeName = "Spare " + tag, MetalId = metal, EntityId = 1, PlantId = 1, UserId = 1, Items = new[] { new { ItemId = pig, Ratio = 100, IsRR = true } } });
+
+            var initial = await List("Charge/GetChargeEntryDetails", new { initialLoad = 1, MetalId = metal, PlantId = 1 });
+            Assert.Equal(new[] { "Item SE" + tag, "Item PE" + tag }, initial.Select(i => i["itemName"].ToString()));
+            Assert.Equal(new[] { 55.0, 45.0 }, initial.Select(i => (double)i["ratio"]));
+            Assert.Equal(new[] { 1, 2 }, initial.Select(i => (int)i["serialNo"]));
+            var named = (await List("Charge/GetPlanWiseChargeEntryDetails", new { MetalId = metal, ChargeName = "Spare " + tag, PlantId = 1, EntityId = 1 })).Single();
+            Assert.Equal("Item PE" + tag, named["itemName"].ToString());
+            Assert.Equal("R", named["type"].ToString());
+            Assert.Equal(0.0, (double)named["stock"]);
+            Assert.Equal(2, (await List("Charge/GetChargeCorrectionEntryDetails", new { initialLoad = 1, MetalId = metal, PlantId = 1, EntityId = 1 })).Count());
+        }
+
+        [Fact]
+        public async Task MoldLineLookupsListLinesAndTheLineOfAPattern()
+        {
+            string tag = Unique(), first = Guid.NewGuid().ToString(), second = Guid.NewGuid().ToString();
+            ApiFixture.Sql("INSERT INTO MoldLineMaster (MoldLineId, MoldLine, EntityId) VALUES (@First, @A, 1), (@Second, @B, 1), (@Gone, @C, 1); UPDATE MoldLineMaster SET IsDeleted = 1 WHERE MoldLineId = @Gone",
+                new { First = first, Second = second, Gone = Guid.NewGuid().ToString(), A = "Line A " + tag, B = "Line B " + tag, C = "Line C " + tag });
+            var pattern = NewPattern("ML" + tag, moldLine: second);
+
+            Assert.Equal(new[] { "Line A " + tag, "Line B " + tag }, (await Get("MoldLine/GetMoldLine"))["responseModel"].Select(l => l["moldLine"].ToString()).Where(l => l.EndsWith(tag)));
+            var line = (await List("MoldLine/GetPatternMoldLine", new { PatternId = pattern })).Single();
+            Assert.Equal("Line B " + tag, line["moldLine"].ToString());
+            Assert.Equal(second, line["moldLineID"].ToString());
+        }
+
+        [Fact]
+        public async Task PatternLookupsFilterPatternsByCastingAndKindAndListDieCodes()
+        {
+            string tag = Unique();
+            var casting = await NewCasting("PL" + tag);
+            var other = await NewCasting("PM" + tag);
+            var pattern = NewPattern("P1" + tag, casting, "D1" + tag);
+            NewPattern("P2" + tag, other, "D2" + tag);
+            NewPattern("CB" + tag, casting, coreBox: true);
+
+            Assert.Equal(new[] { "P1" + tag }, (await List("Pattern/GetPatternCode", new { EntityId = 1, PlantId = "1", CastingId = casting })).Select(p => p["patternCode"].ToString()));
+            Assert.Equal(new[] { "P2" + tag }, (await List("Pattern/GetPatternCode", new { EntityId = 1, CastingName = "Name PM" + tag })).Select(p => p["patternCode"].ToString()));
+            var listed = (await List("Pattern/GetPatternListWithPlantMapping", new { EntityId = 1, PageType = 1, PlantIdString = "1" })).Where(p => p["PatternCode"].ToString().EndsWith(tag)).ToList();
+            Assert.Equal(new[] { "P1" + tag, "P2" + tag }, listed.Select(p => p["PatternCode"].ToString()));
+            Assert.Equal("Name PL" + tag, listed[0]["CastingName"].ToString());
+            Assert.Equal("CB" + tag, (await List("Pattern/GetPatternListWithPlantMapping", new { EntityId = 1, PageType = 2 })).Single(p => p["PatternCode"].ToString().EndsWith(tag))["PatternCode"].ToString());
+            Assert.Contains("D2" + tag, (await Get("Pattern/Get_DieCode"))["responseModel"].Select(d => d["DieCode"].ToString()));
+            Assert.Equal("D1" + tag, (await List("Pattern/GetPatternDieCode", new { PatternId = pattern, EntityId = 1 })).Single()["DieCode"].ToString());
         }
     }
 }
