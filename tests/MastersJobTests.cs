@@ -57,6 +57,29 @@ namespace synoNor.Tests
             return id;
         }
 
+        private async Task<string> NewSupplier(string name)
+        {
+            await Post("CustomerMaster/InsertCustomerMaster", new { EntityId = 1, PlantId = 1, UserId = 1, CustomerFlag = "S", CustomerName = name, CustomerCode = "V" + name });
+            return (await List("CustomerMaster/FetchCustomerDetails", new { EntityId = 1, CustomerFlag = "S" })).Single(c => c["CustomerName"].ToString() == name)["CustomerId"].ToString();
+        }
+
+        private static string NewInward(string number, DateTime date, string supplier, string pattern, decimal quantity, decimal rate, string order = null, string reference = null, bool purchaseReturn = false)
+        {
+            var id = Guid.NewGuid().ToString();
+            ApiFixture.Sql("INSERT INTO PatternInward (InwardId, InwardNo, InwardDate, SupplierId, PurchaseOrderId, PatternId, Quantity, Rate, AgainstRefNo, IsPurchaseReturn, EntityId, PlantId) VALUES (@Id, @Number, @Date, @Supplier, @Order, @Pattern, @Quantity, @Rate, @Reference, @Return, 1, 1)",
+                new { Id = id, Number = number, Date = date, Supplier = supplier, Order = order, Pattern = pattern, Quantity = quantity, Rate = rate, Reference = reference, Return = purchaseReturn });
+            return id;
+        }
+
+        private static string NewIssue(string code, DateTime date, string issueTo, params string[] patterns)
+        {
+            var id = Guid.NewGuid().ToString();
+            ApiFixture.Sql("INSERT INTO PatternIssue (PatternIssueId, PatternIssueCode, IssueDate, IssueTo, EntityId, PlantId) VALUES (@Id, @Code, @Date, @IssueTo, 1, 1)", new { Id = id, Code = code, Date = date, IssueTo = issueTo });
+            foreach (var pattern in patterns)
+                ApiFixture.Sql("INSERT INTO PatternIssueDetail (PatternIssueId, PatternId, Quantity) VALUES (@Id, @Pattern, 1)", new { Id = id, Pattern = pattern });
+            return id;
+        }
+
         [Fact]
         public async Task ReasonMasterJobEditsDeletesAndRestoresReasons()
         {
@@ -103,6 +126,7 @@ namespace synoNor.Tests
             Assert.Equal(7, (int)edited["Sequence"]);
             Assert.True((bool)edited["IsInspection"]);
             Assert.Contains("Finish " + tag, (await List("RouteCardMaster/FetchTitle", new { EntityId = 1 })).Select(t => t["Title"].ToString()));
+            Assert.True((bool)(await Get("RouteCardMaster/FetchProcessForRoute"))["responseModel"].Single(p => p["ProcessName"].ToString() == "Grind " + tag)["IsInspection"]);
 
             await Post("CastingMaster/InsertCastingMaster", new { CastingCode = "RC" + tag, CastingName = "Route " + tag, EntityId = 1, PlantId = 1, UserId = 1 });
             var casting = (await List("PartProcessMappingRegister/GetCastingNameAllDetailsByCode", new { CastingCode = "RC" + tag, EntityId = 1 })).Single()["CastingId"];
@@ -141,6 +165,7 @@ namespace synoNor.Tests
             var day = (int)shifts[0]["ShiftId"];
             var night = (int)shifts[1]["ShiftId"];
             Assert.Equal(new[] { "Melt " + tag, "Mold " + tag }, (await List("ShiftMaster/ShiftProcess", new { ShiftId = day })).Select(p => p["ProcessName"].ToString()));
+            Assert.Contains("Mold " + tag, (await Get("ShiftMaster/ProcessNameForShiftPlanning"))["responseModel"].Select(p => p["ProcessName"].ToString()));
 
             await Post("ShiftMaster/UpdateShiftDetails", new { ShiftId = day, ShiftName = "Morning " + tag, StartTime = new DateTime(2026, 1, 1, 7, 0, 0), EndTime = new DateTime(2026, 1, 1, 15, 0, 0), ShortCode = "M", ShiftType = type, Capacity = 45, ProcessIds = new[] { mold }, EntityId = 1, UserId = 1 });
             await Post("ShiftMaster/DeleteShift", new { ShiftId = night, UserId = 1 });
@@ -552,6 +577,205 @@ namespace synoNor.Tests
             Assert.Equal("CB" + tag, (await List("Pattern/GetPatternListWithPlantMapping", new { EntityId = 1, PageType = 2 })).Single(p => p["PatternCode"].ToString().EndsWith(tag))["PatternCode"].ToString());
             Assert.Contains("D2" + tag, (await Get("Pattern/Get_DieCode"))["responseModel"].Select(d => d["DieCode"].ToString()));
             Assert.Equal("D1" + tag, (await List("Pattern/GetPatternDieCode", new { PatternId = pattern, EntityId = 1 })).Single()["DieCode"].ToString());
+        }
+
+        [Fact]
+        public async Task PatternGRNRegisterJobListsInwardsWithTheirAmounts()
+        {
+            string tag = Unique();
+            var supplier = await NewSupplier("PS" + tag);
+            var first = NewPattern("G1" + tag);
+            var second = NewPattern("G2" + tag);
+            var order = Guid.NewGuid().ToString();
+            ApiFixture.Sql("INSERT INTO PurchaseOrderMaster (PurchaseOrderId, EntityId, PlantId, PONo, OrderDate, SupplierId) VALUES (@Id, 1, '1', @No, '2026-01-10', @Supplier)", new { Id = order, No = "PO" + tag, Supplier = supplier });
+            var inward = NewInward("IN1" + tag, new DateTime(2026, 2, 3), supplier, first, 3, 12.5m, order, "REF1" + tag);
+            NewInward("IN2" + tag, new DateTime(2026, 2, 9), supplier, second, 2, 40, reference: "RET" + tag, purchaseReturn: true);
+
+            var register = await List("PatternGRNRegister/GetAllData", new { SupplierId = supplier, EntityId = 1, PlantId = "1" });
+            Assert.Equal(new[] { "IN2" + tag, "IN1" + tag }, register.Select(r => r["InwardNo"].ToString()));
+            Assert.Equal(new[] { 80m, 37.5m }, register.Select(r => (decimal)r["Amount"]));
+            Assert.Equal("PO" + tag, register[1]["PONo"].ToString());
+            Assert.Equal(2, (int)await List("PatternGRNRegister/GetTotalRecords", new { SupplierId = supplier, EntityId = 1 }));
+            Assert.Equal("IN1" + tag, (await List("PatternGRNRegister/GetAllData", new { SupplierId = supplier, EntityId = 1, PageNumber = 2, PageSize = 1 })).Single()["InwardNo"].ToString());
+            Assert.Equal("G1" + tag, (await List("PatternGRNRegister/GetAllData", new { SupplierId = supplier, EntityId = 1, DateFrom = new DateTime(2026, 2, 1), DateTo = new DateTime(2026, 2, 5) })).Single()["PatternCode"].ToString());
+            Assert.Equal(new[] { 37.5m, 80m }, (await List("PatternGRNRegister/GetRawMaterialInwardRegisterReport", new { SupplierId = supplier, EntityId = 1 })).Select(r => (decimal)r["Amount"]));
+
+            Assert.Contains("PS" + tag, (await List("PatternGRNRegister/InwardRegisterComboFill", new { EntityId = 1 })).Select(s => s["SupplierName"].ToString()));
+            Assert.Equal("PO" + tag, (await List("PatternGRNRegister/GetPONo", new { SupplierId = supplier, EntityId = 1 })).Single()["PONo"].ToString());
+            Assert.Contains("IN2" + tag, (await List("PatternGRNRegister/GetInwadNo", new { EntityId = 1, PlantId = "1" })).Select(i => i["InwardNo"].ToString()));
+            Assert.Equal("REF1" + tag, (await List("PatternGRNRegister/GetAgainstRefNo", new { InwardId = inward, EntityId = 1 })).Single()["AgainstRefNo"].ToString());
+            Assert.Equal(12.5m, (decimal)(await List("PatternGRNRegister/GetAgainstRefRate", new { InwardId = inward, EntityId = 1 })).Single()["Rate"]);
+            Assert.Equal("", (await List("PatternGRNRegister/GetAgainstRefNoPurchaseReturn", new { InwardId = inward, EntityId = 1 })).Single()["AgainstRefNo"].ToString());
+            Assert.Contains("RET" + tag, (await List("PatternGRNRegister/GetAgainstRefNoPurchaseReturn", new { EntityId = 1 })).Select(r => r["AgainstRefNo"].ToString()));
+            Assert.Equal("S", (await List("PatternGRNRegister/GetCustomerFlag", new { SupplierId = supplier })).Single()["CustomerFlag"].ToString());
+            var slip = await List("PatternGRNRegister/GetGRNReports", new { InwardId = inward });
+            Assert.Equal("PS" + tag, slip[0]["Table"].Single()["SupplierName"].ToString());
+            Assert.Equal(37.5m, (decimal)slip[1]["Table1"].Single()["Amount"]);
+        }
+
+        [Fact]
+        public async Task PatternPORegisterJobListsOrdersByStatusAndExportsThemAsPdf()
+        {
+            string tag = Unique();
+            var supplier = await NewSupplier("PP" + tag);
+            var bolt = await NewItem("BO" + tag);
+            var nut = await NewItem("NU" + tag);
+            string open = Guid.NewGuid().ToString(), cancelled = Guid.NewGuid().ToString();
+            ApiFixture.Sql("INSERT INTO PurchaseOrderMaster (PurchaseOrderId, EntityId, PlantId, PONo, OrderDate, SupplierId, SupplierAddress, Reason, IsCancel) VALUES (@Open, 1, '1', @OpenNo, '2026-03-02', @Supplier, 'Dock 4', NULL, 0), (@Cancelled, 1, '1', @CancelledNo, '2026-03-05', @Supplier, NULL, 'Price changed', 1);" +
+                "INSERT INTO PurchaseOrderTrans (PurchaseOrderTransId, PurchaseOrderId, PurchaseItemId, Qty, Rate) VALUES (UUID(), @Open, @Bolt, 10, 2.5), (UUID(), @Open, @Nut, 4, 7), (UUID(), @Cancelled, @Nut, 1, 9)",
+                new { Open = open, Cancelled = cancelled, OpenNo = "PA" + tag, CancelledNo = "PB" + tag, Supplier = supplier, Bolt = bolt, Nut = nut });
+
+            var pending = (await List("PatternPORegister/GetPurchaseOrderDetails", new { OrderStatus = true, CustomerId = supplier, EntityId = 1, PlantId = "1" })).Single();
+            Assert.Equal("PA" + tag, pending["PONo"].ToString());
+            Assert.Equal(14m, (decimal)pending["Quantity"]);
+            Assert.Equal(53m, (decimal)pending["Amount"]);
+            Assert.Equal("PB" + tag, (await List("PatternPORegister/GetPurchaseOrderDetails", new { CancelStatus = true, CustomerId = supplier, EntityId = 1 })).Single()["PONo"].ToString());
+            Assert.Equal(2, (int)await List("PatternPORegister/GetPurchaseOrderDetailsTotalRecords", new { CustomerId = supplier, EntityId = 1 }));
+            Assert.Equal(1, (int)await List("PatternPORegister/GetPurchaseOrderDetailsTotalRecords", new { CustomerId = supplier, ItemName = "Item BO" + tag, EntityId = 1 }));
+            Assert.Equal("Price changed", (await List("PatternPORegister/GetReason", new { PurchaseOrderId = cancelled })).Single()["Reason"].ToString());
+            Assert.Equal(new[] { 25m, 28m }, (await List("PatternPORegister/GetItemDetails", new { PurchaseOrderId = open })).Select(i => (decimal)i["Quantity"] * (decimal)i["Rate"]));
+            Assert.Equal(new[] { "Cancel", "Pending", "Pending" }, (await List("PatternPORegister/GetPurchaseOrderDetailsDownload", new { CustomerId = supplier, EntityId = 1 })).Select(r => r["Status"].ToString()));
+            Assert.Contains("PB" + tag, (await List("PatternPORegister/GetPONo", new { EntityId = 1, PlantId = "1" })).Select(o => o["PONo"].ToString()));
+
+            var token = Newtonsoft.Json.Linq.JObject.Parse(await (await _Api.RequestToken("admin", "admin", "1")).Content.ReadAsStringAsync())["access_token"].ToString();
+            var request = new HttpRequestMessage(HttpMethod.Post, "api/v1/PatternPORegister/PurchaseOrderRegisterExport")
+            {
+                Content = new StringContent(Newtonsoft.Json.JsonConvert.SerializeObject(new { OrderStatus = true, CustomerId = supplier, CustomerName = "PP" + tag, EntityId = 1, CreatedBy = "admin" }), System.Text.Encoding.UTF8, "application/json")
+            };
+            request.Headers.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", token);
+            var file = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllBytes(file, await (await _Api.Client.SendAsync(request)).Content.ReadAsByteArrayAsync());
+            var text = ApiFixture.PdfText(file);
+            System.IO.File.Delete(file);
+            Assert.Contains("Pending", text);
+            Assert.Contains("Customer Name : PP" + tag, text);
+            Assert.Contains("PA" + tag, text);
+            Assert.DoesNotContain("PB" + tag, text);
+        }
+
+        [Fact]
+        public async Task PatternInspectionRegisterJobListsInspectionsWithTheirParameters()
+        {
+            string tag = Unique();
+            var pattern = NewPattern("PI" + tag);
+            var inward = NewInward("II" + tag, new DateTime(2026, 4, 1), null, pattern, 1, 100);
+            string passed = Guid.NewGuid().ToString(), failed = Guid.NewGuid().ToString();
+            ApiFixture.Sql("INSERT INTO PatternInspection (InspectionId, InspectionNo, InspectionDate, InwardId, PatternId, Result, Remarks, EntityId, PlantId) VALUES (@Passed, @PassedNo, '2026-04-02', @Inward, @Pattern, 'OK', 'Fine', 1, 1), (@Failed, @FailedNo, '2026-04-20', @Inward, @Pattern, 'Rejected', 'Warped', 1, 1);" +
+                "INSERT INTO PatternInspectionDetail (InspectionId, Parameter, Specified, Observed, Result) VALUES (@Passed, 'Length', '100', '100.2', 'OK'), (@Passed, 'Draft', '2', '2', 'OK')",
+                new { Passed = passed, Failed = failed, PassedNo = "IA" + tag, FailedNo = "IB" + tag, Inward = inward, Pattern = pattern });
+
+            var register = await List("PatternInspectionRegister/GetPatternInspectionMasterDetail", new { PatternId = pattern, EntityId = 1, PlantId = "1" });
+            Assert.Equal(new[] { "IB" + tag, "IA" + tag }, register.Select(r => r["InspectionNo"].ToString()));
+            Assert.Equal("II" + tag, register[0]["InwardNo"].ToString());
+            Assert.Equal("Rejected", register[0]["Result"].ToString());
+            Assert.Equal(2, (int)await List("PatternInspectionRegister/GetTotalPatternInspection", new { PatternId = pattern, EntityId = 1 }));
+            Assert.Equal("IA" + tag, (await List("PatternInspectionRegister/GetPatternInspectionMasterDetail", new { PatternId = pattern, EntityId = 1, DateTo = new DateTime(2026, 4, 10) })).Single()["InspectionNo"].ToString());
+            Assert.Equal(new[] { "Length", "Draft" }, (await List("PatternInspectionRegister/GetPatternInspectionTransactionData", new { InspectionId = passed })).Select(d => d["Parameter"].ToString()));
+            Assert.Equal(2, (await List("PatternInspectionRegister/GetPatternInspectionMasterDetailDownload", new { InwardId = inward, EntityId = 1 })).Count());
+            var report = await List("PatternInspectionRegister/GetPatternInspectionReportDetail", new { InspectionId = passed });
+            Assert.Equal("Fine", report[0]["Table"].Single()["Remarks"].ToString());
+            Assert.Equal("100.2", report[1]["Table1"][0]["Observed"].ToString());
+            Assert.Contains("II" + tag, (await List("PatternInspectionRegister/GetInwadNo", new { EntityId = 1 })).Select(i => i["InwardNo"].ToString()));
+        }
+
+        [Fact]
+        public async Task PatternDimensionalInspectionRegisterJobListsInspectionsWithTheirDimensions()
+        {
+            string tag = Unique();
+            var pattern = NewPattern("PD" + tag);
+            var first = NewInward("DI1" + tag, new DateTime(2026, 5, 1), null, pattern, 1, 50);
+            var second = NewInward("DI2" + tag, new DateTime(2026, 5, 8), null, pattern, 1, 60);
+            string early = Guid.NewGuid().ToString(), late = Guid.NewGuid().ToString();
+            ApiFixture.Sql("INSERT INTO PatternDimInspection (DimInspId, DimInspNo, InspectionDate, InwardId, PatternId, Result, EntityId, PlantId) VALUES (@Early, @EarlyNo, '2026-05-02', @First, @Pattern, 'OK', 1, 1), (@Late, @LateNo, '2026-05-09', @Second, @Pattern, 'Rework', 1, 1);" +
+                "INSERT INTO PatternDimInspectionDetail (DimInspId, Dimension, Specified, Observed) VALUES (@Early, 'Bore', 40, 40.05), (@Late, 'Bore', 40, 41.2), (@Late, 'Flange', 120, 119.5)",
+                new { Early = early, Late = late, EarlyNo = "DA" + tag, LateNo = "DB" + tag, First = first, Second = second, Pattern = pattern });
+
+            var register = await List("PatternDimInspRegister/GetPatternDimnInspMasterDetail", new { PatternId = pattern, EntityId = 1, PlantId = "1" });
+            Assert.Equal(new[] { "DB" + tag, "DA" + tag }, register.Select(r => r["DimInspNo"].ToString()));
+            Assert.Equal("DI2" + tag, register[0]["InwardNo"].ToString());
+            Assert.Equal("DA" + tag, (await List("PatternDimInspRegister/GetPatternDimnInspMasterDetail", new { InwardId = first, EntityId = 1 })).Single()["DimInspNo"].ToString());
+            Assert.Equal(2, (int)await List("PatternDimInspRegister/GetTotalPatternDimnInspMasterDetail", new { PatternId = pattern, EntityId = 1 }));
+            var download = await List("PatternDimInspRegister/GetPatternDimnInspMasterDetailDownload", new { PatternId = pattern, EntityId = 1 });
+            Assert.Equal(2, download[0]["Table"].Count());
+            Assert.Equal(new[] { 40.05m, 41.2m, 119.5m }, download[1]["Table1"].Select(d => (decimal)d["Observed"]));
+            Assert.Contains("PD" + tag, (await List("PatternDimInspRegister/GetALLPatternCode", new { EntityId = 1 })).Select(p => p["PatternCode"].ToString()));
+            Assert.Equal(new[] { "DI2" + tag, "DI1" + tag }, (await List("PatternDimInspRegister/GetGRNNoForPatternInspection", new { PatternId = pattern, EntityId = 1 })).Select(i => i["InwardNo"].ToString()));
+            Assert.Equal("PD" + tag, (await List("PatternDimInspRegister/GetPatternodeFromGRN", new { InwardId = second })).Single()["PatternCode"].ToString());
+        }
+
+        [Fact]
+        public async Task PatternReleaseRegisterJobListsIssuesWithTheirPatternsAndCoreBoxes()
+        {
+            string tag = Unique();
+            var casting = await NewCasting("RC" + tag);
+            var top = NewPattern("RT" + tag, casting);
+            var bottom = NewPattern("RB" + tag, casting);
+            var coreBox = NewPattern("RX" + tag, casting, coreBox: true);
+            var issue = NewIssue("RI1" + tag, new DateTime(2026, 6, 1), "Vendor " + tag, top, bottom, coreBox);
+            NewIssue("RI2" + tag, new DateTime(2026, 6, 15), "Shop " + tag, top);
+
+            var register = await List("PatternReleaseRegister/GetPatternReleaseDeails", new { PatternId = top, EntityId = 1, PlantId = "1" });
+            Assert.Equal(new[] { "RI2" + tag, "RI1" + tag }, register.Select(r => r["PatternIssueCode"].ToString()));
+            Assert.Equal(new[] { 1, 3 }, register.Select(r => (int)r["PatternCount"]));
+            Assert.Equal("RI1" + tag, (await List("PatternReleaseRegister/GetPatternReleaseDeails", new { PatternId = top, IssueTo = "Vendor " + tag, EntityId = 1 })).Single()["PatternIssueCode"].ToString());
+            Assert.Equal(2, (int)await List("PatternReleaseRegister/GetTotalPatternReleaseDeails", new { PatternId = top, EntityId = 1 }));
+            Assert.Equal(new[] { "RB" + tag, "RT" + tag }, (await List("PatternReleaseRegister/GetPatternIssueDetails", new { PatternIssueId = issue })).Select(p => p["PatternCode"].ToString()));
+            Assert.Equal("RX" + tag, (await List("PatternReleaseRegister/GetCoreBoxIssueDetails", new { PatternIssueId = issue })).Single()["PatternCode"].ToString());
+            var slip = await List("PatternReleaseRegister/GetPatternIssueReports", new { PatternIssueId = issue });
+            Assert.Equal("Vendor " + tag, slip[0]["Table"].Single()["IssueTo"].ToString());
+            Assert.Equal(3, slip[1]["Table1"].Count());
+            Assert.Equal(new[] { "RT" + tag, "RT" + tag }, (await List("PatternReleaseRegister/GetPatternIssueDataForDownload", new { PatternId = top, EntityId = 1 })).Select(r => r["PatternCode"].ToString()));
+            Assert.Contains("Shop " + tag, (await Get("PatternReleaseRegister/GetIssueTo"))["responseModel"].Select(i => i["IssueTo"].ToString()));
+            Assert.Contains("RI2" + tag, (await List("PatternReleaseRegister/GetPatternIssueCode", new { EntityId = 1, PlantId = "1" })).Select(i => i["PatternIssueCode"].ToString()));
+            Assert.Contains("RX" + tag, (await List("PatternReleaseRegister/GetPatternCodeInRegister", new { EntityId = 1 })).Select(p => p["PatternCode"].ToString()));
+        }
+
+        [Fact]
+        public async Task PatternReturnRegisterJobListsReturnsAgainstTheirIssues()
+        {
+            string tag = Unique();
+            var left = NewPattern("TL" + tag);
+            var right = NewPattern("TR" + tag);
+            var issue = NewIssue("TI" + tag, new DateTime(2026, 7, 1), "Vendor " + tag, left, right);
+            ApiFixture.Sql("INSERT INTO PatternReturn (PatternReturnId, ReturnCode, ReturnDate, PatternIssueId, PatternId, Quantity, EntityId, PlantId) VALUES (UUID(), @First, '2026-07-10', @Issue, @Left, 1, 1, 1), (UUID(), @Second, '2026-07-20', @Issue, @Right, 2, 1, 1)",
+                new { First = "TA" + tag, Second = "TB" + tag, Issue = issue, Left = left, Right = right });
+
+            var register = await List("PatternReturnRegister/GetPatternReturnData", new { PatternIssueId = issue, EntityId = 1, PlantId = "1" });
+            Assert.Equal(new[] { "TB" + tag, "TA" + tag }, register.Select(r => r["ReturnCode"].ToString()));
+            Assert.Equal(new[] { "TR" + tag, "TL" + tag }, register.Select(r => r["PatternCode"].ToString()));
+            Assert.Equal(new[] { 2, 1 }, register.Select(r => (int)r["Quantity"]));
+            Assert.Equal("TA" + tag, (await List("PatternReturnRegister/GetPatternReturnData", new { PatternId = left, EntityId = 1 })).Single()["ReturnCode"].ToString());
+            Assert.Equal(1, (int)await List("PatternReturnRegister/GetTotalPatternReturnData", new { PatternIssueId = issue, DateFrom = new DateTime(2026, 7, 15), EntityId = 1 }));
+            Assert.Equal(2, (await List("PatternReturnRegister/GetPatternReturnDataDownload", new { PatternIssueId = issue, EntityId = 1 })).Count(r => r["PatternIssueCode"].ToString() == "TI" + tag));
+            Assert.Contains("TB" + tag, (await List("PatternReturnRegister/GetAllReturnCode", new { EntityId = 1, PlantId = "1" })).Select(r => r["ReturnCode"].ToString()));
+            Assert.Contains("TR" + tag, (await List("PatternReturnRegister/GetPatternCode", new { EntityId = 1 })).Select(p => p["PatternCode"].ToString()));
+            Assert.Contains("TI" + tag, (await List("PatternReturnRegister/GetIssueCode", new { EntityId = 1 })).Select(i => i["PatternIssueCode"].ToString()));
+        }
+
+        [Fact]
+        public async Task PatternReworkRegisterJobListsReworksWithTheirActivitiesAndCoreBoxes()
+        {
+            string tag = Unique();
+            var pattern = NewPattern("WP" + tag);
+            NewPattern("WC" + tag, parent: pattern, coreBox: true);
+            await Post("EmployeeMaster/InsertEmployeeDetails", new { EmployeeName = "Fixer " + tag, CardNo = "W" + tag, IsActive = true, EntityId = 1, PlantId = 1, UserId = 1 });
+            var employee = (long)(await List("EmployeeMaster/FetchEmployeeDataSearch", new { SearchText = "W" + tag, IsActive = true, EntityId = 1 })).Single()["EmployeeId"];
+            string first = Guid.NewGuid().ToString(), second = Guid.NewGuid().ToString();
+            ApiFixture.Sql("INSERT INTO PatternRework (PatternReworkId, ReworkNo, ReworkDate, PatternId, EmployeeId, Remarks, EntityId, PlantId) VALUES (@First, @FirstNo, '2026-08-01', @Pattern, @Employee, 'Cracked', 1, 1), (@Second, @SecondNo, '2026-08-11', @Pattern, @Employee, 'Worn', 1, 1);" +
+                "INSERT INTO PatternReworkDetail (PatternReworkId, Activity, Remarks) VALUES (@First, 'Weld', 'Seam'), (@First, 'Grind', 'Flush')",
+                new { First = first, Second = second, FirstNo = "WA" + tag, SecondNo = "WB" + tag, Pattern = pattern, Employee = employee });
+
+            var register = await List("PatternReworkRegister/GetPatternReworkMasterDetail", new { PatternId = pattern, EntityId = 1, PlantId = "1" });
+            Assert.Equal(new[] { "WB" + tag, "WA" + tag }, register.Select(r => r["ReworkNo"].ToString()));
+            Assert.Equal("Fixer " + tag, register[0]["EmployeeName"].ToString());
+            Assert.Equal(1, (int)await List("PatternReworkRegister/GetTotalPatternReworkMasterDetail", new { PatternId = pattern, DateTo = new DateTime(2026, 8, 5), EntityId = 1 }));
+            Assert.Equal(new[] { "Weld", "Grind" }, (await List("PatternReworkRegister/GetPatternReworkTransactionData", new { PatternReworkId = first })).Select(a => a["Activity"].ToString()));
+            Assert.Equal(new[] { "Worn", "Cracked" }, (await List("PatternReworkRegister/GetPatternReworkMasterDetailDownload", new { PatternId = pattern, EntityId = 1 })).Select(r => r["Remarks"].ToString()));
+            var report = await List("PatternReworkRegister/GetPatternReworkReportDetail", new { PatternReworkId = first });
+            Assert.Equal("WA" + tag, report[0]["Table"].Single()["ReworkNo"].ToString());
+            Assert.Equal(2, report[1]["Table1"].Count());
+            Assert.Equal("WC" + tag, (await List("PatternReworkRegister/GetCoreRecordByPatternId", new { PatternId = pattern })).Single()["CoreBoxCode"].ToString());
+            Assert.Contains("Fixer " + tag, (await List("PatternReworkRegister/GetALLInActiveEmployeeDetail", new { EntityId = 1 })).Select(e => e["EmployeeName"].ToString()));
         }
     }
 }
