@@ -280,11 +280,12 @@ namespace synoNor.Tests
         }
 
         [Fact]
-        public async Task FurnaceLookupsGiveTheShortCodeAndCapacityOfEachFurnace()
+        public async Task FurnaceLookupsGiveTheShortCodeAndCapacityOfEachFurnaceOfTheCallersEntity()
         {
             string tag = Unique();
             await Post("FuranceMaster/SaveFurnacemaster", new { FurnaceName = "Cup " + tag, ShortCode = "C" + tag, Capacity = 4.25, EntityId = 1, PlantId = 1, UserId = 1 });
             await Post("FuranceMaster/SaveFurnacemaster", new { FurnaceName = "Gone " + tag, ShortCode = "G" + tag, Capacity = 1, EntityId = 1, PlantId = 1, UserId = 1 });
+            await Post("FuranceMaster/SaveFurnacemaster", new { FurnaceName = "Other " + tag, ShortCode = "O" + tag, Capacity = 2, EntityId = 2, PlantId = 1, UserId = 1 });
             var gone = (await List("FuranceMaster/GetFurnace", new { entityId = 1 })).Single(f => f["FurnaceName"].ToString() == "Gone " + tag)["FurnaceId"];
             await Post("FuranceMaster/DeleteFurnace", new { FurnaceId = gone });
 

@@ -40,7 +40,7 @@ namespace synoNor.API.Controllers.v1
         {
             try
             {
-                // Takes no input, so every caller gets the same list regardless of entity or
+                // Takes no input: the list is that of the signed-in user's entity, whatever the
                 // plant.
                 var response = await _FurnaceService.GetFurnaceList().ConfigureAwait(false);
                 return this.GetHttpResponse(ResponseStatus.Ok, response);

@@ -1,9 +1,10 @@
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS GetFurnaceList //
-CREATE PROCEDURE GetFurnaceList()
+CREATE PROCEDURE GetFurnaceList(IN UserId INT)
 BEGIN
-    SELECT f.FurnaceId, f.FurnaceName, f.ShortCode, f.Capacity FROM FurnaceMaster f WHERE f.IsDeleted = 0 ORDER BY f.FurnaceName;
+    SELECT f.FurnaceId, f.FurnaceName, f.ShortCode, f.Capacity FROM FurnaceMaster f JOIN UserMaster um ON um.EntityId = f.EntityId AND um.UserId = UserId
+    WHERE f.IsDeleted = 0 ORDER BY f.FurnaceName;
 END //
 
 DROP PROCEDURE IF EXISTS GetFurnaceWiseLiningNo //

@@ -4,7 +4,11 @@ namespace DAL
 {
     public partial class CastingDataProvider
     {
-        public DataTable GetFurnaceList() => GetDataTable("GetFurnaceList");
+        /// <summary>
+        /// The lookup takes no input: the furnaces are those of the signed-in user's entity (the token's user id).
+        /// </summary>
+        public DataTable GetFurnaceList() => GetDataTable("GetFurnaceList",
+            p => p.AddWithValue("@UserId", System.Security.Claims.ClaimsPrincipal.Current?.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier)?.Value));
 
         public DataTable GetFurnaceWiseLiningNo(long furnaceId) => GetDataTable("GetFurnaceWiseLiningNo", p => p.AddWithValue("@FurnaceId", furnaceId));
 
