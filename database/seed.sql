@@ -50,3 +50,10 @@ INSERT IGNORE INTO UserMenuAccess (UserId, MenuId, CanView, CanAdd, CanEdit, Can
 INSERT IGNORE INTO ColorCode (ColorCodeId, ColorName, ColorCode) VALUES (1, 'Red', '#FF0000'), (2, 'Green', '#008000'), (3, 'Blue', '#0000FF'), (4, 'Yellow', '#FFFF00');
 -- Tenant 'synonor' (X-Tenant-Id) is this database, settings encrypted as in config/SQLConnector.xml.
 INSERT IGNORE INTO ClientMaster (ClientCode, ServerName, DatabaseName, Username, Password) VALUES ('synonor', 'kBqAEp8hmTq0S2Ae5m2qXA==', 'SyC95UzYYKE=', 'SyC95UzYYKE=', 'SyC95UzYYKE=');
+-- Default labels the purchase order export prints (reports, M10).
+INSERT IGNORE INTO CustomLabel (LabelId, PageName, LabelKey, LabelText, EntityId) VALUES
+    (10001, 'Purchase', 'TaxNo1', 'GSTIN', 0), (10002, 'Purchase', 'TaxNo2', 'PAN', 0), (10003, 'Purchase', 'TaxNo3', 'CIN', 0), (10004, 'Purchase', 'TaxNo4', 'IEC', 0),
+    (10005, 'Purchase', 'CompanyTaxNo1', 'GSTIN', 0), (10006, 'Purchase', 'CompanyTaxNo2', 'PAN', 0), (10007, 'Purchase', 'CompanyTaxNo3', 'CIN', 0), (10008, 'Purchase', 'CompanyTaxNo4', 'IEC', 0),
+    (10009, 'Purchase', 'CompanyTaxNo5', 'MSME', 0), (10010, 'Purchase', 'POTaxesAndDuty', 'Taxes and duties', 0), (10011, 'Purchase', 'PredefinedText', '', 0), (10012, 'Purchase', 'FooterTerms', '', 0),
+    (10013, 'Purchase', 'RoundOff', 'Round off', 0), (10014, 'Purchase', 'SubTotalText', 'Sub total', 0), (10015, 'Purchase', 'GrandTotalText', 'Grand total', 0),
+    (10016, 'Purchase', 'TotalAmountinWord', 'Amount in words', 0), (10017, 'Purchase', 'InvoiceDiscount', 'Discount', 0);

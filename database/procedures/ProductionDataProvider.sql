@@ -1393,7 +1393,7 @@ CREATE PROCEDURE GetPurchaseOrderSummary(IN `CustomerOrderId` CHAR(36),
     IN `PrintDesc` TINYINT(1),
     IN `EntityId` BIGINT)
 BEGIN
-    SELECT pom.PurchaseOrderId, pom.PONo, pom.OrderDate, su.CustomerName AS SupplierName, pom.SupplierAddress, su.GST AS SupplierGST, pom.CurrencySymbol, IFNULL(pom.CreatedBy, 0) AS CreatedBy, 0 AS IsImport, 'Purchase Order' AS ReportTitle FROM PurchaseOrderMaster pom LEFT JOIN CustomerMaster su ON su.CustomerId = pom.SupplierId WHERE pom.PurchaseOrderId = CustomerOrderId AND pom.EntityId = EntityId;
+    SELECT pom.PurchaseOrderId, pom.PONo, pom.OrderDate, su.CustomerName AS SupplierName, pom.SupplierAddress, su.GST AS SupplierGST, pom.CurrencySymbol, IFNULL(pom.CreatedBy, 0) AS CreatedBy, 0 AS IsImport, 'Purchase Order' AS ReportTitle, IFNULL(ap.UserName, '') AS ApproveByUserName FROM PurchaseOrderMaster pom LEFT JOIN CustomerMaster su ON su.CustomerId = pom.SupplierId LEFT JOIN UserMaster ap ON ap.UserId = pom.ApproveBy WHERE pom.PurchaseOrderId = CustomerOrderId AND pom.EntityId = EntityId;
     SELECT co.NameOfOrganization, co.Address, co.GSTNo, co.EmailId, co.MobileNo FROM CompanyMaster co WHERE co.EntityId = EntityId;
     SELECT ROW_NUMBER() OVER (ORDER BY pot.PurchaseOrderTransId) AS SrNo, pim.ItemCode, IF(IFNULL(PrintDesc, 0) = 1, CONCAT(pim.ItemName, IFNULL(CONCAT(' ', pim.Remarks), '')), pim.ItemName) AS ItemName, um.UOM, pot.Qty, pot.Rate, ROUND(pot.Qty * pot.Rate, 2) AS Amount
     FROM PurchaseOrderTrans pot LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = pot.PurchaseItemId LEFT JOIN UOMMaster um ON um.UOMId = IFNULL(pot.UOMId, pim.UOMId) WHERE pot.PurchaseOrderId = CustomerOrderId;

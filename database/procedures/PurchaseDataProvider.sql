@@ -291,6 +291,7 @@ DROP PROCEDURE IF EXISTS BulkInsertPurchaseOrder //
 CREATE PROCEDURE BulkInsertPurchaseOrder(IN PurchaseOrders LONGTEXT)
 BEGIN
     -- One order per (EntityId, PONo), one GRN per (EntityId, GRNNo); each row adds an order line and its inward.
+    -- An order and a GRN take the plant of their voucher series; each row carries the importing user (CreatedBy), the order's creator.
     DECLARE EXIT HANDLER FOR SQLEXCEPTION
     BEGIN
         GET DIAGNOSTICS CONDITION 1 @m4_error = MESSAGE_TEXT;
@@ -300,30 +301,33 @@ BEGIN
     START TRANSACTION;
     CREATE TEMPORARY TABLE IF NOT EXISTS m4_po_rows (RowNo INT, EntityId INT, SupplierId CHAR(36), SupplierAddress VARCHAR(500), POSeriesId INT, PONo VARCHAR(50), PODate DATE,
         PurchaseItemId CHAR(36), UOMId CHAR(36), Rate DECIMAL(18,4), GRNSeriesId INT, GRNNo VARCHAR(50), GRNDate DATE, ChallanNo VARCHAR(50), ChallanDate DATE,
-        InvoiceNo VARCHAR(50), InvoiceDate DATE, VehicleNo VARCHAR(50), InwardQty DECIMAL(18,3), PurchaseOrderTransId CHAR(36));
+        InvoiceNo VARCHAR(50), InvoiceDate DATE, VehicleNo VARCHAR(50), InwardQty DECIMAL(18,3), PurchaseOrderTransId CHAR(36), CreatedBy BIGINT);
     DELETE FROM m4_po_rows;
     INSERT INTO m4_po_rows
     SELECT j.RowNo, j.EntityId, j.SupplierId, j.SupplierAddress, j.POSeriesId, j.PONo, DATE(j.PODate), j.PurchaseItemId, j.UOMId, j.Rate, j.GRNSeriesId, j.GRNNo, DATE(j.GRNDate),
-           j.ChallanNo, DATE(j.ChallanDate), j.InvoiceNo, DATE(j.InvoiceDate), j.VehicleNo, j.InwardQty, UUID()
+           j.ChallanNo, DATE(j.ChallanDate), j.InvoiceNo, DATE(j.InvoiceDate), j.VehicleNo, j.InwardQty, UUID(), j.CreatedBy
     FROM JSON_TABLE(PurchaseOrders, '$[*]' COLUMNS (RowNo FOR ORDINALITY, EntityId INT PATH '$.EntityId', SupplierId CHAR(36) PATH '$.SupplierId', SupplierAddress VARCHAR(500) PATH '$.SupplierAddress',
         POSeriesId INT PATH '$.POSeriesId', PONo VARCHAR(50) PATH '$.PONo', PODate VARCHAR(40) PATH '$.PODate', PurchaseItemId CHAR(36) PATH '$.PurchaseItemId', UOMId CHAR(36) PATH '$.UOMId',
         Rate DECIMAL(18,4) PATH '$.Rate', GRNSeriesId INT PATH '$.GRNSeriesId', GRNNo VARCHAR(50) PATH '$.GRNNo', GRNDate VARCHAR(40) PATH '$.GRNDate', ChallanNo VARCHAR(50) PATH '$.ChallanNo',
         ChallanDate VARCHAR(40) PATH '$.ChallanDate', InvoiceNo VARCHAR(50) PATH '$.InvoiceNo', InvoiceDate VARCHAR(40) PATH '$.InvoiceDate', VehicleNo VARCHAR(50) PATH '$.VehicleNo',
-        InwardQty DECIMAL(18,3) PATH '$.InwardQty')) j;
-    INSERT INTO PurchaseOrderMaster (PurchaseOrderId, EntityId, SeriesId, PONo, OrderDate, SupplierId, SupplierAddress, IsApprove, IsApproveFinal)
-    SELECT UUID(), r.EntityId, MIN(r.POSeriesId), r.PONo, MIN(r.PODate), MIN(r.SupplierId), MIN(r.SupplierAddress), 1, 1 FROM m4_po_rows r
+        InwardQty DECIMAL(18,3) PATH '$.InwardQty', CreatedBy BIGINT PATH '$.CreatedBy')) j;
+    INSERT INTO PurchaseOrderMaster (PurchaseOrderId, EntityId, PlantId, SeriesId, PONo, OrderDate, SupplierId, SupplierAddress, IsApprove, IsApproveFinal, CreatedBy)
+    SELECT UUID(), r.EntityId, (SELECT s.PlantId FROM InvoiceSeriesMaster s WHERE s.SeriesId = MIN(r.POSeriesId)), MIN(r.POSeriesId), r.PONo, MIN(r.PODate), MIN(r.SupplierId), MIN(r.SupplierAddress), 1, 1, MIN(r.CreatedBy) FROM m4_po_rows r
     WHERE NOT EXISTS (SELECT 1 FROM PurchaseOrderMaster o WHERE o.EntityId = r.EntityId AND o.PONo = r.PONo AND o.IsDeleted = 0)
     GROUP BY r.EntityId, r.PONo;
     INSERT INTO PurchaseOrderTrans (PurchaseOrderTransId, PurchaseOrderId, PurchaseItemId, UOMId, Qty, Rate)
     SELECT r.PurchaseOrderTransId, o.PurchaseOrderId, r.PurchaseItemId, r.UOMId, r.InwardQty, r.Rate FROM m4_po_rows r
     JOIN PurchaseOrderMaster o ON o.EntityId = r.EntityId AND o.PONo = r.PONo AND o.IsDeleted = 0;
-    INSERT INTO GRN (GRNNo, GRNDate, SupplierId, EntityId, SeriesId, PurchaseOrderId, ChallanNo, ChallanDate, InvoiceNo, InvoiceDate, VehicleNo)
-    SELECT r.GRNNo, MIN(r.GRNDate), MIN(r.SupplierId), r.EntityId, MIN(r.GRNSeriesId), MIN(o.PurchaseOrderId), MIN(r.ChallanNo), MIN(r.ChallanDate), MIN(r.InvoiceNo), MIN(r.InvoiceDate), MIN(r.VehicleNo)
+    INSERT INTO GRN (GRNNo, GRNDate, SupplierId, EntityId, PlantId, SeriesId, PurchaseOrderId, ChallanNo, ChallanDate, InvoiceNo, InvoiceDate, VehicleNo)
+    SELECT r.GRNNo, MIN(r.GRNDate), MIN(r.SupplierId), r.EntityId, (SELECT s.PlantId FROM InvoiceSeriesMaster s WHERE s.SeriesId = MIN(r.GRNSeriesId)), MIN(r.GRNSeriesId), MIN(o.PurchaseOrderId), MIN(r.ChallanNo), MIN(r.ChallanDate), MIN(r.InvoiceNo), MIN(r.InvoiceDate), MIN(r.VehicleNo)
     FROM m4_po_rows r JOIN PurchaseOrderMaster o ON o.EntityId = r.EntityId AND o.PONo = r.PONo AND o.IsDeleted = 0
     WHERE NOT EXISTS (SELECT 1 FROM GRN g WHERE g.EntityId = r.EntityId AND g.GRNNo = r.GRNNo AND g.IsDeleted = 0)
     GROUP BY r.EntityId, r.GRNNo;
     INSERT INTO GRNItem (GRNId, PurchaseItemId, Qty, Rate, PurchaseOrderTransId)
     SELECT g.GRNId, r.PurchaseItemId, r.InwardQty, r.Rate, r.PurchaseOrderTransId FROM m4_po_rows r JOIN GRN g ON g.EntityId = r.EntityId AND g.GRNNo = r.GRNNo AND g.IsDeleted = 0;
+    -- Each received line is a batch (numbered as its GRN) of the stock the stores reports read.
+    INSERT INTO ItemBatchStock (RawBatchNo, PurchaseItemId, EntityId, PlantId, BatchStock)
+    SELECT r.GRNNo, r.PurchaseItemId, r.EntityId, IFNULL(g.PlantId, 0), r.InwardQty FROM m4_po_rows r JOIN GRN g ON g.EntityId = r.EntityId AND g.GRNNo = r.GRNNo AND g.IsDeleted = 0;
     COMMIT;
     SELECT 1 AS IsSuccess, '' AS ErrorMessage;
 END //

@@ -313,7 +313,7 @@ BEGIN
       AND (IFNULL(ChallanNo, '') = '' OR dm.ChallanNo = ChallanNo)
       AND (IFNULL(IsExport, 0) = 0 OR dm.IsExport = 1)
       AND (IFNULL(IsProforma, 0) = 0 OR dm.IsProforma = 1)
-      AND (IFNULL(CondOfSupply, '') = '' OR dm.CondOfSupply = CondOfSupply)
+      AND (IFNULL(CondOfSupply, 0) = 0 OR dm.CondOfSupply = CondOfSupply)
       AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dm.CustomerId = CustomerId)
       AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dt.CastingId = CastingId)
       AND (IFNULL(DispatchId, 0) = 0 OR dm.DispatchID = DispatchId)
@@ -496,7 +496,7 @@ BEGIN
     WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0
       AND (IFNULL(SeriesId, 0) = 0 OR dm.SeriesId = SeriesId)
       AND (IFNULL(MetalGroup, '') = '' OR mm.InvoiceGroup = MetalGroup)
-      AND (IFNULL(CondOfSupply, '') = '' OR dm.CondOfSupply = CondOfSupply)
+      AND (IFNULL(CondOfSupply, 0) = 0 OR dm.CondOfSupply = CondOfSupply)
       AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dt.CastingId = CastingId)
       AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dm.CustomerId = CustomerId)
       AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
@@ -779,7 +779,7 @@ BEGIN
     FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
     WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0
       AND (IFNULL(SeriesId, 0) = 0 OR dm.SeriesId = SeriesId)
-      AND (IFNULL(CondOfSupply, '') = '' OR dm.CondOfSupply = CondOfSupply)
+      AND (IFNULL(CondOfSupply, 0) = 0 OR dm.CondOfSupply = CondOfSupply)
       AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dm.CustomerId = CustomerId)
       AND (IFNULL(FromDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate >= DATE(FromDate))
       AND (IFNULL(ToDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate < DATE_ADD(DATE(ToDate), INTERVAL 1 DAY))
@@ -843,11 +843,11 @@ CREATE PROCEDURE GetDailySalesChart(IN `EntityId` INT,
     IN `PlantId` VARCHAR(500),
     IN `Parameter` INT)
 BEGIN
-    SELECT DATE_FORMAT(dm.DispatchDate, '%d-%m-%Y') AS `DATE`, ROUND(SUM(dt.Qty * dt.Rate), 2) AS TotalDeliverdAmount
+    SELECT DATE(dm.DispatchDate) AS `DATE`, ROUND(SUM(dt.Qty * dt.Rate), 2) AS TotalDeliverdAmount
     FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID
     WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0 AND dm.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(dm.PlantId, PlantId) > 0)
       AND dm.DispatchDate >= DATE_SUB(CURDATE(), INTERVAL IF(IFNULL(Parameter, 0) > 0, Parameter * 15, 30) DAY)
-    GROUP BY DATE(dm.DispatchDate), DATE_FORMAT(dm.DispatchDate, '%d-%m-%Y')
+    GROUP BY DATE(dm.DispatchDate)
     ORDER BY DATE(dm.DispatchDate);
 END //
 

@@ -82,11 +82,14 @@ namespace DAL
             Task.FromResult(ExecuteNonQuery("DisapprovePurchaseOrder", p => { p.AddWithValue("@PurchaseOrderId", purchaseOrderId); p.AddWithValue("@UserId", userId); p.AddWithValue("@Reason", reason); p.AddWithValue("@PageCon_ApproveLevel", pageCon_ApproveLevel); }));
 
         /// <summary>
-        /// The rows go to the procedure as one JSON array (MariaDB has no table-valued parameters).
+        /// The rows go to the procedure as one JSON array (MariaDB has no table-valued parameters),
+        /// each with the signed-in user who imports it as its creator.
         /// </summary>
         public Task<DataTable> BulkInsertPurchaseOrder(DataTable purchaseOrders) =>
             Task.FromResult(GetDataTable("BulkInsertPurchaseOrder", p => p.AddWithValue("@PurchaseOrders", JsonConvert.SerializeObject(purchaseOrders.Rows.Cast<DataRow>().Select(row =>
-                purchaseOrders.Columns.Cast<DataColumn>().ToDictionary(c => c.ColumnName, c => IsoDate(row[c], c.ColumnName, purchaseOrders.Locale)))))));
+                purchaseOrders.Columns.Cast<DataColumn>().ToDictionary(c => c.ColumnName, c => IsoDate(row[c], c.ColumnName, purchaseOrders.Locale))
+                    .Append(new KeyValuePair<string, object>("CreatedBy", (System.Threading.Thread.CurrentPrincipal?.Identity as System.Security.Claims.ClaimsIdentity)?.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier)?.Value))
+                    .ToDictionary(c => c.Key, c => c.Value))))));
 
         // The service fills text columns, so a date arrives in the table's culture; the procedure reads ISO dates.
         private static object IsoDate(object value, string columnName, System.Globalization.CultureInfo culture) =>
