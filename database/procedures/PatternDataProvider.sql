@@ -175,7 +175,7 @@ END //
 DROP PROCEDURE IF EXISTS GetTool //
 CREATE PROCEDURE GetTool(IN `EntityId` INT)
 BEGIN
-    SELECT pm.PatternId AS Id, pm.PatternCode AS Name, IF(pm.IsCoreBox = 1, 'CoreBox', 'Pattern') AS Type, IFNULL(pm.DieCode, '') AS Value FROM PatternMaster pm WHERE pm.EntityId = EntityId AND pm.IsActive = 1 ORDER BY pm.PatternCode;
+    SELECT pm.PatternId AS Id, pm.PatternCode AS Name, pm.IsCoreBox AS Type, IFNULL(pm.DieCode, '') AS Value FROM PatternMaster pm WHERE pm.EntityId = EntityId AND pm.IsActive = 1 ORDER BY pm.PatternCode;
 END //
 
 DROP PROCEDURE IF EXISTS GetToolData //

@@ -323,6 +323,12 @@ BEGIN
         SELECT cm.CastingName, cm.CastingCode, SUM(pc.ProdQnty) AS ProdQnty, SUM(pc.ProdQnty * pc.GrossWeight) AS PouredWeight
         FROM ProductionCasting pc LEFT JOIN CastingMaster cm ON cm.CastingId = pc.CastingId
         WHERE pc.BatchId = BatchId GROUP BY cm.CastingName, cm.CastingCode ORDER BY cm.CastingName;
+    ELSE
+        -- One row per casting poured; the export spreads each over its pours (molds of Cavity castings).
+        SELECT ROW_NUMBER() OVER (ORDER BY pc.ProductionCastingId) AS SrNo, pc.CastingId, cm.CastingName, cm.CastingCode, pc.ProdQnty DIV GREATEST(pc.Cavity, 1) AS PourQty, pc.Cavity,
+            pc.ProdQnty AS ProductionQty, IFNULL(cm.NetWeight, pc.NetWeight) AS CastingNetWeight, pc.GrossWeight, ROUND(pc.ProdQnty * IFNULL(cm.NetWeight, pc.NetWeight), 2) AS TotalWeight,
+            ROUND(pc.ProdQnty * pc.GrossWeight, 2) AS TotalWeight2
+        FROM ProductionCasting pc LEFT JOIN CastingMaster cm ON cm.CastingId = pc.CastingId WHERE pc.BatchId = BatchId;
     END IF;
 END //
 
@@ -451,6 +457,15 @@ END //
 
 -- Reports, charts and dashboards (M10)
 
+-- Casting production as the production reports read it: castings poured in a heat (ProductionCasting) and castings made by
+-- die production (CastingProduction), each with its date, entity, plant, metal, furnace and shift.
+CREATE OR REPLACE VIEW CastingProductionView AS
+SELECT c.BatchId, c.CastingId, c.ProdQnty, c.OkQnty, b.ProductionDate, b.EntityId, b.PlantId, b.MetalId, b.FurnaceId, b.Shift, b.IsDeleted
+FROM ProductionCasting c JOIN ProductionBatch b ON b.BatchId = c.BatchId
+UNION ALL
+SELECT d.BatchId, d.CastingId, d.ProductionQty, d.OKQty, d.ProductionDate, d.EntityId, d.PlantId, IFNULL(d.MetalId, b.MetalId), b.FurnaceId, b.Shift, d.IsDeleted
+FROM CastingProduction d LEFT JOIN ProductionBatch b ON b.BatchId = d.BatchId //
+
 DROP PROCEDURE IF EXISTS GetItemWiseProductionDetail //
 CREATE PROCEDURE GetItemWiseProductionDetail(IN `StartDate` DATETIME,
     IN `EndDate` DATETIME,
@@ -465,17 +480,17 @@ CREATE PROCEDURE GetItemWiseProductionDetail(IN `StartDate` DATETIME,
     IN `IsRequestFromApp` TINYINT(1))
 BEGIN
     SELECT ROW_NUMBER() OVER (ORDER BY cm.CastingName) AS RowNo, cm.CastingCode, cm.CastingName, mm.MetalId, mm.MetalName, SUM(cp.ProdQnty) AS TotalQty, ROUND(SUM(cp.ProdQnty * IFNULL(cm.NetWeight, 0)), 2) AS TotalWeight, MAX(IFNULL(cm.NetWeight, 0)) AS PerPcWeight, SUM((cp.ProdQnty - cp.OkQnty)) AS RejQty, ROUND(SUM((cp.ProdQnty - cp.OkQnty) * IFNULL(cm.NetWeight, 0)), 2) AS Weight, cm.CastingId, '' AS FilePath
-    FROM ProductionCasting cp JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(pb.MetalId, cm.MetalId) LEFT JOIN CustomerMaster cu ON cu.CustomerId = cm.CustomerId 
-    WHERE IFNULL(pb.IsDeleted, 0) = 0
-      AND (IFNULL(Furnace, '') = '' OR FIND_IN_SET(pb.FurnaceId, Furnace) > 0)
-      AND (IFNULL(Shift, '') = '' OR pb.Shift = Shift)
-      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate >= DATE(StartDate))
-      AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
+    FROM CastingProductionView cp LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(cp.MetalId, cm.MetalId) LEFT JOIN CustomerMaster cu ON cu.CustomerId = cm.CustomerId 
+    WHERE IFNULL(cp.IsDeleted, 0) = 0
+      AND (IFNULL(Furnace, '') = '' OR FIND_IN_SET(cp.FurnaceId, Furnace) > 0)
+      AND (IFNULL(Shift, '') = '' OR cp.Shift = Shift)
+      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR cp.ProductionDate >= DATE(StartDate))
+      AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR cp.ProductionDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
       AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cp.CastingId = CastingId)
       AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cm.CustomerId = CustomerId)
-      AND (IFNULL(MetalId, 0) = 0 OR IFNULL(pb.MetalId, cm.MetalId) = MetalId)
-      AND pb.EntityId = EntityId
-      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(pb.PlantId, PlantId) > 0)
+      AND (IFNULL(MetalId, 0) = 0 OR IFNULL(cp.MetalId, cm.MetalId) = MetalId)
+      AND cp.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(cp.PlantId, PlantId) > 0)
     GROUP BY cm.CastingId, cm.CastingCode, cm.CastingName, mm.MetalId, mm.MetalName
     ORDER BY cm.CastingName;
 END //
@@ -487,12 +502,12 @@ CREATE PROCEDURE GetItemWiseProductionDetailChild(IN `CastingId` CHAR(36),
     IN `MetalId` INT,
     IN `IsRejectionDateWise` TINYINT(1))
 BEGIN
-    SELECT DATE_FORMAT(pb.ProductionDate, '%d-%m-%Y') AS ProductionDate, COUNT(DISTINCT cp.BatchId) AS NoOfHeat, SUM(cp.ProdQnty) AS ProductionQty, ROUND(SUM(cp.ProdQnty * IFNULL(cm.NetWeight, 0)), 2) AS TotalWeight, SUM((cp.ProdQnty - cp.OkQnty)) AS RejQty
-    FROM ProductionCasting cp JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId
-    WHERE IFNULL(pb.IsDeleted, 0) = 0 AND cp.CastingId = CastingId AND (IFNULL(MetalId, 0) = 0 OR IFNULL(pb.MetalId, cm.MetalId) = MetalId)
-      AND (IFNULL(ProductionFromDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate >= DATE(ProductionFromDate)) AND (IFNULL(ProductionToDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate < DATE_ADD(DATE(ProductionToDate), INTERVAL 1 DAY))
-    GROUP BY DATE(pb.ProductionDate), DATE_FORMAT(pb.ProductionDate, '%d-%m-%Y')
-    ORDER BY DATE(pb.ProductionDate);
+    SELECT DATE_FORMAT(cp.ProductionDate, '%d-%m-%Y') AS ProductionDate, COUNT(DISTINCT cp.BatchId) AS NoOfHeat, SUM(cp.ProdQnty) AS ProductionQty, ROUND(SUM(cp.ProdQnty * IFNULL(cm.NetWeight, 0)), 2) AS TotalWeight, SUM((cp.ProdQnty - cp.OkQnty)) AS RejQty
+    FROM CastingProductionView cp LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId
+    WHERE IFNULL(cp.IsDeleted, 0) = 0 AND cp.CastingId = CastingId AND (IFNULL(MetalId, 0) = 0 OR IFNULL(cp.MetalId, cm.MetalId) = MetalId)
+      AND (IFNULL(ProductionFromDate, '0001-01-01') < '1901-01-01' OR cp.ProductionDate >= DATE(ProductionFromDate)) AND (IFNULL(ProductionToDate, '0001-01-01') < '1901-01-01' OR cp.ProductionDate < DATE_ADD(DATE(ProductionToDate), INTERVAL 1 DAY))
+    GROUP BY DATE(cp.ProductionDate), DATE_FORMAT(cp.ProductionDate, '%d-%m-%Y')
+    ORDER BY DATE(cp.ProductionDate);
 END //
 
 DROP PROCEDURE IF EXISTS GetItemWiseProductionDetailGrandChild //
@@ -518,14 +533,14 @@ CREATE PROCEDURE GetMonthWiseProduction(IN `StartDate` DATETIME,
     IN `EntityId` INT,
     IN `PlantId` VARCHAR(500))
 BEGIN
-    SELECT YEAR(pb.ProductionDate) AS `Year`, MONTH(pb.ProductionDate) AS `Month`, DATE_FORMAT(pb.ProductionDate, '%b-%Y') AS MonthName, SUM(cp.ProdQnty) AS ProductionQty, SUM(cp.OkQnty) AS OKQty, SUM((cp.ProdQnty - cp.OkQnty)) AS RejectedQty, ROUND(SUM(cp.ProdQnty * IFNULL(cm.NetWeight, 0)), 2) AS TotalWeight
-    FROM ProductionCasting cp JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(pb.MetalId, cm.MetalId) LEFT JOIN CustomerMaster cu ON cu.CustomerId = cm.CustomerId 
-    WHERE IFNULL(pb.IsDeleted, 0) = 0
-      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate >= DATE(StartDate))
-      AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
-      AND pb.EntityId = EntityId
-      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(pb.PlantId, PlantId) > 0)
-    GROUP BY YEAR(pb.ProductionDate), MONTH(pb.ProductionDate), DATE_FORMAT(pb.ProductionDate, '%b-%Y')
+    SELECT YEAR(cp.ProductionDate) AS `Year`, MONTH(cp.ProductionDate) AS `Month`, DATE_FORMAT(cp.ProductionDate, '%b-%Y') AS MonthName, SUM(cp.ProdQnty) AS ProductionQty, SUM(cp.OkQnty) AS OKQty, SUM((cp.ProdQnty - cp.OkQnty)) AS RejectedQty, ROUND(SUM(cp.ProdQnty * IFNULL(cm.NetWeight, 0)), 2) AS TotalWeight
+    FROM CastingProductionView cp LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(cp.MetalId, cm.MetalId) LEFT JOIN CustomerMaster cu ON cu.CustomerId = cm.CustomerId 
+    WHERE IFNULL(cp.IsDeleted, 0) = 0
+      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR cp.ProductionDate >= DATE(StartDate))
+      AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR cp.ProductionDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
+      AND cp.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(cp.PlantId, PlantId) > 0)
+    GROUP BY YEAR(cp.ProductionDate), MONTH(cp.ProductionDate), DATE_FORMAT(cp.ProductionDate, '%b-%Y')
     ORDER BY `Year`, `Month`;
 END //
 
@@ -621,12 +636,12 @@ CREATE PROCEDURE GetGradeWiseProductionChart(IN `StartDate` DATETIME,
     IN `PlantId` VARCHAR(500))
 BEGIN
     SELECT mm.MetalName, SUM(cp.ProdQnty) AS ProductionQty, ROUND(SUM(cp.ProdQnty * IFNULL(cm.NetWeight, 0)), 2) AS TotalWeight
-    FROM ProductionCasting cp JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(pb.MetalId, cm.MetalId) LEFT JOIN CustomerMaster cu ON cu.CustomerId = cm.CustomerId 
-    WHERE IFNULL(pb.IsDeleted, 0) = 0
-      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate >= DATE(StartDate))
-      AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
-      AND pb.EntityId = EntityId
-      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(pb.PlantId, PlantId) > 0)
+    FROM CastingProductionView cp LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId LEFT JOIN MetalMaster mm ON mm.MetalId = IFNULL(cp.MetalId, cm.MetalId) LEFT JOIN CustomerMaster cu ON cu.CustomerId = cm.CustomerId 
+    WHERE IFNULL(cp.IsDeleted, 0) = 0
+      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR cp.ProductionDate >= DATE(StartDate))
+      AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR cp.ProductionDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
+      AND cp.EntityId = EntityId
+      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(cp.PlantId, PlantId) > 0)
     GROUP BY mm.MetalName
     ORDER BY TotalWeight DESC;
 END //
@@ -817,9 +832,9 @@ CREATE PROCEDURE GetProductionDashboardCount(IN `EntityId` INT,
     IN `EndDate` DATETIME)
 BEGIN
     SELECT IFNULL(SUM(cp.ProdQnty), 0) AS ProductionQty, IFNULL(SUM(cp.OkQnty), 0) AS OKQty, IFNULL(SUM((cp.ProdQnty - cp.OkQnty)), 0) AS RejectedQty, IFNULL(ROUND(SUM(cp.ProdQnty * IFNULL(cm.NetWeight, 0)), 2), 0) AS TotalWeight
-    FROM ProductionCasting cp JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId
-    WHERE IFNULL(pb.IsDeleted, 0) = 0 AND pb.EntityId = EntityId AND (IFNULL(Plant, '') = '' OR FIND_IN_SET(pb.PlantId, Plant) > 0)
-      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate >= DATE(StartDate)) AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY));
+    FROM CastingProductionView cp LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId
+    WHERE IFNULL(cp.IsDeleted, 0) = 0 AND cp.EntityId = EntityId AND (IFNULL(Plant, '') = '' OR FIND_IN_SET(cp.PlantId, Plant) > 0)
+      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR cp.ProductionDate >= DATE(StartDate)) AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR cp.ProductionDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY));
     SELECT COUNT(*) AS HeatCount FROM ProductionBatch pb WHERE pb.EntityId = EntityId AND (IFNULL(Plant, '') = '' OR FIND_IN_SET(pb.PlantId, Plant) > 0)
       AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate >= DATE(StartDate)) AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY));
 END //
@@ -1085,7 +1100,7 @@ CREATE PROCEDURE GetMeltingSummaryData(IN `OperatorId` INT,
     IN `EntityId` INT,
     IN `PlantId` VARCHAR(500))
 BEGIN
-    SELECT ROW_NUMBER() OVER (ORDER BY pb.ProductionDate, pb.BatchId) AS SrNo, DATE_FORMAT(pb.ProductionDate, '%d-%m-%Y') AS ProductionDate, pb.ProductionDate AS ProductionDateOrderBy, pb.HeatNo, fm.FurnaceName AS Furnace, '' AS Shift, mm.MetalName, '' AS Melter, IFNULL(pb.HMA, 0) AS MoltenMetalQty, 0 AS CF, IFNULL((SELECT ROUND(SUM(cp.ProdQnty * IFNULL(c.NetWeight, 0)), 2) FROM ProductionCasting cp LEFT JOIN CastingMaster c ON c.CastingId = cp.CastingId WHERE cp.BatchId = pb.BatchId), 0) AS TotalProductionWeight, IFNULL((SELECT ROUND(SUM(cp.OkQnty * IFNULL(c.NetWeight, 0)), 2) FROM ProductionCasting cp LEFT JOIN CastingMaster c ON c.CastingId = cp.CastingId WHERE cp.BatchId = pb.BatchId), 0) AS OKWeight, 0 AS IgnotQty, IFNULL((SELECT ROUND(SUM(r.Quantity * IFNULL(c.NetWeight, 0)), 2) FROM RejectionEntry r LEFT JOIN CastingMaster c ON c.CastingId = r.CastingId WHERE r.BatchId = pb.BatchId), 0) AS TotalRejWeightinKG, 0 AS Yield, 0 AS RejPer, 0 AS UnitConsumed, 0 AS UnitPerKg, IFNULL((SELECT SUM(b.ReturnQty) FROM BatchChargeConsumption b WHERE b.BatchId = pb.BatchId), 0) AS ReclaimedQtyinKG, IFNULL((SELECT SUM(b.LossKg) FROM BatchChargeConsumption b WHERE b.BatchId = pb.BatchId), 0) AS LossQtyinKG, '' AS MTime, pb.MetalId, pb.BatchId, fm.ShortCode AS FShortCode
+    SELECT ROW_NUMBER() OVER (ORDER BY pb.ProductionDate, pb.BatchId) AS SrNo, DATE_FORMAT(pb.ProductionDate, '%d-%m-%Y') AS ProductionDate, pb.ProductionDate AS ProductionDateOrderBy, pb.HeatNo, fm.FurnaceName AS Furnace, IFNULL(pb.Shift, '') AS Shift, mm.MetalName, IFNULL(pb.Melter, '') AS Melter, IFNULL(pb.HMA, 0) AS MoltenMetalQty, 0 AS CF, IFNULL((SELECT ROUND(SUM(cp.ProdQnty * IFNULL(c.NetWeight, 0)), 2) FROM ProductionCasting cp LEFT JOIN CastingMaster c ON c.CastingId = cp.CastingId WHERE cp.BatchId = pb.BatchId), 0) AS TotalProductionWeight, IFNULL((SELECT ROUND(SUM(cp.OkQnty * IFNULL(c.NetWeight, 0)), 2) FROM ProductionCasting cp LEFT JOIN CastingMaster c ON c.CastingId = cp.CastingId WHERE cp.BatchId = pb.BatchId), 0) AS OKWeight, 0 AS IgnotQty, IFNULL((SELECT ROUND(SUM(r.Quantity * IFNULL(c.NetWeight, 0)), 2) FROM RejectionEntry r LEFT JOIN CastingMaster c ON c.CastingId = r.CastingId WHERE r.BatchId = pb.BatchId), 0) AS TotalRejWeightinKG, 0 AS Yield, 0 AS RejPer, 0 AS UnitConsumed, 0 AS UnitPerKg, IFNULL((SELECT SUM(b.ReturnQty) FROM BatchChargeConsumption b WHERE b.BatchId = pb.BatchId), 0) AS ReclaimedQtyinKG, IFNULL((SELECT SUM(b.LossKg) FROM BatchChargeConsumption b WHERE b.BatchId = pb.BatchId), 0) AS LossQtyinKG, '' AS MTime, pb.MetalId, pb.BatchId, fm.ShortCode AS FShortCode
     FROM ProductionBatch pb LEFT JOIN MetalMaster mm ON mm.MetalId = pb.MetalId LEFT JOIN FurnaceMaster fm ON fm.FurnaceId = pb.FurnaceId
     WHERE 1 = 1
       AND (IFNULL(Furnace, '') = '' OR FIND_IN_SET(pb.FurnaceId, Furnace) > 0)
@@ -1107,7 +1122,7 @@ BEGIN
     SELECT fm.FurnaceName, COUNT(*) AS TotalHeat, IFNULL(SUM(pb.HMA), 0) AS TotalHMA
     FROM ProductionBatch pb LEFT JOIN MetalMaster mm ON mm.MetalId = pb.MetalId LEFT JOIN FurnaceMaster fm ON fm.FurnaceId = pb.FurnaceId
     WHERE 1 = 1
-      AND (IFNULL(FurnaceId, '') = '' OR FIND_IN_SET(pb.FurnaceId, FurnaceId) > 0)
+      AND (IFNULL(FurnaceId, 0) = 0 OR pb.FurnaceId = FurnaceId)
       AND (IFNULL(ProductiondateFrom, '0001-01-01') < '1901-01-01' OR pb.ProductionDate >= DATE(ProductiondateFrom))
       AND (IFNULL(ProductionDateTo, '0001-01-01') < '1901-01-01' OR pb.ProductionDate < DATE_ADD(DATE(ProductionDateTo), INTERVAL 1 DAY))
       AND pb.EntityId = EntityId

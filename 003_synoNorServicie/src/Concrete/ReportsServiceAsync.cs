@@ -398,7 +398,7 @@ namespace synoNor.Servicie.Concrete
             dataSources.Add("DsMeltingSummary", dt);
 
             Dictionary<string, string> parameters = new Dictionary<string, string>();
-            parameters.Add("Filters", "ProductionDateFrom : 05/01/2021 ProductionDateTo : 05/31/2021");
+            parameters.Add("Filters", "ProductionDateFrom : " + getMeltingSummary.MeltingFromDate.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture) + " ProductionDateTo : " + getMeltingSummary.MeltingToDate.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture));
             parameters.Add("name", "Melting Summary Report");
 
             // The report is loaded from a Reports folder under the process temp directory, and the
