@@ -57,3 +57,9 @@ INSERT IGNORE INTO CustomLabel (LabelId, PageName, LabelKey, LabelText, EntityId
     (10009, 'Purchase', 'CompanyTaxNo5', 'MSME', 0), (10010, 'Purchase', 'POTaxesAndDuty', 'Taxes and duties', 0), (10011, 'Purchase', 'PredefinedText', '', 0), (10012, 'Purchase', 'FooterTerms', '', 0),
     (10013, 'Purchase', 'RoundOff', 'Round off', 0), (10014, 'Purchase', 'SubTotalText', 'Sub total', 0), (10015, 'Purchase', 'GrandTotalText', 'Grand total', 0),
     (10016, 'Purchase', 'TotalAmountinWord', 'Amount in words', 0), (10017, 'Purchase', 'InvoiceDiscount', 'Discount', 0);
+-- The microstructure parameters a melting log sheet prints (ElementMaster type S).
+INSERT INTO ElementMaster (ElementName, ElementType, Seq)
+SELECT x.ElementName, 'S', x.Seq FROM (SELECT 'Graphite Form' AS ElementName, 1 AS Seq UNION ALL SELECT 'Graphite Size', 2 UNION ALL SELECT 'Graphite Distribution', 3
+    UNION ALL SELECT 'Nodularity', 4 UNION ALL SELECT 'Nodule Count', 5 UNION ALL SELECT 'Pearlite', 6 UNION ALL SELECT 'Ferrite', 7 UNION ALL SELECT 'Carbide', 8
+    UNION ALL SELECT 'Matrix', 9 UNION ALL SELECT 'Porosity', 10) x
+WHERE NOT EXISTS (SELECT 1 FROM ElementMaster e WHERE e.ElementName = x.ElementName AND e.ElementType = 'S');

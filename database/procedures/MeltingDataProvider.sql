@@ -20,15 +20,14 @@ END //
 -- Transactions: <DataTable><Table><ItemName/><ConsumptionQTY/></Table>...</DataTable>, item names XML-escaped.
 DROP PROCEDURE IF EXISTS MeltingMasterTransactions_Insert //
 CREATE PROCEDURE MeltingMasterTransactions_Insert(IN Furnace VARCHAR(200), IN MeltingDate DATETIME, IN Shift VARCHAR(50), IN HeatNo VARCHAR(100),
-    IN Metal VARCHAR(200), IN Melter VARCHAR(200), IN MetalCharge VARCHAR(200), IN Transactions LONGTEXT)
+    IN Metal VARCHAR(200), IN Melter VARCHAR(200), IN MetalCharge VARCHAR(200), IN Transactions LONGTEXT, IN EntityId INT, IN PlantId BIGINT)
 BEGIN
     DECLARE v_BatchId BIGINT;
     DECLARE v_Count INT DEFAULT ExtractValue(Transactions, 'count(/DataTable/Table)');
     DECLARE v_Index INT DEFAULT 1;
-    INSERT INTO ProductionBatch (BatchNo, HeatNo, BatchType, ProductionDate, Furnace, FurnaceId, Shift, Melter, MetalName, ChargeName, MetalId, EntityId)
+    INSERT INTO ProductionBatch (BatchNo, HeatNo, BatchType, ProductionDate, Furnace, FurnaceId, Shift, Melter, MetalName, ChargeName, MetalId, EntityId, PlantId)
     SELECT HeatNo, HeatNo, 3, MeltingDate, Furnace, (SELECT f.FurnaceId FROM FurnaceMaster f WHERE f.FurnaceName = Furnace AND f.IsDeleted = 0 LIMIT 1), Shift, Melter, Metal, MetalCharge,
-        (SELECT m.MetalId FROM MetalMaster m WHERE m.MetalName = Metal AND m.IsDeleted = 0 LIMIT 1),
-        (SELECT m.EntityId FROM MetalMaster m WHERE m.MetalName = Metal AND m.IsDeleted = 0 LIMIT 1);
+        (SELECT m.MetalId FROM MetalMaster m WHERE m.MetalName = Metal AND m.IsDeleted = 0 LIMIT 1), EntityId, PlantId;
     SET v_BatchId = LAST_INSERT_ID();
     WHILE v_Index <= v_Count DO
         INSERT INTO MeltingTransaction (BatchId, ItemName, ConsumptionQty)

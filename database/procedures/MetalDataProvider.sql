@@ -111,7 +111,7 @@ END //
 DROP PROCEDURE IF EXISTS GetMicroStructureElementDetails //
 CREATE PROCEDURE GetMicroStructureElementDetails()
 BEGIN
-    SELECT e.ElementId AS MicrostructureMetalElementId, e.ElementName AS MSName, e.ElementName AS Name, '' AS Minimum, '' AS Maximum, '' AS Achieved FROM ElementMaster e WHERE e.ElementType = 'Microstructure' ORDER BY e.Seq;
+    SELECT e.ElementId AS MicrostructureMetalElementId, e.ElementName AS MSName, e.ElementName AS Name, '' AS Minimum, '' AS Maximum, '' AS Achieved FROM ElementMaster e WHERE e.ElementType = 'S' ORDER BY e.Seq;
 END //
 
 -- M9: metals of a casting

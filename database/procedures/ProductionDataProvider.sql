@@ -308,12 +308,12 @@ BEGIN
       AND (IFNULL(InspAgainstFinalRej, 0) = 0 OR s.Stage = 'FinalRejection');
 END //
 
--- The heat (Tables[0]), what it consumed (Tables[1]) and, when asked, its castings (Tables[2]).
+-- The heat (Tables[0]), what it consumed (Tables[1]) and its castings (Tables[2]: totals when asked, else one row per casting poured).
 DROP PROCEDURE IF EXISTS GetMeltingLogSheet //
 CREATE PROCEDURE GetMeltingLogSheet(IN BatchId INT, IN Active TINYINT(1), IN TotalCastingInLogSheet TINYINT(1))
 BEGIN
     SELECT b.BatchId, b.BatchNo, b.HeatNo, b.ProductionDate, b.Furnace, b.Shift, b.Melter, IFNULL(m.MetalName, b.MetalName) AS MetalName, b.ChargeName,
-        b.LogsheetNo, b.StartTime, b.EndTime, b.TimeDuration, b.MeltingTemp, b.FirstBoxPouringTemp, b.LastBoxPouringTemp, b.ElectricMeterReadingUnitConsumed
+        b.LogsheetNo, b.StartTime, b.EndTime, b.TimeDuration, b.MeltingTemp, b.FirstBoxPouringTemp, b.LastBoxPouringTemp, b.ElectricMeterReadingUnitConsumed, b.CreatedBy
     FROM ProductionBatch b LEFT JOIN MetalMaster m ON m.MetalId = b.MetalId WHERE b.BatchId = BatchId;
     SELECT i.ItemName, c.Type, c.ChargingQty, c.ReturnQty, c.LossKg
     FROM BatchChargeConsumption c LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = c.PurchaseItemId WHERE c.BatchId = BatchId
@@ -330,6 +330,13 @@ BEGIN
             ROUND(pc.ProdQnty * pc.GrossWeight, 2) AS TotalWeight2
         FROM ProductionCasting pc LEFT JOIN CastingMaster cm ON cm.CastingId = pc.CastingId WHERE pc.BatchId = BatchId;
     END IF;
+    -- The export's further tables: return material (Tables[3]) and tappings (Tables[4]) of the heat; no register keeps
+    -- return material sent back to the furnace, ingots or deoxidants (Tables[5] to [7]).
+    SELECT i.ItemName, c.ReturnQty FROM BatchChargeConsumption c LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemId = c.PurchaseItemId WHERE c.BatchId = BatchId AND c.Type = 'R';
+    SELECT t.SrNo, t.TappingTime, t.TappingQty, t.TappingTemp FROM MeltingTapping t WHERE t.BatchId = BatchId ORDER BY t.SrNo;
+    SELECT '' AS ItemName, 0 AS Qty FROM DUAL WHERE FALSE;
+    SELECT '' AS ItemName, 0 AS Qty FROM DUAL WHERE FALSE;
+    SELECT '' AS ItemName, 0 AS Qty FROM DUAL WHERE FALSE;
 END //
 
 DROP PROCEDURE IF EXISTS GetHeatPropertyReading //
@@ -1428,11 +1435,11 @@ CREATE PROCEDURE GetMinMaxPropertyOfMetalOrCasting(IN `MetalId` INT,
     IN `CastingId` CHAR(36))
 BEGIN
     IF EXISTS (SELECT 1 FROM CastingGradeProperty g WHERE g.CastingId = CastingId) THEN
-        SELECT e.ElementId AS ChemicalMetalElementId, e.ElementName AS Name, g.MinValue AS Minimum, g.MaxValue AS Maximum, e.Seq AS SqNo FROM CastingGradeProperty g JOIN ElementMaster e ON e.ElementId = g.ElementId WHERE g.CastingId = CastingId AND e.ElementType = 'Chemical' ORDER BY e.Seq;
-        SELECT e.ElementId AS MechanicalMetalElementId, e.ElementName AS Name, g.MinValue AS Minimum, g.MaxValue AS Maximum, e.Seq AS SqNo FROM CastingGradeProperty g JOIN ElementMaster e ON e.ElementId = g.ElementId WHERE g.CastingId = CastingId AND e.ElementType = 'Mechanical' ORDER BY e.Seq;
+        SELECT e.ElementId AS ChemicalMetalElementId, e.ElementName AS Name, g.MinValue AS Minimum, g.MaxValue AS Maximum, e.Seq AS SqNo FROM CastingGradeProperty g JOIN ElementMaster e ON e.ElementId = g.ElementId WHERE g.CastingId = CastingId AND e.ElementType = 'C' ORDER BY e.Seq;
+        SELECT e.ElementId AS MechanicalMetalElementId, e.ElementName AS Name, g.MinValue AS Minimum, g.MaxValue AS Maximum, e.Seq AS SqNo FROM CastingGradeProperty g JOIN ElementMaster e ON e.ElementId = g.ElementId WHERE g.CastingId = CastingId AND e.ElementType = 'M' ORDER BY e.Seq;
     ELSE
-        SELECT e.ElementId AS ChemicalMetalElementId, e.ElementName AS Name, g.MinValue AS Minimum, g.MaxValue AS Maximum, e.Seq AS SqNo FROM MetalGradeProperty g JOIN ElementMaster e ON e.ElementId = g.ElementId WHERE g.MetalId = MetalId AND e.ElementType = 'Chemical' ORDER BY e.Seq;
-        SELECT e.ElementId AS MechanicalMetalElementId, e.ElementName AS Name, g.MinValue AS Minimum, g.MaxValue AS Maximum, e.Seq AS SqNo FROM MetalGradeProperty g JOIN ElementMaster e ON e.ElementId = g.ElementId WHERE g.MetalId = MetalId AND e.ElementType = 'Mechanical' ORDER BY e.Seq;
+        SELECT e.ElementId AS ChemicalMetalElementId, e.ElementName AS Name, g.MinValue AS Minimum, g.MaxValue AS Maximum, e.Seq AS SqNo FROM MetalGradeProperty g JOIN ElementMaster e ON e.ElementId = g.ElementId WHERE g.MetalId = MetalId AND e.ElementType = 'C' ORDER BY e.Seq;
+        SELECT e.ElementId AS MechanicalMetalElementId, e.ElementName AS Name, g.MinValue AS Minimum, g.MaxValue AS Maximum, e.Seq AS SqNo FROM MetalGradeProperty g JOIN ElementMaster e ON e.ElementId = g.ElementId WHERE g.MetalId = MetalId AND e.ElementType = 'M' ORDER BY e.Seq;
     END IF;
 END //
 

@@ -49,6 +49,8 @@ namespace DAL
                 p.AddWithValue("@Melter", obj.melter);
                 p.AddWithValue("@MetalCharge", obj.metalCharge);
                 p.AddWithValue("@Transactions", xmlString);
+                p.AddWithValue("@EntityId", obj.EntityId);
+                p.AddWithValue("@PlantId", obj.PlantId);
             }) > 0);
 
         public Task<DataTable> GetMeltingStartTime(MeltingMasterEntries obj) => ByMelting("GetMeltingStartTime", obj);
