@@ -1,0 +1,367 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Text;
+using System.Threading.Tasks;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace synoNor.Tests
+{
+    /// <summary>
+    /// Reports, charts and dashboards (M10). Each test makes its own data through the other modules' routes
+    /// (masters, invoices, purchase-order imports, heats, die production), or inserts the rows of registers
+    /// that no route writes, in a plant of its own, and reads it back through the report routes.
+    /// </summary>
+    [Collection("api")]
+    public class ReportJobTests
+    {
+        private readonly ApiFixture _Api;
+
+        public ReportJobTests(ApiFixture api)
+        {
+            _Api = api;
+        }
+
+        private static string Unique() => Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        private static int NewPlant() => new Random(Guid.NewGuid().GetHashCode()).Next(100000, 900000);
+
+        private async Task<JToken> Report(string path, object body = null) => (await _Api.Call(HttpMethod.Post, "api/v1/" + path, body ?? new { }))["responseModel"];
+
+        /// <summary>
+        /// An export route's file: its name from the answer, its text through the PDF reader.
+        /// </summary>
+        private async Task<string> ExportText(HttpMethod method, string path, object body = null)
+        {
+            var token = JObject.Parse(await (await _Api.RequestToken("admin", "admin", "1")).Content.ReadAsStringAsync())["access_token"].ToString();
+            var request = new HttpRequestMessage(method, "api/v1/" + path);
+            request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", token);
+            if (body != null)
+                request.Content = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json");
+            var response = await _Api.Client.SendAsync(request);
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            var file = Path.Combine(Path.GetTempPath(), Unique() + "-" + response.Content.Headers.ContentDisposition.FileName.Trim('"'));
+            File.WriteAllBytes(file, await response.Content.ReadAsByteArrayAsync());
+            return ApiFixture.PdfText(file);
+        }
+
+        private static string Scalar(string sql, object args) => ApiFixture.Sql(sql, args).Rows[0][0].ToString();
+
+        private async Task<int> NewMetal(string name)
+        {
+            await _Api.Call(HttpMethod.Post, "api/v1/MetalMaster/InsertMetalMaster", new { MetalName = name, MetalType = "CI", InvoiceGroup = "G" + name, Density = 7.2, EntityId = 1, UserId = 1 });
+            return int.Parse(Scalar("SELECT MetalId FROM MetalMaster WHERE MetalName = @Name", new { Name = name }));
+        }
+
+        private async Task<Guid> NewCustomer(string name)
+        {
+            await _Api.Call(HttpMethod.Post, "api/v1/Customer/Customers", new[] { new { CompanyName = "synoNor Foundry", PlantName = "Main Plant", CustomerName = name, CustomerType = "Domestic", CustomerCategory = "OEM", CustomerCode = name, PaymentTermsInDays = 30 } });
+            return Guid.Parse(Scalar("SELECT CustomerId FROM CustomerMaster WHERE CustomerName = @Name", new { Name = name }));
+        }
+
+        private async Task<Guid> NewCasting(string name, Guid customerId, int metalId, decimal netWeight)
+        {
+            var castingId = Guid.NewGuid();
+            await _Api.Call(HttpMethod.Post, "api/v1/CastingMaster/InsertCastingMaster", new { CastingId = castingId, CastingCode = "K" + name, CastingName = name, MetalId = metalId, CustomerId = customerId, GrossWeight = netWeight + 2, NetWeight = netWeight, EntityId = 1, PlantId = 1, UserId = 1 });
+            return castingId;
+        }
+
+        private async Task<int> NewInvoice(string slipNo, Guid customerId, int plant, DateTime date, int condOfSupply, params object[] items)
+        {
+            var answer = await _Api.Call(HttpMethod.Post, "api/v1/DispatchAdvice/InsertInvoice", new { DispatchSlipNo = slipNo, DispatchDate = date, CustomerId = customerId, EntityId = 1, PlantId = plant, ChallanNo = "CH" + slipNo, CondOfSupply = condOfSupply, TaxPer = 18, userId = 1, Items = items });
+            return (int)answer["responseModel"];
+        }
+
+        /// <summary>
+        /// A customer with two castings and two invoices of the plant: the first (supply 1) 10 of A at 100, the
+        /// second (supply 2) 5 of A at 120 and 3 of B at 400, two and one days ago.
+        /// </summary>
+        private async Task<Sales> NewSales(int plant)
+        {
+            var sales = new Sales { Name = Unique() };
+            sales.MetalId = await NewMetal("M" + sales.Name);
+            sales.CustomerId = await NewCustomer("C" + sales.Name);
+            sales.CastingA = await NewCasting("A" + sales.Name, sales.CustomerId, sales.MetalId, 10);
+            sales.CastingB = await NewCasting("B" + sales.Name, sales.CustomerId, sales.MetalId, 10);
+            sales.First = await NewInvoice("I1" + sales.Name, sales.CustomerId, plant, DateTime.Today.AddDays(-2), 1, new { CastingId = sales.CastingA, HeatNo = "H1", Qty = 10, Weight = 100, Rate = 100 });
+            sales.Second = await NewInvoice("I2" + sales.Name, sales.CustomerId, plant, DateTime.Today.AddDays(-1), 2, new { CastingId = sales.CastingA, HeatNo = "H1", Qty = 5, Weight = 50, Rate = 120 }, new { CastingId = sales.CastingB, HeatNo = "H2", Qty = 3, Weight = 30, Rate = 400 });
+            return sales;
+        }
+
+        private class Sales
+        {
+            public string Name;
+            public int MetalId, First, Second;
+            public Guid CustomerId, CastingA, CastingB;
+        }
+
+        /// <summary>
+        /// A supplier, two items and one imported order of the plant (voucher series of the plant) received in
+        /// one GRN: 100 of the first item at 50 and 20 of the second at 200.
+        /// </summary>
+        private async Task<Purchase> NewPurchase(int plant)
+        {
+            var p = new Purchase { Name = Unique() };
+            await _Api.Call(HttpMethod.Post, "api/v1/CustomerMaster/InsertUOMMaster", new { UOM = "U" + p.Name });
+            await _Api.Call(HttpMethod.Post, "api/v1/SeriesMaster/InsertInvoiceSeries", new { InvoiceSeriesName = "PO" + p.Name, SeriesType = 2, Prefix = "PO", StartNo = 1, PlantId = plant, EntityId = 1, CreatedBy = 1 });
+            await _Api.Call(HttpMethod.Post, "api/v1/SeriesMaster/InsertInvoiceSeries", new { InvoiceSeriesName = "GRN" + p.Name, SeriesType = 3, Prefix = "GR", StartNo = 1, PlantId = plant, EntityId = 1, CreatedBy = 1 });
+            await _Api.Call(HttpMethod.Post, "api/v1/Supplier/Suppliers", new[] { new { CompanyName = "synoNor Foundry", PlantName = "Main Plant", SupplierName = "S" + p.Name, SupplierType = "Domestic", SupplierCategory = "Raw", SupplierCode = "S" + p.Name, PaymentTermsInDays = 30 } });
+            await _Api.Call(HttpMethod.Post, "api/v1/PurchaseItem/PurchaseItems", new
+            {
+                CompanyName = "synoNor Foundry",
+                PurchaseItems = new[] { "P", "F" }.Select(code => new { ItemName = code + " item " + p.Name, ItemCode = code + p.Name, UOM = "U" + p.Name, SecondaryUOM = "U" + p.Name, ConversionRatio = 1, MaterialType = "Charging", SupplierDetails = new[] { new { SupplierName = "S" + p.Name, ProductName = code } } })
+            });
+            var imported = await _Api.Call(HttpMethod.Post, "api/v1/PurchaseOrder/PurchaseOrders", new[] { new { Code = "P", Rate = 50, Qty = 100 }, new { Code = "F", Rate = 200, Qty = 20 } }.Select(line => new
+            {
+                CompanyName = "synoNor Foundry", SupplierName = "S" + p.Name, POVoucherType = "PO" + p.Name, PONo = "PO" + p.Name, PODate = DateTime.Today.AddDays(-10), ItemCode = line.Code + p.Name, UOM = "U" + p.Name,
+                line.Rate, GRNVoucherType = "GRN" + p.Name, GRNNo = "GRN" + p.Name, GRNDate = DateTime.Today.AddDays(-5), InvoiceNo = "SI" + p.Name, InvoiceDate = DateTime.Today.AddDays(-5), InwardQty = line.Qty
+            }));
+            Assert.Equal("2 out of 2 Data Inserted Successfully!", imported["responseModel"]["data"]["message"].ToString());
+            p.SupplierId = Guid.Parse(Scalar("SELECT CustomerId FROM CustomerMaster WHERE CustomerName = @Name", new { Name = "S" + p.Name }));
+            p.OrderId = Guid.Parse(Scalar("SELECT PurchaseOrderId FROM PurchaseOrderMaster WHERE PONo = @PONo", new { PONo = "PO" + p.Name }));
+            p.ItemP = Guid.Parse(Scalar("SELECT PurchaseItemID FROM PurchaseItemMaster WHERE ItemCode = @Code", new { Code = "P" + p.Name }));
+            p.ItemF = Guid.Parse(Scalar("SELECT PurchaseItemID FROM PurchaseItemMaster WHERE ItemCode = @Code", new { Code = "F" + p.Name }));
+            p.GRNId = long.Parse(Scalar("SELECT GRNId FROM GRN WHERE GRNNo = @GRNNo", new { GRNNo = "GRN" + p.Name }));
+            return p;
+        }
+
+        private class Purchase
+        {
+            public string Name;
+            public Guid SupplierId, OrderId, ItemP, ItemF;
+            public long GRNId;
+        }
+
+        /// <summary>
+        /// A third order line (no route makes one): 50 of the first item at 60, of which 25 came in a second GRN.
+        /// </summary>
+        private static void AddPartlyReceivedLine(Purchase p, int plant)
+        {
+            var lineId = Guid.NewGuid();
+            ApiFixture.Sql("INSERT INTO PurchaseOrderTrans (PurchaseOrderTransId, PurchaseOrderId, PurchaseItemId, Qty, Rate) VALUES (@Line, @Order, @Item, 50, 60)", new { Line = lineId, Order = p.OrderId, Item = p.ItemP });
+            ApiFixture.Sql("INSERT INTO GRN (GRNNo, GRNDate, SupplierId, EntityId, PlantId, PurchaseOrderId) VALUES (@No, CURDATE() - INTERVAL 4 DAY, @Supplier, 1, @Plant, @Order);" +
+                           "INSERT INTO GRNItem (GRNId, PurchaseItemId, Qty, Rate, PurchaseOrderTransId) VALUES (LAST_INSERT_ID(), @Item, 25, 60, @Line)",
+                new { No = "GRN2" + p.Name, Supplier = p.SupplierId, Plant = plant, Order = p.OrderId, Item = p.ItemP, Line = lineId });
+        }
+
+        [Fact]
+        public async Task SalesReportsTakeConditionOfSupplyZeroAsAll()
+        {
+            var s = await NewSales(NewPlant());
+            var from = DateTime.Today.AddDays(-3);
+
+            var all = await Report("Reports/ItemwiseSales", new { EntityId = 1, CustomerId = s.CustomerId, StartDate = from, EndDate = DateTime.Today, condOfSupply = 0 });
+            var local = await Report("Reports/ItemwiseSales", new { EntityId = 1, CustomerId = s.CustomerId, StartDate = from, EndDate = DateTime.Today, condOfSupply = 1 });
+            var register = await Report("Reports/GetSalesReport", new { entityId = 1, customerId = s.CustomerId, fromDate = from, toDate = DateTime.Today, condOfSupply = 0 });
+            var download = await Report("Reports/GetDispatchRecordsForDownload", new { entityId = 1, customerId = s.CustomerId, dateFrom = from, dateTo = DateTime.Today, condOfSupply = 0 });
+
+            Assert.Equal(new[] { 1600m, 1200m }, all.Select(r => (decimal)r["TotalSales"]));
+            Assert.Equal(15m, (decimal)all.Single(r => r["CastingName"].ToString() == "A" + s.Name)["Qty"]);
+            Assert.Equal(1000m, (decimal)local.Single()["TotalSales"]);
+            Assert.Equal(new[] { 180m, 324m }, register.Select(r => (decimal)r["TaxAmount"]));
+            Assert.Equal(3, download[0]["Table"].Count());
+            Assert.Equal(2800m, download[0]["Table"].Sum(r => (decimal)r["Amount"]));
+        }
+
+        [Fact]
+        public async Task DailySalesChartAnswersTheDaysOfThePlant()
+        {
+            int plant = NewPlant();
+            await NewSales(plant);
+
+            var chart = await Report("Charts/DailySalesChart", new { EntityId = 1, PlantId = plant.ToString() });
+
+            Assert.Equal(new[] { DateTime.Today.AddDays(-2), DateTime.Today.AddDays(-1) }, chart.Select(r => (DateTime)r["date"]));
+            Assert.Equal(new[] { 1000.0, 1800.0 }, chart.Select(r => (double)r["totalDeliverdAmount"]));
+        }
+
+        [Fact]
+        public async Task PurchaseReportsAndOrderExportReadTheImportedOrderOfItsPlant()
+        {
+            int plant = NewPlant();
+            var p = await NewPurchase(plant);
+            var filter = new { EntityId = 1, PlantId = plant.ToString(), OrderFromDate = DateTime.Today.AddDays(-30), OrderToDate = DateTime.Today };
+
+            var itemWise = await Report("Reports/PurchaseSummaryItemWise", filter);
+            var supplierWise = await Report("Reports/PurchaseSummarySupplierWise", filter);
+            var pdf = await ExportText(HttpMethod.Get, "Reports/PurchaseOrderSummary/Export/" + p.OrderId + "/1");
+
+            Assert.Equal(new[] { "F" + p.Name, "P" + p.Name }, itemWise.Select(r => r["itemCode"].ToString()));
+            Assert.Equal(new[] { 4000.0, 5000.0 }, itemWise.Select(r => (double)r["amount"]));
+            Assert.Equal(9000.0, (double)supplierWise.Single()["amount"]);
+            Assert.Contains("PO" + p.Name, pdf);
+            Assert.Contains("P item " + p.Name, pdf);
+        }
+
+        [Fact]
+        public async Task PendingInwardAndPayablesFollowTheReceipts()
+        {
+            int plant = NewPlant();
+            var p = await NewPurchase(plant);
+            AddPartlyReceivedLine(p, plant);
+
+            var pending = await Report("Reports/PendingInwardReport", new { entityId = 1, plantId = plant.ToString(), orderDateFrom = DateTime.Today.AddDays(-30), orderDateTo = DateTime.Today, isPendingInward = true });
+            var summary = await Report("Reports/PurchaseSummary", new { EntityId = 1, PlantId = plant.ToString(), OrderFromDate = DateTime.Today.AddDays(-30), OrderToDate = DateTime.Today });
+            var payable = await Report("Reports/GetAccountPayableReport", new { entityId = 1, plantId = plant.ToString(), all = true });
+
+            Assert.Equal(25.0, (double)pending.Single()["PendingQty"]);
+            Assert.Equal(1500.0, (double)summary.Single()["pendingValue"]);
+            Assert.Equal(10500.0, (double)payable.Single()["Amount"]);
+        }
+
+        [Fact]
+        public async Task StockReportsReadTheReceivedQuantities()
+        {
+            int plant = NewPlant();
+            var p = await NewPurchase(plant);
+
+            var inventory = await Report("Reports/InventoryRM", new { EntityId = 1, PlantId = plant.ToString() });
+            var grnWise = await Report("Reports/GetGRNWiseStock", new { entityId = 1, itemId = p.ItemP, startDate = DateTime.Today.AddDays(-30), endDate = DateTime.Today });
+            var value = await Report("Reports/GetGRNWiseInventoryValue", new { entityId = 1, plantId = plant.ToString() });
+            var breakUp = await Report("Reports/GetPurchaseItemWiseStockBreakUp", new { entityId = 1, itemId = p.ItemF, startDate = DateTime.Today.AddDays(-30), endDate = DateTime.Today });
+
+            Assert.Equal(new[] { 20.0, 100.0 }, inventory.Select(r => (double)r["stock"]));
+            Assert.Equal(100.0, (double)grnWise.Single()["Stock"]);
+            Assert.Equal(new[] { 4000.0, 5000.0 }, value.Select(r => (double)r["Value"]).OrderBy(v => v));
+            Assert.Equal(20.0, (double)breakUp.Single()["ClosingStock"]);
+        }
+
+        [Fact]
+        public async Task ReceivablesCarryTheInvoiceTaxLessTheReceipts()
+        {
+            int plant = NewPlant();
+            var s = await NewSales(plant);
+            ApiFixture.Sql("INSERT INTO PaymentReceipt (DispatchID, EntityId, Amount, ReceiptDate) VALUES (@Id, 1, 180, CURDATE())", new { Id = s.First });
+            var filter = new { entityId = 1, plantId = plant.ToString(), customerId = s.CustomerId, all = true };
+
+            var receivable = await Report("Reports/GetAccountReceivable", filter);
+            var report = await Report("Reports/GetAccountReceivableReport", filter);
+            var customerWise = await Report("Reports/GetAccountReceivableReportCustomrtWise", filter);
+            var payments = await Report("Reports/GetCustomerPaymentDetails", new { entityId = 1, plantId = plant.ToString(), customerId = s.CustomerId });
+
+            Assert.Equal(new[] { 1180.0, 2124.0 }, receivable.Select(r => (double)r["InvoiceAmount"]));
+            Assert.Equal(new[] { 1000.0, 2124.0 }, report.Select(r => (double)r["BalanceAmount"]));
+            Assert.Equal(3124.0, (double)customerWise.Single()["BalanceAmount"]);
+            Assert.Equal(180.0, (double)payments.Single()["Amount"]);
+        }
+
+        [Fact]
+        public async Task SupplierEvaluationMarksComeFromInspectionsAndDeliveries()
+        {
+            int plant = NewPlant();
+            var p = await NewPurchase(plant);
+            AddPartlyReceivedLine(p, plant);
+            ApiFixture.Sql("INSERT INTO EvaluationCriteriaMaster (EntityId, CriteriaName, Percentage) VALUES (1, @Quality, 40), (1, @Delivery, 30)", new { Quality = "Quality " + p.Name, Delivery = "Delivery " + p.Name });
+            ApiFixture.Sql("INSERT INTO SupplierEvaluation (EvaluationId, EntityId, GRNId, SupplierId, PurchaseItemId, EvaluationDate, Result) SELECT UUID(), 1, g.GRNId, @Supplier, @Item, CURDATE(), IF(g.GRNNo = @First, 'Pass', 'Fail') FROM GRN g WHERE g.PurchaseOrderId = @Order",
+                new { Supplier = p.SupplierId, Item = p.ItemP, First = "GRN" + p.Name, Order = p.OrderId });
+
+            var rating = (await _Api.Call(HttpMethod.Get, "api/v1/Reports/GetRating"))["responseModel"];
+            var evaluation = await Report("Reports/GetEvaluationReport", new { entityId = 1, supplierId = p.SupplierId });
+            var pdf = await ExportText(HttpMethod.Post, "Reports/SupplierEvaluationExport", new { entityId = 1, supplierId = p.SupplierId, supplierName = "S" + p.Name });
+
+            double quality = rating.Where(r => r["CriteriaName"].ToString().Contains("Quality")).Max(r => (double)r["Marks"]);
+            double delivery = rating.Where(r => r["CriteriaName"].ToString().Contains("Deliver")).Max(r => (double)r["Marks"]);
+            var marks = evaluation[0]["Table"].Single();
+            Assert.Contains(rating, r => r["CriteriaName"].ToString() == "Delivery " + p.Name);
+            Assert.Equal(Math.Round(quality / 2, 2), (double)marks["QualityMarks"]);
+            Assert.Equal(Math.Round(delivery * 145 / 170, 2), (double)marks["DeliveryMarks"]);
+            Assert.Contains("S" + p.Name, pdf);
+        }
+
+        [Fact]
+        public async Task MeltingReportsReadTheHeatsOfTheFurnace()
+        {
+            string name = Unique();
+            var day = DateTime.Today.AddDays(-3);
+            await _Api.Call(HttpMethod.Post, "api/v1/FuranceMaster/SaveFurnacemaster", new { FurnaceName = "F" + name, ShortCode = "S" + name, Capacity = 500, EntityId = 1, PlantId = 1, UserId = 1 });
+            int metalId = await NewMetal("M" + name);
+            foreach (var heat in new[] { "1", "2" })
+                await _Api.Call(HttpMethod.Post, "api/v1/Melting/AddMeltingTransactions", new { furnace = "F" + name, meltingDate = day.AddHours(8), shift = "A", heatNo = "H" + name + heat, metal = "M" + name, melter = "Ravi", metalCharge = "C1", EntityId = 1, PlantId = 1, transactions = new[] { new { itemname = "Pig iron", consumptionQTY = 100 } } });
+            long furnaceId = long.Parse(Scalar("SELECT FurnaceId FROM FurnaceMaster WHERE FurnaceName = @Name", new { Name = "F" + name }));
+            var filter = new { EntityId = 1, Furnace = furnaceId.ToString(), MeltingFromDate = day, MeltingToDate = day };
+
+            var furnaces = await Report("Reports/GetFurnaceSummaryData", new { furnaceId = 0, entityId = 1, productiondateFrom = day, productionDateTo = day });
+            var summary = await Report("Reports/MeltingSummary", filter);
+            var pdf = await ExportText(HttpMethod.Post, "Reports/MeltingSummary/Export", filter);
+
+            Assert.Equal(2, (int)furnaces.Single(r => r["FurnaceName"].ToString() == "F" + name)["TotalHeat"]);
+            Assert.Equal(new[] { "A", "A" }, summary.Select(r => r["shift"].ToString()));
+            Assert.Equal(new[] { "Ravi", "Ravi" }, summary.Select(r => r["melter"].ToString()));
+            Assert.Contains("ProductionDateFrom : " + day.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture), pdf);
+            Assert.Contains("H" + name + "2", pdf);
+        }
+
+        [Fact]
+        public async Task MeltingLogSheetExportsTheHeatWithItsCastings()
+        {
+            // No route stores a heat with its creator (the log sheet's signature) and its castings: the test's own rows.
+            var s = await NewSales(NewPlant());
+            long batchId = long.Parse(Scalar("INSERT INTO ProductionBatch (BatchNo, HeatNo, BatchType, ProductionDate, Furnace, Shift, Melter, MetalId, EntityId, PlantId, CreatedBy) " +
+                "VALUES (@Heat, @Heat, 3, NOW(), 'F1', 'B', 'Ravi', @Metal, 1, 1, 1); SELECT LAST_INSERT_ID()", new { Heat = "LS" + s.Name, Metal = s.MetalId }));
+            ApiFixture.Sql("INSERT INTO MeltingTransaction (BatchId, ItemName, ConsumptionQty) VALUES (@Batch, @Item, 250);" +
+                           "INSERT INTO ProductionCasting (BatchId, CastingId, ProdQnty, OkQnty, Cavity, NetWeight, GrossWeight) VALUES (@Batch, @Casting, 6, 6, 2, 10, 12)",
+                new { Batch = batchId, Item = "Scrap " + s.Name, Casting = s.CastingA });
+
+            var pdf = await ExportText(HttpMethod.Get, "Reports/MeltingLogSheet/Export/" + batchId + "/" + s.MetalId + "/1/1");
+
+            Assert.Contains("LS" + s.Name, pdf);
+            Assert.Contains("Scrap " + s.Name, pdf);
+            Assert.Contains("A" + s.Name, pdf);
+        }
+
+        [Fact]
+        public async Task ProductionReportsReadDieProduction()
+        {
+            int plant = NewPlant();
+            var s = await NewSales(plant);
+            var day = DateTime.Today.AddDays(-1);
+            await _Api.Call(HttpMethod.Post, "api/v1/DieProduction/SaveProduction", new
+            {
+                batchid = 0, EntityId = 1, PlantId = plant, UserId = 1, HeatNo = "D" + s.Name, ProductionDate = day, EntryNo = "E" + s.Name, NoOfShots = 5, MetalId = s.MetalId,
+                Items = new[] { new { CastingId = s.CastingA, ProductionQty = 10, OKQty = 8, RejectedQty = 2, CastingnetWeight = 10 }, new { CastingId = s.CastingB, ProductionQty = 6, OKQty = 6, RejectedQty = 0, CastingnetWeight = 10 } }
+            });
+            string plantId = plant.ToString();
+
+            var itemWise = await Report("Reports/GetItemWiseProductionDetail", new { entityId = 1, plantId, startDate = day, endDate = day });
+            var monthWise = await Report("Reports/GetMonthWiseProduction", new { entityId = 1, plantId, startDate = day, endDate = day });
+            var grades = await Report("Charts/GradeWiseProductionChart", new { StartDate = day.ToString("yyyy-MM-dd"), EndDate = day.ToString("yyyy-MM-dd"), EntityID = 1, PlanID = plantId });
+            var counts = await Report("Dashboard/GetProductionDashboardCount", new { entityId = 1, plant = plantId, startDate = day, endDate = day });
+
+            Assert.Equal(new[] { 10.0, 6.0 }, itemWise.Select(r => (double)r["TotalQty"]));
+            Assert.Equal(2.0, (double)itemWise[0]["RejQty"]);
+            Assert.Equal(14.0, (double)monthWise.Single()["OKQty"]);
+            Assert.Equal(160.0, (double)grades.Single()["TotalWeight"]);
+            Assert.Equal(16.0, (double)counts[0]["Table"].Single()["ProductionQty"]);
+        }
+
+        [Fact]
+        public async Task ToolListAnswersPatternsAndCoreBoxesByType()
+        {
+            string name = Unique();
+            ApiFixture.Sql("INSERT INTO PatternMaster (PatternId, PatternCode, IsCoreBox, EntityId) VALUES (UUID(), @Pattern, 0, 1), (UUID(), @CoreBox, 1, 1)", new { Pattern = "P" + name, CoreBox = "CB" + name });
+
+            var tools = await Report("Reports/GetTool", new { entityId = 1 });
+
+            Assert.Equal(0, (int)tools.Single(t => t["name"].ToString() == "P" + name)["type"]);
+            Assert.Equal(1, (int)tools.Single(t => t["name"].ToString() == "CB" + name)["type"]);
+        }
+
+        [Fact]
+        public async Task PowerReportsListTheMetersOfThePlant()
+        {
+            int plant = NewPlant();
+            ApiFixture.Sql("INSERT INTO PowerMeter (MeterName, EntityId, PlantId) VALUES ('Furnace meter', 1, @Plant), ('Compressor meter', 1, @Plant)", new { Plant = plant });
+
+            var meters = await Report("Reports/GetMeterName", new { entityId = 1, plantId = plant.ToString() });
+
+            Assert.Equal(new[] { "Compressor meter", "Furnace meter" }, meters.Select(m => m["meterName"].ToString()));
+            Assert.All(meters, m => Assert.True((bool)m["useFor"]));
+        }
+    }
+}
