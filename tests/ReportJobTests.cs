@@ -150,6 +150,23 @@ namespace synoNor.Tests
                 new { No = "GRN2" + p.Name, Supplier = p.SupplierId, Plant = plant, Order = p.OrderId, Item = p.ItemP, Line = lineId });
         }
 
+        /// <summary>
+        /// An order of the sales' customer in the plant, 20 of A at 100 and 5 of B at 400 due in ten days, and an
+        /// invoice two days ago dispatching 8 of A against it.
+        /// </summary>
+        private async Task<int> NewOrder(Sales s, int plant)
+        {
+            var due = DateTime.Today.AddDays(10);
+            var order = await _Api.Call(HttpMethod.Post, "api/v1/CustomerOrder/InsertOrderMaster", new
+            {
+                EntityId = 1, PlantId = plant, OrderDate = DateTime.Today.AddDays(-3), CustomerId = s.CustomerId, CustomerOrderNo = "CO" + s.Name, CustomerOrderDate = DateTime.Today.AddDays(-3), UserId = 1,
+                OrderItems = new[] { new { CastingId = s.CastingA, MetalId = s.MetalId, Qty = 20, Rate = 100, Weight = 10, DeliveryDate = due }, new { CastingId = s.CastingB, MetalId = s.MetalId, Qty = 5, Rate = 400, Weight = 10, DeliveryDate = due } }
+            });
+            int orderId = (int)order["responseModel"];
+            await NewInvoice("IO" + s.Name, s.CustomerId, plant, DateTime.Today.AddDays(-2), 1, new { OrderID = orderId, CastingId = s.CastingA, HeatNo = "H1", Qty = 8, Weight = 80, Rate = 100 });
+            return orderId;
+        }
+
         [Fact]
         public async Task SalesReportsTakeConditionOfSupplyZeroAsAll()
         {
@@ -362,6 +379,80 @@ namespace synoNor.Tests
 
             Assert.Equal(new[] { "Compressor meter", "Furnace meter" }, meters.Select(m => m["meterName"].ToString()));
             Assert.All(meters, m => Assert.True((bool)m["useFor"]));
+        }
+
+        [Fact]
+        public async Task OrderStatusAndDeliveryReportsFollowTheDispatches()
+        {
+            int plant = NewPlant();
+            var s = await NewSales(NewPlant());
+            await NewOrder(s, plant);
+            var filter = new { entityId = 1, plantId = plant.ToString(), customerId = s.CustomerId };
+
+            var status = await Report("Reports/OrderStatusReport", filter);
+            var pending = await Report("Reports/PendingOrderStatus", filter);
+            var delivery = await Report("Reports/GetDeliveryStatusReport", filter);
+            var scheduled = await Report("Reports/ScheduledDeliveryReport", filter);
+            var itemWise = await Report("Reports/GetItemWiseOrdervsDispatchDetail", filter);
+            var statusPdf = await ExportText(HttpMethod.Post, "Reports/OrderStatusReportExport", filter);
+            var deliveryPdf = await ExportText(HttpMethod.Post, "Reports/DeliveryStatusReportExport", filter);
+            var scheduledPdf = await ExportText(HttpMethod.Post, "Reports/ScheduledDeliveryExport", filter);
+
+            foreach (var report in new[] { status, pending, delivery, scheduled, itemWise })
+            {
+                Assert.Equal(new[] { 12.0, 5.0 }, report.Select(r => (double)r["PendingQty"]));
+                Assert.Equal("C" + s.Name, report[0]["CustomerName"].ToString());
+            }
+            Assert.Equal(8.0, (double)status[0]["DispatchQty"]);
+            foreach (var pdf in new[] { statusPdf, deliveryPdf, scheduledPdf })
+            {
+                Assert.Contains("CO" + s.Name, pdf);
+                Assert.Contains("B" + s.Name, pdf);
+            }
+        }
+
+        [Fact]
+        public async Task DispatchAndInvoiceReportsAndExportsReadTheInvoices()
+        {
+            int plant = NewPlant();
+            var s = await NewSales(plant);
+            var from = DateTime.Today.AddDays(-3);
+
+            var detail = await Report("Reports/GetDispatchDetailReport", new { entityId = 1, plantId = plant.ToString(), startDate = from, endDate = DateTime.Today });
+            var casting = await Report("Reports/GetCastingDispatchDetail", new { entityId = 1, plantId = plant.ToString(), castingId = s.CastingA, startDate = from, endDate = DateTime.Today });
+            var invoices = await Report("Reports/GetInvoiceReport", new { entityId = 1, plantIdString = plant.ToString(), dateFrom = from, dateTo = DateTime.Today });
+            var challans = await Report("Reports/GetDeliveryChallanWithDetails", new { entityId = 1, plantIdString = plant.ToString(), dateFrom = from, dateTo = DateTime.Today });
+            var advice = await Report("Reports/DispatchAdvicePendingReport", new { EntityId = 1, PlantString = plant.ToString(), FromDate = from, ToDate = DateTime.Today });
+            var invoicePdf = await ExportText(HttpMethod.Get, "Reports/InvoiceReport/Export/" + s.Second + "/1");
+            var slipPdf = await ExportText(HttpMethod.Post, "Reports/DispatchSlipReportExport", new { DispatchId = s.Second, EntityId = 1 });
+
+            Assert.Equal(new[] { 1000.0, 600.0, 1200.0 }, detail.Select(r => (double)r["Amount"]).OrderByDescending(a => a == 1000).ThenBy(a => a));
+            Assert.Equal(new[] { 10.0, 5.0 }, casting.Select(r => (double)r["Qty"]));
+            Assert.Equal(new[] { 1800.0, 1000.0 }, invoices.Select(r => (double)r["TotalAmount"]));
+            Assert.Equal(3, challans[0]["Table"].Count());
+            Assert.Equal(3, advice.Count());
+            Assert.Contains("I2" + s.Name, invoicePdf);
+            Assert.Contains("B" + s.Name, invoicePdf);
+            Assert.Contains("I2" + s.Name, slipPdf);
+        }
+
+        [Fact]
+        public async Task SalesDashboardCountsTheInvoicesAndOrdersOfThePlant()
+        {
+            int plant = NewPlant();
+            var s = await NewSales(plant);
+            await NewOrder(s, plant);
+
+            var counts = await Report("Dashboard/GetSalesDashboardCount", new { entityId = 1, plant = plant.ToString(), parameter = 1, startDate = DateTime.Today.AddDays(-5), endDate = DateTime.Today });
+            var daily = await Report("Dashboard/GetDailySalesChart", new { entityId = 1, plantId = plant.ToString(), parameter = 2 });
+            var refused = await _Api.Call(HttpMethod.Post, "api/v1/Dashboard/GetDailySalesChart", new { entityId = 1, plantId = plant.ToString() });
+
+            Assert.Equal(3, (int)counts[0]["Table"][0]["InvoiceCount"]);
+            Assert.Equal(3600.0, (double)counts[0]["Table"][0]["TotalAmount"]);
+            Assert.Equal(4000.0, (double)counts[1]["Table1"][0]["OrderAmount"]);
+            Assert.Equal(new[] { 1000.0 + 800.0, 1800.0 }, daily[0]["Table"].Select(r => (double)r["TotalDeliverdAmount"]));
+            Assert.Equal(400, (int)refused["statusCode"]);
+            Assert.Equal("Invalid parameter value", refused["message"].ToString());
         }
     }
 }
