@@ -454,5 +454,38 @@ namespace synoNor.Tests
             Assert.Equal(400, (int)refused["statusCode"]);
             Assert.Equal("Invalid parameter value", refused["message"].ToString());
         }
+
+        [Fact]
+        public async Task PatternReportsReadPatternsTheirCostIssuesAndPlans()
+        {
+            // No route stores patterns with their inward cost, issues or plans: the test's own rows.
+            int plant = NewPlant();
+            var s = await NewSales(plant);
+            Guid oldPattern = Guid.NewGuid(), newPattern = Guid.NewGuid(), issue = Guid.NewGuid();
+            ApiFixture.Sql("INSERT INTO PatternMaster (PatternId, PatternCode, CastingId, EntityId, PlantId, CreatedOn) VALUES (@Old, @OldCode, @A, 1, @Plant, NOW() - INTERVAL 40 DAY), (@New, @NewCode, @B, 1, @Plant, NOW());" +
+                           "INSERT INTO PatternInward (InwardId, InwardNo, InwardDate, PatternId, Quantity, Rate, EntityId, PlantId) VALUES (UUID(), @OldCode, NOW(), @Old, 1, 6000, 1, @Plant);" +
+                           "INSERT INTO ProductionBatch (BatchNo, HeatNo, ProductionDate, EntityId, PlantId) VALUES (@OldCode, @OldCode, NOW(), 1, @Plant);" +
+                           "INSERT INTO ProductionCasting (BatchId, CastingId, PatternId, ProdQnty, OkQnty) VALUES (LAST_INSERT_ID(), @A, @Old, 30, 30);" +
+                           "INSERT INTO PatternIssue (PatternIssueId, PatternIssueCode, SupplierId, IssueDate, EntityId, PlantId) VALUES (@Issue, @IssueCode, @Customer, NOW(), 1, @Plant);" +
+                           "INSERT INTO PatternIssueDetail (PatternIssueId, PatternId, Quantity) VALUES (@Issue, @Old, 2);" +
+                           "INSERT INTO PlanningMaster (PlanDate, EntityId, PlantId) VALUES (CURDATE(), 1, @Plant);" +
+                           "INSERT INTO PlanningTrans (PlanMasterId, PlanDate, CastingId, PatternId, PlanQty) VALUES (LAST_INSERT_ID(), CURDATE(), @B, @New, 12)",
+                new { Old = oldPattern, OldCode = "PO" + s.Name, New = newPattern, NewCode = "PN" + s.Name, A = s.CastingA, B = s.CastingB, Plant = plant, Issue = issue, IssueCode = "PI" + s.Name, Customer = s.CustomerId });
+            var filter = new { entityId = 1, plantId = plant.ToString(), customerId = s.CustomerId };
+
+            var age = await Report("Reports/GetPatternAgeReport", new { entityId = 1, plantId = plant.ToString(), beforeDays = 30 });
+            var cost = await Report("Reports/GetPatternAmortiseCostReportData", filter);
+            var issues = await Report("Reports/GetPatternIssueDetailByPatternId", new { entityId = 1, plantId = plant.ToString(), patternId = oldPattern });
+            var plans = await Report("Reports/GetPlanningWisePatternListReportData", new { entityId = 1, plantId = plant.ToString(), startDate = DateTime.Today, endDate = DateTime.Today });
+            var card = await ExportText(HttpMethod.Get, "Reports/PatternMethodCard/Export/" + oldPattern + "/1/1");
+
+            Assert.Equal("PO" + s.Name, age.Single()["PatternCode"].ToString());
+            Assert.Equal(40, (int)age.Single()["AgeInDays"]);
+            Assert.Equal(200.0, (double)cost.Single(r => r["PatternCode"].ToString() == "PO" + s.Name)["CostPerPiece"]);
+            Assert.Equal("C" + s.Name, issues.Single()["IssuedTo"].ToString());
+            Assert.Equal(12.0, (double)plans.Single()["PlanQty"]);
+            Assert.Contains("PO" + s.Name, card);
+            Assert.Contains("A" + s.Name, card);
+        }
     }
 }
