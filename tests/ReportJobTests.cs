@@ -487,5 +487,37 @@ namespace synoNor.Tests
             Assert.Contains("PO" + s.Name, card);
             Assert.Contains("A" + s.Name, card);
         }
+
+        [Fact]
+        public async Task JobWorkReportsReadTheChallansAndReturns()
+        {
+            // No route stores job-out challans, job returns or job-work rate contracts: the test's own rows.
+            int plant = NewPlant();
+            var s = await NewSales(plant);
+            await _Api.Call(HttpMethod.Post, "api/v1/Supplier/Suppliers", new[] { new { CompanyName = "synoNor Foundry", PlantName = "Main Plant", SupplierName = "J" + s.Name, SupplierType = "Domestic", SupplierCategory = "Jobwork", SupplierCode = "J" + s.Name, PaymentTermsInDays = 30 } });
+            var supplierId = Guid.Parse(Scalar("SELECT CustomerId FROM CustomerMaster WHERE CustomerName = @Name", new { Name = "J" + s.Name }));
+            long challanId = long.Parse(Scalar("INSERT INTO JobOutChallan (ChallanNo, ChallanDate, CastingId, SupplierId, Qty, ReturnedQty, EntityId, PlantId) VALUES (@No, CURDATE() - INTERVAL 5 DAY, @A, @Supplier, 10, 6, 1, @Plant), (@No2, CURDATE() - INTERVAL 4 DAY, @B, @Supplier, 4, 4, 1, @Plant); SELECT MIN(JobOutChallanId) FROM JobOutChallan WHERE ChallanNo = @No",
+                new { No = "JO" + s.Name, No2 = "JP" + s.Name, A = s.CastingA, B = s.CastingB, Supplier = supplierId, Plant = plant }));
+            ApiFixture.Sql("INSERT INTO JobReturn (JRNo, JRDate, JobOutChallanId, CastingId, SupplierId, OkQty, RejectedQty, EntityId, PlantId) VALUES (@No, CURDATE() - INTERVAL 2 DAY, @Challan, @A, @Supplier, 5, 1, 1, @Plant);" +
+                           "INSERT INTO RateContract (SupplierId, CastingId, Rate, EntityId, PlantId) VALUES (@Supplier, @A, 25, 1, @Plant)",
+                new { No = "JR" + s.Name, Challan = challanId, A = s.CastingA, Supplier = supplierId, Plant = plant });
+            var from = DateTime.Today.AddDays(-10);
+
+            var pending = await Report("Reports/PendingJobworkStatus", new { EntityId = 1, PlantId = plant.ToString(), JOFromDate = from, JOToDate = DateTime.Today });
+            var status = await Report("Reports/GetPendingJobWorkStatus", new { entityId = 1, plantId = plant.ToString(), startDate = from, endDate = DateTime.Today });
+            var items = await Report("Reports/GetJobOutConsumedItem", new { entityId = 1 });
+            var material = await Report("Reports/GetJobOutConsumedMaterial", new { entityId = 1, plantId = plant.ToString(), supplierId });
+            var payment = await Report("Reports/GetJobWorkPaymentReport", new { entityId = 1, plantId = plant.ToString(), startDate = from, endDate = DateTime.Today });
+            var performance = await Report("Reports/GetSupplierJobOutPerformance", new { entityId = 1, supplierId });
+            var itc = await Report("Reports/GetITCReport", new { withOutHeat = 1, entityId = 1, plantId = plant.ToString(), supplierId });
+
+            Assert.Equal(new[] { 4.0, 0.0 }, pending.Select(r => (double)r["pendingQty"]));
+            Assert.Equal(new[] { "JO" + s.Name, "JP" + s.Name }, status.Select(r => r["JONO"].ToString()));
+            Assert.Equal(6.0, (double)items.Single(r => r["CastingName"].ToString() == "A" + s.Name)["InwardQty"]);
+            Assert.Equal(new[] { 4.0, 0.0 }, material.Select(r => (double)r["PendingQty"]));
+            Assert.Equal(150.0, (double)payment.First()["Amount"]);
+            Assert.Equal(71.43, (double)performance[0]["Table"].Single()["TotalMarks"]);
+            Assert.Equal(6.0, (double)itc.Single()["InwardQty"]);
+        }
     }
 }
