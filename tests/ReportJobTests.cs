@@ -519,5 +519,29 @@ namespace synoNor.Tests
             Assert.Equal(71.43, (double)performance[0]["Table"].Single()["TotalMarks"]);
             Assert.Equal(6.0, (double)itc.Single()["InwardQty"]);
         }
+
+        [Fact]
+        public async Task QualityReportsAnswerTheGradeLimitsAndElements()
+        {
+            string name = Unique();
+            await _Api.Call(HttpMethod.Post, "api/v1/MetalMaster/InsertElemetMaster", new { ElementName = "Si" + name, Seq = 1 });
+            await _Api.Call(HttpMethod.Post, "api/v1/MetalMaster/InsertMechElemetMaster", new { ElementName = "UTS" + name, Seq = 1 });
+            long silicon = long.Parse(Scalar("SELECT ElementId FROM ElementMaster WHERE ElementName = @Name", new { Name = "Si" + name }));
+            long strength = long.Parse(Scalar("SELECT ElementId FROM ElementMaster WHERE ElementName = @Name", new { Name = "UTS" + name }));
+            await _Api.Call(HttpMethod.Post, "api/v1/MetalMaster/InsertMetalMaster", new { MetalName = "M" + name, MetalType = "SG", EntityId = 1, UserId = 1, GradeProperties = new[] { new { ElementId = silicon, MinValue = 2.2, MaxValue = 2.8 }, new { ElementId = strength, MinValue = 400.0, MaxValue = 500.0 } } });
+            int metalId = int.Parse(Scalar("SELECT MetalId FROM MetalMaster WHERE MetalName = @Name", new { Name = "M" + name }));
+            // No route adds spectrometer elements: the test's own row.
+            ApiFixture.Sql("INSERT INTO SpectroElement (ElementName, ElementType) VALUES (@Name, 'Chemical')", new { Name = "Mn" + name });
+
+            var limits = await Report("Reports/GetMinMaxPropertyOfMetalOrCasting", new { MetalId = metalId });
+            var spectro = (await _Api.Call(HttpMethod.Get, "api/v1/Reports/FetchElements"))["responseModel"];
+            var all = (await _Api.Call(HttpMethod.Get, "api/v1/Reports/FetchAllElements"))["responseModel"];
+
+            Assert.Equal("Si" + name, limits[0]["Table"].Single()["Name"].ToString());
+            Assert.Equal(2.8, (double)limits[0]["Table"].Single()["Maximum"]);
+            Assert.Equal(400.0, (double)limits[1]["Table1"].Single()["Minimum"]);
+            Assert.Contains(spectro[0]["Table"], e => e["ElementName"].ToString() == "Mn" + name);
+            Assert.Equal("M", all[0]["Table"].Single(e => e["ElementName"].ToString() == "UTS" + name)["ElementType"].ToString());
+        }
     }
 }
