@@ -543,5 +543,28 @@ namespace synoNor.Tests
             Assert.Contains(spectro[0]["Table"], e => e["ElementName"].ToString() == "Mn" + name);
             Assert.Equal("M", all[0]["Table"].Single(e => e["ElementName"].ToString() == "UTS" + name)["ElementType"].ToString());
         }
+
+        [Fact]
+        public async Task ConsumptionReportsShareTheHeatsChargeOverItsCastings()
+        {
+            // No route stores a heat's charge with the castings poured from it: the test's own rows.
+            int plant = NewPlant();
+            var s = await NewSales(plant);
+            var p = await NewPurchase(plant);
+            long batchId = long.Parse(Scalar("INSERT INTO ProductionBatch (BatchNo, HeatNo, BatchType, ProductionDate, MetalId, EntityId, PlantId) VALUES (@Heat, @Heat, 3, CURDATE() - INTERVAL 1 DAY, @Metal, 1, @Plant); SELECT LAST_INSERT_ID()",
+                new { Heat = "CH" + s.Name, Metal = s.MetalId, Plant = plant }));
+            ApiFixture.Sql("INSERT INTO BatchChargeConsumption (BatchId, EntityId, PurchaseItemId, Type, ChargingQty, ReturnQty) VALUES (@Batch, 1, @P, 'C', 300, 0), (@Batch, 1, @F, 'C', 50, 0), (@Batch, 1, @P, 'R', 0, 20);" +
+                           "INSERT INTO ProductionCasting (BatchId, CastingId, ProdQnty, OkQnty) VALUES (@Batch, @A, 10, 10), (@Batch, @B, 10, 10)",
+                new { Batch = batchId, P = p.ItemP, F = p.ItemF, A = s.CastingA, B = s.CastingB });
+            var from = DateTime.Today.AddDays(-2);
+
+            var standard = await Report("Reports/GetStdVsActualConsumption", new { EntityId = 1, PlantId = plant, StartDate = from, EndDate = DateTime.Today });
+            var castingWise = await Report("Reports/CastingWiseConsumption", new { entityId = 1, plantId = plant.ToString(), startDate = from, endDate = DateTime.Today });
+
+            Assert.Equal(new[] { 50.0, 300.0 }, standard.Select(r => (double)r["ActualQty"]).OrderBy(q => q));
+            Assert.Equal(280.0, (double)standard.Single(r => r["ItemName"].ToString() == "P item " + p.Name)["NetQty"]);
+            Assert.Equal(new[] { 175.0, 175.0 }, castingWise.Select(r => (double)r["ConsumedQty"]));
+            Assert.Equal(10.0, (double)castingWise[0]["ProductionQty"]);
+        }
     }
 }
