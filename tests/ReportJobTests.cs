@@ -566,5 +566,26 @@ namespace synoNor.Tests
             Assert.Equal(new[] { 175.0, 175.0 }, castingWise.Select(r => (double)r["ConsumedQty"]));
             Assert.Equal(10.0, (double)castingWise[0]["ProductionQty"]);
         }
+
+        [Fact]
+        public async Task TransactionReportsRunTheStockOfACastingAndAnItem()
+        {
+            int plant = NewPlant();
+            var s = await NewSales(plant);
+            var p = await NewPurchase(plant);
+            await _Api.Call(HttpMethod.Post, "api/v1/DieProduction/SaveProduction", new
+            {
+                batchid = 0, EntityId = 1, PlantId = plant, UserId = 1, HeatNo = "D" + s.Name, ProductionDate = DateTime.Today.AddDays(-3), EntryNo = "E" + s.Name, NoOfShots = 5, MetalId = s.MetalId,
+                Items = new[] { new { CastingId = s.CastingA, ProductionQty = 20, OKQty = 20, RejectedQty = 0, CastingnetWeight = 10 } }
+            });
+
+            var casting = await Report("Reports/GetCastingTransaction", new { entityID = 1, castingId = s.CastingA, startDate = DateTime.Today.AddDays(-5), endDate = DateTime.Today });
+            var item = await Report("Reports/GetStockTransactionReport", new { entityId = 1, castingId = p.ItemP, startDate = DateTime.Today.AddDays(-30), endDate = DateTime.Today });
+
+            Assert.Equal(new[] { "E" + s.Name, "I1" + s.Name, "I2" + s.Name }, casting[0]["Table"].Select(r => r["DocumentNo"].ToString()));
+            Assert.Equal(new[] { 20.0, 10.0, 5.0 }, casting[0]["Table"].Select(r => (double)r["BalanceQty"]));
+            Assert.Equal("GRN" + p.Name, item.Single()["DocumentNo"].ToString());
+            Assert.Equal(100.0, (double)item.Single()["BalanceQty"]);
+        }
     }
 }

@@ -465,12 +465,12 @@ END //
 -- Reports, charts and dashboards (M10)
 
 -- Casting production as the production reports read it: castings poured in a heat (ProductionCasting) and castings made by
--- die production (CastingProduction), each with its date, entity, plant, metal, furnace and shift.
+-- die production (CastingProduction), each with its date, entry number, entity, plant, metal, furnace and shift.
 CREATE OR REPLACE VIEW CastingProductionView AS
-SELECT c.BatchId, c.CastingId, c.ProdQnty, c.OkQnty, b.ProductionDate, b.EntityId, b.PlantId, b.MetalId, b.FurnaceId, b.Shift, b.IsDeleted
+SELECT c.BatchId, c.CastingId, c.ProdQnty, c.OkQnty, b.ProductionDate, b.EntryNo, b.EntityId, b.PlantId, b.MetalId, b.FurnaceId, b.Shift, b.IsDeleted
 FROM ProductionCasting c JOIN ProductionBatch b ON b.BatchId = c.BatchId
 UNION ALL
-SELECT d.BatchId, d.CastingId, d.ProductionQty, d.OKQty, d.ProductionDate, d.EntityId, d.PlantId, IFNULL(d.MetalId, b.MetalId), b.FurnaceId, b.Shift, d.IsDeleted
+SELECT d.BatchId, d.CastingId, d.ProductionQty, d.OKQty, d.ProductionDate, d.EntryNo, d.EntityId, d.PlantId, IFNULL(d.MetalId, b.MetalId), b.FurnaceId, b.Shift, d.IsDeleted
 FROM CastingProduction d LEFT JOIN ProductionBatch b ON b.BatchId = d.BatchId //
 
 DROP PROCEDURE IF EXISTS GetItemWiseProductionDetail //
