@@ -226,10 +226,18 @@ namespace synoNor.Tests
             var pending = await Report("Reports/PendingInwardReport", new { entityId = 1, plantId = plant.ToString(), orderDateFrom = DateTime.Today.AddDays(-30), orderDateTo = DateTime.Today, isPendingInward = true });
             var summary = await Report("Reports/PurchaseSummary", new { EntityId = 1, PlantId = plant.ToString(), OrderFromDate = DateTime.Today.AddDays(-30), OrderToDate = DateTime.Today });
             var payable = await Report("Reports/GetAccountPayableReport", new { entityId = 1, plantId = plant.ToString(), all = true });
+            var payableDownload = await Report("Reports/GetAccountPayableReportDownload", new { entityId = 1, plantId = plant.ToString(), all = true });
+            var pendingPdf = await ExportText(HttpMethod.Post, "Reports/PendingInwardReportExport", new { entityId = 1, plantId = plant.ToString(), isPendingInward = true });
+            var payablePdf = await ExportText(HttpMethod.Post, "Reports/AccountPayableReportExport", new { entityId = 1, plantId = plant.ToString(), all = true });
 
             Assert.Equal(25.0, (double)pending.Single()["PendingQty"]);
             Assert.Equal(1500.0, (double)summary.Single()["pendingValue"]);
             Assert.Equal(10500.0, (double)payable.Single()["Amount"]);
+            Assert.Equal(new[] { "GRN" + p.Name, "GRN2" + p.Name }, payableDownload.Select(r => r["GRNNo"].ToString()));
+            Assert.Contains("P item " + p.Name, pendingPdf);
+            Assert.Contains("1500", pendingPdf);
+            Assert.Contains("S" + p.Name, payablePdf);
+            Assert.Contains("GRN2" + p.Name, payablePdf);
         }
 
         [Fact]
@@ -242,8 +250,10 @@ namespace synoNor.Tests
             var grnWise = await Report("Reports/GetGRNWiseStock", new { entityId = 1, itemId = p.ItemP, startDate = DateTime.Today.AddDays(-30), endDate = DateTime.Today });
             var value = await Report("Reports/GetGRNWiseInventoryValue", new { entityId = 1, plantId = plant.ToString() });
             var breakUp = await Report("Reports/GetPurchaseItemWiseStockBreakUp", new { entityId = 1, itemId = p.ItemF, startDate = DateTime.Today.AddDays(-30), endDate = DateTime.Today });
+            var download = await Report("Reports/GetItemInventoryDetailsRMDownload", new { EntityId = 1, PlantId = plant.ToString() });
 
             Assert.Equal(new[] { 20.0, 100.0 }, inventory.Select(r => (double)r["stock"]));
+            Assert.Equal(new[] { 20.0, 100.0 }, download.Select(r => (double)r["Stock"]));
             Assert.Equal(100.0, (double)grnWise.Single()["Stock"]);
             Assert.Equal(new[] { 4000.0, 5000.0 }, value.Select(r => (double)r["Value"]).OrderBy(v => v));
             Assert.Equal(20.0, (double)breakUp.Single()["ClosingStock"]);
