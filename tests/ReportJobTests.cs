@@ -597,5 +597,65 @@ namespace synoNor.Tests
             Assert.Equal("GRN" + p.Name, item.Single()["DocumentNo"].ToString());
             Assert.Equal(100.0, (double)item.Single()["BalanceQty"]);
         }
+
+        [Fact]
+        public async Task DashboardCostsProductionAndCountsPurchasesOfThePlant()
+        {
+            int plant = NewPlant();
+            var s = await NewSales(plant);
+            var p = await NewPurchase(plant);
+            await NewOrder(s, plant);
+            await _Api.Call(HttpMethod.Post, "api/v1/DieProduction/SaveProduction", new
+            {
+                batchid = 0, EntityId = 1, PlantId = plant, UserId = 1, HeatNo = "D" + s.Name, ProductionDate = DateTime.Today, EntryNo = "E" + s.Name, NoOfShots = 5, MetalId = s.MetalId,
+                Items = new[] { new { CastingId = s.CastingA, ProductionQty = 10, OKQty = 10, RejectedQty = 0, CastingnetWeight = 10 }, new { CastingId = s.CastingB, ProductionQty = 6, OKQty = 6, RejectedQty = 0, CastingnetWeight = 10 } }
+            });
+            // No route stores a heat's charge: the test's own rows.
+            ApiFixture.Sql("INSERT INTO ProductionBatch (BatchNo, HeatNo, BatchType, ProductionDate, EntityId, PlantId) VALUES (@Heat, @Heat, 3, CURDATE(), 1, @Plant);" +
+                           "INSERT INTO BatchChargeConsumption (BatchId, EntityId, PurchaseItemId, Type, ChargingQty, LossKg) VALUES (LAST_INSERT_ID(), 1, @Item, 'C', 180, 4)",
+                new { Heat = "CH" + s.Name, Plant = plant, Item = p.ItemP });
+            string plantId = plant.ToString();
+
+            var costing = await Report("Dashboard/GetCostingReportOptimise", new { EntityId = 1, PlantId = plantId, StartDate = DateTime.Today, EndDate = DateTime.Today });
+            var production = await Report("Dashboard/TotalSpprDashboard", new { pageName = "Production", entityId = 1, plantId });
+            var customers = await Report("Dashboard/TotalSpprDashboardDetails", new { pageName = "sales", pageCycle = "TY", entityId = 1, plantId });
+            var items = await Report("Dashboard/TotalSpprDashboardItemDetails", new { pageName = "Production", pageCycle = "Today", entityId = 1, showCastingName = 1, plantId });
+            var purchases = await Report("Reports/GetPurchaseDashboardCount", new { entityId = 1, plant = plantId, parameter = 2, startDate = DateTime.Today.AddDays(-30), endDate = DateTime.Today });
+            var refused = await _Api.Call(HttpMethod.Post, "api/v1/Reports/GetPurchaseDashboardCount", new { entityId = 1, plant = plantId, parameter = 4 });
+
+            Assert.Equal(new[] { 100.0, 60.0 }, costing[0]["Table"].Select(r => (double)r["ProductionWeight"]));
+            Assert.Equal(100.0, (double)costing[0]["Table"][0]["SaleRate"]);
+            Assert.Equal(180.0, (double)costing[1]["Table1"].Single()["ChargedQty"]);
+            Assert.Equal("160.00", production.Single()["Today_Total"].ToString());
+            Assert.Equal("3600.00", customers.Single()["TotalAmount"].ToString());
+            Assert.Equal(new[] { "100.00", "60.00" }, items.Select(r => r["TotalWeight"].ToString()));
+            Assert.Equal(9000.0, (double)purchases[0]["Table"].Single()["POAmount"]);
+            Assert.Equal(1, (int)purchases[1]["Table1"].Single()["GRNCount"]);
+            Assert.Equal("Invalid parameter value", refused["message"].ToString());
+        }
+
+        [Fact]
+        public async Task ChartsSumTheSalesOrdersAndPurchasesOfThePlant()
+        {
+            int plant = NewPlant();
+            var s = await NewSales(plant);
+            await NewOrder(s, plant);
+            await NewPurchase(plant);
+            string plantId = plant.ToString();
+
+            var salesTrend = await Report("Charts/SalesAmountTrendChart", new { EntityID = 1, PlantId = plantId });
+            var orderVsSales = await Report("Charts/OrderVsSalesChart", new { entityId = 1, plantId, customerId = s.CustomerId, fYear = DateTime.Today.AddDays(-3).Year.ToString() });
+            var top = await Report("Charts/GetTop10SalesItems", new { entityId = 1, plantId });
+            var purchaseTrend = await Report("Charts/PurchaseAmountTrendChart", new { EntityID = 1, PlantId = plantId });
+            var sppr = await Report("Charts/Total_SPPR_Dashboard", new { PageName = "Sales", EntityID = 1 });
+
+            Assert.Equal(3600.0, salesTrend.Sum(r => (double)r["totalAmount"]));
+            Assert.Equal(4000.0, orderVsSales[0]["Table"].Sum(r => (double)r["OrderValue"]));
+            Assert.Equal(3600.0, orderVsSales[0]["Table"].Sum(r => (double)r["SalesValue"]));
+            Assert.Equal(new[] { "A" + s.Name, "B" + s.Name }, top.Select(r => r["ItemName"].ToString()));
+            Assert.Equal(23.0, (double)top[0]["Qty"]);
+            Assert.Equal(9000.0, purchaseTrend.Sum(r => (double)r["TotalAmount"]));
+            Assert.True(double.Parse(sppr["tY_Total"].ToString(), System.Globalization.CultureInfo.InvariantCulture) >= 3600);
+        }
     }
 }

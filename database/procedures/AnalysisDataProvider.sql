@@ -11,12 +11,12 @@ CREATE PROCEDURE CostingReportOptimise(IN `EntityId` INT,
 BEGIN
     SELECT cm.CastingCode, cm.CastingName, SUM(cp.ProdQnty) AS ProductionQty, ROUND(SUM(cp.ProdQnty * IFNULL(cm.NetWeight, 0)), 2) AS ProductionWeight,
         ROUND(IFNULL((SELECT AVG(ot.Rate) FROM OrderTrans ot WHERE ot.CastingId = cp.CastingId), 0), 2) AS SaleRate
-    FROM ProductionCasting cp JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId
-    WHERE pb.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(pb.PlantId, PlantId) > 0)
-      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate >= DATE(StartDate)) AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
+    FROM CastingProductionView cp LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId
+    WHERE IFNULL(cp.IsDeleted, 0) = 0 AND cp.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(cp.PlantId, PlantId) > 0)
+      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR cp.ProductionDate >= DATE(StartDate)) AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR cp.ProductionDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
     GROUP BY cp.CastingId, cm.CastingCode, cm.CastingName ORDER BY cm.CastingName;
     SELECT ROUND(SUM(b.ChargingQty), 3) AS ChargedQty, ROUND(SUM(IFNULL(b.LossKg, 0)), 3) AS LossKg FROM BatchChargeConsumption b JOIN ProductionBatch pb ON pb.BatchId = b.BatchId
-    WHERE pb.EntityId = EntityId AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate >= DATE(StartDate)) AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY));
+    WHERE pb.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(pb.PlantId, PlantId) > 0) AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate >= DATE(StartDate)) AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY));
 END //
 
 DELIMITER ;
