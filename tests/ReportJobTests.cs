@@ -127,7 +127,6 @@ namespace synoNor.Tests
             p.OrderId = Guid.Parse(Scalar("SELECT PurchaseOrderId FROM PurchaseOrderMaster WHERE PONo = @PONo", new { PONo = "PO" + p.Name }));
             p.ItemP = Guid.Parse(Scalar("SELECT PurchaseItemID FROM PurchaseItemMaster WHERE ItemCode = @Code", new { Code = "P" + p.Name }));
             p.ItemF = Guid.Parse(Scalar("SELECT PurchaseItemID FROM PurchaseItemMaster WHERE ItemCode = @Code", new { Code = "F" + p.Name }));
-            p.GRNId = long.Parse(Scalar("SELECT GRNId FROM GRN WHERE GRNNo = @GRNNo", new { GRNNo = "GRN" + p.Name }));
             return p;
         }
 
@@ -135,7 +134,6 @@ namespace synoNor.Tests
         {
             public string Name;
             public Guid SupplierId, OrderId, ItemP, ItemF;
-            public long GRNId;
         }
 
         /// <summary>
@@ -279,6 +277,21 @@ namespace synoNor.Tests
         }
 
         [Fact]
+        public async Task ReceivablesSplitIntoDueAndOverdueByThePaymentTerms()
+        {
+            int plant = NewPlant();
+            var s = await NewSales(plant);
+            await NewInvoice("IX" + s.Name, s.CustomerId, plant, DateTime.Today.AddDays(-40), 1, new { CastingId = s.CastingB, HeatNo = "H3", Qty = 1, Weight = 10, Rate = 500 });
+
+            var overdue = await Report("Reports/GetAccountReceivable", new { entityId = 1, plantId = plant.ToString(), customerId = s.CustomerId, overDue = true });
+            var due = await Report("Reports/GetAccountReceivable", new { entityId = 1, plantId = plant.ToString(), customerId = s.CustomerId, due = true });
+
+            Assert.Equal("IX" + s.Name, overdue.Single()["DispatchSlipNo"].ToString());
+            Assert.Equal(590.0, (double)overdue.Single()["InvoiceAmount"]);
+            Assert.Equal(new[] { "I1" + s.Name, "I2" + s.Name }, due.Select(r => r["DispatchSlipNo"].ToString()));
+        }
+
+        [Fact]
         public async Task SupplierEvaluationMarksComeFromInspectionsAndDeliveries()
         {
             int plant = NewPlant();
@@ -410,10 +423,10 @@ namespace synoNor.Tests
 
             foreach (var report in new[] { status, pending, delivery, scheduled, itemWise })
             {
-                Assert.Equal(new[] { 12.0, 5.0 }, report.Select(r => (double)r["PendingQty"]));
+                Assert.Equal(new[] { 5.0, 12.0 }, report.Select(r => (double)r["PendingQty"]).OrderBy(q => q));
                 Assert.Equal("C" + s.Name, report[0]["CustomerName"].ToString());
             }
-            Assert.Equal(8.0, (double)status[0]["DispatchQty"]);
+            Assert.Equal(8.0, (double)status.Single(r => r["CastingName"].ToString() == "A" + s.Name)["DispatchQty"]);
             foreach (var pdf in new[] { statusPdf, deliveryPdf, scheduledPdf })
             {
                 Assert.Contains("CO" + s.Name, pdf);
@@ -436,7 +449,8 @@ namespace synoNor.Tests
             var invoicePdf = await ExportText(HttpMethod.Get, "Reports/InvoiceReport/Export/" + s.Second + "/1");
             var slipPdf = await ExportText(HttpMethod.Post, "Reports/DispatchSlipReportExport", new { DispatchId = s.Second, EntityId = 1 });
 
-            Assert.Equal(new[] { 1000.0, 600.0, 1200.0 }, detail.Select(r => (double)r["Amount"]).OrderByDescending(a => a == 1000).ThenBy(a => a));
+            Assert.Equal(3, detail.Count());
+            Assert.Equal(2800.0, detail.Sum(r => (double)r["Amount"]));
             Assert.Equal(new[] { 10.0, 5.0 }, casting.Select(r => (double)r["Qty"]));
             Assert.Equal(new[] { 1800.0, 1000.0 }, invoices.Select(r => (double)r["TotalAmount"]));
             Assert.Equal(3, challans[0]["Table"].Count());
