@@ -292,6 +292,7 @@ DROP PROCEDURE IF EXISTS BulkInsertPurchaseOrder //
 CREATE PROCEDURE BulkInsertPurchaseOrder(IN PurchaseOrders LONGTEXT)
 BEGIN
     -- One order per (EntityId, PONo), one GRN per (EntityId, GRNNo); each row adds an order line and its inward.
+    -- An order and a GRN take the plant of their voucher series; each row carries the importing user (CreatedBy), the order's creator.
     DECLARE EXIT HANDLER FOR SQLEXCEPTION
     BEGIN
         GET DIAGNOSTICS CONDITION 1 @m4_error = MESSAGE_TEXT;
@@ -301,30 +302,33 @@ BEGIN
     START TRANSACTION;
     CREATE TEMPORARY TABLE IF NOT EXISTS m4_po_rows (RowNo INT, EntityId INT, SupplierId CHAR(36), SupplierAddress VARCHAR(500), POSeriesId INT, PONo VARCHAR(50), PODate DATE,
         PurchaseItemId CHAR(36), UOMId CHAR(36), Rate DECIMAL(18,4), GRNSeriesId INT, GRNNo VARCHAR(50), GRNDate DATE, ChallanNo VARCHAR(50), ChallanDate DATE,
-        InvoiceNo VARCHAR(50), InvoiceDate DATE, VehicleNo VARCHAR(50), InwardQty DECIMAL(18,3), PurchaseOrderTransId CHAR(36));
+        InvoiceNo VARCHAR(50), InvoiceDate DATE, VehicleNo VARCHAR(50), InwardQty DECIMAL(18,3), PurchaseOrderTransId CHAR(36), CreatedBy BIGINT);
     DELETE FROM m4_po_rows;
     INSERT INTO m4_po_rows
     SELECT j.RowNo, j.EntityId, j.SupplierId, j.SupplierAddress, j.POSeriesId, j.PONo, DATE(j.PODate), j.PurchaseItemId, j.UOMId, j.Rate, j.GRNSeriesId, j.GRNNo, DATE(j.GRNDate),
-           j.ChallanNo, DATE(j.ChallanDate), j.InvoiceNo, DATE(j.InvoiceDate), j.VehicleNo, j.InwardQty, UUID()
+           j.ChallanNo, DATE(j.ChallanDate), j.InvoiceNo, DATE(j.InvoiceDate), j.VehicleNo, j.InwardQty, UUID(), j.CreatedBy
     FROM JSON_TABLE(PurchaseOrders, '$[*]' COLUMNS (RowNo FOR ORDINALITY, EntityId INT PATH '$.EntityId', SupplierId CHAR(36) PATH '$.SupplierId', SupplierAddress VARCHAR(500) PATH '$.SupplierAddress',
         POSeriesId INT PATH '$.POSeriesId', PONo VARCHAR(50) PATH '$.PONo', PODate VARCHAR(40) PATH '$.PODate', PurchaseItemId CHAR(36) PATH '$.PurchaseItemId', UOMId CHAR(36) PATH '$.UOMId',
         Rate DECIMAL(18,4) PATH '$.Rate', GRNSeriesId INT PATH '$.GRNSeriesId', GRNNo VARCHAR(50) PATH '$.GRNNo', GRNDate VARCHAR(40) PATH '$.GRNDate', ChallanNo VARCHAR(50) PATH '$.ChallanNo',
         ChallanDate VARCHAR(40) PATH '$.ChallanDate', InvoiceNo VARCHAR(50) PATH '$.InvoiceNo', InvoiceDate VARCHAR(40) PATH '$.InvoiceDate', VehicleNo VARCHAR(50) PATH '$.VehicleNo',
-        InwardQty DECIMAL(18,3) PATH '$.InwardQty')) j;
-    INSERT INTO PurchaseOrderMaster (PurchaseOrderId, EntityId, SeriesId, PONo, OrderDate, SupplierId, SupplierAddress, IsApprove, IsApproveFinal)
-    SELECT UUID(), r.EntityId, MIN(r.POSeriesId), r.PONo, MIN(r.PODate), MIN(r.SupplierId), MIN(r.SupplierAddress), 1, 1 FROM m4_po_rows r
+        InwardQty DECIMAL(18,3) PATH '$.InwardQty', CreatedBy BIGINT PATH '$.CreatedBy')) j;
+    INSERT INTO PurchaseOrderMaster (PurchaseOrderId, EntityId, PlantId, SeriesId, PONo, OrderDate, SupplierId, SupplierAddress, IsApprove, IsApproveFinal, CreatedBy)
+    SELECT UUID(), r.EntityId, (SELECT s.PlantId FROM InvoiceSeriesMaster s WHERE s.SeriesId = MIN(r.POSeriesId)), MIN(r.POSeriesId), r.PONo, MIN(r.PODate), MIN(r.SupplierId), MIN(r.SupplierAddress), 1, 1, MIN(r.CreatedBy) FROM m4_po_rows r
     WHERE NOT EXISTS (SELECT 1 FROM PurchaseOrderMaster o WHERE o.EntityId = r.EntityId AND o.PONo = r.PONo AND o.IsDeleted = 0)
     GROUP BY r.EntityId, r.PONo;
     INSERT INTO PurchaseOrderTrans (PurchaseOrderTransId, PurchaseOrderId, PurchaseItemId, UOMId, Qty, Rate)
     SELECT r.PurchaseOrderTransId, o.PurchaseOrderId, r.PurchaseItemId, r.UOMId, r.InwardQty, r.Rate FROM m4_po_rows r
     JOIN PurchaseOrderMaster o ON o.EntityId = r.EntityId AND o.PONo = r.PONo AND o.IsDeleted = 0;
-    INSERT INTO GRN (GRNNo, GRNDate, SupplierId, EntityId, SeriesId, PurchaseOrderId, ChallanNo, ChallanDate, InvoiceNo, InvoiceDate, VehicleNo)
-    SELECT r.GRNNo, MIN(r.GRNDate), MIN(r.SupplierId), r.EntityId, MIN(r.GRNSeriesId), MIN(o.PurchaseOrderId), MIN(r.ChallanNo), MIN(r.ChallanDate), MIN(r.InvoiceNo), MIN(r.InvoiceDate), MIN(r.VehicleNo)
+    INSERT INTO GRN (GRNNo, GRNDate, SupplierId, EntityId, PlantId, SeriesId, PurchaseOrderId, ChallanNo, ChallanDate, InvoiceNo, InvoiceDate, VehicleNo)
+    SELECT r.GRNNo, MIN(r.GRNDate), MIN(r.SupplierId), r.EntityId, (SELECT s.PlantId FROM InvoiceSeriesMaster s WHERE s.SeriesId = MIN(r.GRNSeriesId)), MIN(r.GRNSeriesId), MIN(o.PurchaseOrderId), MIN(r.ChallanNo), MIN(r.ChallanDate), MIN(r.InvoiceNo), MIN(r.InvoiceDate), MIN(r.VehicleNo)
     FROM m4_po_rows r JOIN PurchaseOrderMaster o ON o.EntityId = r.EntityId AND o.PONo = r.PONo AND o.IsDeleted = 0
     WHERE NOT EXISTS (SELECT 1 FROM GRN g WHERE g.EntityId = r.EntityId AND g.GRNNo = r.GRNNo AND g.IsDeleted = 0)
     GROUP BY r.EntityId, r.GRNNo;
     INSERT INTO GRNItem (GRNId, PurchaseItemId, Qty, Rate, PurchaseOrderTransId)
     SELECT g.GRNId, r.PurchaseItemId, r.InwardQty, r.Rate, r.PurchaseOrderTransId FROM m4_po_rows r JOIN GRN g ON g.EntityId = r.EntityId AND g.GRNNo = r.GRNNo AND g.IsDeleted = 0;
+    -- Each received line is a batch (numbered as its GRN) of the stock the stores reports read.
+    INSERT INTO ItemBatchStock (RawBatchNo, PurchaseItemId, EntityId, PlantId, BatchStock)
+    SELECT r.GRNNo, r.PurchaseItemId, r.EntityId, IFNULL(g.PlantId, 0), r.InwardQty FROM m4_po_rows r JOIN GRN g ON g.EntityId = r.EntityId AND g.GRNNo = r.GRNNo AND g.IsDeleted = 0;
     COMMIT;
     SELECT 1 AS IsSuccess, '' AS ErrorMessage;
 END //
@@ -577,11 +581,11 @@ CREATE PROCEDURE GetPoDetails(IN `CastingId` CHAR(36),
     IN `OrderDateTo` DATETIME,
     IN `PurchaseOrderId` CHAR(36))
 BEGIN
-    SELECT ROW_NUMBER() OVER (ORDER BY pom.OrderDate, pom.PONo) AS SrNo, su.CustomerName, pom.PONo AS PONO, DATE_FORMAT(pom.OrderDate, '%d-%m-%Y') AS OrderDate, pim.ItemCode, pim.ItemName, um.UOM, pot.Qty AS OrderQuantity, IFNULL((SELECT SUM(gi.Qty) FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId WHERE g.SupplierId = pom.SupplierId AND gi.PurchaseItemId = pot.PurchaseItemId AND g.EntityId = pom.EntityId AND g.GRNDate >= DATE(pom.OrderDate)), 0) AS ReceivedQty, pot.Qty - IFNULL((SELECT SUM(gi.Qty) FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId WHERE g.SupplierId = pom.SupplierId AND gi.PurchaseItemId = pot.PurchaseItemId AND g.EntityId = pom.EntityId AND g.GRNDate >= DATE(pom.OrderDate)), 0) AS PendingQty, ROUND((pot.Qty - IFNULL((SELECT SUM(gi.Qty) FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId WHERE g.SupplierId = pom.SupplierId AND gi.PurchaseItemId = pot.PurchaseItemId AND g.EntityId = pom.EntityId AND g.GRNDate >= DATE(pom.OrderDate)), 0)) * pot.Rate, 2) AS PendingValue, pot.Rate AS Rates, DATE(pom.OrderDate) AS DeliveryDate, DATE(pom.OrderDate) AS `Date`, IFNULL((SELECT SUM(s.BatchStock) FROM ItemBatchStock s WHERE s.PurchaseItemId = pot.PurchaseItemId AND s.EntityId = pom.EntityId), 0) AS Stock, pom.PurchaseOrderId
+    SELECT ROW_NUMBER() OVER (ORDER BY pom.OrderDate, pom.PONo) AS SrNo, su.CustomerName, pom.PONo AS PONO, DATE_FORMAT(pom.OrderDate, '%d-%m-%Y') AS OrderDate, pim.ItemCode, pim.ItemName, um.UOM, pot.Qty AS OrderQuantity, IFNULL((SELECT SUM(gi.Qty) FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId WHERE gi.PurchaseOrderTransId = pot.PurchaseOrderTransId AND g.IsDeleted = 0), 0) AS ReceivedQty, pot.Qty - IFNULL((SELECT SUM(gi.Qty) FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId WHERE gi.PurchaseOrderTransId = pot.PurchaseOrderTransId AND g.IsDeleted = 0), 0) AS PendingQty, ROUND((pot.Qty - IFNULL((SELECT SUM(gi.Qty) FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId WHERE gi.PurchaseOrderTransId = pot.PurchaseOrderTransId AND g.IsDeleted = 0), 0)) * pot.Rate, 2) AS PendingValue, pot.Rate AS Rates, DATE(pom.OrderDate) AS DeliveryDate, DATE(pom.OrderDate) AS `Date`, IFNULL((SELECT SUM(s.BatchStock) FROM ItemBatchStock s WHERE s.PurchaseItemId = pot.PurchaseItemId AND s.EntityId = pom.EntityId), 0) AS Stock, pom.PurchaseOrderId
     FROM PurchaseOrderMaster pom JOIN PurchaseOrderTrans pot ON pot.PurchaseOrderId = pom.PurchaseOrderId LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = pot.PurchaseItemId LEFT JOIN CustomerMaster su ON su.CustomerId = pom.SupplierId LEFT JOIN UOMMaster um ON um.UOMId = IFNULL(pot.UOMId, pim.UOMId) LEFT JOIN PurchaseItemGroupMaster pig ON pig.PurchaseItemGroupId = pim.PurchaseItemGroupId LEFT JOIN PurchaseItemTypeMaster pit ON pit.PurchaseItemTypeId = pim.PurchaseItemTypeId
     WHERE pom.IsDeleted = 0 AND pom.IsCancel = 0
       AND (IFNULL(POStatus, '') = '' OR (POStatus = 'Open' AND pom.IsClosed = 0) OR (POStatus = 'Closed' AND pom.IsClosed = 1))
-      AND (IFNULL(IsPendingInward, 0) = 0 OR pot.Qty > IFNULL((SELECT SUM(gi.Qty) FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId WHERE g.SupplierId = pom.SupplierId AND gi.PurchaseItemId = pot.PurchaseItemId AND g.EntityId = pom.EntityId AND g.GRNDate >= DATE(pom.OrderDate)), 0))
+      AND (IFNULL(IsPendingInward, 0) = 0 OR pot.Qty > IFNULL((SELECT SUM(gi.Qty) FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId WHERE gi.PurchaseOrderTransId = pot.PurchaseOrderTransId AND g.IsDeleted = 0), 0))
       AND (IFNULL(ExcludeZeroValues, 0) = 0 OR pot.Qty * pot.Rate > 0)
       AND (IFNULL(SupplierId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR pom.SupplierId = SupplierId)
       AND (IFNULL(Itemid, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR pot.PurchaseItemId = Itemid)
@@ -619,11 +623,11 @@ CREATE PROCEDURE GetPoDetailsItemWise(IN `CastingId` CHAR(36),
     IN `OrderDateTo` DATETIME,
     IN `PurchaseOrderId` CHAR(36))
 BEGIN
-    SELECT ROW_NUMBER() OVER (ORDER BY pim.ItemName) AS SrNo, pim.ItemCode, pim.ItemName, um.UOM, SUM(pot.Qty) AS OrderQuantity, SUM(IFNULL((SELECT SUM(gi.Qty) FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId WHERE g.SupplierId = pom.SupplierId AND gi.PurchaseItemId = pot.PurchaseItemId AND g.EntityId = pom.EntityId AND g.GRNDate >= DATE(pom.OrderDate)), 0)) AS ReceivedQty, SUM(pot.Qty - IFNULL((SELECT SUM(gi.Qty) FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId WHERE g.SupplierId = pom.SupplierId AND gi.PurchaseItemId = pot.PurchaseItemId AND g.EntityId = pom.EntityId AND g.GRNDate >= DATE(pom.OrderDate)), 0)) AS PendingQty, ROUND(SUM(pot.Qty * pot.Rate), 2) AS Amount, '' AS FilePath, pot.PurchaseItemId
+    SELECT ROW_NUMBER() OVER (ORDER BY pim.ItemName) AS SrNo, pim.ItemCode, pim.ItemName, um.UOM, SUM(pot.Qty) AS OrderQuantity, SUM(IFNULL((SELECT SUM(gi.Qty) FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId WHERE gi.PurchaseOrderTransId = pot.PurchaseOrderTransId AND g.IsDeleted = 0), 0)) AS ReceivedQty, SUM(pot.Qty - IFNULL((SELECT SUM(gi.Qty) FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId WHERE gi.PurchaseOrderTransId = pot.PurchaseOrderTransId AND g.IsDeleted = 0), 0)) AS PendingQty, ROUND(SUM(pot.Qty * pot.Rate), 2) AS Amount, '' AS FilePath, pot.PurchaseItemId
     FROM PurchaseOrderMaster pom JOIN PurchaseOrderTrans pot ON pot.PurchaseOrderId = pom.PurchaseOrderId LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = pot.PurchaseItemId LEFT JOIN CustomerMaster su ON su.CustomerId = pom.SupplierId LEFT JOIN UOMMaster um ON um.UOMId = IFNULL(pot.UOMId, pim.UOMId) LEFT JOIN PurchaseItemGroupMaster pig ON pig.PurchaseItemGroupId = pim.PurchaseItemGroupId LEFT JOIN PurchaseItemTypeMaster pit ON pit.PurchaseItemTypeId = pim.PurchaseItemTypeId
     WHERE pom.IsDeleted = 0 AND pom.IsCancel = 0
       AND (IFNULL(POStatus, '') = '' OR (POStatus = 'Open' AND pom.IsClosed = 0) OR (POStatus = 'Closed' AND pom.IsClosed = 1))
-      AND (IFNULL(IsPendingInward, 0) = 0 OR pot.Qty > IFNULL((SELECT SUM(gi.Qty) FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId WHERE g.SupplierId = pom.SupplierId AND gi.PurchaseItemId = pot.PurchaseItemId AND g.EntityId = pom.EntityId AND g.GRNDate >= DATE(pom.OrderDate)), 0))
+      AND (IFNULL(IsPendingInward, 0) = 0 OR pot.Qty > IFNULL((SELECT SUM(gi.Qty) FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId WHERE gi.PurchaseOrderTransId = pot.PurchaseOrderTransId AND g.IsDeleted = 0), 0))
       AND (IFNULL(ExcludeZeroValues, 0) = 0 OR pot.Qty * pot.Rate > 0)
       AND (IFNULL(SupplierId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR pom.SupplierId = SupplierId)
       AND (IFNULL(Itemid, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR pot.PurchaseItemId = Itemid)
@@ -666,7 +670,7 @@ BEGIN
     FROM PurchaseOrderMaster pom JOIN PurchaseOrderTrans pot ON pot.PurchaseOrderId = pom.PurchaseOrderId LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = pot.PurchaseItemId LEFT JOIN CustomerMaster su ON su.CustomerId = pom.SupplierId LEFT JOIN UOMMaster um ON um.UOMId = IFNULL(pot.UOMId, pim.UOMId) LEFT JOIN PurchaseItemGroupMaster pig ON pig.PurchaseItemGroupId = pim.PurchaseItemGroupId LEFT JOIN PurchaseItemTypeMaster pit ON pit.PurchaseItemTypeId = pim.PurchaseItemTypeId
     WHERE pom.IsDeleted = 0 AND pom.IsCancel = 0
       AND (IFNULL(POStatus, '') = '' OR (POStatus = 'Open' AND pom.IsClosed = 0) OR (POStatus = 'Closed' AND pom.IsClosed = 1))
-      AND (IFNULL(IsPendingInward, 0) = 0 OR pot.Qty > IFNULL((SELECT SUM(gi.Qty) FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId WHERE g.SupplierId = pom.SupplierId AND gi.PurchaseItemId = pot.PurchaseItemId AND g.EntityId = pom.EntityId AND g.GRNDate >= DATE(pom.OrderDate)), 0))
+      AND (IFNULL(IsPendingInward, 0) = 0 OR pot.Qty > IFNULL((SELECT SUM(gi.Qty) FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId WHERE gi.PurchaseOrderTransId = pot.PurchaseOrderTransId AND g.IsDeleted = 0), 0))
       AND (IFNULL(ExcludeZeroValues, 0) = 0 OR pot.Qty * pot.Rate > 0)
       AND (IFNULL(SupplierId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR pom.SupplierId = SupplierId)
       AND (IFNULL(Itemid, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR pot.PurchaseItemId = Itemid)
@@ -705,7 +709,7 @@ CREATE PROCEDURE POvsReturnMaterial(IN `CastingId` CHAR(36),
     IN `OrderDateTo` DATETIME,
     IN `PurchaseOrderId` CHAR(36))
 BEGIN
-    SELECT pom.PONo, DATE(pom.OrderDate) AS OrderDate, su.CustomerName AS SupplierName, pim.ItemCode, pim.ItemName, pot.Qty AS OrderQty, IFNULL((SELECT SUM(gi.Qty) FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId WHERE g.SupplierId = pom.SupplierId AND gi.PurchaseItemId = pot.PurchaseItemId AND g.EntityId = pom.EntityId AND g.GRNDate >= DATE(pom.OrderDate)), 0) AS ReceivedQty, IFNULL((SELECT SUM(r.Qty) FROM RawMaterialRejection r WHERE r.SupplierId = pom.SupplierId AND r.PurchaseItemId = pot.PurchaseItemId AND r.EntityId = pom.EntityId), 0) AS ReturnQty
+    SELECT pom.PONo, DATE(pom.OrderDate) AS OrderDate, su.CustomerName AS SupplierName, pim.ItemCode, pim.ItemName, pot.Qty AS OrderQty, IFNULL((SELECT SUM(gi.Qty) FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId WHERE gi.PurchaseOrderTransId = pot.PurchaseOrderTransId AND g.IsDeleted = 0), 0) AS ReceivedQty, IFNULL((SELECT SUM(r.Qty) FROM RawMaterialRejection r WHERE r.SupplierId = pom.SupplierId AND r.PurchaseItemId = pot.PurchaseItemId AND r.EntityId = pom.EntityId), 0) AS ReturnQty
     FROM PurchaseOrderMaster pom JOIN PurchaseOrderTrans pot ON pot.PurchaseOrderId = pom.PurchaseOrderId LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = pot.PurchaseItemId LEFT JOIN CustomerMaster su ON su.CustomerId = pom.SupplierId LEFT JOIN UOMMaster um ON um.UOMId = IFNULL(pot.UOMId, pim.UOMId) LEFT JOIN PurchaseItemGroupMaster pig ON pig.PurchaseItemGroupId = pim.PurchaseItemGroupId LEFT JOIN PurchaseItemTypeMaster pit ON pit.PurchaseItemTypeId = pim.PurchaseItemTypeId
     WHERE pom.IsDeleted = 0 AND pom.IsCancel = 0
       AND (IFNULL(ExcludeZeroValues, 0) = 0 OR pot.Qty * pot.Rate > 0)
@@ -729,11 +733,11 @@ CREATE PROCEDURE GetPOFollowUpDetail(IN `CustomerId` CHAR(36),
     IN `EntityId` INT,
     IN `PlantId` VARCHAR(500))
 BEGIN
-    SELECT pom.SupplierId AS CustomerId, su.CustomerName, pom.PurchaseOrderId, pom.PONo, DATE_FORMAT(pom.OrderDate, '%d-%m-%Y') AS PODate, DATE_FORMAT(pom.OrderDate, '%d-%m-%Y') AS DeliveryDate, pim.ItemCode, pim.ItemName, pot.Qty AS POQty, IFNULL((SELECT SUM(gi.Qty) FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId WHERE g.SupplierId = pom.SupplierId AND gi.PurchaseItemId = pot.PurchaseItemId AND g.EntityId = pom.EntityId AND g.GRNDate >= DATE(pom.OrderDate)), 0) AS ReceivedQty, pot.Qty - IFNULL((SELECT SUM(gi.Qty) FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId WHERE g.SupplierId = pom.SupplierId AND gi.PurchaseItemId = pot.PurchaseItemId AND g.EntityId = pom.EntityId AND g.GRNDate >= DATE(pom.OrderDate)), 0) AS PendingQty, um.UOM
+    SELECT pom.SupplierId AS CustomerId, su.CustomerName, pom.PurchaseOrderId, pom.PONo, DATE_FORMAT(pom.OrderDate, '%d-%m-%Y') AS PODate, DATE_FORMAT(pom.OrderDate, '%d-%m-%Y') AS DeliveryDate, pim.ItemCode, pim.ItemName, pot.Qty AS POQty, IFNULL((SELECT SUM(gi.Qty) FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId WHERE gi.PurchaseOrderTransId = pot.PurchaseOrderTransId AND g.IsDeleted = 0), 0) AS ReceivedQty, pot.Qty - IFNULL((SELECT SUM(gi.Qty) FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId WHERE gi.PurchaseOrderTransId = pot.PurchaseOrderTransId AND g.IsDeleted = 0), 0) AS PendingQty, um.UOM
     FROM PurchaseOrderMaster pom JOIN PurchaseOrderTrans pot ON pot.PurchaseOrderId = pom.PurchaseOrderId LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = pot.PurchaseItemId LEFT JOIN CustomerMaster su ON su.CustomerId = pom.SupplierId LEFT JOIN UOMMaster um ON um.UOMId = IFNULL(pot.UOMId, pim.UOMId) LEFT JOIN PurchaseItemGroupMaster pig ON pig.PurchaseItemGroupId = pim.PurchaseItemGroupId LEFT JOIN PurchaseItemTypeMaster pit ON pit.PurchaseItemTypeId = pim.PurchaseItemTypeId
     WHERE pom.IsDeleted = 0 AND pom.IsCancel = 0
       AND pom.IsClosed = 0
-      AND pot.Qty > IFNULL((SELECT SUM(gi.Qty) FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId WHERE g.SupplierId = pom.SupplierId AND gi.PurchaseItemId = pot.PurchaseItemId AND g.EntityId = pom.EntityId AND g.GRNDate >= DATE(pom.OrderDate)), 0)
+      AND pot.Qty > IFNULL((SELECT SUM(gi.Qty) FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId WHERE gi.PurchaseOrderTransId = pot.PurchaseOrderTransId AND g.IsDeleted = 0), 0)
       AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR pom.SupplierId = CustomerId)
       AND pom.EntityId = EntityId
       AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(pom.PlantId, PlantId) > 0)
@@ -747,11 +751,11 @@ CREATE PROCEDURE GetPOFolloUpListReport(IN `CustomerId` CHAR(36),
     IN `ItemId` CHAR(36),
     IN `ItemName` VARCHAR(500))
 BEGIN
-    SELECT pom.SupplierId AS CustomerId, su.CustomerName, pom.PurchaseOrderId, pom.PONo, DATE_FORMAT(pom.OrderDate, '%d-%m-%Y') AS PODate, DATE_FORMAT(pom.OrderDate, '%d-%m-%Y') AS DeliveryDate, pim.ItemCode, pim.ItemName, pot.Qty AS POQty, IFNULL((SELECT SUM(gi.Qty) FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId WHERE g.SupplierId = pom.SupplierId AND gi.PurchaseItemId = pot.PurchaseItemId AND g.EntityId = pom.EntityId AND g.GRNDate >= DATE(pom.OrderDate)), 0) AS ReceivedQty, pot.Qty - IFNULL((SELECT SUM(gi.Qty) FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId WHERE g.SupplierId = pom.SupplierId AND gi.PurchaseItemId = pot.PurchaseItemId AND g.EntityId = pom.EntityId AND g.GRNDate >= DATE(pom.OrderDate)), 0) AS PendingQty, um.UOM
+    SELECT pom.SupplierId AS CustomerId, su.CustomerName, pom.PurchaseOrderId, pom.PONo, DATE_FORMAT(pom.OrderDate, '%d-%m-%Y') AS PODate, DATE_FORMAT(pom.OrderDate, '%d-%m-%Y') AS DeliveryDate, pim.ItemCode, pim.ItemName, pot.Qty AS POQty, IFNULL((SELECT SUM(gi.Qty) FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId WHERE gi.PurchaseOrderTransId = pot.PurchaseOrderTransId AND g.IsDeleted = 0), 0) AS ReceivedQty, pot.Qty - IFNULL((SELECT SUM(gi.Qty) FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId WHERE gi.PurchaseOrderTransId = pot.PurchaseOrderTransId AND g.IsDeleted = 0), 0) AS PendingQty, um.UOM
     FROM PurchaseOrderMaster pom JOIN PurchaseOrderTrans pot ON pot.PurchaseOrderId = pom.PurchaseOrderId LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = pot.PurchaseItemId LEFT JOIN CustomerMaster su ON su.CustomerId = pom.SupplierId LEFT JOIN UOMMaster um ON um.UOMId = IFNULL(pot.UOMId, pim.UOMId) LEFT JOIN PurchaseItemGroupMaster pig ON pig.PurchaseItemGroupId = pim.PurchaseItemGroupId LEFT JOIN PurchaseItemTypeMaster pit ON pit.PurchaseItemTypeId = pim.PurchaseItemTypeId
     WHERE pom.IsDeleted = 0 AND pom.IsCancel = 0
       AND pom.IsClosed = 0
-      AND pot.Qty > IFNULL((SELECT SUM(gi.Qty) FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId WHERE g.SupplierId = pom.SupplierId AND gi.PurchaseItemId = pot.PurchaseItemId AND g.EntityId = pom.EntityId AND g.GRNDate >= DATE(pom.OrderDate)), 0)
+      AND pot.Qty > IFNULL((SELECT SUM(gi.Qty) FROM GRN g JOIN GRNItem gi ON gi.GRNId = g.GRNId WHERE gi.PurchaseOrderTransId = pot.PurchaseOrderTransId AND g.IsDeleted = 0), 0)
       AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR pom.SupplierId = CustomerId)
       AND pom.EntityId = EntityId
       AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(pom.PlantId, PlantId) > 0)

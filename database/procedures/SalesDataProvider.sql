@@ -313,7 +313,7 @@ BEGIN
       AND (IFNULL(ChallanNo, '') = '' OR dm.ChallanNo = ChallanNo)
       AND (IFNULL(IsExport, 0) = 0 OR dm.IsExport = 1)
       AND (IFNULL(IsProforma, 0) = 0 OR dm.IsProforma = 1)
-      AND (IFNULL(CondOfSupply, '') = '' OR dm.CondOfSupply = CondOfSupply)
+      AND (IFNULL(CondOfSupply, 0) = 0 OR dm.CondOfSupply = CondOfSupply)
       AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dm.CustomerId = CustomerId)
       AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dt.CastingId = CastingId)
       AND (IFNULL(DispatchId, 0) = 0 OR dm.DispatchID = DispatchId)
@@ -496,7 +496,7 @@ BEGIN
     WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0
       AND (IFNULL(SeriesId, 0) = 0 OR dm.SeriesId = SeriesId)
       AND (IFNULL(MetalGroup, '') = '' OR mm.InvoiceGroup = MetalGroup)
-      AND (IFNULL(CondOfSupply, '') = '' OR dm.CondOfSupply = CondOfSupply)
+      AND (IFNULL(CondOfSupply, 0) = 0 OR dm.CondOfSupply = CondOfSupply)
       AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dt.CastingId = CastingId)
       AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dm.CustomerId = CustomerId)
       AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
@@ -779,7 +779,7 @@ BEGIN
     FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId LEFT JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId
     WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0
       AND (IFNULL(SeriesId, 0) = 0 OR dm.SeriesId = SeriesId)
-      AND (IFNULL(CondOfSupply, '') = '' OR dm.CondOfSupply = CondOfSupply)
+      AND (IFNULL(CondOfSupply, 0) = 0 OR dm.CondOfSupply = CondOfSupply)
       AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dm.CustomerId = CustomerId)
       AND (IFNULL(FromDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate >= DATE(FromDate))
       AND (IFNULL(ToDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate < DATE_ADD(DATE(ToDate), INTERVAL 1 DAY))
@@ -843,11 +843,11 @@ CREATE PROCEDURE GetDailySalesChart(IN `EntityId` INT,
     IN `PlantId` VARCHAR(500),
     IN `Parameter` INT)
 BEGIN
-    SELECT DATE_FORMAT(dm.DispatchDate, '%d-%m-%Y') AS `DATE`, ROUND(SUM(dt.Qty * dt.Rate), 2) AS TotalDeliverdAmount
+    SELECT DATE(dm.DispatchDate) AS `DATE`, ROUND(SUM(dt.Qty * dt.Rate), 2) AS TotalDeliverdAmount
     FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID
     WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0 AND dm.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(dm.PlantId, PlantId) > 0)
       AND dm.DispatchDate >= DATE_SUB(CURDATE(), INTERVAL IF(IFNULL(Parameter, 0) > 0, Parameter * 15, 30) DAY)
-    GROUP BY DATE(dm.DispatchDate), DATE_FORMAT(dm.DispatchDate, '%d-%m-%Y')
+    GROUP BY DATE(dm.DispatchDate)
     ORDER BY DATE(dm.DispatchDate);
 END //
 
@@ -992,7 +992,7 @@ BEGIN
         CAST(ROUND(SUM(IF(DATE(f.Dt) = DATE_SUB(CURDATE(), INTERVAL 1 DAY), f.Weight, 0)), 2) AS CHAR) AS Yesterday_Total_Weight, CAST(ROUND(SUM(IF(DATE(f.Dt) = CURDATE(), f.Weight, 0)), 2) AS CHAR) AS Today_Total_Weight,
         CAST(ROUND(SUM(IF(f.Dt >= DATE_FORMAT(CURDATE(), '%Y-%m-01'), f.Weight, 0)), 2) AS CHAR) AS TM_Total_Weight, CAST(ROUND(SUM(IF(f.Dt >= MAKEDATE(YEAR(CURDATE()), 1), f.Weight, 0)), 2) AS CHAR) AS TY_Total_Weight
     FROM (SELECT 'Sales' AS PageName, dm.DispatchDate AS Dt, dm.CustomerId, cm.CastingName AS ItemName, dt.Qty * dt.Rate AS Amount, dt.Qty, dt.Weight, dm.EntityId, dm.PlantId FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0
-      UNION ALL SELECT 'Production', pb.ProductionDate, cm.CustomerId, cm.CastingName, cp.ProdQnty * IFNULL(cm.NetWeight, 0), cp.ProdQnty, cp.ProdQnty * IFNULL(cm.NetWeight, 0), pb.EntityId, pb.PlantId FROM ProductionCasting cp JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId
+      UNION ALL SELECT 'Production', cp.ProductionDate, cm.CustomerId, cm.CastingName, cp.ProdQnty * IFNULL(cm.NetWeight, 0), cp.ProdQnty, cp.ProdQnty * IFNULL(cm.NetWeight, 0), cp.EntityId, cp.PlantId FROM CastingProductionView cp LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId WHERE IFNULL(cp.IsDeleted, 0) = 0
       UNION ALL SELECT 'Purchase', pom.OrderDate, pom.SupplierId, pim.ItemName, pot.Qty * pot.Rate, pot.Qty, 0, pom.EntityId, pom.PlantId FROM PurchaseOrderMaster pom JOIN PurchaseOrderTrans pot ON pot.PurchaseOrderId = pom.PurchaseOrderId LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = pot.PurchaseItemId WHERE pom.IsDeleted = 0 AND pom.IsCancel = 0
       UNION ALL SELECT 'Rejection', re.RejectionDate, cm.CustomerId, cm.CastingName, re.Quantity * IFNULL(cm.NetWeight, 0), re.Quantity, re.Quantity * IFNULL(cm.NetWeight, 0), re.EntityId, NULL FROM RejectionEntry re LEFT JOIN CastingMaster cm ON cm.CastingId = re.CastingId) f
     WHERE f.PageName = PageName AND f.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(f.PlantId, PlantId) > 0);
@@ -1008,7 +1008,7 @@ CREATE PROCEDURE TotalSpprDashboardDetails(IN `PageName` VARCHAR(500),
 BEGIN
     SELECT f.CustomerId, IFNULL(cu.CustomerName, '') AS CustomerName, CAST(ROUND(SUM(f.Amount), 2) AS CHAR) AS TotalAmount
     FROM (SELECT 'Sales' AS PageName, dm.DispatchDate AS Dt, dm.CustomerId, cm.CastingName AS ItemName, dt.Qty * dt.Rate AS Amount, dt.Qty, dt.Weight, dm.EntityId, dm.PlantId FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0
-      UNION ALL SELECT 'Production', pb.ProductionDate, cm.CustomerId, cm.CastingName, cp.ProdQnty * IFNULL(cm.NetWeight, 0), cp.ProdQnty, cp.ProdQnty * IFNULL(cm.NetWeight, 0), pb.EntityId, pb.PlantId FROM ProductionCasting cp JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId
+      UNION ALL SELECT 'Production', cp.ProductionDate, cm.CustomerId, cm.CastingName, cp.ProdQnty * IFNULL(cm.NetWeight, 0), cp.ProdQnty, cp.ProdQnty * IFNULL(cm.NetWeight, 0), cp.EntityId, cp.PlantId FROM CastingProductionView cp LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId WHERE IFNULL(cp.IsDeleted, 0) = 0
       UNION ALL SELECT 'Purchase', pom.OrderDate, pom.SupplierId, pim.ItemName, pot.Qty * pot.Rate, pot.Qty, 0, pom.EntityId, pom.PlantId FROM PurchaseOrderMaster pom JOIN PurchaseOrderTrans pot ON pot.PurchaseOrderId = pom.PurchaseOrderId LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = pot.PurchaseItemId WHERE pom.IsDeleted = 0 AND pom.IsCancel = 0
       UNION ALL SELECT 'Rejection', re.RejectionDate, cm.CustomerId, cm.CastingName, re.Quantity * IFNULL(cm.NetWeight, 0), re.Quantity, re.Quantity * IFNULL(cm.NetWeight, 0), re.EntityId, NULL FROM RejectionEntry re LEFT JOIN CastingMaster cm ON cm.CastingId = re.CastingId) f LEFT JOIN CustomerMaster cu ON cu.CustomerId = f.CustomerId
     WHERE f.PageName = PageName AND f.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(f.PlantId, PlantId) > 0) AND (CASE IFNULL(PageCycle, '') WHEN 'Yesterday' THEN DATE(f.Dt) = DATE_SUB(CURDATE(), INTERVAL 1 DAY) WHEN 'Today' THEN DATE(f.Dt) = CURDATE() WHEN 'TM' THEN f.Dt >= DATE_FORMAT(CURDATE(), '%Y-%m-01') WHEN 'TY' THEN f.Dt >= MAKEDATE(YEAR(CURDATE()), 1) ELSE 1 = 1 END)
@@ -1025,7 +1025,7 @@ CREATE PROCEDURE TotalSpprDashboardItemDetails(IN `PageName` VARCHAR(500),
 BEGIN
     SELECT IF(IFNULL(ShowCastingName, 1) = 1, f.ItemName, '') AS ItemName, CAST(ROUND(SUM(f.Amount), 2) AS CHAR) AS TotalAmount, CAST(SUM(f.Qty) AS CHAR) AS Qty, CAST(ROUND(SUM(f.Weight), 2) AS CHAR) AS TotalWeight
     FROM (SELECT 'Sales' AS PageName, dm.DispatchDate AS Dt, dm.CustomerId, cm.CastingName AS ItemName, dt.Qty * dt.Rate AS Amount, dt.Qty, dt.Weight, dm.EntityId, dm.PlantId FROM DispatchMaster dm JOIN DispatchTrans dt ON dt.DispatchID = dm.DispatchID LEFT JOIN CastingMaster cm ON cm.CastingId = dt.CastingId WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0
-      UNION ALL SELECT 'Production', pb.ProductionDate, cm.CustomerId, cm.CastingName, cp.ProdQnty * IFNULL(cm.NetWeight, 0), cp.ProdQnty, cp.ProdQnty * IFNULL(cm.NetWeight, 0), pb.EntityId, pb.PlantId FROM ProductionCasting cp JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId
+      UNION ALL SELECT 'Production', cp.ProductionDate, cm.CustomerId, cm.CastingName, cp.ProdQnty * IFNULL(cm.NetWeight, 0), cp.ProdQnty, cp.ProdQnty * IFNULL(cm.NetWeight, 0), cp.EntityId, cp.PlantId FROM CastingProductionView cp LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId WHERE IFNULL(cp.IsDeleted, 0) = 0
       UNION ALL SELECT 'Purchase', pom.OrderDate, pom.SupplierId, pim.ItemName, pot.Qty * pot.Rate, pot.Qty, 0, pom.EntityId, pom.PlantId FROM PurchaseOrderMaster pom JOIN PurchaseOrderTrans pot ON pot.PurchaseOrderId = pom.PurchaseOrderId LEFT JOIN PurchaseItemMaster pim ON pim.PurchaseItemID = pot.PurchaseItemId WHERE pom.IsDeleted = 0 AND pom.IsCancel = 0
       UNION ALL SELECT 'Rejection', re.RejectionDate, cm.CustomerId, cm.CastingName, re.Quantity * IFNULL(cm.NetWeight, 0), re.Quantity, re.Quantity * IFNULL(cm.NetWeight, 0), re.EntityId, NULL FROM RejectionEntry re LEFT JOIN CastingMaster cm ON cm.CastingId = re.CastingId) f
     WHERE f.PageName = PageName AND f.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(f.PlantId, PlantId) > 0) AND (CASE IFNULL(PageCycle, '') WHEN 'Yesterday' THEN DATE(f.Dt) = DATE_SUB(CURDATE(), INTERVAL 1 DAY) WHEN 'Today' THEN DATE(f.Dt) = CURDATE() WHEN 'TM' THEN f.Dt >= DATE_FORMAT(CURDATE(), '%Y-%m-01') WHEN 'TY' THEN f.Dt >= MAKEDATE(YEAR(CURDATE()), 1) ELSE 1 = 1 END) AND (IFNULL(CustomerId, '') IN ('', '00000000-0000-0000-0000-000000000000') OR f.CustomerId = CustomerId)
