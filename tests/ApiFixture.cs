@@ -85,6 +85,16 @@ namespace synoNor.Tests
         }
 
         /// <summary>
+        /// Inserts one row of test data and answers its new auto-increment id.
+        /// </summary>
+        public static long Insert(string sql, object args = null) => Convert.ToInt64(Sql(sql + "; SELECT LAST_INSERT_ID()", args).Rows[0][0]);
+
+        /// <summary>
+        /// A short unique tag for the names of a test's own data.
+        /// </summary>
+        public static string Unique() => Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        /// <summary>
         /// The text of every page of a PDF the program exported.
         /// </summary>
         public static string PdfText(string file)
@@ -107,6 +117,10 @@ namespace synoNor.Tests
             var response = await Client.SendAsync(request);
             return JObject.Parse(await response.Content.ReadAsStringAsync());
         }
+
+        public Task<JObject> Post(string path, object body) => Call(HttpMethod.Post, "api/v1/" + path, body);
+
+        public Task<JObject> Get(string path) => Call(HttpMethod.Get, "api/v1/" + path);
     }
 
     [CollectionDefinition("api")]

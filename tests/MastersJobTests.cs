@@ -4,6 +4,7 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static synoNor.Tests.ApiFixture;
 
 namespace synoNor.Tests
 {
@@ -17,35 +18,29 @@ namespace synoNor.Tests
             _Api = api;
         }
 
-        private static string Unique() => Guid.NewGuid().ToString("N").Substring(0, 8);
-
-        private Task<JObject> Post(string path, object body) => _Api.Call(HttpMethod.Post, "api/v1/" + path, body);
-
-        private Task<JObject> Get(string path) => _Api.Call(HttpMethod.Get, "api/v1/" + path);
-
-        private async Task<JToken> List(string path, object body) => (await Post(path, body))["responseModel"];
+        private async Task<JToken> List(string path, object body) => (await _Api.Post(path, body))["responseModel"];
 
         private async Task<string> NewProcess(string name, int sequence, bool inspection = false)
         {
-            await Post("RouteCardMaster/InsertRouteMaster", new { ProcessName = name, Title = "T" + name, Sequence = sequence, IsInspection = inspection, EntityId = 1, UserId = 1 });
+            await _Api.Post("RouteCardMaster/InsertRouteMaster", new { ProcessName = name, Title = "T" + name, Sequence = sequence, IsInspection = inspection, EntityId = 1, UserId = 1 });
             return (await List("RouteCardMaster/FetchProcess", new { EntityId = 1 })).Single(p => p["ProcessName"].ToString() == name)["ProcessId"].ToString();
         }
 
         private async Task<long> NewMetal(string name, string type = null, long htCycle = 0, object grades = null)
         {
-            await Post("MetalMaster/InsertMetalMaster", new { MetalName = name, MetalType = type, InvoiceGroup = "IG " + name, Density = 7.2, HTCycleId = htCycle, GradeProperties = grades, EntityId = 1, UserId = 1 });
-            return (long)(await Get("MetalMaster/FetchDetails"))["responseModel"].Single(m => m["MetalName"].ToString() == name)["MetalId"];
+            await _Api.Post("MetalMaster/InsertMetalMaster", new { MetalName = name, MetalType = type, InvoiceGroup = "IG " + name, Density = 7.2, HTCycleId = htCycle, GradeProperties = grades, EntityId = 1, UserId = 1 });
+            return (long)(await _Api.Get("MetalMaster/FetchDetails"))["responseModel"].Single(m => m["MetalName"].ToString() == name)["MetalId"];
         }
 
         private async Task<string> NewCasting(string code, long metal = 0, double gross = 0, double net = 0)
         {
-            await Post("CastingMaster/InsertCastingMaster", new { CastingCode = code, CastingName = "Name " + code, MetalId = metal, DrawingNo = "DR" + code, GrossWeight = gross, NetWeight = net, EntityId = 1, PlantId = 1, UserId = 1 });
+            await _Api.Post("CastingMaster/InsertCastingMaster", new { CastingCode = code, CastingName = "Name " + code, MetalId = metal, DrawingNo = "DR" + code, GrossWeight = gross, NetWeight = net, EntityId = 1, PlantId = 1, UserId = 1 });
             return (await List("PartProcessMappingRegister/GetCastingNameAllDetailsByCode", new { CastingCode = code, EntityId = 1 })).Single()["CastingId"].ToString();
         }
 
         private async Task<string> NewItem(string code)
         {
-            await Post("PurchaseItemMaster/InsertPurchaseItemmaster", new { EntityId = 1, UserId = 1, ItemName = "Item " + code, ItemCode = code, IsActive = true });
+            await _Api.Post("PurchaseItemMaster/InsertPurchaseItemmaster", new { EntityId = 1, UserId = 1, ItemName = "Item " + code, ItemCode = code, IsActive = true });
             return (await List("ChargeMaster/FetchChargingMaterial", new { EntityId = 1 })).Single(i => i["ItemCode"].ToString() == code)["ItemId"].ToString();
         }
 
@@ -59,7 +54,7 @@ namespace synoNor.Tests
 
         private async Task<string> NewSupplier(string name)
         {
-            await Post("CustomerMaster/InsertCustomerMaster", new { EntityId = 1, PlantId = 1, UserId = 1, CustomerFlag = "S", CustomerName = name, CustomerCode = "V" + name });
+            await _Api.Post("CustomerMaster/InsertCustomerMaster", new { EntityId = 1, PlantId = 1, UserId = 1, CustomerFlag = "S", CustomerName = name, CustomerCode = "V" + name });
             return (await List("CustomerMaster/FetchCustomerDetails", new { EntityId = 1, CustomerFlag = "S" })).Single(c => c["CustomerName"].ToString() == name)["CustomerId"].ToString();
         }
 
@@ -84,19 +79,19 @@ namespace synoNor.Tests
         public async Task ReasonMasterJobEditsDeletesAndRestoresReasons()
         {
             string type = "T" + Unique(), first = "Crack " + type, second = "Blow " + type;
-            await Post("ReasonMaster/InsertReasonMaster", new { ReasonName = first, ShortCode = "C" + type, ReasonType = type, EntityId = 1, UserId = 1 });
-            await Post("ReasonMaster/InsertReasonMaster", new { ReasonName = second, ShortCode = "B" + type, ReasonType = type, EntityId = 1, UserId = 1 });
+            await _Api.Post("ReasonMaster/InsertReasonMaster", new { ReasonName = first, ShortCode = "C" + type, ReasonType = type, EntityId = 1, UserId = 1 });
+            await _Api.Post("ReasonMaster/InsertReasonMaster", new { ReasonName = second, ShortCode = "B" + type, ReasonType = type, EntityId = 1, UserId = 1 });
             var reasons = await List("ReasonMaster/FetchReasonMaster", new { ReasonType = type, EntityId = 1 });
             var firstId = reasons.Single(r => r["ReasonName"].ToString() == first)["ReasonId"];
             var secondId = reasons.Single(r => r["ReasonName"].ToString() == second)["ReasonId"];
 
-            await Post("ReasonMaster/InsertReasonMaster", new { ReasonId = firstId, ReasonName = first + " deep", ShortCode = "C" + type, ReasonType = type, EntityId = 1, UserId = 1 });
-            await Post("ReasonMaster/DeleteReasonMaster", new { ReasonId = secondId, UserId = 1 });
+            await _Api.Post("ReasonMaster/InsertReasonMaster", new { ReasonId = firstId, ReasonName = first + " deep", ShortCode = "C" + type, ReasonType = type, EntityId = 1, UserId = 1 });
+            await _Api.Post("ReasonMaster/DeleteReasonMaster", new { ReasonId = secondId, UserId = 1 });
 
             Assert.Equal(new[] { first + " deep" }, (await List("ReasonMaster/FetchReasonMaster", new { ReasonType = type, EntityId = 1 })).Select(r => r["ReasonName"].ToString()));
             var all = await List("ReasonMaster/FetchReasonMaster", new { ReasonType = type, ShowDeleted = true, EntityId = 1 });
             Assert.True((bool)all.Single(r => r["ReasonName"].ToString() == second)["IsDeleted"]);
-            await Post("ReasonMaster/RestoreReasonMaster", new { ReasonId = secondId, UserId = 1 });
+            await _Api.Post("ReasonMaster/RestoreReasonMaster", new { ReasonId = secondId, UserId = 1 });
             Assert.Equal(2, (await List("ReasonMaster/FetchReasonMaster", new { ReasonType = type, EntityId = 1 })).Count());
             Assert.False((bool)await List("ReasonMaster/CheckReasonUsageInProduction", new { ReasonId = secondId }));
         }
@@ -105,7 +100,7 @@ namespace synoNor.Tests
         public async Task ReasonDuplicateChecksFindOtherReasonsButNotTheReasonItself()
         {
             string type = "T" + Unique(), name = "Shrink " + type;
-            await Post("ReasonMaster/InsertReasonMaster", new { ReasonName = name, ShortCode = "S" + type, ReasonType = type, EntityId = 1, UserId = 1 });
+            await _Api.Post("ReasonMaster/InsertReasonMaster", new { ReasonName = name, ShortCode = "S" + type, ReasonType = type, EntityId = 1, UserId = 1 });
             var id = (await List("ReasonMaster/FetchReasonMaster", new { ReasonType = type, EntityId = 1 })).Single()["ReasonId"];
 
             Assert.True((bool)await List("ReasonMaster/CheckReasonNameDuplicate", new { ReasonName = name, ReasonType = type, EntityId = 1 }));
@@ -121,16 +116,16 @@ namespace synoNor.Tests
             string tag = Unique();
             var cutting = await NewProcess("Cut " + tag, 3);
             var grinding = await NewProcess("Grind " + tag, 4);
-            await Post("RouteCardMaster/UpdateRouteMaster", new { ProcessId = grinding, ProcessName = "Grind " + tag, Title = "Finish " + tag, Sequence = 7, IsInspection = true, EntityId = 1, UserId = 1 });
+            await _Api.Post("RouteCardMaster/UpdateRouteMaster", new { ProcessId = grinding, ProcessName = "Grind " + tag, Title = "Finish " + tag, Sequence = 7, IsInspection = true, EntityId = 1, UserId = 1 });
             var edited = (await List("RouteCardMaster/FetchProcessUsingId", new { ProcessId = grinding })).Single();
             Assert.Equal(7, (int)edited["Sequence"]);
             Assert.True((bool)edited["IsInspection"]);
             Assert.Contains("Finish " + tag, (await List("RouteCardMaster/FetchTitle", new { EntityId = 1 })).Select(t => t["Title"].ToString()));
-            Assert.True((bool)(await Get("RouteCardMaster/FetchProcessForRoute"))["responseModel"].Single(p => p["ProcessName"].ToString() == "Grind " + tag)["IsInspection"]);
+            Assert.True((bool)(await _Api.Get("RouteCardMaster/FetchProcessForRoute"))["responseModel"].Single(p => p["ProcessName"].ToString() == "Grind " + tag)["IsInspection"]);
 
-            await Post("CastingMaster/InsertCastingMaster", new { CastingCode = "RC" + tag, CastingName = "Route " + tag, EntityId = 1, PlantId = 1, UserId = 1 });
+            await _Api.Post("CastingMaster/InsertCastingMaster", new { CastingCode = "RC" + tag, CastingName = "Route " + tag, EntityId = 1, PlantId = 1, UserId = 1 });
             var casting = (await List("PartProcessMappingRegister/GetCastingNameAllDetailsByCode", new { CastingCode = "RC" + tag, EntityId = 1 })).Single()["CastingId"];
-            await Post("CastingRouteMapping/InsertRouteCard", new { CastingId = casting, ProcessId = cutting, Sequence = 1, EntityId = 1, PlantId = 1, UserId = 1 });
+            await _Api.Post("CastingRouteMapping/InsertRouteCard", new { CastingId = casting, ProcessId = cutting, Sequence = 1, EntityId = 1, PlantId = 1, UserId = 1 });
 
             var holders = await List("RouteCardMaster/DeleteProcess", new { ProcessId = cutting, UserId = 1 });
             Assert.Equal("RC" + tag, holders.Single()["CastingCode"].ToString());
@@ -158,17 +153,17 @@ namespace synoNor.Tests
             string tag = Unique();
             var melt = await NewProcess("Melt " + tag, 1);
             var mold = await NewProcess("Mold " + tag, 2);
-            await Post("ShiftMaster/InsertShiftDetails", new { ShiftName = "Day " + tag, StartTime = new DateTime(2026, 1, 1, 6, 0, 0), EndTime = new DateTime(2026, 1, 1, 14, 0, 0), ShortCode = "D", ShiftType = type, Capacity = 40, ProcessIds = new[] { melt, mold }, EntityId = 1, UserId = 1 });
-            await Post("ShiftMaster/InsertShiftDetails", new { ShiftName = "Night " + tag, StartTime = new DateTime(2026, 1, 1, 22, 0, 0), EndTime = new DateTime(2026, 1, 2, 6, 0, 0), ShortCode = "N", ShiftType = type, Capacity = 20, ProcessIds = new[] { melt }, EntityId = 1, UserId = 1 });
+            await _Api.Post("ShiftMaster/InsertShiftDetails", new { ShiftName = "Day " + tag, StartTime = new DateTime(2026, 1, 1, 6, 0, 0), EndTime = new DateTime(2026, 1, 1, 14, 0, 0), ShortCode = "D", ShiftType = type, Capacity = 40, ProcessIds = new[] { melt, mold }, EntityId = 1, UserId = 1 });
+            await _Api.Post("ShiftMaster/InsertShiftDetails", new { ShiftName = "Night " + tag, StartTime = new DateTime(2026, 1, 1, 22, 0, 0), EndTime = new DateTime(2026, 1, 2, 6, 0, 0), ShortCode = "N", ShiftType = type, Capacity = 20, ProcessIds = new[] { melt }, EntityId = 1, UserId = 1 });
             var shifts = await List("ShiftMaster/FetchShift", new { ShiftType = type, EntityId = 1 });
             Assert.Equal(new[] { "Day " + tag, "Night " + tag }, shifts.Select(s => s["ShiftName"].ToString()));
             var day = (int)shifts[0]["ShiftId"];
             var night = (int)shifts[1]["ShiftId"];
             Assert.Equal(new[] { "Melt " + tag, "Mold " + tag }, (await List("ShiftMaster/ShiftProcess", new { ShiftId = day })).Select(p => p["ProcessName"].ToString()));
-            Assert.Contains("Mold " + tag, (await Get("ShiftMaster/ProcessNameForShiftPlanning"))["responseModel"].Select(p => p["ProcessName"].ToString()));
+            Assert.Contains("Mold " + tag, (await _Api.Get("ShiftMaster/ProcessNameForShiftPlanning"))["responseModel"].Select(p => p["ProcessName"].ToString()));
 
-            await Post("ShiftMaster/UpdateShiftDetails", new { ShiftId = day, ShiftName = "Morning " + tag, StartTime = new DateTime(2026, 1, 1, 7, 0, 0), EndTime = new DateTime(2026, 1, 1, 15, 0, 0), ShortCode = "M", ShiftType = type, Capacity = 45, ProcessIds = new[] { mold }, EntityId = 1, UserId = 1 });
-            await Post("ShiftMaster/DeleteShift", new { ShiftId = night, UserId = 1 });
+            await _Api.Post("ShiftMaster/UpdateShiftDetails", new { ShiftId = day, ShiftName = "Morning " + tag, StartTime = new DateTime(2026, 1, 1, 7, 0, 0), EndTime = new DateTime(2026, 1, 1, 15, 0, 0), ShortCode = "M", ShiftType = type, Capacity = 45, ProcessIds = new[] { mold }, EntityId = 1, UserId = 1 });
+            await _Api.Post("ShiftMaster/DeleteShift", new { ShiftId = night, UserId = 1 });
 
             var left = (await List("ShiftMaster/FetchShift", new { ShiftType = type, EntityId = 1 })).Single();
             Assert.Equal("Morning " + tag, left["ShiftName"].ToString());
@@ -186,16 +181,16 @@ namespace synoNor.Tests
         {
             int type = new Random().Next(100000, 900000);
             string name = "Gen " + Unique();
-            var made = await Post("EmployeeShift/Create", new { ShiftName = name, ShortCode = "G", StartTime = new DateTime(2026, 1, 1, 9, 0, 0), EndTime = new DateTime(2026, 1, 1, 17, 0, 0), EntityId = 1, ShiftTypeNew = type, Capacity = 12 });
-            await Post("EmployeeShift/Create", new { ShiftName = "Other " + name, ShortCode = "O", StartTime = new DateTime(2026, 1, 1, 17, 0, 0), EndTime = new DateTime(2026, 1, 1, 23, 0, 0), EntityId = 1, ShiftTypeNew = type, Capacity = 8 });
+            var made = await _Api.Post("EmployeeShift/Create", new { ShiftName = name, ShortCode = "G", StartTime = new DateTime(2026, 1, 1, 9, 0, 0), EndTime = new DateTime(2026, 1, 1, 17, 0, 0), EntityId = 1, ShiftTypeNew = type, Capacity = 12 });
+            await _Api.Post("EmployeeShift/Create", new { ShiftName = "Other " + name, ShortCode = "O", StartTime = new DateTime(2026, 1, 1, 17, 0, 0), EndTime = new DateTime(2026, 1, 1, 23, 0, 0), EntityId = 1, ShiftTypeNew = type, Capacity = 8 });
             Assert.Equal("1", made["responseModel"]["data"].ToString());
             var shifts = await List("ShiftMaster/FetchShift", new { ShiftType = type, EntityId = 1 });
             Assert.Equal(new[] { 12, 8 }, shifts.Select(s => (int)s["Capacity"]));
 
-            var empty = await Post("EmployeeShift/Create", new { EntityId = 1, ShiftTypeNew = type });
+            var empty = await _Api.Post("EmployeeShift/Create", new { EntityId = 1, ShiftTypeNew = type });
             Assert.Equal("Error", empty["status"].ToString());
             Assert.Equal(new[] { "ShiftName", "Capacity", "ShortCode" }, empty["responseModel"]["errorDetails"].Select(e => e["fieldName"].ToString()));
-            var twice = await Post("EmployeeShift/Create", new { ShiftName = name.ToUpper(), ShortCode = "G", EntityId = 1, ShiftTypeNew = type, Capacity = 5 });
+            var twice = await _Api.Post("EmployeeShift/Create", new { ShiftName = name.ToUpper(), ShortCode = "G", EntityId = 1, ShiftTypeNew = type, Capacity = 5 });
             Assert.Equal(new[] { name.ToUpper() + " Is Already Exist.", "Short Code already exist." }, twice["responseModel"]["errorDetails"].Select(e => e["message"].ToString()));
             Assert.Equal(2, (await List("ShiftMaster/FetchShift", new { ShiftType = type, EntityId = 1 })).Count());
         }
@@ -205,10 +200,10 @@ namespace synoNor.Tests
         {
             string tag = Unique();
             var department = Convert.ToInt64(ApiFixture.Sql("INSERT INTO DepartmentMaster (DepartmentName, EntityId) VALUES (@Name, 1); SELECT LAST_INSERT_ID();", new { Name = "Dept " + tag }).Rows[0][0]);
-            await Post("EmployeeMaster/InsertEmployeeGroup", new { GroupName = "Crew " + tag, EntityId = 1, UserId = 1 });
+            await _Api.Post("EmployeeMaster/InsertEmployeeGroup", new { GroupName = "Crew " + tag, EntityId = 1, UserId = 1 });
             var group = (long)(await List("EmployeeMaster/FetchEmployeeGroupList", new { EntityId = 1 })).Single(g => g["GroupName"].ToString() == "Crew " + tag)["GroupId"];
-            await Post("EmployeeMaster/InsertEmployeeDetails", new { EmployeeName = "Ann " + tag, CardNo = "A" + tag, DepartmentId = department, GroupId = group, MobileNo = "111", IsActive = true, EntityId = 1, PlantId = 1, UserId = 1 });
-            await Post("EmployeeMaster/InsertEmployeeDetails", new { EmployeeName = "Bob " + tag, CardNo = "B" + tag, GroupId = group, IsActive = true, EntityId = 1, PlantId = 1, UserId = 1 });
+            await _Api.Post("EmployeeMaster/InsertEmployeeDetails", new { EmployeeName = "Ann " + tag, CardNo = "A" + tag, DepartmentId = department, GroupId = group, MobileNo = "111", IsActive = true, EntityId = 1, PlantId = 1, UserId = 1 });
+            await _Api.Post("EmployeeMaster/InsertEmployeeDetails", new { EmployeeName = "Bob " + tag, CardNo = "B" + tag, GroupId = group, IsActive = true, EntityId = 1, PlantId = 1, UserId = 1 });
 
             var found = await List("EmployeeMaster/FetchEmployeeDataSearch", new { SearchText = tag, IsActive = true, EntityId = 1 });
             Assert.Equal(new[] { "Ann " + tag, "Bob " + tag }, found.Select(e => e["EmployeeName"].ToString()));
@@ -219,7 +214,7 @@ namespace synoNor.Tests
             Assert.Equal(2, (int)(await List("EmployeeMaster/FetchEmployeeGroupList", new { EntityId = 1 })).Single(g => (long)g["GroupId"] == group)["EmployeeCount"]);
 
             var bob = (long)found[1]["EmployeeId"];
-            await Post("EmployeeMaster/UpdateEmployeeDetails", new { EmployeeId = bob, EmployeeName = "Rob " + tag, CardNo = "B" + tag, GroupId = group, MobileNo = "222", IsActive = false, EntityId = 1, PlantId = 1, UserId = 1 });
+            await _Api.Post("EmployeeMaster/UpdateEmployeeDetails", new { EmployeeId = bob, EmployeeName = "Rob " + tag, CardNo = "B" + tag, GroupId = group, MobileNo = "222", IsActive = false, EntityId = 1, PlantId = 1, UserId = 1 });
             var details = (await List("EmployeeMaster/FetchEmployeeDetails", new { EmployeeId = bob })).Single();
             Assert.Equal("Rob " + tag, details["EmployeeName"].ToString());
             Assert.Equal("222", details["MobileNo"].ToString());
@@ -227,7 +222,7 @@ namespace synoNor.Tests
             Assert.Equal("Ann " + tag, (await List("EmployeeMaster/FetchFilterCardNo", new { CardNo = "A" + tag, EntityId = 1 })).Single()["EmployeeName"].ToString());
             Assert.Equal("", (await List("EmployeeMaster/FetchFilterCardNo", new { CardNo = "B" + tag, EmployeeId = bob, EntityId = 1 })).Single()["EmployeeName"].ToString());
 
-            await Post("EmployeeMaster/DeleteEmployeeDetails", new { EmployeeId = bob, UserId = 1 });
+            await _Api.Post("EmployeeMaster/DeleteEmployeeDetails", new { EmployeeId = bob, UserId = 1 });
             Assert.Equal("", (await List("EmployeeMaster/FetchEmployeeDataSearch", new { SearchText = "B" + tag, IsActive = false, EntityId = 1 })).Single()["EmployeeName"].ToString());
         }
 
@@ -235,20 +230,20 @@ namespace synoNor.Tests
         public async Task EmployeeGroupsAreRenamedCheckedAndDeletedOnlyWhenNoEmployeeIsInThem()
         {
             string tag = Unique();
-            await Post("EmployeeMaster/InsertEmployeeGroup", new { GroupName = "Idle " + tag, EntityId = 1, UserId = 1 });
-            await Post("EmployeeMaster/InsertEmployeeGroup", new { GroupName = "Busy " + tag, EntityId = 1, UserId = 1 });
+            await _Api.Post("EmployeeMaster/InsertEmployeeGroup", new { GroupName = "Idle " + tag, EntityId = 1, UserId = 1 });
+            await _Api.Post("EmployeeMaster/InsertEmployeeGroup", new { GroupName = "Busy " + tag, EntityId = 1, UserId = 1 });
             var groups = await List("EmployeeMaster/FetchEmployeeGroupList", new { EntityId = 1 });
             var idle = (long)groups.Single(g => g["GroupName"].ToString() == "Idle " + tag)["GroupId"];
             var busy = (long)groups.Single(g => g["GroupName"].ToString() == "Busy " + tag)["GroupId"];
-            await Post("EmployeeMaster/InsertEmployeeDetails", new { EmployeeName = "Cy " + tag, CardNo = "C" + tag, GroupId = busy, IsActive = true, EntityId = 1, PlantId = 1, UserId = 1 });
+            await _Api.Post("EmployeeMaster/InsertEmployeeDetails", new { EmployeeName = "Cy " + tag, CardNo = "C" + tag, GroupId = busy, IsActive = true, EntityId = 1, PlantId = 1, UserId = 1 });
 
-            await Post("EmployeeMaster/UpdateEmployeeGroup", new { GroupId = idle, GroupName = "Spare " + tag });
+            await _Api.Post("EmployeeMaster/UpdateEmployeeGroup", new { GroupId = idle, GroupName = "Spare " + tag });
             Assert.Equal("Spare " + tag, (await List("EmployeeMaster/FetchEmployeeGroupById", new { GroupId = idle })).Single()["GroupName"].ToString());
             Assert.Equal(1, (int)await List("EmployeeMaster/CheckEmployeeGroupExists", new { GroupName = "Busy " + tag, EntityId = 1 }));
             Assert.Equal(0, (int)await List("EmployeeMaster/CheckEmployeeGroupExists", new { GroupId = busy, GroupName = "Busy " + tag, EntityId = 1 }));
 
-            await Post("EmployeeMaster/DeleteEmployeeGroup", new { GroupId = idle });
-            await Post("EmployeeMaster/DeleteEmployeeGroup", new { GroupId = busy });
+            await _Api.Post("EmployeeMaster/DeleteEmployeeGroup", new { GroupId = idle });
+            await _Api.Post("EmployeeMaster/DeleteEmployeeGroup", new { GroupId = busy });
             var left = (await List("EmployeeMaster/FetchEmployeeGroupList", new { EntityId = 1 })).Select(g => g["GroupName"].ToString()).ToList();
             Assert.DoesNotContain("Spare " + tag, left);
             Assert.Contains("Busy " + tag, left);
@@ -258,15 +253,15 @@ namespace synoNor.Tests
         public async Task FurnaceMasterJobSavesEditsAndDeletesFurnacesAndFindsDuplicates()
         {
             string tag = Unique();
-            await Post("FuranceMaster/SaveFurnacemaster", new { FurnaceName = "Ind " + tag, ShortCode = "I" + tag, Capacity = 2.5, EntityId = 1, PlantId = 1, UserId = 1 });
-            await Post("FuranceMaster/SaveFurnacemaster", new { FurnaceName = "Arc " + tag, ShortCode = "A" + tag, Capacity = 8, EntityId = 1, PlantId = 1, UserId = 1 });
+            await _Api.Post("FuranceMaster/SaveFurnacemaster", new { FurnaceName = "Ind " + tag, ShortCode = "I" + tag, Capacity = 2.5, EntityId = 1, PlantId = 1, UserId = 1 });
+            await _Api.Post("FuranceMaster/SaveFurnacemaster", new { FurnaceName = "Arc " + tag, ShortCode = "A" + tag, Capacity = 8, EntityId = 1, PlantId = 1, UserId = 1 });
             var furnaces = await List("FuranceMaster/GetFurnace", new { entityId = 1 });
             var induction = furnaces.Single(f => f["FurnaceName"].ToString() == "Ind " + tag);
             var arc = (long)furnaces.Single(f => f["FurnaceName"].ToString() == "Arc " + tag)["FurnaceId"];
             Assert.Equal(2.5m, (decimal)induction["Capacity"]);
 
-            await Post("FuranceMaster/SaveFurnacemaster", new { FurnaceId = induction["FurnaceId"], FurnaceName = "Ind " + tag, ShortCode = "J" + tag, Capacity = 3, EntityId = 1, PlantId = 1, UserId = 1 });
-            await Post("FuranceMaster/DeleteFurnace", new { FurnaceId = arc });
+            await _Api.Post("FuranceMaster/SaveFurnacemaster", new { FurnaceId = induction["FurnaceId"], FurnaceName = "Ind " + tag, ShortCode = "J" + tag, Capacity = 3, EntityId = 1, PlantId = 1, UserId = 1 });
+            await _Api.Post("FuranceMaster/DeleteFurnace", new { FurnaceId = arc });
 
             var edited = (await List("FuranceMaster/GetFurnace", new { entityId = 1 })).Where(f => f["FurnaceName"].ToString().EndsWith(tag)).ToList();
             Assert.Equal("J" + tag, edited.Single(f => f["FurnaceName"].ToString() == "Ind " + tag)["ShortCode"].ToString());
@@ -283,13 +278,13 @@ namespace synoNor.Tests
         public async Task FurnaceLookupsGiveTheShortCodeAndCapacityOfEachFurnaceOfTheCallersEntity()
         {
             string tag = Unique();
-            await Post("FuranceMaster/SaveFurnacemaster", new { FurnaceName = "Cup " + tag, ShortCode = "C" + tag, Capacity = 4.25, EntityId = 1, PlantId = 1, UserId = 1 });
-            await Post("FuranceMaster/SaveFurnacemaster", new { FurnaceName = "Gone " + tag, ShortCode = "G" + tag, Capacity = 1, EntityId = 1, PlantId = 1, UserId = 1 });
-            await Post("FuranceMaster/SaveFurnacemaster", new { FurnaceName = "Other " + tag, ShortCode = "O" + tag, Capacity = 2, EntityId = 2, PlantId = 1, UserId = 1 });
+            await _Api.Post("FuranceMaster/SaveFurnacemaster", new { FurnaceName = "Cup " + tag, ShortCode = "C" + tag, Capacity = 4.25, EntityId = 1, PlantId = 1, UserId = 1 });
+            await _Api.Post("FuranceMaster/SaveFurnacemaster", new { FurnaceName = "Gone " + tag, ShortCode = "G" + tag, Capacity = 1, EntityId = 1, PlantId = 1, UserId = 1 });
+            await _Api.Post("FuranceMaster/SaveFurnacemaster", new { FurnaceName = "Other " + tag, ShortCode = "O" + tag, Capacity = 2, EntityId = 2, PlantId = 1, UserId = 1 });
             var gone = (await List("FuranceMaster/GetFurnace", new { entityId = 1 })).Single(f => f["FurnaceName"].ToString() == "Gone " + tag)["FurnaceId"];
-            await Post("FuranceMaster/DeleteFurnace", new { FurnaceId = gone });
+            await _Api.Post("FuranceMaster/DeleteFurnace", new { FurnaceId = gone });
 
-            var listed = (await Get("Furnace/GetFurnaceList"))["responseModel"].Where(f => f["furnaceName"].ToString().EndsWith(tag)).ToList();
+            var listed = (await _Api.Get("Furnace/GetFurnaceList"))["responseModel"].Where(f => f["furnaceName"].ToString().EndsWith(tag)).ToList();
             var cupola = listed.Single();
             Assert.Equal("Cup " + tag, cupola["furnaceName"].ToString());
             Assert.Equal("C" + tag, cupola["shortCode"].ToString());
@@ -300,10 +295,10 @@ namespace synoNor.Tests
         public async Task MetalGradeMasterJobKeepsElementLimitsAndEquations()
         {
             string tag = Unique();
-            await Post("MetalMaster/InsertElemetMaster", new { ElementName = "Si" + tag, Seq = 1 });
-            await Post("MetalMaster/InsertElemetMaster", new { ElementName = "Mn" + tag, Seq = 2 });
-            await Post("MetalMaster/InsertElemetMaster", new { ElementName = "Zz" + tag, Seq = 3 });
-            var elements = (await Get("MetalMaster/GetElementDetails"))["responseModel"];
+            await _Api.Post("MetalMaster/InsertElemetMaster", new { ElementName = "Si" + tag, Seq = 1 });
+            await _Api.Post("MetalMaster/InsertElemetMaster", new { ElementName = "Mn" + tag, Seq = 2 });
+            await _Api.Post("MetalMaster/InsertElemetMaster", new { ElementName = "Zz" + tag, Seq = 3 });
+            var elements = (await _Api.Get("MetalMaster/GetElementDetails"))["responseModel"];
             long Element(string name) => (long)elements.Single(e => e["ElementName"].ToString() == name + tag)["ElementId"];
             var metal = await NewMetal("SG " + tag, "Ductile", grades: new[] { new { ElementId = Element("Si"), MinValue = 2.1, MaxValue = 2.6 }, new { ElementId = Element("Mn"), MinValue = 0.1, MaxValue = 0.4 } });
             await NewMetal("GI " + tag, "Grey");
@@ -311,27 +306,27 @@ namespace synoNor.Tests
             var limits = (await List("MetalMaster/GetGradeProperty", new { MetalId = metal })).Where(e => e["ElementName"].ToString().EndsWith(tag)).ToList();
             Assert.Equal(new[] { 2.1m, 0.1m }, limits.Take(2).Select(e => (decimal)e["MinValue"]));
             Assert.Equal("", limits[2]["MaxValue"].ToString());
-            await Post("MetalMaster/InsertMetalMaster", new { MetalId = metal, MetalName = "SG " + tag, MetalType = "Ductile", Density = 7.1, GradeProperties = new[] { new { ElementId = Element("Zz"), MinValue = 1.0, MaxValue = 1.5 } }, EntityId = 1, UserId = 1 });
+            await _Api.Post("MetalMaster/InsertMetalMaster", new { MetalId = metal, MetalName = "SG " + tag, MetalType = "Ductile", Density = 7.1, GradeProperties = new[] { new { ElementId = Element("Zz"), MinValue = 1.0, MaxValue = 1.5 } }, EntityId = 1, UserId = 1 });
             limits = (await List("MetalMaster/GetGradeProperty", new { MetalId = metal })).Where(e => e["ElementName"].ToString().EndsWith(tag)).ToList();
             Assert.Equal(new[] { "", "", "1.5" }, limits.Select(e => e["MaxValue"].ToString()));
             Assert.Equal(1, (int)await List("MetalMaster/CheckElementInUse", new { ElementId = Element("Zz") }));
             Assert.Equal(0, (int)await List("MetalMaster/CheckElementInUse", new { ElementId = Element("Si") }));
-            await Post("MetalMaster/DeleteElemetMaster", new { ElementId = Element("Si") });
-            Assert.DoesNotContain("Si" + tag, (await Get("MetalMaster/GetElementDetails"))["responseModel"].Select(e => e["ElementName"].ToString()));
+            await _Api.Post("MetalMaster/DeleteElemetMaster", new { ElementId = Element("Si") });
+            Assert.DoesNotContain("Si" + tag, (await _Api.Get("MetalMaster/GetElementDetails"))["responseModel"].Select(e => e["ElementName"].ToString()));
 
-            await Post("MetalMaster/InsertEquation", new { MetalId = metal, EquationName = "CE", Equation = "C+Si/3" });
-            await Post("MetalMaster/InsertEquation", new { MetalId = metal, EquationName = "MnEq", Equation = "Mn/6" });
+            await _Api.Post("MetalMaster/InsertEquation", new { MetalId = metal, EquationName = "CE", Equation = "C+Si/3" });
+            await _Api.Post("MetalMaster/InsertEquation", new { MetalId = metal, EquationName = "MnEq", Equation = "Mn/6" });
             var equations = await List("MetalMaster/FetchEquivalentEquation", new { MetalId = metal });
-            await Post("MetalMaster/UpdateEquivalent", new { EquationId = equations[0]["EquationId"], MetalId = metal, EquationName = "CE", Equation = "C+Si/4" });
-            await Post("MetalMaster/DeleteEquation", new { EquationId = equations[1]["EquationId"] });
+            await _Api.Post("MetalMaster/UpdateEquivalent", new { EquationId = equations[0]["EquationId"], MetalId = metal, EquationName = "CE", Equation = "C+Si/4" });
+            await _Api.Post("MetalMaster/DeleteEquation", new { EquationId = equations[1]["EquationId"] });
             Assert.Equal("C+Si/4", (await List("MetalMaster/FetchEquivalentEquation", new { MetalId = metal })).Single()["Equation"].ToString());
 
             Assert.Equal("SG " + tag, (await List("MetalMaster/FetchMetalnameDuplicateCheck", new { MetalName = "SG " + tag, EntityId = 1 })).Single()["MetalName"].ToString());
             Assert.Equal("", (await List("MetalMaster/FetchMetalnameDuplicateCheck", new { MetalId = metal, MetalName = "SG " + tag, EntityId = 1 })).Single()["MetalName"].ToString());
-            await Post("MetalMaster/DeleteFromMetalMaster", new { MetalId = metal, UserId = 1 });
-            Assert.True((bool)(await Get("MetalMaster/FetchDetails"))["responseModel"].Single(m => (long)m["MetalId"] == metal)["IsDeleted"]);
-            await Post("MetalMaster/UnBlockFromMetalMaster", new { MetalId = metal, UserId = 1 });
-            var unblocked = (await Get("MetalMaster/FetchDetails"))["responseModel"].Single(m => (long)m["MetalId"] == metal);
+            await _Api.Post("MetalMaster/DeleteFromMetalMaster", new { MetalId = metal, UserId = 1 });
+            Assert.True((bool)(await _Api.Get("MetalMaster/FetchDetails"))["responseModel"].Single(m => (long)m["MetalId"] == metal)["IsDeleted"]);
+            await _Api.Post("MetalMaster/UnBlockFromMetalMaster", new { MetalId = metal, UserId = 1 });
+            var unblocked = (await _Api.Get("MetalMaster/FetchDetails"))["responseModel"].Single(m => (long)m["MetalId"] == metal);
             Assert.False((bool)unblocked["IsDeleted"]);
             Assert.Equal(7.1m, (decimal)unblocked["Density"]);
         }
@@ -353,18 +348,18 @@ namespace synoNor.Tests
         public async Task HeatTreatmentCycleMasterJobEditsCyclesAndDeletesOnlyThoseNoMetalUses()
         {
             string tag = Unique();
-            await Post("MetalMaster/SaveDetails", new { HTCycleName = "Anneal " + tag, Temperature = 900, SoakingTime = 2.5, EntityId = 1, UserId = 1 });
-            await Post("MetalMaster/SaveDetails", new { HTCycleName = "Temper " + tag, Temperature = 550, SoakingTime = 1, EntityId = 1, UserId = 1 });
+            await _Api.Post("MetalMaster/SaveDetails", new { HTCycleName = "Anneal " + tag, Temperature = 900, SoakingTime = 2.5, EntityId = 1, UserId = 1 });
+            await _Api.Post("MetalMaster/SaveDetails", new { HTCycleName = "Temper " + tag, Temperature = 550, SoakingTime = 1, EntityId = 1, UserId = 1 });
             var cycles = await List("MetalMaster/FetchHTCycleDetail", new { EntityId = 1 });
             var anneal = (long)cycles.Single(c => c["HTCycleName"].ToString() == "Anneal " + tag)["HTCycleId"];
             var temper = (long)cycles.Single(c => c["HTCycleName"].ToString() == "Temper " + tag)["HTCycleId"];
-            await Post("MetalMaster/UpdateDetails", new { HTCycleId = anneal, HTCycleName = "Anneal " + tag, Temperature = 920, SoakingTime = 3, EntityId = 1, UserId = 1 });
+            await _Api.Post("MetalMaster/UpdateDetails", new { HTCycleId = anneal, HTCycleName = "Anneal " + tag, Temperature = 920, SoakingTime = 3, EntityId = 1, UserId = 1 });
             var metal = await NewMetal("HT " + tag, htCycle: anneal);
 
             var edited = (await List("MetalMaster/FetchHTCycleDetail", new { HTCycleId = anneal, EntityId = 1 })).Single();
             Assert.Equal(920m, (decimal)edited["Temperature"]);
             Assert.Equal(3m, (decimal)edited["SoakingTime"]);
-            Assert.Equal("Anneal " + tag, (await Get("MetalMaster/FetchDetails"))["responseModel"].Single(m => (long)m["MetalId"] == metal)["HTCycleName"].ToString());
+            Assert.Equal("Anneal " + tag, (await _Api.Get("MetalMaster/FetchDetails"))["responseModel"].Single(m => (long)m["MetalId"] == metal)["HTCycleName"].ToString());
             Assert.Equal("Temper " + tag, (await List("MetalMaster/CheckNameAlreadyExists", new { HTCycleName = "Temper " + tag, EntityId = 1 })).Single()["HTCycleName"].ToString());
             Assert.Equal("", (await List("MetalMaster/CheckNameAlreadyExists", new { HTCycleId = temper, HTCycleName = "Temper " + tag, EntityId = 1 })).Single()["HTCycleName"].ToString());
             Assert.Equal("HT " + tag, (await List("MetalMaster/CheckHTIsMappedWtMetalAsync", new { HTCycleId = anneal })).Single()["MetalName"].ToString());
@@ -384,9 +379,9 @@ namespace synoNor.Tests
             var pour = await NewProcess("Pour " + tag, 2);
             var fettle = await NewProcess("Fettle " + tag, 3);
             foreach (var (process, seq) in new[] { (core, 1), (pour, 2), (fettle, 3) })
-                await Post("CastingRouteMapping/InsertRouteCard", new { CastingId = casting, ProcessId = process, Sequence = seq, EntityId = 1, PlantId = 1, UserId = 1 });
-            await Post("ChargeMaster/InsertChargeing", new { ChargeName = "Std " + tag, MetalId = metal, IsDefault = true, EntityId = 1, PlantId = 1, UserId = 1 });
-            await Post("ChargeMaster/InsertChargeing", new { ChargeName = "Alt " + tag, MetalId = metal, EntityId = 1, PlantId = 1, UserId = 1 });
+                await _Api.Post("CastingRouteMapping/InsertRouteCard", new { CastingId = casting, ProcessId = process, Sequence = seq, EntityId = 1, PlantId = 1, UserId = 1 });
+            await _Api.Post("ChargeMaster/InsertChargeing", new { ChargeName = "Std " + tag, MetalId = metal, IsDefault = true, EntityId = 1, PlantId = 1, UserId = 1 });
+            await _Api.Post("ChargeMaster/InsertChargeing", new { ChargeName = "Alt " + tag, MetalId = metal, EntityId = 1, PlantId = 1, UserId = 1 });
 
             Assert.Equal(new[] { "LM " + tag, "LN " + tag }, (await List("Metal/GetAllMetalList", new { EntityID = 1 })).Select(m => m["metalName"].ToString()).Where(n => n.EndsWith(tag)));
             Assert.Contains("Type " + tag, (await List("Metal/GetMetalGroup", new { EntityID = 1 })).Select(m => m["metalType"].ToString()));
@@ -409,8 +404,8 @@ namespace synoNor.Tests
             var valve = await NewCasting("CV" + tag, metal, 3, 2.5);
             var seat = await NewCasting("CS" + tag, metal, 1, 0.8);
 
-            await Post("CastingMaster/UpdateCastingMaster", new { CastingId = body, CastingCode = "CB" + tag, CastingName = "Body " + tag, MetalId = metal, DrawingNo = "D2", GrossWeight = 20, NetWeight = 15, Specification = "Spec " + tag, EntityId = 1, UserId = 1 });
-            await Post("CastingMaster/UpdateGrossWeight", new { CastingId = body, GrossWeight = 21.5, UserId = 1 });
+            await _Api.Post("CastingMaster/UpdateCastingMaster", new { CastingId = body, CastingCode = "CB" + tag, CastingName = "Body " + tag, MetalId = metal, DrawingNo = "D2", GrossWeight = 20, NetWeight = 15, Specification = "Spec " + tag, EntityId = 1, UserId = 1 });
+            await _Api.Post("CastingMaster/UpdateGrossWeight", new { CastingId = body, GrossWeight = 21.5, UserId = 1 });
             var details = (await List("CastingMaster/GetCastingDetails", new { CastingId = body, EntityId = 1 })).Single();
             Assert.Equal("Body " + tag, details["CastingName"].ToString());
             Assert.Equal("CM " + tag, details["MetalName"].ToString());
@@ -418,12 +413,12 @@ namespace synoNor.Tests
             Assert.Equal(15m, (decimal)details["NetWeight"]);
             Assert.Equal("Spec " + tag, (await List("CastingMaster/GetSpecification", new { CastingId = body })).Single()["Specification"].ToString());
 
-            await Post("CastingMaster/InsertComponentDetails", new { CastingId = body, PartId = valve, Quantity = 2, UserId = 1 });
-            await Post("CastingMaster/InsertComponentDetails", new { CastingId = body, PartId = seat, Quantity = 4, UserId = 1 });
+            await _Api.Post("CastingMaster/InsertComponentDetails", new { CastingId = body, PartId = valve, Quantity = 2, UserId = 1 });
+            await _Api.Post("CastingMaster/InsertComponentDetails", new { CastingId = body, PartId = seat, Quantity = 4, UserId = 1 });
             var components = await List("CastingMaster/FetchComponentDetails", new { CastingId = body });
             Assert.Equal(new[] { "CS" + tag, "CV" + tag }, components.Select(c => c["PartCode"].ToString()));
-            await Post("CastingMaster/UpdateComponentDetails", new { ComponentId = components[1]["ComponentId"], CastingId = body, PartId = valve, Quantity = 3, UserId = 1 });
-            await Post("CastingMaster/DeleteComponentDetails", new { ComponentId = components[0]["ComponentId"] });
+            await _Api.Post("CastingMaster/UpdateComponentDetails", new { ComponentId = components[1]["ComponentId"], CastingId = body, PartId = valve, Quantity = 3, UserId = 1 });
+            await _Api.Post("CastingMaster/DeleteComponentDetails", new { ComponentId = components[0]["ComponentId"] });
             var left = (await List("CastingMaster/FetchComponentDetails", new { CastingId = body })).Single();
             Assert.Equal("CV" + tag, left["PartCode"].ToString());
             Assert.Equal(3m, (decimal)left["Quantity"]);
@@ -452,15 +447,15 @@ namespace synoNor.Tests
             var casting = await NewCasting("RM" + tag);
             var shake = await NewProcess("Shake " + tag, 1);
             var blast = await NewProcess("Blast " + tag, 2);
-            Assert.Equal("Saved", (await Post("CastingRouteMapping/InsertRouteCard", new { CastingId = casting, ProcessId = blast, Sequence = 2, EntityId = 1, PlantId = 1, UserId = 1 }))["message"].ToString());
-            await Post("CastingRouteMapping/InsertRouteCard", new { CastingId = casting, ProcessId = shake, Sequence = 1, EntityId = 1, PlantId = 1, UserId = 1 });
+            Assert.Equal("Saved", (await _Api.Post("CastingRouteMapping/InsertRouteCard", new { CastingId = casting, ProcessId = blast, Sequence = 2, EntityId = 1, PlantId = 1, UserId = 1 }))["message"].ToString());
+            await _Api.Post("CastingRouteMapping/InsertRouteCard", new { CastingId = casting, ProcessId = shake, Sequence = 1, EntityId = 1, PlantId = 1, UserId = 1 });
 
-            Assert.Equal("Process already mapped to the casting.", (await Post("CastingRouteMapping/InsertRouteCard", new { CastingId = casting, ProcessId = shake, Sequence = 5, EntityId = 1, PlantId = 1, UserId = 1 }))["message"].ToString());
+            Assert.Equal("Process already mapped to the casting.", (await _Api.Post("CastingRouteMapping/InsertRouteCard", new { CastingId = casting, ProcessId = shake, Sequence = 5, EntityId = 1, PlantId = 1, UserId = 1 }))["message"].ToString());
             Assert.Equal(new[] { "Shake " + tag, "Blast " + tag }, (await List("CastingRouteMapping/FetchCastingProcess", new { CastingId = casting })).Select(p => p["ProcessName"].ToString()));
             Assert.Equal(2, (int)(await List("CastingRouteMapping/FetchCastingDetailsForRouteCardMapping", new { EntityId = 1 })).Single(c => c["CastingCode"].ToString() == "RM" + tag)["ProcessCount"]);
             Assert.Equal(0, (int)await List("CastingRouteMapping/FetchCastingStockWithProcess", new { CastingId = casting, ProcessId = shake, PlantId = 1 }));
 
-            Assert.Equal("Deleted", (await Post("CastingRouteMapping/DeleteRouteCard", new { CastingId = casting, ProcessId = shake }))["message"].ToString());
+            Assert.Equal("Deleted", (await _Api.Post("CastingRouteMapping/DeleteRouteCard", new { CastingId = casting, ProcessId = shake }))["message"].ToString());
             Assert.Equal(new[] { "Blast " + tag }, (await List("CastingRouteMapping/FetchCastingProcess", new { CastingId = casting })).Select(p => p["ProcessName"].ToString()));
         }
 
@@ -473,9 +468,9 @@ namespace synoNor.Tests
             await NewCasting("PC" + tag);
             var core = await NewProcess("Core " + tag, 1);
             var pour = await NewProcess("Pour " + tag, 2);
-            await Post("CastingRouteMapping/InsertRouteCard", new { CastingId = first, ProcessId = pour, Sequence = 2, EntityId = 1, PlantId = 1, UserId = 1 });
-            await Post("CastingRouteMapping/InsertRouteCard", new { CastingId = first, ProcessId = core, Sequence = 1, EntityId = 1, PlantId = 1, UserId = 1 });
-            await Post("CastingRouteMapping/InsertRouteCard", new { CastingId = second, ProcessId = pour, Sequence = 1, EntityId = 1, PlantId = 1, UserId = 1 });
+            await _Api.Post("CastingRouteMapping/InsertRouteCard", new { CastingId = first, ProcessId = pour, Sequence = 2, EntityId = 1, PlantId = 1, UserId = 1 });
+            await _Api.Post("CastingRouteMapping/InsertRouteCard", new { CastingId = first, ProcessId = core, Sequence = 1, EntityId = 1, PlantId = 1, UserId = 1 });
+            await _Api.Post("CastingRouteMapping/InsertRouteCard", new { CastingId = second, ProcessId = pour, Sequence = 1, EntityId = 1, PlantId = 1, UserId = 1 });
 
             var register = await List("PartProcessMappingRegister/GetCastingProcessMasterDetail", new { CastingName = tag, EntityId = 1, PlantId = "1" });
             Assert.Equal(new[] { "PA" + tag, "PB" + tag }, register.Select(c => c["CastingCode"].ToString()));
@@ -495,9 +490,9 @@ namespace synoNor.Tests
             var scrap = await NewItem("SC" + tag);
             var pig = await NewItem("PI" + tag);
             var returns = await NewItem("RR" + tag);
-            await Post("ChargeMaster/InsertChargeing", new { ChargeName = "Mix " + tag, MetalId = metal, IsDefault = true, RRType = "Type " + tag, EntityId = 1, PlantId = 1, UserId = 1,
+            await _Api.Post("ChargeMaster/InsertChargeing", new { ChargeName = "Mix " + tag, MetalId = metal, IsDefault = true, RRType = "Type " + tag, EntityId = 1, PlantId = 1, UserId = 1,
                 Items = new[] { new { ItemId = scrap, Ratio = 60, IsRR = false }, new { ItemId = pig, Ratio = 40, IsRR = false }, new { ItemId = returns, Ratio = 25, IsRR = true } } });
-            await Post("ChargeMaster/InsertChargeing", new { ChargeName = "Lean " + tag, MetalId = metal, IsDefault = false, EntityId = 1, PlantId = 1, UserId = 1, Items = new[] { new { ItemId = scrap, Ratio = 100, IsRR = false } } });
+            await _Api.Post("ChargeMaster/InsertChargeing", new { ChargeName = "Lean " + tag, MetalId = metal, IsDefault = false, EntityId = 1, PlantId = 1, UserId = 1, Items = new[] { new { ItemId = scrap, Ratio = 100, IsRR = false } } });
             var charges = (await List("ChargeMaster/FetchAllData", new { EntityId = 1 })).Where(c => c["ChargeName"].ToString().EndsWith(tag)).ToList();
             var mix = (long)charges.Single(c => c["ChargeName"].ToString() == "Mix " + tag)["ChargeId"];
             var lean = (long)charges.Single(c => c["ChargeName"].ToString() == "Lean " + tag)["ChargeId"];
@@ -509,18 +504,18 @@ namespace synoNor.Tests
             Assert.Contains("Type " + tag, (await List("ChargeMaster/FetchRRType", new { EntityId = 1 })).Select(r => r["RRType"].ToString()));
             Assert.Equal("Mix " + tag, (await List("ChargeMaster/FetchIsDefault", new { MetalId = metal, EntityId = 1 })).Single()["ChargeName"].ToString());
 
-            await Post("ChargeMaster/UpdateChargeing", new { ChargeId = lean, ChargeName = "Lean " + tag, MetalId = metal, IsDefault = true, EntityId = 1, PlantId = 1, UserId = 1, Items = new[] { new { ItemId = scrap, Ratio = 70, IsRR = false }, new { ItemId = pig, Ratio = 30, IsRR = false } } });
+            await _Api.Post("ChargeMaster/UpdateChargeing", new { ChargeId = lean, ChargeName = "Lean " + tag, MetalId = metal, IsDefault = true, EntityId = 1, PlantId = 1, UserId = 1, Items = new[] { new { ItemId = scrap, Ratio = 70, IsRR = false }, new { ItemId = pig, Ratio = 30, IsRR = false } } });
             Assert.Equal("Lean " + tag, (await List("ChargeMaster/FetchIsDefault", new { MetalId = metal, EntityId = 1 })).Single()["ChargeName"].ToString());
             Assert.Equal("", (await List("ChargeMaster/FetchIsDefault", new { MetalId = metal, ChargeId = lean, EntityId = 1 })).Single()["ChargeName"].ToString());
             Assert.Equal(new[] { 70m, 30m }, (await List("ChargeMaster/FetchDataForChargeEdit", new { ChargeId = lean })).Select(i => (decimal)i["Ratio"]));
             Assert.Equal("Mix " + tag, (await List("ChargeMaster/CheckChargeName", new { ChargeName = "Mix " + tag, EntityId = 1 })).Single()["ChargeName"].ToString());
             Assert.Equal("", (await List("ChargeMaster/CheckChargeName", new { ChargeId = mix, ChargeName = "Mix " + tag, EntityId = 1 })).Single()["ChargeName"].ToString());
 
-            await Post("ChargeMaster/DeleteCharge", new { ChargeId = mix });
+            await _Api.Post("ChargeMaster/DeleteCharge", new { ChargeId = mix });
             Assert.True((bool)(await List("ChargeMaster/FetchAllData", new { EntityId = 1 })).Single(c => (long)c["ChargeId"] == mix)["IsDeleted"]);
-            await Post("ChargeMaster/UnBlockCharge", new { ChargeId = mix });
+            await _Api.Post("ChargeMaster/UnBlockCharge", new { ChargeId = mix });
             Assert.False((bool)(await List("ChargeMaster/FetchAllData", new { EntityId = 1 })).Single(c => (long)c["ChargeId"] == mix)["IsDeleted"]);
-            Assert.Contains("CH " + tag, (await Get("ChargeMaster/FetchGradeForFilter"))["responseModel"].Select(m => m["MetalName"].ToString()));
+            Assert.Contains("CH " + tag, (await _Api.Get("ChargeMaster/FetchGradeForFilter"))["responseModel"].Select(m => m["MetalName"].ToString()));
             Assert.Contains("Mix " + tag, (await List("ChargeMaster/FetchChargeNameForFilter", new { EntityId = 1 })).Select(c => c["ChargeName"].ToString()));
             Assert.Contains("Item PI" + tag, (await List("ChargeMaster/FetchItemForFilter", new { EntityId = 1 })).Select(i => i["ItemName"].ToString()));
         }
@@ -532,8 +527,8 @@ namespace synoNor.Tests
             var metal = await NewMetal("CE " + tag);
             var scrap = await NewItem("SE" + tag);
             var pig = await NewItem("PE" + tag);
-            await Post("ChargeMaster/InsertChargeing", new { ChargeName = "Base " + tag, MetalId = metal, IsDefault = true, EntityId = 1, PlantId = 1, UserId = 1, Items = new[] { new { ItemId = scrap, Ratio = 55, IsRR = false }, new { ItemId = pig, Ratio = 45, IsRR = false } } });
-            await Post("ChargeMaster/InsertChargeing", new { ChargeName = "Spare " + tag, MetalId = metal, EntityId = 1, PlantId = 1, UserId = 1, Items = new[] { new { ItemId = pig, Ratio = 100, IsRR = true } } });
+            await _Api.Post("ChargeMaster/InsertChargeing", new { ChargeName = "Base " + tag, MetalId = metal, IsDefault = true, EntityId = 1, PlantId = 1, UserId = 1, Items = new[] { new { ItemId = scrap, Ratio = 55, IsRR = false }, new { ItemId = pig, Ratio = 45, IsRR = false } } });
+            await _Api.Post("ChargeMaster/InsertChargeing", new { ChargeName = "Spare " + tag, MetalId = metal, EntityId = 1, PlantId = 1, UserId = 1, Items = new[] { new { ItemId = pig, Ratio = 100, IsRR = true } } });
 
             var initial = await List("Charge/GetChargeEntryDetails", new { initialLoad = 1, MetalId = metal, PlantId = 1 });
             Assert.Equal(new[] { "Item SE" + tag, "Item PE" + tag }, initial.Select(i => i["itemName"].ToString()));
@@ -554,7 +549,7 @@ namespace synoNor.Tests
                 new { First = first, Second = second, Gone = Guid.NewGuid().ToString(), A = "Line A " + tag, B = "Line B " + tag, C = "Line C " + tag });
             var pattern = NewPattern("ML" + tag, moldLine: second);
 
-            Assert.Equal(new[] { "Line A " + tag, "Line B " + tag }, (await Get("MoldLine/GetMoldLine"))["responseModel"].Select(l => l["moldLine"].ToString()).Where(l => l.EndsWith(tag)));
+            Assert.Equal(new[] { "Line A " + tag, "Line B " + tag }, (await _Api.Get("MoldLine/GetMoldLine"))["responseModel"].Select(l => l["moldLine"].ToString()).Where(l => l.EndsWith(tag)));
             var line = (await List("MoldLine/GetPatternMoldLine", new { PatternId = pattern })).Single();
             Assert.Equal("Line B " + tag, line["moldLine"].ToString());
             Assert.Equal(second, line["moldLineID"].ToString());
@@ -576,7 +571,7 @@ namespace synoNor.Tests
             Assert.Equal(new[] { "P1" + tag, "P2" + tag }, listed.Select(p => p["PatternCode"].ToString()));
             Assert.Equal("Name PL" + tag, listed[0]["CastingName"].ToString());
             Assert.Equal("CB" + tag, (await List("Pattern/GetPatternListWithPlantMapping", new { EntityId = 1, PageType = 2 })).Single(p => p["PatternCode"].ToString().EndsWith(tag))["PatternCode"].ToString());
-            Assert.Contains("D2" + tag, (await Get("Pattern/Get_DieCode"))["responseModel"].Select(d => d["DieCode"].ToString()));
+            Assert.Contains("D2" + tag, (await _Api.Get("Pattern/Get_DieCode"))["responseModel"].Select(d => d["DieCode"].ToString()));
             Assert.Equal("D1" + tag, (await List("Pattern/GetPatternDieCode", new { PatternId = pattern, EntityId = 1 })).Single()["DieCode"].ToString());
         }
 
@@ -726,7 +721,7 @@ namespace synoNor.Tests
             Assert.Equal("Vendor " + tag, slip[0]["Table"].Single()["IssueTo"].ToString());
             Assert.Equal(3, slip[1]["Table1"].Count());
             Assert.Equal(new[] { "RT" + tag, "RT" + tag }, (await List("PatternReleaseRegister/GetPatternIssueDataForDownload", new { PatternId = top, EntityId = 1 })).Select(r => r["PatternCode"].ToString()));
-            Assert.Contains("Shop " + tag, (await Get("PatternReleaseRegister/GetIssueTo"))["responseModel"].Select(i => i["IssueTo"].ToString()));
+            Assert.Contains("Shop " + tag, (await _Api.Get("PatternReleaseRegister/GetIssueTo"))["responseModel"].Select(i => i["IssueTo"].ToString()));
             Assert.Contains("RI2" + tag, (await List("PatternReleaseRegister/GetPatternIssueCode", new { EntityId = 1, PlantId = "1" })).Select(i => i["PatternIssueCode"].ToString()));
             Assert.Contains("RX" + tag, (await List("PatternReleaseRegister/GetPatternCodeInRegister", new { EntityId = 1 })).Select(p => p["PatternCode"].ToString()));
         }
@@ -759,7 +754,7 @@ namespace synoNor.Tests
             string tag = Unique();
             var pattern = NewPattern("WP" + tag);
             NewPattern("WC" + tag, parent: pattern, coreBox: true);
-            await Post("EmployeeMaster/InsertEmployeeDetails", new { EmployeeName = "Fixer " + tag, CardNo = "W" + tag, IsActive = true, EntityId = 1, PlantId = 1, UserId = 1 });
+            await _Api.Post("EmployeeMaster/InsertEmployeeDetails", new { EmployeeName = "Fixer " + tag, CardNo = "W" + tag, IsActive = true, EntityId = 1, PlantId = 1, UserId = 1 });
             var employee = (long)(await List("EmployeeMaster/FetchEmployeeDataSearch", new { SearchText = "W" + tag, IsActive = true, EntityId = 1 })).Single()["EmployeeId"];
             string first = Guid.NewGuid().ToString(), second = Guid.NewGuid().ToString();
             ApiFixture.Sql("INSERT INTO PatternRework (PatternReworkId, ReworkNo, ReworkDate, PatternId, EmployeeId, Remarks, EntityId, PlantId) VALUES (@First, @FirstNo, '2026-08-01', @Pattern, @Employee, 'Cracked', 1, 1), (@Second, @SecondNo, '2026-08-11', @Pattern, @Employee, 'Worn', 1, 1);" +

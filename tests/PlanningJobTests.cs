@@ -50,11 +50,9 @@ namespace synoNor.Tests
         /// <summary>One named table of a data set answer ([{"Table": [...]}, {"Table1": [...]}]).</summary>
         private static JArray Table(JObject answer, string name) => (JArray)Rows(answer).First(t => t[name] != null)[name];
 
-        private Task<JObject> Post(string path, object body) => _Api.Call(HttpMethod.Post, "api/v1/" + path, body);
-
         /// <summary>Saves a molding entry of the pattern (two cavities of the casting, gross 12.5 each) through the molding entry screen's route.</summary>
         private Task<JObject> SaveMolding(Masters m, Guid entryId, bool insert, int moldQty, int rejectedQty, string heatCode, long planId = 0) =>
-            Post("MoldingEntry/InsertOrUpdateMoldingEntry", new
+            _Api.Post("MoldingEntry/InsertOrUpdateMoldingEntry", new
             {
                 ISINSERT = insert, MOLDINGENTRYMASTERID = entryId, ENTITYID = 1, PLANTID = 1, USERID = 1, DATE = DateTime.Today, MOLDQTY = moldQty,
                 REJECTEDQTY = rejectedQty, SANDTYPEID = 1, HEATCODE = heatCode, PLANMASTERID = planId,
@@ -65,7 +63,7 @@ namespace synoNor.Tests
 
         /// <summary>A core production entry of the core box through its create (or update) route; stock lines are what it consumed.</summary>
         private Task<JObject> SaveCores(Masters m, int shots, int okQty, int rejectedQty, object[] stock = null, Guid? masterId = null) =>
-            Post(masterId == null ? "CoreProduction/CreateCoreProduction" : "CoreProduction/UpdateCoreProduction", new
+            _Api.Post(masterId == null ? "CoreProduction/CreateCoreProduction" : "CoreProduction/UpdateCoreProduction", new
             {
                 CoreProductionMasterId = masterId ?? Guid.Empty, IsInsert = masterId == null, CoreMakerId = 1, CoreBoxId = m.CoreBox, CoreBoxName = m.Name("core box"),
                 CastingId = m.Casting, ShotsNumber = shots, SandTypeId = 1, SandTypeName = "Green sand", CoreDate = DateTime.Today,
@@ -81,10 +79,10 @@ namespace synoNor.Tests
                 }
             });
 
-        private async Task<JArray> CoreEntries(Masters m) => Rows(await Post("CoreProduction/GetCoreEntryDetails", new { EntityId = 1, PlantId = "1", CoreId = m.Core }));
+        private async Task<JArray> CoreEntries(Masters m) => Rows(await _Api.Post("CoreProduction/GetCoreEntryDetails", new { EntityId = 1, PlantId = "1", CoreId = m.Core }));
 
         private async Task<double> CoreStock(Masters m) =>
-            (double)Rows(await Post("CoreProduction/FetchCoreAvailableStock", new { EntityId = 1, PlantId = "1", CoreId = m.Core }))[0]["AvailableStock"];
+            (double)Rows(await _Api.Post("CoreProduction/FetchCoreAvailableStock", new { EntityId = 1, PlantId = "1", CoreId = m.Core }))[0]["AvailableStock"];
 
         private static long Plan(Masters m, string batchNo, int firstQty, int secondQty)
         {
@@ -101,20 +99,20 @@ namespace synoNor.Tests
         {
             string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
             foreach (var name in new[] { "Late pattern " + tag, "No sand " + tag })
-                Assert.Equal(1, (int)(await Post("Planning/InsertPlanningReason", new { ENTITYID = 1, REASONNAME = " " + name + " ", USERID = 1 }))["responseModel"]);
+                Assert.Equal(1, (int)(await _Api.Post("Planning/InsertPlanningReason", new { ENTITYID = 1, REASONNAME = " " + name + " ", USERID = 1 }))["responseModel"]);
 
-            var found = Rows(await Post("Planning/SearchPlanningReasons", new { ENTITYID = 1, SEARCHTEXT = tag }));
+            var found = Rows(await _Api.Post("Planning/SearchPlanningReasons", new { ENTITYID = 1, SEARCHTEXT = tag }));
             Assert.Equal(new[] { "Late pattern " + tag, "No sand " + tag }, found.Select(r => r["ReasonName"].ToString()));
             long late = (long)found[0]["PlanningReasonId"], noSand = (long)found[1]["PlanningReasonId"];
 
-            var duplicate = Rows(await Post("Planning/CheckDuplicatePlanningReason", new { ENTITYID = 1, PLANNINGREASONID = late, REASONNAME = "No sand " + tag }));
+            var duplicate = Rows(await _Api.Post("Planning/CheckDuplicatePlanningReason", new { ENTITYID = 1, PLANNINGREASONID = late, REASONNAME = "No sand " + tag }));
             Assert.Equal(noSand, (long)duplicate.Single()["PlanningReasonId"]);
-            var itself = Rows(await Post("Planning/CheckDuplicatePlanningReason", new { ENTITYID = 1, PLANNINGREASONID = noSand, REASONNAME = "No sand " + tag }));
+            var itself = Rows(await _Api.Post("Planning/CheckDuplicatePlanningReason", new { ENTITYID = 1, PLANNINGREASONID = noSand, REASONNAME = "No sand " + tag }));
             Assert.Equal("", itself.Single()["PlanningReasonId"].ToString());
 
-            await Post("Planning/UpdatePlanningReason", new { ENTITYID = 1, PLANNINGREASONID = late, REASONNAME = "Pattern late " + tag, USERID = 1 });
-            Assert.Equal(1, (int)(await Post("Planning/DeletePlanningReason", new { PLANNINGREASONID = noSand, USERID = 1 }))["responseModel"]);
-            found = Rows(await Post("Planning/SearchPlanningReasons", new { ENTITYID = 1, SEARCHTEXT = tag }));
+            await _Api.Post("Planning/UpdatePlanningReason", new { ENTITYID = 1, PLANNINGREASONID = late, REASONNAME = "Pattern late " + tag, USERID = 1 });
+            Assert.Equal(1, (int)(await _Api.Post("Planning/DeletePlanningReason", new { PLANNINGREASONID = noSand, USERID = 1 }))["responseModel"]);
+            found = Rows(await _Api.Post("Planning/SearchPlanningReasons", new { ENTITYID = 1, SEARCHTEXT = tag }));
             Assert.Equal("Pattern late " + tag, found.Single()["ReasonName"].ToString());
         }
 
@@ -127,21 +125,21 @@ namespace synoNor.Tests
             var day = new { ENTITYID = 1, PLANTID = "1", PLANDATE = DateTime.Today };
             var range = new { ENTITYID = 1, PLANTID = "1", FROMDATE = DateTime.Today, TODATE = DateTime.Today, PLAN_TYPE = 1 };
 
-            var sheet = Table(await Post("Planning/GetMoldSheetDataForDailyMoldPlan", day), "Table").Where(r => r["CastingName"].ToString() == m.Name("casting"));
+            var sheet = Table(await _Api.Post("Planning/GetMoldSheetDataForDailyMoldPlan", day), "Table").Where(r => r["CastingName"].ToString() == m.Name("casting"));
             Assert.Equal(new[] { 62.5, 37.5 }, sheet.Select(r => (double)r["PlannedWeight"]).OrderByDescending(w => w));
 
-            var needs = Rows(await Post("Planning/GetSleeveAndRiserReqForDailyMoldPlan", day)).Single(r => r["CastingName"].ToString() == m.Name("casting"));
+            var needs = Rows(await _Api.Post("Planning/GetSleeveAndRiserReqForDailyMoldPlan", day)).Single(r => r["CastingName"].ToString() == m.Name("casting"));
             Assert.Equal(8, (int)needs["PlanQty"]);
             Assert.Equal(16, (int)needs["SleeveRequired"]);
             Assert.Equal(8, (int)needs["RiserRequired"]);
 
-            var daily = await Post("Planning/DailyPlanningDetails", range);
+            var daily = await _Api.Post("Planning/DailyPlanningDetails", range);
             Assert.Equal(8, (int)Table(daily, "Table").Single(r => (long)r["PlanMasterId"] == planId)["PlanQty"]);
             Assert.Equal(2, Table(daily, "Table1").Count(r => (long)r["PlanMasterId"] == planId));
 
-            var detail = Rows(await Post("Planning/GetPlanningDetailAsync", new { PLANMASTERID = planId }));
+            var detail = Rows(await _Api.Post("Planning/GetPlanningDetailAsync", new { PLANMASTERID = planId }));
             Assert.Equal(new[] { 10, 6 }, detail.Select(r => (int)r["ReqCore"]));
-            Assert.Contains(Rows(await Post("Planning/FetchProductionBatchno", range)), r => r["ProductionBatchNo"].ToString() == batchNo);
+            Assert.Contains(Rows(await _Api.Post("Planning/FetchProductionBatchno", range)), r => r["ProductionBatchNo"].ToString() == batchNo);
         }
 
         [Fact]
@@ -149,12 +147,12 @@ namespace synoNor.Tests
         {
             var m = NewMasters();
             long planId = Plan(m, "PB-" + m.Tag, 5, 3);
-            Assert.Equal(0, (int)(await Post("Planning/CheckPlanningUsed", new { PLANMASTERID = planId }))["responseModel"]);
+            Assert.Equal(0, (int)(await _Api.Post("Planning/CheckPlanningUsed", new { PLANMASTERID = planId }))["responseModel"]);
 
             await SaveMolding(m, Guid.NewGuid(), true, 4, 1, "HC" + m.Tag, planId);
 
-            Assert.Equal(1, (int)(await Post("Planning/CheckPlanningUsed", new { PLANMASTERID = planId }))["responseModel"]);
-            var report = Rows(await Post("Planning/GetMoldCorePlanningReportDetails", new { ENTITYID = 1, PLANTID = "1", FROMDATE = DateTime.Today, TODATE = DateTime.Today, PLAN_TYPE = 1 }))
+            Assert.Equal(1, (int)(await _Api.Post("Planning/CheckPlanningUsed", new { PLANMASTERID = planId }))["responseModel"]);
+            var report = Rows(await _Api.Post("Planning/GetMoldCorePlanningReportDetails", new { ENTITYID = 1, PLANTID = "1", FROMDATE = DateTime.Today, TODATE = DateTime.Today, PLAN_TYPE = 1 }))
                 .Where(r => (long)r["PlanMasterId"] == planId).ToList();
             Assert.Equal(new[] { 3, 5 }, report.Select(r => (int)r["PlanQty"]).OrderBy(q => q));
             Assert.All(report, r => Assert.Equal(3, (int)r["ActualQty"]));
@@ -168,9 +166,9 @@ namespace synoNor.Tests
                 new { PlanDate = "01-12-2026", ActualDate = "01-12-2026", PlanQty = 5, ActualQty = 4, ReqCore = 4 },
                 new { PlanDate = "01-12-2026", ActualDate = "02-12-2026", PlanQty = 5, ActualQty = 5, ReqCore = 5 }
             };
-            var molds = Rows(await Post("Planning/CheckPlanningDifferences", new { PLAN_TYPE = 1, DTPLANNINGDETAILS = rows }));
-            var cores = Rows(await Post("Planning/CheckPlanningDifferences", new { PLAN_TYPE = 2, DTPLANNINGDETAILS = rows }));
-            var dated = Rows(await Post("Planning/CheckPlanningDifferences", new { PLAN_TYPE = 3, DTPLANNINGDETAILS = rows }));
+            var molds = Rows(await _Api.Post("Planning/CheckPlanningDifferences", new { PLAN_TYPE = 1, DTPLANNINGDETAILS = rows }));
+            var cores = Rows(await _Api.Post("Planning/CheckPlanningDifferences", new { PLAN_TYPE = 2, DTPLANNINGDETAILS = rows }));
+            var dated = Rows(await _Api.Post("Planning/CheckPlanningDifferences", new { PLAN_TYPE = 3, DTPLANNINGDETAILS = rows }));
 
             Assert.Equal(new[] { "1", "0" }, molds.Select(r => r["NotMatchedQty"].ToString()));
             Assert.Equal(new[] { "0", "0" }, molds.Select(r => r["NotMatchedDate"].ToString()));
@@ -188,31 +186,31 @@ namespace synoNor.Tests
                 new { F = fettling.ToString(), FName = m.Name("fettling"), G = grinding.ToString(), GName = m.Name("grinding"), Casting = m.Casting.ToString() });
             var ask = new { CastingId = m.Casting, EntityId = 1 };
 
-            var card = Rows(await Post("SchedulePlan/FetchCastingRouteCardDetails", ask));
+            var card = Rows(await _Api.Post("SchedulePlan/FetchCastingRouteCardDetails", ask));
             Assert.Equal(new[] { m.Name("fettling"), m.Name("grinding") }, card.Select(s => s["rProcessName"].ToString()));
             Assert.All(card, s => Assert.Equal(0, (long)s["castingSchedulingMstId"]));
 
-            var saved = await Post("SchedulePlan/InsertCastingSchedulingConfig", new
+            var saved = await _Api.Post("SchedulePlan/InsertCastingSchedulingConfig", new
             {
                 CastingId = m.Casting, BatchQty = 40, EntityId = 1, LoggedInUserId = 1,
                 DtCastingSchedulings = new[] { new { RProcessId = fettling, BatchQty = 40, SrNo = 1, ProcessTimeDays = 1, ProcessTimeHours = 4 }, new { RProcessId = grinding, BatchQty = 20, SrNo = 2, ProcessTimeDays = 0, ProcessTimeHours = 6 } }
             });
             Assert.Equal("Data saved successfully", saved["message"].ToString());
-            var steps = Rows(await Post("SchedulePlan/FetchCastingRouteCardDetails", ask));
+            var steps = Rows(await _Api.Post("SchedulePlan/FetchCastingRouteCardDetails", ask));
             Assert.Equal(new long[] { 40, 20 }, steps.Select(s => (long)s["batchQty"]));
             long scheduleId = (long)steps[0]["castingSchedulingMstId"];
             Assert.NotEqual(0, scheduleId);
 
-            await Post("SchedulePlan/InsertCastingSchedulingConfig", new
+            await _Api.Post("SchedulePlan/InsertCastingSchedulingConfig", new
             {
                 CastingSchedulingMstId = scheduleId, CastingId = m.Casting, BatchQty = 30, EntityId = 1, LoggedInUserId = 1,
                 DtCastingSchedulings = new[] { new { RProcessId = grinding, BatchQty = 30, SrNo = 1, ProcessTimeDays = 2, ProcessTimeHours = 0 } }
             });
-            var edited = Rows(await Post("SchedulePlan/FetchCastingRouteCardDetails", ask)).Single();
+            var edited = Rows(await _Api.Post("SchedulePlan/FetchCastingRouteCardDetails", ask)).Single();
             Assert.Equal(m.Name("grinding"), edited["rProcessName"].ToString());
             Assert.Equal(2, (long)edited["processTimeDays"]);
 
-            Assert.Empty(Rows(await Post("SchedulePlan/FetchCastingRouteCardDetails", new { CastingId = Guid.NewGuid(), EntityId = 1 })));
+            Assert.Empty(Rows(await _Api.Post("SchedulePlan/FetchCastingRouteCardDetails", new { CastingId = Guid.NewGuid(), EntityId = 1 })));
         }
 
         [Fact]
@@ -223,16 +221,16 @@ namespace synoNor.Tests
             Assert.Equal(1, (int)(await SaveMolding(m, first, true, 4, 1, "HC" + m.Tag + "A"))["responseModel"]);
             Assert.Equal(1, (int)(await SaveMolding(m, second, true, 6, 0, "HC" + m.Tag + "B"))["responseModel"]);
 
-            var day = Rows(await Post("MoldingEntry/FetchMoldingEntryDetailsByDate", new { ENTITYID = 1, PLANTID = 1, DATE = DateTime.Today }))
+            var day = Rows(await _Api.Post("MoldingEntry/FetchMoldingEntryDetailsByDate", new { ENTITYID = 1, PLANTID = 1, DATE = DateTime.Today }))
                 .Where(e => e["PatternCodes"].ToString() == m.Name("pattern")).OrderBy(e => (int)e["MoldQty"]).ToList();
             Assert.Equal(new[] { 3, 6 }, day.Select(e => (int)e["OkQty"]));
 
-            var details = await Post("MoldingEntry/FetchMoldingEntryDetails", new { MOLDINGENTRYMASTERID = first });
+            var details = await _Api.Post("MoldingEntry/FetchMoldingEntryDetails", new { MOLDINGENTRYMASTERID = first });
             Assert.Equal(100.0, (double)Table(details, "Table")[0]["BunchWeight"]);
             Assert.Equal("HC" + m.Tag + "A", Table(details, "Table1").Single()["HeatCode"].ToString());
 
             Assert.Equal(1, (int)(await SaveMolding(m, first, false, 5, 1, "HC" + m.Tag + "C"))["responseModel"]);
-            var history = Rows(await Post("MoldingEntry/FetchMoldingHeatCodeHistoryEdit", new { MOLDINGENTRYMASTERID = first })).Single();
+            var history = Rows(await _Api.Post("MoldingEntry/FetchMoldingHeatCodeHistoryEdit", new { MOLDINGENTRYMASTERID = first })).Single();
             Assert.Equal("HC" + m.Tag + "C", history["HeatCode"].ToString());
             Assert.Equal(0, (int)(await SaveMolding(m, Guid.NewGuid(), false, 5, 1, "HC" + m.Tag + "D"))["responseModel"]);
         }
@@ -244,8 +242,8 @@ namespace synoNor.Tests
             Guid entry = Guid.NewGuid();
             await SaveMolding(m, entry, true, 2, 0, "HC" + m.Tag);
 
-            var other = Rows(await Post("MoldingEntry/FetchMaxAndDuplicateHeatCodeAsync", new { ENTITYID = 1, HEATCODE = "HC" + m.Tag })).Single();
-            var own = Rows(await Post("MoldingEntry/FetchMaxAndDuplicateHeatCodeAsync", new { ENTITYID = 1, HEATCODE = "HC" + m.Tag, MOLDINGENTRYMASTERID = entry })).Single();
+            var other = Rows(await _Api.Post("MoldingEntry/FetchMaxAndDuplicateHeatCodeAsync", new { ENTITYID = 1, HEATCODE = "HC" + m.Tag })).Single();
+            var own = Rows(await _Api.Post("MoldingEntry/FetchMaxAndDuplicateHeatCodeAsync", new { ENTITYID = 1, HEATCODE = "HC" + m.Tag, MOLDINGENTRYMASTERID = entry })).Single();
             Assert.Equal(1, (int)other["DuplicateCount"]);
             Assert.Equal(0, (int)own["DuplicateCount"]);
         }
@@ -254,7 +252,7 @@ namespace synoNor.Tests
         public async Task MoldingEntrySandWeightComesFromTheCastingsAndTheirCores()
         {
             var m = NewMasters();
-            var weights = await Post("MoldingEntry/FetchWeightDensity", new { DTPATTERNID = new[] { new { PatternId = m.Pattern, CastingId = "", Qty = 2 } } });
+            var weights = await _Api.Post("MoldingEntry/FetchWeightDensity", new { DTPATTERNID = new[] { new { PatternId = m.Pattern, CastingId = "", Qty = 2 } } });
             var casting = Table(weights, "Table").Single();
             var core = Table(weights, "Table1").Single();
             Assert.Equal(12.5, (double)casting["GrossWeight"]);
@@ -263,7 +261,7 @@ namespace synoNor.Tests
             Assert.Equal(4, (int)core["Qty"]);
             Assert.Equal(1.6, (double)core["Density"]);
 
-            var sand = await Post("MoldingEntry/CalculateSandweight", new
+            var sand = await _Api.Post("MoldingEntry/CalculateSandweight", new
             {
                 ENTITYID = 1, PLANTID = 1, MOLDQTY = 3, LBLSANDDENSITY = "1.6", BTNSAVE = "SAVE",
                 DTCASTING = new[] { new { PatternId = m.Pattern, CastingId = m.Casting, MultiCastingID = m.Casting, Qty = 2 } },
@@ -283,16 +281,16 @@ namespace synoNor.Tests
             await SaveMolding(m, second, true, 6, 0, "HC" + m.Tag + "B");
             await SaveMolding(m, second, false, 7, 2, "HC" + m.Tag + "B");
 
-            var register = Rows(await Post("MoldProduction/FetchMoldingEntryDetailsForRegister", MoldFilter(m)));
+            var register = Rows(await _Api.Post("MoldProduction/FetchMoldingEntryDetailsForRegister", MoldFilter(m)));
             Assert.Equal(new[] { "HC" + m.Tag + "A", "HC" + m.Tag + "B" }, register.Select(r => r["HeatCode"].ToString()).OrderBy(h => h));
             Assert.All(register, r => Assert.Equal(2, (int)r["Cavity"]));
-            Assert.Equal(11, (int)(await Post("MoldProduction/FetchMoldQty", MoldFilter(m)))["responseModel"]);
+            Assert.Equal(11, (int)(await _Api.Post("MoldProduction/FetchMoldQty", MoldFilter(m)))["responseModel"]);
 
-            var report = await Post("MoldProduction/FetchInspectionEntryReport", new { MoldingEntryId = second });
+            var report = await _Api.Post("MoldProduction/FetchInspectionEntryReport", new { MoldingEntryId = second });
             Assert.Equal(5, (int)Table(report, "Table")[0]["OkQty"]);
             Assert.Equal(m.Name("casting"), Table(report, "Table1").Single()["CastingName"].ToString());
 
-            var log = Rows(await Post("MoldProduction/FetcheditlogMoldingEntry", new { MoldingEntryId = second }));
+            var log = Rows(await _Api.Post("MoldProduction/FetcheditlogMoldingEntry", new { MoldingEntryId = second }));
             Assert.Equal(new[] { "Insert:6", "Update:7" }, log.Select(l => l["Action"] + ":" + l["MoldQty"]));
         }
 
@@ -304,14 +302,14 @@ namespace synoNor.Tests
             await SaveMolding(m, first, true, 4, 1, "HC" + m.Tag + "A");
             await SaveMolding(m, second, true, 6, 0, "HC" + m.Tag + "B");
             var stock = new { ENTITYID = 1, PLANTID = 1, PATTERNID = m.Pattern };
-            Assert.Equal(9.0, (double)Rows(await Post("MoldingEntry/FetchAvailableStock", stock)).Single()["AvailStock"]);
+            Assert.Equal(9.0, (double)Rows(await _Api.Post("MoldingEntry/FetchAvailableStock", stock)).Single()["AvailStock"]);
 
-            Assert.Equal(1, (int)(await Post("MoldProduction/DeleteMoldingEntryDetails", new { MoldingEntryId = second, UserId = 1 }))["responseModel"]);
-            Assert.Equal(0, (int)(await Post("MoldProduction/DeleteMoldingEntryDetails", new { MoldingEntryId = second, UserId = 1 }))["responseModel"]);
+            Assert.Equal(1, (int)(await _Api.Post("MoldProduction/DeleteMoldingEntryDetails", new { MoldingEntryId = second, UserId = 1 }))["responseModel"]);
+            Assert.Equal(0, (int)(await _Api.Post("MoldProduction/DeleteMoldingEntryDetails", new { MoldingEntryId = second, UserId = 1 }))["responseModel"]);
 
-            Assert.Equal(3.0, (double)Rows(await Post("MoldingEntry/FetchAvailableStock", stock)).Single()["AvailStock"]);
-            Assert.Equal(first.ToString(), Rows(await Post("MoldProduction/FetchMoldingEntryDetailsForRegister", MoldFilter(m))).Single()["MoldingEntryId"].ToString());
-            Assert.Equal("Delete", Rows(await Post("MoldProduction/FetcheditlogMoldingEntry", new { MoldingEntryId = second })).Last()["Action"].ToString());
+            Assert.Equal(3.0, (double)Rows(await _Api.Post("MoldingEntry/FetchAvailableStock", stock)).Single()["AvailStock"]);
+            Assert.Equal(first.ToString(), Rows(await _Api.Post("MoldProduction/FetchMoldingEntryDetailsForRegister", MoldFilter(m))).Single()["MoldingEntryId"].ToString());
+            Assert.Equal("Delete", Rows(await _Api.Post("MoldProduction/FetcheditlogMoldingEntry", new { MoldingEntryId = second })).Last()["Action"].ToString());
         }
 
         [Fact]
@@ -322,21 +320,21 @@ namespace synoNor.Tests
             string heatCode = "HC" + m.Tag;
             await SaveMolding(m, entry, true, 6, 1, heatCode);
             foreach (var cavity in new[] { new { Cavity = 1, AssembledQty = 3, RejectedQty = 1 }, new { Cavity = 2, AssembledQty = 2, RejectedQty = 0 } })
-                await Post("MoldingRejection/InsertAssemblyDetail", new { EntityId = 1, PlantId = "1", MoldingEntryId = entry, HeatCode = heatCode, cavity.Cavity, cavity.AssembledQty, cavity.RejectedQty, UserId = 1 });
+                await _Api.Post("MoldingRejection/InsertAssemblyDetail", new { EntityId = 1, PlantId = "1", MoldingEntryId = entry, HeatCode = heatCode, cavity.Cavity, cavity.AssembledQty, cavity.RejectedQty, UserId = 1 });
             var filter = new { EntityId = 1, PlantId = "1", PatternId = m.Pattern };
 
-            var assembly = Rows(await Post("MoldingRejection/GetAssemblyDetail", filter)).Single();
+            var assembly = Rows(await _Api.Post("MoldingRejection/GetAssemblyDetail", filter)).Single();
             Assert.Equal(heatCode, assembly["HeatCode"].ToString());
             Assert.Equal(5, (int)assembly["AssembledQty"]);
             Assert.Equal(1, (int)assembly["RejectedQty"]);
-            var byHeat = Rows(await Post("MoldingRejection/GetHeatCodeRejectionDetails", new { MoldingEntryId = entry, HeatCode = heatCode })).Single();
+            var byHeat = Rows(await _Api.Post("MoldingRejection/GetHeatCodeRejectionDetails", new { MoldingEntryId = entry, HeatCode = heatCode })).Single();
             Assert.Equal(1, (int)byHeat["RejectedQty"]);
-            Assert.Equal(1, (int)Rows(await Post("MoldingRejection/GetMoldingRejectionDetails", filter)).Single()["RejectedQty"]);
+            Assert.Equal(1, (int)Rows(await _Api.Post("MoldingRejection/GetMoldingRejectionDetails", filter)).Single()["RejectedQty"]);
 
-            var cavities = Rows(await Post("MoldingRejection/GetCavityDetails", filter));
-            Assert.Equal(2, (int)(await Post("MoldingRejection/GetTotalCavityDetails", filter))["responseModel"]);
-            await Post("MoldingRejection/DeleteCavityDetails", new { AssemblyId = (long)cavities.Single(c => (int)c["Cavity"] == 2)["AssemblyId"], UserId = 1 });
-            Assert.Equal(3, (int)Rows(await Post("MoldingRejection/GetAssemblyDetail", filter)).Single()["AssembledQty"]);
+            var cavities = Rows(await _Api.Post("MoldingRejection/GetCavityDetails", filter));
+            Assert.Equal(2, (int)(await _Api.Post("MoldingRejection/GetTotalCavityDetails", filter))["responseModel"]);
+            await _Api.Post("MoldingRejection/DeleteCavityDetails", new { AssemblyId = (long)cavities.Single(c => (int)c["Cavity"] == 2)["AssemblyId"], UserId = 1 });
+            Assert.Equal(3, (int)Rows(await _Api.Post("MoldingRejection/GetAssemblyDetail", filter)).Single()["AssembledQty"]);
         }
 
         [Fact]
@@ -350,19 +348,19 @@ namespace synoNor.Tests
                 "SELECT CONCAT(@Inward, '-', t.ChallanNo), CURDATE(), t.TransferId, 1, t.PatternId, t.CastingId, 1, t.Qty - 2, 1 FROM MoldTransfer t WHERE t.PatternId = @Pattern", rows);
             var filter = new { EntityID = 1, PlantIdString = "1", PatternId = m.Pattern };
 
-            var transfers = Rows(await Post("InterplantMoldInwardRegister/GetMoldTransferGrid", filter));
+            var transfers = Rows(await _Api.Post("InterplantMoldInwardRegister/GetMoldTransferGrid", filter));
             Assert.Equal(new[] { "MT1-" + m.Tag + ":10:8", "MT2-" + m.Tag + ":6:4" }, transfers.Select(t => t["ChallanNo"] + ":" + t["Qty"] + ":" + t["ReceivedQty"]).OrderBy(t => t));
-            var report = Rows(await Post("InterplantMoldInwardRegister/GetMoldTransferReport", filter)).Single();
+            var report = Rows(await _Api.Post("InterplantMoldInwardRegister/GetMoldTransferReport", filter)).Single();
             Assert.Equal(16, (int)report["TransferQty"]);
             Assert.Equal(12, (int)report["ReceivedQty"]);
-            var slip = Rows(await Post("InterplantMoldInwardRegister/GetMoldTransferSlip", new { TransferId = (long)transfers.First()["TransferId"] })).Single();
+            var slip = Rows(await _Api.Post("InterplantMoldInwardRegister/GetMoldTransferSlip", new { TransferId = (long)transfers.First()["TransferId"] })).Single();
             Assert.Equal(m.Name("pattern"), slip["PatternCode"].ToString());
 
-            var inwards = Rows(await Post("InterplantMoldInwardRegister/GetMoldInwardGrid", new { EntityID = 1, PlantIdString = "1", PatternId = m.Pattern, InwardNo = "MI-" + m.Tag + "-MT2-" + m.Tag }));
+            var inwards = Rows(await _Api.Post("InterplantMoldInwardRegister/GetMoldInwardGrid", new { EntityID = 1, PlantIdString = "1", PatternId = m.Pattern, InwardNo = "MI-" + m.Tag + "-MT2-" + m.Tag }));
             Assert.Equal(4, (int)inwards.Single()["Qty"]);
-            var grn = Rows(await Post("InterplantMoldInwardRegister/GetMoldInwardGRNSlip", new { InwardId = (long)inwards.Single()["InwardId"] })).Single();
+            var grn = Rows(await _Api.Post("InterplantMoldInwardRegister/GetMoldInwardGRNSlip", new { InwardId = (long)inwards.Single()["InwardId"] })).Single();
             Assert.Equal("6:4", grn["TransferQty"] + ":" + grn["InwardQty"]);
-            Assert.Equal(12, (int)Rows(await Post("InterplantMoldInwardRegister/GetMoldInwardReport", filter)).Single()["InwardQty"]);
+            Assert.Equal(12, (int)Rows(await _Api.Post("InterplantMoldInwardRegister/GetMoldInwardReport", filter)).Single()["InwardQty"]);
         }
 
         [Fact]
@@ -373,13 +371,13 @@ namespace synoNor.Tests
                 new { Box = Guid.NewGuid().ToString(), Name = m.Name("second box"), Core = m.Core.ToString() });
             var filter = new { EntityId = 1, PlantId = "1", CoreName = m.Name("core") };
 
-            var cores = Rows(await Post("CoreRegister/GetCoreDetails", filter));
+            var cores = Rows(await _Api.Post("CoreRegister/GetCoreDetails", filter));
             Assert.Equal(new[] { m.Name("core box") + ":2", m.Name("second box") + ":4" }, cores.Select(c => c["CoreBoxName"] + ":" + c["Cavity"]));
             Assert.All(cores, c => Assert.Equal(m.Name("pattern"), c["PatternCode"].ToString()));
-            Assert.Equal(2, (int)(await Post("CoreRegister/GetTotalCoreDetails", filter))["responseModel"]);
-            Assert.Single(Rows(await Post("CoreRegister/GetCoreDetails", new { EntityId = 1, PlantId = "1", CoreName = m.Name("core"), CoreBoxName = m.Name("second box") })));
-            Assert.Equal(2, Rows(await Post("CoreRegister/GetCoreBoxName", new { EntityId = 1, CoreId = m.Core })).Count);
-            Assert.Contains(Rows(await Post("CoreRegister/GetCoreName", new { EntityId = 1, PlantId = "1" })), c => c["CoreName"].ToString() == m.Name("core"));
+            Assert.Equal(2, (int)(await _Api.Post("CoreRegister/GetTotalCoreDetails", filter))["responseModel"]);
+            Assert.Single(Rows(await _Api.Post("CoreRegister/GetCoreDetails", new { EntityId = 1, PlantId = "1", CoreName = m.Name("core"), CoreBoxName = m.Name("second box") })));
+            Assert.Equal(2, Rows(await _Api.Post("CoreRegister/GetCoreBoxName", new { EntityId = 1, CoreId = m.Core })).Count);
+            Assert.Contains(Rows(await _Api.Post("CoreRegister/GetCoreName", new { EntityId = 1, PlantId = "1" })), c => c["CoreName"].ToString() == m.Name("core"));
         }
 
         [Fact]
@@ -391,13 +389,13 @@ namespace synoNor.Tests
 
             var entries = await CoreEntries(m);
             Assert.Equal(new[] { 8, 9 }, entries.Select(e => (int)e["QtyOk"]).OrderBy(q => q));
-            Assert.Equal(2, (int)(await Post("CoreProduction/GetTotalRecords", new { EntityId = 1, PlantId = "1", CoreId = m.Core }))["responseModel"]);
+            Assert.Equal(2, (int)(await _Api.Post("CoreProduction/GetTotalRecords", new { EntityId = 1, PlantId = "1", CoreId = m.Core }))["responseModel"]);
             Assert.Equal(17.0, await CoreStock(m));
 
             Guid eight = Guid.Parse(entries.Single(e => (int)e["QtyOk"] == 8)["CoreProductionMasterId"].ToString());
             await SaveCores(m, 4, 6, 0, masterId: eight);
             Assert.Equal(15.0, await CoreStock(m));
-            Assert.Equal(6, (int)Rows(await Post("CoreProduction/FetchCoreEntryDetails", new { CoreProductionMasterId = eight })).Single()["QtyOk"]);
+            Assert.Equal(6, (int)Rows(await _Api.Post("CoreProduction/FetchCoreEntryDetails", new { CoreProductionMasterId = eight })).Single()["QtyOk"]);
 
             var refused = await SaveCores(m, 0, 3, 0);
             Assert.Equal("No. of Shots should be greater than zero", refused["responseModel"]["ErrorDetails"].Single()["Message"].ToString());
@@ -412,8 +410,8 @@ namespace synoNor.Tests
             await SaveCores(m, 4, 8, 0);
             Guid nine = Guid.Parse((await CoreEntries(m)).Single(e => (int)e["QtyOk"] == 9)["CoreProductionMasterId"].ToString());
 
-            Assert.Equal(1, (int)(await Post("CoreProduction/DeleteCoreProductionDetails", new { CoreProductionMasterId = nine, UserId = 1 }))["responseModel"]);
-            Assert.Equal(0, (int)(await Post("CoreProduction/DeleteCoreProductionDetails", new { CoreProductionMasterId = nine, UserId = 1 }))["responseModel"]);
+            Assert.Equal(1, (int)(await _Api.Post("CoreProduction/DeleteCoreProductionDetails", new { CoreProductionMasterId = nine, UserId = 1 }))["responseModel"]);
+            Assert.Equal(0, (int)(await _Api.Post("CoreProduction/DeleteCoreProductionDetails", new { CoreProductionMasterId = nine, UserId = 1 }))["responseModel"]);
 
             Assert.Equal(8.0, await CoreStock(m));
             Assert.Equal(8, (int)(await CoreEntries(m)).Single()["QtyOk"]);
@@ -428,10 +426,10 @@ namespace synoNor.Tests
             await SaveCores(m, 4, 8, 0);
             var filter = new { EntityId = 1, PlantId = "1", CoreId = m.Core };
 
-            var rejected = Rows(await Post("CoreRejection/GetCoreRejectionDetails", filter));
+            var rejected = Rows(await _Api.Post("CoreRejection/GetCoreRejectionDetails", filter));
             Assert.Equal(new[] { 1, 4 }, rejected.Select(r => (int)r["RejectedQuantity"]).OrderBy(q => q));
             Assert.All(rejected, r => Assert.Equal(m.Name("core box"), r["CoreBoxName"].ToString()));
-            Assert.Equal(2, (int)(await Post("CoreRejection/GetTotalRecords", filter))["responseModel"]);
+            Assert.Equal(2, (int)(await _Api.Post("CoreRejection/GetTotalRecords", filter))["responseModel"]);
         }
 
         [Fact]
@@ -444,12 +442,12 @@ namespace synoNor.Tests
             await SaveCores(m, 5, 9, 0, new object[] { new { ItemName = m.Name("resin"), PurchaseItemID = resin, ConsumedQty = 2.5, Consumption = 2.5, NewOrReturn = true } });
             await SaveCores(m, 4, 8, 0, new object[] { new { ItemName = m.Name("silica"), PurchaseItemID = silica, ConsumedQty = 12, Consumption = 12, NewOrReturn = true } });
 
-            var used = Rows(await Post("CoreMaterialConsumption/GetCoreConsumptionData", new { EntityId = 1, PlantId = "1", PatternId = m.Pattern }));
+            var used = Rows(await _Api.Post("CoreMaterialConsumption/GetCoreConsumptionData", new { EntityId = 1, PlantId = "1", PatternId = m.Pattern }));
             Assert.Equal(new[] { m.Name("resin") + ":2.5", m.Name("silica") + ":12.0" }, used.Select(u => u["ItemName"] + ":" + ((double)u["ConsumedQty"]).ToString("0.0")).OrderBy(u => u));
             Assert.All(used, u => Assert.Equal(m.Name("core"), u["CoreName"].ToString()));
             var silicaOnly = new { EntityId = 1, PlantId = "1", PatternId = m.Pattern, PurchaseItemId = silica };
-            Assert.Equal(1, (int)(await Post("CoreMaterialConsumption/GetTotalRecords", silicaOnly))["responseModel"]);
-            Assert.Contains(Rows(await Post("CoreMaterialConsumption/GethPatternCode", new { EntityId = 1, PlantId = "1" })), p => p["PatternCode"].ToString() == m.Name("pattern"));
+            Assert.Equal(1, (int)(await _Api.Post("CoreMaterialConsumption/GetTotalRecords", silicaOnly))["responseModel"]);
+            Assert.Contains(Rows(await _Api.Post("CoreMaterialConsumption/GethPatternCode", new { EntityId = 1, PlantId = "1" })), p => p["PatternCode"].ToString() == m.Name("pattern"));
         }
 
         /// <summary>Two transfers of the core from plant 1 (10 and 6), each received at plant 1 less two.</summary>
@@ -467,14 +465,14 @@ namespace synoNor.Tests
             CoreTransfers(m);
             var filter = new { EntityId = 1, PlantId = "1", CoreId = m.Core };
 
-            var inwards = Rows(await Post("InterplantCoreInwardRegister/GetCoreInwardGrid", filter));
+            var inwards = Rows(await _Api.Post("InterplantCoreInwardRegister/GetCoreInwardGrid", filter));
             Assert.Equal(new[] { "CT1-" + m.Tag + ":8", "CT2-" + m.Tag + ":4" }, inwards.Select(i => i["ChallanNo"] + ":" + i["Qty"]).OrderBy(i => i));
-            var one = Rows(await Post("InterplantCoreInwardRegister/GetCoreInwardGrid", new { EntityId = 1, PlantId = "1", CoreId = m.Core, InwardNo = "CI-CT2-" + m.Tag })).Single();
-            var grn = Rows(await Post("InterplantCoreInwardRegister/GetCoreInwardGRNSlip", new { InwardId = (long)one["InwardId"] })).Single();
+            var one = Rows(await _Api.Post("InterplantCoreInwardRegister/GetCoreInwardGrid", new { EntityId = 1, PlantId = "1", CoreId = m.Core, InwardNo = "CI-CT2-" + m.Tag })).Single();
+            var grn = Rows(await _Api.Post("InterplantCoreInwardRegister/GetCoreInwardGRNSlip", new { InwardId = (long)one["InwardId"] })).Single();
             Assert.Equal("6:4", grn["TransferQty"] + ":" + grn["InwardQty"]);
-            var report = Rows(await Post("InterplantCoreInwardRegister/GetCoreInwardReport", filter)).Single();
+            var report = Rows(await _Api.Post("InterplantCoreInwardRegister/GetCoreInwardReport", filter)).Single();
             Assert.Equal("2:12", report["Inwards"] + ":" + report["InwardQty"]);
-            Assert.Contains(Rows(await Post("InterplantCoreInwardRegister/GetCoreInwwardInwardNo", new { EntityId = 1, PlantId = "1" })), i => i["InwardNo"].ToString() == "CI-CT1-" + m.Tag);
+            Assert.Contains(Rows(await _Api.Post("InterplantCoreInwardRegister/GetCoreInwwardInwardNo", new { EntityId = 1, PlantId = "1" })), i => i["InwardNo"].ToString() == "CI-CT1-" + m.Tag);
         }
 
         [Fact]
@@ -484,13 +482,13 @@ namespace synoNor.Tests
             CoreTransfers(m);
             var filter = new { EntityId = 1, PlantId = "1", CoreId = m.Core };
 
-            var transfers = Rows(await Post("InterplantCoreTransferRegister/GetCoreTransferGrid", filter));
+            var transfers = Rows(await _Api.Post("InterplantCoreTransferRegister/GetCoreTransferGrid", filter));
             Assert.Equal(new[] { "CT1-" + m.Tag + ":10:8", "CT2-" + m.Tag + ":6:4" }, transfers.Select(t => t["ChallanNo"] + ":" + t["Qty"] + ":" + t["ReceivedQty"]).OrderBy(t => t));
-            var slip = Rows(await Post("InterplantCoreTransferRegister/GetCoreTransferSlip", new { TransferId = (long)transfers.Single(t => (int)t["Qty"] == 6)["TransferId"] })).Single();
+            var slip = Rows(await _Api.Post("InterplantCoreTransferRegister/GetCoreTransferSlip", new { TransferId = (long)transfers.Single(t => (int)t["Qty"] == 6)["TransferId"] })).Single();
             Assert.Equal(m.Name("core") + ":GJ-2", slip["CoreName"] + ":" + slip["VehicleNo"]);
-            var report = Rows(await Post("InterplantCoreTransferRegister/GetCoreTransferReport", filter)).Single();
+            var report = Rows(await _Api.Post("InterplantCoreTransferRegister/GetCoreTransferReport", filter)).Single();
             Assert.Equal("16:12", report["TransferQty"] + ":" + report["ReceivedQty"]);
-            Assert.Single(Rows(await Post("InterplantCoreTransferRegister/GetCoreTransferGrid", new { EntityId = 1, PlantId = "1", CoreId = m.Core, ChallanNo = "CT1-" + m.Tag })));
+            Assert.Single(Rows(await _Api.Post("InterplantCoreTransferRegister/GetCoreTransferGrid", new { EntityId = 1, PlantId = "1", CoreId = m.Core, ChallanNo = "CT1-" + m.Tag })));
         }
     }
 }

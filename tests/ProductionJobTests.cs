@@ -4,6 +4,7 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static synoNor.Tests.ApiFixture;
 
 namespace synoNor.Tests
 {
@@ -20,10 +21,6 @@ namespace synoNor.Tests
         {
             _Api = api;
         }
-
-        private static string Unique() => Guid.NewGuid().ToString("N").Substring(0, 8);
-
-        private static long Insert(string sql, object args) => Convert.ToInt64(ApiFixture.Sql(sql + "; SELECT LAST_INSERT_ID()", args).Rows[0][0]);
 
         private static long NewMetal(string name) => Insert("INSERT INTO MetalMaster (MetalName, MetalType, EntityId) VALUES (@Name, 'CI', 1)", new { Name = name });
 

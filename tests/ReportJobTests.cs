@@ -10,6 +10,7 @@ using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static synoNor.Tests.ApiFixture;
 
 namespace synoNor.Tests
 {
@@ -27,8 +28,6 @@ namespace synoNor.Tests
         {
             _Api = api;
         }
-
-        private static string Unique() => Guid.NewGuid().ToString("N").Substring(0, 8);
 
         private static int NewPlant() => new Random(Guid.NewGuid().GetHashCode()).Next(100000, 900000);
 

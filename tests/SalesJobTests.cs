@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static synoNor.Tests.ApiFixture;
 
 namespace synoNor.Tests
 {
@@ -24,17 +25,11 @@ namespace synoNor.Tests
             _Api = api;
         }
 
-        private static string Unique() => Guid.NewGuid().ToString("N").Substring(0, 8);
-
-        private static long Insert(string sql, object args) => Convert.ToInt64(ApiFixture.Sql(sql + "; SELECT LAST_INSERT_ID()", args).Rows[0][0]);
-
-        private Task<JObject> Post(string path, object body) => _Api.Call(HttpMethod.Post, "api/v1/" + path, body);
-
-        private async Task<JToken> Rows(string path, object body) => (await Post(path, body))["responseModel"];
+        private async Task<JToken> Rows(string path, object body) => (await _Api.Post(path, body))["responseModel"];
 
         private async Task<string> NewCustomer(string name, string street = null, string person = null, string bank = null)
         {
-            await Post("CustomerMaster/InsertCustomerMaster", new { EntityId = 1, PlantId = 1, UserId = 1, CustomerFlag = "C", CustomerName = name, CustomerCode = "C" + name, GST = "27" + name, PaymentTermsInDays = 30, Street = street, PersonName = person, ContactNo = "99", BankName = bank, BranchName = bank == null ? null : "Br" + name });
+            await _Api.Post("CustomerMaster/InsertCustomerMaster", new { EntityId = 1, PlantId = 1, UserId = 1, CustomerFlag = "C", CustomerName = name, CustomerCode = "C" + name, GST = "27" + name, PaymentTermsInDays = 30, Street = street, PersonName = person, ContactNo = "99", BankName = bank, BranchName = bank == null ? null : "Br" + name });
             return ApiFixture.Sql("SELECT CustomerId FROM CustomerMaster WHERE CustomerName = @Name", new { Name = name }).Rows[0][0].ToString();
         }
 
@@ -42,7 +37,7 @@ namespace synoNor.Tests
 
         private async Task<string> NewCasting(string code, long metalId)
         {
-            await Post("CastingMaster/InsertCastingMaster", new { CastingCode = code, CastingName = code + " name", MetalId = metalId, GrossWeight = 6, NetWeight = 5, EntityId = 1, PlantId = 1, UserId = 1 });
+            await _Api.Post("CastingMaster/InsertCastingMaster", new { CastingCode = code, CastingName = code + " name", MetalId = metalId, GrossWeight = 6, NetWeight = 5, EntityId = 1, PlantId = 1, UserId = 1 });
             return ApiFixture.Sql("SELECT CastingId FROM CastingMaster WHERE CastingCode = @Code", new { Code = code }).Rows[0][0].ToString();
         }
 
@@ -52,7 +47,7 @@ namespace synoNor.Tests
         private static object Order(string customerId, string orderNo, DateTime date, params object[] items) =>
             new { EntityId = 1, PlantId = 1, OaSRNo = "OA" + orderNo, OrderDate = date, CustomerId = customerId, CustomerOrderNo = orderNo, CustomerOrderDate = date, CondOfSupply = 1, UserId = 1, OrderItems = items };
 
-        private async Task<long> NewOrder(object order) => (long)(await Post("CustomerOrder/InsertOrderMaster", order))["responseModel"];
+        private async Task<long> NewOrder(object order) => (long)(await _Api.Post("CustomerOrder/InsertOrderMaster", order))["responseModel"];
 
         private static object Invoice(string customerId, string slipNo, params object[] items) =>
             new { DispatchSlipNo = slipNo, DispatchDate = new DateTime(2026, 3, 5), CustomerId = customerId, EntityId = 1, PlantId = 1, ChallanNo = "CH" + slipNo, TransporterName = "TR" + slipNo, CondOfSupply = 1, TaxPer = 18, userId = 1, Items = items };
@@ -60,7 +55,7 @@ namespace synoNor.Tests
         private static object Line(long orderId, string castingId, decimal qty, decimal rate, string heatNo = "H1") =>
             new { OrderID = orderId, CastingId = castingId, HeatNo = heatNo, Qty = qty, Weight = qty * 5, Rate = rate };
 
-        private async Task<int> NewInvoice(object invoice) => (int)(await Post("DispatchAdvice/InsertInvoice", invoice))["responseModel"];
+        private async Task<int> NewInvoice(object invoice) => (int)(await _Api.Post("DispatchAdvice/InsertInvoice", invoice))["responseModel"];
 
         private static async Task<JArray> NodezeReceived()
         {
@@ -132,9 +127,9 @@ namespace synoNor.Tests
             Assert.Equal(new[] { 10m, 4m }, items.Select(i => (decimal)i["Qty"]));
             Assert.Equal("COB" + u + " name", items[1]["CastingName"].ToString());
 
-            var edited = await Post("CustomerOrder/UpdateOrderMaster", Order(customer, "PO1x" + u, new DateTime(2026, 3, 1), Item(castingA, metalId, 12, 110)));
+            var edited = await _Api.Post("CustomerOrder/UpdateOrderMaster", Order(customer, "PO1x" + u, new DateTime(2026, 3, 1), Item(castingA, metalId, 12, 110)));
             Assert.Equal(0, (int)edited["responseModel"]);
-            await Post("CustomerOrder/UpdateOrderMaster", new { CustomerOrderID = first, EntityId = 1, PlantId = 1, OrderDate = new DateTime(2026, 3, 1), CustomerId = customer, CustomerOrderNo = "PO1x" + u, UserId = 1, OrderItems = new[] { Item(castingA, metalId, 12, 110) } });
+            await _Api.Post("CustomerOrder/UpdateOrderMaster", new { CustomerOrderID = first, EntityId = 1, PlantId = 1, OrderDate = new DateTime(2026, 3, 1), CustomerId = customer, CustomerOrderNo = "PO1x" + u, UserId = 1, OrderItems = new[] { Item(castingA, metalId, 12, 110) } });
             Assert.Equal("PO1x" + u, (await Rows("CustomerOrder/GetOrderDetail", new { CustomerOrderID = first })).Single()["CustomerOrderNo"].ToString());
             Assert.Equal(1320m, (await Rows("CustomerOrder/GetOrderItemDetail", new { CustomerOrderID = first })).Sum(i => (decimal)i["Qty"] * (decimal)i["Rate"]));
 
@@ -188,7 +183,7 @@ namespace synoNor.Tests
             Assert.Equal(new[] { "DAA" + u }, (await Rows("DispatchAdvice/PendingUniqueCastingFromCustomer", new { CustomerId = customer, EntityId = 1 })).Select(c => c["CastingCode"].ToString()));
             Assert.Equal(640m, (decimal)(await Rows("DispatchAdvice/Fetch_Dispatch_Details", new { DispatchID = dispatch })).Single()["TotalAmount"]);
 
-            await Post("DispatchAdvice/UpdateInvoice", new { DispatchID = dispatch, DispatchSlipNo = "DS" + u, DispatchDate = new DateTime(2026, 3, 6), CustomerId = customer, EntityId = 1, PlantId = 1, TransporterName = "Fast" + u, VehicleNo = "MH12", userId = 1, Items = new[] { Line(order, castingA, 10, 100) } });
+            await _Api.Post("DispatchAdvice/UpdateInvoice", new { DispatchID = dispatch, DispatchSlipNo = "DS" + u, DispatchDate = new DateTime(2026, 3, 6), CustomerId = customer, EntityId = 1, PlantId = 1, TransporterName = "Fast" + u, VehicleNo = "MH12", userId = 1, Items = new[] { Line(order, castingA, 10, 100) } });
             Assert.Equal(0m, await pending(castingA));
             Assert.Equal(6m, await pending(castingB));
             Assert.Equal("MH12", (await Rows("DispatchAdvice/Fetch_DispatchAdviceTransportDetails", new { DispatchID = dispatch })).Single()["VehicleNo"].ToString());
@@ -219,9 +214,9 @@ namespace synoNor.Tests
             Assert.Equal(5, (int)items["dispatchQty"]);
             Assert.Contains(await Rows("SalesInvoice/GetAllDispatchSlipNo", new { entityID = 1 }), d => (int)d["dispatchID"] == second);
 
-            Assert.True((bool)(await Post("SalesInvoice/ApproveSalesInvoice", new { DispatchId = first, UserId = 1, pageCon_ApproveLevel = 1 }))["isSuccess"]);
-            Assert.False((bool)(await Post("SalesInvoice/ApproveSalesInvoice", new { DispatchId = first, UserId = 1, pageCon_ApproveLevel = 1 }))["isSuccess"]);
-            Assert.True((bool)(await Post("SalesInvoice/DisapproveSalesInvoice", new { DispatchId = second, UserId = 1, Reason = "rate " + u }))["isSuccess"]);
+            Assert.True((bool)(await _Api.Post("SalesInvoice/ApproveSalesInvoice", new { DispatchId = first, UserId = 1, pageCon_ApproveLevel = 1 }))["isSuccess"]);
+            Assert.False((bool)(await _Api.Post("SalesInvoice/ApproveSalesInvoice", new { DispatchId = first, UserId = 1, pageCon_ApproveLevel = 1 }))["isSuccess"]);
+            Assert.True((bool)(await _Api.Post("SalesInvoice/DisapproveSalesInvoice", new { DispatchId = second, UserId = 1, Reason = "rate " + u }))["isSuccess"]);
 
             listed = await register();
             Assert.Equal(1, (int)listed[1]["isApproveFinal"]);
@@ -270,7 +265,7 @@ namespace synoNor.Tests
             Assert.Equal("TCm" + u, (await Rows("TestCertificate/FetchMetalName", new { DispatchID = dispatch })).Single()["MetalName"].ToString());
             Func<Task<int>> tcNo = async () => int.Parse((await Rows("TestCertificate/FetchTCNo", new { EntityId = 1, TCDate = new DateTime(2026, 3, 6) }))[0]["EntryNo"].ToString().Substring(2));
             int before = await tcNo();
-            var saved = await Post("TestCertificate/SaveTestCertificate", new { TCNo = "TC" + u, TCDate = new DateTime(2026, 3, 6), DispatchID = dispatch, CustomerId = customer, CastingId = casting, MetalId = metalId, EntityId = 1, PlantId = "1", UserId = 1,
+            var saved = await _Api.Post("TestCertificate/SaveTestCertificate", new { TCNo = "TC" + u, TCDate = new DateTime(2026, 3, 6), DispatchID = dispatch, CustomerId = customer, CastingId = casting, MetalId = metalId, EntityId = 1, PlantId = "1", UserId = 1,
                 PropertyDetails = new[] { new { HeatNo = "HA" + u, ChemReading = "1:3.4", MechReading = "2:450", MicroReading = "" }, new { HeatNo = "HB" + u, ChemReading = "1:3.5", MechReading = "", MicroReading = "" } } });
             Assert.True((bool)saved["isSuccess"]);
             Assert.True(await tcNo() > before);
@@ -279,7 +274,7 @@ namespace synoNor.Tests
             Assert.DoesNotContain(await Rows("TestCertificate/DispatchSlipno", new { CustomerId = customer, EntityId = 1 }), d => d["DispatchID"].ToString() == dispatch.ToString());
             var readings = await Rows("TestCertificate/FetchTCReading", new { TestCertificateId = id });
             Assert.Contains("3.5", readings.ToString());
-            await Post("TestCertificate/UpdateTestCertificate", new { TestCertificateId = id, TCNo = "TC" + u, TCDate = new DateTime(2026, 3, 7), DispatchID = dispatch, CustomerId = customer, CastingId = casting, MetalId = metalId, EntityId = 1, PlantId = "1", Remarks = "edited " + u, UserId = 1,
+            await _Api.Post("TestCertificate/UpdateTestCertificate", new { TestCertificateId = id, TCNo = "TC" + u, TCDate = new DateTime(2026, 3, 7), DispatchID = dispatch, CustomerId = customer, CastingId = casting, MetalId = metalId, EntityId = 1, PlantId = "1", Remarks = "edited " + u, UserId = 1,
                 PropertyDetails = new[] { new { HeatNo = "HA" + u, ChemReading = "1:3.6", MechReading = "", MicroReading = "" } } });
             var stored = ApiFixture.Sql("SELECT t.Remarks, tt.HeatNo, tt.ChemReading FROM TestCertificate t JOIN TestCertificateTrans tt ON tt.TestCertificateId = t.TestCertificateId WHERE t.TestCertificateId = @Id", new { Id = id });
             Assert.Equal(1, stored.Rows.Count);
@@ -300,7 +295,7 @@ namespace synoNor.Tests
             int dispatch = await NewInvoice(Invoice(customer, "TRD" + u, Line(order, casting, 3, 50, "HR" + u)));
             int otherDispatch = await NewInvoice(Invoice(other, "TRO" + u, Line(order, casting, 1, 50)));
             foreach (var (no, d, c) in new[] { ("TRA" + u, dispatch, customer), ("TRB" + u, dispatch, customer), ("TRC" + u, otherDispatch, other) })
-                await Post("TestCertificate/SaveTestCertificate", new { TCNo = no, TCDate = new DateTime(2026, 3, 6), DispatchID = d, CustomerId = c, CastingId = casting, MetalId = metalId, EntityId = 1, PlantId = "1", UserId = 1,
+                await _Api.Post("TestCertificate/SaveTestCertificate", new { TCNo = no, TCDate = new DateTime(2026, 3, 6), DispatchID = d, CustomerId = c, CastingId = casting, MetalId = metalId, EntityId = 1, PlantId = "1", UserId = 1,
                     PropertyDetails = new[] { new { HeatNo = "HR" + u, ChemReading = element + ":3.47", MechReading = "", MicroReading = "" } } });
 
             var listed = await Rows("TestCertificateRegister/AllRecord", new { CustomerId = customer, EntityId = 1 });

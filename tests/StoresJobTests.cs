@@ -4,6 +4,7 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static synoNor.Tests.ApiFixture;
 
 namespace synoNor.Tests
 {
@@ -21,8 +22,6 @@ namespace synoNor.Tests
         {
             _Api = api;
         }
-
-        private static long Insert(string sql, object args = null) => Convert.ToInt64(ApiFixture.Sql(sql + "; SELECT LAST_INSERT_ID()", args).Rows[0][0]);
 
         /// <summary>A purchase item of entity 1 with its unit; answers its id.</summary>
         private string Item(string name, decimal rate = 0)

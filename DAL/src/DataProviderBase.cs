@@ -21,6 +21,12 @@ namespace DAL
             _ConnectionStringProvider = connectionStringProvider;
         }
 
+        /// <summary>
+        /// The signed-in user's id (the bearer token's name identifier), for lookups that take no input.
+        /// </summary>
+        protected static string SignedInUserId =>
+            System.Security.Claims.ClaimsPrincipal.Current?.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier)?.Value;
+
         protected DataTable GetDataTable(string procedureName, Action<MySqlParameterCollection> addParameters = null)
         {
             var dt = new DataTable();

@@ -25,7 +25,7 @@ namespace DAL
         /// The lookup takes no input: the processes are those of the signed-in user's entity (the token's user id).
         /// </summary>
         public Task<DataTable> GetProcessName() => Task.FromResult(GetDataTable("BOQConsumptionGetProcessName",
-            p => p.AddWithValue("@UserId", System.Security.Claims.ClaimsPrincipal.Current?.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier)?.Value)));
+            p => p.AddWithValue("@UserId", SignedInUserId)));
 
         /// <summary>
         /// Register filters; the paged calls also send the page.

@@ -8,7 +8,7 @@ namespace DAL
         /// The lookup takes no input: the furnaces are those of the signed-in user's entity (the token's user id).
         /// </summary>
         public DataTable GetFurnaceList() => GetDataTable("GetFurnaceList",
-            p => p.AddWithValue("@UserId", System.Security.Claims.ClaimsPrincipal.Current?.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier)?.Value));
+            p => p.AddWithValue("@UserId", SignedInUserId));
 
         public DataTable GetFurnaceWiseLiningNo(long furnaceId) => GetDataTable("GetFurnaceWiseLiningNo", p => p.AddWithValue("@FurnaceId", furnaceId));
 

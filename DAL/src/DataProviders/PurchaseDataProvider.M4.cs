@@ -87,9 +87,8 @@ namespace DAL
         /// </summary>
         public Task<DataTable> BulkInsertPurchaseOrder(DataTable purchaseOrders) =>
             Task.FromResult(GetDataTable("BulkInsertPurchaseOrder", p => p.AddWithValue("@PurchaseOrders", JsonConvert.SerializeObject(purchaseOrders.Rows.Cast<DataRow>().Select(row =>
-                purchaseOrders.Columns.Cast<DataColumn>().ToDictionary(c => c.ColumnName, c => IsoDate(row[c], c.ColumnName, purchaseOrders.Locale))
-                    .Append(new KeyValuePair<string, object>("CreatedBy", (System.Threading.Thread.CurrentPrincipal?.Identity as System.Security.Claims.ClaimsIdentity)?.FindFirst(System.Security.Claims.ClaimTypes.NameIdentifier)?.Value))
-                    .ToDictionary(c => c.Key, c => c.Value))))));
+                purchaseOrders.Columns.Cast<DataColumn>().Select(c => new KeyValuePair<string, object>(c.ColumnName, IsoDate(row[c], c.ColumnName, purchaseOrders.Locale)))
+                    .Append(new KeyValuePair<string, object>("CreatedBy", SignedInUserId)).ToDictionary(c => c.Key, c => c.Value))))));
 
         // The service fills text columns, so a date arrives in the table's culture; the procedure reads ISO dates.
         private static object IsoDate(object value, string columnName, System.Globalization.CultureInfo culture) =>
