@@ -320,18 +320,24 @@ namespace synoNor.Tests
             var day = DateTime.Today.AddDays(-3);
             await _Api.Call(HttpMethod.Post, "api/v1/FuranceMaster/SaveFurnacemaster", new { FurnaceName = "F" + name, ShortCode = "S" + name, Capacity = 500, EntityId = 1, PlantId = 1, UserId = 1 });
             int metalId = await NewMetal("M" + name);
-            foreach (var heat in new[] { "1", "2" })
-                await _Api.Call(HttpMethod.Post, "api/v1/Melting/AddMeltingTransactions", new { furnace = "F" + name, meltingDate = day.AddHours(8), shift = "A", heatNo = "H" + name + heat, metal = "M" + name, melter = "Ravi", metalCharge = "C1", EntityId = 1, PlantId = 1, transactions = new[] { new { itemname = "Pig iron", consumptionQTY = 100 } } });
+            foreach (var (heat, shift, melter) in new[] { ("1", "A", "Ravi"), ("2", "B", "Kiran") })
+                await _Api.Call(HttpMethod.Post, "api/v1/Melting/AddMeltingTransactions", new { furnace = "F" + name, meltingDate = day.AddHours(8), shift, heatNo = "H" + name + heat, metal = "M" + name, melter, metalCharge = "C1", EntityId = 1, PlantId = 1, transactions = new[] { new { itemname = "Pig iron", consumptionQTY = 100 } } });
+            // No route stores a melting heat's melter id (the summary's melter filter): the test's own values.
+            ApiFixture.Sql("UPDATE ProductionBatch SET OperatorId = IF(HeatNo = @First, 1, 2) WHERE HeatNo IN (@First, @Second)", new { First = "H" + name + "1", Second = "H" + name + "2" });
             long furnaceId = long.Parse(Scalar("SELECT FurnaceId FROM FurnaceMaster WHERE FurnaceName = @Name", new { Name = "F" + name }));
             var filter = new { EntityId = 1, Furnace = furnaceId.ToString(), MeltingFromDate = day, MeltingToDate = day };
 
             var furnaces = await Report("Reports/GetFurnaceSummaryData", new { furnaceId = 0, entityId = 1, productiondateFrom = day, productionDateTo = day });
             var summary = await Report("Reports/MeltingSummary", filter);
             var pdf = await ExportText(HttpMethod.Post, "Reports/MeltingSummary/Export", filter);
+            var shiftB = await Report("Reports/MeltingSummary", new { EntityId = 1, Furnace = furnaceId.ToString(), Shift = "B", MeltingFromDate = day, MeltingToDate = day });
+            var melter1 = await Report("Reports/GetMeltingSummaryData", new { operatorId = 1, furnace = furnaceId.ToString(), entityId = 1, productiondateFrom = day, productionDateTo = day });
 
             Assert.Equal(2, (int)furnaces.Single(r => r["FurnaceName"].ToString() == "F" + name)["TotalHeat"]);
-            Assert.Equal(new[] { "A", "A" }, summary.Select(r => r["shift"].ToString()));
-            Assert.Equal(new[] { "Ravi", "Ravi" }, summary.Select(r => r["melter"].ToString()));
+            Assert.Equal(new[] { "A", "B" }, summary.Select(r => r["shift"].ToString()));
+            Assert.Equal(new[] { "Ravi", "Kiran" }, summary.Select(r => r["melter"].ToString()));
+            Assert.Equal(new[] { "H" + name + "2" }, shiftB.Select(r => r["heatNo"].ToString()));
+            Assert.Equal(new[] { "H" + name + "1" }, melter1.Select(r => r["HeatNo"].ToString()));
             Assert.Contains("ProductionDateFrom : " + day.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture), pdf);
             Assert.Contains("H" + name + "2", pdf);
         }

@@ -1116,7 +1116,8 @@ BEGIN
       AND (IFNULL(ProductiondateFrom, '0001-01-01') < '1901-01-01' OR pb.ProductionDate >= DATE(ProductiondateFrom))
       AND (IFNULL(ProductionDateTo, '0001-01-01') < '1901-01-01' OR pb.ProductionDate < DATE_ADD(DATE(ProductionDateTo), INTERVAL 1 DAY))
       AND (IFNULL(BatchId, 0) = 0 OR pb.BatchId = BatchId)
-      AND (IFNULL(ProductionDateTo, '0001-01-01') < '1901-01-01' OR pb.ProductionDate < DATE_ADD(DATE(ProductionDateTo), INTERVAL 1 DAY))
+      AND (IFNULL(OperatorId, 0) <= 0 OR pb.OperatorId = OperatorId)
+      AND (IFNULL(Shift, '') = '' OR FIND_IN_SET(pb.Shift, Shift) > 0)
       AND pb.EntityId = EntityId
       AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(pb.PlantId, PlantId) > 0)
     ORDER BY pb.ProductionDate, pb.BatchId;
