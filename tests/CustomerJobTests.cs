@@ -321,7 +321,7 @@ namespace synoNor.Tests
             await _Api.Post("CustomerMaster/ProcessUpate", new { ProcessId = otherId, ProcessCode = code + "b", ProcessName = "Blasting " + code });
             await _Api.Post("CustomerMaster/DeleteProcessMaster", new { ProcessId = otherId });
 
-            Assert.True((int)(await _Api.Post("CustomerMaster/Fetch_SequenceNo", new { EntityId = 1 }))["responseModel"].Single()["SequenceNo"] >= sequence + 2);
+            Assert.Equal(sequence + 2, (int)(await _Api.Post("CustomerMaster/Fetch_SequenceNo", new { EntityId = 1 }))["responseModel"].Single()["SequenceNo"]);
             Assert.Equal(new[] { "Grinding time", "Wheel size" }, (await _Api.Post("CustomerMaster/FetchProcessParameterMapping", new { ProcessId = id }))["responseModel"].Select(p => p["ParameterName"].ToString()));
             Assert.True((bool)(await _Api.Post("CustomerMaster/FetchProcessName", new { ProcessId = id }))["responseModel"].Single()["IsInspection"]);
             var blocked = (await _Api.Post("CustomerMaster/FetchProcessName", new { ProcessId = otherId }))["responseModel"].Single();

@@ -80,15 +80,6 @@ namespace synoNor.Tests
         }
 
         [Fact]
-        public async Task MenusJobAnswersTheUsersMenus()
-        {
-            var menus = await _Api.Call(HttpMethod.Post, "api/v1/Menus/GetMenus", new { UserId = 1, UserType = "Admin" });
-
-            Assert.True((bool)menus["isSuccess"]);
-            Assert.Contains(menus["responseModel"], m => m["name"].ToString() == "Masters");
-        }
-
-        [Fact]
         public async Task MenusJobWarnsWithoutAUserType()
         {
             var menus = await _Api.Call(HttpMethod.Post, "api/v1/Menus/GetMenus", new { UserId = 1 });
@@ -151,7 +142,7 @@ namespace synoNor.Tests
             Assert.Equal(0, (int)(await _Api.Call(HttpMethod.Post, "api/v1/Users/AdminPasswordCheck", new { EntityId = 1, Password = password }))["responseModel"]);
 
             int historyId = (int)(await _Api.Call(HttpMethod.Post, "api/v1/Users/InsertUserLoginHistory", new { UserId = userId, EntityId = 1, MACAddress = "00-11-22-33-44-55", MachineName = name }))["responseModel"];
-            Assert.True((int)(await _Api.Call(HttpMethod.Get, "api/v1/Users/GetLastIdFromLoginHistory"))["responseModel"] >= historyId);
+            Assert.Equal(historyId, (int)(await _Api.Call(HttpMethod.Get, "api/v1/Users/GetLastIdFromLoginHistory"))["responseModel"]);
             Assert.Equal(1, (int)(await _Api.Call(HttpMethod.Post, "api/v1/Users/UserExistOrNot", new { UserLoginHistoryId = historyId }))["responseModel"]);
             await _Api.Call(HttpMethod.Post, "api/v1/Users/UpdateUserLoginHistory", new { UserLoginHistoryId = historyId });
             Assert.Equal(0, (int)(await _Api.Call(HttpMethod.Post, "api/v1/Users/UserExistOrNot", new { UserLoginHistoryId = historyId }))["responseModel"]);

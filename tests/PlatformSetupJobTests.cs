@@ -99,6 +99,10 @@ namespace synoNor.Tests
             ApiFixture.Sql("INSERT INTO PagePermitir (PageName, Code, Permitir) VALUES (@A, 'A', 1), (@B, 'B', 0)", new { A = page + "A", B = page + "B" });
             ApiFixture.Sql("INSERT INTO PageConfig (EntityId, ProcessId, MenuId, ConfigName, ConfigValue) VALUES (@EntityId, NULL, 5, 'AllProcesses', '1'), (@EntityId, @Process, 5, 'ThisProcess', '2'), (@EntityId, @Other, 5, 'OtherProcess', '3')",
                 new { EntityId = entityId, Process = process.ToString(), Other = Guid.NewGuid().ToString() });
+            // No route saves the server's address and port: the test's own values in the one configuration row, put back after.
+            var before = ApiFixture.Sql("SELECT StaticIP, Port FROM ServerConfiguration WHERE ServerConfigurationId = 1").Rows[0];
+            string port = new Random().Next(1024, 65535).ToString();
+            ApiFixture.Sql("UPDATE ServerConfiguration SET StaticIP = '127.0.0.1', Port = @Port WHERE ServerConfigurationId = 1", new { Port = port });
             try
             {
                 var permits = (await _Api.Call(HttpMethod.Get, "api/v1/Configuration/GetPermitir"))["responseModel"].Where(p => p["pageName"].ToString().StartsWith(page));
@@ -106,10 +110,11 @@ namespace synoNor.Tests
                 var settings = (await _Api.Call(HttpMethod.Post, "api/v1/Configuration/GetPageConfig", new { EntityId = entityId, processId = process, MenuId = 5 }))["responseModel"];
                 Assert.Equal(new[] { "AllProcesses=1", "ThisProcess=2" }, settings.Select(c => c["configName"] + "=" + c["configValue"]).OrderBy(c => c));
                 var server = (await _Api.Call(HttpMethod.Get, "api/v1/Configuration/GetServerConfigurations"))["responseModel"].First();
-                Assert.Equal(new[] { "StaticIP", "Port" }, ((JObject)server).Properties().Select(p => p.Name));
+                Assert.Equal(new[] { "StaticIP=127.0.0.1", "Port=" + port }, ((JObject)server).Properties().Select(p => p.Name + "=" + p.Value));
             }
             finally
             {
+                ApiFixture.Sql("UPDATE ServerConfiguration SET StaticIP = @Ip, Port = @Port WHERE ServerConfigurationId = 1", new { Ip = before[0], Port = before[1] });
                 ApiFixture.Sql("DELETE FROM PagePermitir WHERE PageName IN (@A, @B)", new { A = page + "A", B = page + "B" });
             }
         }

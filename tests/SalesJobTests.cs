@@ -119,7 +119,7 @@ namespace synoNor.Tests
             Guid secondUnique = Guid.NewGuid();
             long second = await NewOrder(new { EntityId = 1, PlantId = 1, OrderUniqueId = secondUnique, OrderDate = new DateTime(2026, 3, 2), CustomerId = customer, CustomerOrderNo = "PO2" + u, OrderItems = new[] { Item(castingA, metalId, 3, 90) } });
 
-            Assert.True(await entryNo() >= before + 2);
+            Assert.Equal(before + 2, await entryNo());
             var header = (await Rows("CustomerOrder/GetOrderDetail", new { CustomerOrderID = first })).Single();
             Assert.Equal("CO" + u, header["CustomerName"].ToString());
             Assert.Equal("PO1" + u, header["CustomerOrderNo"].ToString());
@@ -268,7 +268,7 @@ namespace synoNor.Tests
             var saved = await _Api.Post("TestCertificate/SaveTestCertificate", new { TCNo = "TC" + u, TCDate = new DateTime(2026, 3, 6), DispatchID = dispatch, CustomerId = customer, CastingId = casting, MetalId = metalId, EntityId = 1, PlantId = "1", UserId = 1,
                 PropertyDetails = new[] { new { HeatNo = "HA" + u, ChemReading = "1:3.4", MechReading = "2:450", MicroReading = "" }, new { HeatNo = "HB" + u, ChemReading = "1:3.5", MechReading = "", MicroReading = "" } } });
             Assert.True((bool)saved["isSuccess"]);
-            Assert.True(await tcNo() > before);
+            Assert.Equal(before + 1, await tcNo());
             int id = Convert.ToInt32(ApiFixture.Sql("SELECT TestCertificateId FROM TestCertificate WHERE TCNo = @No", new { No = "TC" + u }).Rows[0][0]);
 
             Assert.DoesNotContain(await Rows("TestCertificate/DispatchSlipno", new { CustomerId = customer, EntityId = 1 }), d => d["DispatchID"].ToString() == dispatch.ToString());

@@ -479,7 +479,7 @@ namespace synoNor.Tests
                 Assert.Equal("Data saved successfully", saved["message"].ToString());
             }
             string next = (string)(await _Api.Call(HttpMethod.Post, "api/v1/Maintenance/GetEntryNo", new { EntityId = 1, FinancialMonth = 4 }))["message"];
-            Assert.True(int.Parse(next) >= int.Parse(entryNo) + 2);
+            Assert.Equal(int.Parse(entryNo) + 2, int.Parse(next));
             var photo = ApiFixture.Sql("SELECT i.Photo FROM MaintenanceEntryImage i JOIN MaintenanceEntry m ON m.MaintenanceEntryId = i.MaintenanceEntryId WHERE m.EquipmentId = @M", new { M = machine });
             Assert.EndsWith(".png", photo.Rows.Cast<System.Data.DataRow>().Single()[0].ToString());
 
