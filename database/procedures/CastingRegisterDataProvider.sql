@@ -213,7 +213,7 @@ END //
 DROP PROCEDURE IF EXISTS GetCastingRemark //
 CREATE PROCEDURE GetCastingRemark(IN CastingId CHAR(36))
 BEGIN
-    SELECT c.CastingId, c.CastingCode, c.Remark FROM CastingMaster c WHERE c.CastingId = CastingId;
+    SELECT c.CastingId, c.CastingCode, c.Remarks AS Remark FROM CastingMaster c WHERE c.CastingId = CastingId;
 END //
 
 DROP PROCEDURE IF EXISTS Fetch_CastingCode_From_PatternID //

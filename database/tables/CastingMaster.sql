@@ -28,7 +28,6 @@ CREATE TABLE IF NOT EXISTS CastingMaster (
     SandTypeId INT,
     Remarks VARCHAR(500),
     Specification VARCHAR(500),
-    Remark VARCHAR(500),
     PlantId INT,
     IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
     CreatedBy INT,
