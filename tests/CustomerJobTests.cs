@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Net.Http;
 using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -227,7 +226,7 @@ namespace synoNor.Tests
             Assert.False((bool)(await _Api.Post("Customer/GetWebUser", new { partyid = firstId, UserID = 1 }))["responseModel"].Single()["isBlocked"]);
             Assert.Equal("The application has encountered an unknown error.", unknown["message"].ToString());
             Assert.Equal("Data Saved SuccessFully", access["responseModel"]["data"]["message"].ToString());
-            var granted = ApiFixture.Sql("SELECT ReportID FROM WebReportUsers WHERE UserID = @User AND CanView = 1", new { User = user });
+            var granted = Sql("SELECT ReportID FROM WebReportUsers WHERE UserID = @User AND CanView = 1", new { User = user });
             Assert.Equal(1, granted.Rows.Cast<System.Data.DataRow>().Single()[0]);
         }
 
@@ -260,7 +259,7 @@ namespace synoNor.Tests
             var pending = (await _Api.Post("Customer/GetPendingInvoiceSupplier", new { entityId = 1 }))["responseModel"].Select(s => s["customerName"].ToString()).ToList();
             Assert.Contains(supplier, pending);
             Assert.DoesNotContain(other, pending);
-            var received = ApiFixture.Sql("SELECT SUM(g.TransactionQuantity * g.Rate) FROM GRNTransaction g WHERE g.ItemCode = @Item", new { Item = item });
+            var received = Sql("SELECT SUM(g.TransactionQuantity * g.Rate) FROM GRNTransaction g WHERE g.ItemCode = @Item", new { Item = item });
             Assert.Equal(128m, Convert.ToDecimal(received.Rows[0][0]));
         }
 
@@ -284,7 +283,7 @@ namespace synoNor.Tests
             Assert.Equal("GRNNo 'A" + item + "' + ItemCode '" + item + "' already exists", again["responseModel"]["errorDetails"].Single()["message"].ToString());
             Assert.Equal("Invalid CompanyCode 'NOPE'", unknownCompany["responseModel"]["errorDetails"].Single()["message"].ToString());
             Assert.Equal("No GRN records provided", empty["responseModel"]["data"].ToString());
-            Assert.Equal(1, Convert.ToInt32(ApiFixture.Sql("SELECT COUNT(*) FROM GRNTransaction g WHERE g.ItemCode = @Item", new { Item = item }).Rows[0][0]));
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM GRNTransaction g WHERE g.ItemCode = @Item", new { Item = item }).Rows[0][0]));
         }
 
         [Fact]

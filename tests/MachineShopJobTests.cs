@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Net.Http;
 using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -29,33 +28,33 @@ namespace synoNor.Tests
         private static string NewProcess(string name)
         {
             string id = Guid.NewGuid().ToString();
-            ApiFixture.Sql("INSERT INTO ProcessMaster (ProcessId, ProcessName, EntityId, IsMachineShop) VALUES (@Id, @Name, 1, 1)", new { Id = id, Name = name });
+            Sql("INSERT INTO ProcessMaster (ProcessId, ProcessName, EntityId, IsMachineShop) VALUES (@Id, @Name, 1, 1)", new { Id = id, Name = name });
             return id;
         }
 
         private async Task<string> NewCasting(string code, long metalId)
         {
             Assert.Equal(1, (int)(await _Api.Post("CastingMaster/InsertCastingMaster", new { CastingCode = code, CastingName = code + " name", MetalId = metalId, GrossWeight = 3, NetWeight = 2, EntityId = 1, PlantId = 1, UserId = 1 }))["responseModel"]);
-            return ApiFixture.Sql("SELECT CastingId FROM CastingMaster WHERE CastingCode = @Code", new { Code = code }).Rows[0][0].ToString();
+            return Sql("SELECT CastingId FROM CastingMaster WHERE CastingCode = @Code", new { Code = code }).Rows[0][0].ToString();
         }
 
         private async Task<string> NewSupplier(string name)
         {
             Assert.Equal(1, (int)(await _Api.Post("CustomerMaster/InsertCustomerMaster", new { EntityId = 1, PlantId = 1, UserId = 1, CustomerFlag = "S", CustomerName = name, CustomerCode = "S" + name, GST = "27" + name, PaymentTermsInDays = 10 }))["responseModel"]);
-            return ApiFixture.Sql("SELECT CustomerId FROM CustomerMaster WHERE CustomerName = @Name", new { Name = name }).Rows[0][0].ToString();
+            return Sql("SELECT CustomerId FROM CustomerMaster WHERE CustomerName = @Name", new { Name = name }).Rows[0][0].ToString();
         }
 
         private static long Stock(string castingId, string processId, decimal qty) =>
             Insert("INSERT INTO CastingStock (CastingId, HeatNo, HeatCode, Stage, Qty, EntityId, PlantId, ProductionDate, ProcessId) VALUES (@Casting, 'H1', 'HC1', IF(@Process IS NULL, 'FG', 'Process'), @Qty, 1, 1, '2026-03-02', @Process)",
                 new { Casting = castingId, Process = processId, Qty = qty });
 
-        private static decimal StockAt(long stockId) => Convert.ToDecimal(ApiFixture.Sql("SELECT Qty FROM CastingStock WHERE CastingStockId = @Id", new { Id = stockId }).Rows[0][0]);
+        private static decimal StockAt(long stockId) => Convert.ToDecimal(Sql("SELECT Qty FROM CastingStock WHERE CastingStockId = @Id", new { Id = stockId }).Rows[0][0]);
 
         /// <summary>An in-house process entry as the process perform books it (heat code HC1, from the finished stock).</summary>
         private static string Perform(string castingId, string processId, int qty, int rejected = 0, long? reasonId = null, bool rework = false, string heatCode = "HC1")
         {
             string id = Guid.NewGuid().ToString();
-            ApiFixture.Sql("INSERT INTO MSProcessPerform (MSProcessPerformID, EntryNo, ProcessDate, CastingId, ProcessId, HeatCode, Qty, RejectedQty, ReasonId, IsRework, EntityId, PlantId, CreatedBy) VALUES (@Id, @Id, '2026-03-04', @Casting, @Process, @Heat, @Qty, @Rejected, @Reason, @Rework, 1, 1, 1)",
+            Sql("INSERT INTO MSProcessPerform (MSProcessPerformID, EntryNo, ProcessDate, CastingId, ProcessId, HeatCode, Qty, RejectedQty, ReasonId, IsRework, EntityId, PlantId, CreatedBy) VALUES (@Id, @Id, '2026-03-04', @Casting, @Process, @Heat, @Qty, @Rejected, @Reason, @Rework, 1, 1, 1)",
                 new { Id = id, Casting = castingId, Process = processId, Heat = heatCode, Qty = qty, Rejected = rejected, Reason = reasonId, Rework = rework });
             return id;
         }
@@ -157,7 +156,7 @@ namespace synoNor.Tests
         public async Task JobWorkLossRegisterListsOnlyReturnsWithRejectionsOrLoss()
         {
             string u = Unique();
-            var (casting, supplier, joId, _) = await InsertJobWork(u);
+            var (casting, supplier, _, _) = await InsertJobWork(u);
 
             var loss = await _Api.Post("JobWorkInwardRegister/GetJobWorkLossData", new { entityId = 1, plantId = "1", castingId = casting, supplierId = supplier });
 
@@ -190,7 +189,7 @@ namespace synoNor.Tests
             string item = (await _Api.Post("MSscrap/GetChargingRRItem", new { entityId = 1 }))["responseModel"].Single(i => i["ItemName"].ToString() == "Turnings " + u)["PurchaseItemID"].ToString();
             string casting = await NewCasting("SC" + u, metalId);
             foreach (var (date, qty) in new[] { ("2026-03-09", 4.5m), ("2026-03-20", 2m), ("2026-04-02", 9m) })
-                ApiFixture.Sql("INSERT INTO MachineShopScrap (ScrapDate, PurchaseItemId, CastingId, Qty, EntityId, PlantId) VALUES (@Date, @Item, @Casting, @Qty, 1, 1)", new { Date = date, Item = item, Casting = casting, Qty = qty });
+                Sql("INSERT INTO MachineShopScrap (ScrapDate, PurchaseItemId, CastingId, Qty, EntityId, PlantId) VALUES (@Date, @Item, @Casting, @Qty, 1, 1)", new { Date = date, Item = item, Casting = casting, Qty = qty });
 
             var register = await _Api.Post("MSscrap/GetMachineScrapForRegister", new { entityId = 1, plantID = "1", itemID = item, fromDate = new DateTime(2026, 3, 1), toDate = new DateTime(2026, 3, 31) });
 

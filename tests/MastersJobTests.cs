@@ -47,7 +47,7 @@ namespace synoNor.Tests
         private static string NewPattern(string code, string casting = null, string dieCode = null, bool coreBox = false, string moldLine = null, string parent = null)
         {
             var id = Guid.NewGuid().ToString();
-            ApiFixture.Sql("INSERT INTO PatternMaster (PatternId, PatternCode, CastingId, ParentPatternId, DieCode, MoldLineId, IsCoreBox, EntityId, PlantId) VALUES (@Id, @Code, @Casting, @Parent, @Die, @Line, @CoreBox, 1, 1)",
+            Sql("INSERT INTO PatternMaster (PatternId, PatternCode, CastingId, ParentPatternId, DieCode, MoldLineId, IsCoreBox, EntityId, PlantId) VALUES (@Id, @Code, @Casting, @Parent, @Die, @Line, @CoreBox, 1, 1)",
                 new { Id = id, Code = code, Casting = casting, Parent = parent, Die = dieCode, Line = moldLine, CoreBox = coreBox });
             return id;
         }
@@ -61,7 +61,7 @@ namespace synoNor.Tests
         private static string NewInward(string number, DateTime date, string supplier, string pattern, decimal quantity, decimal rate, string order = null, string reference = null, bool purchaseReturn = false)
         {
             var id = Guid.NewGuid().ToString();
-            ApiFixture.Sql("INSERT INTO PatternInward (InwardId, InwardNo, InwardDate, SupplierId, PurchaseOrderId, PatternId, Quantity, Rate, AgainstRefNo, IsPurchaseReturn, EntityId, PlantId) VALUES (@Id, @Number, @Date, @Supplier, @Order, @Pattern, @Quantity, @Rate, @Reference, @Return, 1, 1)",
+            Sql("INSERT INTO PatternInward (InwardId, InwardNo, InwardDate, SupplierId, PurchaseOrderId, PatternId, Quantity, Rate, AgainstRefNo, IsPurchaseReturn, EntityId, PlantId) VALUES (@Id, @Number, @Date, @Supplier, @Order, @Pattern, @Quantity, @Rate, @Reference, @Return, 1, 1)",
                 new { Id = id, Number = number, Date = date, Supplier = supplier, Order = order, Pattern = pattern, Quantity = quantity, Rate = rate, Reference = reference, Return = purchaseReturn });
             return id;
         }
@@ -69,9 +69,9 @@ namespace synoNor.Tests
         private static string NewIssue(string code, DateTime date, string issueTo, params string[] patterns)
         {
             var id = Guid.NewGuid().ToString();
-            ApiFixture.Sql("INSERT INTO PatternIssue (PatternIssueId, PatternIssueCode, IssueDate, IssueTo, EntityId, PlantId) VALUES (@Id, @Code, @Date, @IssueTo, 1, 1)", new { Id = id, Code = code, Date = date, IssueTo = issueTo });
+            Sql("INSERT INTO PatternIssue (PatternIssueId, PatternIssueCode, IssueDate, IssueTo, EntityId, PlantId) VALUES (@Id, @Code, @Date, @IssueTo, 1, 1)", new { Id = id, Code = code, Date = date, IssueTo = issueTo });
             foreach (var pattern in patterns)
-                ApiFixture.Sql("INSERT INTO PatternIssueDetail (PatternIssueId, PatternId, Quantity) VALUES (@Id, @Pattern, 1)", new { Id = id, Pattern = pattern });
+                Sql("INSERT INTO PatternIssueDetail (PatternIssueId, PatternId, Quantity) VALUES (@Id, @Pattern, 1)", new { Id = id, Pattern = pattern });
             return id;
         }
 
@@ -123,8 +123,7 @@ namespace synoNor.Tests
             Assert.Contains("Finish " + tag, (await List("RouteCardMaster/FetchTitle", new { EntityId = 1 })).Select(t => t["Title"].ToString()));
             Assert.True((bool)(await _Api.Get("RouteCardMaster/FetchProcessForRoute"))["responseModel"].Single(p => p["ProcessName"].ToString() == "Grind " + tag)["IsInspection"]);
 
-            await _Api.Post("CastingMaster/InsertCastingMaster", new { CastingCode = "RC" + tag, CastingName = "Route " + tag, EntityId = 1, PlantId = 1, UserId = 1 });
-            var casting = (await List("PartProcessMappingRegister/GetCastingNameAllDetailsByCode", new { CastingCode = "RC" + tag, EntityId = 1 })).Single()["CastingId"];
+            var casting = await NewCasting("RC" + tag);
             await _Api.Post("CastingRouteMapping/InsertRouteCard", new { CastingId = casting, ProcessId = cutting, Sequence = 1, EntityId = 1, PlantId = 1, UserId = 1 });
 
             var holders = await List("RouteCardMaster/DeleteProcess", new { ProcessId = cutting, UserId = 1 });
@@ -199,7 +198,7 @@ namespace synoNor.Tests
         public async Task EmployeeMasterJobFindsEditsAndDeletesEmployeesOfGroupsAndDepartments()
         {
             string tag = Unique();
-            var department = Convert.ToInt64(ApiFixture.Sql("INSERT INTO DepartmentMaster (DepartmentName, EntityId) VALUES (@Name, 1); SELECT LAST_INSERT_ID();", new { Name = "Dept " + tag }).Rows[0][0]);
+            var department = Insert("INSERT INTO DepartmentMaster (DepartmentName, EntityId) VALUES (@Name, 1)", new { Name = "Dept " + tag });
             await _Api.Post("EmployeeMaster/InsertEmployeeGroup", new { GroupName = "Crew " + tag, EntityId = 1, UserId = 1 });
             var group = (long)(await List("EmployeeMaster/FetchEmployeeGroupList", new { EntityId = 1 })).Single(g => g["GroupName"].ToString() == "Crew " + tag)["GroupId"];
             await _Api.Post("EmployeeMaster/InsertEmployeeDetails", new { EmployeeName = "Ann " + tag, CardNo = "A" + tag, DepartmentId = department, GroupId = group, MobileNo = "111", IsActive = true, EntityId = 1, PlantId = 1, UserId = 1 });
@@ -545,7 +544,7 @@ namespace synoNor.Tests
         public async Task MoldLineLookupsListLinesAndTheLineOfAPattern()
         {
             string tag = Unique(), first = Guid.NewGuid().ToString(), second = Guid.NewGuid().ToString();
-            ApiFixture.Sql("INSERT INTO MoldLineMaster (MoldLineId, MoldLine, EntityId) VALUES (@First, @A, 1), (@Second, @B, 1), (@Gone, @C, 1); UPDATE MoldLineMaster SET IsDeleted = 1 WHERE MoldLineId = @Gone",
+            Sql("INSERT INTO MoldLineMaster (MoldLineId, MoldLine, EntityId) VALUES (@First, @A, 1), (@Second, @B, 1), (@Gone, @C, 1); UPDATE MoldLineMaster SET IsDeleted = 1 WHERE MoldLineId = @Gone",
                 new { First = first, Second = second, Gone = Guid.NewGuid().ToString(), A = "Line A " + tag, B = "Line B " + tag, C = "Line C " + tag });
             var pattern = NewPattern("ML" + tag, moldLine: second);
 
@@ -583,7 +582,7 @@ namespace synoNor.Tests
             var first = NewPattern("G1" + tag);
             var second = NewPattern("G2" + tag);
             var order = Guid.NewGuid().ToString();
-            ApiFixture.Sql("INSERT INTO PurchaseOrderMaster (PurchaseOrderId, EntityId, PlantId, PONo, OrderDate, SupplierId) VALUES (@Id, 1, '1', @No, '2026-01-10', @Supplier)", new { Id = order, No = "PO" + tag, Supplier = supplier });
+            Sql("INSERT INTO PurchaseOrderMaster (PurchaseOrderId, EntityId, PlantId, PONo, OrderDate, SupplierId) VALUES (@Id, 1, '1', @No, '2026-01-10', @Supplier)", new { Id = order, No = "PO" + tag, Supplier = supplier });
             var inward = NewInward("IN1" + tag, new DateTime(2026, 2, 3), supplier, first, 3, 12.5m, order, "REF1" + tag);
             NewInward("IN2" + tag, new DateTime(2026, 2, 9), supplier, second, 2, 40, reference: "RET" + tag, purchaseReturn: true);
 
@@ -617,7 +616,7 @@ namespace synoNor.Tests
             var bolt = await NewItem("BO" + tag);
             var nut = await NewItem("NU" + tag);
             string open = Guid.NewGuid().ToString(), cancelled = Guid.NewGuid().ToString();
-            ApiFixture.Sql("INSERT INTO PurchaseOrderMaster (PurchaseOrderId, EntityId, PlantId, PONo, OrderDate, SupplierId, SupplierAddress, Reason, IsCancel) VALUES (@Open, 1, '1', @OpenNo, '2026-03-02', @Supplier, 'Dock 4', NULL, 0), (@Cancelled, 1, '1', @CancelledNo, '2026-03-05', @Supplier, NULL, 'Price changed', 1);" +
+            Sql("INSERT INTO PurchaseOrderMaster (PurchaseOrderId, EntityId, PlantId, PONo, OrderDate, SupplierId, SupplierAddress, Reason, IsCancel) VALUES (@Open, 1, '1', @OpenNo, '2026-03-02', @Supplier, 'Dock 4', NULL, 0), (@Cancelled, 1, '1', @CancelledNo, '2026-03-05', @Supplier, NULL, 'Price changed', 1);" +
                 "INSERT INTO PurchaseOrderTrans (PurchaseOrderTransId, PurchaseOrderId, PurchaseItemId, Qty, Rate) VALUES (UUID(), @Open, @Bolt, 10, 2.5), (UUID(), @Open, @Nut, 4, 7), (UUID(), @Cancelled, @Nut, 1, 9)",
                 new { Open = open, Cancelled = cancelled, OpenNo = "PA" + tag, CancelledNo = "PB" + tag, Supplier = supplier, Bolt = bolt, Nut = nut });
 
@@ -633,7 +632,7 @@ namespace synoNor.Tests
             Assert.Equal(new[] { "Cancel", "Pending", "Pending" }, (await List("PatternPORegister/GetPurchaseOrderDetailsDownload", new { CustomerId = supplier, EntityId = 1 })).Select(r => r["Status"].ToString()));
             Assert.Contains("PB" + tag, (await List("PatternPORegister/GetPONo", new { EntityId = 1, PlantId = "1" })).Select(o => o["PONo"].ToString()));
 
-            var token = Newtonsoft.Json.Linq.JObject.Parse(await (await _Api.RequestToken("admin", "admin", "1")).Content.ReadAsStringAsync())["access_token"].ToString();
+            var token = JObject.Parse(await (await _Api.RequestToken("admin", "admin", "1")).Content.ReadAsStringAsync())["access_token"].ToString();
             var request = new HttpRequestMessage(HttpMethod.Post, "api/v1/PatternPORegister/PurchaseOrderRegisterExport")
             {
                 Content = new StringContent(Newtonsoft.Json.JsonConvert.SerializeObject(new { OrderStatus = true, CustomerId = supplier, CustomerName = "PP" + tag, EntityId = 1, CreatedBy = "admin" }), System.Text.Encoding.UTF8, "application/json")
@@ -641,7 +640,7 @@ namespace synoNor.Tests
             request.Headers.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", token);
             var file = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllBytes(file, await (await _Api.Client.SendAsync(request)).Content.ReadAsByteArrayAsync());
-            var text = ApiFixture.PdfText(file);
+            var text = PdfText(file);
             System.IO.File.Delete(file);
             Assert.Contains("Pending", text);
             Assert.Contains("Customer Name : PP" + tag, text);
@@ -656,7 +655,7 @@ namespace synoNor.Tests
             var pattern = NewPattern("PI" + tag);
             var inward = NewInward("II" + tag, new DateTime(2026, 4, 1), null, pattern, 1, 100);
             string passed = Guid.NewGuid().ToString(), failed = Guid.NewGuid().ToString();
-            ApiFixture.Sql("INSERT INTO PatternInspection (InspectionId, InspectionNo, InspectionDate, InwardId, PatternId, Result, Remarks, EntityId, PlantId) VALUES (@Passed, @PassedNo, '2026-04-02', @Inward, @Pattern, 'OK', 'Fine', 1, 1), (@Failed, @FailedNo, '2026-04-20', @Inward, @Pattern, 'Rejected', 'Warped', 1, 1);" +
+            Sql("INSERT INTO PatternInspection (InspectionId, InspectionNo, InspectionDate, InwardId, PatternId, Result, Remarks, EntityId, PlantId) VALUES (@Passed, @PassedNo, '2026-04-02', @Inward, @Pattern, 'OK', 'Fine', 1, 1), (@Failed, @FailedNo, '2026-04-20', @Inward, @Pattern, 'Rejected', 'Warped', 1, 1);" +
                 "INSERT INTO PatternInspectionDetail (InspectionId, Parameter, Specified, Observed, Result) VALUES (@Passed, 'Length', '100', '100.2', 'OK'), (@Passed, 'Draft', '2', '2', 'OK')",
                 new { Passed = passed, Failed = failed, PassedNo = "IA" + tag, FailedNo = "IB" + tag, Inward = inward, Pattern = pattern });
 
@@ -682,7 +681,7 @@ namespace synoNor.Tests
             var first = NewInward("DI1" + tag, new DateTime(2026, 5, 1), null, pattern, 1, 50);
             var second = NewInward("DI2" + tag, new DateTime(2026, 5, 8), null, pattern, 1, 60);
             string early = Guid.NewGuid().ToString(), late = Guid.NewGuid().ToString();
-            ApiFixture.Sql("INSERT INTO PatternDimInspection (DimInspId, DimInspNo, InspectionDate, InwardId, PatternId, Result, EntityId, PlantId) VALUES (@Early, @EarlyNo, '2026-05-02', @First, @Pattern, 'OK', 1, 1), (@Late, @LateNo, '2026-05-09', @Second, @Pattern, 'Rework', 1, 1);" +
+            Sql("INSERT INTO PatternDimInspection (DimInspId, DimInspNo, InspectionDate, InwardId, PatternId, Result, EntityId, PlantId) VALUES (@Early, @EarlyNo, '2026-05-02', @First, @Pattern, 'OK', 1, 1), (@Late, @LateNo, '2026-05-09', @Second, @Pattern, 'Rework', 1, 1);" +
                 "INSERT INTO PatternDimInspectionDetail (DimInspId, Dimension, Specified, Observed) VALUES (@Early, 'Bore', 40, 40.05), (@Late, 'Bore', 40, 41.2), (@Late, 'Flange', 120, 119.5)",
                 new { Early = early, Late = late, EarlyNo = "DA" + tag, LateNo = "DB" + tag, First = first, Second = second, Pattern = pattern });
 
@@ -733,7 +732,7 @@ namespace synoNor.Tests
             var left = NewPattern("TL" + tag);
             var right = NewPattern("TR" + tag);
             var issue = NewIssue("TI" + tag, new DateTime(2026, 7, 1), "Vendor " + tag, left, right);
-            ApiFixture.Sql("INSERT INTO PatternReturn (PatternReturnId, ReturnCode, ReturnDate, PatternIssueId, PatternId, Quantity, EntityId, PlantId) VALUES (UUID(), @First, '2026-07-10', @Issue, @Left, 1, 1, 1), (UUID(), @Second, '2026-07-20', @Issue, @Right, 2, 1, 1)",
+            Sql("INSERT INTO PatternReturn (PatternReturnId, ReturnCode, ReturnDate, PatternIssueId, PatternId, Quantity, EntityId, PlantId) VALUES (UUID(), @First, '2026-07-10', @Issue, @Left, 1, 1, 1), (UUID(), @Second, '2026-07-20', @Issue, @Right, 2, 1, 1)",
                 new { First = "TA" + tag, Second = "TB" + tag, Issue = issue, Left = left, Right = right });
 
             var register = await List("PatternReturnRegister/GetPatternReturnData", new { PatternIssueId = issue, EntityId = 1, PlantId = "1" });
@@ -757,7 +756,7 @@ namespace synoNor.Tests
             await _Api.Post("EmployeeMaster/InsertEmployeeDetails", new { EmployeeName = "Fixer " + tag, CardNo = "W" + tag, IsActive = true, EntityId = 1, PlantId = 1, UserId = 1 });
             var employee = (long)(await List("EmployeeMaster/FetchEmployeeDataSearch", new { SearchText = "W" + tag, IsActive = true, EntityId = 1 })).Single()["EmployeeId"];
             string first = Guid.NewGuid().ToString(), second = Guid.NewGuid().ToString();
-            ApiFixture.Sql("INSERT INTO PatternRework (PatternReworkId, ReworkNo, ReworkDate, PatternId, EmployeeId, Remarks, EntityId, PlantId) VALUES (@First, @FirstNo, '2026-08-01', @Pattern, @Employee, 'Cracked', 1, 1), (@Second, @SecondNo, '2026-08-11', @Pattern, @Employee, 'Worn', 1, 1);" +
+            Sql("INSERT INTO PatternRework (PatternReworkId, ReworkNo, ReworkDate, PatternId, EmployeeId, Remarks, EntityId, PlantId) VALUES (@First, @FirstNo, '2026-08-01', @Pattern, @Employee, 'Cracked', 1, 1), (@Second, @SecondNo, '2026-08-11', @Pattern, @Employee, 'Worn', 1, 1);" +
                 "INSERT INTO PatternReworkDetail (PatternReworkId, Activity, Remarks) VALUES (@First, 'Weld', 'Seam'), (@First, 'Grind', 'Flush')",
                 new { First = first, Second = second, FirstNo = "WA" + tag, SecondNo = "WB" + tag, Pattern = pattern, Employee = employee });
 

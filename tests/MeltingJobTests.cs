@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Net.Http;
 using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -35,7 +34,7 @@ namespace synoNor.Tests
                 transactions = (quantities.Length > 0 ? quantities : new[] { 400.0, 100.0 }).Select((q, i) => new { itemname = "Item" + i + " <" + heatNo + ">", consumptionQTY = q })
             });
             Assert.Equal("Data Saved Successfully", saved["responseModel"]["data"].ToString());
-            return Convert.ToInt64(ApiFixture.Sql("SELECT MAX(BatchId) FROM ProductionBatch WHERE HeatNo = @HeatNo", new { HeatNo = heatNo }).Rows[0][0]);
+            return Convert.ToInt64(Sql("SELECT MAX(BatchId) FROM ProductionBatch WHERE HeatNo = @HeatNo", new { HeatNo = heatNo }).Rows[0][0]);
         }
 
         private Task<JObject> SaveHeatProperties(string heatNo, string start, string end, double meterFrom, double meterTo) =>
@@ -48,7 +47,7 @@ namespace synoNor.Tests
         private static string NewCasting(string name, double net, double gross)
         {
             string id = Guid.NewGuid().ToString();
-            ApiFixture.Sql("INSERT INTO CastingMaster (CastingId, CastingCode, CastingName, EntityId, NetWeight, GrossWeight) VALUES (@Id, @Code, @Name, 1, @Net, @Gross)",
+            Sql("INSERT INTO CastingMaster (CastingId, CastingCode, CastingName, EntityId, NetWeight, GrossWeight) VALUES (@Id, @Code, @Name, 1, @Net, @Gross)",
                 new { Id = id, Code = "CC" + name, Name = name, Net = net, Gross = gross });
             return id;
         }
@@ -168,7 +167,7 @@ namespace synoNor.Tests
             long second = await SaveHeat(secondNo, furnace, "B", null, 300);
             await SaveHeatProperties(firstNo, "2024-03-05T08:00:00", "2024-03-05T09:30:00", 1000, 1450);
             await SaveHeatProperties(secondNo, "2024-03-05T10:00:00", "2024-03-05T11:00:00", 1450, 1750);
-            ApiFixture.Sql("INSERT INTO BatchChargeConsumption (BatchId, EntityId, PurchaseItemId, Type, ChargingQty, LossKg) VALUES (@BatchId, 1, @Item, 'C', 0, 25)",
+            Sql("INSERT INTO BatchChargeConsumption (BatchId, EntityId, PurchaseItemId, Type, ChargingQty, LossKg) VALUES (@BatchId, 1, @Item, 'C', 0, 25)",
                 new { BatchId = first, Item = Guid.NewGuid().ToString() });
             await _Api.Post("HeatPropertiesData/UpdateProductionDetailsByBatchID", new { BatchId = first, EntityId = 1, ChemFirstReading = "C 3.4", IsOK = true });
             await _Api.Post("HeatPropertiesData/UpdateProductionDetailsByBatchID", new { BatchId = second, EntityId = 1, ChemFirstReading = "C 3.1", ChemSecondReading = "C 3.5", IsOK = true });
@@ -270,10 +269,10 @@ namespace synoNor.Tests
         public async Task HeatReadsElementsAgainstTheGradeLimitsAndSavesGeneralDetails()
         {
             string name = Unique(), metal = "Grade" + name;
-            long metalId = Convert.ToInt64(ApiFixture.Sql("INSERT INTO MetalMaster (MetalName, EntityId) VALUES (@Name, 1); SELECT LAST_INSERT_ID()", new { Name = metal }).Rows[0][0]);
-            long carbon = Convert.ToInt64(ApiFixture.Sql("INSERT INTO SpectroElement (ElementName, ElementType) VALUES ('C', 'Chemical'); SELECT LAST_INSERT_ID()").Rows[0][0]);
-            long silicon = Convert.ToInt64(ApiFixture.Sql("INSERT INTO SpectroElement (ElementName, ElementType, DisplayOrder) VALUES ('Si', 'Chemical', 1); SELECT LAST_INSERT_ID()").Rows[0][0]);
-            ApiFixture.Sql("INSERT INTO MetalGradeProperty (MetalId, ElementId, `MinValue`, `MaxValue`) VALUES (@Metal, @C, 3.2, 3.6), (@Metal, @Si, 2.0, 2.6)",
+            long metalId = Insert("INSERT INTO MetalMaster (MetalName, EntityId) VALUES (@Name, 1)", new { Name = metal });
+            long carbon = Insert("INSERT INTO SpectroElement (ElementName, ElementType) VALUES ('C', 'Chemical')");
+            long silicon = Insert("INSERT INTO SpectroElement (ElementName, ElementType, DisplayOrder) VALUES ('Si', 'Chemical', 1)");
+            Sql("INSERT INTO MetalGradeProperty (MetalId, ElementId, `MinValue`, `MaxValue`) VALUES (@Metal, @C, 3.2, 3.6), (@Metal, @Si, 2.0, 2.6)",
                 new { Metal = metalId, C = carbon, Si = silicon });
             long batchId = await SaveHeat("H" + name, "F" + name, "A", metal);
 
@@ -351,11 +350,11 @@ namespace synoNor.Tests
         {
             string name = Unique(), casting = NewCasting("HT" + name, 10, 12);
             long batchId = await SavePouring("P" + name, "H" + name, (casting, 6, 10, 12, null));
-            long[] ids = new[] { ("Anneal" + name, "2024-03-06 08:00:00", 4), ("Anneal" + name, "2024-03-07 08:00:00", 2) }.Select(t => Convert.ToInt64(ApiFixture.Sql(
+            long[] ids = new[] { ("Anneal" + name, "2024-03-06 08:00:00", 4), ("Anneal" + name, "2024-03-07 08:00:00", 2) }.Select(t => Insert(
                 "INSERT INTO HeatTreatment (TreatmentDate, CycleNo, CycleType, FurnaceName, StartTime, EndTime, Temperature, EntityId, PlantId) " +
-                "VALUES (@Start, @Cycle, @Type, 'HT furnace', @Start, DATE_ADD(@Start, INTERVAL 150 MINUTE), 900, 1, 1); SELECT LAST_INSERT_ID()",
-                new { Start = t.Item2, Cycle = "C" + name, Type = t.Item1 }).Rows[0][0])).ToArray();
-            ApiFixture.Sql("INSERT INTO HeatTreatmentCasting (HeatTreatmentId, BatchId, CastingId, Qty) VALUES (@A, @Batch, @Casting, 4), (@B, @Batch, @Casting, 2)",
+                "VALUES (@Start, @Cycle, @Type, 'HT furnace', @Start, DATE_ADD(@Start, INTERVAL 150 MINUTE), 900, 1, 1)",
+                new { Start = t.Item2, Cycle = "C" + name, Type = t.Item1 })).ToArray();
+            Sql("INSERT INTO HeatTreatmentCasting (HeatTreatmentId, BatchId, CastingId, Qty) VALUES (@A, @Batch, @Casting, 4), (@B, @Batch, @Casting, 2)",
                 new { A = ids[0], B = ids[1], Batch = batchId, Casting = casting });
             var filter = new { EntityId = 1, PlantIdString = "1", CycleNo = "C" + name };
 
@@ -380,7 +379,7 @@ namespace synoNor.Tests
         {
             string name = Unique(), casting = NewCasting("MI" + name, 10, 12);
             long batchId = await SavePouring("P" + name, "H" + name, (casting, 5, 10, 12, "HC" + name));
-            ApiFixture.Sql("INSERT INTO MechanicalInspection (InspectionDate, BatchId, CastingId, HeatCode, TensileStrength, Hardness, Result, EntityId, PlantId) " +
+            Sql("INSERT INTO MechanicalInspection (InspectionDate, BatchId, CastingId, HeatCode, TensileStrength, Hardness, Result, EntityId, PlantId) " +
                 "VALUES ('2024-03-06', @Batch, @Casting, @Code, 450, 180, 'OK', 1, 1), ('2024-03-07', @Batch, @Casting, @Code, 390, 170, 'Rejected', 1, 1)",
                 new { Batch = batchId, Casting = casting, Code = "HC" + name });
             var filter = new { EntityId = 1, PlantIdString = "1", BatchId = batchId };
@@ -401,9 +400,9 @@ namespace synoNor.Tests
         public async Task InspectionIntimationRegisterShowsEachReceivedItemWithItsResult()
         {
             string grnNo = "GRN" + Unique();
-            long grnId = Convert.ToInt64(ApiFixture.Sql("INSERT INTO GRN (GRNNo, GRNDate, EntityId, PlantId) VALUES (@No, '2024-03-05', 1, 1); SELECT LAST_INSERT_ID()", new { No = grnNo }).Rows[0][0]);
-            long inspected = Convert.ToInt64(ApiFixture.Sql("INSERT INTO GRNItem (GRNId, Qty) VALUES (@Id, 100); SELECT LAST_INSERT_ID()", new { Id = grnId }).Rows[0][0]);
-            ApiFixture.Sql("INSERT INTO GRNItem (GRNId, Qty) VALUES (@Id, 40); INSERT INTO SampleMaterialInspection (GRNItemId, Result, Remarks, EntityId) VALUES (@Item, 'Accepted', 'fine', 1)",
+            long grnId = Insert("INSERT INTO GRN (GRNNo, GRNDate, EntityId, PlantId) VALUES (@No, '2024-03-05', 1, 1)", new { No = grnNo });
+            long inspected = Insert("INSERT INTO GRNItem (GRNId, Qty) VALUES (@Id, 100)", new { Id = grnId });
+            Sql("INSERT INTO GRNItem (GRNId, Qty) VALUES (@Id, 40); INSERT INTO SampleMaterialInspection (GRNItemId, Result, Remarks, EntityId) VALUES (@Item, 'Accepted', 'fine', 1)",
                 new { Id = grnId, Item = inspected });
             var filter = new { EntityId = 1, PlantIdString = "1", GRNNo = grnNo };
 

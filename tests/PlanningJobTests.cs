@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Net.Http;
 using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -24,7 +23,7 @@ namespace synoNor.Tests
         /// <summary>A casting (gross 12.5, net 10, its metal's density 7.2), its pattern and a core (1.5, two per casting, green sand) with a core box.</summary>
         private sealed class Masters
         {
-            public string Tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            public string Tag = ApiFixture.Unique();
             public Guid Casting = Guid.NewGuid(), Pattern = Guid.NewGuid(), Core = Guid.NewGuid(), CoreBox = Guid.NewGuid();
             public string Name(string what) => what + " " + Tag;
         }
@@ -86,8 +85,8 @@ namespace synoNor.Tests
 
         private static long Plan(Masters m, string batchNo, int firstQty, int secondQty)
         {
-            long planId = Convert.ToInt64(ApiFixture.Sql("INSERT INTO PlanningMaster (PlanDate, PlanType, ProductionBatchNo, EntityId, PlantId) VALUES (CURDATE(), 1, @BatchNo, 1, 1); SELECT LAST_INSERT_ID()",
-                new { BatchNo = batchNo }).Rows[0][0]);
+            long planId = ApiFixture.Insert("INSERT INTO PlanningMaster (PlanDate, PlanType, ProductionBatchNo, EntityId, PlantId) VALUES (CURDATE(), 1, @BatchNo, 1, 1)",
+                new { BatchNo = batchNo });
             ApiFixture.Sql("INSERT INTO PlanningTrans (PlanMasterId, PlanDate, CastingId, PatternId, CoreId, PlanQty, ReqCore, SleeveQty, RiserQty) VALUES " +
                 "(@Plan, CURDATE(), @Casting, @Pattern, @Core, @First, @First * 2, 2, 1), (@Plan, CURDATE(), @Casting, @Pattern, @Core, @Second, @Second * 2, 2, 1)",
                 new { Plan = planId, Casting = m.Casting.ToString(), Pattern = m.Pattern.ToString(), Core = m.Core.ToString(), First = firstQty, Second = secondQty });
@@ -97,7 +96,7 @@ namespace synoNor.Tests
         [Fact]
         public async Task PlanningReasonsAreAddedSearchedEditedAndDeleted()
         {
-            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            string tag = ApiFixture.Unique();
             foreach (var name in new[] { "Late pattern " + tag, "No sand " + tag })
                 Assert.Equal(1, (int)(await _Api.Post("Planning/InsertPlanningReason", new { ENTITYID = 1, REASONNAME = " " + name + " ", USERID = 1 }))["responseModel"]);
 

@@ -25,7 +25,7 @@ namespace synoNor.Tests
             _Api = api;
         }
 
-        private static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
+        private static string Unique(string prefix) => prefix + ApiFixture.Unique();
 
         /// <summary>
         /// An entity id of the test's own, so that rows it inserts are the only ones the job lists.
@@ -34,7 +34,7 @@ namespace synoNor.Tests
 
         private async Task<int> AddUser(string name, string password, string plantIds = "1", int userTypeId = 1)
         {
-            var saved = await _Api.Call(HttpMethod.Post, "api/v1/Users/Insert_User_Master", new { UserId = 0, UserName = name, Password = password, UserTypeId = userTypeId, EntityId = 1, PlantId = plantIds, CreatedBy = 1 });
+            var saved = await _Api.Post("Users/Insert_User_Master", new { UserId = 0, UserName = name, Password = password, UserTypeId = userTypeId, EntityId = 1, PlantId = plantIds, CreatedBy = 1 });
             return (int)saved["responseModel"];
         }
 
@@ -59,17 +59,17 @@ namespace synoNor.Tests
         public async Task CompanyMasterAddsRenamesAndDeletesCompanies()
         {
             string first = Unique("Co "), second = Unique("Co "), renamed = Unique("Co ");
-            int firstId = (int)(await _Api.Call(HttpMethod.Post, "api/v1/Company/InsertData", new { NameOfOrganization = first, CompanyCode = Unique("C"), Address = "Plot 4", UserId = 1 }))["responseModel"];
-            int secondId = (int)(await _Api.Call(HttpMethod.Post, "api/v1/Company/InsertData", new { NameOfOrganization = second, CompanyCode = Unique("C"), UserId = 1 }))["responseModel"];
-            var companies = (await _Api.Call(HttpMethod.Get, "api/v1/Users/FillCompany"))["responseModel"];
+            int firstId = (int)(await _Api.Post("Company/InsertData", new { NameOfOrganization = first, CompanyCode = Unique("C"), Address = "Plot 4", UserId = 1 }))["responseModel"];
+            int secondId = (int)(await _Api.Post("Company/InsertData", new { NameOfOrganization = second, CompanyCode = Unique("C"), UserId = 1 }))["responseModel"];
+            var companies = (await _Api.Get("Users/FillCompany"))["responseModel"];
             Assert.Equal(second, companies.Single(c => (int)c["entityId"] == secondId)["nameOfOrganization"].ToString());
 
-            Assert.Equal(1, (int)(await _Api.Call(HttpMethod.Post, "api/v1/Company/UpdateData", new { EntityId = firstId, NameOfOrganization = renamed, CompanyCode = "X", UserId = 1 }))["responseModel"]);
-            Assert.Equal(1, (int)(await _Api.Call(HttpMethod.Post, "api/v1/Company/DeleteCompany", new { EntityId = secondId, UserId = 1 }))["responseModel"]);
-            companies = (await _Api.Call(HttpMethod.Get, "api/v1/Users/FillCompany"))["responseModel"];
+            Assert.Equal(1, (int)(await _Api.Post("Company/UpdateData", new { EntityId = firstId, NameOfOrganization = renamed, CompanyCode = "X", UserId = 1 }))["responseModel"]);
+            Assert.Equal(1, (int)(await _Api.Post("Company/DeleteCompany", new { EntityId = secondId, UserId = 1 }))["responseModel"]);
+            companies = (await _Api.Get("Users/FillCompany"))["responseModel"];
             Assert.Equal(renamed, companies.Single(c => (int)c["entityId"] == firstId)["nameOfOrganization"].ToString());
             Assert.DoesNotContain(companies, c => (int)c["entityId"] == secondId);
-            Assert.Equal(0, (int)(await _Api.Call(HttpMethod.Post, "api/v1/Company/DeleteCompany", new { EntityId = secondId, UserId = 1 }))["responseModel"]);
+            Assert.Equal(0, (int)(await _Api.Post("Company/DeleteCompany", new { EntityId = secondId, UserId = 1 }))["responseModel"]);
         }
 
         [Fact]
@@ -77,17 +77,17 @@ namespace synoNor.Tests
         {
             int entityId = NewEntityId();
             string prefix = Unique("Plant ");
-            int[] plants = Enumerable.Range(1, 2).Select(i => Convert.ToInt32(ApiFixture.Sql("INSERT INTO PlantMaster (PlantName, EntityId) VALUES (@Name, @EntityId); SELECT LAST_INSERT_ID();", new { Name = prefix + i, EntityId = entityId }).Rows[0][0])).ToArray();
+            int[] plants = Enumerable.Range(1, 2).Select(i => (int)ApiFixture.Insert("INSERT INTO PlantMaster (PlantName, EntityId) VALUES (@Name, @EntityId)", new { Name = prefix + i, EntityId = entityId })).ToArray();
             int userId = await AddUser(Unique("pl"), "pass", plants[0].ToString());
 
-            var mapped = (await _Api.Call(HttpMethod.Post, "api/v1/Plant/GetUserWisePlants", new { UserId = userId, EntityId = entityId }))["responseModel"];
+            var mapped = (await _Api.Post("Plant/GetUserWisePlants", new { UserId = userId, EntityId = entityId }))["responseModel"];
             Assert.Equal(prefix + 1, mapped.Single()["PlantName"].ToString());
-            Assert.Equal(plants[0], (int)(await _Api.Call(HttpMethod.Post, "api/v1/Plant/GetPlantDetail", new { UserId = userId, EntityId = entityId, PlantId = "" }))["responseModel"].Single()["plantId"]);
-            Assert.Empty((await _Api.Call(HttpMethod.Post, "api/v1/Plant/GetPlantDetail", new { UserId = userId, EntityId = entityId, PlantId = plants[1].ToString() }))["responseModel"]);
-            var all = (await _Api.Call(HttpMethod.Post, "api/v1/Plant/GetPlantData", new { UserId = userId, EntityId = entityId }))["responseModel"];
+            Assert.Equal(plants[0], (int)(await _Api.Post("Plant/GetPlantDetail", new { UserId = userId, EntityId = entityId, PlantId = "" }))["responseModel"].Single()["plantId"]);
+            Assert.Empty((await _Api.Post("Plant/GetPlantDetail", new { UserId = userId, EntityId = entityId, PlantId = plants[1].ToString() }))["responseModel"]);
+            var all = (await _Api.Post("Plant/GetPlantData", new { UserId = userId, EntityId = entityId }))["responseModel"];
             Assert.Equal(new[] { 1, 0 }, all.Select(p => (int)p["IsMapped"]));
-            Assert.Equal(2, (int)(await _Api.Call(HttpMethod.Post, "api/v1/Plant/IsPlantwiseuser", new { EntityId = entityId, PlantId = "" }))["responseModel"]);
-            Assert.Equal(1, (int)(await _Api.Call(HttpMethod.Post, "api/v1/Plant/IsPlantwiseuser", new { EntityId = entityId, PlantId = plants[1].ToString() }))["responseModel"]);
+            Assert.Equal(2, (int)(await _Api.Post("Plant/IsPlantwiseuser", new { EntityId = entityId, PlantId = "" }))["responseModel"]);
+            Assert.Equal(1, (int)(await _Api.Post("Plant/IsPlantwiseuser", new { EntityId = entityId, PlantId = plants[1].ToString() }))["responseModel"]);
         }
 
         [Fact]
@@ -105,11 +105,11 @@ namespace synoNor.Tests
             ApiFixture.Sql("UPDATE ServerConfiguration SET StaticIP = '127.0.0.1', Port = @Port WHERE ServerConfigurationId = 1", new { Port = port });
             try
             {
-                var permits = (await _Api.Call(HttpMethod.Get, "api/v1/Configuration/GetPermitir"))["responseModel"].Where(p => p["pageName"].ToString().StartsWith(page));
+                var permits = (await _Api.Get("Configuration/GetPermitir"))["responseModel"].Where(p => p["pageName"].ToString().StartsWith(page));
                 Assert.Equal(new[] { 1, 0 }, permits.Select(p => (int)p["permitir"]));
-                var settings = (await _Api.Call(HttpMethod.Post, "api/v1/Configuration/GetPageConfig", new { EntityId = entityId, processId = process, MenuId = 5 }))["responseModel"];
+                var settings = (await _Api.Post("Configuration/GetPageConfig", new { EntityId = entityId, processId = process, MenuId = 5 }))["responseModel"];
                 Assert.Equal(new[] { "AllProcesses=1", "ThisProcess=2" }, settings.Select(c => c["configName"] + "=" + c["configValue"]).OrderBy(c => c));
-                var server = (await _Api.Call(HttpMethod.Get, "api/v1/Configuration/GetServerConfigurations"))["responseModel"].First();
+                var server = (await _Api.Get("Configuration/GetServerConfigurations"))["responseModel"].First();
                 Assert.Equal(new[] { "StaticIP=127.0.0.1", "Port=" + port }, ((JObject)server).Properties().Select(p => p.Name + "=" + p.Value));
             }
             finally
@@ -126,40 +126,40 @@ namespace synoNor.Tests
             ApiFixture.Sql("INSERT INTO ConfigurationSetting (ConfigGroup, ConfigName, ConfigValue, EntityId) VALUES ('Stores', 'MaterialInwardApproval', '1', @EntityId), ('Stores', 'RoundOff', '2', @EntityId)", new { EntityId = entityId });
             ApiFixture.Sql("INSERT INTO CustomLabel (PageName, LabelKey, LabelText, EntityId) VALUES ('Inward', 'Qty', 'Received Qty', @EntityId), ('Dispatch', 'Qty', 'Sent Qty', @EntityId)", new { EntityId = entityId });
 
-            Assert.Equal(1, (int)(await _Api.Call(HttpMethod.Post, "api/v1/EnviromentConfiguration/UpdateConfigurationSetting", new { EntityId = entityId, ConfigName = "RoundOff", ConfigValue = "3" }))["responseModel"]);
-            Assert.True((bool)(await _Api.Call(HttpMethod.Post, "api/v1/EnviromentConfiguration/UpdateLYTConfigurationSetting", new { EntityId = entityId, ConfigName = "MaterialInwardApproval", ConfigValue = "0" }))["responseModel"]);
-            var settings = (await _Api.Call(HttpMethod.Post, "api/v1/EnviromentConfiguration/FetchAllConfigarationSettings", new { EntityId = entityId }))["responseModel"];
+            Assert.Equal(1, (int)(await _Api.Post("EnviromentConfiguration/UpdateConfigurationSetting", new { EntityId = entityId, ConfigName = "RoundOff", ConfigValue = "3" }))["responseModel"]);
+            Assert.True((bool)(await _Api.Post("EnviromentConfiguration/UpdateLYTConfigurationSetting", new { EntityId = entityId, ConfigName = "MaterialInwardApproval", ConfigValue = "0" }))["responseModel"]);
+            var settings = (await _Api.Post("EnviromentConfiguration/FetchAllConfigarationSettings", new { EntityId = entityId }))["responseModel"];
             Assert.Equal(new[] { "MaterialInwardApproval=0", "RoundOff=3" }, settings.Select(c => c["ConfigName"] + "=" + c["ConfigValue"]));
-            Assert.Equal("0", (await _Api.Call(HttpMethod.Post, "api/v1/EnviromentConfiguration/Check_MaterialInwardApproval", new { EntityId = entityId }))["responseModel"].Single()["ConfigValue"].ToString());
-            var labels = (await _Api.Call(HttpMethod.Post, "api/v1/EnviromentConfiguration/FetchCustomLabelText", new { EntityId = entityId, PageName = "Dispatch" }))["responseModel"];
+            Assert.Equal("0", (await _Api.Post("EnviromentConfiguration/Check_MaterialInwardApproval", new { EntityId = entityId }))["responseModel"].Single()["ConfigValue"].ToString());
+            var labels = (await _Api.Post("EnviromentConfiguration/FetchCustomLabelText", new { EntityId = entityId, PageName = "Dispatch" }))["responseModel"];
             Assert.Equal("Sent Qty", labels.Single()["LabelText"].ToString());
-            Assert.Equal(2, (await _Api.Call(HttpMethod.Post, "api/v1/EnviromentConfiguration/FetchCustomLabelText", new { EntityId = entityId }))["responseModel"].Count());
+            Assert.Equal(2, (await _Api.Post("EnviromentConfiguration/FetchCustomLabelText", new { EntityId = entityId }))["responseModel"].Count());
         }
 
         [Fact]
         public async Task UserConfigurationEditsSettingsChecksTheSuperAdminAndClearsAUsersMenus()
         {
             int entityId = NewEntityId();
-            int[] ids = Enumerable.Range(1, 2).Select(i => Convert.ToInt32(ApiFixture.Sql("INSERT INTO ConfigurationSetting (ConfigGroup, ConfigName, ConfigValue, EntityId) VALUES ('General', @Name, 'old', @EntityId); SELECT LAST_INSERT_ID();", new { Name = "Setting" + i, EntityId = entityId }).Rows[0][0])).ToArray();
+            int[] ids = Enumerable.Range(1, 2).Select(i => (int)ApiFixture.Insert("INSERT INTO ConfigurationSetting (ConfigGroup, ConfigName, ConfigValue, EntityId) VALUES ('General', @Name, 'old', @EntityId)", new { Name = "Setting" + i, EntityId = entityId })).ToArray();
 
-            Assert.Equal(1, (int)(await _Api.Call(HttpMethod.Post, "api/v1/UserConfiguration/UpdateConfig", new { ConfigId = ids[1], ConfigValue = "new" }))["responseModel"]);
-            var settings = (await _Api.Call(HttpMethod.Get, "api/v1/UserConfiguration/FetchConfigForEdit"))["responseModel"].Where(c => (int)c["EntityId"] == entityId);
+            Assert.Equal(1, (int)(await _Api.Post("UserConfiguration/UpdateConfig", new { ConfigId = ids[1], ConfigValue = "new" }))["responseModel"]);
+            var settings = (await _Api.Get("UserConfiguration/FetchConfigForEdit"))["responseModel"].Where(c => (int)c["EntityId"] == entityId);
             Assert.Equal(new[] { "Setting1=old", "Setting2=new" }, settings.Select(c => c["ConfigName"] + "=" + c["ConfigValue"]));
-            Assert.Equal(1, (int)(await _Api.Call(HttpMethod.Post, "api/v1/UserConfiguration/CheckIdExists", new { ConfigId = ids[0] }))["responseModel"]);
-            Assert.Equal(0, (int)(await _Api.Call(HttpMethod.Post, "api/v1/UserConfiguration/CheckIdExists", new { ConfigId = -1 }))["responseModel"]);
+            Assert.Equal(1, (int)(await _Api.Post("UserConfiguration/CheckIdExists", new { ConfigId = ids[0] }))["responseModel"]);
+            Assert.Equal(0, (int)(await _Api.Post("UserConfiguration/CheckIdExists", new { ConfigId = -1 }))["responseModel"]);
 
             string password = Unique("super");
-            Assert.Equal(0, (int)(await _Api.Call(HttpMethod.Post, "api/v1/UserConfiguration/SuperAdminPasswordCheck", new { Password = password }))["responseModel"]);
-            var superAdmin = (await _Api.Call(HttpMethod.Post, "api/v1/Users/Fetch_UserType", new { UserTypeId = 0 }))["responseModel"].FirstOrDefault(t => t["UserType"].ToString() == "SuperAdmin");
-            int superAdminType = superAdmin != null ? (int)superAdmin["UserTypeId"] : (int)(await _Api.Call(HttpMethod.Post, "api/v1/Users/Insert_UserType_Master", new { UserType = "SuperAdmin" }))["responseModel"];
+            Assert.Equal(0, (int)(await _Api.Post("UserConfiguration/SuperAdminPasswordCheck", new { Password = password }))["responseModel"]);
+            var superAdmin = (await _Api.Post("Users/Fetch_UserType", new { UserTypeId = 0 }))["responseModel"].FirstOrDefault(t => t["UserType"].ToString() == "SuperAdmin");
+            int superAdminType = superAdmin != null ? (int)superAdmin["UserTypeId"] : (int)(await _Api.Post("Users/Insert_UserType_Master", new { UserType = "SuperAdmin" }))["responseModel"];
             await AddUser(Unique("sa"), password, userTypeId: superAdminType);
-            Assert.Equal(1, (int)(await _Api.Call(HttpMethod.Post, "api/v1/UserConfiguration/SuperAdminPasswordCheck", new { Password = password }))["responseModel"]);
+            Assert.Equal(1, (int)(await _Api.Post("UserConfiguration/SuperAdminPasswordCheck", new { Password = password }))["responseModel"]);
 
             string name = Unique("xml");
-            await _Api.Call(HttpMethod.Post, "api/v1/Users/CreateUser", new { UserName = name, Password = "p", UserType = 1, CreatedBy = 1, CreatedOn = DateTime.Now, MenuXml = "<Menus />" });
-            int userId = (int)(await _Api.Call(HttpMethod.Get, "api/v1/Users/GetAllUsers"))["responseModel"].Single(u => u["userName"].ToString() == name)["userId"];
-            Assert.Equal(1, (int)(await _Api.Call(HttpMethod.Post, "api/v1/UserConfiguration/DeleteUserXmlPath", new { UserId = userId }))["responseModel"]);
-            Assert.Equal(JTokenType.Null, (await _Api.Call(HttpMethod.Get, "api/v1/Users/GetUser/" + userId))["responseModel"]["menuXml"].Type);
+            await _Api.Post("Users/CreateUser", new { UserName = name, Password = "p", UserType = 1, CreatedBy = 1, CreatedOn = DateTime.Now, MenuXml = "<Menus />" });
+            int userId = (int)(await _Api.Get("Users/GetAllUsers"))["responseModel"].Single(u => u["userName"].ToString() == name)["userId"];
+            Assert.Equal(1, (int)(await _Api.Post("UserConfiguration/DeleteUserXmlPath", new { UserId = userId }))["responseModel"]);
+            Assert.Equal(JTokenType.Null, (await _Api.Get("Users/GetUser/" + userId))["responseModel"]["menuXml"].Type);
         }
 
         [Fact]
@@ -186,23 +186,23 @@ namespace synoNor.Tests
             int from = await AddUser(Unique("rf"), "p"), to = await AddUser(Unique("rt"), "p");
             string note = Unique("Call the pattern shop ");
             foreach (string suffix in new[] { " first", " second" })
-                Assert.Equal("Data saved successfully", (await _Api.Call(HttpMethod.Post, "api/v1/Reminder/InsertReminder", new { ReminderDate = DateTime.Today.AddDays(1), ReminderTime = "10:30", Note = note + suffix, ReminderCreateForUser = to, CreatedBy = from, ModifiedBy = from }))["message"].ToString());
+                Assert.Equal("Data saved successfully", (await _Api.Post("Reminder/InsertReminder", new { ReminderDate = DateTime.Today.AddDays(1), ReminderTime = "10:30", Note = note + suffix, ReminderCreateForUser = to, CreatedBy = from, ModifiedBy = from }))["message"].ToString());
             var window = new { CreatedStartDate = DateTime.Today, CreatedEndDate = DateTime.Today };
 
-            var sent = (await _Api.Call(HttpMethod.Post, "api/v1/Reminder/GetSendReminders", new { ReminderFromUserId = from, window.CreatedStartDate, window.CreatedEndDate, Title = "second" }))["responseModel"];
+            var sent = (await _Api.Post("Reminder/GetSendReminders", new { ReminderFromUserId = from, window.CreatedStartDate, window.CreatedEndDate, Title = "second" }))["responseModel"];
             Assert.Equal(note + " second", sent.Single()["note"].ToString());
-            var received = (await _Api.Call(HttpMethod.Post, "api/v1/Reminder/GetReceivedReminders", new { ReminderToUserId = to, window.CreatedStartDate, window.CreatedEndDate }))["responseModel"];
+            var received = (await _Api.Post("Reminder/GetReceivedReminders", new { ReminderToUserId = to, window.CreatedStartDate, window.CreatedEndDate }))["responseModel"];
             Assert.Equal(2, received.Count());
             Guid id = (Guid)sent.Single()["id"];
-            var detail = (await _Api.Call(HttpMethod.Post, "api/v1/Reminder/GetReminderDetail", new { ReminderId = id }))["responseModel"];
+            var detail = (await _Api.Post("Reminder/GetReminderDetail", new { ReminderId = id }))["responseModel"];
             Assert.Equal(to, (int)detail["reminderCreateForUser"]);
             Assert.Equal("10:30", detail["reminderTime"].ToString());
 
-            await _Api.Call(HttpMethod.Post, "api/v1/Reminder/UpdateReminderIsRead", new { ReminderId = id });
-            var read = (await _Api.Call(HttpMethod.Post, "api/v1/Reminder/GetReceivedReminders", new { ReminderToUserId = to, ReadReminders = true, window.CreatedStartDate, window.CreatedEndDate }))["responseModel"];
+            await _Api.Post("Reminder/UpdateReminderIsRead", new { ReminderId = id });
+            var read = (await _Api.Post("Reminder/GetReceivedReminders", new { ReminderToUserId = to, ReadReminders = true, window.CreatedStartDate, window.CreatedEndDate }))["responseModel"];
             Assert.Equal(id, (Guid)read.Single()["id"]);
             Assert.True((bool)read.Single()["isread"]);
-            var unread = (await _Api.Call(HttpMethod.Post, "api/v1/Reminder/GetReceivedReminders", new { ReminderToUserId = to, UnReadReminders = true, window.CreatedStartDate, window.CreatedEndDate, PageSize = 1, PageNumber = 1 }))["responseModel"];
+            var unread = (await _Api.Post("Reminder/GetReceivedReminders", new { ReminderToUserId = to, UnReadReminders = true, window.CreatedStartDate, window.CreatedEndDate, PageSize = 1, PageNumber = 1 }))["responseModel"];
             Assert.Equal(note + " first", unread.Single()["note"].ToString());
         }
 
@@ -210,31 +210,31 @@ namespace synoNor.Tests
         public async Task CreatedNotificationsShowInTheNotificationLogWithTheirDescription()
         {
             string title = Unique("Notice ");
-            Assert.Equal("Success", (await _Api.Call(HttpMethod.Post, "api/v1/Notifications/CreateNotification", new { Type = 0, Title = title + "production", Description = "120 castings poured" }))["status"].ToString());
-            Assert.Equal("Success", (await _Api.Call(HttpMethod.Post, "api/v1/Notifications/CreateNotification", new { Type = 1, Title = title + "inward", Description = "3 loads in" }))["status"].ToString());
-            Assert.Equal("Failed", (await _Api.Call(HttpMethod.Post, "api/v1/Notifications/CreateNotification", new { Type = 9, Title = title + "unknown" }))["status"].ToString());
+            Assert.Equal("Success", (await _Api.Post("Notifications/CreateNotification", new { Type = 0, Title = title + "production", Description = "120 castings poured" }))["status"].ToString());
+            Assert.Equal("Success", (await _Api.Post("Notifications/CreateNotification", new { Type = 1, Title = title + "inward", Description = "3 loads in" }))["status"].ToString());
+            Assert.Equal("Failed", (await _Api.Post("Notifications/CreateNotification", new { Type = 9, Title = title + "unknown" }))["status"].ToString());
 
             var range = new { UserId = 0, UserIdTo = 0, StartDate = DateTime.Today, EndDate = DateTime.Today };
-            var log = (await _Api.Call(HttpMethod.Post, "api/v1/Reminder/NotificationConfirmationLog", range))["responseModel"].Where(n => n["title"].ToString().StartsWith(title)).OrderBy(n => n["title"].ToString()).ToList();
+            var log = (await _Api.Post("Reminder/NotificationConfirmationLog", range))["responseModel"].Where(n => n["title"].ToString().StartsWith(title)).OrderBy(n => n["title"].ToString()).ToList();
             Assert.Equal(new[] { "TodaysInward:3 loads in", "PerDayProduction:120 castings poured" }, log.Select(n => n["notificationType"] + ":" + n["note"]));
             Assert.All(log, n => Assert.Equal("Unread", n["readOrNot"].ToString()));
 
-            await _Api.Call(HttpMethod.Post, "api/v1/Reminder/UpdateNotificationLogIsRead", new { ReminderId = (Guid)log[0]["id"] });
-            log = (await _Api.Call(HttpMethod.Post, "api/v1/Reminder/NotificationConfirmationLog", range))["responseModel"].Where(n => n["title"].ToString().StartsWith(title)).OrderBy(n => n["title"].ToString()).ToList();
+            await _Api.Post("Reminder/UpdateNotificationLogIsRead", new { ReminderId = (Guid)log[0]["id"] });
+            log = (await _Api.Post("Reminder/NotificationConfirmationLog", range))["responseModel"].Where(n => n["title"].ToString().StartsWith(title)).OrderBy(n => n["title"].ToString()).ToList();
             Assert.Equal(new[] { "Read", "Unread" }, log.Select(n => n["readOrNot"].ToString()));
         }
 
         [Fact]
         public async Task CurrencyAndUqcLookupsListTheirRegisters()
         {
-            string currency = Unique("Cur "), uqc = Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            string currency = Unique("Cur "), uqc = ApiFixture.Unique().ToUpper();
             ApiFixture.Sql("INSERT INTO CurrencyMaster (Currency, Symbol, IsDefault) VALUES (@A, 'AAA', 0), (@B, 'BBB', 1)", new { A = currency + "A", B = currency + "B" });
             ApiFixture.Sql("INSERT INTO UQCMaster (UQC, UQCDisplayName) VALUES (@B, 'second'), (@A, 'first')", new { A = uqc.Substring(0, 7) + "A", B = uqc.Substring(0, 7) + "B" });
             try
             {
-                var currencies = (await _Api.Call(HttpMethod.Get, "api/v1/Common/GetCurrency"))["responseModel"].Where(c => c["Currency"].ToString().StartsWith(currency));
+                var currencies = (await _Api.Get("Common/GetCurrency"))["responseModel"].Where(c => c["Currency"].ToString().StartsWith(currency));
                 Assert.Equal(new[] { "AAA:False", "BBB:True" }, currencies.Select(c => c["Symbol"] + ":" + c["IsDefault"]));
-                var units = (await _Api.Call(HttpMethod.Get, "api/v1/Common/GetUqc"))["responseModel"].Where(u => u["UQC"].ToString().StartsWith(uqc.Substring(0, 7)));
+                var units = (await _Api.Get("Common/GetUqc"))["responseModel"].Where(u => u["UQC"].ToString().StartsWith(uqc.Substring(0, 7)));
                 Assert.Equal(new[] { "first", "second" }, units.Select(u => u["UQCDisplayName"].ToString()));
             }
             finally
@@ -272,11 +272,11 @@ namespace synoNor.Tests
             int entityId = NewEntityId();
             ApiFixture.Sql("INSERT INTO JobOutChallan (ChallanNo, ChallanDate, Qty, ReturnedQty, Rate, EntityId) VALUES ('JO-1', CURDATE(), 10, 4, 2.5, @EntityId), ('JO-2', CURDATE(), 8, 8, 10, @EntityId)", new { EntityId = entityId });
 
-            Assert.Contains("vwJobOut", (await _Api.Call(HttpMethod.Get, "api/v1/Bi/GetViews"))["responseModel"].Select(v => v.ToString()));
-            var columns = (await _Api.Call(HttpMethod.Get, "api/v1/Bi/GetViewColumns/vwJobOut"))["responseModel"].Select(c => c.ToString()).ToList();
+            Assert.Contains("vwJobOut", (await _Api.Get("Bi/GetViews"))["responseModel"].Select(v => v.ToString()));
+            var columns = (await _Api.Get("Bi/GetViewColumns/vwJobOut"))["responseModel"].Select(c => c.ToString()).ToList();
             Assert.True(columns.IndexOf("JONO") < columns.IndexOf("PendingQty"));
             Assert.Contains("Amount", columns);
-            var rows = (await _Api.Call(HttpMethod.Post, "api/v1/Bi/GetViewData", new { CommandText = "SELECT JONO, PendingQty, Amount FROM vwJobOut WHERE EntityId = " + entityId + " ORDER BY JONO" }))["responseModel"];
+            var rows = (await _Api.Post("Bi/GetViewData", new { CommandText = "SELECT JONO, PendingQty, Amount FROM vwJobOut WHERE EntityId = " + entityId + " ORDER BY JONO" }))["responseModel"];
             Assert.Equal(new[] { "JO-1:6:25", "JO-2:0:80" }, rows.Select(r => r["jono"] + ":" + (double)r["pendingQty"] + ":" + (double)r["amount"]));
         }
 
@@ -286,41 +286,41 @@ namespace synoNor.Tests
             int entityId = NewEntityId();
             string name = Unique("SR");
             object Series(int id, string seriesName, bool export, bool autoGrn) => new { SeriesID = id, InvoiceSeriesName = seriesName, SeriesType = 3, Prefix = "PO/", StartNo = 1, IsExport = export, IsAutoGRN = autoGrn, PlantId = 1, EntityId = entityId, CreatedBy = 1 };
-            int domestic = (int)(await _Api.Call(HttpMethod.Post, "api/v1/SeriesMaster/InsertInvoiceSeries", Series(0, name + "D", false, true)))["responseModel"];
-            int export = (int)(await _Api.Call(HttpMethod.Post, "api/v1/SeriesMaster/InsertInvoiceSeries", Series(0, name + "E", true, false)))["responseModel"];
+            int domestic = (int)(await _Api.Post("SeriesMaster/InsertInvoiceSeries", Series(0, name + "D", false, true)))["responseModel"];
+            int export = (int)(await _Api.Post("SeriesMaster/InsertInvoiceSeries", Series(0, name + "E", true, false)))["responseModel"];
 
-            var all = (await _Api.Call(HttpMethod.Post, "api/v1/SeriesMaster/FetchInvoiceSeriesAllDetails", new { EntityId = entityId }))["responseModel"];
+            var all = (await _Api.Post("SeriesMaster/FetchInvoiceSeriesAllDetails", new { EntityId = entityId }))["responseModel"];
             Assert.Equal(new[] { name + "D:Main Plant", name + "E:Main Plant" }, all.Select(s => s["InvoiceSeriesName"] + ":" + s["PlantName"]));
-            Assert.Equal(1, (int)(await _Api.Call(HttpMethod.Post, "api/v1/SeriesMaster/CheckSeriesName", Series(0, name + "D", false, false)))["responseModel"]);
-            Assert.Equal(0, (int)(await _Api.Call(HttpMethod.Post, "api/v1/SeriesMaster/CheckSeriesName", Series(domestic, name + "D", false, false)))["responseModel"]);
-            Assert.Equal(1, (int)(await _Api.Call(HttpMethod.Post, "api/v1/SeriesMaster/CheckDomesticSeriesExists", new { SeriesID = domestic }))["responseModel"]);
-            Assert.Equal(0, (int)(await _Api.Call(HttpMethod.Post, "api/v1/SeriesMaster/CheckDomesticSeriesExists", new { SeriesID = export }))["responseModel"]);
-            Assert.True((bool)(await _Api.Call(HttpMethod.Post, "api/v1/SeriesMaster/IsAutoGRNExists", Series(export, name, false, true)))["responseModel"]);
-            Assert.Equal(domestic, (int)(await _Api.Call(HttpMethod.Post, "api/v1/SeriesMaster/CheckIsPlantMappedANdAlreadyUsed", Series(export, name, false, false)))["responseModel"].Single()["SeriesID"]);
-            var offered = (await _Api.Call(HttpMethod.Post, "api/v1/InvoiceSeries/GetPOSeries", new { SeriesType = 3, IsExport = 1, EntityId = entityId, IsSeriesActive = true }))["responseModel"];
+            Assert.Equal(1, (int)(await _Api.Post("SeriesMaster/CheckSeriesName", Series(0, name + "D", false, false)))["responseModel"]);
+            Assert.Equal(0, (int)(await _Api.Post("SeriesMaster/CheckSeriesName", Series(domestic, name + "D", false, false)))["responseModel"]);
+            Assert.Equal(1, (int)(await _Api.Post("SeriesMaster/CheckDomesticSeriesExists", new { SeriesID = domestic }))["responseModel"]);
+            Assert.Equal(0, (int)(await _Api.Post("SeriesMaster/CheckDomesticSeriesExists", new { SeriesID = export }))["responseModel"]);
+            Assert.True((bool)(await _Api.Post("SeriesMaster/IsAutoGRNExists", Series(export, name, false, true)))["responseModel"]);
+            Assert.Equal(domestic, (int)(await _Api.Post("SeriesMaster/CheckIsPlantMappedANdAlreadyUsed", Series(export, name, false, false)))["responseModel"].Single()["SeriesID"]);
+            var offered = (await _Api.Post("InvoiceSeries/GetPOSeries", new { SeriesType = 3, IsExport = 1, EntityId = entityId, IsSeriesActive = true }))["responseModel"];
             Assert.Equal(name + "E", offered.Single()["invoiceSeriesName"].ToString());
 
-            Assert.Equal(domestic, (int)(await _Api.Call(HttpMethod.Post, "api/v1/SeriesMaster/InsertInvoiceSeries", Series(domestic, name + "R", false, false)))["responseModel"]);
-            Assert.Equal(name + "R", (await _Api.Call(HttpMethod.Post, "api/v1/SeriesMaster/FetchInvoiceSeriesIdWiseDetails", new { SeriesID = domestic }))["responseModel"].Single()["InvoiceSeriesName"].ToString());
-            Assert.Equal(1, (int)(await _Api.Call(HttpMethod.Post, "api/v1/SeriesMaster/DeleteInvoiceSeries", new { SeriesID = export, CreatedBy = 1 }))["responseModel"]);
-            Assert.Equal(new[] { name + "R" }, (await _Api.Call(HttpMethod.Post, "api/v1/SeriesMaster/FetchInvoiceSeriesAllDetails", new { EntityId = entityId }))["responseModel"].Select(s => s["InvoiceSeriesName"].ToString()));
+            Assert.Equal(domestic, (int)(await _Api.Post("SeriesMaster/InsertInvoiceSeries", Series(domestic, name + "R", false, false)))["responseModel"]);
+            Assert.Equal(name + "R", (await _Api.Post("SeriesMaster/FetchInvoiceSeriesIdWiseDetails", new { SeriesID = domestic }))["responseModel"].Single()["InvoiceSeriesName"].ToString());
+            Assert.Equal(1, (int)(await _Api.Post("SeriesMaster/DeleteInvoiceSeries", new { SeriesID = export, CreatedBy = 1 }))["responseModel"]);
+            Assert.Equal(new[] { name + "R" }, (await _Api.Post("SeriesMaster/FetchInvoiceSeriesAllDetails", new { EntityId = entityId }))["responseModel"].Select(s => s["InvoiceSeriesName"].ToString()));
         }
 
         [Fact]
         public async Task SpectroConfigurationListsElementsByKindAndSavesTheirOrder()
         {
             string name = Unique("El");
-            int chemical = Convert.ToInt32(ApiFixture.Sql("INSERT INTO SpectroElement (ElementName, ElementType, DisplayOrder) VALUES (@Name, 'Chemical', 90); SELECT LAST_INSERT_ID();", new { Name = name + "C" }).Rows[0][0]);
-            int physical = Convert.ToInt32(ApiFixture.Sql("INSERT INTO SpectroElement (ElementName, ElementType, DisplayOrder) VALUES (@Name, 'Physical', 91); SELECT LAST_INSERT_ID();", new { Name = name + "P" }).Rows[0][0]);
+            int chemical = (int)ApiFixture.Insert("INSERT INTO SpectroElement (ElementName, ElementType, DisplayOrder) VALUES (@Name, 'Chemical', 90)", new { Name = name + "C" });
+            int physical = (int)ApiFixture.Insert("INSERT INTO SpectroElement (ElementName, ElementType, DisplayOrder) VALUES (@Name, 'Physical', 91)", new { Name = name + "P" });
             try
             {
-                Assert.Equal(1, (int)(await _Api.Call(HttpMethod.Post, "api/v1/SpectroConfig/UpdateSpectroConfig", new { ElementId = chemical, IsActive = false, DisplayOrder = 7 }))["responseModel"]);
-                var elements = (await _Api.Call(HttpMethod.Get, "api/v1/SpectroConfig/FetchElements"))["responseModel"];
+                Assert.Equal(1, (int)(await _Api.Post("SpectroConfig/UpdateSpectroConfig", new { ElementId = chemical, IsActive = false, DisplayOrder = 7 }))["responseModel"]);
+                var elements = (await _Api.Get("SpectroConfig/FetchElements"))["responseModel"];
                 var saved = elements.Single(e => (int)e["ElementId"] == chemical);
                 Assert.False((bool)saved["IsActive"]);
                 Assert.Equal(7, (int)saved["DisplayOrder"]);
                 Assert.DoesNotContain(elements, e => (int)e["ElementId"] == physical);
-                Assert.Equal(name + "P", (await _Api.Call(HttpMethod.Get, "api/v1/SpectroConfig/FetchPhysicalElements"))["responseModel"].Single(e => (int)e["ElementId"] == physical)["ElementName"].ToString());
+                Assert.Equal(name + "P", (await _Api.Get("SpectroConfig/FetchPhysicalElements"))["responseModel"].Single(e => (int)e["ElementId"] == physical)["ElementName"].ToString());
             }
             finally
             {
@@ -334,11 +334,11 @@ namespace synoNor.Tests
             int entityId = NewEntityId();
             string code = Unique("IT"), store = Unique("Store ");
             object Row(string itemCode, string itemName) => new { ItemCode = itemCode, ItemName = itemName, Store = store, ISCHARGE = "Yes", MinStockLevel = "12.5", OrderLeadTime = "2.5", ToleranceType = "Minus" };
-            var first = (await _Api.Call(HttpMethod.Post, "api/v1/MasterUpload/ItemMasterSaveUpdate", new { lstItemMasterTable = new[] { Row(code + "A", "Sand"), Row(code + "B", "Resin"), Row("", "No code") }, EntityId = entityId, CreatedBy = 1, PlantId = 1 }))["responseModel"];
+            var first = (await _Api.Post("MasterUpload/ItemMasterSaveUpdate", new { lstItemMasterTable = new[] { Row(code + "A", "Sand"), Row(code + "B", "Resin"), Row("", "No code") }, EntityId = entityId, CreatedBy = 1, PlantId = 1 }))["responseModel"];
             Assert.Equal(new[] { "1:Inserted Successfully", "1:Inserted Successfully", "0:Item Code Is Missing" }, first.Select(r => r["ImportStatus"] + ":" + r["Message"]));
-            var again = (await _Api.Call(HttpMethod.Post, "api/v1/MasterUpload/ItemMasterSaveUpdate", new { lstItemMasterTable = new[] { Row(code + "A", "Sand") }, EntityId = entityId, CreatedBy = 1 }))["responseModel"];
+            var again = (await _Api.Post("MasterUpload/ItemMasterSaveUpdate", new { lstItemMasterTable = new[] { Row(code + "A", "Sand") }, EntityId = entityId, CreatedBy = 1 }))["responseModel"];
             Assert.Equal("Item Code Already Exists", again.Single()["Message"].ToString());
-            var updated = (await _Api.Call(HttpMethod.Post, "api/v1/MasterUpload/ItemMasterSaveUpdate", new { lstItemMasterTable = new[] { Row(code + "A", "Silica sand") }, rbtUpdate = true, EntityId = entityId, CreatedBy = 1 }))["responseModel"];
+            var updated = (await _Api.Post("MasterUpload/ItemMasterSaveUpdate", new { lstItemMasterTable = new[] { Row(code + "A", "Silica sand") }, rbtUpdate = true, EntityId = entityId, CreatedBy = 1 }))["responseModel"];
             Assert.Equal("Updated Successfully", updated.Single()["Message"].ToString());
 
             var items = ApiFixture.Sql("SELECT i.ItemCode, i.ItemName, i.ChargingMaterialType, i.MinStockLevel, i.OrderLeadTime, i.ToleranceType, s.StoreName FROM PurchaseItemMaster i JOIN StoreMaster s ON s.StoreId = i.StoreId WHERE i.ItemCode LIKE @Code ORDER BY i.ItemCode", new { Code = code + "%" }).Rows;
@@ -355,11 +355,11 @@ namespace synoNor.Tests
         {
             string first = "/var/backups/" + Unique("a"), second = "/var/backups/" + Unique("b");
 
-            Assert.Equal("Success", (await _Api.Call(HttpMethod.Post, "api/v1/DatabaseUtilities/SaveDatabaseBackupLocation", first))["status"].ToString());
-            Assert.Equal(first, (await _Api.Call(HttpMethod.Get, "api/v1/DatabaseUtilities/GetDatabaseBackupLocation"))["message"].ToString());
-            await _Api.Call(HttpMethod.Post, "api/v1/DatabaseUtilities/SaveDatabaseBackupLocation", second);
-            Assert.Equal(second, (await _Api.Call(HttpMethod.Get, "api/v1/DatabaseUtilities/GetDatabaseBackupLocation"))["message"].ToString());
-            Assert.Equal("Database backup location required", (await _Api.Call(HttpMethod.Post, "api/v1/DatabaseUtilities/SaveDatabaseBackupLocation", ""))["message"].ToString());
+            Assert.Equal("Success", (await _Api.Post("DatabaseUtilities/SaveDatabaseBackupLocation", first))["status"].ToString());
+            Assert.Equal(first, (await _Api.Get("DatabaseUtilities/GetDatabaseBackupLocation"))["message"].ToString());
+            await _Api.Post("DatabaseUtilities/SaveDatabaseBackupLocation", second);
+            Assert.Equal(second, (await _Api.Get("DatabaseUtilities/GetDatabaseBackupLocation"))["message"].ToString());
+            Assert.Equal("Database backup location required", (await _Api.Post("DatabaseUtilities/SaveDatabaseBackupLocation", ""))["message"].ToString());
         }
     }
 }

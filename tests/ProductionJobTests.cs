@@ -32,22 +32,22 @@ namespace synoNor.Tests
         /// <summary>Creates a casting through the casting master and answers its id.</summary>
         private async Task<string> NewCasting(string code, long metalId, decimal netWeight, string drawingNo = null)
         {
-            var saved = await _Api.Call(HttpMethod.Post, "api/v1/CastingMaster/InsertCastingMaster", new { CastingCode = code, CastingName = code + " name", MetalId = metalId, DrawingNo = drawingNo, GrossWeight = netWeight + 1, NetWeight = netWeight, EntityId = 1, PlantId = 1, UserId = 1 });
+            var saved = await _Api.Post("CastingMaster/InsertCastingMaster", new { CastingCode = code, CastingName = code + " name", MetalId = metalId, DrawingNo = drawingNo, GrossWeight = netWeight + 1, NetWeight = netWeight, EntityId = 1, PlantId = 1, UserId = 1 });
             Assert.Equal(1, (int)saved["responseModel"]);
-            return ApiFixture.Sql("SELECT CastingId FROM CastingMaster WHERE CastingCode = @Code", new { Code = code }).Rows[0][0].ToString();
+            return Sql("SELECT CastingId FROM CastingMaster WHERE CastingCode = @Code", new { Code = code }).Rows[0][0].ToString();
         }
 
         private Task<JObject> SaveDieProduction(long batchId, string heatNo, long metalId, int shots, params object[] items) =>
-            _Api.Call(HttpMethod.Post, "api/v1/DieProduction/SaveProduction", new { batchid = batchId, HeatNo = heatNo, ProductionDate = new DateTime(2026, 3, 2), EntryNo = "E" + heatNo, NoOfShots = shots, MetalId = metalId, MachineId = Machine, EntityId = 1, PlantId = 1, UserId = 1, Items = items });
+            _Api.Post("DieProduction/SaveProduction", new { batchid = batchId, HeatNo = heatNo, ProductionDate = new DateTime(2026, 3, 2), EntryNo = "E" + heatNo, NoOfShots = shots, MetalId = metalId, MachineId = Machine, EntityId = 1, PlantId = 1, UserId = 1, Items = items });
 
         private async Task<int> Stock(string castingId, string heatNo) =>
-            (int)(await _Api.Call(HttpMethod.Post, "api/v1/DieProduction/CheckStockByCastingId", new { CastingId = castingId, HeatNo = heatNo, EntityId = 1, PlantId = 1 }))["responseModel"];
+            (int)(await _Api.Post("DieProduction/CheckStockByCastingId", new { CastingId = castingId, HeatNo = heatNo, EntityId = 1, PlantId = 1 }))["responseModel"];
 
         private Task<JObject> Reject(string castingId, string heatNo, long reasonId, decimal quantity, string status = "Rejected") =>
-            _Api.Call(HttpMethod.Post, "api/v1/RejectionEntry/InsertRejectionAsync", new { EntityId = 1, PlantId = 1, CastingId = castingId, ReasonId = reasonId, Quantity = quantity, RejectionDate = new DateTime(2026, 3, 3), HeatNo = heatNo, Stage = "FG", Status = status, UserId = 1 });
+            _Api.Post("RejectionEntry/InsertRejectionAsync", new { EntityId = 1, PlantId = 1, CastingId = castingId, ReasonId = reasonId, Quantity = quantity, RejectionDate = new DateTime(2026, 3, 3), HeatNo = heatNo, Stage = "FG", Status = status, UserId = 1 });
 
         private static long RejectionId(string castingId, decimal quantity) =>
-            Convert.ToInt64(ApiFixture.Sql("SELECT MAX(RejectionId) FROM RejectionEntry WHERE CastingId = @Casting AND Quantity = @Quantity", new { Casting = castingId, Quantity = quantity }).Rows[0][0]);
+            Convert.ToInt64(Sql("SELECT MAX(RejectionId) FROM RejectionEntry WHERE CastingId = @Casting AND Quantity = @Quantity", new { Casting = castingId, Quantity = quantity }).Rows[0][0]);
 
         [Fact]
         public async Task CastingLookupsAnswerNameCodeMetalWeightAndDrawing()
@@ -58,19 +58,19 @@ namespace synoNor.Tests
             string first = await NewCasting("LA" + u, metalId, 12.5m, "DRW-A" + u);
             string second = await NewCasting("LB" + u, metalId, 4m, "DRW-B" + u);
 
-            var names = await _Api.Call(HttpMethod.Post, "api/v1/Casting/GetCastingName", new { EntityID = 1, plantId = "1" });
+            var names = await _Api.Post("Casting/GetCastingName", new { EntityID = 1, plantId = "1" });
             Assert.Contains(names["responseModel"], c => c["castingNameCode"].ToString() == "LA" + u + " name - LA" + u);
             Assert.Contains(names["responseModel"], c => c["castingId"].ToString() == second);
-            var code = await _Api.Call(HttpMethod.Post, "api/v1/Casting/GetCastingCode", new { EntityID = 1, plantId = "1", CastingName = "LB" + u + " name" });
+            var code = await _Api.Post("Casting/GetCastingCode", new { EntityID = 1, plantId = "1", CastingName = "LB" + u + " name" });
             Assert.Equal("LB" + u, code["responseModel"].Single()["castingCode"].ToString());
-            var metals = await _Api.Call(HttpMethod.Post, "api/v1/Casting/GetCastingWiseMetal", new { EntityID = 1, CastingId = first });
+            var metals = await _Api.Post("Casting/GetCastingWiseMetal", new { EntityID = 1, CastingId = first });
             Assert.Equal(metal, metals["responseModel"].Single()["metalName"].ToString());
-            var weight = await _Api.Call(HttpMethod.Post, "api/v1/Casting/GetCastingWiseWeightDetail", new { CastingId = first, MetalID = metalId });
+            var weight = await _Api.Post("Casting/GetCastingWiseWeightDetail", new { CastingId = first, MetalID = metalId });
             Assert.Equal(12.5m, (decimal)weight["responseModel"].Single()["castingNetWeight"]);
             Assert.Equal(13.5m, (decimal)weight["responseModel"].Single()["grossWeight"]);
-            var drawings = await _Api.Call(HttpMethod.Post, "api/v1/Casting/GetDrawingNumber", new { EntityID = 1, plantId = "1" });
+            var drawings = await _Api.Post("Casting/GetDrawingNumber", new { EntityID = 1, plantId = "1" });
             Assert.Contains(drawings["responseModel"], d => d["DrawingNo"].ToString() == "DRW-B" + u);
-            var details = await _Api.Call(HttpMethod.Get, "api/v1/Casting/GetCastingMetalDetails/" + first);
+            var details = await _Api.Get("Casting/GetCastingMetalDetails/" + first);
             Assert.Equal("LA" + u + " name", details["responseModel"]["castingName"].ToString());
         }
 
@@ -83,16 +83,16 @@ namespace synoNor.Tests
             await NewCasting("RB" + u, metalId, 5m);
             var filter = new { CastingCode = u, EntityId = 1, PlantId = "1" };
 
-            var found = await _Api.Call(HttpMethod.Post, "api/v1/CastingRegister/SearchingCastingRegister_ALL", filter);
+            var found = await _Api.Post("CastingRegister/SearchingCastingRegister_ALL", filter);
             Assert.Equal(new[] { "RA" + u, "RB" + u }, found["responseModel"].Select(c => c["CastingCode"].ToString()).OrderBy(c => c));
             Assert.Equal(8m, found["responseModel"].Sum(c => (decimal)c["NetWeight"]));
-            Assert.Equal(2, (int)(await _Api.Call(HttpMethod.Post, "api/v1/CastingRegister/GetTotalCastingRecords_ALL", filter))["responseModel"]);
+            Assert.Equal(2, (int)(await _Api.Post("CastingRegister/GetTotalCastingRecords_ALL", filter))["responseModel"]);
 
-            Assert.Equal(1, (int)(await _Api.Call(HttpMethod.Post, "api/v1/CastingRegister/DeleteCastingMaster", new { CastingId = first, UserId = 1 }))["responseModel"]);
-            var blocked = await _Api.Call(HttpMethod.Post, "api/v1/CastingRegister/SearchingCastingRegister_ALL", filter);
+            Assert.Equal(1, (int)(await _Api.Post("CastingRegister/DeleteCastingMaster", new { CastingId = first, UserId = 1 }))["responseModel"]);
+            var blocked = await _Api.Post("CastingRegister/SearchingCastingRegister_ALL", filter);
             Assert.False((bool)blocked["responseModel"].Single(c => c["CastingId"].ToString() == first)["IsActive"]);
-            await _Api.Call(HttpMethod.Post, "api/v1/CastingRegister/UnBlockCastingMaster", new { CastingId = first, UserId = 1 });
-            var unblocked = await _Api.Call(HttpMethod.Post, "api/v1/CastingRegister/SearchingCastingRegister_ALL", filter);
+            await _Api.Post("CastingRegister/UnBlockCastingMaster", new { CastingId = first, UserId = 1 });
+            var unblocked = await _Api.Post("CastingRegister/SearchingCastingRegister_ALL", filter);
             Assert.True((bool)unblocked["responseModel"].Single(c => c["CastingId"].ToString() == first)["IsActive"]);
         }
 
@@ -111,10 +111,10 @@ namespace synoNor.Tests
                 new { CastingId = second, ProductionQty = 40, OKQty = 40, RejectedQty = 0, CastingnetWeight = 5 });
             Assert.Equal(2, (int)saved["responseModel"]);
             Assert.Equal(40, await Stock(first, "H" + u));
-            var rejections = await _Api.Call(HttpMethod.Post, "api/v1/RejectionEntry/FetchRejection", new { EntityId = 1, PlantId = 1, CastingId = first });
+            var rejections = await _Api.Post("RejectionEntry/FetchRejection", new { EntityId = 1, PlantId = 1, CastingId = first });
             Assert.Equal(2m, (decimal)rejections["responseModel"].Single()["Quantity"]);
 
-            var edit = await _Api.Call(HttpMethod.Post, "api/v1/DieProduction/EditProduction", new { batchid = batchId, EntityId = 1, PlantId = 1 });
+            var edit = await _Api.Post("DieProduction/EditProduction", new { batchid = batchId, EntityId = 1, PlantId = 1 });
             Assert.True((bool)edit["isSuccess"]);
             var castings = edit["responseModel"].Single(t => t["CastingDetails"] != null)["CastingDetails"];
             var row = castings.Single(c => c["Casting_ID"].ToString() == first);
@@ -123,7 +123,7 @@ namespace synoNor.Tests
             Assert.Equal(Machine, row["machineid"].ToString());
             string entryId = row["UniqueId"].ToString();
 
-            var updated = await _Api.Call(HttpMethod.Post, "api/v1/DieProduction/UpdateProductionEntry", new
+            var updated = await _Api.Post("DieProduction/UpdateProductionEntry", new
             {
                 BatchId = batchId, EntityId = 1, PlantId = 1,
                 Diedt_batch = new[] { new { SrNo = 1, BatchNo = "H" + u, ProductionDate = new DateTime(2026, 3, 2), OurEntryNo = "E" + u, NoOfShots = 40, MetalId = metalId, MachineId = Machine, UniqueId = entryId } },
@@ -136,7 +136,7 @@ namespace synoNor.Tests
             Assert.Equal(2, (int)updated["responseModel"]);
             Assert.Equal(30, await Stock(first, "H" + u));
             Assert.Equal(40, await Stock(second, "H" + u));
-            var rejectedNow = await _Api.Call(HttpMethod.Post, "api/v1/RejectionEntry/FetchRejection", new { EntityId = 1, PlantId = 1, CastingId = first });
+            var rejectedNow = await _Api.Post("RejectionEntry/FetchRejection", new { EntityId = 1, PlantId = 1, CastingId = first });
             Assert.Equal(12m, (decimal)rejectedNow["responseModel"].Single()["Quantity"]);
         }
 
@@ -152,13 +152,13 @@ namespace synoNor.Tests
             await Reject(casting, "H" + u, reasonId, 3);
             await Reject(casting, "H" + u, reasonId, 4);
             Assert.Equal(13, await Stock(casting, "H" + u));
-            var listed = await _Api.Call(HttpMethod.Post, "api/v1/RejectionEntry/FetchRejection", new { EntityId = 1, PlantId = 1, CastingId = casting });
+            var listed = await _Api.Post("RejectionEntry/FetchRejection", new { EntityId = 1, PlantId = 1, CastingId = casting });
             Assert.Equal(new[] { 3m, 4m }, listed["responseModel"].Select(r => (decimal)r["Quantity"]).OrderBy(q => q));
             Assert.All(listed["responseModel"], r => Assert.Equal("Crack " + u, r["ReasonName"].ToString()));
 
-            await _Api.Call(HttpMethod.Post, "api/v1/RejectionEntry/DeleteRejectionAsync", new { RejectionId = RejectionId(casting, 4), UserId = 1 });
+            await _Api.Post("RejectionEntry/DeleteRejectionAsync", new { RejectionId = RejectionId(casting, 4), UserId = 1 });
             Assert.Equal(17, await Stock(casting, "H" + u));
-            var left = await _Api.Call(HttpMethod.Post, "api/v1/RejectionEntry/FetchRejection", new { EntityId = 1, PlantId = 1, CastingId = casting });
+            var left = await _Api.Post("RejectionEntry/FetchRejection", new { EntityId = 1, PlantId = 1, CastingId = casting });
             Assert.Equal(3m, (decimal)left["responseModel"].Single()["Quantity"]);
         }
 
@@ -170,8 +170,8 @@ namespace synoNor.Tests
             string casting = await NewCasting("JS" + u, metalId, 2m);
             await SaveDieProduction(NewBatch("H" + u, metalId), "H" + u, metalId, 6, new { CastingId = casting, ProductionQty = 6, OKQty = 6, RejectedQty = 0, CastingnetWeight = 2 });
 
-            var enough = await _Api.Call(HttpMethod.Post, "api/v1/RejectionEntry/CheckStageAsync", new { EntityId = 1, CastingId = casting, HeatNo = "H" + u, Stage = "FG", Quantity = 6 });
-            var tooMany = await _Api.Call(HttpMethod.Post, "api/v1/RejectionEntry/CheckStageAsync", new { EntityId = 1, CastingId = casting, HeatNo = "H" + u, Stage = "FG", Quantity = 7 });
+            var enough = await _Api.Post("RejectionEntry/CheckStageAsync", new { EntityId = 1, CastingId = casting, HeatNo = "H" + u, Stage = "FG", Quantity = 6 });
+            var tooMany = await _Api.Post("RejectionEntry/CheckStageAsync", new { EntityId = 1, CastingId = casting, HeatNo = "H" + u, Stage = "FG", Quantity = 7 });
 
             Assert.Equal(1, (int)enough["responseModel"]);
             Assert.Equal(0, (int)tooMany["responseModel"]);
@@ -188,18 +188,18 @@ namespace synoNor.Tests
             await Reject(casting, null, crackId, 4);
             await Reject(casting, null, crackId, 7);
             await Reject(casting, null, sandId, 2);
-            await _Api.Call(HttpMethod.Post, "api/v1/RejectionEntry/DeleteRejectionAsync", new { RejectionId = RejectionId(casting, 7), UserId = 1 });
+            await _Api.Post("RejectionEntry/DeleteRejectionAsync", new { RejectionId = RejectionId(casting, 7), UserId = 1 });
             var filter = new { CastingId = casting, EntityId = 1, PlantidString = "1", ShowData = 1 };
 
-            var reasonWise = await _Api.Call(HttpMethod.Post, "api/v1/RejectionReports/GetReasonWiseRejectionReport", filter);
+            var reasonWise = await _Api.Post("RejectionReports/GetReasonWiseRejectionReport", filter);
             Assert.Equal(4m, (decimal)reasonWise["responseModel"].Single(r => r["Reason"].ToString() == crack)["TotalRejectQty"]);
             Assert.Equal(4m, (decimal)reasonWise["responseModel"].Single(r => r["Reason"].ToString() == sand)["TotalRejectedQtyWeight"]);
-            var pareto = await _Api.Call(HttpMethod.Post, "api/v1/RejectionReports/GetRejectionParetoChart", filter);
+            var pareto = await _Api.Post("RejectionReports/GetRejectionParetoChart", filter);
             Assert.Equal(new[] { crack, sand }, pareto["responseModel"].Select(r => r["Name"].ToString()));
             Assert.Equal(new[] { 4m, 2m }, pareto["responseModel"].Select(r => (decimal)r["RejectedQty"]));
-            var dashboard = await _Api.Call(HttpMethod.Post, "api/v1/Dashboard/GetRejectionByReason", new { CastingID = casting, EntityId = 1, PlantIdString = "1" });
+            var dashboard = await _Api.Post("Dashboard/GetRejectionByReason", new { CastingID = casting, EntityId = 1, PlantIdString = "1" });
             Assert.Equal(6m, dashboard["responseModel"].Sum(r => (decimal)r["RejectedQty"]));
-            var otherPlant = await _Api.Call(HttpMethod.Post, "api/v1/RejectionReports/GetReasonWiseRejectionReport", new { CastingId = casting, EntityId = 1, PlantidString = "99" });
+            var otherPlant = await _Api.Post("RejectionReports/GetReasonWiseRejectionReport", new { CastingId = casting, EntityId = 1, PlantidString = "99" });
             Assert.Equal("", otherPlant["responseModel"].Single()["Reason"].ToString());
         }
 
@@ -212,7 +212,7 @@ namespace synoNor.Tests
 
             foreach (var report in new[] { "R1", "R2" })
             {
-                var saved = await _Api.Call(HttpMethod.Post, "api/v1/Qc/InsertCastingDimInspEntry", new
+                var saved = await _Api.Post("Qc/InsertCastingDimInspEntry", new
                 {
                     ReportNo = report + u, InspectionDate = "2026-03-04", CastingId = casting, EntryNo = "Q" + u, EntityId = "1", InspectionQty = "5", SampleQty = "2", DrawingNo = "DRW-Q" + u, UserID = "1",
                     InspectionDetail = new[] { new { SrNo = 1, ParameterId = 1, ColumnSrNo = 1, ObserDim = report == "R1" ? 10.5 : 11.25, Remarks = "ok" } }
@@ -221,7 +221,7 @@ namespace synoNor.Tests
                 Assert.Equal("Data saved successfully", saved["message"].ToString());
             }
 
-            var listed = await _Api.Call(HttpMethod.Post, "api/v1/Qc/GetCastingDimRejDetail", new { entityId = 1, castingId = casting });
+            var listed = await _Api.Post("Qc/GetCastingDimRejDetail", new { entityId = 1, castingId = casting });
             Assert.Equal(new[] { "R1" + u, "R2" + u }, listed["responseModel"][0]["Table"].Select(r => r["ReportNo"].ToString()).OrderBy(r => r));
             Assert.Equal(21.75, listed["responseModel"][1]["Table1"].Sum(r => (double)r["ObserDim"]), 3);
         }
@@ -238,14 +238,14 @@ namespace synoNor.Tests
             await Reject(casting, "H" + u, reasonId, 1);
             var filter = new { CastingId = casting, EntityId = 1, PlantIdString = "1" };
 
-            var held = await _Api.Call(HttpMethod.Post, "api/v1/CastingOnHold/GetRejectionData", filter);
+            var held = await _Api.Post("CastingOnHold/GetRejectionData", filter);
             Assert.Equal(7m, held["responseModel"].Sum(r => (decimal)r["Quantity"]));
-            Assert.Equal(2, (int)(await _Api.Call(HttpMethod.Post, "api/v1/CastingOnHold/GetTotalRecords", filter))["responseModel"]);
+            Assert.Equal(2, (int)(await _Api.Post("CastingOnHold/GetTotalRecords", filter))["responseModel"]);
 
             long rejectionId = RejectionId(casting, 5);
-            var uploaded = await _Api.Call(HttpMethod.Post, "api/v1/CastingOnHold/UpdateCastingRejFileUpload", new { RejectionId = rejectionId, FileName = "report" + u + ".pdf" });
+            var uploaded = await _Api.Post("CastingOnHold/UpdateCastingRejFileUpload", new { RejectionId = rejectionId, FileName = "report" + u + ".pdf" });
             Assert.Equal(1, (int)uploaded["responseModel"]);
-            var withFile = await _Api.Call(HttpMethod.Post, "api/v1/CastingOnHold/GetRejectionData", filter);
+            var withFile = await _Api.Post("CastingOnHold/GetRejectionData", filter);
             Assert.Equal("report" + u + ".pdf", withFile["responseModel"].Single(r => (long)r["RejectionId"] == rejectionId)["FileName"].ToString());
         }
 
@@ -258,27 +258,27 @@ namespace synoNor.Tests
             await Reject(casting, null, NewReason("Scrap " + u), 5);
             long rejectionId = RejectionId(casting, 5);
             string item = Guid.NewGuid().ToString();
-            ApiFixture.Sql("INSERT INTO PurchaseItemMaster (PurchaseItemID, EntityId, ItemName, Rate) VALUES (@Id, 1, @Name, 7)", new { Id = item, Name = "Bolt " + u });
+            Sql("INSERT INTO PurchaseItemMaster (PurchaseItemID, EntityId, ItemName, Rate) VALUES (@Id, 1, @Name, 7)", new { Id = item, Name = "Bolt " + u });
             var filter = new { CastingId = casting, EntityId = 1, PlantId = 1 };
 
-            var firstId = await _Api.Call(HttpMethod.Post, "api/v1/DeAssemble/InsertDeAssemble", new { RejectionId = rejectionId, CastingId = casting, Qty = 2, EntityId = 1, PlantId = 1, UserId = 1, Items = new[] { new { PurchaseItemId = item, Qty = 4, Rate = 7 } } });
-            var secondId = await _Api.Call(HttpMethod.Post, "api/v1/DeAssemble/InsertDeAssemble", new { RejectionId = rejectionId, CastingId = casting, Qty = 1, EntityId = 1, PlantId = 1, UserId = 1, Items = new[] { new { PurchaseItemId = item, Qty = 2, Rate = 7 } } });
-            var register = await _Api.Call(HttpMethod.Post, "api/v1/DeAssemble/GetDeAssembleRegisterData", filter);
+            var firstId = await _Api.Post("DeAssemble/InsertDeAssemble", new { RejectionId = rejectionId, CastingId = casting, Qty = 2, EntityId = 1, PlantId = 1, UserId = 1, Items = new[] { new { PurchaseItemId = item, Qty = 4, Rate = 7 } } });
+            var secondId = await _Api.Post("DeAssemble/InsertDeAssemble", new { RejectionId = rejectionId, CastingId = casting, Qty = 1, EntityId = 1, PlantId = 1, UserId = 1, Items = new[] { new { PurchaseItemId = item, Qty = 2, Rate = 7 } } });
+            var register = await _Api.Post("DeAssemble/GetDeAssembleRegisterData", filter);
             Assert.Equal(42m, register["responseModel"].Sum(r => (decimal)r["ItemValue"]));
-            Assert.Equal(2, (int)(await _Api.Call(HttpMethod.Post, "api/v1/DeAssemble/GetDeAssembleRegisterTotalRecords", filter))["responseModel"]);
-            var pending = await _Api.Call(HttpMethod.Post, "api/v1/DeAssemble/GetRejectionDataForDeAssemble", filter);
+            Assert.Equal(2, (int)(await _Api.Post("DeAssemble/GetDeAssembleRegisterTotalRecords", filter))["responseModel"]);
+            var pending = await _Api.Post("DeAssemble/GetRejectionDataForDeAssemble", filter);
             Assert.Equal(2m, (decimal)pending["responseModel"].Single()["PendingQty"]);
 
-            await _Api.Call(HttpMethod.Post, "api/v1/DeAssemble/UpdateDeAssemble", new { DeAssembleId = (long)firstId["responseModel"], RejectionId = rejectionId, CastingId = casting, Qty = 2, EntityId = 1, PlantId = 1, UserId = 1, Items = new[] { new { PurchaseItemId = item, Qty = 5, Rate = 7 } } });
-            var stock = await _Api.Call(HttpMethod.Post, "api/v1/DeAssemble/GetItemStockForBatchwiseOff", new { PurchaseItemId = item, EntityId = 1, PlantId = 1 });
+            await _Api.Post("DeAssemble/UpdateDeAssemble", new { DeAssembleId = (long)firstId["responseModel"], RejectionId = rejectionId, CastingId = casting, Qty = 2, EntityId = 1, PlantId = 1, UserId = 1, Items = new[] { new { PurchaseItemId = item, Qty = 5, Rate = 7 } } });
+            var stock = await _Api.Post("DeAssemble/GetItemStockForBatchwiseOff", new { PurchaseItemId = item, EntityId = 1, PlantId = 1 });
             Assert.Equal(7m, stock["responseModel"].Sum(s => (decimal)s["BatchStock"]));
-            var log = await _Api.Call(HttpMethod.Post, "api/v1/DeAssemble/EditLogDeAssemble", new { DeAssembleId = (long)firstId["responseModel"] });
+            var log = await _Api.Post("DeAssemble/EditLogDeAssemble", new { DeAssembleId = (long)firstId["responseModel"] });
             Assert.Equal(new[] { "Insert", "Update" }, log["responseModel"].Select(l => l["Action"].ToString()).OrderBy(a => a));
 
-            Assert.Equal(1, (int)(await _Api.Call(HttpMethod.Post, "api/v1/DeAssemble/DeleteDeAssemble", new { DeAssembleId = (long)secondId["responseModel"], UserId = 1 }))["responseModel"]);
-            var afterDelete = await _Api.Call(HttpMethod.Post, "api/v1/DeAssemble/GetItemStockForBatchwiseOff", new { PurchaseItemId = item, EntityId = 1, PlantId = 1 });
+            Assert.Equal(1, (int)(await _Api.Post("DeAssemble/DeleteDeAssemble", new { DeAssembleId = (long)secondId["responseModel"], UserId = 1 }))["responseModel"]);
+            var afterDelete = await _Api.Post("DeAssemble/GetItemStockForBatchwiseOff", new { PurchaseItemId = item, EntityId = 1, PlantId = 1 });
             Assert.Equal(5m, afterDelete["responseModel"].Sum(s => (decimal)s["BatchStock"]));
-            Assert.Equal(0, (int)(await _Api.Call(HttpMethod.Post, "api/v1/DeAssemble/DeleteDeAssemble", new { DeAssembleId = (long)secondId["responseModel"], UserId = 1 }))["responseModel"]);
+            Assert.Equal(0, (int)(await _Api.Post("DeAssemble/DeleteDeAssemble", new { DeAssembleId = (long)secondId["responseModel"], UserId = 1 }))["responseModel"]);
         }
 
         [Fact]
@@ -292,17 +292,17 @@ namespace synoNor.Tests
             long shiftId = Insert("INSERT INTO ShiftMaster (ShiftName, StartTime, EndTime, EntityId) VALUES (@Name, '2026-03-02 06:00:00', '2026-03-02 14:00:00', 1)", new { Name = "Shift " + u });
             var request = new { CastingID = casting, MetalID = metalId, EntityId = 1, PlantId = 1 };
 
-            Assert.Equal(13, (int)(await _Api.Call(HttpMethod.Post, "api/v1/InhouseProcessPerform/GetCastingStock", request))["responseModel"]["stock"]);
-            var heats = await _Api.Call(HttpMethod.Post, "api/v1/InhouseProcessPerform/GetBatchDetails", request);
+            Assert.Equal(13, (int)(await _Api.Post("InhouseProcessPerform/GetCastingStock", request))["responseModel"]["stock"]);
+            var heats = await _Api.Post("InhouseProcessPerform/GetBatchDetails", request);
             Assert.Equal(24m, (decimal)heats["responseModel"].Single(h => h["HeatNo"].ToString() == "HA" + u)["BatchWeight"]);
             Assert.Equal(5, (int)heats["responseModel"].Single(h => h["HeatNo"].ToString() == "HB" + u)["BatchStock"]);
-            var machines = await _Api.Call(HttpMethod.Post, "api/v1/InhouseProcessPerform/GetEquipmentNameCode", request);
+            var machines = await _Api.Post("InhouseProcessPerform/GetEquipmentNameCode", request);
             Assert.Contains(machines["responseModel"], m => m["EquipmentId"].ToString() == Machine);
-            var shifts = await _Api.Call(HttpMethod.Post, "api/v1/InhouseProcessPerform/GetShift", request);
+            var shifts = await _Api.Post("InhouseProcessPerform/GetShift", request);
             Assert.Contains(shifts["responseModel"], s => s["ShiftName"].ToString() == "Shift " + u);
-            var shift = await _Api.Call(HttpMethod.Post, "api/v1/InhouseProcessPerform/GetShiftStartEndTime", new { ShiftId = shiftId });
+            var shift = await _Api.Post("InhouseProcessPerform/GetShiftStartEndTime", new { ShiftId = shiftId });
             Assert.Equal("Shift " + u, shift["responseModel"].Single()["ShiftName"].ToString());
-            Assert.Equal(3.0, (double)(await _Api.Call(HttpMethod.Post, "api/v1/InhouseProcessPerform/GetCastingProcessWeight", request))["responseModel"]["weight"]);
+            Assert.Equal(3.0, (double)(await _Api.Post("InhouseProcessPerform/GetCastingProcessWeight", request))["responseModel"]["weight"]);
         }
 
         /// <summary>No route writes transfers between plants: the test inserts two as its own data.</summary>
@@ -314,7 +314,7 @@ namespace synoNor.Tests
             {
                 long id = Insert("INSERT INTO DispatchMaster (DispatchSlipNo, DispatchDate, EntityId, PlantId, ToPlantId, InwardNo, InwardDate, CheckedBy) VALUES (@Slip, '2026-03-05', 1, 1, 2, @Inward, '2026-03-06', @Checker)",
                     new { Slip = "S" + qty + u, Inward = "IN" + qty + u, Checker = "qa" + u });
-                ApiFixture.Sql("INSERT INTO DispatchTrans (DispatchID, CastingId, HeatNo, Qty, Weight) VALUES (@Id, @Casting, @Heat, @Qty, @Weight)", new { Id = id, Casting = casting, Heat = "H" + qty + u, Qty = qty, Weight = qty * 2 });
+                Sql("INSERT INTO DispatchTrans (DispatchID, CastingId, HeatNo, Qty, Weight) VALUES (@Id, @Casting, @Heat, @Qty, @Weight)", new { Id = id, Casting = casting, Heat = "H" + qty + u, Qty = qty, Weight = qty * 2 });
                 return id;
             }).ToArray();
         }
@@ -326,15 +326,15 @@ namespace synoNor.Tests
             long[] ids = await InsertTransfers(u);
             var filter = new { EntityID = 1, PlantIdString = "2", CheckedBy = "qa" + u };
 
-            var register = await _Api.Call(HttpMethod.Post, "api/v1/InterplantCastingInwardRegister/RegisterInwardData", filter);
+            var register = await _Api.Post("InterplantCastingInwardRegister/RegisterInwardData", filter);
             Assert.Equal(new[] { "IN4" + u, "IN6" + u }, register["responseModel"][0]["Table"].Select(r => r["InwardNo"].ToString()).OrderBy(n => n));
             Assert.Equal(20m, register["responseModel"][0]["Table"].Sum(r => (decimal)r["Weight"]));
             Assert.Equal(2, (int)register["responseModel"][1]["Table1"].Single()["TotalRecords"]);
-            var heats = await _Api.Call(HttpMethod.Post, "api/v1/InterplantCastingInwardRegister/InterPlant_HeatNo_HeatCode", filter);
+            var heats = await _Api.Post("InterplantCastingInwardRegister/InterPlant_HeatNo_HeatCode", filter);
             Assert.Equal(new[] { "H4" + u, "H6" + u }, heats["responseModel"].Select(h => h["HeatNo"].ToString()));
-            var detail = await _Api.Call(HttpMethod.Post, "api/v1/InterplantCastingInwardRegister/GetCastingInwardDetailById", new { InwardNoId = ids[1] });
+            var detail = await _Api.Post("InterplantCastingInwardRegister/GetCastingInwardDetailById", new { InwardNoId = ids[1] });
             Assert.Equal(6m, (decimal)detail["responseModel"][1]["Table1"].Single()["Qty"]);
-            var otherPlant = await _Api.Call(HttpMethod.Post, "api/v1/InterplantCastingInwardRegister/RegisterInwardData", new { EntityID = 1, PlantIdString = "1", CheckedBy = "qa" + u });
+            var otherPlant = await _Api.Post("InterplantCastingInwardRegister/RegisterInwardData", new { EntityID = 1, PlantIdString = "1", CheckedBy = "qa" + u });
             Assert.Equal(0, (int)otherPlant["responseModel"][1]["Table1"].Single()["TotalRecords"]);
         }
 
@@ -345,10 +345,10 @@ namespace synoNor.Tests
             long[] ids = await InsertTransfers(u);
             var filter = new { EntityId = 1, PageName = "Transfer", CastingName = "IT" + u, ToPlant = 2 };
 
-            var transfers = await _Api.Call(HttpMethod.Post, "api/v1/InterplantCastingInwardRegister/GetDispatchRecords", filter);
+            var transfers = await _Api.Post("InterplantCastingInwardRegister/GetDispatchRecords", filter);
             Assert.Equal(new[] { 4m, 6m }, transfers["responseModel"].Select(t => (decimal)t["TotalQty"]).OrderBy(q => q));
-            Assert.Equal(2, (int)(await _Api.Call(HttpMethod.Post, "api/v1/InterplantCastingInwardRegister/GetTotalRecordsCount", filter))["responseModel"]);
-            var items = await _Api.Call(HttpMethod.Post, "api/v1/InterplantCastingInwardRegister/GetDispatchItemDetails", new { DispatchId = ids[0], EntityId = 1 });
+            Assert.Equal(2, (int)(await _Api.Post("InterplantCastingInwardRegister/GetTotalRecordsCount", filter))["responseModel"]);
+            var items = await _Api.Post("InterplantCastingInwardRegister/GetDispatchItemDetails", new { DispatchId = ids[0], EntityId = 1 });
             Assert.Equal("H4" + u, items["responseModel"].Single()["HeatNo"].ToString());
         }
 
@@ -364,10 +364,10 @@ namespace synoNor.Tests
                 new { CastingId = first, ProductionQty = 12, OKQty = 11, RejectedQty = 1, CastingnetWeight = 10 },
                 new { CastingId = second, ProductionQty = 12, OKQty = 12, RejectedQty = 0, CastingnetWeight = 5 });
             string item = Guid.NewGuid().ToString();
-            ApiFixture.Sql("INSERT INTO PurchaseItemMaster (PurchaseItemID, EntityId, ItemName) VALUES (@Id, 1, @Name); INSERT INTO BatchChargeConsumption (BatchId, PurchaseItemId, Type, ChargingQty, ReturnQty) VALUES (@Batch, @Id, 'C', 250, 20)",
+            Sql("INSERT INTO PurchaseItemMaster (PurchaseItemID, EntityId, ItemName) VALUES (@Id, 1, @Name); INSERT INTO BatchChargeConsumption (BatchId, PurchaseItemId, Type, ChargingQty, ReturnQty) VALUES (@Batch, @Id, 'C', 250, 20)",
                 new { Id = item, Name = "Pig iron " + u, Batch = batchId });
 
-            var register = await _Api.Call(HttpMethod.Post, "api/v1/MaterialProduction/GetMaterialProductionConsumptionReport", new { MetalId = metalId, EntityId = 1, PlantId = "1" });
+            var register = await _Api.Post("MaterialProduction/GetMaterialProductionConsumptionReport", new { MetalId = metalId, EntityId = 1, PlantId = "1" });
             var rows = register["responseModel"];
             Assert.Equal(new[] { "MA" + u, "MB" + u }, rows.Select(r => r["CastingCode"].ToString()).OrderBy(c => c));
             Assert.Equal(11m, (decimal)rows.Single(r => r["CastingCode"].ToString() == "MA" + u)["ProducedQty"]);
@@ -389,17 +389,17 @@ namespace synoNor.Tests
                 new { CastingId = second, ProductionQty = 40, OKQty = 40, RejectedQty = 0, CastingnetWeight = 5 });
             var filter = new { BatchId = batchId, EntityId = 1, PlantId = "1", PageNumber = 1, PageSize = 10 };
 
-            var entry = (await _Api.Call(HttpMethod.Post, "api/v1/ProductionRegister/GetProductionDetails", filter))["responseModel"].Single();
+            var entry = (await _Api.Post("ProductionRegister/GetProductionDetails", filter))["responseModel"].Single();
             Assert.Equal(40, (int)entry["noOfShots"]);
             Assert.Equal(80m, (decimal)entry["productionQty"]);
             Assert.Equal(78m, (decimal)entry["okQty"]);
             Assert.Equal(580m, (decimal)entry["weight"]);
-            Assert.Equal(1, (int)(await _Api.Call(HttpMethod.Post, "api/v1/ProductionRegister/GetTotalProductionRecordsAsync", filter))["responseModel"]);
+            Assert.Equal(1, (int)(await _Api.Post("ProductionRegister/GetTotalProductionRecordsAsync", filter))["responseModel"]);
 
-            await _Api.Call(HttpMethod.Post, "api/v1/ProductionRegister/DeleteProduction", new { EntryId = entry["entryId"].ToString(), UserId = 1 });
+            await _Api.Post("ProductionRegister/DeleteProduction", new { EntryId = entry["entryId"].ToString(), UserId = 1 });
             Assert.Equal(0, await Stock(first, "H" + u));
             Assert.Equal(0, await Stock(second, "H" + u));
-            Assert.Equal(0, (int)(await _Api.Call(HttpMethod.Post, "api/v1/ProductionRegister/GetTotalProductionRecordsAsync", filter))["responseModel"]);
+            Assert.Equal(0, (int)(await _Api.Post("ProductionRegister/GetTotalProductionRecordsAsync", filter))["responseModel"]);
         }
 
         [Fact]
@@ -410,7 +410,7 @@ namespace synoNor.Tests
             string first = await NewCasting("WA" + u, metalId, 10m);
             string second = await NewCasting("WB" + u, metalId, 5m);
             long batchId = NewBatch("H" + u, metalId);
-            ApiFixture.Sql("INSERT INTO ProductionCasting (BatchId, CastingId, ProdQnty, OkQnty) VALUES (@Batch, @First, 6, 5), (@Batch, @Second, 4, 4)", new { Batch = batchId, First = first, Second = second });
+            Sql("INSERT INTO ProductionCasting (BatchId, CastingId, ProdQnty, OkQnty) VALUES (@Batch, @First, 6, 5), (@Batch, @Second, 4, 4)", new { Batch = batchId, First = first, Second = second });
 
             var answer = await _Api.Call(HttpMethod.Get, "api/v1/Production", new { EntityId = 1, MetalId = metalId, PlantId = "1", ProductionFromDate = new DateTime(2026, 3, 1), ProductionToDate = new DateTime(2026, 3, 3) });
 

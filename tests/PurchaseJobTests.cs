@@ -38,7 +38,7 @@ namespace synoNor.Tests
         private static Guid CreateSupplier(string name)
         {
             var id = Guid.NewGuid();
-            ApiFixture.Sql("INSERT INTO CustomerMaster (CustomerId, EntityId, CustomerFlag, CustomerName) VALUES (@Id, 1, 'S', @Name)", new { Id = id.ToString(), Name = name });
+            Sql("INSERT INTO CustomerMaster (CustomerId, EntityId, CustomerFlag, CustomerName) VALUES (@Id, 1, 'S', @Name)", new { Id = id.ToString(), Name = name });
             return id;
         }
 
@@ -46,19 +46,19 @@ namespace synoNor.Tests
         private static Guid CreateInvoice(Guid supplier, string number, DateTime date, decimal total, long? grn = null, params (Guid Item, decimal Qty, decimal Rate)[] lines)
         {
             var id = Guid.NewGuid();
-            ApiFixture.Sql("INSERT INTO PurchaseInvoiceMaster (PurchaseInvoiceId, EntityId, CrntInvoice, EntryNo, InvoiceDate, SupplierId, SupplierInvoiceNo, GRNId, TotalAmountExTax, TotalAmountInclTax, CreatedBy) " +
+            Sql("INSERT INTO PurchaseInvoiceMaster (PurchaseInvoiceId, EntityId, CrntInvoice, EntryNo, InvoiceDate, SupplierId, SupplierInvoiceNo, GRNId, TotalAmountExTax, TotalAmountInclTax, CreatedBy) " +
                 "VALUES (@Id, 1, @No, @No, @Date, @Supplier, CONCAT('S-', @No), @Grn, @Total, @Total, 1)", new { Id = id.ToString(), No = number, Date = date, Supplier = supplier.ToString(), Grn = grn, Total = total });
             foreach (var line in lines)
-                ApiFixture.Sql("INSERT INTO PurchaseInvoiceTrans (PurchaseInvoiceId, PurchaseItemId, Qty, Rate) VALUES (@Id, @Item, @Qty, @Rate)", new { Id = id.ToString(), Item = line.Item.ToString(), line.Qty, line.Rate });
+                Sql("INSERT INTO PurchaseInvoiceTrans (PurchaseInvoiceId, PurchaseItemId, Qty, Rate) VALUES (@Id, @Item, @Qty, @Rate)", new { Id = id.ToString(), Item = line.Item.ToString(), line.Qty, line.Rate });
             return id;
         }
 
         /// <summary>An inward (GRN) with one line; answers its numeric id.</summary>
         private static long CreateGrn(Guid supplier, string number, DateTime date, Guid item, decimal qty, decimal rate)
         {
-            long id = Convert.ToInt64(ApiFixture.Sql("INSERT INTO GRN (GRNNo, GRNDate, SupplierId, EntityId) VALUES (@No, @Date, @Supplier, 1); SELECT LAST_INSERT_ID()",
-                new { No = number, Date = date, Supplier = supplier.ToString() }).Rows[0][0]);
-            ApiFixture.Sql("INSERT INTO GRNItem (GRNId, PurchaseItemId, Qty, Rate) VALUES (@Id, @Item, @Qty, @Rate)", new { Id = id, Item = item.ToString(), Qty = qty, Rate = rate });
+            long id = Insert("INSERT INTO GRN (GRNNo, GRNDate, SupplierId, EntityId) VALUES (@No, @Date, @Supplier, 1)",
+                new { No = number, Date = date, Supplier = supplier.ToString() });
+            Sql("INSERT INTO GRNItem (GRNId, PurchaseItemId, Qty, Rate) VALUES (@Id, @Item, @Qty, @Rate)", new { Id = id, Item = item.ToString(), Qty = qty, Rate = rate });
             return id;
         }
 
@@ -72,23 +72,23 @@ namespace synoNor.Tests
             Assert.Equal("application/pdf", response.Content.Headers.ContentType?.MediaType);
             string file = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllBytes(file, await response.Content.ReadAsByteArrayAsync());
-            try { return ApiFixture.PdfText(file); }
+            try { return PdfText(file); }
             finally { System.IO.File.Delete(file); }
         }
 
         /// <summary>A purchase indent with one line; answers the indent's and the line's ids.</summary>
         private static (long Indent, long Line) CreateIndent(string code, DateTime date, Guid item, decimal qty, string reference = null)
         {
-            long indent = Convert.ToInt64(ApiFixture.Sql("INSERT INTO PurchaseIndentMaster (EntityId, Indent_Code, IndentDate, RequiredBy, ReferenceDocNo) VALUES (1, @Code, @Date, @Date, @Reference); SELECT LAST_INSERT_ID()",
-                new { Code = code, Date = date, Reference = reference }).Rows[0][0]);
-            long line = Convert.ToInt64(ApiFixture.Sql("INSERT INTO PurchaseIndentTrans (IndentID, PurchaseItemId, Qty) VALUES (@Indent, @Item, @Qty); SELECT LAST_INSERT_ID()",
-                new { Indent = indent, Item = item.ToString(), Qty = qty }).Rows[0][0]);
+            long indent = Insert("INSERT INTO PurchaseIndentMaster (EntityId, Indent_Code, IndentDate, RequiredBy, ReferenceDocNo) VALUES (1, @Code, @Date, @Date, @Reference)",
+                new { Code = code, Date = date, Reference = reference });
+            long line = Insert("INSERT INTO PurchaseIndentTrans (IndentID, PurchaseItemId, Qty) VALUES (@Indent, @Item, @Qty)",
+                new { Indent = indent, Item = item.ToString(), Qty = qty });
             return (indent, line);
         }
 
         /// <summary>A series of vouchers of the given type (2 purchase orders, 3 inwards).</summary>
         private static void CreateSeries(string name, int type) =>
-            ApiFixture.Sql("INSERT INTO InvoiceSeriesMaster (InvoiceSeriesName, SeriesType, EntityId) VALUES (@Name, @Type, 1)", new { Name = name, Type = type });
+            Sql("INSERT INTO InvoiceSeriesMaster (InvoiceSeriesName, SeriesType, EntityId) VALUES (@Name, @Type, 1)", new { Name = name, Type = type });
 
         [Fact]
         public async Task ItemTypeGroupAndCategoryMastersAreAddedEditedAndSwitchedOff()
@@ -151,7 +151,7 @@ namespace synoNor.Tests
             Assert.Equal("Main store " + u, (string)stores.Single()["StoreName"]);
 
             var item = await CreateItem("D" + u, new { StoreId = kept });
-            var departments = new[] { "Melting " + u, "Molding " + u }.Select(name => Convert.ToInt32(ApiFixture.Sql("INSERT INTO DepartmentMaster (DepartmentName, EntityId) VALUES (@Name, 1); SELECT LAST_INSERT_ID()", new { Name = name }).Rows[0][0])).ToList();
+            var departments = new[] { "Melting " + u, "Molding " + u }.Select(name => (int)Insert("INSERT INTO DepartmentMaster (DepartmentName, EntityId) VALUES (@Name, 1)", new { Name = name })).ToList();
             foreach (var department in departments)
                 await _Api.Post("PurchaseItemMaster/DepartmentInsert", new { PurchaseItemID = item, DepartmentId = department });
             await _Api.Post("PurchaseItemMaster/DepartmentDelete", new { PurchaseItemID = item, DepartmentId = departments[0] });
@@ -230,7 +230,7 @@ namespace synoNor.Tests
             Assert.Equal("2 out of 3 Data Inserted Successfully!", (string)answer["responseModel"]["data"]);
             Assert.Equal("Supplier with Name: Nobody " + u + " does not exists!", (string)answer["responseModel"]["errorDetails"].Single()["message"]);
 
-            var items = (await _Api.Call(HttpMethod.Get, "api/v1/PurchaseItem/PurchaseItems/1"))["responseModel"].Where(i => ((string)i["itemCode"] ?? "").EndsWith(u)).ToList();
+            var items = (await _Api.Get("PurchaseItem/PurchaseItems/1"))["responseModel"].Where(i => ((string)i["itemCode"] ?? "").EndsWith(u)).ToList();
             Assert.Equal(new[] { "I1" + u, "I2" + u }, items.Select(i => (string)i["itemCode"]).OrderBy(c => c));
             Assert.All(items, i => Assert.Equal("BOQ", (string)i["materialType"]));
             Assert.Equal(new[] { "C %", "Si %" }, items[0]["itemParameters"].Select(p => (string)p));
@@ -249,7 +249,7 @@ namespace synoNor.Tests
             var date = new DateTime(2021, 3, 10);
             var first = CreateInvoice(supplier, "PB1" + u, date, 1150m, null, (item, 10m, 50m), (item, 5m, 100m));
             var second = CreateInvoice(supplier, "PB2" + u, date.AddDays(1), 300m, null, (item, 3m, 100m));
-            ApiFixture.Sql("INSERT INTO PurchaseInvoiceCharge (PurchaseInvoiceId, ChargeId, ChargeName, ChargeAmount) VALUES (@Id, 1, 'Freight', 150)", new { Id = first.ToString() });
+            Sql("INSERT INTO PurchaseInvoiceCharge (PurchaseInvoiceId, ChargeId, ChargeName, ChargeAmount) VALUES (@Id, 1, 'Freight', 150)", new { Id = first.ToString() });
             var filter = new { EntityId = 1, SupplierId = supplier, StartDate = date, EndDate = date.AddDays(5) };
 
             var bills = (await _Api.Post("SupplierBillBookingRegister/GetPurchaseInvoiceRegister", filter))["responseModel"][0]["Table"];
@@ -277,10 +277,10 @@ namespace synoNor.Tests
             var invoice1 = CreateInvoice(supplier, "BI1" + u, date, 200m, grn1, (item, 10m, 20m));
             var invoice2 = CreateInvoice(supplier, "BI2" + u, date, 80m, grn2, (item, 4m, 20m));
             foreach (var (invoice, grn, amount) in new[] { (invoice1, grn1, 200m), (invoice2, grn2, 80m) })
-                ApiFixture.Sql("INSERT INTO InvoiceBillPass (BillPassId, EntityId, PurchaseInvoiceId, GRNId, PassDate, PassAmount, CreatedBy) VALUES (UUID(), 1, @Invoice, @Grn, @Date, @Amount, 1)",
+                Sql("INSERT INTO InvoiceBillPass (BillPassId, EntityId, PurchaseInvoiceId, GRNId, PassDate, PassAmount, CreatedBy) VALUES (UUID(), 1, @Invoice, @Grn, @Date, @Amount, 1)",
                     new { Invoice = invoice.ToString(), Grn = grn, Date = date, Amount = amount });
 
-            var grnChoice = (await _Api.Call(HttpMethod.Get, "api/v1/BillPassRegister/GetGrnNoRegisterFilter"))["responseModel"].Single(g => (string)g["GRNNo"] == "G2" + u);
+            var grnChoice = (await _Api.Get("BillPassRegister/GetGrnNoRegisterFilter"))["responseModel"].Single(g => (string)g["GRNNo"] == "G2" + u);
             var passes = (await _Api.Post("BillPassRegister/GetInvoicePass", new { entityId = 1, InwardId = grnChoice["GRNId"] }))["responseModel"];
             var pass = passes.Single();
             Assert.Equal("BI2" + u, (string)pass["InvoiceNo"]);
@@ -306,9 +306,9 @@ namespace synoNor.Tests
             var bill2 = CreateInvoice(supplier, "AP2" + u, date, 500m);
             Guid payment1 = Guid.NewGuid(), payment2 = Guid.NewGuid();
             foreach (var (payment, day, mode) in new[] { (payment1, date, "Cheque"), (payment2, date.AddDays(2), "NEFT") })
-                ApiFixture.Sql("INSERT INTO AccountPayable (AccountPaybleId, EntityId, SupplierId, PaymentDate, PaymentMode, ReferenceNo) VALUES (@Id, 1, @Supplier, @Date, @Mode, @Mode)",
+                Sql("INSERT INTO AccountPayable (AccountPaybleId, EntityId, SupplierId, PaymentDate, PaymentMode, ReferenceNo) VALUES (@Id, 1, @Supplier, @Date, @Mode, @Mode)",
                     new { Id = payment.ToString(), Supplier = supplier.ToString(), Date = day, Mode = mode });
-            ApiFixture.Sql("INSERT INTO AccountPayableTrans (AccountPaybleId, PurchaseInvoiceId, PaidAmount) VALUES (@P1, @B1, 600), (@P1, @B2, 500), (@P2, @B1, 400)",
+            Sql("INSERT INTO AccountPayableTrans (AccountPaybleId, PurchaseInvoiceId, PaidAmount) VALUES (@P1, @B1, 600), (@P1, @B2, 500), (@P2, @B1, 400)",
                 new { P1 = payment1.ToString(), P2 = payment2.ToString(), B1 = bill1.ToString(), B2 = bill2.ToString() });
             var filter = new { EntityId = 1, SupplierId = supplier, StartDate = date, EndDate = date.AddDays(7) };
 
@@ -370,7 +370,7 @@ namespace synoNor.Tests
             string u = Unique();
             var supplier = CreateSupplier("Level supplier " + u);
             var order = Guid.NewGuid();
-            ApiFixture.Sql("INSERT INTO PurchaseOrderMaster (PurchaseOrderId, EntityId, PONo, OrderDate, SupplierId) VALUES (@Id, 1, @No, '2021-06-05', @Supplier)",
+            Sql("INSERT INTO PurchaseOrderMaster (PurchaseOrderId, EntityId, PONo, OrderDate, SupplierId) VALUES (@Id, 1, @No, '2021-06-05', @Supplier)",
                 new { Id = order.ToString(), No = "LV" + u, Supplier = supplier.ToString() });
             var listFilter = new { EntityID = 1, UserId = 1, CustomerId = supplier, ShowAll = true, APP = 1 };
             var approve = new { PurchaseOrderId = order, UserId = 1, pageCon_ApproveLevel = 2 };
@@ -417,7 +417,7 @@ namespace synoNor.Tests
             long billed = CreateGrn(dear, "AG1" + u, new DateTime(2021, 2, 1), item, 10m, 20m);
             CreateGrn(dear, "AG2" + u, new DateTime(2021, 2, 8), item, 7m, 20m);
             var invoice = CreateInvoice(dear, "AN5" + u, new DateTime(2021, 2, 9), 200m, billed, (item, 10m, 20m));
-            ApiFixture.Sql("UPDATE PurchaseInvoiceTrans t JOIN GRNItem g ON g.GRNId = @Grn SET t.GRNItemId = g.GRNItemId WHERE t.PurchaseInvoiceId = @Invoice", new { Grn = billed, Invoice = invoice.ToString() });
+            Sql("UPDATE PurchaseInvoiceTrans t JOIN GRNItem g ON g.GRNId = @Grn SET t.GRNItemId = g.GRNItemId WHERE t.PurchaseInvoiceId = @Invoice", new { Grn = billed, Invoice = invoice.ToString() });
             var pending = (await _Api.Post("PurchaseItem/GetPendingInvoiceReport", new { entityId = 1, supplierId = dear }))["responseModel"].Single();
             Assert.Equal("AG2" + u, (string)pending["GRNNo"]);
             Assert.Equal(140m, (decimal)pending["Amount"]);
@@ -427,7 +427,7 @@ namespace synoNor.Tests
         public async Task IndentApprovalApprovesAndDisapprovesPendingIndentsAndIndentWiseOrdersShowTheirOrders()
         {
             string u = Unique();
-            var item = await CreateItem("IN" + u, new { UOMId = Guid.Parse(ApiFixture.Sql("SELECT UOMId FROM UOMMaster WHERE UOM = 'KG' LIMIT 1").Rows[0][0].ToString()) });
+            var item = await CreateItem("IN" + u, new { UOMId = Guid.Parse(Sql("SELECT UOMId FROM UOMMaster WHERE UOM = 'KG' LIMIT 1").Rows[0][0].ToString()) });
             var date = new DateTime(2021, 7, 1);
             var approved = CreateIndent("IA" + u, date, item, 12m, "OA" + u);
             var disapproved = CreateIndent("IB" + u, date, item, 3m);
@@ -446,7 +446,7 @@ namespace synoNor.Tests
 
             var supplier = CreateSupplier("Indent supplier " + u);
             var order = Guid.NewGuid();
-            ApiFixture.Sql("INSERT INTO PurchaseOrderMaster (PurchaseOrderId, EntityId, PONo, OrderDate, SupplierId) VALUES (@Id, 1, @No, '2021-07-05', @Supplier); " +
+            Sql("INSERT INTO PurchaseOrderMaster (PurchaseOrderId, EntityId, PONo, OrderDate, SupplierId) VALUES (@Id, 1, @No, '2021-07-05', @Supplier); " +
                 "INSERT INTO PurchaseOrderTrans (PurchaseOrderTransId, PurchaseOrderId, PurchaseItemId, IndentTransID, Qty, Rate) VALUES (UUID(), @Id, @Item, @Line, 8, 12.5)",
                 new { Id = order.ToString(), No = "IP" + u, Supplier = supplier.ToString(), Item = item.ToString(), Line = approved.Line });
             var wise = (await _Api.Post("PurchaseIndent/GetIndentWisePO", new { EntityId = 1, IndentCode = "IA" + u }))["responseModel"].Single();
@@ -464,8 +464,8 @@ namespace synoNor.Tests
             var date = new DateTime(2021, 8, 2);
             var open = CreateIndent("RA" + u, date, item, 20m);
             var delivered = CreateIndent("RB" + u, date.AddDays(1), item, 5m);
-            ApiFixture.Sql("UPDATE PurchaseIndentMaster SET IsDelivered = 1 WHERE IndentID = @Id", new { Id = delivered.Indent });
-            ApiFixture.Sql("INSERT INTO PurchaseOrderMaster (PurchaseOrderId, EntityId, PONo, OrderDate, SupplierId) VALUES (@Id, 1, @No, '2021-08-05', @Supplier); " +
+            Sql("UPDATE PurchaseIndentMaster SET IsDelivered = 1 WHERE IndentID = @Id", new { Id = delivered.Indent });
+            Sql("INSERT INTO PurchaseOrderMaster (PurchaseOrderId, EntityId, PONo, OrderDate, SupplierId) VALUES (@Id, 1, @No, '2021-08-05', @Supplier); " +
                 "INSERT INTO PurchaseOrderTrans (PurchaseOrderTransId, PurchaseOrderId, PurchaseItemId, IndentTransID, Qty, Rate) VALUES (UUID(), @Id, @Item, @Line, 15, 1)",
                 new { Id = Guid.NewGuid().ToString(), No = "RP" + u, Supplier = CreateSupplier("Register supplier " + u).ToString(), Item = item.ToString(), Line = open.Line });
 
@@ -487,11 +487,11 @@ namespace synoNor.Tests
             string u = Unique();
             Guid first = CreateSupplier("RFQ supplier A " + u), second = CreateSupplier("RFQ supplier B " + u);
             var item = await CreateItem("RQ" + u);
-            long Rfq(string no) => Convert.ToInt64(ApiFixture.Sql("INSERT INTO RFQMaster (EntityId, RFQNo, RFQDate) VALUES (1, @No, '2021-09-01'); SELECT LAST_INSERT_ID()", new { No = no }).Rows[0][0]);
+            long Rfq(string no) => Insert("INSERT INTO RFQMaster (EntityId, RFQNo, RFQDate) VALUES (1, @No, '2021-09-01')", new { No = no });
             long quoted = Rfq("RQ1" + u), open = Rfq("RQ2" + u);
-            ApiFixture.Sql("INSERT INTO RFQSupplier (MasterId, SupplierId) VALUES (@Quoted, @A), (@Quoted, @B), (@Open, @A); INSERT INTO RFQItem (MasterId, PurchaseItemId, Qty) VALUES (@Quoted, @Item, 30), (@Open, @Item, 4)",
+            Sql("INSERT INTO RFQSupplier (MasterId, SupplierId) VALUES (@Quoted, @A), (@Quoted, @B), (@Open, @A); INSERT INTO RFQItem (MasterId, PurchaseItemId, Qty) VALUES (@Quoted, @Item, 30), (@Open, @Item, 4)",
                 new { Quoted = quoted, Open = open, A = first.ToString(), B = second.ToString(), Item = item.ToString() });
-            ApiFixture.Sql("INSERT INTO SupplierQuotationMaster (QuotationId, EntityId, RFQMasterId, SupplierId, QuoteNo, QuoteDate) VALUES (UUID(), 1, @Rfq, @B, @No, '2021-09-03')", new { Rfq = quoted, B = second.ToString(), No = "Q" + u });
+            Sql("INSERT INTO SupplierQuotationMaster (QuotationId, EntityId, RFQMasterId, SupplierId, QuoteNo, QuoteDate) VALUES (UUID(), 1, @Rfq, @B, @No, '2021-09-03')", new { Rfq = quoted, B = second.ToString(), No = "Q" + u });
 
             var rfqs = (await _Api.Post("RFQRegister/GetRFQRegisterData", new { EntityId = 1, SupplierId = first }))["responseModel"];
             Assert.Equal(new[] { "RQ2" + u, "RQ1" + u }, rfqs.Select(r => (string)r["RFQNo"]));
@@ -511,9 +511,9 @@ namespace synoNor.Tests
             string u = Unique();
             Guid first = CreateSupplier("Compare A " + u), second = CreateSupplier("Compare B " + u);
             Guid item1 = await CreateItem("QC1" + u), item2 = await CreateItem("QC2" + u);
-            long rfq = Convert.ToInt64(ApiFixture.Sql("INSERT INTO RFQMaster (EntityId, RFQNo, RFQDate) VALUES (1, @No, '2021-09-10'); SELECT LAST_INSERT_ID()", new { No = "QR" + u }).Rows[0][0]);
+            long rfq = Insert("INSERT INTO RFQMaster (EntityId, RFQNo, RFQDate) VALUES (1, @No, '2021-09-10')", new { No = "QR" + u });
             Guid used = Guid.NewGuid(), free = Guid.NewGuid();
-            ApiFixture.Sql("INSERT INTO QuotationCompareMaster (QuotationCompareId, EntityId, RFQMasterId, CompareDate) VALUES (@Used, 1, @Rfq, '2021-09-12'), (@Free, 1, @Rfq, '2021-09-11'); " +
+            Sql("INSERT INTO QuotationCompareMaster (QuotationCompareId, EntityId, RFQMasterId, CompareDate) VALUES (@Used, 1, @Rfq, '2021-09-12'), (@Free, 1, @Rfq, '2021-09-11'); " +
                 "INSERT INTO QuotationCompareTrans (QuotationCompareId, SupplierId, PurchaseItemId, Rate, IsSelected) VALUES (@Used, @A, @I1, 10, 1), (@Used, @B, @I1, 12, 0), (@Used, @B, @I2, 7, 1), (@Free, @A, @I2, 8, 0); " +
                 "INSERT INTO PurchaseOrderMaster (PurchaseOrderId, EntityId, PONo, OrderDate, SupplierId, QuotationCompareId) VALUES (UUID(), 1, @No, '2021-09-13', @A, @Used)",
                 new { Used = used.ToString(), Free = free.ToString(), Rfq = rfq, A = first.ToString(), B = second.ToString(), I1 = item1.ToString(), I2 = item2.ToString(), No = "QP" + u });
@@ -538,11 +538,11 @@ namespace synoNor.Tests
             var supplier = CreateSupplier("Evaluated " + u);
             var item = await CreateItem("EV" + u, new { IsSample = true });
             long grn = CreateGrn(supplier, "EG" + u, new DateTime(2021, 10, 1), item, 1m, 1m);
-            int Criterion(string name, decimal percentage) => Convert.ToInt32(ApiFixture.Sql("INSERT INTO EvaluationCriteriaMaster (EntityId, CriteriaName, Percentage) VALUES (1, @Name, @Percentage); SELECT LAST_INSERT_ID()",
-                new { Name = name, Percentage = percentage }).Rows[0][0]);
+            int Criterion(string name, decimal percentage) => (int)Insert("INSERT INTO EvaluationCriteriaMaster (EntityId, CriteriaName, Percentage) VALUES (1, @Name, @Percentage)",
+                new { Name = name, Percentage = percentage });
             int quality = Criterion("Quality " + u, 60m), delivery = Criterion("Delivery " + u, 40m);
             Guid passed = Guid.NewGuid(), failed = Guid.NewGuid();
-            ApiFixture.Sql("INSERT INTO SupplierEvaluation (EvaluationId, EntityId, GRNId, SupplierId, PurchaseItemId, EvaluationDate, Result) VALUES (@Passed, 1, @Grn, @Supplier, @Item, '2021-10-03', 'Approved'), " +
+            Sql("INSERT INTO SupplierEvaluation (EvaluationId, EntityId, GRNId, SupplierId, PurchaseItemId, EvaluationDate, Result) VALUES (@Passed, 1, @Grn, @Supplier, @Item, '2021-10-03', 'Approved'), " +
                 "(@Failed, 1, NULL, @Supplier, @Item, '2021-10-02', 'Rejected'); INSERT INTO SupplierEvaluationCriteria (EvaluationId, CriteriaId, Score) VALUES (@Passed, @Quality, 90), (@Passed, @Delivery, 70), (@Failed, @Quality, 40)",
                 new { Passed = passed.ToString(), Failed = failed.ToString(), Grn = grn, Supplier = supplier.ToString(), Item = item.ToString(), Quality = quality, Delivery = delivery });
 
@@ -562,7 +562,7 @@ namespace synoNor.Tests
             Guid short1 = await CreateItem("PP1" + u), covered = await CreateItem("PP2" + u);
             Guid kept = Guid.NewGuid(), dropped = Guid.NewGuid();
             var date = new DateTime(2021, 11, 1);
-            ApiFixture.Sql("INSERT INTO ProcurementPlanningMaster (ProcurementMstID, EntityId, ProcurementDate, Type, Rate) VALUES (@Kept, 1, @Date, 'Planning Wise', 'Max Rate'), (@Dropped, 1, @Date, 'Planning Wise', 'Avg Rate'); " +
+            Sql("INSERT INTO ProcurementPlanningMaster (ProcurementMstID, EntityId, ProcurementDate, Type, Rate) VALUES (@Kept, 1, @Date, 'Planning Wise', 'Max Rate'), (@Dropped, 1, @Date, 'Planning Wise', 'Avg Rate'); " +
                 "INSERT INTO ProcurementPlanningTrans (ProcurementMstID, PurchaseItemId, RequiredQty, StockQty, Rate) VALUES (@Kept, @Short, 100, 30, 2.5), (@Kept, @Covered, 10, 25, 9)",
                 new { Kept = kept.ToString(), Dropped = dropped.ToString(), Date = date, Short = short1.ToString(), Covered = covered.ToString() });
             var filter = new { EntityId = 1, StartDate = date, EndDate = date };
@@ -582,7 +582,7 @@ namespace synoNor.Tests
             string u = Unique();
             Guid assembly = await CreateItem("BA" + u), part = await CreateItem("BP" + u), parent = await CreateItem("BX" + u);
             Guid partBom = Guid.NewGuid(), parentBom = Guid.NewGuid();
-            ApiFixture.Sql("INSERT INTO BOQMaster (BOQId, EntityId, BomName, BomCode, PurchaseItemId, PageType) VALUES (@PartBom, 1, @Name1, @Code1, @Assembly, 'BOM'), (@ParentBom, 1, @Name2, @Code2, @Parent, 'BOM'); " +
+            Sql("INSERT INTO BOQMaster (BOQId, EntityId, BomName, BomCode, PurchaseItemId, PageType) VALUES (@PartBom, 1, @Name1, @Code1, @Assembly, 'BOM'), (@ParentBom, 1, @Name2, @Code2, @Parent, 'BOM'); " +
                 "INSERT INTO BOQTrans (BOQId, PurchaseItemId, Qty) VALUES (@PartBom, @Part, 4), (@ParentBom, @Assembly, 2), (@ParentBom, @Part, 1)",
                 new { PartBom = partBom.ToString(), ParentBom = parentBom.ToString(), Name1 = "Bom A " + u, Code1 = "BC1" + u, Name2 = "Bom B " + u, Code2 = "BC2" + u, Assembly = assembly.ToString(), Parent = parent.ToString(), Part = part.ToString() });
 
@@ -607,7 +607,7 @@ namespace synoNor.Tests
             var type = Guid.NewGuid();
             await _Api.Post("PurchaseItemMaster/InsertPurchaseItemType", new { EntityId = 1, Id = type, Code = "ST" + u, Name = "Service type " + u });
             Guid first = Guid.NewGuid(), second = Guid.NewGuid();
-            ApiFixture.Sql("INSERT INTO ServiceItemMaster (ServiceItemId, EntityId, ServiceCode, ServiceItemName, PurchaseItemTypeId, Rate) VALUES (@First, 1, @Code1, @Name1, @Type, 450), (@Second, 1, @Code2, @Name2, @Type, 80)",
+            Sql("INSERT INTO ServiceItemMaster (ServiceItemId, EntityId, ServiceCode, ServiceItemName, PurchaseItemTypeId, Rate) VALUES (@First, 1, @Code1, @Name1, @Type, 450), (@Second, 1, @Code2, @Name2, @Type, 80)",
                 new { First = first.ToString(), Second = second.ToString(), Code1 = "SV1" + u, Name1 = "Annealing " + u, Code2 = "SV2" + u, Name2 = "Blasting " + u, Type = type.ToString() });
 
             var items = (await _Api.Post("ServiceItemRegister/GetServiceItemMasterDetails", new { EntityId = 1, PurchaseItemTypeId = type }))["responseModel"];

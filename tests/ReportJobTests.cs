@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -31,7 +30,7 @@ namespace synoNor.Tests
 
         private static int NewPlant() => new Random(Guid.NewGuid().GetHashCode()).Next(100000, 900000);
 
-        private async Task<JToken> Report(string path, object body = null) => (await _Api.Call(HttpMethod.Post, "api/v1/" + path, body ?? new { }))["responseModel"];
+        private async Task<JToken> Report(string path, object body) => (await _Api.Post(path, body))["responseModel"];
 
         /// <summary>
         /// An export route's file: its name from the answer, its text through the PDF reader.
@@ -47,33 +46,34 @@ namespace synoNor.Tests
             Assert.Equal(HttpStatusCode.OK, response.StatusCode);
             var file = Path.Combine(Path.GetTempPath(), Unique() + "-" + response.Content.Headers.ContentDisposition.FileName.Trim('"'));
             File.WriteAllBytes(file, await response.Content.ReadAsByteArrayAsync());
-            return ApiFixture.PdfText(file);
+            try { return PdfText(file); }
+            finally { File.Delete(file); }
         }
 
-        private static string Scalar(string sql, object args) => ApiFixture.Sql(sql, args).Rows[0][0].ToString();
+        private static string Scalar(string sql, object args) => Sql(sql, args).Rows[0][0].ToString();
 
         private async Task<int> NewMetal(string name)
         {
-            await _Api.Call(HttpMethod.Post, "api/v1/MetalMaster/InsertMetalMaster", new { MetalName = name, MetalType = "CI", InvoiceGroup = "G" + name, Density = 7.2, EntityId = 1, UserId = 1 });
+            await _Api.Post("MetalMaster/InsertMetalMaster", new { MetalName = name, MetalType = "CI", InvoiceGroup = "G" + name, Density = 7.2, EntityId = 1, UserId = 1 });
             return int.Parse(Scalar("SELECT MetalId FROM MetalMaster WHERE MetalName = @Name", new { Name = name }));
         }
 
         private async Task<Guid> NewCustomer(string name)
         {
-            await _Api.Call(HttpMethod.Post, "api/v1/Customer/Customers", new[] { new { CompanyName = "synoNor Foundry", PlantName = "Main Plant", CustomerName = name, CustomerType = "Domestic", CustomerCategory = "OEM", CustomerCode = name, PaymentTermsInDays = 30 } });
+            await _Api.Post("Customer/Customers", new[] { new { CompanyName = "synoNor Foundry", PlantName = "Main Plant", CustomerName = name, CustomerType = "Domestic", CustomerCategory = "OEM", CustomerCode = name, PaymentTermsInDays = 30 } });
             return Guid.Parse(Scalar("SELECT CustomerId FROM CustomerMaster WHERE CustomerName = @Name", new { Name = name }));
         }
 
         private async Task<Guid> NewCasting(string name, Guid customerId, int metalId, decimal netWeight)
         {
             var castingId = Guid.NewGuid();
-            await _Api.Call(HttpMethod.Post, "api/v1/CastingMaster/InsertCastingMaster", new { CastingId = castingId, CastingCode = "K" + name, CastingName = name, MetalId = metalId, CustomerId = customerId, GrossWeight = netWeight + 2, NetWeight = netWeight, EntityId = 1, PlantId = 1, UserId = 1 });
+            await _Api.Post("CastingMaster/InsertCastingMaster", new { CastingId = castingId, CastingCode = "K" + name, CastingName = name, MetalId = metalId, CustomerId = customerId, GrossWeight = netWeight + 2, NetWeight = netWeight, EntityId = 1, PlantId = 1, UserId = 1 });
             return castingId;
         }
 
         private async Task<int> NewInvoice(string slipNo, Guid customerId, int plant, DateTime date, int condOfSupply, params object[] items)
         {
-            var answer = await _Api.Call(HttpMethod.Post, "api/v1/DispatchAdvice/InsertInvoice", new { DispatchSlipNo = slipNo, DispatchDate = date, CustomerId = customerId, EntityId = 1, PlantId = plant, ChallanNo = "CH" + slipNo, CondOfSupply = condOfSupply, TaxPer = 18, userId = 1, Items = items });
+            var answer = await _Api.Post("DispatchAdvice/InsertInvoice", new { DispatchSlipNo = slipNo, DispatchDate = date, CustomerId = customerId, EntityId = 1, PlantId = plant, ChallanNo = "CH" + slipNo, CondOfSupply = condOfSupply, TaxPer = 18, userId = 1, Items = items });
             return (int)answer["responseModel"];
         }
 
@@ -107,16 +107,16 @@ namespace synoNor.Tests
         private async Task<Purchase> NewPurchase(int plant)
         {
             var p = new Purchase { Name = Unique() };
-            await _Api.Call(HttpMethod.Post, "api/v1/CustomerMaster/InsertUOMMaster", new { UOM = "U" + p.Name });
-            await _Api.Call(HttpMethod.Post, "api/v1/SeriesMaster/InsertInvoiceSeries", new { InvoiceSeriesName = "PO" + p.Name, SeriesType = 2, Prefix = "PO", StartNo = 1, PlantId = plant, EntityId = 1, CreatedBy = 1 });
-            await _Api.Call(HttpMethod.Post, "api/v1/SeriesMaster/InsertInvoiceSeries", new { InvoiceSeriesName = "GRN" + p.Name, SeriesType = 3, Prefix = "GR", StartNo = 1, PlantId = plant, EntityId = 1, CreatedBy = 1 });
-            await _Api.Call(HttpMethod.Post, "api/v1/Supplier/Suppliers", new[] { new { CompanyName = "synoNor Foundry", PlantName = "Main Plant", SupplierName = "S" + p.Name, SupplierType = "Domestic", SupplierCategory = "Raw", SupplierCode = "S" + p.Name, PaymentTermsInDays = 30 } });
-            await _Api.Call(HttpMethod.Post, "api/v1/PurchaseItem/PurchaseItems", new
+            await _Api.Post("CustomerMaster/InsertUOMMaster", new { UOM = "U" + p.Name });
+            await _Api.Post("SeriesMaster/InsertInvoiceSeries", new { InvoiceSeriesName = "PO" + p.Name, SeriesType = 2, Prefix = "PO", StartNo = 1, PlantId = plant, EntityId = 1, CreatedBy = 1 });
+            await _Api.Post("SeriesMaster/InsertInvoiceSeries", new { InvoiceSeriesName = "GRN" + p.Name, SeriesType = 3, Prefix = "GR", StartNo = 1, PlantId = plant, EntityId = 1, CreatedBy = 1 });
+            await _Api.Post("Supplier/Suppliers", new[] { new { CompanyName = "synoNor Foundry", PlantName = "Main Plant", SupplierName = "S" + p.Name, SupplierType = "Domestic", SupplierCategory = "Raw", SupplierCode = "S" + p.Name, PaymentTermsInDays = 30 } });
+            await _Api.Post("PurchaseItem/PurchaseItems", new
             {
                 CompanyName = "synoNor Foundry",
                 PurchaseItems = new[] { "P", "F" }.Select(code => new { ItemName = code + " item " + p.Name, ItemCode = code + p.Name, UOM = "U" + p.Name, SecondaryUOM = "U" + p.Name, ConversionRatio = 1, MaterialType = "Charging", SupplierDetails = new[] { new { SupplierName = "S" + p.Name, ProductName = code } } })
             });
-            var imported = await _Api.Call(HttpMethod.Post, "api/v1/PurchaseOrder/PurchaseOrders", new[] { new { Code = "P", Rate = 50, Qty = 100 }, new { Code = "F", Rate = 200, Qty = 20 } }.Select(line => new
+            var imported = await _Api.Post("PurchaseOrder/PurchaseOrders", new[] { new { Code = "P", Rate = 50, Qty = 100 }, new { Code = "F", Rate = 200, Qty = 20 } }.Select(line => new
             {
                 CompanyName = "synoNor Foundry", SupplierName = "S" + p.Name, POVoucherType = "PO" + p.Name, PONo = "PO" + p.Name, PODate = DateTime.Today.AddDays(-10), ItemCode = line.Code + p.Name, UOM = "U" + p.Name,
                 line.Rate, GRNVoucherType = "GRN" + p.Name, GRNNo = "GRN" + p.Name, GRNDate = DateTime.Today.AddDays(-5), InvoiceNo = "SI" + p.Name, InvoiceDate = DateTime.Today.AddDays(-5), InwardQty = line.Qty
@@ -141,8 +141,8 @@ namespace synoNor.Tests
         private static void AddPartlyReceivedLine(Purchase p, int plant)
         {
             var lineId = Guid.NewGuid();
-            ApiFixture.Sql("INSERT INTO PurchaseOrderTrans (PurchaseOrderTransId, PurchaseOrderId, PurchaseItemId, Qty, Rate) VALUES (@Line, @Order, @Item, 50, 60)", new { Line = lineId, Order = p.OrderId, Item = p.ItemP });
-            ApiFixture.Sql("INSERT INTO GRN (GRNNo, GRNDate, SupplierId, EntityId, PlantId, PurchaseOrderId) VALUES (@No, CURDATE() - INTERVAL 4 DAY, @Supplier, 1, @Plant, @Order);" +
+            Sql("INSERT INTO PurchaseOrderTrans (PurchaseOrderTransId, PurchaseOrderId, PurchaseItemId, Qty, Rate) VALUES (@Line, @Order, @Item, 50, 60)", new { Line = lineId, Order = p.OrderId, Item = p.ItemP });
+            Sql("INSERT INTO GRN (GRNNo, GRNDate, SupplierId, EntityId, PlantId, PurchaseOrderId) VALUES (@No, CURDATE() - INTERVAL 4 DAY, @Supplier, 1, @Plant, @Order);" +
                            "INSERT INTO GRNItem (GRNId, PurchaseItemId, Qty, Rate, PurchaseOrderTransId) VALUES (LAST_INSERT_ID(), @Item, 25, 60, @Line)",
                 new { No = "GRN2" + p.Name, Supplier = p.SupplierId, Plant = plant, Order = p.OrderId, Item = p.ItemP, Line = lineId });
         }
@@ -151,17 +151,16 @@ namespace synoNor.Tests
         /// An order of the sales' customer in the plant, 20 of A at 100 and 5 of B at 400 due in ten days, and an
         /// invoice two days ago dispatching 8 of A against it.
         /// </summary>
-        private async Task<int> NewOrder(Sales s, int plant)
+        private async Task NewOrder(Sales s, int plant)
         {
             var due = DateTime.Today.AddDays(10);
-            var order = await _Api.Call(HttpMethod.Post, "api/v1/CustomerOrder/InsertOrderMaster", new
+            var order = await _Api.Post("CustomerOrder/InsertOrderMaster", new
             {
                 EntityId = 1, PlantId = plant, OrderDate = DateTime.Today.AddDays(-3), CustomerId = s.CustomerId, CustomerOrderNo = "CO" + s.Name, CustomerOrderDate = DateTime.Today.AddDays(-3), UserId = 1,
                 OrderItems = new[] { new { CastingId = s.CastingA, MetalId = s.MetalId, Qty = 20, Rate = 100, Weight = 10, DeliveryDate = due }, new { CastingId = s.CastingB, MetalId = s.MetalId, Qty = 5, Rate = 400, Weight = 10, DeliveryDate = due } }
             });
             int orderId = (int)order["responseModel"];
             await NewInvoice("IO" + s.Name, s.CustomerId, plant, DateTime.Today.AddDays(-2), 1, new { OrderID = orderId, CastingId = s.CastingA, HeatNo = "H1", Qty = 8, Weight = 80, Rate = 100 });
-            return orderId;
         }
 
         [Fact]
@@ -261,7 +260,7 @@ namespace synoNor.Tests
         {
             int plant = NewPlant();
             var s = await NewSales(plant);
-            ApiFixture.Sql("INSERT INTO PaymentReceipt (DispatchID, EntityId, Amount, ReceiptDate) VALUES (@Id, 1, 180, CURDATE())", new { Id = s.First });
+            Sql("INSERT INTO PaymentReceipt (DispatchID, EntityId, Amount, ReceiptDate) VALUES (@Id, 1, 180, CURDATE())", new { Id = s.First });
             var filter = new { entityId = 1, plantId = plant.ToString(), customerId = s.CustomerId, all = true };
 
             var receivable = await Report("Reports/GetAccountReceivable", filter);
@@ -296,11 +295,11 @@ namespace synoNor.Tests
             int plant = NewPlant();
             var p = await NewPurchase(plant);
             AddPartlyReceivedLine(p, plant);
-            ApiFixture.Sql("INSERT INTO EvaluationCriteriaMaster (EntityId, CriteriaName, Percentage) VALUES (1, @Quality, 40), (1, @Delivery, 30)", new { Quality = "Quality " + p.Name, Delivery = "Delivery " + p.Name });
-            ApiFixture.Sql("INSERT INTO SupplierEvaluation (EvaluationId, EntityId, GRNId, SupplierId, PurchaseItemId, EvaluationDate, Result) SELECT UUID(), 1, g.GRNId, @Supplier, @Item, CURDATE(), IF(g.GRNNo = @First, 'Pass', 'Fail') FROM GRN g WHERE g.PurchaseOrderId = @Order",
+            Sql("INSERT INTO EvaluationCriteriaMaster (EntityId, CriteriaName, Percentage) VALUES (1, @Quality, 40), (1, @Delivery, 30)", new { Quality = "Quality " + p.Name, Delivery = "Delivery " + p.Name });
+            Sql("INSERT INTO SupplierEvaluation (EvaluationId, EntityId, GRNId, SupplierId, PurchaseItemId, EvaluationDate, Result) SELECT UUID(), 1, g.GRNId, @Supplier, @Item, CURDATE(), IF(g.GRNNo = @First, 'Pass', 'Fail') FROM GRN g WHERE g.PurchaseOrderId = @Order",
                 new { Supplier = p.SupplierId, Item = p.ItemP, First = "GRN" + p.Name, Order = p.OrderId });
 
-            var rating = (await _Api.Call(HttpMethod.Get, "api/v1/Reports/GetRating"))["responseModel"];
+            var rating = (await _Api.Get("Reports/GetRating"))["responseModel"];
             var evaluation = await Report("Reports/GetEvaluationReport", new { entityId = 1, supplierId = p.SupplierId });
             var pdf = await ExportText(HttpMethod.Post, "Reports/SupplierEvaluationExport", new { entityId = 1, supplierId = p.SupplierId, supplierName = "S" + p.Name });
 
@@ -318,12 +317,12 @@ namespace synoNor.Tests
         {
             string name = Unique();
             var day = DateTime.Today.AddDays(-3);
-            await _Api.Call(HttpMethod.Post, "api/v1/FuranceMaster/SaveFurnacemaster", new { FurnaceName = "F" + name, ShortCode = "S" + name, Capacity = 500, EntityId = 1, PlantId = 1, UserId = 1 });
+            await _Api.Post("FuranceMaster/SaveFurnacemaster", new { FurnaceName = "F" + name, ShortCode = "S" + name, Capacity = 500, EntityId = 1, PlantId = 1, UserId = 1 });
             int metalId = await NewMetal("M" + name);
             foreach (var (heat, shift, melter) in new[] { ("1", "A", "Ravi"), ("2", "B", "Kiran") })
-                await _Api.Call(HttpMethod.Post, "api/v1/Melting/AddMeltingTransactions", new { furnace = "F" + name, meltingDate = day.AddHours(8), shift, heatNo = "H" + name + heat, metal = "M" + name, melter, metalCharge = "C1", EntityId = 1, PlantId = 1, transactions = new[] { new { itemname = "Pig iron", consumptionQTY = 100 } } });
+                await _Api.Post("Melting/AddMeltingTransactions", new { furnace = "F" + name, meltingDate = day.AddHours(8), shift, heatNo = "H" + name + heat, metal = "M" + name, melter, metalCharge = "C1", EntityId = 1, PlantId = 1, transactions = new[] { new { itemname = "Pig iron", consumptionQTY = 100 } } });
             // No route stores a melting heat's melter id (the summary's melter filter): the test's own values.
-            ApiFixture.Sql("UPDATE ProductionBatch SET OperatorId = IF(HeatNo = @First, 1, 2) WHERE HeatNo IN (@First, @Second)", new { First = "H" + name + "1", Second = "H" + name + "2" });
+            Sql("UPDATE ProductionBatch SET OperatorId = IF(HeatNo = @First, 1, 2) WHERE HeatNo IN (@First, @Second)", new { First = "H" + name + "1", Second = "H" + name + "2" });
             long furnaceId = long.Parse(Scalar("SELECT FurnaceId FROM FurnaceMaster WHERE FurnaceName = @Name", new { Name = "F" + name }));
             var filter = new { EntityId = 1, Furnace = furnaceId.ToString(), MeltingFromDate = day, MeltingToDate = day };
 
@@ -347,9 +346,9 @@ namespace synoNor.Tests
         {
             // No route stores a heat with its creator (the log sheet's signature) and its castings: the test's own rows.
             var s = await NewSales(NewPlant());
-            long batchId = long.Parse(Scalar("INSERT INTO ProductionBatch (BatchNo, HeatNo, BatchType, ProductionDate, Furnace, Shift, Melter, MetalId, EntityId, PlantId, CreatedBy) " +
-                "VALUES (@Heat, @Heat, 3, NOW(), 'F1', 'B', 'Ravi', @Metal, 1, 1, 1); SELECT LAST_INSERT_ID()", new { Heat = "LS" + s.Name, Metal = s.MetalId }));
-            ApiFixture.Sql("INSERT INTO MeltingTransaction (BatchId, ItemName, ConsumptionQty) VALUES (@Batch, @Item, 250);" +
+            long batchId = Insert("INSERT INTO ProductionBatch (BatchNo, HeatNo, BatchType, ProductionDate, Furnace, Shift, Melter, MetalId, EntityId, PlantId, CreatedBy) " +
+                "VALUES (@Heat, @Heat, 3, NOW(), 'F1', 'B', 'Ravi', @Metal, 1, 1, 1)", new { Heat = "LS" + s.Name, Metal = s.MetalId });
+            Sql("INSERT INTO MeltingTransaction (BatchId, ItemName, ConsumptionQty) VALUES (@Batch, @Item, 250);" +
                            "INSERT INTO ProductionCasting (BatchId, CastingId, ProdQnty, OkQnty, Cavity, NetWeight, GrossWeight) VALUES (@Batch, @Casting, 6, 6, 2, 10, 12)",
                 new { Batch = batchId, Item = "Scrap " + s.Name, Casting = s.CastingA });
 
@@ -366,7 +365,7 @@ namespace synoNor.Tests
             int plant = NewPlant();
             var s = await NewSales(plant);
             var day = DateTime.Today.AddDays(-1);
-            await _Api.Call(HttpMethod.Post, "api/v1/DieProduction/SaveProduction", new
+            await _Api.Post("DieProduction/SaveProduction", new
             {
                 batchid = 0, EntityId = 1, PlantId = plant, UserId = 1, HeatNo = "D" + s.Name, ProductionDate = day, EntryNo = "E" + s.Name, NoOfShots = 5, MetalId = s.MetalId,
                 Items = new[] { new { CastingId = s.CastingA, ProductionQty = 10, OKQty = 8, RejectedQty = 2, CastingnetWeight = 10 }, new { CastingId = s.CastingB, ProductionQty = 6, OKQty = 6, RejectedQty = 0, CastingnetWeight = 10 } }
@@ -389,7 +388,7 @@ namespace synoNor.Tests
         public async Task ToolListAnswersPatternsAndCoreBoxesByType()
         {
             string name = Unique();
-            ApiFixture.Sql("INSERT INTO PatternMaster (PatternId, PatternCode, IsCoreBox, EntityId) VALUES (UUID(), @Pattern, 0, 1), (UUID(), @CoreBox, 1, 1)", new { Pattern = "P" + name, CoreBox = "CB" + name });
+            Sql("INSERT INTO PatternMaster (PatternId, PatternCode, IsCoreBox, EntityId) VALUES (UUID(), @Pattern, 0, 1), (UUID(), @CoreBox, 1, 1)", new { Pattern = "P" + name, CoreBox = "CB" + name });
 
             var tools = await Report("Reports/GetTool", new { entityId = 1 });
 
@@ -401,7 +400,7 @@ namespace synoNor.Tests
         public async Task PowerReportsListTheMetersOfThePlant()
         {
             int plant = NewPlant();
-            ApiFixture.Sql("INSERT INTO PowerMeter (MeterName, EntityId, PlantId) VALUES ('Furnace meter', 1, @Plant), ('Compressor meter', 1, @Plant)", new { Plant = plant });
+            Sql("INSERT INTO PowerMeter (MeterName, EntityId, PlantId) VALUES ('Furnace meter', 1, @Plant), ('Compressor meter', 1, @Plant)", new { Plant = plant });
 
             var meters = await Report("Reports/GetMeterName", new { entityId = 1, plantId = plant.ToString() });
 
@@ -474,7 +473,7 @@ namespace synoNor.Tests
 
             var counts = await Report("Dashboard/GetSalesDashboardCount", new { entityId = 1, plant = plant.ToString(), parameter = 1, startDate = DateTime.Today.AddDays(-5), endDate = DateTime.Today });
             var daily = await Report("Dashboard/GetDailySalesChart", new { entityId = 1, plantId = plant.ToString(), parameter = 2 });
-            var refused = await _Api.Call(HttpMethod.Post, "api/v1/Dashboard/GetDailySalesChart", new { entityId = 1, plantId = plant.ToString() });
+            var refused = await _Api.Post("Dashboard/GetDailySalesChart", new { entityId = 1, plantId = plant.ToString() });
 
             Assert.Equal(3, (int)counts[0]["Table"][0]["InvoiceCount"]);
             Assert.Equal(3600.0, (double)counts[0]["Table"][0]["TotalAmount"]);
@@ -491,7 +490,7 @@ namespace synoNor.Tests
             int plant = NewPlant();
             var s = await NewSales(plant);
             Guid oldPattern = Guid.NewGuid(), newPattern = Guid.NewGuid(), issue = Guid.NewGuid();
-            ApiFixture.Sql("INSERT INTO PatternMaster (PatternId, PatternCode, CastingId, EntityId, PlantId, CreatedOn) VALUES (@Old, @OldCode, @A, 1, @Plant, NOW() - INTERVAL 40 DAY), (@New, @NewCode, @B, 1, @Plant, NOW());" +
+            Sql("INSERT INTO PatternMaster (PatternId, PatternCode, CastingId, EntityId, PlantId, CreatedOn) VALUES (@Old, @OldCode, @A, 1, @Plant, NOW() - INTERVAL 40 DAY), (@New, @NewCode, @B, 1, @Plant, NOW());" +
                            "INSERT INTO PatternInward (InwardId, InwardNo, InwardDate, PatternId, Quantity, Rate, EntityId, PlantId) VALUES (UUID(), @OldCode, NOW(), @Old, 1, 6000, 1, @Plant);" +
                            "INSERT INTO ProductionBatch (BatchNo, HeatNo, ProductionDate, EntityId, PlantId) VALUES (@OldCode, @OldCode, NOW(), 1, @Plant);" +
                            "INSERT INTO ProductionCasting (BatchId, CastingId, PatternId, ProdQnty, OkQnty) VALUES (LAST_INSERT_ID(), @A, @Old, 30, 30);" +
@@ -523,11 +522,11 @@ namespace synoNor.Tests
             // No route stores job-out challans, job returns or job-work rate contracts: the test's own rows.
             int plant = NewPlant();
             var s = await NewSales(plant);
-            await _Api.Call(HttpMethod.Post, "api/v1/Supplier/Suppliers", new[] { new { CompanyName = "synoNor Foundry", PlantName = "Main Plant", SupplierName = "J" + s.Name, SupplierType = "Domestic", SupplierCategory = "Jobwork", SupplierCode = "J" + s.Name, PaymentTermsInDays = 30 } });
+            await _Api.Post("Supplier/Suppliers", new[] { new { CompanyName = "synoNor Foundry", PlantName = "Main Plant", SupplierName = "J" + s.Name, SupplierType = "Domestic", SupplierCategory = "Jobwork", SupplierCode = "J" + s.Name, PaymentTermsInDays = 30 } });
             var supplierId = Guid.Parse(Scalar("SELECT CustomerId FROM CustomerMaster WHERE CustomerName = @Name", new { Name = "J" + s.Name }));
             long challanId = long.Parse(Scalar("INSERT INTO JobOutChallan (ChallanNo, ChallanDate, CastingId, SupplierId, Qty, ReturnedQty, EntityId, PlantId) VALUES (@No, CURDATE() - INTERVAL 5 DAY, @A, @Supplier, 10, 6, 1, @Plant), (@No2, CURDATE() - INTERVAL 4 DAY, @B, @Supplier, 4, 4, 1, @Plant); SELECT MIN(JobOutChallanId) FROM JobOutChallan WHERE ChallanNo = @No",
                 new { No = "JO" + s.Name, No2 = "JP" + s.Name, A = s.CastingA, B = s.CastingB, Supplier = supplierId, Plant = plant }));
-            ApiFixture.Sql("INSERT INTO JobReturn (JRNo, JRDate, JobOutChallanId, CastingId, SupplierId, OkQty, RejectedQty, EntityId, PlantId) VALUES (@No, CURDATE() - INTERVAL 2 DAY, @Challan, @A, @Supplier, 5, 1, 1, @Plant);" +
+            Sql("INSERT INTO JobReturn (JRNo, JRDate, JobOutChallanId, CastingId, SupplierId, OkQty, RejectedQty, EntityId, PlantId) VALUES (@No, CURDATE() - INTERVAL 2 DAY, @Challan, @A, @Supplier, 5, 1, 1, @Plant);" +
                            "INSERT INTO RateContract (SupplierId, CastingId, Rate, EntityId, PlantId) VALUES (@Supplier, @A, 25, 1, @Plant)",
                 new { No = "JR" + s.Name, Challan = challanId, A = s.CastingA, Supplier = supplierId, Plant = plant });
             var from = DateTime.Today.AddDays(-10);
@@ -553,18 +552,18 @@ namespace synoNor.Tests
         public async Task QualityReportsAnswerTheGradeLimitsAndElements()
         {
             string name = Unique();
-            await _Api.Call(HttpMethod.Post, "api/v1/MetalMaster/InsertElemetMaster", new { ElementName = "Si" + name, Seq = 1 });
-            await _Api.Call(HttpMethod.Post, "api/v1/MetalMaster/InsertMechElemetMaster", new { ElementName = "UTS" + name, Seq = 1 });
+            await _Api.Post("MetalMaster/InsertElemetMaster", new { ElementName = "Si" + name, Seq = 1 });
+            await _Api.Post("MetalMaster/InsertMechElemetMaster", new { ElementName = "UTS" + name, Seq = 1 });
             long silicon = long.Parse(Scalar("SELECT ElementId FROM ElementMaster WHERE ElementName = @Name", new { Name = "Si" + name }));
             long strength = long.Parse(Scalar("SELECT ElementId FROM ElementMaster WHERE ElementName = @Name", new { Name = "UTS" + name }));
-            await _Api.Call(HttpMethod.Post, "api/v1/MetalMaster/InsertMetalMaster", new { MetalName = "M" + name, MetalType = "SG", EntityId = 1, UserId = 1, GradeProperties = new[] { new { ElementId = silicon, MinValue = 2.2, MaxValue = 2.8 }, new { ElementId = strength, MinValue = 400.0, MaxValue = 500.0 } } });
+            await _Api.Post("MetalMaster/InsertMetalMaster", new { MetalName = "M" + name, MetalType = "SG", EntityId = 1, UserId = 1, GradeProperties = new[] { new { ElementId = silicon, MinValue = 2.2, MaxValue = 2.8 }, new { ElementId = strength, MinValue = 400.0, MaxValue = 500.0 } } });
             int metalId = int.Parse(Scalar("SELECT MetalId FROM MetalMaster WHERE MetalName = @Name", new { Name = "M" + name }));
             // No route adds spectrometer elements: the test's own row.
-            ApiFixture.Sql("INSERT INTO SpectroElement (ElementName, ElementType) VALUES (@Name, 'Chemical')", new { Name = "Mn" + name });
+            Sql("INSERT INTO SpectroElement (ElementName, ElementType) VALUES (@Name, 'Chemical')", new { Name = "Mn" + name });
 
             var limits = await Report("Reports/GetMinMaxPropertyOfMetalOrCasting", new { MetalId = metalId });
-            var spectro = (await _Api.Call(HttpMethod.Get, "api/v1/Reports/FetchElements"))["responseModel"];
-            var all = (await _Api.Call(HttpMethod.Get, "api/v1/Reports/FetchAllElements"))["responseModel"];
+            var spectro = (await _Api.Get("Reports/FetchElements"))["responseModel"];
+            var all = (await _Api.Get("Reports/FetchAllElements"))["responseModel"];
 
             Assert.Equal("Si" + name, limits[0]["Table"].Single()["Name"].ToString());
             Assert.Equal(2.8, (double)limits[0]["Table"].Single()["Maximum"]);
@@ -580,9 +579,9 @@ namespace synoNor.Tests
             int plant = NewPlant();
             var s = await NewSales(plant);
             var p = await NewPurchase(plant);
-            long batchId = long.Parse(Scalar("INSERT INTO ProductionBatch (BatchNo, HeatNo, BatchType, ProductionDate, MetalId, EntityId, PlantId) VALUES (@Heat, @Heat, 3, CURDATE() - INTERVAL 1 DAY, @Metal, 1, @Plant); SELECT LAST_INSERT_ID()",
-                new { Heat = "CH" + s.Name, Metal = s.MetalId, Plant = plant }));
-            ApiFixture.Sql("INSERT INTO BatchChargeConsumption (BatchId, EntityId, PurchaseItemId, Type, ChargingQty, ReturnQty) VALUES (@Batch, 1, @P, 'C', 300, 0), (@Batch, 1, @F, 'C', 50, 0), (@Batch, 1, @P, 'R', 0, 20);" +
+            long batchId = Insert("INSERT INTO ProductionBatch (BatchNo, HeatNo, BatchType, ProductionDate, MetalId, EntityId, PlantId) VALUES (@Heat, @Heat, 3, CURDATE() - INTERVAL 1 DAY, @Metal, 1, @Plant)",
+                new { Heat = "CH" + s.Name, Metal = s.MetalId, Plant = plant });
+            Sql("INSERT INTO BatchChargeConsumption (BatchId, EntityId, PurchaseItemId, Type, ChargingQty, ReturnQty) VALUES (@Batch, 1, @P, 'C', 300, 0), (@Batch, 1, @F, 'C', 50, 0), (@Batch, 1, @P, 'R', 0, 20);" +
                            "INSERT INTO ProductionCasting (BatchId, CastingId, ProdQnty, OkQnty) VALUES (@Batch, @A, 10, 10), (@Batch, @B, 10, 10)",
                 new { Batch = batchId, P = p.ItemP, F = p.ItemF, A = s.CastingA, B = s.CastingB });
             var from = DateTime.Today.AddDays(-2);
@@ -602,7 +601,7 @@ namespace synoNor.Tests
             int plant = NewPlant();
             var s = await NewSales(plant);
             var p = await NewPurchase(plant);
-            await _Api.Call(HttpMethod.Post, "api/v1/DieProduction/SaveProduction", new
+            await _Api.Post("DieProduction/SaveProduction", new
             {
                 batchid = 0, EntityId = 1, PlantId = plant, UserId = 1, HeatNo = "D" + s.Name, ProductionDate = DateTime.Today.AddDays(-3), EntryNo = "E" + s.Name, NoOfShots = 5, MetalId = s.MetalId,
                 Items = new[] { new { CastingId = s.CastingA, ProductionQty = 20, OKQty = 20, RejectedQty = 0, CastingnetWeight = 10 } }
@@ -624,13 +623,13 @@ namespace synoNor.Tests
             var s = await NewSales(plant);
             var p = await NewPurchase(plant);
             await NewOrder(s, plant);
-            await _Api.Call(HttpMethod.Post, "api/v1/DieProduction/SaveProduction", new
+            await _Api.Post("DieProduction/SaveProduction", new
             {
                 batchid = 0, EntityId = 1, PlantId = plant, UserId = 1, HeatNo = "D" + s.Name, ProductionDate = DateTime.Today, EntryNo = "E" + s.Name, NoOfShots = 5, MetalId = s.MetalId,
                 Items = new[] { new { CastingId = s.CastingA, ProductionQty = 10, OKQty = 10, RejectedQty = 0, CastingnetWeight = 10 }, new { CastingId = s.CastingB, ProductionQty = 6, OKQty = 6, RejectedQty = 0, CastingnetWeight = 10 } }
             });
             // No route stores a heat's charge: the test's own rows.
-            ApiFixture.Sql("INSERT INTO ProductionBatch (BatchNo, HeatNo, BatchType, ProductionDate, EntityId, PlantId) VALUES (@Heat, @Heat, 3, CURDATE(), 1, @Plant);" +
+            Sql("INSERT INTO ProductionBatch (BatchNo, HeatNo, BatchType, ProductionDate, EntityId, PlantId) VALUES (@Heat, @Heat, 3, CURDATE(), 1, @Plant);" +
                            "INSERT INTO BatchChargeConsumption (BatchId, EntityId, PurchaseItemId, Type, ChargingQty, LossKg) VALUES (LAST_INSERT_ID(), 1, @Item, 'C', 180, 4)",
                 new { Heat = "CH" + s.Name, Plant = plant, Item = p.ItemP });
             string plantId = plant.ToString();
@@ -640,7 +639,7 @@ namespace synoNor.Tests
             var customers = await Report("Dashboard/TotalSpprDashboardDetails", new { pageName = "sales", pageCycle = "TY", entityId = 1, plantId });
             var items = await Report("Dashboard/TotalSpprDashboardItemDetails", new { pageName = "Production", pageCycle = "Today", entityId = 1, showCastingName = 1, plantId });
             var purchases = await Report("Reports/GetPurchaseDashboardCount", new { entityId = 1, plant = plantId, parameter = 2, startDate = DateTime.Today.AddDays(-30), endDate = DateTime.Today });
-            var refused = await _Api.Call(HttpMethod.Post, "api/v1/Reports/GetPurchaseDashboardCount", new { entityId = 1, plant = plantId, parameter = 4 });
+            var refused = await _Api.Post("Reports/GetPurchaseDashboardCount", new { entityId = 1, plant = plantId, parameter = 4 });
 
             Assert.Equal(new[] { 100.0, 60.0 }, costing[0]["Table"].Select(r => (double)r["ProductionWeight"]));
             Assert.Equal(100.0, (double)costing[0]["Table"][0]["SaleRate"]);

@@ -30,7 +30,7 @@ namespace synoNor.Tests
         private async Task<string> NewCustomer(string name, string street = null, string person = null, string bank = null)
         {
             await _Api.Post("CustomerMaster/InsertCustomerMaster", new { EntityId = 1, PlantId = 1, UserId = 1, CustomerFlag = "C", CustomerName = name, CustomerCode = "C" + name, GST = "27" + name, PaymentTermsInDays = 30, Street = street, PersonName = person, ContactNo = "99", BankName = bank, BranchName = bank == null ? null : "Br" + name });
-            return ApiFixture.Sql("SELECT CustomerId FROM CustomerMaster WHERE CustomerName = @Name", new { Name = name }).Rows[0][0].ToString();
+            return Sql("SELECT CustomerId FROM CustomerMaster WHERE CustomerName = @Name", new { Name = name }).Rows[0][0].ToString();
         }
 
         private static long NewMetal(string name) => Insert("INSERT INTO MetalMaster (MetalName, MetalType, EntityId) VALUES (@Name, 'CI', 1)", new { Name = name });
@@ -38,7 +38,7 @@ namespace synoNor.Tests
         private async Task<string> NewCasting(string code, long metalId)
         {
             await _Api.Post("CastingMaster/InsertCastingMaster", new { CastingCode = code, CastingName = code + " name", MetalId = metalId, GrossWeight = 6, NetWeight = 5, EntityId = 1, PlantId = 1, UserId = 1 });
-            return ApiFixture.Sql("SELECT CastingId FROM CastingMaster WHERE CastingCode = @Code", new { Code = code }).Rows[0][0].ToString();
+            return Sql("SELECT CastingId FROM CastingMaster WHERE CastingCode = @Code", new { Code = code }).Rows[0][0].ToString();
         }
 
         private static object Item(string castingId, long metalId, decimal qty, decimal rate) =>
@@ -72,7 +72,7 @@ namespace synoNor.Tests
             Assert.Equal("application/pdf", response.Content.Headers.ContentType.MediaType);
             string file = Path.Combine(Path.GetTempPath(), Unique() + "-" + response.Content.Headers.ContentDisposition.FileName.Trim('"'));
             File.WriteAllBytes(file, await response.Content.ReadAsByteArrayAsync());
-            try { return ApiFixture.PdfText(file); }
+            try { return PdfText(file); }
             finally { File.Delete(file); }
         }
 
@@ -269,14 +269,14 @@ namespace synoNor.Tests
                 PropertyDetails = new[] { new { HeatNo = "HA" + u, ChemReading = "1:3.4", MechReading = "2:450", MicroReading = "" }, new { HeatNo = "HB" + u, ChemReading = "1:3.5", MechReading = "", MicroReading = "" } } });
             Assert.True((bool)saved["isSuccess"]);
             Assert.Equal(before + 1, await tcNo());
-            int id = Convert.ToInt32(ApiFixture.Sql("SELECT TestCertificateId FROM TestCertificate WHERE TCNo = @No", new { No = "TC" + u }).Rows[0][0]);
+            int id = Convert.ToInt32(Sql("SELECT TestCertificateId FROM TestCertificate WHERE TCNo = @No", new { No = "TC" + u }).Rows[0][0]);
 
             Assert.DoesNotContain(await Rows("TestCertificate/DispatchSlipno", new { CustomerId = customer, EntityId = 1 }), d => d["DispatchID"].ToString() == dispatch.ToString());
             var readings = await Rows("TestCertificate/FetchTCReading", new { TestCertificateId = id });
             Assert.Contains("3.5", readings.ToString());
             await _Api.Post("TestCertificate/UpdateTestCertificate", new { TestCertificateId = id, TCNo = "TC" + u, TCDate = new DateTime(2026, 3, 7), DispatchID = dispatch, CustomerId = customer, CastingId = casting, MetalId = metalId, EntityId = 1, PlantId = "1", Remarks = "edited " + u, UserId = 1,
                 PropertyDetails = new[] { new { HeatNo = "HA" + u, ChemReading = "1:3.6", MechReading = "", MicroReading = "" } } });
-            var stored = ApiFixture.Sql("SELECT t.Remarks, tt.HeatNo, tt.ChemReading FROM TestCertificate t JOIN TestCertificateTrans tt ON tt.TestCertificateId = t.TestCertificateId WHERE t.TestCertificateId = @Id", new { Id = id });
+            var stored = Sql("SELECT t.Remarks, tt.HeatNo, tt.ChemReading FROM TestCertificate t JOIN TestCertificateTrans tt ON tt.TestCertificateId = t.TestCertificateId WHERE t.TestCertificateId = @Id", new { Id = id });
             Assert.Equal(1, stored.Rows.Count);
             Assert.Equal("edited " + u, stored.Rows[0]["Remarks"]);
             Assert.Equal("1:3.6", stored.Rows[0]["ChemReading"]);
@@ -288,7 +288,7 @@ namespace synoNor.Tests
             string u = Unique();
             long metalId = NewMetal("TRm" + u);
             long element = Insert("INSERT INTO ElementMaster (ElementName, ElementType, Seq) VALUES (@Name, 'C', 99)", new { Name = "El" + u });
-            ApiFixture.Sql("INSERT INTO MetalGradeProperty (MetalId, ElementId, `MinValue`, `MaxValue`) VALUES (@Metal, @Element, 3.1, 3.9)", new { Metal = metalId, Element = element });
+            Sql("INSERT INTO MetalGradeProperty (MetalId, ElementId, `MinValue`, `MaxValue`) VALUES (@Metal, @Element, 3.1, 3.9)", new { Metal = metalId, Element = element });
             string customer = await NewCustomer("TR" + u), other = await NewCustomer("TRo" + u);
             string casting = await NewCasting("TR" + u, metalId);
             long order = await NewOrder(Order(customer, "PO" + u, new DateTime(2026, 3, 1), Item(casting, metalId, 20, 50)));
