@@ -51,6 +51,17 @@ namespace DAL
             return Run(procedureName, addParameters, cmd => cmd.ExecuteScalar());
         }
 
+        protected Task<DataTable> GetDataTableAsync(string procedureName, Action<MySqlParameterCollection> addParameters = null)
+        {
+            return Task.FromResult(GetDataTable(procedureName, addParameters));
+        }
+
+        /// <summary>The procedure's scalar result as an int.</summary>
+        protected Task<int> GetIntAsync(string procedureName, Action<MySqlParameterCollection> addParameters = null)
+        {
+            return Task.FromResult(Convert.ToInt32(ExecuteScalar(procedureName, addParameters)));
+        }
+
         protected Task<IEnumerable<T>> GetListAsync<T>(string procedureName, Action<MySqlParameterCollection> addParameters = null)
         {
             return Task.FromResult(Run(procedureName, addParameters, cmd =>

@@ -1,15 +1,12 @@
 namespace DAL
 {
     /// <summary>
-    /// The data layer's hold on the application's container, handed to the report renderer.
+    /// The data layer's handle handed to the report renderer; it keeps nothing of the container.
     /// </summary>
     public class DataProviderFactory
     {
-        private readonly IoCContainer _Container;
-
         public DataProviderFactory(IoCContainer container)
         {
-            _Container = container;
         }
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using Unity;
 
 namespace DAL
@@ -11,18 +10,12 @@ namespace DAL
     }
 
     /// <summary>
-    /// Wraps the application's container for the data layer, with the lifetime its types default to.
+    /// The wrapper UnityContainerConfiguration builds for DataProviderFactory; it keeps nothing.
     /// </summary>
     public class IoCContainer
     {
-        private readonly IUnityContainer _Container;
-
         public IoCContainer(DependencyInjectionLifetimeType defaultLifetime, IUnityContainer container)
         {
-            DefaultLifetime = defaultLifetime;
-            _Container = container ?? throw new ArgumentNullException(nameof(container));
         }
-
-        public DependencyInjectionLifetimeType DefaultLifetime { get; }
     }
 }

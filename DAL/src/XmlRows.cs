@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using Newtonsoft.Json;
 
@@ -31,5 +32,12 @@ namespace DAL
             }
             return JsonConvert.SerializeObject(rows);
         }
+
+        /// <summary>
+        /// The batch rows of a consumption XML (ConsumptionDetails, each holding its own BatchDetails table as
+        /// nested XML), each with its item; the nested tables' own declarations are dropped so that it parses.
+        /// </summary>
+        internal static string ConsumptionBatchRows(string xml) =>
+            ToJson(string.IsNullOrEmpty(xml) ? xml : Regex.Replace(xml, @"<\?xml[^>]*\?>", ""), "BatchDetails", "PurchaseitemID");
     }
 }

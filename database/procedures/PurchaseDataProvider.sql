@@ -289,10 +289,10 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS BulkInsertPurchaseOrder //
-CREATE PROCEDURE BulkInsertPurchaseOrder(IN PurchaseOrders LONGTEXT)
+CREATE PROCEDURE BulkInsertPurchaseOrder(IN PurchaseOrders LONGTEXT, IN CreatedBy BIGINT)
 BEGIN
     -- One order per (EntityId, PONo), one GRN per (EntityId, GRNNo); each row adds an order line and its inward.
-    -- An order and a GRN take the plant of their voucher series; each row carries the importing user (CreatedBy), the order's creator.
+    -- An order and a GRN take the plant of their voucher series; the importing user (CreatedBy) is the orders' creator.
     DECLARE EXIT HANDLER FOR SQLEXCEPTION
     BEGIN
         GET DIAGNOSTICS CONDITION 1 @m4_error = MESSAGE_TEXT;
@@ -302,18 +302,18 @@ BEGIN
     START TRANSACTION;
     CREATE TEMPORARY TABLE IF NOT EXISTS m4_po_rows (RowNo INT, EntityId INT, SupplierId CHAR(36), SupplierAddress VARCHAR(500), POSeriesId INT, PONo VARCHAR(50), PODate DATE,
         PurchaseItemId CHAR(36), UOMId CHAR(36), Rate DECIMAL(18,4), GRNSeriesId INT, GRNNo VARCHAR(50), GRNDate DATE, ChallanNo VARCHAR(50), ChallanDate DATE,
-        InvoiceNo VARCHAR(50), InvoiceDate DATE, VehicleNo VARCHAR(50), InwardQty DECIMAL(18,3), PurchaseOrderTransId CHAR(36), CreatedBy BIGINT);
+        InvoiceNo VARCHAR(50), InvoiceDate DATE, VehicleNo VARCHAR(50), InwardQty DECIMAL(18,3), PurchaseOrderTransId CHAR(36));
     DELETE FROM m4_po_rows;
     INSERT INTO m4_po_rows
     SELECT j.RowNo, j.EntityId, j.SupplierId, j.SupplierAddress, j.POSeriesId, j.PONo, DATE(j.PODate), j.PurchaseItemId, j.UOMId, j.Rate, j.GRNSeriesId, j.GRNNo, DATE(j.GRNDate),
-           j.ChallanNo, DATE(j.ChallanDate), j.InvoiceNo, DATE(j.InvoiceDate), j.VehicleNo, j.InwardQty, UUID(), j.CreatedBy
+           j.ChallanNo, DATE(j.ChallanDate), j.InvoiceNo, DATE(j.InvoiceDate), j.VehicleNo, j.InwardQty, UUID()
     FROM JSON_TABLE(PurchaseOrders, '$[*]' COLUMNS (RowNo FOR ORDINALITY, EntityId INT PATH '$.EntityId', SupplierId CHAR(36) PATH '$.SupplierId', SupplierAddress VARCHAR(500) PATH '$.SupplierAddress',
         POSeriesId INT PATH '$.POSeriesId', PONo VARCHAR(50) PATH '$.PONo', PODate VARCHAR(40) PATH '$.PODate', PurchaseItemId CHAR(36) PATH '$.PurchaseItemId', UOMId CHAR(36) PATH '$.UOMId',
         Rate DECIMAL(18,4) PATH '$.Rate', GRNSeriesId INT PATH '$.GRNSeriesId', GRNNo VARCHAR(50) PATH '$.GRNNo', GRNDate VARCHAR(40) PATH '$.GRNDate', ChallanNo VARCHAR(50) PATH '$.ChallanNo',
         ChallanDate VARCHAR(40) PATH '$.ChallanDate', InvoiceNo VARCHAR(50) PATH '$.InvoiceNo', InvoiceDate VARCHAR(40) PATH '$.InvoiceDate', VehicleNo VARCHAR(50) PATH '$.VehicleNo',
-        InwardQty DECIMAL(18,3) PATH '$.InwardQty', CreatedBy BIGINT PATH '$.CreatedBy')) j;
+        InwardQty DECIMAL(18,3) PATH '$.InwardQty')) j;
     INSERT INTO PurchaseOrderMaster (PurchaseOrderId, EntityId, PlantId, SeriesId, PONo, OrderDate, SupplierId, SupplierAddress, IsApprove, IsApproveFinal, CreatedBy)
-    SELECT UUID(), r.EntityId, (SELECT s.PlantId FROM InvoiceSeriesMaster s WHERE s.SeriesId = MIN(r.POSeriesId)), MIN(r.POSeriesId), r.PONo, MIN(r.PODate), MIN(r.SupplierId), MIN(r.SupplierAddress), 1, 1, MIN(r.CreatedBy) FROM m4_po_rows r
+    SELECT UUID(), r.EntityId, (SELECT s.PlantId FROM InvoiceSeriesMaster s WHERE s.SeriesId = MIN(r.POSeriesId)), MIN(r.POSeriesId), r.PONo, MIN(r.PODate), MIN(r.SupplierId), MIN(r.SupplierAddress), 1, 1, CreatedBy FROM m4_po_rows r
     WHERE NOT EXISTS (SELECT 1 FROM PurchaseOrderMaster o WHERE o.EntityId = r.EntityId AND o.PONo = r.PONo AND o.IsDeleted = 0)
     GROUP BY r.EntityId, r.PONo;
     INSERT INTO PurchaseOrderTrans (PurchaseOrderTransId, PurchaseOrderId, PurchaseItemId, UOMId, Qty, Rate)

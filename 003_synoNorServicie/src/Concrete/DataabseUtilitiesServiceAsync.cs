@@ -97,9 +97,9 @@ namespace synoNor.Servicie.Concrete
                 DatabaseBackupFilePath = databaseBackupLocation
             };
 
-            // Every call saves into the one configuration row (an add of its stored key updates it),
-            // the row GetDatabaseBackupLocation reads.
-            return await _ServerConfigurationService.AddAsync(serverConfiguration).ConfigureAwait(false);
+            // Every call updates the one seeded configuration row (the entity's key defaults to it),
+            // the row GetDatabaseBackupLocation reads; its other columns are left as they are.
+            return await _ServerConfigurationService.UpdateAsync(serverConfiguration).ConfigureAwait(false);
         }
 
         #endregion Public Methods

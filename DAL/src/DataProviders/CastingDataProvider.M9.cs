@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Threading.Tasks;
 using DAL.Models;
 using MySqlConnector;
@@ -89,11 +90,8 @@ namespace DAL
         public Task<IEnumerable<T>> FatchCastingCodeAsync<T>(string castingName, int entityId, string plantId) =>
             GetListAsync<T>("FatchCasting", p => { p.AddWithValue("@CastingId", Guid.Empty); p.AddWithValue("@CastingName", castingName); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); });
 
-        public async Task<T> FetchCastingStockAsync<T>(Guid castingId)
-        {
-            foreach (var row in await GetListAsync<T>("FetchCastingStock", p => p.AddWithValue("@CastingId", castingId))) return row;
-            return default(T);
-        }
+        public async Task<T> FetchCastingStockAsync<T>(Guid castingId) =>
+            (await GetListAsync<T>("FetchCastingStock", p => p.AddWithValue("@CastingId", castingId))).FirstOrDefault();
 
         public Task<IEnumerable<T>> FetchCastingCodeFromMetalAsync<T>(string castingName, long metalId, long entityId, string plantId) =>
             GetListAsync<T>("FetchCastingFromMetal", p => { p.AddWithValue("@CastingName", castingName); p.AddWithValue("@MetalId", metalId); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); });

@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using DAL.Models;
-using DAL.Models.Request;
 using MySqlConnector;
-using Newtonsoft.Json;
 
 namespace DAL
 {
@@ -29,7 +26,7 @@ namespace DAL
             Task.FromResult(ExecuteNonQuery("InsertInhouseProcessPerform", p =>
             {
                 AddInhouseProcess(p, objInsertInHouseProcess); p.AddWithValue("@BatchRows", XmlRows.ToJson(xmlBatch, "BatchTable")); p.AddWithValue("@TimeRows", XmlRows.ToJson(xmlTime, "XMLMaintenance"));
-                p.AddWithValue("@ConsumptionRows", ConsumptionBatchRows(xMLConsumption)); p.AddWithValue("@OrderWisePouring", orderWisePouring); p.AddWithValue("@IsConsumptionMethod", isConsumptionMethod);
+                p.AddWithValue("@ConsumptionRows", XmlRows.ConsumptionBatchRows(xMLConsumption)); p.AddWithValue("@OrderWisePouring", orderWisePouring); p.AddWithValue("@IsConsumptionMethod", isConsumptionMethod);
                 p.AddWithValue("@IsInwardBatchWise", isInwardBatchWise); p.AddWithValue("@IsProcessInspection", isProcessInspection); p.AddWithValue("@IsProcessTransferModule", isProcessTransferModule);
                 p.AddWithValue("@PageType", pageType); p.AddWithValue("@IsInspectionSeq", isInspectionSeq); p.AddWithValue("@InspAgainstFinalRej", inspAgainstFinalRej);
             }));
@@ -56,7 +53,7 @@ namespace DAL
         public Task<int> updateInhouseProcessPerformAsync(InsertInhouseProcess objInsertInHouseProcess, string xmlTime, string xMLConsumption, bool isConsumptionMethod, bool isInwardBatchWise, Guid processPerformID) =>
             Task.FromResult(ExecuteNonQuery("updateInhouseProcessPerform", p =>
             {
-                AddInhouseProcess(p, objInsertInHouseProcess); p.AddWithValue("@TimeRows", XmlRows.ToJson(xmlTime, "XMLMaintenance")); p.AddWithValue("@ConsumptionRows", ConsumptionBatchRows(xMLConsumption));
+                AddInhouseProcess(p, objInsertInHouseProcess); p.AddWithValue("@TimeRows", XmlRows.ToJson(xmlTime, "XMLMaintenance")); p.AddWithValue("@ConsumptionRows", XmlRows.ConsumptionBatchRows(xMLConsumption));
                 p.AddWithValue("@IsConsumptionMethod", isConsumptionMethod); p.AddWithValue("@IsInwardBatchWise", isInwardBatchWise); p.AddWithValue("@ProcessPerformID", processPerformID);
             }));
 
@@ -73,12 +70,5 @@ namespace DAL
             p.AddWithValue("@NoOfShots", obj.NoOfShots); p.AddWithValue("@TargetQty", obj.TargetQty); p.AddWithValue("@PageName", obj.PageName);
             p.AddWithValue("@PlantId", obj.PlantId); p.AddWithValue("@ProcessRemarks", obj.ProcessRemarks);
         }
-
-        /// <summary>
-        /// The batch rows of a consumption XML (ConsumptionDetails, each holding its own BatchDetails table as
-        /// nested XML), each with its item; the nested tables' own declarations are dropped so that it parses.
-        /// </summary>
-        internal static string ConsumptionBatchRows(string xml) =>
-            XmlRows.ToJson(string.IsNullOrEmpty(xml) ? xml : Regex.Replace(xml, @"<\?xml[^>]*\?>", ""), "BatchDetails", "PurchaseitemID");
     }
 }

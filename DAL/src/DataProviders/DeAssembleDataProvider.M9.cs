@@ -10,28 +10,28 @@ namespace DAL
 {
     public partial class DeAssembleDataProvider
     {
-        public Task<DataTable> GetRejectionDataForDeAssemble(DeAssembleRequestContext obj) => Table("GetRejectionDataForDeAssemble", p => AddFilters(p, obj));
+        public Task<DataTable> GetRejectionDataForDeAssemble(DeAssembleRequestContext obj) => GetDataTableAsync("GetRejectionDataForDeAssemble", p => AddFilters(p, obj));
 
-        public Task<DataTable> GetItemDataForDeAssemble(DeAssembleRequestContext obj) => Table("GetItemDataForDeAssemble", p => { p.AddWithValue("@EntityId", obj.EntityId); p.AddWithValue("@PlantId", obj.PlantId); });
+        public Task<DataTable> GetItemDataForDeAssemble(DeAssembleRequestContext obj) => GetDataTableAsync("GetItemDataForDeAssemble", p => { p.AddWithValue("@EntityId", obj.EntityId); p.AddWithValue("@PlantId", obj.PlantId); });
 
         /// <summary>Stores the de-assembly with its items and adds the items to the batch stock; returns the new id.</summary>
         public Task<int> InsertDeAssemble(DeAssembleRequestContext obj) => Task.FromResult(Convert.ToInt32(ExecuteScalar("InsertDeAssemble", p => AddEntry(p, obj))));
 
-        public Task<DataTable> GetItemRate(DeAssembleRequestContext obj) => Table("GetDeAssembleItemRate", p => { p.AddWithValue("@PurchaseItemId", obj.PurchaseItemId); p.AddWithValue("@EntityId", obj.EntityId); });
+        public Task<DataTable> GetItemRate(DeAssembleRequestContext obj) => GetDataTableAsync("GetDeAssembleItemRate", p => { p.AddWithValue("@PurchaseItemId", obj.PurchaseItemId); p.AddWithValue("@EntityId", obj.EntityId); });
 
-        public Task<DataTable> GetDeAssembleNo(DeAssembleRequestContext obj) => Table("GetDeAssembleNo", p => AddFilters(p, obj));
+        public Task<DataTable> GetDeAssembleNo(DeAssembleRequestContext obj) => GetDataTableAsync("GetDeAssembleNo", p => AddFilters(p, obj));
 
         public Task<DataTable> GetDeAssembleRegisterData(DeAssembleRequestContext obj) =>
-            Table("GetDeAssembleRegisterData", p => { AddFilters(p, obj); p.AddWithValue("@PageNumber", obj.PageNumber); p.AddWithValue("@PageSize", obj.PageSize); });
+            GetDataTableAsync("GetDeAssembleRegisterData", p => { AddFilters(p, obj); p.AddWithValue("@PageNumber", obj.PageNumber); p.AddWithValue("@PageSize", obj.PageSize); });
 
-        public Task<DataTable> GetDeAssembleDownload(DeAssembleRequestContext obj) => Table("GetDeAssembleDownload", p => AddFilters(p, obj));
+        public Task<DataTable> GetDeAssembleDownload(DeAssembleRequestContext obj) => GetDataTableAsync("GetDeAssembleDownload", p => AddFilters(p, obj));
 
         public Task<int> GetDeAssembleRegisterTotalRecords(DeAssembleRequestContext obj) =>
             Task.FromResult(Convert.ToInt32(ExecuteScalar("GetDeAssembleRegisterTotalRecords", p => AddFilters(p, obj))));
 
-        public Task<DataTable> GetDeAssembleItemInfo(DeAssembleRequestContext obj) => Table("GetDeAssembleItemInfo", p => p.AddWithValue("@DeAssembleId", obj.DeAssembleId));
+        public Task<DataTable> GetDeAssembleItemInfo(DeAssembleRequestContext obj) => GetDataTableAsync("GetDeAssembleItemInfo", p => p.AddWithValue("@DeAssembleId", obj.DeAssembleId));
 
-        public Task<DataTable> GetDeAssembleDataForEdit(DeAssembleRequestContext obj) => Table("GetDeAssembleDataForEdit", p => p.AddWithValue("@DeAssembleId", obj.DeAssembleId));
+        public Task<DataTable> GetDeAssembleDataForEdit(DeAssembleRequestContext obj) => GetDataTableAsync("GetDeAssembleDataForEdit", p => p.AddWithValue("@DeAssembleId", obj.DeAssembleId));
 
         /// <summary>Replaces the entry and its items (stock moved back and forth); returns the rows changed.</summary>
         public Task<int> UpdateDeAssemble(DeAssembleRequestContext obj) => Task.FromResult(Convert.ToInt32(ExecuteScalar("UpdateDeAssemble", p => { AddEntry(p, obj); p.AddWithValue("@DeAssembleId", obj.DeAssembleId); })));
@@ -40,12 +40,10 @@ namespace DAL
         public Task<int> DeleteDeAssemble(DeAssembleRequestContext obj) =>
             Task.FromResult(Convert.ToInt32(ExecuteScalar("DeleteDeAssemble", p => { p.AddWithValue("@DeAssembleId", obj.DeAssembleId); p.AddWithValue("@UserId", obj.UserId); })));
 
-        public Task<DataTable> EditLogDeAssemble(DeAssembleRequestContext obj) => Table("EditLogDeAssemble", p => p.AddWithValue("@DeAssembleId", obj.DeAssembleId));
+        public Task<DataTable> EditLogDeAssemble(DeAssembleRequestContext obj) => GetDataTableAsync("EditLogDeAssemble", p => p.AddWithValue("@DeAssembleId", obj.DeAssembleId));
 
         public Task<DataTable> GetItemStockForBatchwiseOff(DeAssembleRequestContext obj) =>
-            Table("GetItemStockForBatchwiseOff", p => { p.AddWithValue("@PurchaseItemId", obj.PurchaseItemId); p.AddWithValue("@EntityId", obj.EntityId); p.AddWithValue("@PlantId", obj.PlantId); });
-
-        private Task<DataTable> Table(string procedure, Action<MySqlParameterCollection> add) => Task.FromResult(GetDataTable(procedure, add));
+            GetDataTableAsync("GetItemStockForBatchwiseOff", p => { p.AddWithValue("@PurchaseItemId", obj.PurchaseItemId); p.AddWithValue("@EntityId", obj.EntityId); p.AddWithValue("@PlantId", obj.PlantId); });
 
         private static void AddEntry(MySqlParameterCollection p, DeAssembleRequestContext obj)
         {

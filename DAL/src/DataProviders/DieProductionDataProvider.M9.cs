@@ -18,7 +18,7 @@ namespace DAL
     public partial class DieProductionDataProvider
     {
         public Task<DataTable> GetCastingCavityDetailsfromDieID(DieProductionRequestContext obj) =>
-            Table("GetCastingCavityDetailsfromDieID", p => { p.AddWithValue("@DieId", obj.DieId); p.AddWithValue("@MetalId", obj.MetalId); });
+            GetDataTableAsync("GetCastingCavityDetailsfromDieID", p => { p.AddWithValue("@DieId", obj.DieId); p.AddWithValue("@MetalId", obj.MetalId); });
 
         /// <summary>Saves one die's shots (the Items grid) against the batch; returns the casting rows stored.</summary>
         public Task<int> SaveProduction(DieProductionRequestContext obj, bool isInwardBatchWise, bool isConsumptionMethod, bool orderWisePouring, bool singlePieceCastingTraceability, bool isHeatwise)
@@ -39,21 +39,21 @@ namespace DAL
         }
 
         /// <summary>The batch's production rows (one per die run) for editing.</summary>
-        public Task<DataTable> ProductionEditData(DieProductionRequestContext obj) => Table("ProductionEditData", p => AddBatch(p, obj));
+        public Task<DataTable> ProductionEditData(DieProductionRequestContext obj) => GetDataTableAsync("ProductionEditData", p => AddBatch(p, obj));
 
         /// <summary>The castings of the batch's production for editing.</summary>
-        public Task<DataTable> GetProductionCastingEditData(DieProductionRequestContext obj) => Table("GetProductionCastingEditData", p => AddBatch(p, obj));
+        public Task<DataTable> GetProductionCastingEditData(DieProductionRequestContext obj) => GetDataTableAsync("GetProductionCastingEditData", p => AddBatch(p, obj));
 
         public Task<DataTable> GetCustomerOrderdetailsPouringForMelting(DieProductionRequestContext obj, bool printOrderNo) =>
-            Table("FetchCustomerOrderDetailsPouringForMelting", p => { AddBatch(p, obj); p.AddWithValue("@CastingId", obj.CastingId); p.AddWithValue("@PrintOrderNo", printOrderNo); });
+            GetDataTableAsync("FetchCustomerOrderDetailsPouringForMelting", p => { AddBatch(p, obj); p.AddWithValue("@CastingId", obj.CastingId); p.AddWithValue("@PrintOrderNo", printOrderNo); });
 
         /// <summary>Core boxes of the castings the batch produced, with their stock.</summary>
-        public Task<DataTable> FetchCoreDetailAsync(DieProductionRequestContext obj) => Table("FetchProductionCoreDetail", p => AddBatch(p, obj));
+        public Task<DataTable> FetchCoreDetailAsync(DieProductionRequestContext obj) => GetDataTableAsync("FetchProductionCoreDetail", p => AddBatch(p, obj));
 
-        public Task<DataTable> HeatCodeHistory(DieProductionRequestContext obj) => Table("ProductionHeatCodeHistory", p => AddBatch(p, obj));
+        public Task<DataTable> HeatCodeHistory(DieProductionRequestContext obj) => GetDataTableAsync("ProductionHeatCodeHistory", p => AddBatch(p, obj));
 
         /// <summary>Delays booked against the batch's production.</summary>
-        public Task<DataTable> FetchReasonDetails(DieProductionRequestContext obj) => Table("FetchProductionReasonDetails", p => AddBatch(p, obj));
+        public Task<DataTable> FetchReasonDetails(DieProductionRequestContext obj) => GetDataTableAsync("FetchProductionReasonDetails", p => AddBatch(p, obj));
 
         /// <summary>Stores the production grids of the entry against the batch; returns the casting rows stored.</summary>
         public Task<int> InsertProductionEntry(PouringRequestContext obj, DataTable rrEntry, DataTable heatCodeDetails, DataTable timeDetail, DataTable boq) =>
@@ -76,19 +76,17 @@ namespace DAL
 
         /// <summary>Dies run on the machine (every die when no machine is given).</summary>
         public Task<DataTable> FetchDiecodeFromMachineIdAsync(DieProductionRequestContext obj) =>
-            Table("FetchDiecodeFromMachineId", p => { p.AddWithValue("@MachineId", obj.MachineId); p.AddWithValue("@EntityId", obj.EntityId); });
+            GetDataTableAsync("FetchDiecodeFromMachineId", p => { p.AddWithValue("@MachineId", obj.MachineId); p.AddWithValue("@EntityId", obj.EntityId); });
 
         /// <summary>Pieces of the casting's production in the batch still in stock (what an edit may take back).</summary>
         public Task<int> CheckStockEditProductionAsync(DieProductionRequestContext obj) =>
             Task.FromResult(Convert.ToInt32(ExecuteScalar("CheckStockEditProduction", p => { AddBatch(p, obj); p.AddWithValue("@CastingId", obj.CastingId); })));
 
         public Task<DataTable> FetchCoreByCastingID(DieProductionRequestContext obj) =>
-            Table("FetchCoreByCastingID", p => { p.AddWithValue("@CastingId", string.IsNullOrEmpty(obj.CastingIdString) ? obj.CastingId.ToString() : obj.CastingIdString); p.AddWithValue("@EntityId", obj.EntityId); });
+            GetDataTableAsync("FetchCoreByCastingID", p => { p.AddWithValue("@CastingId", string.IsNullOrEmpty(obj.CastingIdString) ? obj.CastingId.ToString() : obj.CastingIdString); p.AddWithValue("@EntityId", obj.EntityId); });
 
         /// <summary>Tables: [0] start and end time of the batch, [1] the production process.</summary>
         public Task<DataSet> GetTImeOfbatch(DieProductionRequestContext obj) => Task.FromResult(GetDataSet("GetTImeOfbatch", p => AddBatch(p, obj)));
-
-        private Task<DataTable> Table(string procedure, Action<MySqlParameterCollection> add) => Task.FromResult(GetDataTable(procedure, add));
 
         private static void AddBatch(MySqlParameterCollection p, DieProductionRequestContext obj)
         {

@@ -10,29 +10,29 @@ namespace DAL
 {
     public partial class DispatchAdviceDataProvider
     {
-        public Task<DataTable> PendingUniqueCastingFromCustomerAsync(DispatchAdviceRequestContext obj) => Dispatch("PendingUniqueCastingFromCustomer", p => AddCustomer(p, obj));
-        public Task<DataTable> PendingOrderNoAsync(DispatchAdviceRequestContext obj) => Dispatch("PendingOrderNo", p => AddCustomer(p, obj));
-        public Task<DataTable> PendingOrderNoByCastingAsync(DispatchAdviceRequestContext obj) => Dispatch("PendingOrderNoByCasting", p => { AddCustomer(p, obj); p.AddWithValue("@CastingId", obj.CastingId); });
-        public Task<DataTable> FetchCustomerTransporterAsync(DispatchAdviceRequestContext obj) => Dispatch("FetchCustomerTransporter", p => AddCustomer(p, obj));
-        public Task<DataTable> Fetch_Ledger_TaxPer(DispatchAdviceRequestContext obj) => Dispatch("Fetch_Ledger_TaxPer", p => { p.AddWithValue("@LedgerId", obj.LedgerId); p.AddWithValue("@EntityId", obj.EntityId); });
-        public Task<DataTable> FetchLastEnteredInvoice() => Dispatch("FetchLastEnteredInvoice", null);
-        public Task<DataTable> GetTallyConfiguration(DispatchAdviceRequestContext obj) => Dispatch("GetTallyConfiguration", p => p.AddWithValue("@EntityId", obj.EntityId));
-        public Task<DataTable> GetInvoiceDetails(DispatchAdviceRequestContext obj) => Dispatch("GetInvoiceDetails", p => p.AddWithValue("@DispatchID", obj.DispatchID));
-        public Task<DataTable> Fetch_CompanyDetail(DispatchAdviceRequestContext obj) => Dispatch("Fetch_CompanyDetail", p => p.AddWithValue("@EntityId", obj.EntityId));
-        public Task<DataTable> GetInvoiceCastingDetails(DispatchAdviceRequestContext obj) => Dispatch("GetInvoiceCastingDetails", p => p.AddWithValue("@DispatchID", obj.DispatchID));
-        public Task<DataTable> QtyByOrderId(DispatchAdviceRequestContext obj) => Dispatch("QtyByOrderId", p => { p.AddWithValue("@OrderID", obj.OrderID); p.AddWithValue("@CastingId", obj.CastingId); });
+        public Task<DataTable> PendingUniqueCastingFromCustomerAsync(DispatchAdviceRequestContext obj) => GetDataTableAsync("PendingUniqueCastingFromCustomer", p => AddCustomer(p, obj));
+        public Task<DataTable> PendingOrderNoAsync(DispatchAdviceRequestContext obj) => GetDataTableAsync("PendingOrderNo", p => AddCustomer(p, obj));
+        public Task<DataTable> PendingOrderNoByCastingAsync(DispatchAdviceRequestContext obj) => GetDataTableAsync("PendingOrderNoByCasting", p => { AddCustomer(p, obj); p.AddWithValue("@CastingId", obj.CastingId); });
+        public Task<DataTable> FetchCustomerTransporterAsync(DispatchAdviceRequestContext obj) => GetDataTableAsync("FetchCustomerTransporter", p => AddCustomer(p, obj));
+        public Task<DataTable> Fetch_Ledger_TaxPer(DispatchAdviceRequestContext obj) => GetDataTableAsync("Fetch_Ledger_TaxPer", p => { p.AddWithValue("@LedgerId", obj.LedgerId); p.AddWithValue("@EntityId", obj.EntityId); });
+        public Task<DataTable> FetchLastEnteredInvoice() => GetDataTableAsync("FetchLastEnteredInvoice", null);
+        public Task<DataTable> GetTallyConfiguration(DispatchAdviceRequestContext obj) => GetDataTableAsync("GetTallyConfiguration", p => p.AddWithValue("@EntityId", obj.EntityId));
+        public Task<DataTable> GetInvoiceDetails(DispatchAdviceRequestContext obj) => GetDataTableAsync("GetInvoiceDetails", p => p.AddWithValue("@DispatchID", obj.DispatchID));
+        public Task<DataTable> Fetch_CompanyDetail(DispatchAdviceRequestContext obj) => GetDataTableAsync("Fetch_CompanyDetail", p => p.AddWithValue("@EntityId", obj.EntityId));
+        public Task<DataTable> GetInvoiceCastingDetails(DispatchAdviceRequestContext obj) => GetDataTableAsync("GetInvoiceCastingDetails", p => p.AddWithValue("@DispatchID", obj.DispatchID));
+        public Task<DataTable> QtyByOrderId(DispatchAdviceRequestContext obj) => GetDataTableAsync("QtyByOrderId", p => { p.AddWithValue("@OrderID", obj.OrderID); p.AddWithValue("@CastingId", obj.CastingId); });
         public Task<DataTable> FetchHeatwiseStockBreakupAsync(FetchHeatwiseStockBreakupRequest obj) =>
-            Dispatch("FetchHeatwiseStockBreakup", p => { p.AddWithValue("@CastingId", obj.CastingId); p.AddWithValue("@EntityId", obj.EntityId); p.AddWithValue("@PlantId", obj.PlantId); });
-        public Task<DataTable> Fetch_OrderDetails_MultipleCastingAsync(DispatchAdviceRequestContext obj) => Dispatch("Fetch_OrderDetails_MultipleCasting", p => { AddCustomer(p, obj); p.AddWithValue("@CastingIds", obj.CastingIds); });
-        public Task<DataTable> Fetch_DispatchAdviceTransportDetails(DispatchAdviceRequestContext obj) => Dispatch("Fetch_DispatchAdviceTransportDetails", p => p.AddWithValue("@DispatchID", obj.DispatchID));
-        public Task<DataTable> Fetch_Dispatch_Details(DispatchAdviceRequestContext obj) => Dispatch("Fetch_Dispatch_Details", p => p.AddWithValue("@DispatchID", obj.DispatchID));
-        public Task<DataTable> Fetch_Dispatch_Trans(DispatchAdviceRequestContext obj) => Dispatch("Fetch_Dispatch_Trans", p => p.AddWithValue("@DispatchID", obj.DispatchID));
-        public Task<DataTable> Fetch_DispatchHeatwiseStock(DispatchAdviceRequestContext obj) => Dispatch("Fetch_DispatchHeatwiseStock", p => p.AddWithValue("@DispatchID", obj.DispatchID));
-        public Task<DataTable> Fetch_EwayDetails(DispatchAdviceRequestContext obj) => Dispatch("Fetch_EwayDetails", p => p.AddWithValue("@DispatchID", obj.DispatchID));
+            GetDataTableAsync("FetchHeatwiseStockBreakup", p => { p.AddWithValue("@CastingId", obj.CastingId); p.AddWithValue("@EntityId", obj.EntityId); p.AddWithValue("@PlantId", obj.PlantId); });
+        public Task<DataTable> Fetch_OrderDetails_MultipleCastingAsync(DispatchAdviceRequestContext obj) => GetDataTableAsync("Fetch_OrderDetails_MultipleCasting", p => { AddCustomer(p, obj); p.AddWithValue("@CastingIds", obj.CastingIds); });
+        public Task<DataTable> Fetch_DispatchAdviceTransportDetails(DispatchAdviceRequestContext obj) => GetDataTableAsync("Fetch_DispatchAdviceTransportDetails", p => p.AddWithValue("@DispatchID", obj.DispatchID));
+        public Task<DataTable> Fetch_Dispatch_Details(DispatchAdviceRequestContext obj) => GetDataTableAsync("Fetch_Dispatch_Details", p => p.AddWithValue("@DispatchID", obj.DispatchID));
+        public Task<DataTable> Fetch_Dispatch_Trans(DispatchAdviceRequestContext obj) => GetDataTableAsync("Fetch_Dispatch_Trans", p => p.AddWithValue("@DispatchID", obj.DispatchID));
+        public Task<DataTable> Fetch_DispatchHeatwiseStock(DispatchAdviceRequestContext obj) => GetDataTableAsync("Fetch_DispatchHeatwiseStock", p => p.AddWithValue("@DispatchID", obj.DispatchID));
+        public Task<DataTable> Fetch_EwayDetails(DispatchAdviceRequestContext obj) => GetDataTableAsync("Fetch_EwayDetails", p => p.AddWithValue("@DispatchID", obj.DispatchID));
 
         /// <summary>Next export invoice number (column EntryNo) of the series.</summary>
         public Task<DataTable> GetEntryNumber(EntryNumberRequest obj) =>
-            Dispatch("GetExportInvoiceEntryNumber", p => { p.AddWithValue("@EntityId", obj.EntityId); p.AddWithValue("@SeriesId", obj.SeriesId); p.AddWithValue("@EntryDate", obj.Date); p.AddWithValue("@IsExport", obj.IsExport); });
+            GetDataTableAsync("GetExportInvoiceEntryNumber", p => { p.AddWithValue("@EntityId", obj.EntityId); p.AddWithValue("@SeriesId", obj.SeriesId); p.AddWithValue("@EntryDate", obj.Date); p.AddWithValue("@IsExport", obj.IsExport); });
 
         /// <summary>Stores the invoice and its items; returns the new dispatch id.</summary>
         public Task<int> Insert_InvoiceAsync(DispatchAdviceRequestContext obj) => Task.FromResult(Convert.ToInt32(ExecuteScalar("Insert_Invoice", p => AddInvoice(p, obj))));
@@ -42,8 +42,6 @@ namespace DAL
         /// <summary>Stock of the casting in the grade, less what has been dispatched.</summary>
         public Task<int> FetchCastingGradeStock(DispatchAdviceRequestContext obj) =>
             Task.FromResult(Convert.ToInt32(ExecuteScalar("FetchCastingGradeStock", p => { p.AddWithValue("@CastingId", obj.CastingId); p.AddWithValue("@MetalId", obj.MetalId); p.AddWithValue("@EntityId", obj.EntityId); })));
-
-        private Task<DataTable> Dispatch(string procedureName, Action<MySqlParameterCollection> addParameters) => Task.FromResult(GetDataTable(procedureName, addParameters));
 
         private static void AddCustomer(MySqlParameterCollection p, DispatchAdviceRequestContext obj)
         {

@@ -1,11 +1,5 @@
-using System;
-using System.Collections.Generic;
-using System.Data;
-using System.Linq;
 using System.Threading.Tasks;
 using DAL.Models;
-using DAL.Models.Request;
-using Newtonsoft.Json;
 
 namespace DAL
 {
@@ -15,7 +9,7 @@ namespace DAL
             Task.FromResult(ExecuteNonQuery("UpdateMachineShopEntry", p =>
             {
                 ProductionDataProvider.AddMachineShopEntry(p, _getMachineShopEntry);
-                p.AddWithValue("@ConsumptionRows", CastingDataProvider.ConsumptionBatchRows(xMLConsumption)); p.AddWithValue("@TimeRows", XmlRows.ToJson(xMLMaintenance, "XMLMaintenance"));
+                p.AddWithValue("@ConsumptionRows", XmlRows.ConsumptionBatchRows(xMLConsumption)); p.AddWithValue("@TimeRows", XmlRows.ToJson(xMLMaintenance, "XMLMaintenance"));
                 p.AddWithValue("@IsConsumptionMethod", isConsumptionMethod); p.AddWithValue("@IsInwardBatchWise", isInwardBatchWise); p.AddWithValue("@IsCastCodeEnable", isCastCodeEnable);
             }));
     }

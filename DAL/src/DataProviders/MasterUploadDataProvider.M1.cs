@@ -8,25 +8,22 @@ namespace DAL
 {
     public partial class MasterUploadDataProvider
     {
-        private Task<DataTable> Fetch(string procedureName, Action<MySqlParameterCollection> addParameters = null) =>
-            Task.FromResult(GetDataTable(procedureName, addParameters));
-
         private Task<int> Execute(string procedureName, Action<MySqlParameterCollection> addParameters) =>
             Task.FromResult(ExecuteNonQuery(procedureName, addParameters));
 
         #region Items
 
-        public Task<DataTable> CheckItemCodeExist(string itemCode) => Fetch("MasterUpload_CheckItemCodeExist", p => p.AddWithValue("@ItemCode", itemCode));
+        public Task<DataTable> CheckItemCodeExist(string itemCode) => GetDataTableAsync("MasterUpload_CheckItemCodeExist", p => p.AddWithValue("@ItemCode", itemCode));
 
-        public Task<DataTable> GetUOMId(string uom) => Fetch("MasterUpload_GetUOMId", p => p.AddWithValue("@UOM", uom));
+        public Task<DataTable> GetUOMId(string uom) => GetDataTableAsync("MasterUpload_GetUOMId", p => p.AddWithValue("@UOM", uom));
 
         public Task<DataTable> GetStoreId(string storeName, int entityId) =>
-            Fetch("MasterUpload_GetStoreId", p => { p.AddWithValue("@StoreName", storeName); p.AddWithValue("@EntityId", entityId); });
+            GetDataTableAsync("MasterUpload_GetStoreId", p => { p.AddWithValue("@StoreName", storeName); p.AddWithValue("@EntityId", entityId); });
 
         /// <summary>
         /// The next free store code of the entity, in the column Code.
         /// </summary>
-        public Task<DataTable> GetStoreMaxCode(int entityId) => Fetch("MasterUpload_GetStoreMaxCode", p => p.AddWithValue("@EntityId", entityId));
+        public Task<DataTable> GetStoreMaxCode(int entityId) => GetDataTableAsync("MasterUpload_GetStoreMaxCode", p => p.AddWithValue("@EntityId", entityId));
 
         public Task<int> InsertStore(Guid storeId, string code, string storeName, int createdBy, int entityId) =>
             Execute("MasterUpload_InsertStore", p =>
@@ -38,12 +35,12 @@ namespace DAL
                 p.AddWithValue("@EntityId", entityId);
             });
 
-        public Task<DataTable> GetPurchaseItemTypeId(string itemType) => Fetch("MasterUpload_GetPurchaseItemTypeId", p => p.AddWithValue("@ItemType", itemType));
+        public Task<DataTable> GetPurchaseItemTypeId(string itemType) => GetDataTableAsync("MasterUpload_GetPurchaseItemTypeId", p => p.AddWithValue("@ItemType", itemType));
 
-        public Task<DataTable> GetPurchaseItemCategoryId(string subGroup) => Fetch("MasterUpload_GetPurchaseItemCategoryId", p => p.AddWithValue("@CategoryName", subGroup));
+        public Task<DataTable> GetPurchaseItemCategoryId(string subGroup) => GetDataTableAsync("MasterUpload_GetPurchaseItemCategoryId", p => p.AddWithValue("@CategoryName", subGroup));
 
         public Task<DataTable> CheckPurchaseItemCategoryIsDeleted(string subGroup) =>
-            Fetch("MasterUpload_CheckPurchaseItemCategoryIsDeleted", p => p.AddWithValue("@CategoryName", subGroup));
+            GetDataTableAsync("MasterUpload_CheckPurchaseItemCategoryIsDeleted", p => p.AddWithValue("@CategoryName", subGroup));
 
         public Task<int> ItemMasterInsert(MasterImport_ItemMasterSaveRequest obj) => Execute("MasterUpload_ItemMasterInsert", p => AddItem(p, obj));
 
@@ -79,7 +76,7 @@ namespace DAL
             p.AddWithValue("@PlantId", obj.PlantId);
         }
 
-        public Task<DataTable> GetLastInsertedPurchaseItemId(string itemCode) => Fetch("MasterUpload_GetLastInsertedPurchaseItemId", p => p.AddWithValue("@ItemCode", itemCode));
+        public Task<DataTable> GetLastInsertedPurchaseItemId(string itemCode) => GetDataTableAsync("MasterUpload_GetLastInsertedPurchaseItemId", p => p.AddWithValue("@ItemCode", itemCode));
 
         public Task<int> InsertInventoryDetails(Guid purchaseItemId, int entityId) => Execute("MasterUpload_InsertInventoryDetails", p => AddItemEntity(p, purchaseItemId, entityId));
 
@@ -99,19 +96,19 @@ namespace DAL
         #region Customers and suppliers
 
         public Task<DataTable> CheckCustomerNameExists(string customerName, int entityId) =>
-            Fetch("MasterUpload_CheckCustomerNameExists", p => { p.AddWithValue("@CustomerName", customerName); p.AddWithValue("@EntityId", entityId); });
+            GetDataTableAsync("MasterUpload_CheckCustomerNameExists", p => { p.AddWithValue("@CustomerName", customerName); p.AddWithValue("@EntityId", entityId); });
 
         public Task<DataTable> GetCustomerIdByName(string customerName, int entityId) =>
-            Fetch("MasterUpload_CheckCustomerNameExists", p => { p.AddWithValue("@CustomerName", customerName); p.AddWithValue("@EntityId", entityId); });
+            GetDataTableAsync("MasterUpload_CheckCustomerNameExists", p => { p.AddWithValue("@CustomerName", customerName); p.AddWithValue("@EntityId", entityId); });
 
         public Task<DataTable> GetCustomerTypeId(string customerType, int entityId) =>
-            Fetch("MasterUpload_GetCustomerTypeId", p => { p.AddWithValue("@TypeName", customerType); p.AddWithValue("@EntityId", entityId); });
+            GetDataTableAsync("MasterUpload_GetCustomerTypeId", p => { p.AddWithValue("@TypeName", customerType); p.AddWithValue("@EntityId", entityId); });
 
         public Task<DataTable> GetCustomerCategoryId(string category, int entityId) =>
-            Fetch("MasterUpload_GetCustomerCategoryId", p => { p.AddWithValue("@CategoryName", category); p.AddWithValue("@EntityId", entityId); });
+            GetDataTableAsync("MasterUpload_GetCustomerCategoryId", p => { p.AddWithValue("@CategoryName", category); p.AddWithValue("@EntityId", entityId); });
 
         public Task<DataTable> GetCustomerGroupId(string customerGroup, int entityId) =>
-            Fetch("MasterUpload_GetCustomerGroupId", p => { p.AddWithValue("@GroupName", customerGroup); p.AddWithValue("@EntityId", entityId); });
+            GetDataTableAsync("MasterUpload_GetCustomerGroupId", p => { p.AddWithValue("@GroupName", customerGroup); p.AddWithValue("@EntityId", entityId); });
 
         public Task<int> InsertCustomerGroup(Guid customerGroupId, string groupName, string groupCode, int createdBy, int entityId) =>
             Execute("MasterUpload_InsertCustomerGroup", p =>
@@ -126,16 +123,16 @@ namespace DAL
         /// <summary>
         /// The ledger group customers are booked under (Sundry Debtors).
         /// </summary>
-        public Task<DataTable> GetUnderLedgerId() => Fetch("MasterUpload_GetUnderLedgerId", p => p.AddWithValue("@LedgerGroupName", "Sundry Debtors"));
+        public Task<DataTable> GetUnderLedgerId() => GetDataTableAsync("MasterUpload_GetUnderLedgerId", p => p.AddWithValue("@LedgerGroupName", "Sundry Debtors"));
 
         /// <summary>
         /// The ledger group suppliers are booked under (Sundry Creditors).
         /// </summary>
-        public Task<DataTable> GetSupplierUnderLedgerId() => Fetch("MasterUpload_GetUnderLedgerId", p => p.AddWithValue("@LedgerGroupName", "Sundry Creditors"));
+        public Task<DataTable> GetSupplierUnderLedgerId() => GetDataTableAsync("MasterUpload_GetUnderLedgerId", p => p.AddWithValue("@LedgerGroupName", "Sundry Creditors"));
 
-        public Task<DataTable> GetSupplierTypeId(string supplierType) => Fetch("MasterUpload_GetPurchaseItemTypeId", p => p.AddWithValue("@ItemType", supplierType));
+        public Task<DataTable> GetSupplierTypeId(string supplierType) => GetDataTableAsync("MasterUpload_GetPurchaseItemTypeId", p => p.AddWithValue("@ItemType", supplierType));
 
-        public Task<DataTable> CheckSupplierTypeIsDeleted(string supplierType) => Fetch("MasterUpload_CheckPurchaseItemTypeIsDeleted", p => p.AddWithValue("@ItemType", supplierType));
+        public Task<DataTable> CheckSupplierTypeIsDeleted(string supplierType) => GetDataTableAsync("MasterUpload_CheckPurchaseItemTypeIsDeleted", p => p.AddWithValue("@ItemType", supplierType));
 
         public Task<DataTable> GetSupplierSubGroupId(string subGroup) => GetPurchaseItemCategoryId(subGroup);
 
@@ -184,10 +181,10 @@ namespace DAL
         public Task<int> InsertCustomerCompanyMapping(Guid customerId, int entityId) =>
             Execute("MasterUpload_InsertCustomerCompanyMapping", p => { p.AddWithValue("@CustomerID", customerId.ToString()); p.AddWithValue("@EntityId", entityId); });
 
-        public Task<DataTable> GetCityId(string cityName) => Fetch("MasterUpload_GetCityId", p => p.AddWithValue("@CityName", cityName));
+        public Task<DataTable> GetCityId(string cityName) => GetDataTableAsync("MasterUpload_GetCityId", p => p.AddWithValue("@CityName", cityName));
 
         public Task<DataTable> CheckAddressExists(Guid customerId, string addressLine1, string addressLine2, int cityId, string customerFlag) =>
-            Fetch("MasterUpload_CheckAddressExists", p =>
+            GetDataTableAsync("MasterUpload_CheckAddressExists", p =>
             {
                 p.AddWithValue("@CustomerID", customerId.ToString());
                 p.AddWithValue("@Street", addressLine1);
@@ -212,7 +209,7 @@ namespace DAL
         }
 
         public Task<DataTable> CheckContactExists(Guid customerId, string contactPerson, string department, string designation, string customerFlag) =>
-            Fetch("MasterUpload_CheckContactExists", p =>
+            GetDataTableAsync("MasterUpload_CheckContactExists", p =>
             {
                 p.AddWithValue("@CustomerID", customerId.ToString());
                 p.AddWithValue("@PersonName", contactPerson);
@@ -241,7 +238,7 @@ namespace DAL
         #region Castings and patterns
 
         public Task<DataTable> CheckCastingCodeAndMetalNameExist(string castingCode, string metalName, int entityId) =>
-            Fetch("MasterUpload_CheckCastingCodeAndMetalNameExist", p =>
+            GetDataTableAsync("MasterUpload_CheckCastingCodeAndMetalNameExist", p =>
             {
                 p.AddWithValue("@CastingCode", castingCode);
                 p.AddWithValue("@MetalName", metalName);
@@ -249,13 +246,13 @@ namespace DAL
             });
 
         public Task<DataTable> GetPatternIdByPatternCode(string patternCode, int entityId) =>
-            Fetch("MasterUpload_GetPatternIdByPatternCode", p => { p.AddWithValue("@PatternCode", patternCode); p.AddWithValue("@EntityId", entityId); });
+            GetDataTableAsync("MasterUpload_GetPatternIdByPatternCode", p => { p.AddWithValue("@PatternCode", patternCode); p.AddWithValue("@EntityId", entityId); });
 
         public Task<DataTable> GetMetalIdByMetalName(string metalName, int entityId) =>
-            Fetch("MasterUpload_GetMetalIdByMetalName", p => { p.AddWithValue("@MetalName", metalName); p.AddWithValue("@EntityId", entityId); });
+            GetDataTableAsync("MasterUpload_GetMetalIdByMetalName", p => { p.AddWithValue("@MetalName", metalName); p.AddWithValue("@EntityId", entityId); });
 
         public Task<DataTable> GetComponentIdByName(string componentName, int entityId) =>
-            Fetch("MasterUpload_GetComponentIdByName", p => { p.AddWithValue("@ComponentName", componentName); p.AddWithValue("@EntityId", entityId); });
+            GetDataTableAsync("MasterUpload_GetComponentIdByName", p => { p.AddWithValue("@ComponentName", componentName); p.AddWithValue("@EntityId", entityId); });
 
         /// <summary>
         /// Adds the casting with its pattern, metal and plant mappings; -3 when the pattern code
@@ -295,7 +292,7 @@ namespace DAL
         }
 
         public Task<DataTable> CheckPatternCustomerMappingExists(Guid patternId, Guid customerId) =>
-            Fetch("MasterUpload_CheckPatternCustomerMappingExists", p => { p.AddWithValue("@PatternId", patternId.ToString()); p.AddWithValue("@CustomerID", customerId.ToString()); });
+            GetDataTableAsync("MasterUpload_CheckPatternCustomerMappingExists", p => { p.AddWithValue("@PatternId", patternId.ToString()); p.AddWithValue("@CustomerID", customerId.ToString()); });
 
         public Task<int> InsertCustomerPatternMapping(Guid patternId, Guid customerId) =>
             Execute("MasterUpload_InsertCustomerPatternMapping", p => { p.AddWithValue("@PatternId", patternId.ToString()); p.AddWithValue("@CustomerID", customerId.ToString()); });
@@ -305,10 +302,10 @@ namespace DAL
         #region Casting stock
 
         public Task<DataTable> CheckCastingCodeExistsByEntity(string castingCode, int entityId) =>
-            Fetch("MasterUpload_CheckCastingCodeExistsByEntity", p => { p.AddWithValue("@CastingCode", castingCode); p.AddWithValue("@EntityId", entityId); });
+            GetDataTableAsync("MasterUpload_CheckCastingCodeExistsByEntity", p => { p.AddWithValue("@CastingCode", castingCode); p.AddWithValue("@EntityId", entityId); });
 
         public Task<DataTable> CheckCastingPlantMapping(string castingCode, int entityId, int plantId) =>
-            Fetch("MasterUpload_CheckCastingPlantMapping", p =>
+            GetDataTableAsync("MasterUpload_CheckCastingPlantMapping", p =>
             {
                 p.AddWithValue("@CastingCode", castingCode);
                 p.AddWithValue("@EntityId", entityId);
@@ -319,15 +316,15 @@ namespace DAL
         /// How many mappings the metal and casting have, in the column cnt.
         /// </summary>
         public Task<DataTable> CheckMetalCastingMapping(long metalId, Guid castingId) =>
-            Fetch("MasterUpload_CheckMetalCastingMapping", p => { p.AddWithValue("@MetalId", metalId); p.AddWithValue("@CastingId", castingId.ToString()); });
+            GetDataTableAsync("MasterUpload_CheckMetalCastingMapping", p => { p.AddWithValue("@MetalId", metalId); p.AddWithValue("@CastingId", castingId.ToString()); });
 
-        public Task<DataTable> GetProcessIdByProcessName(string processName) => Fetch("MasterUpload_GetProcessIdByProcessName", p => p.AddWithValue("@ProcessName", processName));
+        public Task<DataTable> GetProcessIdByProcessName(string processName) => GetDataTableAsync("MasterUpload_GetProcessIdByProcessName", p => p.AddWithValue("@ProcessName", processName));
 
         public Task<DataTable> GetCastingNetWeight(Guid castingId, long metalId) =>
-            Fetch("MasterUpload_GetCastingNetWeight", p => { p.AddWithValue("@CastingId", castingId.ToString()); p.AddWithValue("@MetalId", metalId); });
+            GetDataTableAsync("MasterUpload_GetCastingNetWeight", p => { p.AddWithValue("@CastingId", castingId.ToString()); p.AddWithValue("@MetalId", metalId); });
 
         public Task<DataTable> CheckProductionBatchExists(string heatNo, int entityId) =>
-            Fetch("MasterUpload_CheckProductionBatchExists", p => { p.AddWithValue("@HeatNo", heatNo); p.AddWithValue("@EntityId", entityId); });
+            GetDataTableAsync("MasterUpload_CheckProductionBatchExists", p => { p.AddWithValue("@HeatNo", heatNo); p.AddWithValue("@EntityId", entityId); });
 
         /// <summary>
         /// The new batch's id.

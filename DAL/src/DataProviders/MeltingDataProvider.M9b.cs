@@ -1,9 +1,7 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
-using DAL.Models;
 using DAL.Models.Request;
 using MySqlConnector;
 using Newtonsoft.Json;

@@ -1,11 +1,4 @@
-using System;
-using System.Collections.Generic;
 using System.Data;
-using System.Linq;
-using System.Threading.Tasks;
-using DAL.Models;
-using DAL.Models.Request;
-using Newtonsoft.Json;
 
 namespace DAL
 {

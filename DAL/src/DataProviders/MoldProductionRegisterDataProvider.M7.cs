@@ -8,17 +8,17 @@ namespace DAL
 {
     public partial class MoldProductionRegisterDataProvider
     {
-        public Task<DataTable> FetchCastingNameAllDistinct(MoldProductionRegisterRequestContext obj) => Table("MoldRegisterFetchCastingNameAllDistinct", p => Entity(p, obj));
+        public Task<DataTable> FetchCastingNameAllDistinct(MoldProductionRegisterRequestContext obj) => GetDataTableAsync("MoldRegisterFetchCastingNameAllDistinct", p => Entity(p, obj));
 
-        public Task<DataTable> FetchCastingCodeAllDistinct(MoldProductionRegisterRequestContext obj) => Table("MoldRegisterFetchCastingCodeAllDistinct", p => Entity(p, obj));
+        public Task<DataTable> FetchCastingCodeAllDistinct(MoldProductionRegisterRequestContext obj) => GetDataTableAsync("MoldRegisterFetchCastingCodeAllDistinct", p => Entity(p, obj));
 
         /// <summary>Table 0: the method (pattern) numbers molded; table 1: their castings.</summary>
         public Task<DataSet> FetchMethodNo(MoldProductionRegisterRequestContext obj) => Task.FromResult(GetDataSet("MoldRegisterFetchMethodNo", p => Entity(p, obj)));
 
-        public Task<DataTable> FetchMoldboxName(MoldProductionRegisterRequestContext obj) => Table("FetchMoldboxName", p => p.AddWithValue("@EntityId", obj.EntityId));
+        public Task<DataTable> FetchMoldboxName(MoldProductionRegisterRequestContext obj) => GetDataTableAsync("FetchMoldboxName", p => p.AddWithValue("@EntityId", obj.EntityId));
 
         public Task<DataTable> HeatCodeByMoldingCastingHeatCode(MoldProductionRegisterRequestContext obj) =>
-            Table("HeatCodeByMoldingCastingHeatCode", p => { p.AddWithValue("@EntityId", obj.EntityId); p.AddWithValue("@HeatCode", obj.HeatCode); });
+            GetDataTableAsync("HeatCodeByMoldingCastingHeatCode", p => { p.AddWithValue("@EntityId", obj.EntityId); p.AddWithValue("@HeatCode", obj.HeatCode); });
 
         /// <summary>1 when the entry's castings have gone past molding (poured), else 0.</summary>
         public Task<int> LostFoamMoldLastProcess(MoldProductionRegisterRequestContext obj) =>
@@ -36,10 +36,10 @@ namespace DAL
                 p.AddWithValue("@ProcessEntryStartFromMolding", processEntryStartFromMolding);
             })));
 
-        public Task<DataTable> FetchMoldType(MoldProductionRegisterRequestContext obj) => Table("FetchMoldType", p => p.AddWithValue("@EntityId", obj.EntityId));
+        public Task<DataTable> FetchMoldType(MoldProductionRegisterRequestContext obj) => GetDataTableAsync("FetchMoldType", p => p.AddWithValue("@EntityId", obj.EntityId));
 
         public Task<DataTable> FetchMoldProductionEntryDeleteList(MoldProductionRegisterRequestContext obj, bool printOrderNo) =>
-            Table("FetchMoldProductionEntryDeleteList", p => { p.AddWithValue("@MoldingEntryId", obj.MoldingEntryId); p.AddWithValue("@PrintOrderNo", printOrderNo); });
+            GetDataTableAsync("FetchMoldProductionEntryDeleteList", p => { p.AddWithValue("@MoldingEntryId", obj.MoldingEntryId); p.AddWithValue("@PrintOrderNo", printOrderNo); });
 
         /// <summary>Flags the entry deleted and takes its molds back out of stock; 1 when deleted.</summary>
         public Task<int> DeleteMoldingEntryDetails(MoldProductionRegisterRequestContext obj, bool isInwardBatchWise, bool isConsumptionMethod, bool processEntryStartFromMolding) =>
@@ -52,13 +52,13 @@ namespace DAL
                 p.AddWithValue("@ProcessEntryStartFromMolding", processEntryStartFromMolding);
             })));
 
-        public Task<DataTable> FetchMoldingHelperDetails(MoldProductionRegisterRequestContext obj) => Table("FetchMoldingHelperDetails", p => p.AddWithValue("@MoldingEntryId", obj.MoldingEntryId));
+        public Task<DataTable> FetchMoldingHelperDetails(MoldProductionRegisterRequestContext obj) => GetDataTableAsync("FetchMoldingHelperDetails", p => p.AddWithValue("@MoldingEntryId", obj.MoldingEntryId));
 
-        public Task<DataTable> FetcheditlogMoldingEntry(MoldProductionRegisterRequestContext obj) => Table("FetchEditLogMoldingEntry", p => p.AddWithValue("@MoldingEntryId", obj.MoldingEntryId));
+        public Task<DataTable> FetcheditlogMoldingEntry(MoldProductionRegisterRequestContext obj) => GetDataTableAsync("FetchEditLogMoldingEntry", p => p.AddWithValue("@MoldingEntryId", obj.MoldingEntryId));
 
-        public Task<DataTable> FetchMoldingEntryTrans(MoldProductionRegisterRequestContext obj) => Table("FetchMoldingEntryTrans", p => p.AddWithValue("@MoldingEntryId", obj.MoldingEntryId));
+        public Task<DataTable> FetchMoldingEntryTrans(MoldProductionRegisterRequestContext obj) => GetDataTableAsync("FetchMoldingEntryTrans", p => p.AddWithValue("@MoldingEntryId", obj.MoldingEntryId));
 
-        public Task<DataTable> FetchMoldingEntryDetailsForRegister(MoldProductionRegisterRequestContext obj) => Table("FetchMoldingEntryDetailsForRegister", p => Filters(p, obj));
+        public Task<DataTable> FetchMoldingEntryDetailsForRegister(MoldProductionRegisterRequestContext obj) => GetDataTableAsync("FetchMoldingEntryDetailsForRegister", p => Filters(p, obj));
 
         public Task<int> FetchMoldQty(MoldProductionRegisterRequestContext obj) =>
             Task.FromResult(Convert.ToInt32(ExecuteScalar("FetchMoldQty", p => Filters(p, obj))));
@@ -66,13 +66,11 @@ namespace DAL
         public Task<int> FetchPlanMasterIdByMolding(MoldProductionRegisterRequestContext obj) =>
             Task.FromResult(Convert.ToInt32(ExecuteScalar("FetchPlanMasterIdByMolding", p => p.AddWithValue("@MoldingEntryId", obj.MoldingEntryId)) ?? 0));
 
-        public Task<DataTable> FetchCastingAllDetailsById(MoldProductionRegisterRequestContext obj) => Table("CoreProductionGetCastingAllDetailsById", p => p.AddWithValue("@CastingId", obj.CastingId));
+        public Task<DataTable> FetchCastingAllDetailsById(MoldProductionRegisterRequestContext obj) => GetDataTableAsync("CoreProductionGetCastingAllDetailsById", p => p.AddWithValue("@CastingId", obj.CastingId));
 
-        public Task<DataTable> FetchRejectionReasonForMolding(MoldProductionRegisterRequestContext obj) => Table("FetchRejectionReasonForMolding", p => p.AddWithValue("@EntityId", obj.EntityId));
+        public Task<DataTable> FetchRejectionReasonForMolding(MoldProductionRegisterRequestContext obj) => GetDataTableAsync("FetchRejectionReasonForMolding", p => p.AddWithValue("@EntityId", obj.EntityId));
 
-        public Task<DataTable> GetShiftForMold(MoldProductionRegisterRequestContext obj) => Table("GetShiftForMold", p => p.AddWithValue("@EntityId", obj.EntityId));
-
-        private Task<DataTable> Table(string procedureName, Action<MySqlParameterCollection> addParameters) => Task.FromResult(GetDataTable(procedureName, addParameters));
+        public Task<DataTable> GetShiftForMold(MoldProductionRegisterRequestContext obj) => GetDataTableAsync("GetShiftForMold", p => p.AddWithValue("@EntityId", obj.EntityId));
 
         private static void Entity(MySqlParameterCollection p, MoldProductionRegisterRequestContext obj)
         {

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using DAL.Models;
 using DAL.Models.Request;
 using MySqlConnector;
-using Newtonsoft.Json;
 
 namespace DAL
 {
@@ -19,7 +18,7 @@ namespace DAL
             Task.FromResult(ExecuteNonQuery("InsertMachineShopEntry", p =>
             {
                 AddMachineShopEntry(p, _getMachineShopEntry);
-                p.AddWithValue("@ConsumptionRows", CastingDataProvider.ConsumptionBatchRows(xMLConsumption)); p.AddWithValue("@BatchRows", XmlRows.ToJson(xMLBatch, "BatchTable"));
+                p.AddWithValue("@ConsumptionRows", XmlRows.ConsumptionBatchRows(xMLConsumption)); p.AddWithValue("@BatchRows", XmlRows.ToJson(xMLBatch, "BatchTable"));
                 p.AddWithValue("@BreakTimeRows", XmlRows.ToJson(xMLBreakTime, "XMLBreakTime")); p.AddWithValue("@ToolRows", XmlRows.ToJson(xMLToolMapping, "XMLToolMapping"));
                 p.AddWithValue("@TimeRows", XmlRows.ToJson(xMLMaintenance, "XMLMaintenance")); p.AddWithValue("@IsConsumptionMethod", isConsumptionMethod);
                 p.AddWithValue("@IsInwardBatchWise", isInwardBatchWise); p.AddWithValue("@IsCastCodeEnable", isCastCodeEnable);

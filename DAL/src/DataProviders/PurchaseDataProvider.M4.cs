@@ -82,13 +82,16 @@ namespace DAL
             Task.FromResult(ExecuteNonQuery("DisapprovePurchaseOrder", p => { p.AddWithValue("@PurchaseOrderId", purchaseOrderId); p.AddWithValue("@UserId", userId); p.AddWithValue("@Reason", reason); p.AddWithValue("@PageCon_ApproveLevel", pageCon_ApproveLevel); }));
 
         /// <summary>
-        /// The rows go to the procedure as one JSON array (MariaDB has no table-valued parameters),
-        /// each with the signed-in user who imports it as its creator.
+        /// The rows go to the procedure as one JSON array (MariaDB has no table-valued parameters);
+        /// the signed-in user who imports them is the orders' creator.
         /// </summary>
         public Task<DataTable> BulkInsertPurchaseOrder(DataTable purchaseOrders) =>
-            Task.FromResult(GetDataTable("BulkInsertPurchaseOrder", p => p.AddWithValue("@PurchaseOrders", JsonConvert.SerializeObject(purchaseOrders.Rows.Cast<DataRow>().Select(row =>
-                purchaseOrders.Columns.Cast<DataColumn>().Select(c => new KeyValuePair<string, object>(c.ColumnName, IsoDate(row[c], c.ColumnName, purchaseOrders.Locale)))
-                    .Append(new KeyValuePair<string, object>("CreatedBy", SignedInUserId)).ToDictionary(c => c.Key, c => c.Value))))));
+            Task.FromResult(GetDataTable("BulkInsertPurchaseOrder", p =>
+            {
+                p.AddWithValue("@PurchaseOrders", JsonConvert.SerializeObject(purchaseOrders.Rows.Cast<DataRow>().Select(row =>
+                    purchaseOrders.Columns.Cast<DataColumn>().ToDictionary(c => c.ColumnName, c => IsoDate(row[c], c.ColumnName, purchaseOrders.Locale)))));
+                p.AddWithValue("@CreatedBy", SignedInUserId);
+            }));
 
         // The service fills text columns, so a date arrives in the table's culture; the procedure reads ISO dates.
         private static object IsoDate(object value, string columnName, System.Globalization.CultureInfo culture) =>

@@ -1,4 +1,3 @@
-using System;
 using System.Data;
 using System.Threading.Tasks;
 using DAL.Models.Request;
@@ -9,28 +8,28 @@ namespace DAL
     public partial class RejectionEntryDataProvider
     {
         public Task<DataTable> FetchRejectionAsync(RejectionEntryContext obj) =>
-            Table("FetchRejection", p => { Entity(p, obj); p.AddWithValue("@CastingId", obj.CastingId); p.AddWithValue("@DateFrom", obj.DateFrom); p.AddWithValue("@DateTo", obj.DateTo); });
+            GetDataTableAsync("FetchRejection", p => { Entity(p, obj); p.AddWithValue("@CastingId", obj.CastingId); p.AddWithValue("@DateFrom", obj.DateFrom); p.AddWithValue("@DateTo", obj.DateTo); });
 
-        public Task<DataTable> FetchDieAllDetailsByIdAsync(RejectionEntryContext obj) => Table("FetchDieAllDetailsById", p => p.AddWithValue("@DieId", obj.DieId));
+        public Task<DataTable> FetchDieAllDetailsByIdAsync(RejectionEntryContext obj) => GetDataTableAsync("FetchDieAllDetailsById", p => p.AddWithValue("@DieId", obj.DieId));
 
-        public Task<DataTable> FetchCastingRecordAsync(RejectionEntryContext obj) => Table("FetchCastingRecord", p => p.AddWithValue("@CastingId", obj.CastingId));
+        public Task<DataTable> FetchCastingRecordAsync(RejectionEntryContext obj) => GetDataTableAsync("FetchCastingRecord", p => p.AddWithValue("@CastingId", obj.CastingId));
 
-        public Task<DataTable> FetchCastingNameRejectionAsync(RejectionEntryContext obj) => Table("FetchCastingNameRejection", p => Search(p, obj));
+        public Task<DataTable> FetchCastingNameRejectionAsync(RejectionEntryContext obj) => GetDataTableAsync("FetchCastingNameRejection", p => Search(p, obj));
 
-        public Task<DataTable> FetchDieDetailAsync(RejectionEntryContext obj) => Table("FetchDieDetail", p => Search(p, obj));
+        public Task<DataTable> FetchDieDetailAsync(RejectionEntryContext obj) => GetDataTableAsync("FetchDieDetail", p => Search(p, obj));
 
-        public Task<DataTable> FetchCastingCodeRejectionAsync(RejectionEntryContext obj) => Table("FetchCastingCodeRejection", p => Search(p, obj));
+        public Task<DataTable> FetchCastingCodeRejectionAsync(RejectionEntryContext obj) => GetDataTableAsync("FetchCastingCodeRejection", p => Search(p, obj));
 
-        public Task<DataTable> FetchMachineOperatorByProcessAsync(RejectionEntryContext obj) => Table("FetchMachineOperatorByProcess", p => { p.AddWithValue("@ProcessId", obj.ProcessId); p.AddWithValue("@EntityId", obj.EntityId); });
+        public Task<DataTable> FetchMachineOperatorByProcessAsync(RejectionEntryContext obj) => GetDataTableAsync("FetchMachineOperatorByProcess", p => { p.AddWithValue("@ProcessId", obj.ProcessId); p.AddWithValue("@EntityId", obj.EntityId); });
 
-        public Task<DataTable> FetchMachineRecordByProcessAsync(RejectionEntryContext obj) => Table("FetchMachineRecordByProcess", p => { p.AddWithValue("@ProcessId", obj.ProcessId); Entity(p, obj); });
+        public Task<DataTable> FetchMachineRecordByProcessAsync(RejectionEntryContext obj) => GetDataTableAsync("FetchMachineRecordByProcess", p => { p.AddWithValue("@ProcessId", obj.ProcessId); Entity(p, obj); });
 
-        public Task<DataTable> FetchCastCodeAsync(RejectionEntryContext obj) => Table("FetchCastCode", p => p.AddWithValue("@DieId", obj.DieId));
+        public Task<DataTable> FetchCastCodeAsync(RejectionEntryContext obj) => GetDataTableAsync("FetchCastCode", p => p.AddWithValue("@DieId", obj.DieId));
 
-        public Task<DataTable> ShowAllProcessNameAsync(RejectionEntryContext obj) => Table("ShowAllProcessName", p => p.AddWithValue("@EntityId", obj.EntityId));
+        public Task<DataTable> ShowAllProcessNameAsync(RejectionEntryContext obj) => GetDataTableAsync("ShowAllProcessName", p => p.AddWithValue("@EntityId", obj.EntityId));
 
         /// <summary>1 when the casting is made on a die, 0 when on a pattern.</summary>
-        public Task<int> IsPatternOrDie(RejectionEntryContext obj) => Scalar("IsPatternOrDie", p => p.AddWithValue("@CastingId", obj.CastingId));
+        public Task<int> IsPatternOrDie(RejectionEntryContext obj) => GetIntAsync("IsPatternOrDie", p => p.AddWithValue("@CastingId", obj.CastingId));
 
         /// <summary>Stores the rejection and takes the quantity out of the stage's stock; returns the rows stored.</summary>
         public Task<int> InsertRejectionAsync(RejectionEntryContext obj) =>
@@ -44,11 +43,11 @@ namespace DAL
                 p.AddWithValue("@UserId", obj.UserId);
             }));
 
-        public Task<DataTable> FetchCastCodeListOfBatchAsync(RejectionEntryContext obj) => Table("FetchCastCodeListOfBatch", p => p.AddWithValue("@BatchId", obj.BatchId));
+        public Task<DataTable> FetchCastCodeListOfBatchAsync(RejectionEntryContext obj) => GetDataTableAsync("FetchCastCodeListOfBatch", p => p.AddWithValue("@BatchId", obj.BatchId));
 
         /// <summary>1 when the stage holds the quantity to reject, else 0.</summary>
         public Task<int> CheckStageAsync(RejectionEntryContext obj) =>
-            Scalar("CheckStage", p => { p.AddWithValue("@CastingId", obj.CastingId); p.AddWithValue("@HeatNo", obj.HeatNo); p.AddWithValue("@Stage", obj.Stage); p.AddWithValue("@Quantity", obj.Quantity); p.AddWithValue("@EntityId", obj.EntityId); });
+            GetIntAsync("CheckStage", p => { p.AddWithValue("@CastingId", obj.CastingId); p.AddWithValue("@HeatNo", obj.HeatNo); p.AddWithValue("@Stage", obj.Stage); p.AddWithValue("@Quantity", obj.Quantity); p.AddWithValue("@EntityId", obj.EntityId); });
 
         /// <summary>Flags the rejection deleted and puts its quantity back in the stage's stock.</summary>
         public Task<int> DeleteRejectionAsync(RejectionEntryContext obj) =>
@@ -56,11 +55,7 @@ namespace DAL
 
         /// <summary>Counts the on-hold rejections of the casting and heat booked by in-house processes.</summary>
         public Task<int> CheckOnHoldRejctionFromInhouse(RejectionEntryContext obj) =>
-            Scalar("CheckOnHoldRejctionFromInhouse", p => { p.AddWithValue("@CastingId", obj.CastingId); p.AddWithValue("@HeatNo", obj.HeatNo); p.AddWithValue("@EntityId", obj.EntityId); });
-
-        private Task<DataTable> Table(string procedure, Action<MySqlParameterCollection> add) => Task.FromResult(GetDataTable(procedure, add));
-
-        private Task<int> Scalar(string procedure, Action<MySqlParameterCollection> add) => Task.FromResult(Convert.ToInt32(ExecuteScalar(procedure, add)));
+            GetIntAsync("CheckOnHoldRejctionFromInhouse", p => { p.AddWithValue("@CastingId", obj.CastingId); p.AddWithValue("@HeatNo", obj.HeatNo); p.AddWithValue("@EntityId", obj.EntityId); });
 
         private static void Entity(MySqlParameterCollection p, RejectionEntryContext obj) { p.AddWithValue("@EntityId", obj.EntityId); p.AddWithValue("@PlantId", obj.PlantId); }
 

@@ -9,7 +9,7 @@ namespace DAL
         /// <summary>Dispatch register rows (one page); the plant and heat filters pick out transfers between plants.</summary>
         public DataTable GetDispatchRecords(int initialLoad, int pageNumber, int pageSize, Guid customerId, Guid castingId, int dispatchId, string challanNo, string castingName,
             int seriesId, DateTime dateFrom, DateTime dateTo, bool isExport, bool isCustomerCode, int entityId, string plantIdString, string pageName, bool isCancel,
-            int condOfSupply, Guid purchaseItemId, string itemName, int isProforma, int fromPlant = 0, int toPlant = 0, string heatNo = null, string heatCode = null) =>
+            int condOfSupply, Guid purchaseItemId, string itemName, int isProforma, int fromPlant, int toPlant, string heatNo, string heatCode) =>
             GetDataTable("GetInterplantDispatchRecords", p =>
             {
                 AddDispatchFilters(p, customerId, castingId, dispatchId, challanNo, castingName, seriesId, dateFrom, dateTo, isExport, entityId, plantIdString, pageName, isCancel,
@@ -20,7 +20,7 @@ namespace DAL
 
         public int GetDispatchTotalRecordsCount(Guid customerId, Guid castingId, int dispatchId, string challanNo, string castingName, int seriesId, DateTime dateFrom, DateTime dateTo,
             bool isExport, int entityId, string plantIdString, string pageName, bool isCancel, int condOfSupply, Guid purchaseItemId, string itemName, int isProforma,
-            int fromPlant = 0, int toPlant = 0, string heatNo = null, string heatCode = null) =>
+            int fromPlant, int toPlant, string heatNo, string heatCode) =>
             Convert.ToInt32(ExecuteScalar("GetInterplantDispatchTotalRecordsCount", p => AddDispatchFilters(p, customerId, castingId, dispatchId, challanNo, castingName, seriesId, dateFrom, dateTo,
                 isExport, entityId, plantIdString, pageName, isCancel, condOfSupply, purchaseItemId, itemName, isProforma, fromPlant, toPlant, heatNo, heatCode)));
 

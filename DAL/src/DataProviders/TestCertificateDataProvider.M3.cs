@@ -10,21 +10,21 @@ namespace DAL
 {
     public partial class TestCertificateDataProvider
     {
-        public Task<DataTable> Fetch_TCDispatchDetailsAsync(TestCertificateRequestContext obj) => TC("Fetch_TCDispatchDetails", p => p.AddWithValue("@DispatchID", obj.DispatchID));
-        public Task<DataTable> FetchInvoiceNoAsync(TestCertificateRequestContext obj) => TC("FetchInvoiceNo_ForTC", p => AddCustomer(p, obj));
-        public Task<DataTable> FetchMetalNameAsync(TestCertificateRequestContext obj) => TC("FetchMetalName_ForTC", p => p.AddWithValue("@DispatchID", obj.DispatchID));
-        public Task<DataTable> Fetch_TemplateDetailsAsync(TestCertificateRequestContext obj) => TC("Fetch_TemplateDetails", p => { p.AddWithValue("@EntityId", obj.EntityId); p.AddWithValue("@MetalId", obj.MetalId); });
-        public Task<DataTable> Fetch_dispatchslipno_forTCAsync(TestCertificateRequestContext obj) => TC("Fetch_dispatchslipno_forTC", p => AddCustomer(p, obj));
-        public Task<DataTable> Fetch_Grade_ForTCAsync(TestCertificateRequestContext obj) => TC("Fetch_Grade_ForTC", p => p.AddWithValue("@DispatchID", obj.DispatchID));
-        public Task<DataTable> Fetch_dispatchDate_forTCAsync(TestCertificateRequestContext obj) => TC("Fetch_dispatchDate_forTC", p => p.AddWithValue("@DispatchID", obj.DispatchID));
-        public Task<DataTable> FetchHeatPropertyByHeatNoAsync(TestCertificateRequestContext obj) => TC("FetchHeatPropertyByHeatNo", p => { p.AddWithValue("@HeatNo", obj.HeatNo); p.AddWithValue("@EntityId", obj.EntityId); });
-        public Task<DataTable> Fetch_CycleName_IDAsync(TestCertificateRequestContext obj) => TC("Fetch_CycleName_ID", p => p.AddWithValue("@EntityId", obj.EntityId));
-        public Task<DataTable> Fetch_ProductionDetailsAsync(TestCertificateRequestContext obj) => TC("Fetch_ProductionDetails_ForTC", p => { p.AddWithValue("@DispatchID", obj.DispatchID); p.AddWithValue("@CastingId", obj.CastingId); });
-        public Task<DataTable> Fetch_SeriesAsync(TestCertificateRequestContext obj) => TC("Fetch_Series_ForTC", p => p.AddWithValue("@EntityId", obj.EntityId));
-        public Task<DataTable> Fetch_TemplateDetailsFormTemplateIdAsync(TestCertificateRequestContext obj) => TC("Fetch_TemplateDetailsFormTemplateId", p => p.AddWithValue("@TemplateId", obj.TemplateId));
-        public Task<DataTable> Fetch_JoulesTemp_LastDetailAsync(TestCertificateRequestContext obj) => TC("Fetch_JoulesTemp_LastDetail", p => { AddCustomer(p, obj); p.AddWithValue("@CastingId", obj.CastingId); });
-        public Task<DataTable> Fetch_TC_HeatTreatment_DetailsAsync(TestCertificateRequestContext obj) => TC("Fetch_TC_HeatTreatment_Details", p => { p.AddWithValue("@HeatNo", obj.HeatNo); p.AddWithValue("@CycleId", obj.CycleId); });
-        public Task<DataTable> Fetch_TC_HeatTreatment_Details_EditTimeAsync(TestCertificateRequestContext obj) => TC("Fetch_TC_HeatTreatment_Details_EditTime", p => p.AddWithValue("@TestCertificateId", obj.TestCertificateId));
+        public Task<DataTable> Fetch_TCDispatchDetailsAsync(TestCertificateRequestContext obj) => GetDataTableAsync("Fetch_TCDispatchDetails", p => p.AddWithValue("@DispatchID", obj.DispatchID));
+        public Task<DataTable> FetchInvoiceNoAsync(TestCertificateRequestContext obj) => GetDataTableAsync("FetchInvoiceNo_ForTC", p => AddCustomer(p, obj));
+        public Task<DataTable> FetchMetalNameAsync(TestCertificateRequestContext obj) => GetDataTableAsync("FetchMetalName_ForTC", p => p.AddWithValue("@DispatchID", obj.DispatchID));
+        public Task<DataTable> Fetch_TemplateDetailsAsync(TestCertificateRequestContext obj) => GetDataTableAsync("Fetch_TemplateDetails", p => { p.AddWithValue("@EntityId", obj.EntityId); p.AddWithValue("@MetalId", obj.MetalId); });
+        public Task<DataTable> Fetch_dispatchslipno_forTCAsync(TestCertificateRequestContext obj) => GetDataTableAsync("Fetch_dispatchslipno_forTC", p => AddCustomer(p, obj));
+        public Task<DataTable> Fetch_Grade_ForTCAsync(TestCertificateRequestContext obj) => GetDataTableAsync("Fetch_Grade_ForTC", p => p.AddWithValue("@DispatchID", obj.DispatchID));
+        public Task<DataTable> Fetch_dispatchDate_forTCAsync(TestCertificateRequestContext obj) => GetDataTableAsync("Fetch_dispatchDate_forTC", p => p.AddWithValue("@DispatchID", obj.DispatchID));
+        public Task<DataTable> FetchHeatPropertyByHeatNoAsync(TestCertificateRequestContext obj) => GetDataTableAsync("FetchHeatPropertyByHeatNo", p => { p.AddWithValue("@HeatNo", obj.HeatNo); p.AddWithValue("@EntityId", obj.EntityId); });
+        public Task<DataTable> Fetch_CycleName_IDAsync(TestCertificateRequestContext obj) => GetDataTableAsync("Fetch_CycleName_ID", p => p.AddWithValue("@EntityId", obj.EntityId));
+        public Task<DataTable> Fetch_ProductionDetailsAsync(TestCertificateRequestContext obj) => GetDataTableAsync("Fetch_ProductionDetails_ForTC", p => { p.AddWithValue("@DispatchID", obj.DispatchID); p.AddWithValue("@CastingId", obj.CastingId); });
+        public Task<DataTable> Fetch_SeriesAsync(TestCertificateRequestContext obj) => GetDataTableAsync("Fetch_Series_ForTC", p => p.AddWithValue("@EntityId", obj.EntityId));
+        public Task<DataTable> Fetch_TemplateDetailsFormTemplateIdAsync(TestCertificateRequestContext obj) => GetDataTableAsync("Fetch_TemplateDetailsFormTemplateId", p => p.AddWithValue("@TemplateId", obj.TemplateId));
+        public Task<DataTable> Fetch_JoulesTemp_LastDetailAsync(TestCertificateRequestContext obj) => GetDataTableAsync("Fetch_JoulesTemp_LastDetail", p => { AddCustomer(p, obj); p.AddWithValue("@CastingId", obj.CastingId); });
+        public Task<DataTable> Fetch_TC_HeatTreatment_DetailsAsync(TestCertificateRequestContext obj) => GetDataTableAsync("Fetch_TC_HeatTreatment_Details", p => { p.AddWithValue("@HeatNo", obj.HeatNo); p.AddWithValue("@CycleId", obj.CycleId); });
+        public Task<DataTable> Fetch_TC_HeatTreatment_Details_EditTimeAsync(TestCertificateRequestContext obj) => GetDataTableAsync("Fetch_TC_HeatTreatment_Details_EditTime", p => p.AddWithValue("@TestCertificateId", obj.TestCertificateId));
 
         /// <summary>The certificate's chemical (Tables[0]), mechanical (Tables[1]) and micro structure (Tables[2]) readings per heat.</summary>
         public Task<DataSet> FetchTCReadingAsync(TestCertificateRequestContext obj) =>
@@ -45,8 +45,6 @@ namespace DAL
 
         public Task<int> Delete_TCPropertyDetailsAsync(TestCertificateRequestContext obj) =>
             Task.FromResult(ExecuteNonQuery("Delete_TCPropertyDetails", p => { p.AddWithValue("@TestCertificateId", obj.TestCertificateId); p.AddWithValue("@HeatNo", obj.HeatNo); }));
-
-        private Task<DataTable> TC(string procedureName, Action<MySqlParameterCollection> addParameters) => Task.FromResult(GetDataTable(procedureName, addParameters));
 
         private static void AddCustomer(MySqlParameterCollection p, TestCertificateRequestContext obj)
         {

@@ -8,14 +8,14 @@ namespace DAL
 {
     public partial class TestCertificateRegisterDataProvider
     {
-        public Task<DataTable> Fetch_Invoiceno_forTCRegisterAsync(TestCertificateRegisterRequestContext obj) => Table("Fetch_Invoiceno_forTCRegister", p => AddPeriod(p, obj));
-        public Task<DataTable> Fetch_Grade_ForTCRegisterAsync(TestCertificateRegisterRequestContext obj) => Table("Fetch_Grade_ForTCRegister", p => AddPeriod(p, obj));
-        public Task<DataTable> FetchTCNoAsync(TestCertificateRegisterRequestContext obj) => Table("FetchTCNo_ForTCRegister", p => AddPeriod(p, obj));
+        public Task<DataTable> Fetch_Invoiceno_forTCRegisterAsync(TestCertificateRegisterRequestContext obj) => GetDataTableAsync("Fetch_Invoiceno_forTCRegister", p => AddPeriod(p, obj));
+        public Task<DataTable> Fetch_Grade_ForTCRegisterAsync(TestCertificateRegisterRequestContext obj) => GetDataTableAsync("Fetch_Grade_ForTCRegister", p => AddPeriod(p, obj));
+        public Task<DataTable> FetchTCNoAsync(TestCertificateRegisterRequestContext obj) => GetDataTableAsync("FetchTCNo_ForTCRegister", p => AddPeriod(p, obj));
         public Task<DataTable> Fetch_AllRecordAsync(TestCertificateRegisterRequestContext obj) =>
-            Table("Fetch_AllRecord_TCRegister", p => { AddFilters(p, obj); p.AddWithValue("@PageNumber", obj.PageNumber); p.AddWithValue("@PageSize", obj.PageSize); });
+            GetDataTableAsync("Fetch_AllRecord_TCRegister", p => { AddFilters(p, obj); p.AddWithValue("@PageNumber", obj.PageNumber); p.AddWithValue("@PageSize", obj.PageSize); });
         public Task<int> Fetch_TotalRecordsAsync(TestCertificateRegisterRequestContext obj) => Task.FromResult(Convert.ToInt32(ExecuteScalar("Fetch_TotalRecords_TCRegister", p => AddFilters(p, obj))));
         public Task<int> Delete_selectedTCNoAsync(TestCertificateRegisterRequestContext obj) => Task.FromResult(ExecuteNonQuery("Delete_selectedTCNo", p => p.AddWithValue("@TestCertificateId", obj.TestCertificateId)));
-        public Task<DataTable> FetchTestCertificateForExportAsync(TestCertificateRegisterRequestContext obj) => Table("FetchTestCertificateForExport", p => AddFilters(p, obj));
+        public Task<DataTable> FetchTestCertificateForExportAsync(TestCertificateRegisterRequestContext obj) => GetDataTableAsync("FetchTestCertificateForExport", p => AddFilters(p, obj));
 
         /// <summary>The certificate (Tables[0]) and its chemical (Tables[1]), mechanical (Tables[2]) and micro structure (Tables[3]) readings.</summary>
         public Task<DataSet> FetchTestCertificateReportAsync(TestCertificateRegisterRequestContext obj) =>
@@ -32,16 +32,14 @@ namespace DAL
         public Task<DataSet> FetchMetalMinMaxForTCAsync(TestCertificateRegisterRequestContext obj) =>
             Task.FromResult(GetDataSet("FetchMetalMinMaxForTC", p => p.AddWithValue("@MetalId", obj.MetalId)));
 
-        public Task<DataTable> FetchHeatTreatmentCycleAsync(TestCertificateRegisterRequestContext obj) => Table("FetchHeatTreatmentCycle_ForTC", p => p.AddWithValue("@TestCertificateId", obj.TestCertificateId));
-        public Task<DataTable> FetchCompanyByEntityIdAsync(int entityId) => Table("FetchCompanyByEntityId", p => p.AddWithValue("@EntityId", entityId));
-        public Task<DataTable> FetchCustomLabelTextAsync(int entityId) => Table("FetchCustomLabelText_ForTC", p => p.AddWithValue("@EntityId", entityId));
-        public Task<DataTable> FetchMicrostructureGradePropertyAsync(TestCertificateRegisterRequestContext obj) => Table("FetchMicrostructureGradeProperty", p => p.AddWithValue("@MetalId", obj.MetalId));
-        public Task<DataTable> FetchTCMicrostructureGradePropertyAsync(TestCertificateRegisterRequestContext obj) => Table("FetchTCMicrostructureGradeProperty", p => { p.AddWithValue("@CastingId", obj.CastingId); p.AddWithValue("@MetalId", obj.MetalId); });
-        public Task<DataTable> FetchHeatTreatmentCycleNamesAsync(TestCertificateRegisterRequestContext obj) => Table("FetchHeatTreatmentCycleNames", p => p.AddWithValue("@TestCertificateId", obj.TestCertificateId));
+        public Task<DataTable> FetchHeatTreatmentCycleAsync(TestCertificateRegisterRequestContext obj) => GetDataTableAsync("FetchHeatTreatmentCycle_ForTC", p => p.AddWithValue("@TestCertificateId", obj.TestCertificateId));
+        public Task<DataTable> FetchCompanyByEntityIdAsync(int entityId) => GetDataTableAsync("FetchCompanyByEntityId", p => p.AddWithValue("@EntityId", entityId));
+        public Task<DataTable> FetchCustomLabelTextAsync(int entityId) => GetDataTableAsync("FetchCustomLabelText_ForTC", p => p.AddWithValue("@EntityId", entityId));
+        public Task<DataTable> FetchMicrostructureGradePropertyAsync(TestCertificateRegisterRequestContext obj) => GetDataTableAsync("FetchMicrostructureGradeProperty", p => p.AddWithValue("@MetalId", obj.MetalId));
+        public Task<DataTable> FetchTCMicrostructureGradePropertyAsync(TestCertificateRegisterRequestContext obj) => GetDataTableAsync("FetchTCMicrostructureGradeProperty", p => { p.AddWithValue("@CastingId", obj.CastingId); p.AddWithValue("@MetalId", obj.MetalId); });
+        public Task<DataTable> FetchHeatTreatmentCycleNamesAsync(TestCertificateRegisterRequestContext obj) => GetDataTableAsync("FetchHeatTreatmentCycleNames", p => p.AddWithValue("@TestCertificateId", obj.TestCertificateId));
         public Task<DataTable> FetchHeatTreatmentCycleDetailsAsync(TestCertificateRegisterRequestContext obj) =>
-            Table("FetchHeatTreatmentCycleDetails", p => { p.AddWithValue("@TestCertificateId", obj.TestCertificateId); p.AddWithValue("@CycleId", obj.CycleId); });
-
-        private Task<DataTable> Table(string procedureName, Action<MySqlParameterCollection> addParameters) => Task.FromResult(GetDataTable(procedureName, addParameters));
+            GetDataTableAsync("FetchHeatTreatmentCycleDetails", p => { p.AddWithValue("@TestCertificateId", obj.TestCertificateId); p.AddWithValue("@CycleId", obj.CycleId); });
 
         private static void AddPeriod(MySqlParameterCollection p, TestCertificateRegisterRequestContext obj)
         {

@@ -56,9 +56,7 @@ namespace synoNor.Repository.Concrete
         public async Task<bool> AddAsync(IEnumerable<TEntity> entities)
         {
             var columns = typeof(TEntity).GetProperties().Where(p => p.CanWrite).Select(p => p.Name).ToList();
-            // A row whose key is already stored (a settings row such as ServerConfiguration's) is updated.
-            string sql = $"INSERT INTO {_Table} ({string.Join(", ", columns.Select(c => "`" + c + "`"))}) VALUES ({string.Join(", ", columns.Select(c => "@" + c))})"
-                + $" ON DUPLICATE KEY UPDATE {string.Join(", ", _Updated.Select(c => "`" + c + "` = VALUES(`" + c + "`)"))}";
+            string sql = $"INSERT INTO {_Table} ({string.Join(", ", columns.Select(c => "`" + c + "`"))}) VALUES ({string.Join(", ", columns.Select(c => "@" + c))})";
             return await _Connection.ExecuteAsync(sql, entities.ToList()).ConfigureAwait(false) > 0;
         }
 

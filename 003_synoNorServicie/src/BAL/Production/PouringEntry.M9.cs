@@ -14,8 +14,6 @@ namespace BAL.Production
             bool isUpdated, bool isInwardBatchWise, bool lnkBOQStock, string mode)
         {
             var details = new DataTable("BatchDetails");
-            details.Columns.Add("BatchId", typeof(int));
-            details.Columns.Add("Mode", typeof(string));
             details.Columns.Add("BatchDetails", typeof(string));
             var grids = new
             {
@@ -24,7 +22,7 @@ namespace BAL.Production
                 BOQ = dtBOQ ?? new DataTable(),
                 Core = dtCoreAll ?? new DataTable()
             };
-            details.Rows.Add(batchId, mode, JsonConvert.SerializeObject(grids));
+            details.Rows.Add(JsonConvert.SerializeObject(grids));
             var ds = new DataSet();
             ds.Tables.Add(details);
             return Task.FromResult(ds);
