@@ -36,17 +36,7 @@ CREATE PROCEDURE GetAccountReceivableReport(IN `StartDate` DATETIME,
     IN `EntityId` INT,
     IN `PlantId` VARCHAR(500))
 BEGIN
-    SELECT cu.CustomerName, dm.DispatchSlipNo, DATE(dm.DispatchDate) AS InvoiceDate, DATE_ADD(DATE(dm.DispatchDate), INTERVAL IFNULL(cu.PaymentTermsInDays, 0) DAY) AS DueDate, ROUND(inv.InvoiceAmount, 2) AS InvoiceAmount, ROUND(IFNULL(rc.ReceivedAmount, 0), 2) AS ReceivedAmount, ROUND(inv.InvoiceAmount - IFNULL(rc.ReceivedAmount, 0), 2) AS BalanceAmount, DATEDIFF(CURDATE(), DATE(dm.DispatchDate)) AS Days
-    FROM DispatchMaster dm JOIN CustomerMaster cu ON cu.CustomerId = dm.CustomerId JOIN (SELECT d.DispatchID, ROUND(SUM(d.Qty * d.Rate) * (1 + IFNULL(m.TaxPer, 0) / 100), 2) AS InvoiceAmount FROM DispatchTrans d JOIN DispatchMaster m ON m.DispatchID = d.DispatchID GROUP BY d.DispatchID, m.TaxPer) inv ON inv.DispatchID = dm.DispatchID LEFT JOIN (SELECT r.DispatchID, SUM(r.Amount) AS ReceivedAmount FROM PaymentReceipt r GROUP BY r.DispatchID) rc ON rc.DispatchID = dm.DispatchID
-    WHERE dm.IsDeleted = 0 AND dm.IsCancel = 0
-      AND inv.InvoiceAmount > IFNULL(rc.ReceivedAmount, 0)
-      AND (IFNULL(`All`, 0) = 1 OR (IFNULL(Due, 0) = 1 AND DATE_ADD(DATE(dm.DispatchDate), INTERVAL IFNULL(cu.PaymentTermsInDays, 0) DAY) >= CURDATE()) OR (IFNULL(OverDue, 0) = 1 AND DATE_ADD(DATE(dm.DispatchDate), INTERVAL IFNULL(cu.PaymentTermsInDays, 0) DAY) < CURDATE()) OR (IFNULL(Due, 0) = 0 AND IFNULL(OverDue, 0) = 0))
-      AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate >= DATE(StartDate))
-      AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR dm.DispatchDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
-      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR dm.CustomerId = CustomerId)
-      AND dm.EntityId = EntityId
-      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(dm.PlantId, PlantId) > 0)
-    ORDER BY cu.CustomerName, dm.DispatchDate;
+    CALL GetAccountReceivable(`StartDate`, `EndDate`, `CustomerId`, `All`, `Due`, `OverDue`, `EntityId`, `PlantId`);
 END //
 
 DROP PROCEDURE IF EXISTS GetAccountReceivableReportCustomrtWise //

@@ -318,7 +318,7 @@ BEGIN
       AND (IFNULL(IsAllLoad, 0) = 1 OR c.IsActive = 1)
       AND (IFNULL(AssemblyNotFetch, 0) = 0 OR NOT EXISTS (SELECT 1 FROM CastingComponent cc WHERE cc.CastingId = c.CastingId))
       AND (IFNULL(IsForging, 0) = 0 OR m.MetalType = 'Forging')
-      AND (IFNULL(IsOnlyRouteCasting, 0) = 0 OR EXISTS (SELECT 1 FROM CastingRouteCard rc WHERE rc.CastingId = c.CastingId)) AND (IFNULL(ProcessId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR rc.ProcessId = ProcessId)
+      AND (IFNULL(ProcessId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR rc.ProcessId = ProcessId)
       AND (IFNULL(MachineId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR EXISTS (SELECT 1 FROM Equipment e JOIN DepartmentMaster d ON CAST(d.SysDepartmentId AS CHAR) = e.SysDepartmentId JOIN ProcessMaster pm ON pm.DepartmentId = d.DepartmentId
                                                   WHERE e.EquipmentId = MachineId AND pm.ProcessId = rc.ProcessId))
     ORDER BY c.CastingCode;
@@ -329,7 +329,7 @@ BEGIN
       AND (IFNULL(IsAllLoad, 0) = 1 OR c.IsActive = 1)
       AND (IFNULL(AssemblyNotFetch, 0) = 0 OR NOT EXISTS (SELECT 1 FROM CastingComponent cc WHERE cc.CastingId = c.CastingId))
       AND (IFNULL(IsForging, 0) = 0 OR m.MetalType = 'Forging')
-      AND (IFNULL(IsOnlyRouteCasting, 0) = 0 OR EXISTS (SELECT 1 FROM CastingRouteCard rc WHERE rc.CastingId = c.CastingId)) AND (IFNULL(ProcessId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR rc.ProcessId = ProcessId)
+      AND (IFNULL(ProcessId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR rc.ProcessId = ProcessId)
     ORDER BY rc.CastingId, rc.Sequence;
 END //
 
@@ -391,12 +391,6 @@ BEGIN
     ORDER BY c.CastingName, c.CastingCode;
 END //
 
-DROP PROCEDURE IF EXISTS GetCastingImages //
-CREATE PROCEDURE GetCastingImages(IN CastingId CHAR(36))
-BEGIN
-    SELECT ci.ImageId, ci.CastingId, ci.FileName, ci.FilePath FROM CastingImage ci WHERE ci.CastingId = CastingId ORDER BY ci.ImageId;
-END //
-
 DROP PROCEDURE IF EXISTS GetCastingForDispatch //
 CREATE PROCEDURE GetCastingForDispatch(IN CastingName VARCHAR(200), IN EntityId INT, IN PlantId VARCHAR(500))
 BEGIN
@@ -442,12 +436,6 @@ BEGIN
            cm.RoughMachineDrawing, cm.FullMachineDrawing, cm.SafetyStock
     FROM CastingMetalMapping cm JOIN CastingMaster c ON c.CastingId = cm.CastingId JOIN MetalMaster m ON m.MetalId = cm.MetalId
     WHERE c.EntityId = EntityId AND c.IsDeleted = 0 ORDER BY c.CastingCode, m.MetalName;
-END //
-
-DROP PROCEDURE IF EXISTS GetMetalLookup //
-CREATE PROCEDURE GetMetalLookup(IN EntityId BIGINT)
-BEGIN
-    SELECT m.MetalId, m.MetalName FROM MetalMaster m WHERE m.EntityId = EntityId AND m.IsDeleted = 0 ORDER BY m.MetalName;
 END //
 
 DROP PROCEDURE IF EXISTS ValidatePatternCode //

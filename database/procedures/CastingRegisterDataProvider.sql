@@ -24,7 +24,7 @@ DROP PROCEDURE IF EXISTS GetTotalCastingRecords_ALL //
 CREATE PROCEDURE GetTotalCastingRecords_ALL(IN CastingId CHAR(36), IN CastingCode VARCHAR(100), IN CastingName VARCHAR(200), IN CustomerId CHAR(36), IN MetalId INT, IN EntityId INT, IN PlantId VARCHAR(200))
 BEGIN
     SELECT COUNT(*)
-    FROM CastingMaster c LEFT JOIN MetalMaster m ON m.MetalId = c.MetalId LEFT JOIN CustomerMaster cu ON cu.CustomerId = c.CustomerId LEFT JOIN PatternMaster pm ON pm.PatternId = c.PatternId
+    FROM CastingMaster c LEFT JOIN MetalMaster m ON m.MetalId = c.MetalId
     WHERE c.EntityId = EntityId AND c.IsDeleted = 0
       AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CastingId = CastingId)
       AND (IFNULL(CastingCode, '') = '' OR c.CastingCode LIKE CONCAT('%', CastingCode, '%'))
@@ -59,7 +59,7 @@ DROP PROCEDURE IF EXISTS GetTotalCastingRecords //
 CREATE PROCEDURE GetTotalCastingRecords(IN CastingId CHAR(36), IN CastingCode VARCHAR(100), IN CastingName VARCHAR(200), IN CustomerId CHAR(36), IN MetalId INT, IN EntityId INT, IN PlantId VARCHAR(200))
 BEGIN
     SELECT COUNT(*)
-    FROM CastingMaster c LEFT JOIN MetalMaster m ON m.MetalId = c.MetalId LEFT JOIN CustomerMaster cu ON cu.CustomerId = c.CustomerId LEFT JOIN PatternMaster pm ON pm.PatternId = c.PatternId
+    FROM CastingMaster c LEFT JOIN MetalMaster m ON m.MetalId = c.MetalId
     WHERE c.EntityId = EntityId AND c.IsDeleted = 0
       AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CastingId = CastingId)
       AND (IFNULL(CastingCode, '') = '' OR c.CastingCode LIKE CONCAT('%', CastingCode, '%'))
@@ -95,7 +95,7 @@ DROP PROCEDURE IF EXISTS GetTotalCastingRecordsSand //
 CREATE PROCEDURE GetTotalCastingRecordsSand(IN CastingId CHAR(36), IN CastingCode VARCHAR(100), IN CastingName VARCHAR(200), IN CustomerId CHAR(36), IN MetalId INT, IN EntityId INT, IN PlantId VARCHAR(200))
 BEGIN
     SELECT COUNT(*)
-    FROM CastingMaster c LEFT JOIN MetalMaster m ON m.MetalId = c.MetalId LEFT JOIN CustomerMaster cu ON cu.CustomerId = c.CustomerId LEFT JOIN PatternMaster pm ON pm.PatternId = c.PatternId
+    FROM CastingMaster c LEFT JOIN MetalMaster m ON m.MetalId = c.MetalId
     WHERE c.EntityId = EntityId AND c.IsDeleted = 0
       AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CastingId = CastingId)
       AND (IFNULL(CastingCode, '') = '' OR c.CastingCode LIKE CONCAT('%', CastingCode, '%'))
@@ -105,56 +105,6 @@ BEGIN
       AND (IFNULL(PlantId, '') = '' OR c.PlantId IS NULL OR FIND_IN_SET(c.PlantId, PlantId) > 0)
       AND c.IsActive = 1
       AND IFNULL(m.MetalType, '') = 'Sand';
-END //
-
-DROP PROCEDURE IF EXISTS GetCastingAccessDetailsFromCastingMaster_All //
-CREATE PROCEDURE GetCastingAccessDetailsFromCastingMaster_All(IN CastingId CHAR(36), IN CastingCode VARCHAR(100), IN CastingName VARCHAR(200), IN CustomerId CHAR(36), IN MetalId INT, IN EntityId INT, IN PlantId VARCHAR(200))
-BEGIN
-    SELECT c.CastingId, c.CastingCode, c.CastingName, c.OtherName, c.MetalId, m.MetalName, c.CustomerId, cu.CustomerName, c.PatternId, pm.PatternCode, c.DrawingNo, c.GrossWeight, c.NetWeight, c.Specification, c.Grade, c.IsActive, c.PlantId
-    FROM CastingMaster c LEFT JOIN MetalMaster m ON m.MetalId = c.MetalId LEFT JOIN CustomerMaster cu ON cu.CustomerId = c.CustomerId LEFT JOIN PatternMaster pm ON pm.PatternId = c.PatternId
-    WHERE c.EntityId = EntityId AND c.IsDeleted = 0
-      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CastingId = CastingId)
-      AND (IFNULL(CastingCode, '') = '' OR c.CastingCode LIKE CONCAT('%', CastingCode, '%'))
-      AND (IFNULL(CastingName, '') = '' OR c.CastingName LIKE CONCAT('%', CastingName, '%'))
-      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CustomerId = CustomerId)
-      AND (IFNULL(MetalId, 0) = 0 OR c.MetalId = MetalId)
-      AND (IFNULL(PlantId, '') = '' OR c.PlantId IS NULL OR FIND_IN_SET(c.PlantId, PlantId) > 0)
-      AND IFNULL(m.MetalType, '') <> 'Sand'
-    ORDER BY c.CastingCode;
-END //
-
-DROP PROCEDURE IF EXISTS GetCastingAccessDetailsFromCastingMaster //
-CREATE PROCEDURE GetCastingAccessDetailsFromCastingMaster(IN CastingId CHAR(36), IN CastingCode VARCHAR(100), IN CastingName VARCHAR(200), IN CustomerId CHAR(36), IN MetalId INT, IN EntityId INT, IN PlantId VARCHAR(200))
-BEGIN
-    SELECT c.CastingId, c.CastingCode, c.CastingName, c.OtherName, c.MetalId, m.MetalName, c.CustomerId, cu.CustomerName, c.PatternId, pm.PatternCode, c.DrawingNo, c.GrossWeight, c.NetWeight, c.Specification, c.Grade, c.IsActive, c.PlantId
-    FROM CastingMaster c LEFT JOIN MetalMaster m ON m.MetalId = c.MetalId LEFT JOIN CustomerMaster cu ON cu.CustomerId = c.CustomerId LEFT JOIN PatternMaster pm ON pm.PatternId = c.PatternId
-    WHERE c.EntityId = EntityId AND c.IsDeleted = 0
-      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CastingId = CastingId)
-      AND (IFNULL(CastingCode, '') = '' OR c.CastingCode LIKE CONCAT('%', CastingCode, '%'))
-      AND (IFNULL(CastingName, '') = '' OR c.CastingName LIKE CONCAT('%', CastingName, '%'))
-      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CustomerId = CustomerId)
-      AND (IFNULL(MetalId, 0) = 0 OR c.MetalId = MetalId)
-      AND (IFNULL(PlantId, '') = '' OR c.PlantId IS NULL OR FIND_IN_SET(c.PlantId, PlantId) > 0)
-      AND c.IsActive = 1
-      AND IFNULL(m.MetalType, '') <> 'Sand'
-    ORDER BY c.CastingCode;
-END //
-
-DROP PROCEDURE IF EXISTS GetCastingAccessDetailsFromCastingMasterSand //
-CREATE PROCEDURE GetCastingAccessDetailsFromCastingMasterSand(IN CastingId CHAR(36), IN CastingCode VARCHAR(100), IN CastingName VARCHAR(200), IN CustomerId CHAR(36), IN MetalId INT, IN EntityId INT, IN PlantId VARCHAR(200))
-BEGIN
-    SELECT c.CastingId, c.CastingCode, c.CastingName, c.OtherName, c.MetalId, m.MetalName, c.CustomerId, cu.CustomerName, c.PatternId, pm.PatternCode, c.DrawingNo, c.GrossWeight, c.NetWeight, c.Specification, c.Grade, c.IsActive, c.PlantId
-    FROM CastingMaster c LEFT JOIN MetalMaster m ON m.MetalId = c.MetalId LEFT JOIN CustomerMaster cu ON cu.CustomerId = c.CustomerId LEFT JOIN PatternMaster pm ON pm.PatternId = c.PatternId
-    WHERE c.EntityId = EntityId AND c.IsDeleted = 0
-      AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CastingId = CastingId)
-      AND (IFNULL(CastingCode, '') = '' OR c.CastingCode LIKE CONCAT('%', CastingCode, '%'))
-      AND (IFNULL(CastingName, '') = '' OR c.CastingName LIKE CONCAT('%', CastingName, '%'))
-      AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CustomerId = CustomerId)
-      AND (IFNULL(MetalId, 0) = 0 OR c.MetalId = MetalId)
-      AND (IFNULL(PlantId, '') = '' OR c.PlantId IS NULL OR FIND_IN_SET(c.PlantId, PlantId) > 0)
-      AND c.IsActive = 1
-      AND IFNULL(m.MetalType, '') = 'Sand'
-    ORDER BY c.CastingCode;
 END //
 
 DROP PROCEDURE IF EXISTS GetCastingDetailExcel //
@@ -193,12 +143,6 @@ CREATE PROCEDURE SelectCastingMetalDetailsByCastingID(IN CastingId CHAR(36))
 BEGIN
     SELECT cm.CastingId, cm.MetalId, m.MetalName, cm.Yield FROM CastingMetalMapping cm JOIN MetalMaster m ON m.MetalId = cm.MetalId
     WHERE cm.CastingId = CastingId ORDER BY m.MetalName;
-END //
-
-DROP PROCEDURE IF EXISTS GetCastingImage //
-CREATE PROCEDURE GetCastingImage(IN CastingId CHAR(36))
-BEGIN
-    SELECT ci.ImageId, ci.CastingId, ci.FileName, ci.FilePath FROM CastingImage ci WHERE ci.CastingId = CastingId ORDER BY ci.ImageId;
 END //
 
 DROP PROCEDURE IF EXISTS GetPartsDetailsForReports //

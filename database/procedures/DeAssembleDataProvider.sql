@@ -20,14 +20,10 @@ BEGIN
     WHERE pi.EntityId = EntityId ORDER BY pi.ItemName;
 END //
 
-DROP PROCEDURE IF EXISTS InsertDeAssemble //
-CREATE PROCEDURE InsertDeAssemble(IN DeAssembleNo VARCHAR(50), IN DeAssembleDate DATETIME, IN RejectionId BIGINT, IN CastingId CHAR(36), IN HeatNo VARCHAR(100), IN Qty DECIMAL(18,3), IN Remark VARCHAR(500), IN Items LONGTEXT, IN EntityId INT, IN PlantId INT, IN UserId INT)
+-- Stores the items a de-assembly (id) gives back and adds them to the batch stock; an item without a batch goes into one named by the de-assembly's number.
+DROP PROCEDURE IF EXISTS SaveDeAssembleItems //
+CREATE PROCEDURE SaveDeAssembleItems(IN id BIGINT, IN Items LONGTEXT, IN EntityId INT, IN PlantId INT)
 BEGIN
-    DECLARE id BIGINT;
-    INSERT INTO DeAssemble (DeAssembleNo, DeAssembleDate, RejectionId, CastingId, HeatNo, Qty, Remark, EntityId, PlantId, CreatedBy)
-    VALUES (DeAssembleNo, IF(DeAssembleDate < '1901-01-01', NOW(), DeAssembleDate), NULLIF(RejectionId, 0), CastingId, HeatNo, Qty, Remark, EntityId, NULLIF(PlantId, 0), UserId);
-    SET id = LAST_INSERT_ID();
-    UPDATE DeAssemble d SET d.DeAssembleNo = CONCAT('DA-', id) WHERE d.DeAssembleId = id AND IFNULL(d.DeAssembleNo, '') = '';
     INSERT INTO DeAssembleItem (DeAssembleId, PurchaseItemId, RawBatchId, Qty, Rate)
     SELECT id, j.PurchaseItemId, NULLIF(j.RawBatchId, 0), IFNULL(j.Qty, 0), IFNULL(j.Rate, 0) FROM JSON_TABLE(IFNULL(Items, '[]'), '$[*]' COLUMNS (PurchaseItemId CHAR(36) PATH '$.PurchaseItemId', RawBatchId INT PATH '$.RawBatchId',
                                Qty DECIMAL(18,3) PATH '$.Qty', Rate DECIMAL(18,4) PATH '$.Rate')) j;
@@ -40,6 +36,24 @@ BEGIN
     JOIN ItemBatchStock s ON s.PurchaseItemId = i.PurchaseItemId AND s.RawBatchNo = d.DeAssembleNo
     SET i.RawBatchId = s.RawBatchId WHERE i.DeAssembleId = id AND i.RawBatchId IS NULL;
     UPDATE ItemBatchStock s JOIN DeAssembleItem i ON i.RawBatchId = s.RawBatchId SET s.BatchStock = s.BatchStock + i.Qty WHERE i.DeAssembleId = id;
+END //
+
+-- Takes a de-assembly's items back out of the batch stock (before its items are replaced or it is deleted).
+DROP PROCEDURE IF EXISTS ReverseDeAssembleItems //
+CREATE PROCEDURE ReverseDeAssembleItems(IN id BIGINT)
+BEGIN
+    UPDATE ItemBatchStock s JOIN DeAssembleItem i ON i.RawBatchId = s.RawBatchId SET s.BatchStock = s.BatchStock - i.Qty WHERE i.DeAssembleId = id;
+END //
+
+DROP PROCEDURE IF EXISTS InsertDeAssemble //
+CREATE PROCEDURE InsertDeAssemble(IN DeAssembleNo VARCHAR(50), IN DeAssembleDate DATETIME, IN RejectionId BIGINT, IN CastingId CHAR(36), IN HeatNo VARCHAR(100), IN Qty DECIMAL(18,3), IN Remark VARCHAR(500), IN Items LONGTEXT, IN EntityId INT, IN PlantId INT, IN UserId INT)
+BEGIN
+    DECLARE id BIGINT;
+    INSERT INTO DeAssemble (DeAssembleNo, DeAssembleDate, RejectionId, CastingId, HeatNo, Qty, Remark, EntityId, PlantId, CreatedBy)
+    VALUES (DeAssembleNo, IF(DeAssembleDate < '1901-01-01', NOW(), DeAssembleDate), NULLIF(RejectionId, 0), CastingId, HeatNo, Qty, Remark, EntityId, NULLIF(PlantId, 0), UserId);
+    SET id = LAST_INSERT_ID();
+    UPDATE DeAssemble d SET d.DeAssembleNo = CONCAT('DA-', id) WHERE d.DeAssembleId = id AND IFNULL(d.DeAssembleNo, '') = '';
+    CALL SaveDeAssembleItems(id, Items, EntityId, PlantId);
     INSERT INTO DeAssembleEditLog (DeAssembleId, Action, Qty, EditedBy) VALUES (id, 'Insert', Qty, UserId);
     SELECT id;
 END //
@@ -117,24 +131,13 @@ CREATE PROCEDURE UpdateDeAssemble(IN DeAssembleNo VARCHAR(50), IN DeAssembleDate
 BEGIN
     DECLARE id BIGINT DEFAULT DeAssembleId;
     DECLARE n INT DEFAULT 0;
-    UPDATE ItemBatchStock s JOIN DeAssembleItem i ON i.RawBatchId = s.RawBatchId SET s.BatchStock = s.BatchStock - i.Qty WHERE i.DeAssembleId = id;
+    CALL ReverseDeAssembleItems(id);
     DELETE FROM DeAssembleItem WHERE DeAssembleItem.DeAssembleId = id;
     UPDATE DeAssemble d SET d.DeAssembleDate = IF(DeAssembleDate < '1901-01-01', d.DeAssembleDate, DeAssembleDate), d.RejectionId = NULLIF(RejectionId, 0), d.CastingId = CastingId,
         d.HeatNo = HeatNo, d.Qty = Qty, d.Remark = Remark, d.UpdatedBy = UserId, d.UpdatedOn = NOW()
     WHERE d.DeAssembleId = id AND d.IsDeleted = 0;
     SET n = ROW_COUNT();
-    INSERT INTO DeAssembleItem (DeAssembleId, PurchaseItemId, RawBatchId, Qty, Rate)
-    SELECT id, j.PurchaseItemId, NULLIF(j.RawBatchId, 0), IFNULL(j.Qty, 0), IFNULL(j.Rate, 0) FROM JSON_TABLE(IFNULL(Items, '[]'), '$[*]' COLUMNS (PurchaseItemId CHAR(36) PATH '$.PurchaseItemId', RawBatchId INT PATH '$.RawBatchId',
-                               Qty DECIMAL(18,3) PATH '$.Qty', Rate DECIMAL(18,4) PATH '$.Rate')) j;
-    INSERT INTO ItemBatchStock (RawBatchNo, PurchaseItemId, EntityId, PlantId, BatchStock)
-    SELECT DISTINCT d.DeAssembleNo, i.PurchaseItemId, EntityId, IFNULL(PlantId, 0), 0
-    FROM DeAssembleItem i JOIN DeAssemble d ON d.DeAssembleId = i.DeAssembleId
-    WHERE i.DeAssembleId = id AND i.RawBatchId IS NULL
-      AND NOT EXISTS (SELECT 1 FROM ItemBatchStock s WHERE s.PurchaseItemId = i.PurchaseItemId AND s.RawBatchNo = d.DeAssembleNo);
-    UPDATE DeAssembleItem i JOIN DeAssemble d ON d.DeAssembleId = i.DeAssembleId
-    JOIN ItemBatchStock s ON s.PurchaseItemId = i.PurchaseItemId AND s.RawBatchNo = d.DeAssembleNo
-    SET i.RawBatchId = s.RawBatchId WHERE i.DeAssembleId = id AND i.RawBatchId IS NULL;
-    UPDATE ItemBatchStock s JOIN DeAssembleItem i ON i.RawBatchId = s.RawBatchId SET s.BatchStock = s.BatchStock + i.Qty WHERE i.DeAssembleId = id;
+    CALL SaveDeAssembleItems(id, Items, EntityId, PlantId);
     INSERT INTO DeAssembleEditLog (DeAssembleId, Action, Qty, EditedBy) VALUES (id, 'Update', Qty, UserId);
     SELECT n;
 END //
@@ -145,7 +148,7 @@ BEGIN
     DECLARE id BIGINT DEFAULT DeAssembleId;
     DECLARE n INT DEFAULT 0;
     IF EXISTS (SELECT 1 FROM DeAssemble d WHERE d.DeAssembleId = id AND d.IsDeleted = 0) THEN
-    UPDATE ItemBatchStock s JOIN DeAssembleItem i ON i.RawBatchId = s.RawBatchId SET s.BatchStock = s.BatchStock - i.Qty WHERE i.DeAssembleId = id;
+        CALL ReverseDeAssembleItems(id);
         UPDATE DeAssemble d SET d.IsDeleted = 1, d.UpdatedBy = UserId, d.UpdatedOn = NOW() WHERE d.DeAssembleId = id;
         SET n = ROW_COUNT();
         INSERT INTO DeAssembleEditLog (DeAssembleId, Action, Qty, EditedBy) SELECT id, 'Delete', d.Qty, UserId FROM DeAssemble d WHERE d.DeAssembleId = id;

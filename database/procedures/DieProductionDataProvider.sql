@@ -71,18 +71,6 @@ BEGIN
     DELETE FROM ProductionTimeDetail WHERE ProductionTimeDetail.BatchId = BatchId;
 END //
 
-DROP PROCEDURE IF EXISTS SaveProduction //
-CREATE PROCEDURE SaveProduction(IN BatchId BIGINT, IN EntityId INT, IN PlantId INT, IN UserId INT, IN BatchTable LONGTEXT, IN TimeDetail LONGTEXT)
-BEGIN
-    CALL SaveProductionRows(BatchId, EntityId, PlantId, UserId, BatchTable, TimeDetail);
-END //
-
-DROP PROCEDURE IF EXISTS InsertProductionEntry //
-CREATE PROCEDURE InsertProductionEntry(IN BatchId BIGINT, IN EntityId INT, IN PlantId INT, IN UserId INT, IN BatchTable LONGTEXT, IN TimeDetail LONGTEXT)
-BEGIN
-    CALL SaveProductionRows(BatchId, EntityId, PlantId, UserId, BatchTable, TimeDetail);
-END //
-
 DROP PROCEDURE IF EXISTS UpdateProductionEntry //
 CREATE PROCEDURE UpdateProductionEntry(IN BatchId BIGINT, IN EntityId INT, IN PlantId INT, IN UserId INT, IN BatchTable LONGTEXT, IN TimeDetail LONGTEXT)
 BEGIN

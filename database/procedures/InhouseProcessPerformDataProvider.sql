@@ -1,12 +1,6 @@
 -- In-house process perform (M9): stock at the casting's process, heats, shifts, reasons, floor items and machine bookings.
 DELIMITER //
 
-DROP PROCEDURE IF EXISTS GetCastingGradeprocessStock //
-CREATE PROCEDURE GetCastingGradeprocessStock(IN CastingId CHAR(36), IN ProcessId CHAR(36), IN MetalId INT, IN HeatNo VARCHAR(100), IN EntityId INT, IN PlantId INT)
-BEGIN
-    SELECT CAST(IFNULL(SUM(s.Qty), 0) AS SIGNED) FROM CastingStock s WHERE s.CastingId = CastingId AND s.EntityId = EntityId AND (IFNULL(ProcessId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR s.ProcessId = ProcessId) AND (IFNULL(HeatNo, '') = '' OR s.HeatNo = HeatNo) AND (IFNULL(PlantId, 0) = 0 OR s.PlantId = PlantId);
-END //
-
 DROP PROCEDURE IF EXISTS GetCastingProcessStock //
 CREATE PROCEDURE GetCastingProcessStock(IN CastingId CHAR(36), IN ProcessId CHAR(36), IN MetalId INT, IN HeatNo VARCHAR(100), IN EntityId INT, IN PlantId INT)
 BEGIN

@@ -16,7 +16,7 @@ BEGIN
       AND (IFNULL(HeatNo, '') = '' OR t.HeatNo = HeatNo) AND (IFNULL(HeatCode, '') = '' OR t.HeatCode = HeatCode)
     ORDER BY dm.InwardDate DESC, dm.DispatchID DESC, t.DispatchTransId
     LIMIT lim OFFSET off;
-    SELECT COUNT(*) AS TotalRecords FROM DispatchMaster dm JOIN DispatchTrans t ON t.DispatchID = dm.DispatchID LEFT JOIN CastingMaster c ON c.CastingId = t.CastingId LEFT JOIN PlantMaster fp ON fp.PlantId = dm.PlantId LEFT JOIN PlantMaster tp ON tp.PlantId = dm.ToPlantId
+    SELECT COUNT(*) AS TotalRecords FROM DispatchMaster dm JOIN DispatchTrans t ON t.DispatchID = dm.DispatchID LEFT JOIN CastingMaster c ON c.CastingId = t.CastingId
     WHERE dm.EntityId = EntityId AND dm.IsDeleted = 0 AND dm.ToPlantId IS NOT NULL AND dm.InwardNo IS NOT NULL
       AND (IFNULL(InwardNoId, 0) = 0 OR dm.DispatchID = InwardNoId) AND (DateFrom IS NULL OR DateFrom < '1901-01-01' OR dm.InwardDate >= DATE(DateFrom)) AND (DateTo IS NULL OR DateTo < '1901-01-01' OR dm.InwardDate < DATE(DateTo) + INTERVAL 1 DAY)
       AND (IFNULL(CheckedBy, '') = '' OR dm.CheckedBy = CheckedBy) AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(dm.ToPlantId, PlantId) > 0)
@@ -63,7 +63,7 @@ END //
 DROP PROCEDURE IF EXISTS InterPlant_HeatNo_HeatCode //
 CREATE PROCEDURE InterPlant_HeatNo_HeatCode(IN InwardNoId INT, IN DateFrom DATETIME, IN DateTo DATETIME, IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN CheckedBy VARCHAR(100), IN EntityId INT, IN PlantId VARCHAR(200), IN FromPlant INT, IN ToPlant INT, IN HeatNo VARCHAR(100), IN HeatCode VARCHAR(50))
 BEGIN
-    SELECT DISTINCT t.HeatNo, t.HeatCode FROM DispatchMaster dm JOIN DispatchTrans t ON t.DispatchID = dm.DispatchID LEFT JOIN CastingMaster c ON c.CastingId = t.CastingId LEFT JOIN PlantMaster fp ON fp.PlantId = dm.PlantId LEFT JOIN PlantMaster tp ON tp.PlantId = dm.ToPlantId
+    SELECT DISTINCT t.HeatNo, t.HeatCode FROM DispatchMaster dm JOIN DispatchTrans t ON t.DispatchID = dm.DispatchID LEFT JOIN CastingMaster c ON c.CastingId = t.CastingId
     WHERE dm.EntityId = EntityId AND dm.IsDeleted = 0 AND dm.ToPlantId IS NOT NULL AND dm.InwardNo IS NOT NULL
       AND (IFNULL(InwardNoId, 0) = 0 OR dm.DispatchID = InwardNoId) AND (DateFrom IS NULL OR DateFrom < '1901-01-01' OR dm.InwardDate >= DATE(DateFrom)) AND (DateTo IS NULL OR DateTo < '1901-01-01' OR dm.InwardDate < DATE(DateTo) + INTERVAL 1 DAY)
       AND (IFNULL(CheckedBy, '') = '' OR dm.CheckedBy = CheckedBy) AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(dm.ToPlantId, PlantId) > 0)

@@ -15,7 +15,7 @@ LEFT JOIN ReasonMaster r ON r.ReasonId = p.ReasonId
 LEFT JOIN Equipment e ON e.EquipmentId = p.MachineId
 LEFT JOIN EmployeeMaster emp ON emp.EmployeeId = p.OperatorId
 LEFT JOIN PlantMaster pl ON pl.PlantId = p.PlantId
-WHERE p.IsDeleted = 0;
+WHERE p.IsDeleted = 0 //
 
 -- Fills tmpProcessPerform with the entries of the register's filters (an empty plant, date, casting, process or heat code means any).
 DROP PROCEDURE IF EXISTS FilterProcessPerform //

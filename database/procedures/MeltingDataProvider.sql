@@ -436,20 +436,19 @@ BEGIN
     FROM FurnaceLining l WHERE l.FurnaceId = FurnaceId;
 END //
 
--- The furnace's next heat number on its current lining.
+-- The number of the furnace's heats.
 DROP PROCEDURE IF EXISTS GetHeatLineNumber //
 CREATE PROCEDURE GetHeatLineNumber(IN FurnaceId INT)
 BEGIN
-    SELECT IFNULL(MAX(l.LiningNo), 0) AS LiningNo,
-           (SELECT COUNT(*) FROM ProductionBatch b WHERE b.FurnaceId = FurnaceId AND b.IsDeleted = 0) + 1 AS HeatLineNumber
-    FROM FurnaceLining l WHERE l.FurnaceId = FurnaceId;
+    SELECT COUNT(*) AS NoofHeat FROM ProductionBatch b WHERE b.FurnaceId = FurnaceId AND b.IsDeleted = 0;
 END //
 
--- The furnace's average heat time in minutes, over its heats with both times.
+-- The furnace's shortest and longest heat time in minutes, over its heats with both times.
 DROP PROCEDURE IF EXISTS GetAvgHeatTimeFurnaceWise //
 CREATE PROCEDURE GetAvgHeatTimeFurnaceWise(IN FurnaceId INT, IN EntityId INT)
 BEGIN
-    SELECT IFNULL(ROUND(AVG(TIMESTAMPDIFF(MINUTE, CAST(b.StartTime AS DATETIME), CAST(b.EndTime AS DATETIME))), 0), 0) AS AvgHeatTime
+    SELECT IFNULL(MIN(TIMESTAMPDIFF(MINUTE, CAST(b.StartTime AS DATETIME), CAST(b.EndTime AS DATETIME))), 0) AS HeattimeMin,
+           IFNULL(MAX(TIMESTAMPDIFF(MINUTE, CAST(b.StartTime AS DATETIME), CAST(b.EndTime AS DATETIME))), 0) AS HeattimeMax
     FROM ProductionBatch b
     WHERE b.FurnaceId = FurnaceId AND b.EntityId = EntityId AND b.IsDeleted = 0 AND IFNULL(b.StartTime, '') <> '' AND IFNULL(b.EndTime, '') <> '';
 END //

@@ -1476,13 +1476,15 @@ LEFT JOIN CustomerMaster cu ON cu.CustomerId = c.CustomerId
 LEFT JOIN MetalMaster m ON m.MetalId = c.MetalId
 LEFT JOIN ReasonMaster r ON r.ReasonId = re.ReasonId
 LEFT JOIN ProcessMaster pm ON pm.ProcessId = re.ProcessId
-WHERE re.IsDeleted = 0;
+WHERE re.IsDeleted = 0 //
 
-DROP PROCEDURE IF EXISTS GetRejectionWithOnHoldReasonReport //
-CREATE PROCEDURE GetRejectionWithOnHoldReasonReport(IN CustomerId CHAR(36), IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN Furnace VARCHAR(200), IN Shift VARCHAR(200), IN MetalId INT, IN EmployeeId INT, IN IsProductionDate TINYINT(1), IN DateFrom DATETIME, IN DateTo DATETIME, IN EntityId INT, IN PlantId VARCHAR(200), IN MetalType VARCHAR(100), IN ComponentId CHAR(36), IN HeatCode VARCHAR(50), IN BatchId INT, IN isInhouse INT)
+-- Fills tmpRejectionDetail with the rejections of the rejection reports' filters (an empty value means any).
+DROP PROCEDURE IF EXISTS FilterRejectionDetail //
+CREATE PROCEDURE FilterRejectionDetail(IN CustomerId CHAR(36), IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN Furnace VARCHAR(200), IN Shift VARCHAR(200), IN MetalId INT, IN EmployeeId INT, IN IsProductionDate TINYINT(1), IN DateFrom DATETIME, IN DateTo DATETIME, IN EntityId INT, IN PlantId VARCHAR(200), IN MetalType VARCHAR(100), IN ComponentId CHAR(36), IN HeatCode VARCHAR(50), IN BatchId INT, IN isInhouse INT)
 BEGIN
-    SELECT v.CastingId, v.CastingCode, v.CastingName, v.ReasonId, v.ReasonName, v.Status, SUM(v.RejQty) AS RejQty, SUM(v.RejWeight) AS RejWeight
-    FROM RejectionDetailView v
+    DROP TEMPORARY TABLE IF EXISTS tmpRejectionDetail;
+    CREATE TEMPORARY TABLE tmpRejectionDetail (RejectionId BIGINT NOT NULL PRIMARY KEY)
+    SELECT v.RejectionId FROM RejectionDetailView v
     WHERE v.EntityId = EntityId AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CustomerId = CustomerId) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CastingId = CastingId)
       AND (IFNULL(CastingName, '') = '' OR v.CastingName LIKE CONCAT('%', CastingName, '%'))
       AND (IFNULL(Furnace, '') = '' OR FIND_IN_SET(v.FurnaceId, Furnace) > 0)
@@ -1493,7 +1495,15 @@ BEGIN
       AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(v.PlantId, PlantId) > 0) AND (IFNULL(MetalType, '') = '' OR v.MetalType = MetalType)
       AND (IFNULL(ComponentId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR EXISTS (SELECT 1 FROM CastingComponent cc WHERE cc.CastingId = v.CastingId AND cc.PartId = ComponentId))
       AND (IFNULL(HeatCode, '') = '' OR v.HeatCode = HeatCode OR v.HeatNo = HeatCode) AND (IFNULL(BatchId, 0) = 0 OR v.BatchId = BatchId)
-      AND (IFNULL(isInhouse, 0) = 0 OR IFNULL(v.PageType, '') NOT IN ('MachineShop', 'JobWork', 'Core'))
+      AND (IFNULL(isInhouse, 0) = 0 OR IFNULL(v.PageType, '') NOT IN ('MachineShop', 'JobWork', 'Core'));
+END //
+
+DROP PROCEDURE IF EXISTS GetRejectionWithOnHoldReasonReport //
+CREATE PROCEDURE GetRejectionWithOnHoldReasonReport(IN CustomerId CHAR(36), IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN Furnace VARCHAR(200), IN Shift VARCHAR(200), IN MetalId INT, IN EmployeeId INT, IN IsProductionDate TINYINT(1), IN DateFrom DATETIME, IN DateTo DATETIME, IN EntityId INT, IN PlantId VARCHAR(200), IN MetalType VARCHAR(100), IN ComponentId CHAR(36), IN HeatCode VARCHAR(50), IN BatchId INT, IN isInhouse INT)
+BEGIN
+    CALL FilterRejectionDetail(CustomerId, CastingId, CastingName, Furnace, Shift, MetalId, EmployeeId, IsProductionDate, DateFrom, DateTo, EntityId, PlantId, MetalType, ComponentId, HeatCode, BatchId, isInhouse);
+    SELECT v.CastingId, v.CastingCode, v.CastingName, v.ReasonId, v.ReasonName, v.Status, SUM(v.RejQty) AS RejQty, SUM(v.RejWeight) AS RejWeight
+    FROM tmpRejectionDetail t JOIN RejectionDetailView v ON v.RejectionId = t.RejectionId
     GROUP BY v.CastingId, v.CastingCode, v.CastingName, v.ReasonId, v.ReasonName, v.Status
     ORDER BY v.CastingCode, v.Status, v.ReasonName;
 END //
@@ -1501,56 +1511,25 @@ END //
 DROP PROCEDURE IF EXISTS GetProcessWiseRejectionReport //
 CREATE PROCEDURE GetProcessWiseRejectionReport(IN CustomerId CHAR(36), IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN Furnace VARCHAR(200), IN Shift VARCHAR(200), IN MetalId INT, IN EmployeeId INT, IN IsProductionDate TINYINT(1), IN DateFrom DATETIME, IN DateTo DATETIME, IN EntityId INT, IN PlantId VARCHAR(200), IN MetalType VARCHAR(100), IN ComponentId CHAR(36), IN HeatCode VARCHAR(50), IN BatchId INT, IN isInhouse INT)
 BEGIN
+    CALL FilterRejectionDetail(CustomerId, CastingId, CastingName, Furnace, Shift, MetalId, EmployeeId, IsProductionDate, DateFrom, DateTo, EntityId, PlantId, MetalType, ComponentId, HeatCode, BatchId, isInhouse);
     SELECT v.ProcessId, IFNULL(v.ProcessName, 'Foundry') AS ProcessName, SUM(v.RejQty) AS RejQty, SUM(v.RejWeight) AS RejWeight
-    FROM RejectionDetailView v
-    WHERE v.EntityId = EntityId AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CustomerId = CustomerId) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CastingId = CastingId)
-      AND (IFNULL(CastingName, '') = '' OR v.CastingName LIKE CONCAT('%', CastingName, '%'))
-      AND (IFNULL(Furnace, '') = '' OR FIND_IN_SET(v.FurnaceId, Furnace) > 0)
-      AND (IFNULL(Shift, '') = '' OR EXISTS (SELECT 1 FROM CastingProduction cp WHERE cp.BatchId = v.BatchId AND cp.CastingId = v.CastingId AND FIND_IN_SET(cp.ShiftId, Shift) > 0))
-      AND (IFNULL(MetalId, 0) = 0 OR v.MetalId = MetalId) AND (IFNULL(EmployeeId, 0) = 0 OR v.EmployeeId = EmployeeId)
-      AND (DateFrom IS NULL OR DateFrom < '1901-01-01' OR IF(IsProductionDate, v.ProductionDate, v.RejectionDate) >= DATE(DateFrom))
-      AND (DateTo IS NULL OR DateTo < '1901-01-01' OR IF(IsProductionDate, v.ProductionDate, v.RejectionDate) < DATE(DateTo) + INTERVAL 1 DAY)
-      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(v.PlantId, PlantId) > 0) AND (IFNULL(MetalType, '') = '' OR v.MetalType = MetalType)
-      AND (IFNULL(ComponentId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR EXISTS (SELECT 1 FROM CastingComponent cc WHERE cc.CastingId = v.CastingId AND cc.PartId = ComponentId))
-      AND (IFNULL(HeatCode, '') = '' OR v.HeatCode = HeatCode OR v.HeatNo = HeatCode) AND (IFNULL(BatchId, 0) = 0 OR v.BatchId = BatchId)
-      AND (IFNULL(isInhouse, 0) = 0 OR IFNULL(v.PageType, '') NOT IN ('MachineShop', 'JobWork', 'Core'))
+    FROM tmpRejectionDetail t JOIN RejectionDetailView v ON v.RejectionId = t.RejectionId
     GROUP BY v.ProcessId, v.ProcessName ORDER BY ProcessName;
     SELECT v.ProcessId, IFNULL(v.ProcessName, 'Foundry') AS ProcessName, v.ReasonId, v.ReasonName, SUM(v.RejQty) AS RejQty, SUM(v.RejWeight) AS RejWeight
-    FROM RejectionDetailView v
-    WHERE v.EntityId = EntityId AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CustomerId = CustomerId) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CastingId = CastingId)
-      AND (IFNULL(CastingName, '') = '' OR v.CastingName LIKE CONCAT('%', CastingName, '%'))
-      AND (IFNULL(Furnace, '') = '' OR FIND_IN_SET(v.FurnaceId, Furnace) > 0)
-      AND (IFNULL(Shift, '') = '' OR EXISTS (SELECT 1 FROM CastingProduction cp WHERE cp.BatchId = v.BatchId AND cp.CastingId = v.CastingId AND FIND_IN_SET(cp.ShiftId, Shift) > 0))
-      AND (IFNULL(MetalId, 0) = 0 OR v.MetalId = MetalId) AND (IFNULL(EmployeeId, 0) = 0 OR v.EmployeeId = EmployeeId)
-      AND (DateFrom IS NULL OR DateFrom < '1901-01-01' OR IF(IsProductionDate, v.ProductionDate, v.RejectionDate) >= DATE(DateFrom))
-      AND (DateTo IS NULL OR DateTo < '1901-01-01' OR IF(IsProductionDate, v.ProductionDate, v.RejectionDate) < DATE(DateTo) + INTERVAL 1 DAY)
-      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(v.PlantId, PlantId) > 0) AND (IFNULL(MetalType, '') = '' OR v.MetalType = MetalType)
-      AND (IFNULL(ComponentId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR EXISTS (SELECT 1 FROM CastingComponent cc WHERE cc.CastingId = v.CastingId AND cc.PartId = ComponentId))
-      AND (IFNULL(HeatCode, '') = '' OR v.HeatCode = HeatCode OR v.HeatNo = HeatCode) AND (IFNULL(BatchId, 0) = 0 OR v.BatchId = BatchId)
-      AND (IFNULL(isInhouse, 0) = 0 OR IFNULL(v.PageType, '') NOT IN ('MachineShop', 'JobWork', 'Core'))
+    FROM tmpRejectionDetail t JOIN RejectionDetailView v ON v.RejectionId = t.RejectionId
     GROUP BY v.ProcessId, v.ProcessName, v.ReasonId, v.ReasonName ORDER BY ProcessName, v.ReasonName;
 END //
 
 DROP PROCEDURE IF EXISTS GetItemWiseRejectionReport //
 CREATE PROCEDURE GetItemWiseRejectionReport(IN CustomerId CHAR(36), IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN Furnace VARCHAR(200), IN Shift VARCHAR(200), IN MetalId INT, IN EmployeeId INT, IN IsProductionDate TINYINT(1), IN DateFrom DATETIME, IN DateTo DATETIME, IN EntityId INT, IN PlantId VARCHAR(200), IN MetalType VARCHAR(100), IN ComponentId CHAR(36), IN HeatCode VARCHAR(50), IN BatchId INT, IN isInhouse INT)
 BEGIN
+    CALL FilterRejectionDetail(CustomerId, CastingId, CastingName, Furnace, Shift, MetalId, EmployeeId, IsProductionDate, DateFrom, DateTo, EntityId, PlantId, MetalType, ComponentId, HeatCode, BatchId, isInhouse);
     SELECT t.*, ROUND(t.RejQty * 100 / NULLIF(t.ProductionQty, 0), 2) AS RejectionPercentage
     FROM (SELECT v.CastingId, v.CastingCode, v.CastingName, MIN(v.MetalName) AS MetalName, SUM(v.RejQty) AS RejQty, SUM(v.RejWeight) AS RejWeight,
                  IFNULL((SELECT SUM(cp.ProductionQty) FROM CastingProduction cp WHERE cp.CastingId = v.CastingId AND cp.EntityId = EntityId AND cp.IsDeleted = 0
             AND (DateFrom IS NULL OR DateFrom < '1901-01-01' OR cp.ProductionDate >= DATE(DateFrom))
             AND (DateTo IS NULL OR DateTo < '1901-01-01' OR cp.ProductionDate < DATE(DateTo) + INTERVAL 1 DAY)), 0) AS ProductionQty
-          FROM RejectionDetailView v
-          WHERE v.EntityId = EntityId AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CustomerId = CustomerId) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CastingId = CastingId)
-      AND (IFNULL(CastingName, '') = '' OR v.CastingName LIKE CONCAT('%', CastingName, '%'))
-      AND (IFNULL(Furnace, '') = '' OR FIND_IN_SET(v.FurnaceId, Furnace) > 0)
-      AND (IFNULL(Shift, '') = '' OR EXISTS (SELECT 1 FROM CastingProduction cp WHERE cp.BatchId = v.BatchId AND cp.CastingId = v.CastingId AND FIND_IN_SET(cp.ShiftId, Shift) > 0))
-      AND (IFNULL(MetalId, 0) = 0 OR v.MetalId = MetalId) AND (IFNULL(EmployeeId, 0) = 0 OR v.EmployeeId = EmployeeId)
-      AND (DateFrom IS NULL OR DateFrom < '1901-01-01' OR IF(IsProductionDate, v.ProductionDate, v.RejectionDate) >= DATE(DateFrom))
-      AND (DateTo IS NULL OR DateTo < '1901-01-01' OR IF(IsProductionDate, v.ProductionDate, v.RejectionDate) < DATE(DateTo) + INTERVAL 1 DAY)
-      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(v.PlantId, PlantId) > 0) AND (IFNULL(MetalType, '') = '' OR v.MetalType = MetalType)
-      AND (IFNULL(ComponentId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR EXISTS (SELECT 1 FROM CastingComponent cc WHERE cc.CastingId = v.CastingId AND cc.PartId = ComponentId))
-      AND (IFNULL(HeatCode, '') = '' OR v.HeatCode = HeatCode OR v.HeatNo = HeatCode) AND (IFNULL(BatchId, 0) = 0 OR v.BatchId = BatchId)
-      AND (IFNULL(isInhouse, 0) = 0 OR IFNULL(v.PageType, '') NOT IN ('MachineShop', 'JobWork', 'Core'))
+          FROM tmpRejectionDetail f JOIN RejectionDetailView v ON v.RejectionId = f.RejectionId
           GROUP BY v.CastingId, v.CastingCode, v.CastingName) t
     ORDER BY t.CastingCode;
 END //
@@ -1558,33 +1537,14 @@ END //
 DROP PROCEDURE IF EXISTS GetSandTypeWiseReport //
 CREATE PROCEDURE GetSandTypeWiseReport(IN CustomerId CHAR(36), IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN Furnace VARCHAR(200), IN Shift VARCHAR(200), IN MetalId INT, IN EmployeeId INT, IN IsProductionDate TINYINT(1), IN DateFrom DATETIME, IN DateTo DATETIME, IN EntityId INT, IN PlantId VARCHAR(200), IN MetalType VARCHAR(100), IN ComponentId CHAR(36), IN HeatCode VARCHAR(50), IN BatchId INT, IN isInhouse INT, IN SandTypeId INT, IN PatternId CHAR(36))
 BEGIN
+    CALL FilterRejectionDetail(CustomerId, CastingId, CastingName, Furnace, Shift, MetalId, EmployeeId, IsProductionDate, DateFrom, DateTo, EntityId, PlantId, MetalType, ComponentId, HeatCode, BatchId, isInhouse);
     SELECT v.PatternId, p.PatternCode, (SELECT MIN(ms.SandTypeId) FROM MoldStock ms WHERE ms.PatternId = v.PatternId) AS SandTypeId, SUM(v.RejQty) AS RejQty, SUM(v.RejWeight) AS RejWeight
-    FROM RejectionDetailView v LEFT JOIN PatternMaster p ON p.PatternId = v.PatternId
-    WHERE v.EntityId = EntityId AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CustomerId = CustomerId) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CastingId = CastingId)
-      AND (IFNULL(CastingName, '') = '' OR v.CastingName LIKE CONCAT('%', CastingName, '%'))
-      AND (IFNULL(Furnace, '') = '' OR FIND_IN_SET(v.FurnaceId, Furnace) > 0)
-      AND (IFNULL(Shift, '') = '' OR EXISTS (SELECT 1 FROM CastingProduction cp WHERE cp.BatchId = v.BatchId AND cp.CastingId = v.CastingId AND FIND_IN_SET(cp.ShiftId, Shift) > 0))
-      AND (IFNULL(MetalId, 0) = 0 OR v.MetalId = MetalId) AND (IFNULL(EmployeeId, 0) = 0 OR v.EmployeeId = EmployeeId)
-      AND (DateFrom IS NULL OR DateFrom < '1901-01-01' OR IF(IsProductionDate, v.ProductionDate, v.RejectionDate) >= DATE(DateFrom))
-      AND (DateTo IS NULL OR DateTo < '1901-01-01' OR IF(IsProductionDate, v.ProductionDate, v.RejectionDate) < DATE(DateTo) + INTERVAL 1 DAY)
-      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(v.PlantId, PlantId) > 0) AND (IFNULL(MetalType, '') = '' OR v.MetalType = MetalType)
-      AND (IFNULL(ComponentId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR EXISTS (SELECT 1 FROM CastingComponent cc WHERE cc.CastingId = v.CastingId AND cc.PartId = ComponentId))
-      AND (IFNULL(HeatCode, '') = '' OR v.HeatCode = HeatCode OR v.HeatNo = HeatCode) AND (IFNULL(BatchId, 0) = 0 OR v.BatchId = BatchId)
-      AND (IFNULL(isInhouse, 0) = 0 OR IFNULL(v.PageType, '') NOT IN ('MachineShop', 'JobWork', 'Core')) AND (IFNULL(PatternId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.PatternId = PatternId) AND (IFNULL(SandTypeId, 0) = 0 OR EXISTS (SELECT 1 FROM MoldStock ms WHERE ms.PatternId = v.PatternId AND ms.SandTypeId = CAST(SandTypeId AS CHAR)))
+    FROM tmpRejectionDetail t JOIN RejectionDetailView v ON v.RejectionId = t.RejectionId LEFT JOIN PatternMaster p ON p.PatternId = v.PatternId
+    WHERE (IFNULL(PatternId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.PatternId = PatternId) AND (IFNULL(SandTypeId, 0) = 0 OR EXISTS (SELECT 1 FROM MoldStock ms WHERE ms.PatternId = v.PatternId AND ms.SandTypeId = CAST(SandTypeId AS CHAR)))
     GROUP BY v.PatternId, p.PatternCode ORDER BY p.PatternCode;
     SELECT v.PatternId, p.PatternCode, v.ReasonId, v.ReasonName, SUM(v.RejQty) AS RejQty, SUM(v.RejWeight) AS RejWeight
-    FROM RejectionDetailView v LEFT JOIN PatternMaster p ON p.PatternId = v.PatternId
-    WHERE v.EntityId = EntityId AND (IFNULL(CustomerId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CustomerId = CustomerId) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.CastingId = CastingId)
-      AND (IFNULL(CastingName, '') = '' OR v.CastingName LIKE CONCAT('%', CastingName, '%'))
-      AND (IFNULL(Furnace, '') = '' OR FIND_IN_SET(v.FurnaceId, Furnace) > 0)
-      AND (IFNULL(Shift, '') = '' OR EXISTS (SELECT 1 FROM CastingProduction cp WHERE cp.BatchId = v.BatchId AND cp.CastingId = v.CastingId AND FIND_IN_SET(cp.ShiftId, Shift) > 0))
-      AND (IFNULL(MetalId, 0) = 0 OR v.MetalId = MetalId) AND (IFNULL(EmployeeId, 0) = 0 OR v.EmployeeId = EmployeeId)
-      AND (DateFrom IS NULL OR DateFrom < '1901-01-01' OR IF(IsProductionDate, v.ProductionDate, v.RejectionDate) >= DATE(DateFrom))
-      AND (DateTo IS NULL OR DateTo < '1901-01-01' OR IF(IsProductionDate, v.ProductionDate, v.RejectionDate) < DATE(DateTo) + INTERVAL 1 DAY)
-      AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(v.PlantId, PlantId) > 0) AND (IFNULL(MetalType, '') = '' OR v.MetalType = MetalType)
-      AND (IFNULL(ComponentId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR EXISTS (SELECT 1 FROM CastingComponent cc WHERE cc.CastingId = v.CastingId AND cc.PartId = ComponentId))
-      AND (IFNULL(HeatCode, '') = '' OR v.HeatCode = HeatCode OR v.HeatNo = HeatCode) AND (IFNULL(BatchId, 0) = 0 OR v.BatchId = BatchId)
-      AND (IFNULL(isInhouse, 0) = 0 OR IFNULL(v.PageType, '') NOT IN ('MachineShop', 'JobWork', 'Core')) AND (IFNULL(PatternId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.PatternId = PatternId) AND (IFNULL(SandTypeId, 0) = 0 OR EXISTS (SELECT 1 FROM MoldStock ms WHERE ms.PatternId = v.PatternId AND ms.SandTypeId = CAST(SandTypeId AS CHAR)))
+    FROM tmpRejectionDetail t JOIN RejectionDetailView v ON v.RejectionId = t.RejectionId LEFT JOIN PatternMaster p ON p.PatternId = v.PatternId
+    WHERE (IFNULL(PatternId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR v.PatternId = PatternId) AND (IFNULL(SandTypeId, 0) = 0 OR EXISTS (SELECT 1 FROM MoldStock ms WHERE ms.PatternId = v.PatternId AND ms.SandTypeId = CAST(SandTypeId AS CHAR)))
     GROUP BY v.PatternId, p.PatternCode, v.ReasonId, v.ReasonName ORDER BY p.PatternCode, v.ReasonName;
 END //
 

@@ -4,7 +4,7 @@ DELIMITER //
 DROP PROCEDURE IF EXISTS GetDieCodeProduction //
 CREATE PROCEDURE GetDieCodeProduction(IN EntryId CHAR(36), IN DieId CHAR(36), IN CastingId CHAR(36), IN MetalId INT, IN BatchId BIGINT, IN SearchText VARCHAR(200), IN DateFrom DATETIME, IN DateTo DATETIME, IN EntityId INT, IN PlantId VARCHAR(200))
 BEGIN
-    SELECT DISTINCT cp.DieId, d.DieCode FROM CastingProduction cp LEFT JOIN CastingMaster c ON c.CastingId = cp.CastingId LEFT JOIN PatternMaster d ON d.PatternId = cp.DieId LEFT JOIN ProductionBatch b ON b.BatchId = cp.BatchId LEFT JOIN MetalMaster m ON m.MetalId = cp.MetalId LEFT JOIN ProcessMaster pm ON pm.ProcessId = cp.ProcessId LEFT JOIN Equipment e ON e.EquipmentId = cp.MachineId
+    SELECT DISTINCT cp.DieId, d.DieCode FROM CastingProduction cp LEFT JOIN PatternMaster d ON d.PatternId = cp.DieId
     WHERE cp.EntityId = EntityId AND cp.IsDeleted = 0 AND (IFNULL(EntryId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cp.EntryId = EntryId) AND (IFNULL(DieId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cp.DieId = DieId) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cp.CastingId = CastingId)
       AND (IFNULL(MetalId, 0) = 0 OR cp.MetalId = MetalId) AND (IFNULL(BatchId, 0) = 0 OR cp.BatchId = BatchId)
       AND (DateFrom IS NULL OR DateFrom < '1901-01-01' OR cp.ProductionDate >= DATE(DateFrom)) AND (DateTo IS NULL OR DateTo < '1901-01-01' OR cp.ProductionDate < DATE(DateTo) + INTERVAL 1 DAY)
@@ -15,7 +15,7 @@ END //
 DROP PROCEDURE IF EXISTS GetDieNameProduction //
 CREATE PROCEDURE GetDieNameProduction(IN EntryId CHAR(36), IN DieId CHAR(36), IN CastingId CHAR(36), IN MetalId INT, IN BatchId BIGINT, IN SearchText VARCHAR(200), IN DateFrom DATETIME, IN DateTo DATETIME, IN EntityId INT, IN PlantId VARCHAR(200))
 BEGIN
-    SELECT DISTINCT cp.DieId, d.PatternCode AS DieName FROM CastingProduction cp LEFT JOIN CastingMaster c ON c.CastingId = cp.CastingId LEFT JOIN PatternMaster d ON d.PatternId = cp.DieId LEFT JOIN ProductionBatch b ON b.BatchId = cp.BatchId LEFT JOIN MetalMaster m ON m.MetalId = cp.MetalId LEFT JOIN ProcessMaster pm ON pm.ProcessId = cp.ProcessId LEFT JOIN Equipment e ON e.EquipmentId = cp.MachineId
+    SELECT DISTINCT cp.DieId, d.PatternCode AS DieName FROM CastingProduction cp LEFT JOIN PatternMaster d ON d.PatternId = cp.DieId
     WHERE cp.EntityId = EntityId AND cp.IsDeleted = 0 AND (IFNULL(EntryId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cp.EntryId = EntryId) AND (IFNULL(DieId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cp.DieId = DieId) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cp.CastingId = CastingId)
       AND (IFNULL(MetalId, 0) = 0 OR cp.MetalId = MetalId) AND (IFNULL(BatchId, 0) = 0 OR cp.BatchId = BatchId)
       AND (DateFrom IS NULL OR DateFrom < '1901-01-01' OR cp.ProductionDate >= DATE(DateFrom)) AND (DateTo IS NULL OR DateTo < '1901-01-01' OR cp.ProductionDate < DATE(DateTo) + INTERVAL 1 DAY)
@@ -26,7 +26,7 @@ END //
 DROP PROCEDURE IF EXISTS GetProductionCastingCode //
 CREATE PROCEDURE GetProductionCastingCode(IN EntryId CHAR(36), IN DieId CHAR(36), IN CastingId CHAR(36), IN MetalId INT, IN BatchId BIGINT, IN SearchText VARCHAR(200), IN DateFrom DATETIME, IN DateTo DATETIME, IN EntityId INT, IN PlantId VARCHAR(200))
 BEGIN
-    SELECT DISTINCT cp.CastingId, c.CastingCode, c.CastingName FROM CastingProduction cp LEFT JOIN CastingMaster c ON c.CastingId = cp.CastingId LEFT JOIN PatternMaster d ON d.PatternId = cp.DieId LEFT JOIN ProductionBatch b ON b.BatchId = cp.BatchId LEFT JOIN MetalMaster m ON m.MetalId = cp.MetalId LEFT JOIN ProcessMaster pm ON pm.ProcessId = cp.ProcessId LEFT JOIN Equipment e ON e.EquipmentId = cp.MachineId
+    SELECT DISTINCT cp.CastingId, c.CastingCode, c.CastingName FROM CastingProduction cp LEFT JOIN CastingMaster c ON c.CastingId = cp.CastingId
     WHERE cp.EntityId = EntityId AND cp.IsDeleted = 0 AND (IFNULL(EntryId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cp.EntryId = EntryId) AND (IFNULL(DieId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cp.DieId = DieId) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cp.CastingId = CastingId)
       AND (IFNULL(MetalId, 0) = 0 OR cp.MetalId = MetalId) AND (IFNULL(BatchId, 0) = 0 OR cp.BatchId = BatchId)
       AND (DateFrom IS NULL OR DateFrom < '1901-01-01' OR cp.ProductionDate >= DATE(DateFrom)) AND (DateTo IS NULL OR DateTo < '1901-01-01' OR cp.ProductionDate < DATE(DateTo) + INTERVAL 1 DAY)
@@ -37,7 +37,7 @@ END //
 DROP PROCEDURE IF EXISTS GetProductionBatchNoData //
 CREATE PROCEDURE GetProductionBatchNoData(IN EntryId CHAR(36), IN DieId CHAR(36), IN CastingId CHAR(36), IN MetalId INT, IN BatchId BIGINT, IN SearchText VARCHAR(200), IN DateFrom DATETIME, IN DateTo DATETIME, IN EntityId INT, IN PlantId VARCHAR(200))
 BEGIN
-    SELECT DISTINCT cp.BatchId, b.BatchNo, cp.HeatNo FROM CastingProduction cp LEFT JOIN CastingMaster c ON c.CastingId = cp.CastingId LEFT JOIN PatternMaster d ON d.PatternId = cp.DieId LEFT JOIN ProductionBatch b ON b.BatchId = cp.BatchId LEFT JOIN MetalMaster m ON m.MetalId = cp.MetalId LEFT JOIN ProcessMaster pm ON pm.ProcessId = cp.ProcessId LEFT JOIN Equipment e ON e.EquipmentId = cp.MachineId
+    SELECT DISTINCT cp.BatchId, b.BatchNo, cp.HeatNo FROM CastingProduction cp LEFT JOIN ProductionBatch b ON b.BatchId = cp.BatchId
     WHERE cp.EntityId = EntityId AND cp.IsDeleted = 0 AND (IFNULL(EntryId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cp.EntryId = EntryId) AND (IFNULL(DieId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cp.DieId = DieId) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cp.CastingId = CastingId)
       AND (IFNULL(MetalId, 0) = 0 OR cp.MetalId = MetalId) AND (IFNULL(BatchId, 0) = 0 OR cp.BatchId = BatchId)
       AND (DateFrom IS NULL OR DateFrom < '1901-01-01' OR cp.ProductionDate >= DATE(DateFrom)) AND (DateTo IS NULL OR DateTo < '1901-01-01' OR cp.ProductionDate < DATE(DateTo) + INTERVAL 1 DAY)

@@ -35,15 +35,6 @@ BEGIN
     ORDER BY m.IntMonth;
 END //
 
-DROP PROCEDURE IF EXISTS SalesAnalysisChart //
-CREATE PROCEDURE SalesAnalysisChart(IN EntityId BIGINT, IN PlantId VARCHAR(200))
-BEGIN
-    SELECT DATE(d.DispatchDate) AS `Date`, SUM(dt.Qty * dt.Rate) AS TotalDeliverdAmount
-    FROM DispatchMaster d JOIN DispatchTrans dt ON dt.DispatchID = d.DispatchID
-    WHERE d.EntityId = EntityId AND d.IsDeleted = 0 AND d.IsCancel = 0 AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(d.PlantId, PlantId) > 0)
-    GROUP BY DATE(d.DispatchDate) ORDER BY `Date`;
-END //
-
 DROP PROCEDURE IF EXISTS InsertCastingDimInspEntry //
 CREATE PROCEDURE InsertCastingDimInspEntry(IN ReportNo VARCHAR(50), IN InspectionDate DATETIME, IN CastingId CHAR(36), IN EntryNo VARCHAR(50), IN CreatedBy INT, IN EntityId INT, IN SeriesId BIGINT, IN OrderId CHAR(36), IN InspectionQty DECIMAL(18,3), IN Note VARCHAR(1000), IN UpdateSrNo INT, IN SampleQty DECIMAL(18,3), IN DrawingNo VARCHAR(100), IN IsStatic TINYINT(1), IN ProcessId CHAR(36), IN MetalId INT, IN SurfaceCondition VARCHAR(200), IN InspectionDetail LONGTEXT, IN HeatWiseEntry LONGTEXT)
 BEGIN

@@ -74,7 +74,7 @@ namespace DAL
         public Task<IEnumerable<T>> GetMachineShopCastingCodeAsync<T>(string castingName, Guid machineId, Guid processId, long entityId, string plantId) =>
             GetListAsync<T>("GetMachineShopCasting", p => { p.AddWithValue("@CastingId", Guid.Empty); p.AddWithValue("@CastingName", castingName); AddMachine(p, machineId, processId, entityId, plantId); });
 
-        public Task<IEnumerable<T>> GetImagesAsync<T>(Guid id) => GetListAsync<T>("GetCastingImages", p => p.AddWithValue("@CastingId", id));
+        public Task<IEnumerable<T>> GetImagesAsync<T>(Guid id) => GetListAsync<T>("GetFetchImageFiles", p => p.AddWithValue("@CastingId", id));
 
         /// <summary>Castings with finished stock to dispatch.</summary>
         public Task<IEnumerable<T>> GetCastingNameForDispatchAsync<T>(bool isExport, string castingName, int entityId, string plantId) =>
@@ -104,7 +104,7 @@ namespace DAL
         /// <summary>Tables: [0] the entity's castings, [1] their metals with weights and drawings.</summary>
         public DataSet GetCastings(long entityId) => GetDataSet("GetCastings", p => p.AddWithValue("@EntityId", entityId));
 
-        public DataTable GetMetalLookup(long entityId) => GetDataTable("GetMetalLookup", p => p.AddWithValue("@EntityId", entityId));
+        public DataTable GetMetalLookup(long entityId) => GetDataTable("GetCastingMetalGrades", p => p.AddWithValue("@EntityId", entityId));
 
         /// <summary>The pattern's id, or an empty id when the code is unknown.</summary>
         public Guid ValidatePatternCode(long entityId, string patternCode)

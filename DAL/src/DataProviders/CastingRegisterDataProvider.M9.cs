@@ -20,11 +20,11 @@ namespace DAL
 
         public Task<int> GetTotalCastingRecordsSand(CastingRegisterRequestContext obj) => Count("GetTotalCastingRecordsSand", obj);
 
-        public DataTable GetCastingAccessDetailsFromCastingMaster_All(CastingRegisterRequestContext obj) => GetDataTable("GetCastingAccessDetailsFromCastingMaster_All", p => AddFilters(p, obj));
+        public DataTable GetCastingAccessDetailsFromCastingMaster_All(CastingRegisterRequestContext obj) => GetDataTable("SearchingCastingRegister_ALL", p => AddAllPages(p, obj));
 
-        public DataTable GetCastingAccessDetailsFromCastingMaster(CastingRegisterRequestContext obj) => GetDataTable("GetCastingAccessDetailsFromCastingMaster", p => AddFilters(p, obj));
+        public DataTable GetCastingAccessDetailsFromCastingMaster(CastingRegisterRequestContext obj) => GetDataTable("GetSearchingCastingRegister", p => AddAllPages(p, obj));
 
-        public DataTable GetCastingAccessDetailsFromCastingMasterSand(CastingRegisterRequestContext obj) => GetDataTable("GetCastingAccessDetailsFromCastingMasterSand", p => AddFilters(p, obj));
+        public DataTable GetCastingAccessDetailsFromCastingMasterSand(CastingRegisterRequestContext obj) => GetDataTable("SearchingCastingRegisterSand", p => AddAllPages(p, obj));
 
         public DataTable SelectCastingMetalDetailsByCastingID(CastingRegisterRequestContext obj) => GetDataTable("SelectCastingMetalDetailsByCastingID", p => p.AddWithValue("@CastingId", obj.CastingId));
 
@@ -32,7 +32,7 @@ namespace DAL
 
         public DataTable GetCastingDetailWithCore(CastingRegisterRequestContext obj) => GetDataTable("GetCastingDetailWithCore", p => AddFilters(p, obj));
 
-        public DataTable GetImage(CastingRegisterRequestContext obj) => GetDataTable("GetCastingImage", p => p.AddWithValue("@CastingId", obj.CastingId));
+        public DataTable GetImage(CastingRegisterRequestContext obj) => GetDataTable("GetFetchImageFiles", p => p.AddWithValue("@CastingId", obj.CastingId));
 
         public Task<DataTable> GetPartsDetailsForReports(CastingRegisterRequestContext obj) =>
             Task.FromResult(GetDataTable("GetPartsDetailsForReports", p => { p.AddWithValue("@CastingId", obj.CastingId); p.AddWithValue("@EntityId", obj.EntityId); }));
@@ -57,6 +57,14 @@ namespace DAL
             AddFilters(p, obj);
             p.AddWithValue("@PageNumber", obj.PageNumber);
             p.AddWithValue("@PageSize", obj.PageSize);
+        }
+
+        /// <summary>The paged register procedures with page size 0 give every row.</summary>
+        private static void AddAllPages(MySqlParameterCollection p, CastingRegisterRequestContext obj)
+        {
+            AddFilters(p, obj);
+            p.AddWithValue("@PageNumber", 0);
+            p.AddWithValue("@PageSize", 0);
         }
 
         private static void AddFilters(MySqlParameterCollection p, CastingRegisterRequestContext obj)

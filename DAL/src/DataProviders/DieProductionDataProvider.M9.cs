@@ -31,7 +31,7 @@ namespace DAL
                 Casting = (obj.Items ?? new List<dgvitementry>()).Select(i => new { Casting_ID = i.CastingId, ProductionQty = i.ProductionQty, OK_Qty = i.OKQty, Rejected_qty = i.RejectedQty,
                     Weight = i.CastingnetWeight, ReasonID = i.Reason, ReferanceId = i.ReferanceId, SerialNo = 1, UniqueId = uniqueId, Batch_No = obj.HeatNo })
             };
-            return Task.FromResult(Convert.ToInt32(ExecuteScalar("SaveProduction", p =>
+            return Task.FromResult(Convert.ToInt32(ExecuteScalar("SaveProductionRows", p =>
             {
                 p.AddWithValue("@BatchId", obj.batchid); p.AddWithValue("@EntityId", obj.EntityId); p.AddWithValue("@PlantId", obj.PlantId);
                 p.AddWithValue("@UserId", obj.UserId); p.AddWithValue("@BatchTable", JsonConvert.SerializeObject(rows)); p.AddWithValue("@TimeDetail", "[]");
@@ -57,7 +57,7 @@ namespace DAL
 
         /// <summary>Stores the production grids of the entry against the batch; returns the casting rows stored.</summary>
         public Task<int> InsertProductionEntry(PouringRequestContext obj, DataTable rrEntry, DataTable heatCodeDetails, DataTable timeDetail, DataTable boq) =>
-            Task.FromResult(Convert.ToInt32(ExecuteScalar("InsertProductionEntry", p => AddEntry(p, obj, timeDetail))));
+            Task.FromResult(Convert.ToInt32(ExecuteScalar("SaveProductionRows", p => AddEntry(p, obj, timeDetail))));
 
         /// <summary>Replaces the batch's production with the edited grids (stock and rejections follow); returns the casting rows stored.</summary>
         public Task<int> UpdateProductionEntry(PouringRequestContext obj, DataTable rrEntry, DataTable heatCodeDetails, DataTable timeDetail, DataTable boq) =>

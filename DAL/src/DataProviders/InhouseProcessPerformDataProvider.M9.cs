@@ -12,7 +12,7 @@ namespace DAL
     public partial class InhouseProcessPerformDataProvider
     {
         public Task<int> GetCastingGradeprocessStock(InhouseProcessPerformRequestContext obj) =>
-            Task.FromResult(Convert.ToInt32(ExecuteScalar("GetCastingGradeprocessStock", p => AddProcess(p, obj))));
+            Task.FromResult(Convert.ToInt32(ExecuteScalar("GetCastingProcessStock", p => AddProcess(p, obj))));
 
         public async Task<T> GetCastingStockAsync<T>(InhouseProcessPerformRequestContext obj)
         {

@@ -19,7 +19,7 @@ namespace DAL
             GetDataTable("OrderVsSalesChart", p => { p.AddWithValue("@CastingId", castingId); p.AddWithValue("@CustomerId", customerId); p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); });
 
         public DataTable SalesAnalysisChart(long entityId, string plantId) =>
-            GetDataTable("SalesAnalysisChart", p => { p.AddWithValue("@EntityId", entityId); p.AddWithValue("@PlantId", plantId); });
+            GetDataTable("App_ManagCharts", p => { p.AddWithValue("@P_Parameter", 4); p.AddWithValue("@EntityID", entityId); p.AddWithValue("@PlantIdString", plantId); });
 
         /// <summary>Stores the inspection report with its parameters and heats; answers 1 once stored (the procedure selects the new inspection id).</summary>
         public int InsertCastingDimInspEntry(string reportNo, string inspectionDate, string castingId, string entryNo, string createdBy, string entityId, long seriesId, string orderId,
