@@ -105,7 +105,7 @@ LEFT JOIN CustomerMaster s ON s.CustomerId = j.SupplierId
 LEFT JOIN ProcessMaster pm ON pm.ProcessId = j.ProcessId
 LEFT JOIN CastingMaster c ON c.CastingId = j.CastingId
 LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemID = j.ItemId
-LEFT JOIN ProductionBatch b ON b.BatchId = j.BatchId;
+LEFT JOIN ProductionBatch b ON b.BatchId = j.BatchId //
 
 -- A job-return line with its names and the job-out it came back against.
 CREATE OR REPLACE VIEW vwJobReturn AS
@@ -123,7 +123,7 @@ LEFT JOIN CastingMaster c ON c.CastingId = r.CastingId
 LEFT JOIN MetalMaster m ON m.MetalId = c.MetalId
 LEFT JOIN PurchaseItemMaster i ON i.PurchaseItemID = r.ItemId
 LEFT JOIN ProductionBatch b ON b.BatchId = r.BatchId
-WHERE r.IsDeleted = 0;
+WHERE r.IsDeleted = 0 //
 
 -- Job-out numbers in the date range: IsPending 1 keeps those not fully returned, PageType 1 those with a job return.
 DROP PROCEDURE IF EXISTS GetJobOutNumberDate //
