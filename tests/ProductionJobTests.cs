@@ -201,6 +201,12 @@ namespace synoNor.Tests
             Assert.Equal(6m, dashboard["responseModel"].Sum(r => (decimal)r["RejectedQty"]));
             var otherPlant = await _Api.Post("RejectionReports/GetReasonWiseRejectionReport", new { CastingId = casting, EntityId = 1, PlantidString = "99" });
             Assert.Equal("", otherPlant["responseModel"].Single()["Reason"].ToString());
+            var castingWise = await _Api.Post("Reports/CastingwiseRejection", new { CastingId = casting, EntityId = 1 });
+            Assert.Equal(6m, (decimal)castingWise["responseModel"].Single()["RejectedQty"]);
+            var mainScreen = await _Api.Post("Reports/CastingWiseRejectionMainScreen", new { CastingId = casting, EntityId = 1 });
+            Assert.Equal(6m, (decimal)mainScreen["responseModel"].Single()["RejectedQty"]);
+            var clickScreen = await _Api.Post("Reports/CastingWiseRejectionClickScreen", new { CastingId = casting, EntityId = 1 });
+            Assert.Equal(6m, clickScreen["responseModel"].Sum(r => (decimal)r["rejectedQty"]));
         }
 
         [Fact]

@@ -339,6 +339,18 @@ namespace synoNor.Tests
             Assert.Equal(new[] { "H" + name + "1" }, melter1.Select(r => r["HeatNo"].ToString()));
             Assert.Contains("ProductionDateFrom : " + day.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture), pdf);
             Assert.Contains("H" + name + "2", pdf);
+
+            // A third heat of the furnace and day, deleted in the melting register: the period reports leave it out.
+            await _Api.Post("Melting/AddMeltingTransactions", new { furnace = "F" + name, meltingDate = day.AddHours(9), shift = "A", heatNo = "H" + name + "3", metal = "M" + name, melter = "Ravi", metalCharge = "C1", EntityId = 1, PlantId = 1, transactions = new[] { new { itemname = "Pig iron", consumptionQTY = 100 } } });
+            var dayFilter = new { startDate = day, endDate = day, entityId = 1, plantId = "1" };
+            int heatsBefore = (int)(await Report("Reports/GetDaywiseTotalHeat", dayFilter)).Single()["TotalHeat"];
+            await _Api.Post("MeltingEntry/DeleteProductionSandAsync", new { EntityID = 1, Batch_Id = long.Parse(Scalar("SELECT BatchId FROM ProductionBatch WHERE HeatNo = @Heat", new { Heat = "H" + name + "3" })) });
+
+            Assert.Equal(heatsBefore - 1, (int)(await Report("Reports/GetDaywiseTotalHeat", dayFilter)).Single()["TotalHeat"]);
+            furnaces = await Report("Reports/GetFurnaceSummaryData", new { furnaceId = 0, entityId = 1, productiondateFrom = day, productionDateTo = day });
+            Assert.Equal(2, (int)furnaces.Single(r => r["FurnaceName"].ToString() == "F" + name)["TotalHeat"]);
+            var register = await Report("Reports/GetHeatNo_MeltingAndPouringRegister", new { EntityId = 1, StartDate = day, EndDate = day });
+            Assert.Equal(new[] { "H" + name + "1", "H" + name + "2" }, register.Select(r => r["HeatNo"].ToString()).Where(h => h.StartsWith("H" + name)));
         }
 
         [Fact]

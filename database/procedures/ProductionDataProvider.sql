@@ -134,7 +134,7 @@ END //
 DROP PROCEDURE IF EXISTS GetProductionWiseMetal //
 CREATE PROCEDURE GetProductionWiseMetal(IN EntityId BIGINT)
 BEGIN
-    SELECT DISTINCT m.MetalId, m.MetalName FROM ProductionBatch b JOIN MetalMaster m ON m.MetalId = b.MetalId WHERE b.EntityId = EntityId ORDER BY m.MetalName;
+    SELECT DISTINCT m.MetalId, m.MetalName FROM ProductionBatch b JOIN MetalMaster m ON m.MetalId = b.MetalId WHERE b.EntityId = EntityId AND b.IsDeleted = 0 ORDER BY m.MetalName;
 END //
 
 DROP PROCEDURE IF EXISTS GetPlanningMetal //
@@ -450,7 +450,7 @@ BEGIN
         WHERE v.EntityId = EntityId AND v.RejectedQty > 0 AND IFNULL(v.HeatNo, '') <> '' ORDER BY v.HeatNo;
     ELSE
         SELECT DISTINCT b.HeatNo FROM RejectionEntry r JOIN ProductionBatch b ON b.BatchId = r.BatchId
-        WHERE r.EntityId = EntityId AND IFNULL(b.HeatNo, '') <> '' ORDER BY b.HeatNo;
+        WHERE r.EntityId = EntityId AND r.IsDeleted = 0 AND IFNULL(b.HeatNo, '') <> '' ORDER BY b.HeatNo;
     END IF;
 END //
 
@@ -955,7 +955,7 @@ BEGIN
       AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
       AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR re.RejectionDate >= DATE(StartDate))
       AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR re.RejectionDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
-      AND re.EntityId = EntityId
+      AND re.EntityId = EntityId AND re.IsDeleted = 0
       AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(pb.PlantId, PlantId) > 0)
       AND (IFNULL(MetalType, '') = '' OR mm.MetalType = MetalType)
       AND (IFNULL(BatchId, 0) = 0 OR re.BatchId = BatchId)
@@ -978,13 +978,13 @@ CREATE PROCEDURE GetCastingWiseRejectionMainScreen(IN `RejectionDateFrom` DATETI
     IN `PrintCustomerCode` INT)
 BEGIN
     SELECT RANK() OVER (ORDER BY SUM(re.Quantity) DESC) AS RankNo, cm.CastingName, cm.CastingCode, mm.MetalName, SUM(re.Quantity) AS RejectedQty, ROUND(SUM(re.Quantity * IFNULL(cm.NetWeight, 0)), 2) AS RejectedWeight,
-        ROUND(SUM(re.Quantity) * 100 / NULLIF((SELECT SUM(r2.Quantity) FROM RejectionEntry r2 WHERE r2.EntityId = EntityId AND (IFNULL(RejectionDateFrom, '0001-01-01') < '1901-01-01' OR r2.RejectionDate >= DATE(RejectionDateFrom)) AND (IFNULL(RejectionDateTo, '0001-01-01') < '1901-01-01' OR r2.RejectionDate < DATE_ADD(DATE(RejectionDateTo), INTERVAL 1 DAY))), 0), 2) AS PercentageOfTotal,
+        ROUND(SUM(re.Quantity) * 100 / NULLIF((SELECT SUM(r2.Quantity) FROM RejectionEntry r2 WHERE r2.EntityId = EntityId AND r2.IsDeleted = 0 AND (IFNULL(RejectionDateFrom, '0001-01-01') < '1901-01-01' OR r2.RejectionDate >= DATE(RejectionDateFrom)) AND (IFNULL(RejectionDateTo, '0001-01-01') < '1901-01-01' OR r2.RejectionDate < DATE_ADD(DATE(RejectionDateTo), INTERVAL 1 DAY))), 0), 2) AS PercentageOfTotal,
         cm.CastingId, MAX(re.DieId) AS DieId, mm.MetalId, '' AS FilePath, cu.CustomerName
     FROM RejectionEntry re LEFT JOIN ReasonMaster rm ON rm.ReasonId = re.ReasonId LEFT JOIN CastingMaster cm ON cm.CastingId = re.CastingId LEFT JOIN MetalMaster mm ON mm.MetalId = cm.MetalId LEFT JOIN CustomerMaster cu ON cu.CustomerId = cm.CustomerId LEFT JOIN ProductionBatch pb ON pb.BatchId = re.BatchId
     WHERE 1 = 1
       AND (IFNULL(RejectionDateFrom, '0001-01-01') < '1901-01-01' OR re.RejectionDate >= DATE(RejectionDateFrom))
       AND (IFNULL(RejectionDateTo, '0001-01-01') < '1901-01-01' OR re.RejectionDate < DATE_ADD(DATE(RejectionDateTo), INTERVAL 1 DAY))
-      AND re.EntityId = EntityId
+      AND re.EntityId = EntityId AND re.IsDeleted = 0
       AND (IFNULL(MetalId, 0) = 0 OR cm.MetalId = MetalId)
       AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR re.CastingId = CastingId)
       AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
@@ -1002,7 +1002,7 @@ CREATE PROCEDURE GetCastingWiseRejectionClickScreen(IN `RejectionDateFrom` DATET
 BEGIN
     SELECT DATE_FORMAT(re.RejectionDate, '%d-%m-%Y') AS RejectionDate, rm.ReasonName AS RejectionReason, SUM(re.Quantity) AS RejectedQty, ROUND(SUM(re.Quantity * IFNULL(cm.NetWeight, 0)), 2) AS RejectedWeight
     FROM RejectionEntry re LEFT JOIN ReasonMaster rm ON rm.ReasonId = re.ReasonId LEFT JOIN CastingMaster cm ON cm.CastingId = re.CastingId
-    WHERE re.EntityId = EntityId AND re.CastingId = CastingId AND (IFNULL(MetalId, 0) = 0 OR cm.MetalId = MetalId)
+    WHERE re.EntityId = EntityId AND re.IsDeleted = 0 AND re.CastingId = CastingId AND (IFNULL(MetalId, 0) = 0 OR cm.MetalId = MetalId)
       AND (IFNULL(RejectionDateFrom, '0001-01-01') < '1901-01-01' OR re.RejectionDate >= DATE(RejectionDateFrom)) AND (IFNULL(RejectionDateTo, '0001-01-01') < '1901-01-01' OR re.RejectionDate < DATE_ADD(DATE(RejectionDateTo), INTERVAL 1 DAY))
     GROUP BY DATE(re.RejectionDate), DATE_FORMAT(re.RejectionDate, '%d-%m-%Y'), rm.ReasonName
     ORDER BY DATE(re.RejectionDate);
@@ -1014,7 +1014,7 @@ CREATE PROCEDURE GetHeatNo(IN `CastingId` CHAR(36),
     IN `PlantId` VARCHAR(500))
 BEGIN
     SELECT DISTINCT pb.BatchId, pb.BatchNo FROM ProductionBatch pb LEFT JOIN ProductionCasting cp ON cp.BatchId = pb.BatchId
-    WHERE pb.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(pb.PlantId, PlantId) > 0) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cp.CastingId = CastingId)
+    WHERE pb.EntityId = EntityId AND pb.IsDeleted = 0 AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(pb.PlantId, PlantId) > 0) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cp.CastingId = CastingId)
     ORDER BY pb.BatchId DESC;
 END //
 
@@ -1076,7 +1076,7 @@ BEGIN
     SELECT pb.BatchId, pb.BatchNo, pb.HeatNo, DATE(pb.ProductionDate) AS ProductionDate, mm.MetalName, fm.FurnaceName
     FROM ProductionBatch pb LEFT JOIN MetalMaster mm ON mm.MetalId = pb.MetalId LEFT JOIN FurnaceMaster fm ON fm.FurnaceId = pb.FurnaceId
     WHERE 1 = 1
-      AND pb.EntityId = EntityId
+      AND pb.EntityId = EntityId AND pb.IsDeleted = 0
       AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate >= DATE(StartDate))
       AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
     ORDER BY pb.ProductionDate, pb.BatchId;
@@ -1093,7 +1093,7 @@ BEGIN
     WHERE 1 = 1
       AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate >= DATE(StartDate))
       AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
-      AND pb.EntityId = EntityId
+      AND pb.EntityId = EntityId AND pb.IsDeleted = 0
       AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(pb.PlantId, PlantId) > 0)
     GROUP BY DATE(pb.ProductionDate), DATE_FORMAT(pb.ProductionDate, '%d-%m-%Y')
     ORDER BY DATE(pb.ProductionDate);
@@ -1135,8 +1135,7 @@ BEGIN
       AND (IFNULL(FurnaceId, 0) = 0 OR pb.FurnaceId = FurnaceId)
       AND (IFNULL(ProductiondateFrom, '0001-01-01') < '1901-01-01' OR pb.ProductionDate >= DATE(ProductiondateFrom))
       AND (IFNULL(ProductionDateTo, '0001-01-01') < '1901-01-01' OR pb.ProductionDate < DATE_ADD(DATE(ProductionDateTo), INTERVAL 1 DAY))
-      AND pb.EntityId = EntityId
-      AND (IFNULL(ProductionDateTo, '0001-01-01') < '1901-01-01' OR pb.ProductionDate < DATE_ADD(DATE(ProductionDateTo), INTERVAL 1 DAY))
+      AND pb.EntityId = EntityId AND pb.IsDeleted = 0
     GROUP BY fm.FurnaceName
     ORDER BY fm.FurnaceName;
 END //
@@ -1206,7 +1205,7 @@ BEGIN
     SELECT cm.CastingCode, cm.CastingName, IF(IFNULL(IsHeatwise, 0) = 1, pb.HeatNo, '') AS HeatNo, SUM(cp.ProdQnty) AS ProductionQty,
         ROUND(SUM(IFNULL((SELECT SUM(b.ChargingQty) FROM BatchChargeConsumption b WHERE b.BatchId = cp.BatchId), 0) * cp.ProdQnty * IFNULL(cm.NetWeight, 0) / NULLIF((SELECT SUM(c2.ProdQnty * IFNULL(m2.NetWeight, 0)) FROM ProductionCasting c2 LEFT JOIN CastingMaster m2 ON m2.CastingId = c2.CastingId WHERE c2.BatchId = cp.BatchId), 0)), 3) AS ConsumedQty
     FROM ProductionCasting cp JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId
-    WHERE pb.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(pb.PlantId, PlantId) > 0) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cp.CastingId = CastingId) AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
+    WHERE pb.EntityId = EntityId AND pb.IsDeleted = 0 AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(pb.PlantId, PlantId) > 0) AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR cp.CastingId = CastingId) AND (IFNULL(CastingName, '') = '' OR cm.CastingName LIKE CONCAT('%', CastingName, '%'))
       AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate >= DATE(StartDate)) AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
     GROUP BY cm.CastingCode, cm.CastingName, IF(IFNULL(IsHeatwise, 0) = 1, pb.HeatNo, '')
     ORDER BY cm.CastingName;
@@ -1219,7 +1218,7 @@ CREATE PROCEDURE ForgingReport(IN `EntityId` INT,
     IN `PlantId` VARCHAR(500))
 BEGIN
     SELECT cm.CastingCode, cm.CastingName, SUM(cp.ProdQnty) AS ProductionQty, SUM(cp.OkQnty) AS OKQty FROM ProductionCasting cp JOIN ProductionBatch pb ON pb.BatchId = cp.BatchId LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId
-    WHERE pb.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(pb.PlantId, PlantId) > 0) AND (IFNULL(`Month`, 0) = 0 OR MONTH(pb.ProductionDate) = `Month`) AND (IFNULL(`Year`, 0) = 0 OR YEAR(pb.ProductionDate) = `Year`)
+    WHERE pb.EntityId = EntityId AND pb.IsDeleted = 0 AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(pb.PlantId, PlantId) > 0) AND (IFNULL(`Month`, 0) = 0 OR MONTH(pb.ProductionDate) = `Month`) AND (IFNULL(`Year`, 0) = 0 OR YEAR(pb.ProductionDate) = `Year`)
     GROUP BY cm.CastingCode, cm.CastingName ORDER BY cm.CastingName;
 END //
 
