@@ -344,6 +344,8 @@ namespace synoNor.Tests
             await _Api.Post("Melting/AddMeltingTransactions", new { furnace = "F" + name, meltingDate = day.AddHours(9), shift = "A", heatNo = "H" + name + "3", metal = "M" + name, melter = "Ravi", metalCharge = "C1", EntityId = 1, PlantId = 1, transactions = new[] { new { itemname = "Pig iron", consumptionQTY = 100 } } });
             var dayFilter = new { startDate = day, endDate = day, entityId = 1, plantId = "1" };
             int heatsBefore = (int)(await Report("Reports/GetDaywiseTotalHeat", dayFilter)).Single()["TotalHeat"];
+            var countFilter = new { entityId = 1, plant = "1", startDate = day, endDate = day };
+            int dashboardHeatsBefore = (int)(await Report("Dashboard/GetProductionDashboardCount", countFilter))[1]["Table1"].Single()["HeatCount"];
             await _Api.Post("MeltingEntry/DeleteProductionSandAsync", new { EntityID = 1, Batch_Id = long.Parse(Scalar("SELECT BatchId FROM ProductionBatch WHERE HeatNo = @Heat", new { Heat = "H" + name + "3" })) });
 
             Assert.Equal(heatsBefore - 1, (int)(await Report("Reports/GetDaywiseTotalHeat", dayFilter)).Single()["TotalHeat"]);
@@ -351,6 +353,8 @@ namespace synoNor.Tests
             Assert.Equal(2, (int)furnaces.Single(r => r["FurnaceName"].ToString() == "F" + name)["TotalHeat"]);
             var register = await Report("Reports/GetHeatNo_MeltingAndPouringRegister", new { EntityId = 1, StartDate = day, EndDate = day });
             Assert.Equal(new[] { "H" + name + "1", "H" + name + "2" }, register.Select(r => r["HeatNo"].ToString()).Where(h => h.StartsWith("H" + name)));
+            Assert.Equal(new[] { "H" + name + "1", "H" + name + "2" }, (await Report("Reports/MeltingSummary", filter)).Select(r => r["heatNo"].ToString()));
+            Assert.Equal(dashboardHeatsBefore - 1, (int)(await Report("Dashboard/GetProductionDashboardCount", countFilter))[1]["Table1"].Single()["HeatCount"]);
         }
 
         [Fact]
@@ -644,6 +648,9 @@ namespace synoNor.Tests
             Sql("INSERT INTO ProductionBatch (BatchNo, HeatNo, BatchType, ProductionDate, EntityId, PlantId) VALUES (@Heat, @Heat, 3, CURDATE(), 1, @Plant);" +
                            "INSERT INTO BatchChargeConsumption (BatchId, EntityId, PurchaseItemId, Type, ChargingQty, LossKg) VALUES (LAST_INSERT_ID(), 1, @Item, 'C', 180, 4)",
                 new { Heat = "CH" + s.Name, Plant = plant, Item = p.ItemP });
+            Sql("INSERT INTO ProductionBatch (BatchNo, HeatNo, BatchType, ProductionDate, EntityId, PlantId, IsDeleted) VALUES (@Heat, @Heat, 3, CURDATE(), 1, @Plant, 1);" +
+                           "INSERT INTO BatchChargeConsumption (BatchId, EntityId, PurchaseItemId, Type, ChargingQty, LossKg) VALUES (LAST_INSERT_ID(), 1, @Item, 'C', 50, 2)",
+                new { Heat = "CX" + s.Name, Plant = plant, Item = p.ItemP });
             string plantId = plant.ToString();
 
             var costing = await Report("Dashboard/GetCostingReportOptimise", new { EntityId = 1, PlantId = plantId, StartDate = DateTime.Today, EndDate = DateTime.Today });

@@ -16,7 +16,7 @@ BEGIN
       AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR cp.ProductionDate >= DATE(StartDate)) AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR cp.ProductionDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
     GROUP BY cp.CastingId, cm.CastingCode, cm.CastingName ORDER BY cm.CastingName;
     SELECT ROUND(SUM(b.ChargingQty), 3) AS ChargedQty, ROUND(SUM(IFNULL(b.LossKg, 0)), 3) AS LossKg FROM BatchChargeConsumption b JOIN ProductionBatch pb ON pb.BatchId = b.BatchId
-    WHERE pb.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(pb.PlantId, PlantId) > 0) AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate >= DATE(StartDate)) AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY));
+    WHERE pb.EntityId = EntityId AND pb.IsDeleted = 0 AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(pb.PlantId, PlantId) > 0) AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate >= DATE(StartDate)) AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY));
 END //
 
 DELIMITER ;

@@ -842,7 +842,7 @@ BEGIN
     FROM CastingProductionView cp LEFT JOIN CastingMaster cm ON cm.CastingId = cp.CastingId
     WHERE IFNULL(cp.IsDeleted, 0) = 0 AND cp.EntityId = EntityId AND (IFNULL(Plant, '') = '' OR FIND_IN_SET(cp.PlantId, Plant) > 0)
       AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR cp.ProductionDate >= DATE(StartDate)) AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR cp.ProductionDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY));
-    SELECT COUNT(*) AS HeatCount FROM ProductionBatch pb WHERE pb.EntityId = EntityId AND (IFNULL(Plant, '') = '' OR FIND_IN_SET(pb.PlantId, Plant) > 0)
+    SELECT COUNT(*) AS HeatCount FROM ProductionBatch pb WHERE pb.EntityId = EntityId AND pb.IsDeleted = 0 AND (IFNULL(Plant, '') = '' OR FIND_IN_SET(pb.PlantId, Plant) > 0)
       AND (IFNULL(StartDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate >= DATE(StartDate)) AND (IFNULL(EndDate, '0001-01-01') < '1901-01-01' OR pb.ProductionDate < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY));
 END //
 
@@ -1118,7 +1118,7 @@ BEGIN
       AND (IFNULL(BatchId, 0) = 0 OR pb.BatchId = BatchId)
       AND (IFNULL(OperatorId, 0) <= 0 OR pb.OperatorId = OperatorId)
       AND (IFNULL(Shift, '') = '' OR FIND_IN_SET(pb.Shift, Shift) > 0)
-      AND pb.EntityId = EntityId
+      AND pb.EntityId = EntityId AND pb.IsDeleted = 0
       AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(pb.PlantId, PlantId) > 0)
     ORDER BY pb.ProductionDate, pb.BatchId;
 END //
