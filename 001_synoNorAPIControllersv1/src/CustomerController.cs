@@ -118,7 +118,7 @@ namespace synoNor.API.Controllers.v1
                 if (entityId == 0)
                     return GetHttpResponse<IEnumerable<VMCustomerMaster>>(ResponseStatus.Error, null, "Entity name does not exists");
                 var response = await this._CustomerService.GetCustomers(entityId,flagType).ConfigureAwait(false);
-                return GetHttpResponse(ResponseStatus.Success, response.Count());
+                return GetHttpResponse(ResponseStatus.Success, response);
             }
             catch (Exception ex)
             {
