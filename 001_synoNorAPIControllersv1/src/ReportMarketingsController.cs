@@ -1,3 +1,4 @@
+using synoNor.API.CustomAuthorization;
 using synoNor.Common.Models.Request;
 using synoNor.Common.Models.Response;
 using synoNor.Db.Entities;
@@ -14,6 +15,7 @@ namespace synoNor.API.Controllers.v1
     /// <summary>
     /// {namespace} is a route parameter, so each value of that segment reaches this controller.
     /// </summary>
+    [CustomAuthorizationFilter]
     [RoutePrefix("api/{namespace}/ReportMarketings")]
     public class ReportMarketingsController : ControllerBase
     {
