@@ -37,14 +37,17 @@ namespace synoNor.API.Controllers.v1
         {
             try
             {
+                if (File.Exists(GetLetterHeadImagePath())) File.Delete(GetLetterHeadImagePath());
                 if (!File.Exists(GetLetterHeadImagePath()))
                 {
                     DownloadFooterHeadFromDB("LetterHead", EntityId, "LetterHead.jpeg");
                 }
+                if (File.Exists(GetLogoImagePath())) File.Delete(GetLogoImagePath());
                 if (!File.Exists(GetLogoImagePath()))
                 {
                     DownloadFooterHeadFromDB("Logo", EntityId, "Logo.jpeg");
                 }
+                if (File.Exists(GetFooterImagePath())) File.Delete(GetFooterImagePath());
                 if (!File.Exists(GetFooterImagePath()))
                 {
                     DownloadFooterHeadFromDB("FooterHead", EntityId, "Footer.jpeg");
@@ -99,6 +102,7 @@ namespace synoNor.API.Controllers.v1
         {
             try
             {
+                if (File.Exists(GetLetterHeadImagePath())) File.Delete(GetLetterHeadImagePath());
                 if (!File.Exists(GetLetterHeadImagePath()))
                 {
                     DownloadFooterHeadFromDB("LetterHead", entityId, "LetterHead.jpeg");
