@@ -203,6 +203,7 @@ namespace synoNor.API.Controllers.v1
             }
         }
 
+        [CustomAuthorizationFilter]
         [HttpPost]
         [Route("MeltingSummary/Export")]
         public async Task<HttpResponseMessage> MeltingSummaryExport([FromBody]GetMeltingSummary getMeltingSummary)
