@@ -127,6 +127,7 @@ namespace synoNor.API.Controllers.v1
 			}
 		}
 
+		[CustomAuthorizationFilter]
 		[HttpDelete]
 		[Route("DeleteUser/{id}")]
 		public async Task<HttpResponseMessage> DeleteUser(int id)
@@ -307,6 +308,7 @@ namespace synoNor.API.Controllers.v1
 
 		}
 
+		[CustomAuthorizationFilter]
 		[HttpPost]
 		[Route("UpdateUserProfileDetail")]
 		public async Task<HttpResponseMessage> UpdateUserProfileDetail([FromBody]GetUserDetail getuserdetail)
@@ -1045,6 +1047,7 @@ namespace synoNor.API.Controllers.v1
         #endregion
         #region USERTYPE MASTER
 
+        [CustomAuthorizationFilter]
         [HttpPost]
         [Route("DeleteUser")]
         public async Task<HttpResponseMessage> DeleteUserAsync([FromBody]UserRequestContext obj)
