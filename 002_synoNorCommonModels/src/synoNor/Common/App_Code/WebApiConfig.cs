@@ -11,7 +11,6 @@ namespace synoNor.Common.App_Code
         private const string _ConfigurationSettingsFileName = "SQLConnector.xml";
         
         private static bool _IsInitialized;
-        private static DatabaseConnector.SqlConnectionDetails _ConfigurationSettings;
         public static DatabaseConnector.SqlConnectionDetails ConfigurationSettings
         {
             get
@@ -281,7 +280,7 @@ public static string GetConnectionString()
             if (string.IsNullOrWhiteSpace(tenantCode))
                 return;
                 
-            string cacheKey = TENANT_CACHE_PREFIX + tenantCode.Trim().ToUpperInvariant();
+            string cacheKey = TENANT_CACHE_PREFIX + tenantCode.Trim().ToLowerInvariant();
             _TenantCache.Remove(cacheKey);
         }
 
@@ -428,14 +427,12 @@ public static string GetConnectionString()
 
         private static void SetConfigurationSettings(DatabaseConnector.SqlConnectionDetails settings)
         {
-            _ConfigurationSettings = settings;
             System.Runtime.Remoting.Messaging.CallContext.LogicalSetData(CONFIG_SETTINGS_KEY, settings);
         }
 
         private static DatabaseConnector.SqlConnectionDetails GetCurrentConfigurationSettings()
         {
-            DatabaseConnector.SqlConnectionDetails contextSettings = System.Runtime.Remoting.Messaging.CallContext.LogicalGetData(CONFIG_SETTINGS_KEY) as DatabaseConnector.SqlConnectionDetails;
-            return contextSettings ?? _ConfigurationSettings;
+            return System.Runtime.Remoting.Messaging.CallContext.LogicalGetData(CONFIG_SETTINGS_KEY) as DatabaseConnector.SqlConnectionDetails;
         }
 
         private static string GetSQLServerName(string sqlInstanceName)
