@@ -25,7 +25,11 @@ namespace synoNor.Common.Extension
                     if (table.Columns.Contains(typeProperty.PropertyInfo.Name))
                     {
                         var value = row[typeProperty.PropertyInfo.Name];
-                        var convertedValue = value != null && !DBNull.Value.Equals(value) ? Convert.ChangeType(value, typeProperty.Type) : null;
+                        var convertedValue = value != null && !DBNull.Value.Equals(value)
+                            ? (!typeProperty.Type.IsEnum ? Convert.ChangeType(value, typeProperty.Type)
+                                : value is string ? Enum.Parse(typeProperty.Type, (string)value)
+                                : Enum.ToObject(typeProperty.Type, Convert.ChangeType(value, Enum.GetUnderlyingType(typeProperty.Type))))
+                            : null;
 
                         typeProperty.PropertyInfo.SetValue(obj, convertedValue, null);
                     }
