@@ -26,7 +26,7 @@ namespace synoNor.Common.Helper
         {
             StringBuilder _hash = new StringBuilder();
             MD5 _md5 = new MD5CryptoServiceProvider();
-            _md5.ComputeHash(Encoding.ASCII.GetBytes(text));
+            _md5.ComputeHash(Encoding.UTF8.GetBytes(text));
             byte[] _md5HashData = _md5.Hash;
 
             for (int i = 0; i < _md5HashData.Length; i++)
