@@ -302,9 +302,7 @@ namespace synoNor.Common.Helper
                         {
                             if (PrimIsFileUploadOnlineIcon == false)
                             {
-                                result = CheckAndCreateFolder(RefDocFolderName.ToString(), "/Icon/", StaticIP, FtpUserName, FTPPassword);
-                                if (result == false)
-                                    return result;
+                                CheckAndCreateFolder(RefDocFolderName.ToString(), "/Icon/", StaticIP, FtpUserName, FTPPassword);
                                 PrimIsFileUploadOnlineIcon = true;
                             }
                         }
@@ -443,7 +441,7 @@ namespace synoNor.Common.Helper
                                         return result;
                                     PrimIsFileUploadOnlineThumbnail = true;
                                 }
-                                if (RequiresIconFolder(RefDocFolderName))
+                                if (RequiresIconFolder(RefDocFolderName) || ContainsFolderName(RefDocFolderName, "CalibrationFiles"))
                                 {
                                     if (PrimIsFileUploadOnlineIcon == false)
                                     {
@@ -531,6 +529,8 @@ namespace synoNor.Common.Helper
                                     dtFileUploadImagefile = FileUploadImageDTFill(dtFileUploadImagefile, UploadFileName,
                                                                     dtImage.Rows[i]["SrNo"].ToString(), OriginalFileName);
                                 }
+                                else
+                                    return result;
                             }
                             else
                             {
