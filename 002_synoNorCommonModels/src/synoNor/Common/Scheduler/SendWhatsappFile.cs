@@ -80,6 +80,8 @@ namespace synoNor.Common.Scheduler
             {
                 // Only HttpRequestException is caught here; a missing file, missing API columns or
                 // a missing "id" in the upload reply will propagate to the caller.
+                response = new HttpResponseMessage(System.Net.HttpStatusCode.InternalServerError);
+                response.ReasonPhrase = "Error occurred during HTTP request: " + ex.Message;
                 return response;
             }
         }
