@@ -159,9 +159,9 @@ namespace synoNor.Servicie.Concrete
             else
                 dataSources.Add("BOQ", dt);
             string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
-            // Clearing the shared folder deletes files from every export, not only this
-            // register's.
-            if (!Directory.Exists(directoryPath)) { Directory.CreateDirectory(directoryPath); } else { foreach (string file in Directory.GetFiles(directoryPath)) { File.Delete(file); } }
+            // Files older than an hour are removed from the shared folder; newer ones may
+            // belong to an export that is still being read.
+            if (!Directory.Exists(directoryPath)) { Directory.CreateDirectory(directoryPath); } else { foreach (string file in Directory.GetFiles(directoryPath)) { if (File.GetLastWriteTime(file) < DateTime.Now.AddHours(-1)) File.Delete(file); } }
             var userName = obj.CreatedBy;
             var reportPath = ApplicationPathHelper.GetReportPath();
             // The seventh argument is false here but true in the other exports; it is passed
