@@ -395,7 +395,7 @@ namespace synoNor.Servicie.Concrete
 
                         // CityName is trimmed before the lookup. A return of 0 means no matching
                         // city, and the same rule applies to bank cities.
-                        int cityId = _CustomerDataProvider.ValidateCity(address.CityName.Trim());
+                        int cityId = String.IsNullOrEmpty(address.CityName) ? 0 : _CustomerDataProvider.ValidateCity(address.CityName.Trim());
                         if (cityId == 0)
                         {
                             errorRecords.Add(new ErrorRecord { FieldName = "AddressDetail.CityName", Message = "CityName is not valid" });
@@ -475,7 +475,7 @@ namespace synoNor.Servicie.Concrete
                             hasError = true;
                         }
 
-                        int cityId = _CustomerDataProvider.ValidateCity(bank.CityName.Trim());
+                        int cityId = String.IsNullOrEmpty(bank.CityName) ? 0 : _CustomerDataProvider.ValidateCity(bank.CityName.Trim());
                         if (cityId == 0)
                         {
                             errorRecords.Add(new ErrorRecord { FieldName = "BankDetail.CityName", Message = "CityName is not valid" });
@@ -527,7 +527,7 @@ namespace synoNor.Servicie.Concrete
                     if (!String.IsNullOrEmpty(cust.VendorCode)) row["VendorCode"] = cust.VendorCode.Trim(); else row["VendorCode"] = DBNull.Value;
                     if (!String.IsNullOrEmpty(cust.CustomerCode)) row["CustomerCode"] = cust.CustomerCode.Trim(); else row["CustomerCode"] = DBNull.Value;
                     if (!String.IsNullOrEmpty(cust.PANNo)) row["PAN"] = cust.PANNo.Trim(); else row["PAN"] = DBNull.Value;
-                    if (!String.IsNullOrEmpty(cust.GSTNo)) row["GST"] = cust.GSTNo.Trim(); else row["GST"] = "18AABCU9603R1ZM";
+                    if (!String.IsNullOrEmpty(cust.GSTNo)) row["GST"] = cust.GSTNo.Trim(); else row["GST"] = DBNull.Value;
                     row["PaymentTermsInDays"] = cust.PaymentTermsInDays;
 
                     String XML_Address = "";
@@ -589,17 +589,14 @@ namespace synoNor.Servicie.Concrete
                     string errorMessage = Convert.ToString(dataRow["ErrorMessage"]);
                     if (!String.IsNullOrEmpty(errorMessage))
                     {
-                        errorRecords.Add(new ErrorRecord { FieldName = "", Message = "Database Error : " + errorMessage });
-                        // This replaces the collected list with errorRecords, the list from the
-                        // last customer in the loop, plus the database message.
-                        responseVM.ErrorRecords = errorRecords;
+                        // The database message is added to the collected validation errors.
+                        responseVM.ErrorRecords.Add(new ErrorRecord { FieldName = "", Message = "Database Error : " + errorMessage });
                     }
                     
                 }
                 else
                 {
-                    errorRecords.Add(new ErrorRecord { FieldName = "", Message = "oops! Database operation was not successful." });
-                    responseVM.ErrorRecords = errorRecords;
+                    responseVM.ErrorRecords.Add(new ErrorRecord { FieldName = "", Message = "oops! Database operation was not successful." });
                 }
 
             }
