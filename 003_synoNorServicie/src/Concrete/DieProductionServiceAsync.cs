@@ -1472,7 +1472,7 @@ namespace synoNor.Servicie.Concrete
                     string[] timSetupPrs1 = tmpProcess.Split(':');
                     double hrsProcss1 = Convert.ToDouble(timSetupPrs1[0]);
                     double mnisPrs1 = Convert.ToDouble(timSetupPrs1[1]);
-                    tmpProcess = Convert.ToInt32(Convert.ToInt32(totaldays) * 24 + hrsProcss1).ToString() + ":" + mnisPrs1.ToString();
+                    tmpProcess = Convert.ToInt32(Convert.ToInt32(Math.Floor(totaldays)) * 24 + hrsProcss1).ToString() + ":" + mnisPrs1.ToString();
                 }
 
                 //actual process time
