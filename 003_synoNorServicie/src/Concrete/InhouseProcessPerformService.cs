@@ -297,7 +297,7 @@ namespace synoNor.Servicie.Concrete
                     // setup is required). Dividing by the per-piece time gives the pieces that
                     // should have been made. Example: 60 process minutes, a 5 minute overrun and
                     // PerQtyTime 7.25 give 65 / 7.25 = 8.96, which floors to 8.
-                    var QtyShouldProc = (MainTotolProcessMin + (!obj.IsSetupNotRequired ? (DiffSetupMin > 0 ? DiffSetupMin : 0) : 0)) / PerQtyTime;
+                    var QtyShouldProc = PerQtyTime != 0 ? (MainTotolProcessMin + (!obj.IsSetupNotRequired ? (DiffSetupMin > 0 ? DiffSetupMin : 0) : 0)) / PerQtyTime : 0;
                     // A negative should-produce count is reported as "0".
                     if (!(Convert.ToInt32(Math.Floor(QtyShouldProc)) < 0))
                     {
