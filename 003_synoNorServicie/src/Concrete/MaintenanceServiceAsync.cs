@@ -135,9 +135,9 @@ namespace synoNor.Servicie.Concrete
             List<ImageUploadcls> response = new List<ImageUploadcls>();
             foreach (var item in byteImageList)
             {
-                // The file name is the current tick count, so two images handled within one clock
-                // tick get the same name and the later one overwrites the earlier file.
-                string fn = string.Format("{0}.", DateTime.Now.Ticks);
+                // The file name is the current tick count plus a new Guid, so images handled within
+                // one clock tick still get distinct names.
+                string fn = string.Format("{0}_{1}.", DateTime.Now.Ticks, Guid.NewGuid().ToString("N"));
                 using (var ms = new MemoryStream(item))
                 {
                     // Image.FromStream throws ArgumentException when the bytes are not a readable
