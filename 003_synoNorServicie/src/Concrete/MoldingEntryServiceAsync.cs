@@ -3246,7 +3246,10 @@ namespace synoNor.Servicie.Concrete
             }
             obj.DTKEYVALUE = await SandStockShowHide(obj);
 
-            // The grid is always rebuilt empty here, so only the castings just added are returned.
+            // On update the grid holds the castings already entered. Otherwise it is rebuilt
+            // empty, so only the castings just added are returned.
+            if (obj.BTNADD == "UPDATE" && obj.DTCASTING != null)
+                dtCastingGrid = obj.DTCASTING;
             if (dtCastingGrid == null || dtCastingGrid.Columns.Count == 0)
                 dtCastingGrid = InitializeCastingTable();
             DataRow dr;
@@ -3383,8 +3386,10 @@ namespace synoNor.Servicie.Concrete
                 {
                     if (!string.IsNullOrEmpty(dtCastingGrid.Rows[i]["CastingId"].ToString()))
                         obj.CASTINGID = Guid.Parse(dtCastingGrid.Rows[i]["CastingId"].ToString());
-                    else
+                    else if (dtCastingGrid.Rows[i]["MultiCastingID"].ToString().Split(',').Length == 1)
                         obj.CASTINGID = Guid.Parse(dtCastingGrid.Rows[i]["MultiCastingID"].ToString());
+                    else
+                        obj.CASTINGID = Guid.Empty;
                     DtAddedCastingsData = await objMoldingEntryRepository.FetchCustomerOrderDetailsForMoldingAsync(obj);
                 }
                 if (applicationConfiguration.OrderWisePouring && applicationConfiguration.IsOrderPopUp
@@ -3427,13 +3432,15 @@ namespace synoNor.Servicie.Concrete
             DataSet dsRet = new DataSet();
             int PatternType = 0;
             DataTable dtCastingGrid = new DataTable();
-            int CastingrowForEdit = -1;
+            int CastingrowForEdit = obj.CASTINGGROWFOREDIT;
 
             DataTable DtCastingWiseOrder = new DataTable();
             DataTable DtAddedCastingsData = new DataTable();
 
             obj.DTKEYVALUE = await SandStockShowHide(obj);
 
+            if (obj.BTNADD == "UPDATE" && obj.DTCASTING != null)
+                dtCastingGrid = obj.DTCASTING;
             if (dtCastingGrid == null || dtCastingGrid.Columns.Count == 0)
                 dtCastingGrid = InitializeCastingTable();
             DataRow dr;
@@ -3491,10 +3498,10 @@ namespace synoNor.Servicie.Concrete
                 // AddUpdateMolding.
                 dr["MoldingFrom"] = 3;
                 dr["MatchPlateId"] = Guid.Empty;
-                dr["GrossWt"] = Convert.ToDouble(ds.Tables[1].Rows[0]["GrossWt"].ToString());
 
                 if (ds.Tables[1] != null && ds.Tables[1].Rows.Count > 0)
                 {
+                    dr["GrossWt"] = Convert.ToDouble(ds.Tables[1].Rows[0]["GrossWt"].ToString());
                     obj.GROSSWT = Convert.ToDouble(ds.Tables[1].Rows[0]["GrossWt"].ToString());
                     obj.BUNCHWT = CalculateBunchWeight(obj);
                 }
