@@ -131,8 +131,8 @@ namespace synoNor.Servicie.Concrete
                                     {
                                         // The last filtered row is checked before the PlanId
                                         // match. Whichever plan row reaches it therefore receives
-                                        // the full remaining TotalMoldQty, which may be negative
-                                        // or larger than its PlanQty.
+                                        // the full remaining TotalMoldQty, which may be larger
+                                        // than its PlanQty.
                                         if (i + 1 == dtFiltered.Rows.Count)
                                         {
                                             dtReasonMaster.Rows[row]["ActualQty"] = TotalMoldQty;
@@ -148,14 +148,13 @@ namespace synoNor.Servicie.Concrete
                                         if (dtReasonMaster.Rows[row]["PlanId"].ToString() == PlanningPlanId)
                                         {
                                             var strPlanQty = dtReasonMaster.Rows[row]["PlanQty"].ToString();
-                                            // A row planned for more than was produced gets the
-                                            // produced quantity, and that quantity is taken from
-                                            // the remainder.
-                                            if (Convert.ToInt32(strPlanQty) > Convert.ToInt32(kQty))
+                                            // A row planned for more than the remainder gets the
+                                            // remainder, which is then used up.
+                                            if (Convert.ToInt32(strPlanQty) > TotalMoldQty)
                                             {
-                                                dtReasonMaster.Rows[row]["ActualQty"] = kQty;
-                                                dtReasonMaster.Rows[row]["ActualMoldQty"] = kQty;
-                                                TotalMoldQty = TotalMoldQty - Convert.ToInt32(kQty);
+                                                dtReasonMaster.Rows[row]["ActualQty"] = TotalMoldQty;
+                                                dtReasonMaster.Rows[row]["ActualMoldQty"] = TotalMoldQty;
+                                                TotalMoldQty = 0;
                                                 break;
                                             }
                                             else
@@ -234,7 +233,8 @@ namespace synoNor.Servicie.Concrete
                     for (int gdRow = 0; gdRow < dgvbatch.Rows.Count; gdRow++)
                     {
                         string Cvt = "0";
-                        Cvt = dgvbatch.Rows[gdRow]["OkQnty"].ToString();
+                        if (dgvbatch.Rows[gdRow]["OkQnty"] != DBNull.Value)
+                            Cvt = dgvbatch.Rows[gdRow]["OkQnty"].ToString();
                         string Csstid = Guid.Empty.ToString();
                         Csstid = dgvbatch.Rows[gdRow]["CastingID"].ToString();
                         string TCsstid = Guid.Empty.ToString();
@@ -256,7 +256,7 @@ namespace synoNor.Servicie.Concrete
                             else dr["PlanDate"] = "";
                             dr["ActualDate"] = obj.Productiondate.ToString("dd MMM yyyy");
                             dr["PlanQty"] = "0";
-                            dr["ActualQty"] = dgvbatch.Rows[gdRow]["OkQnty"].ToString();
+                            dr["ActualQty"] = Cvt;
                             dr["CastingId"] = TCsstid;
                             dr["PatternId"] = dgvbatch.Rows[gdRow]["PatternId"].ToString();
                             dr["PlanMasterID"] = obj.PlanMasterID;
