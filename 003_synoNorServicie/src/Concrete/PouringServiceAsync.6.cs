@@ -100,7 +100,7 @@ namespace synoNor.Servicie.Concrete
                                         // available, 6 already poured and 5 entered gives 10 - 11
                                         // = -1, so an error is returned.
                                         int alreadyPouredQty = obj.moldTypeIdXMLs.Where(x => x.PatternId == Guid.Parse(item.PatternId_Pln.ToString()) && x.MoldType == Guid.Parse(item.MoldTypeId_Pln.ToString())).Sum(x => string.IsNullOrEmpty(x.PourQty.ToString()) ? 0 : Convert.ToInt32(x.PourQty));
-                                        if (Convert.ToInt32(item.AvailableMold_Pln) - (alreadyPouredQty + item.PouredQty_Pln) < 0)
+                                        if (!string.IsNullOrEmpty(item.AvailableMold_Pln) && Convert.ToInt32(item.AvailableMold_Pln) - (alreadyPouredQty + item.PouredQty_Pln) < 0)
                                         {
                                             obj.DTERROR = AddErrorData(obj, "You entered mold qty greater than available mold.");
                                             return obj.DTERROR;
