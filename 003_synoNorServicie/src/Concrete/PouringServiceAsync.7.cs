@@ -170,9 +170,10 @@ namespace synoNor.Servicie.Concrete
                         }
                         else if (UpdatedHeatQty > 0)
                         {
-                            // SetOrderData spreads prodQty minus OKQTYPREV, not the difference
-                            // just computed. It also reads obj.DTORDERDETAILS, which this path has
-                            // not set from the parsed XML.
+                            // SetOrderData spreads prodQty minus OKQTYPREV over obj.DTORDERDETAILS,
+                            // so both are set to spread the difference over the parsed rows.
+                            obj.DTORDERDETAILS = dtOrderDetails;
+                            obj.OKQTYPREV = OldPouredQty;
                             var FinaldtOrderDetails = await SetOrderData(obj);
                             var response = GlobleFunctionsHelper.ConvertDataTableToDynamicList(FinaldtOrderDetails);
                             return await Task.FromResult(response);
@@ -184,8 +185,9 @@ namespace synoNor.Servicie.Concrete
                                 using (var sw = new StringWriter())
                                 {
                                     // Zero difference: quantities stay as posted and only the heat
-                                    // code is restamped. obj.DTORDERDETAILS is not set from the
-                                    // parsed XML on this path.
+                                    // code is restamped. obj.DTORDERDETAILS is set from the
+                                    // parsed XML first.
+                                    obj.DTORDERDETAILS = dtOrderDetails;
                                     var FinaldtOrderDetails = await SetHeatCodeInOrderTable(obj);
                                     var response = GlobleFunctionsHelper.ConvertDataTableToDynamicList(FinaldtOrderDetails);
                                     return await Task.FromResult(response);
