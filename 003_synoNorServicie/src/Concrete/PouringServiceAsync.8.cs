@@ -47,6 +47,12 @@ namespace synoNor.Servicie.Concrete
             return dtOrderDetails;
         }
 
+        private static int ParseQty(object value)
+        {
+            string text = Convert.ToString(value);
+            return string.IsNullOrWhiteSpace(text) ? 0 : Convert.ToInt32(text);
+        }
+
         private DataTable SetOrderDataQty(DataTable dtOrderDetails, int totalQty)
         {
             if (totalQty > 0 && dtOrderDetails != null && dtOrderDetails.Rows.Count > 0)
@@ -67,8 +73,8 @@ namespace synoNor.Servicie.Concrete
                         {
                             break;
                         }
-                        int alreadyPouredQty = Convert.ToInt32(Convert.ToString(dtOrderDetails.Rows[i]["PourQty"]));
-                        int pendingQty = Convert.ToInt32(Convert.ToString(dtOrderDetails.Rows[i]["PendingQty"]));
+                        int alreadyPouredQty = ParseQty(dtOrderDetails.Rows[i]["PourQty"]);
+                        int pendingQty = ParseQty(dtOrderDetails.Rows[i]["PendingQty"]);
                         // Skips orders that are already poured up to or past their pending
                         // quantity. Orders with nothing poured always qualify.
                         if (alreadyPouredQty == 0 || pendingQty - alreadyPouredQty > 0)
@@ -113,8 +119,8 @@ namespace synoNor.Servicie.Concrete
                         {
                             break;
                         }
-                        int alreadyPouredQty = Convert.ToInt32(Convert.ToString(dtOrderDetails.Rows[i]["PourQty"]));
-                        int pendingQty = Convert.ToInt32(Convert.ToString(dtOrderDetails.Rows[i]["PendingQty"]));
+                        int alreadyPouredQty = ParseQty(dtOrderDetails.Rows[i]["PourQty"]);
+                        int pendingQty = ParseQty(dtOrderDetails.Rows[i]["PendingQty"]);
 
                         int orderPendingQty = pendingQty - alreadyPouredQty;
 
@@ -143,7 +149,7 @@ namespace synoNor.Servicie.Concrete
                     // Anything still left after both passes exceeds every order's pending
                     // quantity, so it is all added to the last row as over-pour.
                     int lastrow = dtOrderDetails.Rows.Count - 1;
-                    int alreadyPouredQty = Convert.ToInt32(Convert.ToString(dtOrderDetails.Rows[lastrow]["PourQty"]));
+                    int alreadyPouredQty = ParseQty(dtOrderDetails.Rows[lastrow]["PourQty"]);
                     dtOrderDetails.Rows[lastrow]["PourQty"] = alreadyPouredQty + allocatableQty;
                     dtOrderDetails.Rows[lastrow]["BatchStock"] = alreadyPouredQty + allocatableQty;
                 }
@@ -244,7 +250,7 @@ namespace synoNor.Servicie.Concrete
                 var castingexist = dgvdata.AsEnumerable().Where(
                    x => x.Field<System.Guid>("CastingId") == strCastingId);
 
-                if (castingexist.Any())
+                if (castingexist.Any() && !string.IsNullOrEmpty(Convert.ToString(castingexist.FirstOrDefault().Field<string>("OrderXml"))))
                 {
                     string strXML = string.Empty;
                     int ttlQty = 0;
@@ -496,9 +502,7 @@ namespace synoNor.Servicie.Concrete
                     {
                         for (int i = 0; i < dtOrderDetails.Rows.Count; i++)
                         {
-                            // Blank PendingQty or AlreadyPouredQty throws here, since the
-                            // conversion is from a string.
-                            int Diff = Convert.ToInt32(dtOrderDetails.Rows[i]["PendingQty"].ToString()) - Convert.ToInt32(dtOrderDetails.Rows[i]["AlreadyPouredQty"].ToString());
+                            int Diff = ParseQty(dtOrderDetails.Rows[i]["PendingQty"]) - ParseQty(dtOrderDetails.Rows[i]["AlreadyPouredQty"]);
                             if (Diff > 0 && RemaintQty > 0)
                             {
                                 if (Diff >= RemaintQty)
