@@ -1647,7 +1647,7 @@ CREATE PROCEDURE InsertMachineShopEntry(IN MSProcessPerformID CHAR(36), IN PartI
     IN TransferQty BIGINT, IN ProcessTransferDate DATETIME, IN ProcessTransferEndDate DATETIME, IN StartTime DATETIME, IN EndTime DATETIME, IN SetupStartTime DATETIME,
     IN SetupEndTime DATETIME, IN IsSetupNotRequired TINYINT(1), IN Weight DOUBLE, IN ContractorID INT, IN UserID INT, IN EntityID INT, IN PlantId INT, IN MachineId CHAR(36),
     IN ConvertToPartId CHAR(36), IN LastFewEntriesForWt INT, IN ShiftId INT, IN Remarks VARCHAR(500), IN ConsumptionRows LONGTEXT, IN BatchRows LONGTEXT, IN BreakTimeRows LONGTEXT,
-    IN ToolRows LONGTEXT, IN TimeRows LONGTEXT, IN IsConsumptionMethod TINYINT(1), IN IsInwardBatchWise TINYINT(1), IN IsCastCodeEnable TINYINT(1))
+    IN ToolRows LONGTEXT, IN TimeRows LONGTEXT, IN IsConsumptionMethod TINYINT(1), IN IsInwardBatchWise TINYINT(1), IN IsCastCodeEnable TINYINT(1), IN TargetQty INT)
 BEGIN
     DECLARE vId CHAR(36) DEFAULT UUID();
     DECLARE done INT DEFAULT 0;
@@ -1658,12 +1658,12 @@ BEGIN
         WHERE j.TransferQty > 0;
     DECLARE CONTINUE HANDLER FOR NOT FOUND SET done = 1;
     INSERT INTO MSProcessPerform (MSProcessPerformID, ProcessDate, ProcessEndDate, StartTime, EndTime, SetupStartTime, SetupEndTime, CastingId, ProcessId, FromProcessId, MetalId,
-        Weight, BatchId, HeatCode, Qty, MachineId, ContractorId, ShiftId, Remarks, PageName, EntityId, PlantId, CreatedBy)
+        Weight, BatchId, HeatCode, Qty, MachineId, ContractorId, ShiftId, TargetQty, Remarks, PageName, EntityId, PlantId, CreatedBy)
     SELECT vId, ProcessTransferDate, ProcessTransferEndDate, StartTime, EndTime, IF(IsSetupNotRequired, NULL, SetupStartTime), IF(IsSetupNotRequired, NULL, SetupEndTime),
            IFNULL(NULLIF(ConvertToPartId, '00000000-0000-0000-0000-000000000000'), IFNULL(NULLIF(PartId, '00000000-0000-0000-0000-000000000000'), CastingId)), ProcessId, ProcessFrom, MetalId, Weight,
            IFNULL((SELECT MIN(j.batchID) FROM JSON_TABLE(IFNULL(BatchRows, '[]'), '$[*]' COLUMNS (batchID BIGINT PATH '$.batchID')) j), 0),
            (SELECT s.HeatCode FROM JSON_TABLE(IFNULL(BatchRows, '[]'), '$[*]' COLUMNS (stockbatchid BIGINT PATH '$.stockbatchid')) j JOIN CastingStock s ON s.CastingStockId = j.stockbatchid LIMIT 1),
-           TransferQty, NULLIF(MachineId, '00000000-0000-0000-0000-000000000000'), NULLIF(ContractorID, 0), NULLIF(ShiftId, 0), Remarks, 'MachineShop', EntityID, NULLIF(PlantId, 0), UserID;
+           TransferQty, NULLIF(MachineId, '00000000-0000-0000-0000-000000000000'), NULLIF(ContractorID, 0), NULLIF(ShiftId, 0), TargetQty, Remarks, 'MachineShop', EntityID, NULLIF(PlantId, 0), UserID;
     OPEN cur;
     moves: LOOP
         FETCH cur INTO vStock, vQty;

@@ -490,9 +490,10 @@ namespace synoNor.Servicie.Concrete
 
             // The target is computed from the process's standard times for this casting, metal,
             // process, machine and converted part, using the parsed dates above. The result is
-            // written to the request object's TargetQty.
+            // written to the request's TargetQty and to the entry that the insert stores.
             DataTable TimeDuration = _productionDataProvider.Fetch_TimeDuration(getMachineShopEntry.Casting_ID, getMachineShopEntry.Metal_ID, getMachineShopEntry.Process_ID, getMachineShopEntry.MachineId, getMachineShopEntry.ConvertToPartId);
             getMachineShopEntry.TargetQty = (long)(Convert.ToInt32(SetTimeDuration(TimeDuration, _getMachineShopEntry.ProcessTransfer_Date, _getMachineShopEntry.ProcessTransfer_EndDate, _getMachineShopEntry.StartTime, _getMachineShopEntry.EndTime, _getMachineShopEntry.SetupStartTime, _getMachineShopEntry.SetupEndTime, getMachineShopEntry.Transfer_Qty)));
+            _getMachineShopEntry.TargetQty = getMachineShopEntry.TargetQty;
 
             return await _productionDataProvider.InsertMachineShopEntryAsync(_getMachineShopEntry, XMLConsumption, XMLBatch, XMLBreakTime, XMLToolMapping, XMLMaintenance, applicationConfiguration.IsConsumptionMethod, applicationConfiguration.IsInwardBatchWise, applicationConfiguration.IsCastCodeEnable).ConfigureAwait(false);
         }

@@ -22,6 +22,7 @@ namespace DAL
                 p.AddWithValue("@BreakTimeRows", XmlRows.ToJson(xMLBreakTime, "XMLBreakTime")); p.AddWithValue("@ToolRows", XmlRows.ToJson(xMLToolMapping, "XMLToolMapping"));
                 p.AddWithValue("@TimeRows", XmlRows.ToJson(xMLMaintenance, "XMLMaintenance")); p.AddWithValue("@IsConsumptionMethod", isConsumptionMethod);
                 p.AddWithValue("@IsInwardBatchWise", isInwardBatchWise); p.AddWithValue("@IsCastCodeEnable", isCastCodeEnable);
+                p.AddWithValue("@TargetQty", _getMachineShopEntry.TargetQty);
             }));
 
         public Task<IEnumerable<T>> FetchProcessFromProcessAsync<T>(long userId, Guid castingId, long metalId, int qc, int isDisplayAllProcess, long entityId) =>

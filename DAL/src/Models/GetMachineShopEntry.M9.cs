@@ -9,5 +9,6 @@ namespace DAL.Models
         public DateTime StartTime { get; set; }
         public DateTime EndTime { get; set; }
         public long MachineShopEntryId { get; set; }
+        public long TargetQty { get; set; }
     }
 }
