@@ -342,7 +342,7 @@ namespace synoNor.Servicie.Concrete
                         if (foundRows.Count() > 0 && gtElements != "")
                         {
                             // An existing row is addressed by its stored SqNo, treated as a row
-                            // index. The row's SqNo is then overwritten with the current E1.
+                            // index. The row's SqNo is kept equal to that index.
                             int E = Convert.ToInt32(foundRows[0]["SqNo"].ToString());
                             // ElmntNamesClmn names the id column. It is cleared to an empty string
                             // on both the update and the append path.
@@ -352,7 +352,7 @@ namespace synoNor.Servicie.Concrete
                                 dtTmp.Rows[E]["Minimum"] = GrdValu;
                             else
                                 dtTmp.Rows[E]["Maximum"] = GrdValu;
-                            dtTmp.Rows[E]["SqNo"] = E1;
+                            dtTmp.Rows[E]["SqNo"] = E;
                         }
                         else
                         {
