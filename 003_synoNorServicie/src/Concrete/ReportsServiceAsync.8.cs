@@ -238,14 +238,13 @@ namespace synoNor.Servicie.Concrete
                 // so reordering rows or running it backwards would chain the wrong balances.
                 for (int i = 1; i < dtCastingTransaction.Rows.Count; i++)
                 {
-                    // Each operand is rounded to 3 decimals after parsing as float, so the balance
-                    // carries float precision and not decimal. float.Parse uses the current
-                    // culture, and it throws on an empty or DBNull value, because
-                    // DBNull.ToString() gives an empty string.
-                    dtCastingTransaction.Rows[i]["StockQty"] = Math.Round(float.Parse(dtCastingTransaction.Rows[i - 1]["BalanceQty"].ToString()), 3);
+                    // Each operand is rounded to 3 decimals after parsing as decimal, so the balance
+                    // carries decimal precision. decimal.Parse uses the current culture, and it throws
+                    // on an empty or DBNull value, because DBNull.ToString() gives an empty string.
+                    dtCastingTransaction.Rows[i]["StockQty"] = Math.Round(decimal.Parse(dtCastingTransaction.Rows[i - 1]["BalanceQty"].ToString()), 3);
                     // This reads the StockQty that was just written on this row, so this line has
                     // to stay after the line above.
-                    dtCastingTransaction.Rows[i]["BalanceQty"] = Math.Round(float.Parse(dtCastingTransaction.Rows[i]["StockQty"].ToString()), 3) + Math.Round(float.Parse(dtCastingTransaction.Rows[i]["TransactionQty"].ToString()), 3);
+                    dtCastingTransaction.Rows[i]["BalanceQty"] = Math.Round(decimal.Parse(dtCastingTransaction.Rows[i]["StockQty"].ToString()), 3) + Math.Round(decimal.Parse(dtCastingTransaction.Rows[i]["TransactionQty"].ToString()), 3);
                 }
                 // The loop edits row values in place. AcceptChanges commits them, so the rows are
                 // in the Unchanged state before they are copied and converted.
