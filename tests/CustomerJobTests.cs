@@ -253,7 +253,7 @@ namespace synoNor.Tests
 
             Assert.Equal("2 Data Inserted Successfully!", imported["responseModel"]["data"]["message"].ToString());
             var suppliers = (await _Api.Get("Supplier/Suppliers/1"))["responseModel"];
-            Assert.Equal("18AABCU9603R1ZM", suppliers.Single(s => s["supplierName"].ToString() == supplier)["gstNo"].ToString());
+            Assert.Equal("", suppliers.Single(s => s["supplierName"].ToString() == supplier)["gstNo"].ToString());
             Assert.Equal("29ABCDE1234F1Z5", suppliers.Single(s => s["supplierName"].ToString() == other)["gstNo"].ToString());
             Assert.Equal("2 out of 2 Data Inserted Successfully!", grn["responseModel"]["data"].ToString());
             var pending = (await _Api.Post("Customer/GetPendingInvoiceSupplier", new { entityId = 1 }))["responseModel"].Select(s => s["customerName"].ToString()).ToList();

@@ -163,8 +163,7 @@ namespace synoNor.Servicie.Concrete
             {
                 i++;
                 // A fresh list is created for each supplier, so errors never carry over between
-                // records. After the loop this variable still holds the last supplier's list, and
-                // the database-result handling below appends to it.
+                // records.
                 errorRecords = new List<ErrorRecord>();
                 int entityId = 0;
                 int plantId = 0;
@@ -261,7 +260,7 @@ namespace synoNor.Servicie.Concrete
                             hasError = true;
                         }
 
-                        int cityId = _CustomerDataProvider.ValidateCity(address.CityName.Trim());
+                        int cityId = string.IsNullOrEmpty(address.CityName) ? 0 : _CustomerDataProvider.ValidateCity(address.CityName.Trim());
                         if (cityId == 0)
                         {
                             errorRecords.Add(new ErrorRecord { FieldName = "AddressDetail.CityName", Message = "CityName is not valid" });
@@ -364,7 +363,7 @@ namespace synoNor.Servicie.Concrete
                             errorRecords.Add(new ErrorRecord { FieldName = "BankDetail.BranchName", Message = "BranchName can't be null or empty" });
                             hasError = true;
                         }
-                        int cityId = _CustomerDataProvider.ValidateCity(bank.CityName.Trim());
+                        int cityId = string.IsNullOrEmpty(bank.CityName) ? 0 : _CustomerDataProvider.ValidateCity(bank.CityName.Trim());
                         if (cityId == 0)
                         {
                             errorRecords.Add(new ErrorRecord { FieldName = "BankDetail.CityName", Message = "CityName is not valid" });
@@ -439,7 +438,7 @@ namespace synoNor.Servicie.Concrete
                     if (!string.IsNullOrEmpty(cust.GSTNo))
                         row["GST"] = cust.GSTNo.Trim();
                     else
-                        row["GST"] = "18AABCU9603R1ZM";
+                        row["GST"] = DBNull.Value;
 
                     // Written as given, with no trimming or empty check, unlike the optional text
                     // fields above.
@@ -504,14 +503,12 @@ namespace synoNor.Servicie.Concrete
                     string errorMessage = Convert.ToString(dr["ErrorMessage"]);
                     if (!string.IsNullOrEmpty(errorMessage))
                     {
-                        errorRecords.Add(new ErrorRecord { FieldName = "", Message = "Database Error : " + errorMessage });
-                        responseVM.ErrorRecords = errorRecords;
+                        responseVM.ErrorRecords.Add(new ErrorRecord { FieldName = "", Message = "Database Error : " + errorMessage });
                     }
                 }
                 else
                 {
-                    errorRecords.Add(new ErrorRecord { FieldName = "", Message = "oops! Database operation was not successful." });
-                    responseVM.ErrorRecords = errorRecords;
+                    responseVM.ErrorRecords.Add(new ErrorRecord { FieldName = "", Message = "oops! Database operation was not successful." });
                 }
             }
             if (responseVM.ErrorRecords.Count > 0)
