@@ -132,7 +132,8 @@ namespace synoNor.Servicie.Concrete
             {
                 foreach (var file in Directory.GetFiles(directoryPath))
                 {
-                    File.Delete(file);
+                    if (File.GetLastWriteTime(file) < DateTime.Now.AddHours(-1))
+                        File.Delete(file);
                 }
             }
             var userName = obj.CreatedBy;
@@ -605,8 +606,8 @@ namespace synoNor.Servicie.Concrete
             dataSources.Add("Test_Certificate_dtHeatMicroStructure", dtMicroStructure);
             dataSources.Add("DtHeatTreatment", dtHeatTreatment);
 
-            // Every file in this shared folder is removed before export, including files left by
-            // an earlier or concurrent export.
+            // Files older than an hour are removed from the shared folder; newer ones may
+            // belong to an export that is still being read.
             var directoryPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AttechmentPDF");
             if (!Directory.Exists(directoryPath))
                 Directory.CreateDirectory(directoryPath);
@@ -614,7 +615,8 @@ namespace synoNor.Servicie.Concrete
             {
                 foreach (var file in Directory.GetFiles(directoryPath))
                 {
-                    File.Delete(file);
+                    if (File.GetLastWriteTime(file) < DateTime.Now.AddHours(-1))
+                        File.Delete(file);
                 }
             }
 
