@@ -1249,13 +1249,13 @@ namespace synoNor.Servicie.Concrete
                             {
                                 string CastingName = dt.Rows[0]["CastingName"].ToString();
 
-                                // The first row supplies the casting name and is then removed.
-                                // After that the row count is the number of other items. For
-                                // example, 4 rows give "X and 3 more items". With a single row
-                                // nothing is removed, the count stays 1, and the message still
-                                // says "and 1 more items", so the else branch is never reached
-                                // here.
-                                if (dt.Rows.Count > 1)
+                                string Weight = dt.Rows[0]["Weight"].ToString();
+
+                                // The first row supplies the casting name and weight and is then
+                                // removed. After that the row count is the number of other items.
+                                // For example, 4 rows give "X and 3 more items", and a single row
+                                // gives just "X".
+                                if (dt.Rows.Count > 0)
                                 {
                                     dt.Rows.RemoveAt(0);
                                 }
@@ -1272,10 +1272,8 @@ namespace synoNor.Servicie.Concrete
                                     parameters2 = CastingName;
                                 }
 
-                                // The weight is read after the first row has been removed, so when
-                                // there are several rows it comes from the second row and not from
-                                // the row that supplied the casting name.
-                                string parameters3 = dt.Rows[0]["Weight"].ToString() + " Ton";
+                                // The weight comes from the same row that supplied the casting name.
+                                string parameters3 = Weight + " Ton";
                               
                                 HttpClient client = new HttpClient();
 
@@ -1365,17 +1363,16 @@ namespace synoNor.Servicie.Concrete
                             {
                                 string CastingName = dt.Rows[0]["CastingName"].ToString();
                                 
-                                // The pending-order table is the same object for every user. Each
-                                // pass through this loop removes one more row, so later users see
-                                // fewer items and a different weight, and the table can shrink to
-                                // its last row.
-                                if (dt.Rows.Count > 1)
+                                // The pending-order table is the same object for every user, so
+                                // the first row is removed from a per-user copy and the shared
+                                // table keeps all its rows.
+                                DataTable dtOrder = dt.Copy();
+                                if (dtOrder.Rows.Count > 0)
                                 {
-                                    dt.Rows.RemoveAt(0);
+                                    dtOrder.Rows.RemoveAt(0);
                                 }
-                                // Because rows are removed in the loop above, this count falls by
-                                // one for each user who is processed, until a single row is left.
-                                int excludeRowCount = dt.Rows.Count;
+                                // The rows left in the copy are the other items.
+                                int excludeRowCount = dtOrder.Rows.Count;
 
                                 string parameters1 = userName;
                                 string parameters2 = "";
@@ -1973,10 +1970,10 @@ namespace synoNor.Servicie.Concrete
                             DataTable dtUser = dtUserList.Clone();
                             dtUser.ImportRow(dtUserList.Rows[i]);
 
-                            // This throws if a user's CustomerId is null or not a valid Guid. The
-                            // resulting exception is not caught by the HttpRequestException
-                            // handler.
-                            var dt = await _WhatsappAPIDataProvider.PendingJobWorkStatus(obj.EntityId, Guid.Parse( dtUserList.Rows[i]["CustomerId"].ToString()));
+                            // A user whose CustomerId is null or not a valid Guid is treated as
+                            // having no data.
+                            Guid userCustomerId;
+                            var dt = Guid.TryParse(dtUserList.Rows[i]["CustomerId"].ToString(), out userCustomerId) ? await _WhatsappAPIDataProvider.PendingJobWorkStatus(obj.EntityId, userCustomerId) : null;
                             if (dt != null && dt.Rows.Count > 0)
                             {
                                 Dictionary<string, DataTable> dataSources = new Dictionary<string, DataTable>();
