@@ -86,6 +86,7 @@ namespace synoNor.API.Controllers.v1
             try
             {
                 var entityId = request.EntityId;
+                if (System.IO.File.Exists(GetLetterHeadImagePath())) System.IO.File.Delete(GetLetterHeadImagePath());
                 if (!System.IO.File.Exists(GetLetterHeadImagePath()))
                 {
                     DownloadFooterHeadFromDB("LetterHead", request.EntityId, "LetterHead.jpeg");

@@ -188,16 +188,19 @@ namespace synoNor.API.Controllers.v1
             try
             {
                 // if File Not Exist Download
+                if (File.Exists(GetLetterHeadImagePath())) File.Delete(GetLetterHeadImagePath());
                 if (!File.Exists(GetLetterHeadImagePath()))
                 {
                     // The three images are ensured in order before the export runs, because the
                     // export receives only their paths and not the image bytes.
                     DownloadFooterHeadFromDB("LetterHead", rfqRegisterRequestContext.EntityId, "LetterHead.jpeg");
                 }
+                if (File.Exists(GetLogoImagePath())) File.Delete(GetLogoImagePath());
                 if (!File.Exists(GetLogoImagePath()))
                 {
                     DownloadFooterHeadFromDB("Logo", rfqRegisterRequestContext.EntityId, "Logo.jpeg");
                 }
+                if (File.Exists(GetFooterImagePath())) File.Delete(GetFooterImagePath());
                 if (!File.Exists(GetFooterImagePath()))
                 {
                     // The image type key "FooterHead" differs from the file name "Footer.jpeg",
