@@ -105,7 +105,8 @@ namespace synoNor.Servicie.Concrete
             {
                 string[] existingFiles = Directory.GetFiles(directoryPath);
                 foreach (string file in existingFiles)
-                    File.Delete(file);
+                    if (File.GetLastWriteTime(file) < DateTime.Now.AddHours(-1))
+                        File.Delete(file);
             }
             string userName = requestContext.CreatedBy;
             string reportPath = ApplicationPathHelper.GetReportPath();

@@ -102,12 +102,13 @@ namespace synoNor.Servicie.Concrete
             }
             else
             {
-                // Every file already in the folder is deleted before each export, including files
-                // written by other exports that share this folder.
+                // Files older than an hour are removed from the shared folder; newer ones may
+                // belong to an export that is still being read.
                 string[] existingFiles = Directory.GetFiles(directoryPath);
                 foreach (string file in existingFiles)
                 {
-                    File.Delete(file);
+                    if (File.GetLastWriteTime(file) < DateTime.Now.AddHours(-1))
+                        File.Delete(file);
                 }
             }
 

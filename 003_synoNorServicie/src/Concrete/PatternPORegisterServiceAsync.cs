@@ -179,7 +179,8 @@ namespace synoNor.Servicie.Concrete
             {
                 var files = System.IO.Directory.GetFiles(directoryPath);
                 foreach (var file in files)
-                    System.IO.File.Delete(file);
+                    if (System.IO.File.GetLastWriteTime(file) < DateTime.Now.AddHours(-1))
+                        System.IO.File.Delete(file);
             }
 
             var userName = obj.CreatedBy;

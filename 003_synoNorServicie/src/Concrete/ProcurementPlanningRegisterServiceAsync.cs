@@ -99,9 +99,9 @@ namespace synoNor.Servicie.Concrete
             parameters.Add("Report_Header", letterHeadImage);
 
             string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
-            // Clears the shared attachment folder first, so earlier exports from any register are
-            // removed.
-            if (!Directory.Exists(directoryPath)) { Directory.CreateDirectory(directoryPath); } else { foreach (string file in Directory.GetFiles(directoryPath)) { File.Delete(file); } }
+            // Files older than an hour are removed from the shared folder; newer ones may
+            // belong to an export that is still being read.
+            if (!Directory.Exists(directoryPath)) { Directory.CreateDirectory(directoryPath); } else { foreach (string file in Directory.GetFiles(directoryPath)) { if (File.GetLastWriteTime(file) < DateTime.Now.AddHours(-1)) File.Delete(file); } }
             var userName = request.CreatedBy;
             var reportPath = ApplicationPathHelper.GetReportPath();
             ReportContext reportContext = GlobleFunctionsHelper.BuildReportContext(dataSources, parameters, (int)entityId, userName, true, "BOQ", true, reportPath, directoryPath, false, true, ExportFormat.PDF);

@@ -840,11 +840,12 @@ namespace synoNor.Servicie.Concrete
                 Directory.CreateDirectory(directoryPath); // Create directory if it doesn't exist
             else
             {
-                // Every file already in the folder is deleted before the export, including files
-                // written by other exports that use the same folder.
+                // Files older than an hour are removed from the shared folder; newer ones may
+                // belong to an export that is still being read.
                 foreach (string file in Directory.GetFiles(directoryPath)) //Clear folder for reports
                 {
-                    File.Delete(file);
+                    if (File.GetLastWriteTime(file) < DateTime.Now.AddHours(-1))
+                        File.Delete(file);
                 }
             }
 
@@ -998,7 +999,8 @@ namespace synoNor.Servicie.Concrete
             {
                 foreach (string file in Directory.GetFiles(directoryPath)) //Clear folder for reports
                 {
-                    File.Delete(file);
+                    if (File.GetLastWriteTime(file) < DateTime.Now.AddHours(-1))
+                        File.Delete(file);
                 }
             }
 
@@ -1123,7 +1125,8 @@ namespace synoNor.Servicie.Concrete
             {
                 foreach (string file in Directory.GetFiles(directoryPath)) //Clear folder for reports
                 {
-                    File.Delete(file);
+                    if (File.GetLastWriteTime(file) < DateTime.Now.AddHours(-1))
+                        File.Delete(file);
                 }
             }
             ReportContext reportContext = synoNor.Common.Helper.GlobleFunctionsHelper.BuildReportContext(dataSources, parameters,

@@ -186,12 +186,12 @@ namespace synoNor.Servicie.Concrete
             }
             else
             {
-                // Every existing file in the shared export folder is deleted before the new report
-                // is written, so a PDF another request has just exported can vanish before its
-                // caller reads it.
+                // Files older than an hour are removed from the shared folder; newer ones may
+                // belong to an export that is still being read.
                 foreach (string file in System.IO.Directory.GetFiles(directoryPath))
                 {
-                    System.IO.File.Delete(file);
+                    if (System.IO.File.GetLastWriteTime(file) < DateTime.Now.AddHours(-1))
+                        System.IO.File.Delete(file);
                 }
             }
             string reportPath = ApplicationPathHelper.GetReportPath();

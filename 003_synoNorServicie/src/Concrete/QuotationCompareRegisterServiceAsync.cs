@@ -107,9 +107,9 @@ namespace synoNor.Servicie.Concrete
             // indexer throws.
             int columnCount = (dt.AsEnumerable().Select(r => r["SupplierId"]).Distinct()).Count();
             string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
-            // The folder is shared by every export and cleared before each one. Only the newest
-            // file survives, and two exports running together can delete each other's output.
-            if (!Directory.Exists(directoryPath)) { Directory.CreateDirectory(directoryPath); } else { foreach (string file in Directory.GetFiles(directoryPath)) { File.Delete(file); } }
+            // Files older than an hour are removed from the shared folder; newer ones may
+            // belong to an export that is still being read.
+            if (!Directory.Exists(directoryPath)) { Directory.CreateDirectory(directoryPath); } else { foreach (string file in Directory.GetFiles(directoryPath)) { if (File.GetLastWriteTime(file) < DateTime.Now.AddHours(-1)) File.Delete(file); } }
             var userName = obj.CreatedBy;
             var reportPath = ApplicationPathHelper.GetReportPath();
             // Argument positions carry the meaning here, so any change to BuildReportContext's

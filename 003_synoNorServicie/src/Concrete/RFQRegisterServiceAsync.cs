@@ -112,12 +112,13 @@ namespace synoNor.Servicie.Concrete
                 Directory.CreateDirectory(directoryPath);
             else
             {
-                // Every file in the folder is deleted before a new export, so a PDF from an
-                // earlier request that has not been downloaded yet is lost.
+                // Files older than an hour are removed from the shared folder; newer ones may
+                // belong to an export that is still being read.
                 var Files = Directory.GetFiles(directoryPath);
                 foreach (var file in Files)
                 {
-                    File.Delete(file);
+                    if (File.GetLastWriteTime(file) < DateTime.Now.AddHours(-1))
+                        File.Delete(file);
                 }
             }
             string userName = requestContext.CreatedBy;
@@ -167,7 +168,8 @@ namespace synoNor.Servicie.Concrete
                 var Files = Directory.GetFiles(directoryPath);
                 foreach (var file in Files)
                 {
-                    File.Delete(file);
+                    if (File.GetLastWriteTime(file) < DateTime.Now.AddHours(-1))
+                        File.Delete(file);
                 }
             }
             string userName = rfqRegisterRequestContext.CreatedBy;

@@ -329,16 +329,16 @@ namespace synoNor.Servicie.Concrete
 
             string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
 
-            // The export folder is created on first use. Otherwise every file already in it is
-            // deleted before the new PDF is written. Any path returned by an earlier call may no
-            // longer point to an existing file after this runs.
+            // The export folder is created on first use. Otherwise files older than an hour are removed from
+            // it; newer ones may belong to an export that is still being read.
             if (!Directory.Exists(directoryPath))
                 Directory.CreateDirectory(directoryPath);
             else
             {
                 string[] files = Directory.GetFiles(directoryPath);
                 foreach (var file in files)
-                    File.Delete(file);
+                    if (File.GetLastWriteTime(file) < DateTime.Now.AddHours(-1))
+                        File.Delete(file);
             }
 
             string reportPath = ApplicationPathHelper.GetReportPath();

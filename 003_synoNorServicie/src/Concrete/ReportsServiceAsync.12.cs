@@ -147,14 +147,15 @@ namespace synoNor.Servicie.Concrete
                 {  "HeatDetailExists", heatDetailExists.ToString() }
             };
 
-            // Every file already in this folder is deleted before the export. Any earlier PDF in
-            // it is gone once a new report is built.
+            // Files older than an hour are removed from the shared folder; newer ones may
+            // belong to an export that is still being read.
             string directoryPath = System.Web.Hosting.HostingEnvironment.MapPath("~/AttechmentPDF/");
             if (!System.IO.Directory.Exists(directoryPath))
                 System.IO.Directory.CreateDirectory(directoryPath);
             else
                 foreach (string file in System.IO.Directory.GetFiles(directoryPath))
-                    System.IO.File.Delete(file);
+                    if (System.IO.File.GetLastWriteTime(file) < DateTime.Now.AddHours(-1))
+                        System.IO.File.Delete(file);
 
             string reportPath = ApplicationPathHelper.GetReportPath();
 

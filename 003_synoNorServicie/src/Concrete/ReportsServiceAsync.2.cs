@@ -183,7 +183,8 @@ namespace synoNor.Servicie.Concrete
 
                 foreach (string file in files)
                 {
-                    File.Delete(file);
+                    if (File.GetLastWriteTime(file) < DateTime.Now.AddHours(-1))
+                        File.Delete(file);
                 }
             }
             string reportPath = ApplicationPathHelper.GetReportPath();

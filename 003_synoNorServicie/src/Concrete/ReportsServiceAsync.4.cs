@@ -75,14 +75,13 @@ namespace synoNor.Servicie.Concrete
             }
             else
             {
-                // Every file already in the folder is deleted before this export is written,
-                // including PDFs left by other exports that share the folder. The returned path is
-                // only good until the next export that clears the folder. File.Delete throws if a
-                // file is still open elsewhere, and that exception ends this export.
+                // Files older than an hour are removed from the shared folder; newer ones may
+                // belong to an export that is still being read.
                 string[] files = Directory.GetFiles(directoryPath);
                 foreach (var file in files)
                 {
-                    File.Delete(file);
+                    if (File.GetLastWriteTime(file) < DateTime.Now.AddHours(-1))
+                        File.Delete(file);
                 }
             }
 
@@ -368,7 +367,8 @@ namespace synoNor.Servicie.Concrete
                 string[] files = Directory.GetFiles(directoryPath);
                 foreach (var file in files)
                 {
-                    File.Delete(file);
+                    if (File.GetLastWriteTime(file) < DateTime.Now.AddHours(-1))
+                        File.Delete(file);
                 }
             }
 
@@ -467,7 +467,8 @@ namespace synoNor.Servicie.Concrete
                 string[] files = Directory.GetFiles(directoryPath);
                 foreach (var file in files)
                 {
-                    File.Delete(file);
+                    if (File.GetLastWriteTime(file) < DateTime.Now.AddHours(-1))
+                        File.Delete(file);
                 }
             }
 

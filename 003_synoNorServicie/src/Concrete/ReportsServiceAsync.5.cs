@@ -150,19 +150,19 @@ namespace synoNor.Servicie.Concrete
                 Directory.CreateDirectory(directoryPath);
             else
             {
-                // Every file in the folder is deleted, not only files this report wrote, so
-                // anything else placed under this folder is lost on the next export.
+                // Files older than an hour are removed from the shared folder; newer ones may
+                // belong to an export that is still being read.
                 string[] files = Directory.GetFiles(directoryPath);
                 foreach (string file in files)
                 {
-                    File.Delete(file);
+                    if (File.GetLastWriteTime(file) < DateTime.Now.AddHours(-1))
+                        File.Delete(file);
                 }
             }
             var userName = getAvgPurchaseRate.CreatedBy;
 
             // The page code picks the report layout and page settings for this export. The
-            // returned path points into the folder above, so the caller must read the file before
-            // the next export clears it.
+            // returned path points into the folder above.
             var reportContext = GlobleFunctionsHelper.BuildReportContext(dataSources: dataSources,
             parameters: parameters,
             entityId: (int)entityId,
@@ -255,7 +255,8 @@ namespace synoNor.Servicie.Concrete
                 string[] files = Directory.GetFiles(directoryPath);
                 foreach (string file in files)
                 {
-                    File.Delete(file);
+                    if (File.GetLastWriteTime(file) < DateTime.Now.AddHours(-1))
+                        File.Delete(file);
                 }
             }
             var userName = getAvgPurchaseRate.CreatedBy;
@@ -427,7 +428,8 @@ namespace synoNor.Servicie.Concrete
                 string[] files = Directory.GetFiles(directoryPath);
                 foreach (string file in files)
                 {
-                    File.Delete(file);
+                    if (File.GetLastWriteTime(file) < DateTime.Now.AddHours(-1))
+                        File.Delete(file);
                 }
             }
             var userName = getPendingInwardReport.CreatedBy;
@@ -546,7 +548,8 @@ namespace synoNor.Servicie.Concrete
                 string[] files = Directory.GetFiles(directoryPath);
                 foreach (string file in files)
                 {
-                    File.Delete(file);
+                    if (File.GetLastWriteTime(file) < DateTime.Now.AddHours(-1))
+                        File.Delete(file);
                 }
             }
             var userName = request.CreatedBy;

@@ -59,10 +59,11 @@ namespace synoNor.Servicie.Concrete
                 Directory.CreateDirectory(directoryPath);
             else
             {
-                // This deletes all files in the folder, including those written by other report
-                // exports that use the same folder.
+                // Files older than an hour are removed from the shared folder; newer ones may
+                // belong to an export that is still being read.
                 foreach (var file in Directory.GetFiles(directoryPath))
-                    File.Delete(file);
+                    if (File.GetLastWriteTime(file) < DateTime.Now.AddHours(-1))
+                        File.Delete(file);
             }
             string userName = getPOFollowUpDetail.CreatedBy;
             string reportPath = ApplicationPathHelper.GetReportPath();
@@ -140,7 +141,8 @@ namespace synoNor.Servicie.Concrete
             else
             {
                 foreach (var file in Directory.GetFiles(directoryPath))
-                    File.Delete(file);
+                    if (File.GetLastWriteTime(file) < DateTime.Now.AddHours(-1))
+                        File.Delete(file);
             }
             string userName = getAccountPayableReport.CreatedBy;
             string reportPath = ApplicationPathHelper.GetReportPath();
@@ -296,7 +298,8 @@ namespace synoNor.Servicie.Concrete
             else
             {
                 foreach (var file in Directory.GetFiles(directoryPath))
-                    File.Delete(file);
+                    if (File.GetLastWriteTime(file) < DateTime.Now.AddHours(-1))
+                        File.Delete(file);
             }
             string userName = getSupplierEval.CreatedBy;
             string reportPath = ApplicationPathHelper.GetReportPath();
