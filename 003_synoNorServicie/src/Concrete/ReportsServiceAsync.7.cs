@@ -616,10 +616,10 @@ namespace synoNor.Servicie.Concrete
                 // -3 give StockQty 10 and BalanceQty 7.
                 for (int i = 1; i < dtCastingTransaction.Rows.Count; i++)
                 {
-                    // Values are parsed as float and rounded to 3 places. float.Parse uses the
+                    // Values are parsed as decimal and rounded to 3 places. decimal.Parse uses the
                     // current culture, so the decimal separator must match it.
-                    dtCastingTransaction.Rows[i]["StockQty"] = Math.Round(float.Parse(dtCastingTransaction.Rows[i - 1]["BalanceQty"].ToString()), 3);
-                    dtCastingTransaction.Rows[i]["BalanceQty"] = Math.Round(float.Parse(dtCastingTransaction.Rows[i]["StockQty"].ToString()), 3) + Math.Round(float.Parse(dtCastingTransaction.Rows[i]["TransactionQty"].ToString()), 3);
+                    dtCastingTransaction.Rows[i]["StockQty"] = Math.Round(decimal.Parse(dtCastingTransaction.Rows[i - 1]["BalanceQty"].ToString()), 3);
+                    dtCastingTransaction.Rows[i]["BalanceQty"] = Math.Round(decimal.Parse(dtCastingTransaction.Rows[i]["StockQty"].ToString()), 3) + Math.Round(decimal.Parse(dtCastingTransaction.Rows[i]["TransactionQty"].ToString()), 3);
                 }
 
                 // The rows are copied back into the original table rather than replacing it, so
@@ -663,12 +663,12 @@ namespace synoNor.Servicie.Concrete
                         lblOpeningStockText = "Opening Stock : " + dtCastingTransaction.Rows[0]["StockQty"].ToString();
                         // The results are label strings such as "Closing Stock : 47", not numbers.
                         // Callers receive them as text.
-                        lblClosingStockText = "Closing Stock : " + (Math.Round(float.Parse(dtCastingTransaction.Rows[dtCastingTransaction.Rows.Count - 1]["BalanceQty"].ToString()), 3) - Math.Round(float.Parse(lblRejQtyText), 3) + Math.Round(float.Parse(lblJOQtyText), 3)).ToString();
+                        lblClosingStockText = "Closing Stock : " + (Math.Round(decimal.Parse(dtCastingTransaction.Rows[dtCastingTransaction.Rows.Count - 1]["BalanceQty"].ToString()), 3) - Math.Round(decimal.Parse(lblRejQtyText), 3) + Math.Round(decimal.Parse(lblJOQtyText), 3)).ToString();
                     }
                     else
                     {
                         lblOpeningStockText = "Opening Stock : " + 0;
-                        lblClosingStockText = "Closing Stock : " + (Math.Round(float.Parse(dtCastingTransaction.Rows[dtCastingTransaction.Rows.Count - 1]["BalanceQty"].ToString()), 3) + Math.Round(float.Parse(lblJOQtyText), 3)).ToString();
+                        lblClosingStockText = "Closing Stock : " + (Math.Round(decimal.Parse(dtCastingTransaction.Rows[dtCastingTransaction.Rows.Count - 1]["BalanceQty"].ToString()), 3) + Math.Round(decimal.Parse(lblJOQtyText), 3)).ToString();
                     }
                 }
                 else
