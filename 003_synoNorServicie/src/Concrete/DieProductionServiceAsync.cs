@@ -1561,7 +1561,7 @@ namespace synoNor.Servicie.Concrete
                             double PerQtyTime = (SubProcessMin + SLoadTimes) / Convert.ToInt32(obj.Qty.ToString());
                             // Pieces that fit into the elapsed time. For example, 150 / 0.65 ≈
                             // 230.7, which is floored to 230 below.
-                            double QtyShouldProc = MainTotolProcessMin / PerQtyTime;
+                            double QtyShouldProc = PerQtyTime != 0 ? MainTotolProcessMin / PerQtyTime : 0;
 
                             // A negative result is stored as "0".
                             if (Convert.ToInt32(Math.Floor(QtyShouldProc)) >= 0)

@@ -533,9 +533,8 @@ namespace synoNor.Servicie.Concrete
                 DateTime setupEnd = dtpProcessTransferEndDate.Date.Add(dtpProcessEndTime.TimeOfDay);
                 setupStart = setupStart.AddSeconds(-setupStart.Second);
 
-                // "hh:mm" drops whole days. When the span is more than one day, the days are added
-                // back as 24 hours each. Convert.ToInt32 rounds to the nearest integer, so 1.6
-                // days counts as 2 days.
+                // "hh:mm" drops whole days. When the span is more than one day, the whole days are
+                // added back as 24 hours each.
                 string setupDuration = (setupEnd - setupStart).ToString("hh\\:mm");
                 double setupDays = (setupEnd - setupStart).TotalDays;
                 if (setupDays > 1)
@@ -543,7 +542,7 @@ namespace synoNor.Servicie.Concrete
                     string[] dayParts = setupDuration.Split(':');
                     double dayHours = Convert.ToDouble(dayParts[0]);
                     double dayMinutes = Convert.ToDouble(dayParts[1]);
-                    setupDuration = Convert.ToInt32(Convert.ToInt32(setupDays) * 24 + dayHours).ToString() + ":" + dayMinutes.ToString();
+                    setupDuration = Convert.ToInt32(Convert.ToInt32(Math.Floor(setupDays)) * 24 + dayHours).ToString() + ":" + dayMinutes.ToString();
                 }
                 // After the next three lines, setupMinutes ends at 0 and actualSetupMinutes equals
                 // the total minutes of the setup string. For example, "02:30" gives 150.
