@@ -189,15 +189,21 @@ namespace synoNor.Tests
                 new { CompanyName = "synoNor Foundry", PlantName = "Main Plant", CustomerName = good, CustomerType = "Domestic", CustomerCategory = "OEM" },
                 new { CompanyName = "No Such Company", PlantName = "Main Plant", CustomerName = "Bad" + good, CustomerType = "Domestic", CustomerCategory = "OEM" },
                 new { CompanyName = "synoNor Foundry", PlantName = "Main Plant", CustomerName = "City" + good, CustomerType = "Domestic", CustomerCategory = "OEM", AddressDetails = new[] { new { Street = "1 Lost Rd", CityName = "No City " + good } } },
-                new { CompanyName = "synoNor Foundry", PlantName = "Main Plant", CustomerName = "Type" + good, CustomerCategory = "OEM" }
+                new { CompanyName = "synoNor Foundry", PlantName = "Main Plant", CustomerName = "Type" + good, CustomerCategory = "OEM" },
+                new { CompanyName = "synoNor Foundry", PlantName = "Main Plant", CustomerName = "NoCity" + good, CustomerType = "Domestic", CustomerCategory = "OEM", AddressDetails = new[] { new { Street = "1 Lost Rd", CityName = (string)null } } }
             });
 
             var errors = answer["responseModel"]["errorRecords"].Select(e => (int)e["indexNo"] + " " + e["message"]).ToList();
             Assert.Equal("1 Data Inserted Successfully!", answer["responseModel"]["data"]["message"].ToString());
-            Assert.Equal(new[] { "2 Customer Name can't be duplicate", "3 Company Name: No Such Company does not exists", "4 CityName is not valid", "5 Customer Type can't be null or empty" }, errors);
+            Assert.Equal(new[] { "2 Customer Name can't be duplicate", "3 Company Name: No Such Company does not exists", "4 CityName is not valid", "5 Customer Type can't be null or empty", "6 CityName is not valid" }, errors);
             var names = (await _Api.Get("Customer/Customers/1"))["responseModel"].Select(c => c["customerName"].ToString()).ToList();
             Assert.Single(names, good);
+            var byEntityName = (await _Api.Get("Customer/Customers?entityName=synoNor%20Foundry"))["responseModel"].Select(c => c["customerName"].ToString());
+            Assert.Single(byEntityName, good);
             Assert.DoesNotContain("City" + good, names);
+            var failed = await _Api.Post("Customer/Customers", new object[] { new { CompanyName = "synoNor Foundry", PlantName = "Main Plant", CustomerName = "Type2" + good, CustomerCategory = "OEM" },
+                new { CompanyName = "synoNor Foundry", PlantName = "Main Plant", CustomerName = "Gst" + good, CustomerType = "Domestic", CustomerCategory = "OEM", GSTNo = new string('2', 25) } });
+            Assert.Equal(new[] { "Customer Type can't be null or empty", "Database Error : Data too long for column 'GST' at row 1" }, failed["responseModel"]["errorRecords"].Select(e => e["message"].ToString()));
         }
 
         [Fact]

@@ -242,6 +242,27 @@ namespace synoNor.Tests
         }
 
         [Fact]
+        public async Task PouringSpreadsTheProducedQuantityOverTheOrdersAndThePlan()
+        {
+            string casting = Guid.NewGuid().ToString();
+            string orders = "<DocumentElement>" + string.Concat(new[] { ("A", 4, 3), ("B", 10, 0) }.Select(o =>
+                $"<OrderDetailTable><CustomerOrderNo>{o.Item1}</CustomerOrderNo><PendingQty>{o.Item2}</PendingQty><PourQty>{o.Item3}</PourQty></OrderDetailTable>")) + "</DocumentElement>";
+            foreach (var (produced, poured) in new[] { (8, "A:4 B:4"), (3, "A:3 B:0") })
+            {
+                var spread = await _Api.Post("Pouring/GetSetOrderDetails", new { EntityId = 1, CastingId = casting, PRODQNTY = produced, ORDERDETAILSXML = orders });
+                Assert.Equal(poured, string.Join(" ", spread["responseModel"].Select(o => o["CustomerOrderNo"] + ":" + o["PourQty"])));
+            }
+
+            var plan = new[] { 30, 20, 10 }.Select(q => new
+            {
+                CastingId = casting, PlanId = Guid.NewGuid().ToString(), PlanQty = q, PlanDate = "05 Mar 2024", ActualDate = "", ActualQty = 0, ActualMoldQty = 0,
+                MyReasonId = "", NotMatchedQty = 0, NotMatchedDate = 0, OldActualQty = 0, Cavity = 0
+            });
+            var grid = await _Api.Post("Pouring/FillUpPlanningRecordAsync", new { EntityId = 1, Productiondate = Day, DTBATCH = new[] { new { CastingID = casting, OkQnty = 45 } }, DTREASONMASTER = plan });
+            Assert.Equal(new[] { 30, 15, 0 }, grid["responseModel"].Select(r => (int)r["ActualQty"]));
+        }
+
+        [Fact]
         public async Task PouringRegisterSumsWeightsChangesTheCustomerCodeAndDeletes()
         {
             string name = Unique(), casting = NewCasting("Reg" + name, 10, 12);

@@ -235,6 +235,19 @@ namespace synoNor.Tests
         }
 
         [Fact]
+        public async Task MoldingEntryGridAddsThePatternsCastingAndUpdatesItsRow()
+        {
+            var m = NewMasters();
+            var added = Table(await _Api.Post("MoldingEntry/AddUpdateMolding", new { ENTITYID = 1, PLANTID = 1, BTNADD = "ADD", PATTERNID = m.Pattern, PATTERNCODE = m.Name("pattern"), CASTINGID = m.Casting, QTY = 2 }), "CASTING");
+            Assert.Equal(m.Casting.ToString(), added.Single()["CastingId"].ToString());
+
+            var molding = await _Api.Post("MoldingEntry/AddUpdateMolding", new { ENTITYID = 1, PLANTID = 1, BTNADD = "UPDATE", PATTERNID = m.Pattern, CASTINGID = m.Casting, QTY = 3, CASTINGGROWFOREDIT = 0, DTCASTING = added });
+            Assert.Equal(3, (int)Table(molding, "CASTING").Single()["Qty"]);
+            var assembly = await _Api.Post("MoldingEntry/AddUpdateAssembly", new { ENTITYID = 1, PLANTID = 1, BTNADD = "UPDATE", ASSEMLEDPATTERNID = m.Pattern, ASSEMBLEDQTY = 5, CASTINGGROWFOREDIT = 0, DTCASTING = added, DTCORE = new object[0] });
+            Assert.Equal(5, (int)Table(assembly, "CASTING").Single()["Qty"]);
+        }
+
+        [Fact]
         public async Task MoldingEntryHeatCodeCheckCountsItOnlyOnOtherEntries()
         {
             var m = NewMasters();

@@ -49,8 +49,10 @@ namespace synoNor.Tests
         public async Task ControllerRefusesACallWithoutAToken()
         {
             var response = await _Api.Client.GetAsync("api/v1/Users/GetUser/1");
+            var deleted = await _Api.Client.DeleteAsync("api/v1/Users/DeleteUser/" + int.MaxValue);
 
             Assert.Equal(HttpStatusCode.Unauthorized, response.StatusCode);
+            Assert.Equal(HttpStatusCode.Unauthorized, deleted.StatusCode);
         }
 
         [Fact]
@@ -140,6 +142,8 @@ namespace synoNor.Tests
             Assert.Equal("Invalid UserName or Password", (await _Api.Post("Users/AuthenticateUser", new { Username = name, Password = password, EntityId = 1 }))["message"].ToString());
             Assert.Equal(1, (int)(await _Api.Post("Users/AdminPasswordCheck", new { EntityId = 1, Password = newPassword }))["responseModel"]);
             Assert.Equal(0, (int)(await _Api.Post("Users/AdminPasswordCheck", new { EntityId = 1, Password = password }))["responseModel"]);
+            int accentedId = await AddUser(Unique("pw"), "pässwört");
+            Assert.False(string.IsNullOrEmpty((await _Api.Post("Users/VerifyPassword", new { UserId = accentedId, Password = "pässwört" }))["responseModel"]["username"].ToString()));
 
             int historyId = (int)(await _Api.Post("Users/InsertUserLoginHistory", new { UserId = userId, EntityId = 1, MACAddress = "00-11-22-33-44-55", MachineName = name }))["responseModel"];
             Assert.Equal(historyId, (int)(await _Api.Get("Users/GetLastIdFromLoginHistory"))["responseModel"]);

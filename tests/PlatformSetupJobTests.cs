@@ -251,6 +251,8 @@ namespace synoNor.Tests
             var uploaded = (await Upload("api/v1/Common/ReferenceDocUpload/RMIFiles/1", ("drawing.pdf", drawing), ("report.pdf", report)))["responseModel"];
             Assert.Equal(new[] { "1:drawing.pdf", "2:report.pdf" }, uploaded.Select(f => f["srNo"] + ":" + f["originalName"]));
             Assert.EndsWith("report.pdf", uploaded[1]["photo"].ToString());
+            var withIcon = (await Upload("api/v1/Common/ReferenceDocUpload/CustomerFiles/1", ("drawing.pdf", drawing)))["responseModel"];
+            Assert.Equal("drawing.pdf", withIcon.Single()["originalName"].ToString());
 
             var file = await Post("api/v1/Common/GetFile", new { Folder = "RMIFiles", FileName = uploaded[0]["photo"].ToString(), EntityId = 1 });
             Assert.Equal("application/pdf", file.Content.Headers.ContentType.MediaType);

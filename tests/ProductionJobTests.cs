@@ -309,6 +309,12 @@ namespace synoNor.Tests
             var shift = await _Api.Post("InhouseProcessPerform/GetShiftStartEndTime", new { ShiftId = shiftId });
             Assert.Equal("Shift " + u, shift["responseModel"].Single()["ShiftName"].ToString());
             Assert.Equal(3.0, (double)(await _Api.Post("InhouseProcessPerform/GetCastingProcessWeight", request))["responseModel"]["weight"]);
+            // No route writes standard times: the test's own row, with every processing and loading time 0.
+            var process = Guid.NewGuid();
+            Sql("INSERT INTO CastingProcessTime (CastingId, MetalId, ProcessId) VALUES (@Casting, @Metal, @Process)", new { Casting = casting, Metal = metalId, Process = process });
+            var duration = await _Api.Post("InhouseProcessPerform/SetProcessTimeDuration", new { CastingID = casting, ProcessId = process, MetalID = metalId, Qty = 5, ProcessStartDate = new DateTime(2026, 3, 2), StartTime = new DateTime(2026, 3, 2, 8, 0, 0), ProcessEndDate = new DateTime(2026, 3, 2), EndTime = new DateTime(2026, 3, 2, 9, 0, 0) });
+            Assert.Equal("OK", duration["status"].ToString());
+            Assert.Equal("0", duration["responseModel"].Single()["ProdQtyValue"].ToString());
         }
 
         /// <summary>No route writes transfers between plants: the test inserts two as its own data.</summary>

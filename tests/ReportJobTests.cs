@@ -623,13 +623,19 @@ namespace synoNor.Tests
                 Items = new[] { new { CastingId = s.CastingA, ProductionQty = 20, OKQty = 20, RejectedQty = 0, CastingnetWeight = 10 } }
             });
 
+            await NewInvoice("I3" + s.Name, s.CustomerId, plant, DateTime.Today, 1, new { CastingId = s.CastingA, HeatNo = "H1", Qty = 54326.123m, Weight = 10, Rate = 1 });
+            // A second GRN of the first item (no route makes one), 54221.123 more.
+            Sql("INSERT INTO GRN (GRNNo, GRNDate, SupplierId, EntityId, PlantId) VALUES (@No, CURDATE() - INTERVAL 4 DAY, @Supplier, 1, @Plant);" +
+                           "INSERT INTO GRNItem (GRNId, PurchaseItemId, Qty, Rate) VALUES (LAST_INSERT_ID(), @Item, 54221.123, 50)",
+                new { No = "GRN2" + p.Name, Supplier = p.SupplierId, Plant = plant, Item = p.ItemP });
+
             var casting = await Report("Reports/GetCastingTransaction", new { entityID = 1, castingId = s.CastingA, startDate = DateTime.Today.AddDays(-5), endDate = DateTime.Today });
             var item = await Report("Reports/GetStockTransactionReport", new { entityId = 1, castingId = p.ItemP, startDate = DateTime.Today.AddDays(-30), endDate = DateTime.Today });
 
-            Assert.Equal(new[] { "E" + s.Name, "I1" + s.Name, "I2" + s.Name }, casting[0]["Table"].Select(r => r["DocumentNo"].ToString()));
-            Assert.Equal(new[] { 20.0, 10.0, 5.0 }, casting[0]["Table"].Select(r => (double)r["BalanceQty"]));
-            Assert.Equal("GRN" + p.Name, item.Single()["DocumentNo"].ToString());
-            Assert.Equal(100.0, (double)item.Single()["BalanceQty"]);
+            Assert.Equal(new[] { "E" + s.Name, "I1" + s.Name, "I2" + s.Name, "I3" + s.Name }, casting[0]["Table"].Select(r => r["DocumentNo"].ToString()));
+            Assert.Equal(new[] { 20m, 10m, 5m, -54321.123m }, casting[0]["Table"].Select(r => (decimal)r["BalanceQty"]));
+            Assert.Equal(new[] { "GRN" + p.Name, "GRN2" + p.Name }, item.Select(r => r["DocumentNo"].ToString()));
+            Assert.Equal(new[] { 100m, 54321.123m }, item.Select(r => (decimal)r["BalanceQty"]));
         }
 
         [Fact]
