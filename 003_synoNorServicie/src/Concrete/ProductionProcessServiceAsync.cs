@@ -490,9 +490,10 @@ namespace synoNor.Servicie.Concrete
 
             // The target is computed from the process's standard times for this casting, metal,
             // process, machine and converted part, using the parsed dates above. The result is
-            // written to the request object's TargetQty.
+            // written to the request's TargetQty and to the entry that the insert stores.
             DataTable TimeDuration = _productionDataProvider.Fetch_TimeDuration(getMachineShopEntry.Casting_ID, getMachineShopEntry.Metal_ID, getMachineShopEntry.Process_ID, getMachineShopEntry.MachineId, getMachineShopEntry.ConvertToPartId);
             getMachineShopEntry.TargetQty = (long)(Convert.ToInt32(SetTimeDuration(TimeDuration, _getMachineShopEntry.ProcessTransfer_Date, _getMachineShopEntry.ProcessTransfer_EndDate, _getMachineShopEntry.StartTime, _getMachineShopEntry.EndTime, _getMachineShopEntry.SetupStartTime, _getMachineShopEntry.SetupEndTime, getMachineShopEntry.Transfer_Qty)));
+            _getMachineShopEntry.TargetQty = getMachineShopEntry.TargetQty;
 
             return await _productionDataProvider.InsertMachineShopEntryAsync(_getMachineShopEntry, XMLConsumption, XMLBatch, XMLBreakTime, XMLToolMapping, XMLMaintenance, applicationConfiguration.IsConsumptionMethod, applicationConfiguration.IsInwardBatchWise, applicationConfiguration.IsCastCodeEnable).ConfigureAwait(false);
         }
@@ -532,9 +533,8 @@ namespace synoNor.Servicie.Concrete
                 DateTime setupEnd = dtpProcessTransferEndDate.Date.Add(dtpProcessEndTime.TimeOfDay);
                 setupStart = setupStart.AddSeconds(-setupStart.Second);
 
-                // "hh:mm" drops whole days. When the span is more than one day, the days are added
-                // back as 24 hours each. Convert.ToInt32 rounds to the nearest integer, so 1.6
-                // days counts as 2 days.
+                // "hh:mm" drops whole days. When the span is more than one day, the whole days are
+                // added back as 24 hours each.
                 string setupDuration = (setupEnd - setupStart).ToString("hh\\:mm");
                 double setupDays = (setupEnd - setupStart).TotalDays;
                 if (setupDays > 1)
@@ -542,7 +542,7 @@ namespace synoNor.Servicie.Concrete
                     string[] dayParts = setupDuration.Split(':');
                     double dayHours = Convert.ToDouble(dayParts[0]);
                     double dayMinutes = Convert.ToDouble(dayParts[1]);
-                    setupDuration = Convert.ToInt32(Convert.ToInt32(setupDays) * 24 + dayHours).ToString() + ":" + dayMinutes.ToString();
+                    setupDuration = Convert.ToInt32(Convert.ToInt32(Math.Floor(setupDays)) * 24 + dayHours).ToString() + ":" + dayMinutes.ToString();
                 }
                 // After the next three lines, setupMinutes ends at 0 and actualSetupMinutes equals
                 // the total minutes of the setup string. For example, "02:30" gives 150.
@@ -839,11 +839,12 @@ namespace synoNor.Servicie.Concrete
                 Directory.CreateDirectory(directoryPath); // Create directory if it doesn't exist
             else
             {
-                // Every file already in the folder is deleted before the export, including files
-                // written by other exports that use the same folder.
+                // Files older than an hour are removed from the shared folder; newer ones may
+                // belong to an export that is still being read.
                 foreach (string file in Directory.GetFiles(directoryPath)) //Clear folder for reports
                 {
-                    File.Delete(file);
+                    if (File.GetLastWriteTime(file) < DateTime.Now.AddHours(-1))
+                        File.Delete(file);
                 }
             }
 
@@ -997,7 +998,8 @@ namespace synoNor.Servicie.Concrete
             {
                 foreach (string file in Directory.GetFiles(directoryPath)) //Clear folder for reports
                 {
-                    File.Delete(file);
+                    if (File.GetLastWriteTime(file) < DateTime.Now.AddHours(-1))
+                        File.Delete(file);
                 }
             }
 
@@ -1122,7 +1124,8 @@ namespace synoNor.Servicie.Concrete
             {
                 foreach (string file in Directory.GetFiles(directoryPath)) //Clear folder for reports
                 {
-                    File.Delete(file);
+                    if (File.GetLastWriteTime(file) < DateTime.Now.AddHours(-1))
+                        File.Delete(file);
                 }
             }
             ReportContext reportContext = synoNor.Common.Helper.GlobleFunctionsHelper.BuildReportContext(dataSources, parameters,
