@@ -11,7 +11,7 @@ INSERT IGNORE INTO UserTypeMaster (UserTypeId, UserType) VALUES (1, 'Admin');
 INSERT IGNORE INTO UserMaster (UserId, UserName, Password, UserType, EntityId, CreatedBy, CreatedOn) VALUES (1, 'admin', MD5('admin'), 1, 1, 0, NOW());
 INSERT IGNORE INTO UserPlantMapping (UserId, PlantId) VALUES (1, 1);
 
--- Stores and maintenance (M5): a machine, the reasons a breakdown entry picks from and the material issue series.
+-- Stores and maintenance: a machine, the reasons a breakdown entry picks from and the material issue series.
 INSERT IGNORE INTO Equipment (EquipmentId, EquipmentCode, EquipmentName, EquipmentType, DepartmentCode, SysDepartmentId, IsInActive, EntityId, PlantId)
 VALUES ('6f1c2a3e-0000-4000-8000-000000000001', 'M-001', 'CNC Lathe 1', 'Machine', 'MS', NULL, 0, 1, 1);
 INSERT INTO ReasonMaster (ReasonName, ReasonType, EntityId)
@@ -20,7 +20,7 @@ SELECT x.ReasonName, x.ReasonType, 1 FROM (SELECT 'Electrical fault' AS ReasonNa
 WHERE NOT EXISTS (SELECT 1 FROM ReasonMaster r WHERE r.ReasonName = x.ReasonName AND r.ReasonType = x.ReasonType);
 INSERT IGNORE INTO Series (SeriesId, SeriesName, Module, IsSalesReturn, EntityId) VALUES (1, 'MI', 'Material Issue', 0, 1);
 
--- Planning, molding and cores (M7): a sand type, a mold type and box, and a core with its core box, which no screen creates.
+-- Planning, molding and cores: a sand type, a mold type and box, and a core with its core box, which no screen creates.
 INSERT IGNORE INTO SandTypeMaster (SandTypeId, SandTypeName, Density, ConsumptionPerMold, EntityId) VALUES (1, 'Green sand', 1.6, 45, 1);
 INSERT IGNORE INTO MoldTypeMaster (MoldTypeId, MoldTypeName, EntityId) VALUES ('7a000000-0000-4000-8000-000000000001', 'Green sand mold', 1);
 INSERT IGNORE INTO MoldBoxMaster (MoldBoxId, MoldBoxName, Length, Width, Height, EntityId)
@@ -29,12 +29,12 @@ INSERT IGNORE INTO CoreMaster (CoreId, CoreName, CoreCode, NoOfCorePerCasting, C
 VALUES ('7c000000-0000-4000-8000-000000000001', 'Core 1', 'C-001', 1, 1.5, 1, 1, 1);
 INSERT IGNORE INTO CoreBoxMaster (CoreBoxId, CoreBoxName, CoreId, Cavity, ApxWt, EntityId, PlantId)
 VALUES ('7d000000-0000-4000-8000-000000000001', 'Core box 1', '7c000000-0000-4000-8000-000000000001', 2, 1.5, 1, 1);
--- Customers and suppliers (M2): the plant code and the GRN series the supplier GRN import needs.
+-- Customers and suppliers: the plant code and the GRN series the supplier GRN import needs.
 UPDATE PlantMaster p SET p.PlantCode = 'MP' WHERE p.PlantId = 1 AND p.PlantCode IS NULL;
 INSERT INTO Series (SeriesName, Module, IsSalesReturn, EntityId)
 SELECT 'GRN', 'GRN', 0, 1 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM Series s WHERE s.Module = 'GRN' AND s.EntityId = 1);
 
--- Machine shop, job work and foundry returns (M11): the kinds of foundry return.
+-- Machine shop, job work and foundry returns: the kinds of foundry return.
 INSERT IGNORE INTO RRTypeMaster (RRTypeId, RRTypeName) VALUES (1, 'Runner Riser'), (2, 'Rejected Casting');
 -- Default labels the purchase exports print (bill booking charges, RFQ footer and item parameter).
 INSERT IGNORE INTO CustomLabel (LabelId, PageName, LabelKey, LabelText, EntityId) VALUES
@@ -50,7 +50,7 @@ INSERT IGNORE INTO UserMenuAccess (UserId, MenuId, CanView, CanAdd, CanEdit, Can
 INSERT IGNORE INTO ColorCode (ColorCodeId, ColorName, ColorCode) VALUES (1, 'Red', '#FF0000'), (2, 'Green', '#008000'), (3, 'Blue', '#0000FF'), (4, 'Yellow', '#FFFF00');
 -- Tenant 'synonor' (X-Tenant-Id) is this database, settings encrypted as in config/SQLConnector.xml.
 INSERT IGNORE INTO ClientMaster (ClientCode, ServerName, DatabaseName, Username, Password) VALUES ('synonor', 'kBqAEp8hmTq0S2Ae5m2qXA==', 'SyC95UzYYKE=', 'SyC95UzYYKE=', 'SyC95UzYYKE=');
--- Default labels the purchase order export prints (reports, M10).
+-- Default labels the purchase order export prints (reports).
 INSERT IGNORE INTO CustomLabel (LabelId, PageName, LabelKey, LabelText, EntityId) VALUES
     (10001, 'Purchase', 'TaxNo1', 'GSTIN', 0), (10002, 'Purchase', 'TaxNo2', 'PAN', 0), (10003, 'Purchase', 'TaxNo3', 'CIN', 0), (10004, 'Purchase', 'TaxNo4', 'IEC', 0),
     (10005, 'Purchase', 'CompanyTaxNo1', 'GSTIN', 0), (10006, 'Purchase', 'CompanyTaxNo2', 'PAN', 0), (10007, 'Purchase', 'CompanyTaxNo3', 'CIN', 0), (10008, 'Purchase', 'CompanyTaxNo4', 'IEC', 0),

@@ -8,7 +8,7 @@ using static synoNor.Tests.ApiFixture;
 namespace synoNor.Tests
 {
     /// <summary>
-    /// M11 machine shop, job work and foundry returns: one test a job, then the rules they rest on. No route writes
+    /// Machine shop, job work and foundry returns: one test a job, then the rules they rest on. No route writes
     /// job-out challans, job returns, machine-shop scrap or process-perform entries: the tests insert those rows as their own data.
     /// </summary>
     [Collection("api")]

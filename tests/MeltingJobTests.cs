@@ -8,7 +8,7 @@ using static synoNor.Tests.ApiFixture;
 namespace synoNor.Tests
 {
     /// <summary>
-    /// M8: melting, pouring, heat and inspection, through the routes the screens call.
+    /// Melting, pouring, heat and inspection, through the routes the screens call.
     /// </summary>
     [Collection("api")]
     public class MeltingJobTests

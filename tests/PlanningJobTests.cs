@@ -7,7 +7,7 @@ using Xunit;
 namespace synoNor.Tests
 {
     /// <summary>
-    /// Planning, molding and cores (M7). No route writes castings, patterns, cores, core boxes, plans or
+    /// Planning, molding and cores. No route writes castings, patterns, cores, core boxes, plans or
     /// interplant transfers and inwards: each test inserts its own, with a unique tag.
     /// </summary>
     [Collection("api")]

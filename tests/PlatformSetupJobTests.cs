@@ -12,7 +12,7 @@ using Xunit;
 namespace synoNor.Tests
 {
     /// <summary>
-    /// M1's company, plant, configuration, series, upload, reminder and lookup jobs.
+    /// The platform's company, plant, configuration, series, upload, reminder and lookup jobs.
     /// </summary>
     [Collection("api")]
     public class PlatformSetupJobTests

@@ -9,7 +9,7 @@ using static synoNor.Tests.ApiFixture;
 namespace synoNor.Tests
 {
     /// <summary>
-    /// M9 castings, production, rejection, QC, die and de-assembly: one test a job, then the rules they rest on.
+    /// Castings, production, rejection, QC, die and de-assembly: one test a job, then the rules they rest on.
     /// </summary>
     [Collection("api")]
     public class ProductionJobTests

@@ -9,7 +9,7 @@ using static synoNor.Tests.ApiFixture;
 namespace synoNor.Tests
 {
     /// <summary>
-    /// The jobs of the purchase module (M4). Registers that no route writes (bills, bill passes,
+    /// The jobs of the purchase module. Registers that no route writes (bills, bill passes,
     /// payments, indents, RFQs, quotations, evaluations, plans, BOMs, service items) read rows the
     /// tests insert as their own data.
     /// </summary>

@@ -14,7 +14,7 @@ using static synoNor.Tests.ApiFixture;
 namespace synoNor.Tests
 {
     /// <summary>
-    /// Reports, charts and dashboards (M10). Each test makes its own data through the other modules' routes
+    /// Reports, charts and dashboards. Each test makes its own data through the other modules' routes
     /// (masters, invoices, purchase-order imports, heats, die production), or inserts the rows of registers
     /// that no route writes, in a plant of its own, and reads it back through the report routes.
     /// </summary>

@@ -11,7 +11,7 @@ using static synoNor.Tests.ApiFixture;
 namespace synoNor.Tests
 {
     /// <summary>
-    /// M3 sales: customers, orders and their push, dispatch, invoices, test certificates, inquiry, quotation,
+    /// Sales: customers, orders and their push, dispatch, invoices, test certificates, inquiry, quotation,
     /// return, GRN and rate registers, the marketing dashboard: one test a job, then the rules they rest on.
     /// </summary>
     [Collection("api")]

@@ -9,7 +9,7 @@ using static synoNor.Tests.ApiFixture;
 namespace synoNor.Tests
 {
     /// <summary>
-    /// M5 stores, inventory, gate and maintenance. Most registers read rows that no route writes: the tests
+    /// Stores, inventory, gate and maintenance. Most registers read rows that no route writes: the tests
     /// insert those as their own data, named with a fresh fragment so that they run again and beside others.
     /// </summary>
     [Collection("api")]

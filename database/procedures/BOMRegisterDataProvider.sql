@@ -1,4 +1,4 @@
--- BOMRegisterDataProvider (M4): lookups of the BOM / BOQ register.
+-- BOMRegisterDataProvider: lookups of the BOM / BOQ register.
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS GetBOMName //

@@ -1,4 +1,4 @@
--- BillPassRegisterDataProvider (M4): bill passes of booked purchase invoices.
+-- BillPassRegisterDataProvider: bill passes of booked purchase invoices.
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS GetInvoicePass //

@@ -150,7 +150,7 @@ BEGIN
     WHERE m.EntityId = EntityId AND m.IsDeleted = 0 AND (AssemblyNotFetch = 0 OR m.IsAssembly = 0) ORDER BY m.MetalName;
 END //
 
--- CastingDataProvider (M4 part).
+-- CastingDataProvider: the lookups of the purchase pages.
 
 DROP PROCEDURE IF EXISTS GetCastingWiseGradeProperty //
 CREATE PROCEDURE GetCastingWiseGradeProperty(IN CastingId CHAR(36))
@@ -161,7 +161,7 @@ BEGIN
     WHERE c.CastingId = CastingId ORDER BY e.DisplayOrder, g.ElementId;
 END //
 
--- M8: the casting lookups of the pouring entry and register.
+-- The casting lookups of the pouring entry and register.
 
 DROP PROCEDURE IF EXISTS GetCastingDetailsFromCastingId //
 CREATE PROCEDURE GetCastingDetailsFromCastingId(IN CastingId CHAR(36), IN EntityId INT)
@@ -201,7 +201,7 @@ BEGIN
     ORDER BY c.CastingName;
 END //
 
--- M9: series, orders, drawing and route-card lookups of the quality screens
+-- Series, orders, drawing and route-card lookups of the quality screens
 
 DROP PROCEDURE IF EXISTS GetSeriesOfType //
 CREATE PROCEDURE GetSeriesOfType(IN SeriesType INT, IN IsRejection INT, IN IsCasting INT, IN PlantId VARCHAR(500), IN IsMatInwForJobWork INT, IN IsSRNDetailWiseSeries TINYINT, IN IsInwardForPlant TINYINT)
@@ -250,7 +250,7 @@ BEGIN
     SELECT rc.CastingId AS PartId FROM CastingRouteCard rc WHERE rc.CastingId = CastingId AND rc.ProcessId = ProcessId;
 END //
 
--- M9: casting lookups, bulk casting import, casting images, cores, dies and contracts
+-- Casting lookups, bulk casting import, casting images, cores, dies and contracts
 
 DROP PROCEDURE IF EXISTS GetCastingNameList //
 CREATE PROCEDURE GetCastingNameList(IN EntityId INT, IN PlantId VARCHAR(500), IN CastingId CHAR(36), IN CastingName VARCHAR(200), IN CustomerId CHAR(36), IN AssemblyNotFetch INT, IN ViewPartNo INT, IN IsForging INT, IN IsAllLoad INT, IN IsOnlyRouteCasting TINYINT(1))
@@ -595,7 +595,7 @@ BEGIN
     WHERE CAST(t.ContractId AS CHAR) = ContractMasterId ORDER BY c.CastingCode;
 END //
 
--- M9: the assembly a part belongs to
+-- The assembly a part belongs to
 
 DROP PROCEDURE IF EXISTS CheckPartAndReturnPart //
 CREATE PROCEDURE CheckPartAndReturnPart(IN CastingId CHAR(36))
@@ -603,7 +603,7 @@ BEGIN
     SELECT cc.CastingId FROM CastingComponent cc WHERE cc.PartId = CastingId LIMIT 1;
 END //
 
--- Production process (M9b): castings moving from process to process, heat by heat, with what the moves consume.
+-- Production process: castings moving from process to process, heat by heat, with what the moves consume.
 
 -- Moves Qty castings out of the stock row StockId into the same heat's stock at ToProcessId (as ToCastingId when given).
 DROP PROCEDURE IF EXISTS MoveCastingStockToProcess //

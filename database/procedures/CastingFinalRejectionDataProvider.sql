@@ -1,4 +1,4 @@
--- Casting final rejection (M9): components, plants and customer rejections.
+-- Casting final rejection: components, plants and customer rejections.
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS FetchRejectionComponent //

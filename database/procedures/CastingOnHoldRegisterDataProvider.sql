@@ -1,4 +1,4 @@
--- Castings on hold (M9): rejection entries with status OnHold, by the page (process) that booked them.
+-- Castings on hold: rejection entries with status OnHold, by the page (process) that booked them.
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS GetCastingOnHoldRejectionData //

@@ -1,4 +1,4 @@
--- Casting register (M9): castings of the metal and sand kinds (sand: the metal's type is 'Sand'); _ALL forms include blocked castings.
+-- Casting register: castings of the metal and sand kinds (sand: the metal's type is 'Sand'); _ALL forms include blocked castings.
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS SearchingCastingRegister_ALL //

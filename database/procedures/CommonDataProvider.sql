@@ -111,7 +111,7 @@ BEGIN
     SELECT r.ReportId, r.ReportName FROM ExcelReportMaster r WHERE r.PageCode = PageCode AND r.EntityId = EntityId ORDER BY r.ReportName;
 END //
 
--- Reports, charts and dashboards (M10)
+-- Reports, charts and dashboards
 
 DROP PROCEDURE IF EXISTS GetCommonDataTable //
 CREATE PROCEDURE GetCommonDataTable(IN `GroupName` VARCHAR(500))
@@ -125,7 +125,7 @@ BEGIN
     SELECT c.ConfigName, c.ConfigValue FROM ConfigurationSetting c WHERE c.ConfigName = 'OrderWisePendingProduction';
 END //
 
--- M9: series prefix for the quality entry numbers
+-- Series prefix for the quality entry numbers
 
 DROP PROCEDURE IF EXISTS GetPrefixSuffix //
 CREATE PROCEDURE GetPrefixSuffix(IN SeriesId INT, IN ApplyDate DATETIME)

@@ -25,7 +25,7 @@ BEGIN
     UPDATE CompanyMaster c SET c.IsDeleted = 1, c.ModifiedBy = UserId, c.ModifiedOn = NOW() WHERE c.EntityId = EntityId AND c.IsDeleted = 0;
 END //
 
--- CompanyDataProvider (M4 part).
+-- CompanyDataProvider: the lookups of the purchase pages.
 
 DROP PROCEDURE IF EXISTS GetAllCompany //
 CREATE PROCEDURE GetAllCompany()

@@ -8,7 +8,7 @@ BEGIN
     SELECT l.LabelId, l.PageName, l.LabelKey, l.LabelText FROM CustomLabel l WHERE l.EntityId IN (0, EntityId) AND (IFNULL(LabelId, 0) = 0 OR l.LabelId = LabelId) ORDER BY l.PageName, l.LabelKey;
 END //
 
--- CustomLabelDataProvider (M4 part).
+-- CustomLabelDataProvider: the lookups of the purchase pages.
 
 DROP PROCEDURE IF EXISTS GetCustomLabel //
 CREATE PROCEDURE GetCustomLabel(IN ModuleName VARCHAR(200), IN EntityId BIGINT)

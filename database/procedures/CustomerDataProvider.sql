@@ -393,7 +393,7 @@ BEGIN
     SELECT i.ImagePathId, i.Photo FROM ImagePath i WHERE i.ImagePathId = ImagePathId;
 END //
 
--- CustomerDataProvider (M4 part): supplier lookups of the purchase pages.
+-- CustomerDataProvider: supplier lookups of the purchase pages.
 
 DROP PROCEDURE IF EXISTS GetSupplierLookup //
 CREATE PROCEDURE GetSupplierLookup(IN EntityId BIGINT)
@@ -409,7 +409,7 @@ BEGIN
     WHERE m.IsDeleted = 0 AND m.EntityId = EntityId AND (IFNULL(PlantId, '') = '' OR m.PlantId IS NULL OR FIND_IN_SET(m.PlantId, PlantId)) ORDER BY c.CustomerName;
 END //
 
--- Reports, charts and dashboards (M10)
+-- Reports, charts and dashboards
 
 DROP PROCEDURE IF EXISTS GetOrderNo //
 CREATE PROCEDURE GetOrderNo(IN `PageName` VARCHAR(500),
@@ -478,7 +478,7 @@ BEGIN
     ORDER BY sr.EffectiveDate DESC;
 END //
 
--- M9: job-work suppliers
+-- Job-work suppliers
 
 DROP PROCEDURE IF EXISTS GetSupplierOfJobOut //
 CREATE PROCEDURE GetSupplierOfJobOut(IN IsPending TINYINT(1), IN EntityId INT)

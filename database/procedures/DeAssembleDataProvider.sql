@@ -1,4 +1,4 @@
--- De-assembly (M9): rejected castings taken apart; the items they give back go into the item batch stock.
+-- De-assembly: rejected castings taken apart; the items they give back go into the item batch stock.
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS GetRejectionDataForDeAssemble //

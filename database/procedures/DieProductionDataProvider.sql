@@ -1,4 +1,4 @@
--- Die production (M9): castings per die shot, production saved against a batch (OK pieces into the finished stock,
+-- Die production: castings per die shot, production saved against a batch (OK pieces into the finished stock,
 -- rejected ones into RejectionEntry), its edit screen and lookups.
 DELIMITER //
 

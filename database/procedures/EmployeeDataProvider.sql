@@ -73,7 +73,7 @@ BEGIN
     END WHILE;
 END //
 
--- Reports, charts and dashboards (M10)
+-- Reports, charts and dashboards
 
 DROP PROCEDURE IF EXISTS GetContractor //
 CREATE PROCEDURE GetContractor()

@@ -1,4 +1,4 @@
--- M8: the heat properties entry. Image types: 2 heat properties, 4 mechanical report, 5 chemical report.
+-- The heat properties entry. Image types: 2 heat properties, 4 mechanical report, 5 chemical report.
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS FetchProductionDetailsByBatchID //

@@ -1,4 +1,4 @@
--- M8: the heat properties register.
+-- The heat properties register.
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS GetProductionHeatProperies //

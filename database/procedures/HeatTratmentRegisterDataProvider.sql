@@ -1,4 +1,4 @@
--- M8: the heat treatment register. Dates before 1900 (unset), an empty plant list and empty filters do not filter.
+-- The heat treatment register. Dates before 1900 (unset), an empty plant list and empty filters do not filter.
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS HeatTreatment_GetDataForRegister //

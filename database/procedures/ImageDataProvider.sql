@@ -12,7 +12,7 @@ BEGIN
     SELECT ci.EntityId, ci.ImageType, ci.ImageData, ci.FileName FROM CompanyImage ci WHERE ci.EntityId = EntityId;
 END //
 
--- ImageDataProvider (M4 part).
+-- ImageDataProvider: the lookups of the purchase pages.
 
 DROP PROCEDURE IF EXISTS GetPageSetting //
 CREATE PROCEDURE GetPageSetting(IN Name VARCHAR(100), IN EntityId INT)

@@ -1,4 +1,4 @@
--- In-house process perform (M9): stock at the casting's process, heats, shifts, reasons, floor items and machine bookings.
+-- In-house process perform: stock at the casting's process, heats, shifts, reasons, floor items and machine bookings.
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS GetCastingProcessStock //

@@ -1,4 +1,4 @@
--- M8: the inspection intimation register: the goods received (GRN) items to be inspected, one intimation slip per GRN,
+-- The inspection intimation register: the goods received (GRN) items to be inspected, one intimation slip per GRN,
 -- with the latest sample inspection's result (Pending until inspected).
 DELIMITER //
 

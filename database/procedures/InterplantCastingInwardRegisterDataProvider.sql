@@ -1,4 +1,4 @@
--- Interplant casting inward (M9): a transfer between plants is a dispatch with ToPlantId; its InwardNo and InwardDate mark it received.
+-- Interplant casting inward: a transfer between plants is a dispatch with ToPlantId; its InwardNo and InwardDate mark it received.
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS RegisterInwardData //

@@ -21,7 +21,7 @@ BEGIN
     SELECT CONCAT('EV', LPAD(IFNULL(MAX(e.EvaluationSheetId), 0) + 1, 5, '0')) AS EvaluationNo FROM EvaluationSheet e;
 END //
 
--- ItemDataProvider (M4 part): purchase item lookups, bulk item import and price trends.
+-- ItemDataProvider: purchase item lookups, bulk item import and price trends.
 
 DROP PROCEDURE IF EXISTS GetItemName //
 CREATE PROCEDURE GetItemName(IN EntityId INT, IN OnlyPurchaseItem TINYINT(1), IN AllItem TINYINT(1), IN ItemGroupId CHAR(36), IN ItemSubGroupId CHAR(36), IN ItemTypeId CHAR(36),

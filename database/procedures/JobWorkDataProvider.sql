@@ -374,7 +374,7 @@ BEGIN
     ORDER BY l.JRID;
 END //
 
--- Reports, charts and dashboards (M10)
+-- Reports, charts and dashboards
 
 DROP PROCEDURE IF EXISTS GetJoNo //
 CREATE PROCEDURE GetJoNo(IN `CustomerID` CHAR(36),

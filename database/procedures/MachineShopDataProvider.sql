@@ -235,7 +235,7 @@ BEGIN
     ORDER BY v.CastingName, v.HeatCode;
 END //
 
--- Production process (M9b): changing a machine-shop entry.
+-- Production process: changing a machine-shop entry.
 
 -- Changes the entry's times, contractor, shift and remark, and stores its delays and consumption anew.
 DROP PROCEDURE IF EXISTS UpdateMachineShopEntry //

@@ -128,7 +128,7 @@ BEGIN
     END IF;
 END //
 
--- Reports, charts and dashboards (M10)
+-- Reports, charts and dashboards
 
 DROP PROCEDURE IF EXISTS GetBreakDownDetails //
 CREATE PROCEDURE GetBreakDownDetails(IN `EntityId` INT,
@@ -146,7 +146,7 @@ BEGIN
     ORDER BY Name;
 END //
 
--- M9: machines of a process
+-- Machines of a process
 
 DROP PROCEDURE IF EXISTS GetEquipmentNameCodeOfProcess //
 CREATE PROCEDURE GetEquipmentNameCodeOfProcess(IN ProcessId CHAR(36), IN EntityId INT, IN PlantId INT, IN IsDepartmentwise TINYINT(1))

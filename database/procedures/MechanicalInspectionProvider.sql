@@ -1,4 +1,4 @@
--- M8: the mechanical inspection register.
+-- The mechanical inspection register.
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS MechanicalInspection_GetDataForRegister //

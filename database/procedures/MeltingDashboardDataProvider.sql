@@ -1,4 +1,4 @@
--- M8: the melting dashboard, computed from the heats (ProductionBatch) of the period.
+-- The melting dashboard, computed from the heats (ProductionBatch) of the period.
 DELIMITER //
 
 -- The period's totals (Tables[0]) and the same per furnace (Tables[1]).

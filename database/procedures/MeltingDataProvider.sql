@@ -6,7 +6,7 @@ BEGIN
     SELECT cs.ConfigValue FROM ConfigurationSetting cs WHERE cs.ConfigName = 'FinancialYearStartMonth' AND cs.EntityId IN (0, EntityId) ORDER BY cs.EntityId DESC LIMIT 1;
 END //
 
--- M8: the melting entry (a heat with BatchType 3 in ProductionBatch) and its lookups.
+-- The melting entry (a heat with BatchType 3 in ProductionBatch) and its lookups.
 
 -- The readings go onto the heat (the latest ProductionBatch of the heat number), where the log sheet, registers and dashboard read them.
 DROP PROCEDURE IF EXISTS MeltingHeatProperties_Insert //
@@ -179,7 +179,7 @@ BEGIN
     ORDER BY d.ChargeDetailId;
 END //
 
--- Reports, charts and dashboards (M10)
+-- Reports, charts and dashboards
 
 DROP PROCEDURE IF EXISTS GetStdVsActualConsumption //
 CREATE PROCEDURE GetStdVsActualConsumption(IN `EntityId` INT,
@@ -197,7 +197,7 @@ BEGIN
     ORDER BY pb.ProductionDate, pb.BatchId;
 END //
 
--- Production process (M9b): melting entries changed from the web page (header, tappings, linings, charge with its
+-- Production process: melting entries changed from the web page (header, tappings, linings, charge with its
 -- stock batches, return material, documents), consumption corrections and the heat lookups of the melting page.
 
 -- Charge lines of a heat: each line's consumption (Type C) and the stock batches it was taken from (taken out of their stock).

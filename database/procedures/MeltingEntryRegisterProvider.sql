@@ -1,4 +1,4 @@
--- M8: the melting entry register. Dates before 1900 (unset) and an empty plant list do not filter.
+-- The melting entry register. Dates before 1900 (unset) and an empty plant list do not filter.
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS GetDataForRegisterMelting //

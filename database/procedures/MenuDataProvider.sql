@@ -32,7 +32,7 @@ BEGIN
     WHERE m.ParentId = MenuId AND m.IsWeb = 1 ORDER BY m.SrNo;
 END //
 
--- Production process (M9b): whether the menu's process is entered heat by heat.
+-- Production process: whether the menu's process is entered heat by heat.
 
 DROP PROCEDURE IF EXISTS GetProcessHeatWise //
 CREATE PROCEDURE GetProcessHeatWise(IN MenuId BIGINT, IN ProcessId CHAR(36))

@@ -79,7 +79,7 @@ BEGIN
     FROM ProductionBatch b JOIN MetalMaster m ON m.MetalId = b.MetalId WHERE b.BatchId = BatchId;
 END //
 
--- M8: the metal lookup of the pouring entry (GetMetalWiseCharge comes with the metal masters).
+-- The metal lookup of the pouring entry (GetMetalWiseCharge comes with the metal masters).
 
 DROP PROCEDURE IF EXISTS GetMetalGradeFromMetalId //
 CREATE PROCEDURE GetMetalGradeFromMetalId(IN MetalId BIGINT, IN EntityId BIGINT)
@@ -95,7 +95,7 @@ BEGIN
     ORDER BY m.MetalName;
 END //
 
--- Reports, charts and dashboards (M10)
+-- Reports, charts and dashboards
 
 DROP PROCEDURE IF EXISTS GetMetalNameOfCasting //
 CREATE PROCEDURE GetMetalNameOfCasting(IN `CastingId` CHAR(36),
@@ -114,7 +114,7 @@ BEGIN
     SELECT e.ElementId AS MicrostructureMetalElementId, e.ElementName AS MSName, e.ElementName AS Name, '' AS Minimum, '' AS Maximum, '' AS Achieved FROM ElementMaster e WHERE e.ElementType = 'S' ORDER BY e.Seq;
 END //
 
--- M9: metals of a casting
+-- Metals of a casting
 
 DROP PROCEDURE IF EXISTS GetMetalNameFromCastingName //
 CREATE PROCEDURE GetMetalNameFromCastingName(IN CastingName VARCHAR(200))
@@ -132,7 +132,7 @@ BEGIN
     WHERE c.EntityId = EntityId AND (IFNULL(CastingId, '00000000-0000-0000-0000-000000000000') = '00000000-0000-0000-0000-000000000000' OR c.CastingId = CastingId) AND (IFNULL(CastingName, '') = '' OR c.CastingName = CastingName) ORDER BY m.MetalName;
 END //
 
--- Production process (M9b): the metals that have been melted.
+-- Production process: the metals that have been melted.
 
 DROP PROCEDURE IF EXISTS FetchMetalNameFromProduction //
 CREATE PROCEDURE FetchMetalNameFromProduction(IN EntityId INT)

@@ -13,7 +13,7 @@ BEGIN
     WHERE pm.PatternId = PatternId;
 END //
 
--- Reports, charts and dashboards (M10)
+-- Reports, charts and dashboards
 
 DROP PROCEDURE IF EXISTS GetMoldType //
 CREATE PROCEDURE GetMoldType()

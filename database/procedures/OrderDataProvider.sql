@@ -232,7 +232,7 @@ BEGIN
     WHERE ot.OrderID = OrderID ORDER BY ot.OrderItemId;
 END //
 
--- Reports, charts and dashboards (M10)
+-- Reports, charts and dashboards
 
 DROP PROCEDURE IF EXISTS GetOrderStatusReport //
 CREATE PROCEDURE GetOrderStatusReport(IN `CustomerOrderNo` VARCHAR(500),

@@ -66,7 +66,7 @@ BEGIN
     LIMIT ofs, lim;
 END //
 
--- Reports, charts and dashboards (M10)
+-- Reports, charts and dashboards
 
 DROP PROCEDURE IF EXISTS GetAllDieCode //
 CREATE PROCEDURE GetAllDieCode(IN `EntityID` INT,

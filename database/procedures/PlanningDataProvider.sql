@@ -1,6 +1,6 @@
 DELIMITER //
 
--- PlanningDataProvider (M4 part): the procurement planning register.
+-- PlanningDataProvider: the procurement planning register.
 
 DROP PROCEDURE IF EXISTS GetProcurementRegisterDataList //
 CREATE PROCEDURE GetProcurementRegisterDataList(IN StartDate DATETIME, IN EndDate DATETIME, IN EntityId INT, IN PageNumber INT, IN PageSize INT)
@@ -222,7 +222,7 @@ BEGIN
     END IF;
 END //
 
--- Reports, charts and dashboards (M10)
+-- Reports, charts and dashboards
 
 DROP PROCEDURE IF EXISTS GetMonthPlaningDetails //
 CREATE PROCEDURE GetMonthPlaningDetails(IN `EntityId` INT,
@@ -234,7 +234,7 @@ BEGIN
     GROUP BY DATE(pm.PlanDate), cm.CastingCode, cm.CastingName ORDER BY PlanDate, cm.CastingName;
 END //
 
--- Production process (M9b): planned against molded, mold line by mold line.
+-- Production process: planned against molded, mold line by mold line.
 
 DROP PROCEDURE IF EXISTS MoldLineWisePlanningAnalysis //
 CREATE PROCEDURE MoldLineWisePlanningAnalysis(IN CustomerId CHAR(36), IN CastingId CHAR(36), IN MetalId INT, IN MetalType VARCHAR(100), IN CastingName VARCHAR(200),

@@ -16,7 +16,7 @@ BEGIN
     WHERE p.EntityId = EntityId AND p.IsDeleted = 0 AND (IFNULL(PlantId, '') = '' OR FIND_IN_SET(p.PlantId, PlantId) > 0);
 END //
 
--- Production process (M9b): the melt plans of a day and a plan's melting details.
+-- Production process: the melt plans of a day and a plan's melting details.
 
 -- Melting plans (PlanType 2) of the day at the plant, with their melt numbers.
 DROP PROCEDURE IF EXISTS GetMeltPlanNo //

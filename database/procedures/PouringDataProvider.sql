@@ -86,7 +86,7 @@ BEGIN
                    WHERE pm.PatternId = PatternId), 0) AS PatternType;
 END //
 
--- M8: the pouring entry's lookups and saves. Grids arrive as JSON arrays of rows.
+-- The pouring entry's lookups and saves. Grids arrive as JSON arrays of rows.
 
 DROP PROCEDURE IF EXISTS CastingFurtherProcessDone //
 CREATE PROCEDURE CastingFurtherProcessDone(IN BatchId BIGINT, IN EntityId INT, IN PlantId BIGINT, IN CastingId CHAR(36))
@@ -444,7 +444,7 @@ BEGIN
     WHERE IFNULL(j.Photo, '') <> '';
 END //
 
--- M9: pouring weight calculation of the production form
+-- Pouring weight calculation of the production form
 
 DROP PROCEDURE IF EXISTS SetPouringCalculation //
 CREATE PROCEDURE SetPouringCalculation(IN BatchId BIGINT, IN EntityId INT, IN Batch LONGTEXT, IN RR LONGTEXT)

@@ -1,4 +1,4 @@
--- M8: the pouring register. Dates before 1900 (unset), an empty plant list and empty ids do not filter.
+-- The pouring register. Dates before 1900 (unset), an empty plant list and empty ids do not filter.
 -- DeleteProductionSand is in MeltingEntryRegisterProvider.sql (both registers flag the heat deleted).
 DELIMITER //
 

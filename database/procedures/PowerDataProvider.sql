@@ -1,6 +1,6 @@
 
 
--- Reports, charts and dashboards (M10)
+-- Reports, charts and dashboards
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS GetMeterName //

@@ -100,7 +100,7 @@ BEGIN
     SELECT IF(vFirstInspection IS NULL OR (vFirstProduction IS NOT NULL AND vFirstProduction < vFirstInspection), 1, 0);
 END //
 
--- M9: processes of the process-perform screen
+-- Processes of the process-perform screen
 
 DROP PROCEDURE IF EXISTS GetPrevProcessProcessPerform //
 CREATE PROCEDURE GetPrevProcessProcessPerform(IN FetchAll INT, IN AutoProcess TINYINT(1), IN CycleId INT)
@@ -118,7 +118,7 @@ BEGIN
     ORDER BY rc.Sequence;
 END //
 
--- M9: sub-processes
+-- Sub-processes
 
 DROP PROCEDURE IF EXISTS GetSubProcessOfProcess //
 CREATE PROCEDURE GetSubProcessOfProcess(IN CastingId CHAR(36), IN MetalId INT, IN ProcessId CHAR(36))
@@ -127,7 +127,7 @@ BEGIN
     WHERE s.ParentProcessId = ProcessId AND s.IsDeleted = 0 ORDER BY s.Sequence, s.ProcessName;
 END //
 
--- Production process (M9b): process lists and stock transfers between processes.
+-- Production process: process lists and stock transfers between processes.
 
 -- Machine-shop processes (or in-house ones), of the cycle's heat-treatment route when a cycle is given.
 DROP PROCEDURE IF EXISTS FetchPocessNameInhouseOrMachineShop //

@@ -159,7 +159,7 @@ BEGIN
     ORDER BY cb.CoreBoxName;
 END //
 
--- M8: the heat lookups of the melting, pouring and heat screens and registers.
+-- The heat lookups of the melting, pouring and heat screens and registers.
 
 DROP PROCEDURE IF EXISTS FetchProductionBatchNo //
 CREATE PROCEDURE FetchProductionBatchNo(IN EntityId BIGINT, IN PlantIdString VARCHAR(1000))
@@ -462,7 +462,7 @@ BEGIN
     FROM ProcessMaster pm WHERE pm.ProcessId = ProcessId;
 END //
 
--- Reports, charts and dashboards (M10)
+-- Reports, charts and dashboards
 
 -- Casting production as the production reports read it: castings poured in a heat (ProductionCasting) and castings made by
 -- die production (CastingProduction), each with its date, entry number, entity, plant, metal, furnace and shift.
@@ -1445,7 +1445,7 @@ BEGIN
     END IF;
 END //
 
--- M9: castings, production, rejection
+-- Castings, production, rejection
 
 DROP PROCEDURE IF EXISTS GetMaterialProductionConsumptionReport //
 CREATE PROCEDURE GetMaterialProductionConsumptionReport(IN CastingId CHAR(36), IN MetalId INT, IN DateFrom DATETIME, IN DateTo DATETIME, IN EntityId INT, IN PlantId VARCHAR(200))
@@ -1461,7 +1461,7 @@ BEGIN
     ORDER BY b.ProductionDate DESC, b.BatchNo, c.CastingCode;
 END //
 
--- M9: rejection reports and charts over RejectionDetailView (rejection entries with their casting, batch, reason and process)
+-- Rejection reports and charts over RejectionDetailView (rejection entries with their casting, batch, reason and process)
 
 CREATE OR REPLACE VIEW RejectionDetailView AS
 SELECT re.RejectionId, re.RejectionDate, re.BatchId, b.BatchNo, IFNULL(b.ProductionDate, re.RejectionDate) AS ProductionDate, b.FurnaceId, re.HeatNo, re.HeatCode,
@@ -1614,7 +1614,7 @@ BEGIN
     ORDER BY v.CastingCode, v.ReasonName;
 END //
 
--- M9: castings to plan
+-- Castings to plan
 
 DROP PROCEDURE IF EXISTS GetPlanningCasting //
 CREATE PROCEDURE GetPlanningCasting(IN EntityId INT, IN PlantId VARCHAR(500))
@@ -1624,7 +1624,7 @@ BEGIN
     ORDER BY c.CastingName;
 END //
 
--- M9: process standard times and machine-shop consumption batches
+-- Process standard times and machine-shop consumption batches
 
 DROP PROCEDURE IF EXISTS Fetch_TimeDuration //
 CREATE PROCEDURE Fetch_TimeDuration(IN CastingId CHAR(36), IN MetalId INT, IN ProcessId CHAR(36), IN MachineId CHAR(36))
@@ -1637,7 +1637,7 @@ BEGIN
     LIMIT 1;
 END //
 
--- Production process (M9b): machine-shop entries, process lists and stock by heat, heat lookups and the production,
+-- Production process: machine-shop entries, process lists and stock by heat, heat lookups and the production,
 -- rejection, melting and analysis reports of the production pages.
 
 -- A machine-shop entry: the castings moved from their stock rows into the process (as the converted part when

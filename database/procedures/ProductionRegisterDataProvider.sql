@@ -1,4 +1,4 @@
--- Production register (M9): production entries are CastingProduction lines sharing an EntryId.
+-- Production register: production entries are CastingProduction lines sharing an EntryId.
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS GetDieCodeProduction //

@@ -91,7 +91,7 @@ BEGIN
     FROM PurchaseOrderTrans pi JOIN PurchaseItemMaster i ON i.PurchaseItemID = pi.PurchaseItemId LEFT JOIN UOMMaster u ON u.UOMId = i.UOMId WHERE pi.PurchaseOrderId = PurchaseOrderId ORDER BY i.ItemName;
 END //
 
--- PurchaseDataProvider (M4): payables, BOM/BOQ, purchase orders, bill booking. An all-zero GUID,
+-- PurchaseDataProvider: payables, BOM/BOQ, purchase orders, bill booking. An all-zero GUID,
 -- a date before 1900 and an empty string mean "no filter".
 
 DROP PROCEDURE IF EXISTS GetPaymentDetails //
@@ -558,7 +558,7 @@ BEGIN
     ORDER BY s.ScrapDate, s.ScrapId;
 END //
 
--- Reports, charts and dashboards (M10)
+-- Reports, charts and dashboards
 
 DROP PROCEDURE IF EXISTS GetPoDetails //
 CREATE PROCEDURE GetPoDetails(IN `CastingId` CHAR(36),

@@ -1,4 +1,4 @@
--- PurchaseIndentDataProvider (M4): indent register, approval and indent-wise purchase orders.
+-- PurchaseIndentDataProvider: indent register, approval and indent-wise purchase orders.
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS GetPurchaseIndentRegisterList //

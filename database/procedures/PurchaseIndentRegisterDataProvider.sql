@@ -1,4 +1,4 @@
--- PurchaseIndentRegisterDataProvider (M4): the purchase indent register page.
+-- PurchaseIndentRegisterDataProvider: the purchase indent register page.
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS IndentRegisterComboFill //

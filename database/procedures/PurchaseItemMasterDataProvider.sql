@@ -1,4 +1,4 @@
--- PurchaseItemMasterDataProvider (M4): the purchase item master page with its types, categories,
+-- PurchaseItemMasterDataProvider: the purchase item master page with its types, categories,
 -- groups, stores and department mapping. The provider passes every field of the request; each
 -- procedure declares the ones it uses. "Id" is the key of the type, category, group or store row.
 DELIMITER //

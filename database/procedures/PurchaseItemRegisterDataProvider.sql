@@ -1,4 +1,4 @@
--- PurchaseItemRegisterDataProvider (M4): the purchase item register page.
+-- PurchaseItemRegisterDataProvider: the purchase item register page.
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS GetPurchaseItemMasterDetails //

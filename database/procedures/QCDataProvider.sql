@@ -1,4 +1,4 @@
--- Quality (M9): route-card processes, charts, casting dimension inspection and incoming inspection reports.
+-- Quality: route-card processes, charts, casting dimension inspection and incoming inspection reports.
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS RouteCardWisePrevProcess //
@@ -125,7 +125,7 @@ BEGIN
 END //
 DELIMITER ;
 
--- M9: the next entry and report number of a module (entry numbers counted in EntryNumberLog, report numbers from the series)
+-- The next entry and report number of a module (entry numbers counted in EntryNumberLog, report numbers from the series)
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS FetchEntryNo //

@@ -1,4 +1,4 @@
--- QuotationCompareRegisterDataProvider (M4): comparison of supplier quotations per RFQ.
+-- QuotationCompareRegisterDataProvider: comparison of supplier quotations per RFQ.
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS GetAllFRQNo //

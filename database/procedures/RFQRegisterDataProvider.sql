@@ -1,4 +1,4 @@
--- RFQRegisterDataProvider (M4): requests for quotation.
+-- RFQRegisterDataProvider: requests for quotation.
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS GetRFQRegisterData //

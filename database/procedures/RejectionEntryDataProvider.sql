@@ -1,4 +1,4 @@
--- Rejection entry (M9): rejections of produced castings by reason, process, machine and die; a rejection
+-- Rejection entry: rejections of produced castings by reason, process, machine and die; a rejection
 -- takes its quantity out of the stage's casting stock (stage FG when none is given) and a delete puts it back.
 DELIMITER //
 

@@ -235,7 +235,7 @@ BEGIN
     SET dm.IsTransferred = j.Status;
 END //
 
--- Reports, charts and dashboards (M10)
+-- Reports, charts and dashboards
 
 DROP PROCEDURE IF EXISTS GetCastingDispatchDetail //
 CREATE PROCEDURE GetCastingDispatchDetail(IN `StartDate` DATETIME,
@@ -1089,7 +1089,7 @@ BEGIN
     SELECT COUNT(*) AS TotalPackages, IFNULL(SUM(t.Qty), 0) AS TotalQty, IFNULL(ROUND(SUM(t.Weight), 2), 0) AS TotalWeight FROM DispatchTrans t WHERE t.DispatchID = DispatchId;
 END //
 
--- M9: dispatch register and transfers between plants (a transfer is a dispatch with ToPlantId)
+-- Dispatch register and transfers between plants (a transfer is a dispatch with ToPlantId)
 
 DROP PROCEDURE IF EXISTS GetInterplantDispatchRecords //
 CREATE PROCEDURE GetInterplantDispatchRecords(IN CustomerId CHAR(36), IN CastingId CHAR(36), IN DispatchId INT, IN ChallanNo VARCHAR(100), IN CastingName VARCHAR(200), IN SeriesId INT, IN DateFrom DATETIME, IN DateTo DATETIME, IN IsExport TINYINT(1), IN EntityId INT, IN PlantId VARCHAR(200), IN PageName VARCHAR(100), IN IsCancel TINYINT(1), IN CondOfSupply INT, IN PurchaseItemId CHAR(36), IN ItemName VARCHAR(200), IN IsProforma INT, IN FromPlant INT, IN ToPlant INT, IN HeatNo VARCHAR(100), IN HeatCode VARCHAR(50), IN InitialLoad INT, IN IsCustomerCode TINYINT(1), IN PageNumber INT, IN PageSize INT)

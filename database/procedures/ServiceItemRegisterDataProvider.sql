@@ -1,4 +1,4 @@
--- ServiceItemRegisterDataProvider (M4): the service item register page.
+-- ServiceItemRegisterDataProvider: the service item register page.
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS GetServiceItemMasterDetails //

@@ -1,4 +1,4 @@
--- M8: the signatures printed on a page's documents.
+-- The signatures printed on a page's documents.
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS GetSignatureDetails //

@@ -126,7 +126,7 @@ BEGIN
     WHERE j.CastingId = CastingId AND j.Qty > j.ReturnedQty ORDER BY j.ChallanDate, j.ChallanNo;
 END //
 
--- Reports, charts and dashboards (M10)
+-- Reports, charts and dashboards
 
 DROP PROCEDURE IF EXISTS GetInventoryDetails //
 CREATE PROCEDURE GetInventoryDetails(IN `IncludeZero` TINYINT(1),

@@ -1,4 +1,4 @@
--- SupplierApprovalRegisterDataProvider (M4): supplier evaluations of inwards and samples.
+-- SupplierApprovalRegisterDataProvider: supplier evaluations of inwards and samples.
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS SupplierApprovalGetGRNNo //

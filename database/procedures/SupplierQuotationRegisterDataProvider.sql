@@ -1,4 +1,4 @@
--- SupplierQuotationRegisterDataProvider (M4): the supplier quotation register.
+-- SupplierQuotationRegisterDataProvider: the supplier quotation register.
 DELIMITER //
 
 DROP PROCEDURE IF EXISTS GetAllQuoteNo //

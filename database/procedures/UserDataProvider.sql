@@ -236,7 +236,7 @@ BEGIN
     SELECT c.EntityId, c.NameOfOrganization, c.CompanyCode FROM CompanyMaster c WHERE c.CompanyCode = CompanyCode AND c.IsDeleted = 0;
 END //
 
--- Reports, charts and dashboards (M10)
+-- Reports, charts and dashboards
 
 DROP PROCEDURE IF EXISTS GetUserName //
 CREATE PROCEDURE GetUserName(IN `UserId` INT)

@@ -1,4 +1,4 @@
--- Casting dimension inspection (M9): the report header, its measured parameters and the heats inspected.
+-- Casting dimension inspection: the report header, its measured parameters and the heats inspected.
 CREATE TABLE IF NOT EXISTS CastingDimInspection (
     InspectionId BIGINT NOT NULL AUTO_INCREMENT,
     ReportNo VARCHAR(50),

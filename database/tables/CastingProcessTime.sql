@@ -1,4 +1,4 @@
--- Standard times of a casting's process on a machine (M9): setup, processing and loading times (minutes and seconds) and the parts made per cycle.
+-- Standard times of a casting's process on a machine: setup, processing and loading times (minutes and seconds) and the parts made per cycle.
 CREATE TABLE IF NOT EXISTS CastingProcessTime (
     CastingId CHAR(36) NOT NULL,
     MetalId INT NOT NULL DEFAULT 0,

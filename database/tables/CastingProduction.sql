@@ -1,4 +1,4 @@
--- Casting production entries (M9): one row per casting produced in a batch or die shot run, at a process stage.
+-- Casting production entries: one row per casting produced in a batch or die shot run, at a process stage.
 CREATE TABLE IF NOT EXISTS CastingProduction (
     ProductionId CHAR(36) NOT NULL,
     EntryId CHAR(36) NOT NULL,

@@ -1,4 +1,4 @@
--- De-assembly of rejected castings (M9): the castings taken back and the items they give back to stock.
+-- De-assembly of rejected castings: the castings taken back and the items they give back to stock.
 CREATE TABLE IF NOT EXISTS DeAssemble (
     DeAssembleId BIGINT NOT NULL AUTO_INCREMENT,
     DeAssembleNo VARCHAR(50),

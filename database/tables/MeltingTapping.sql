@@ -1,4 +1,4 @@
--- Tappings of a melting heat (M9b): when, how much and at what temperature metal was tapped.
+-- Tappings of a melting heat: when, how much and at what temperature metal was tapped.
 CREATE TABLE IF NOT EXISTS MeltingTapping (
     MeltingTappingId BIGINT NOT NULL AUTO_INCREMENT,
     BatchId BIGINT NOT NULL,

@@ -1,4 +1,4 @@
--- Edit history of production entries (M9): one row per casting line whose quantity an update changed.
+-- Edit history of production entries: one row per casting line whose quantity an update changed.
 CREATE TABLE IF NOT EXISTS ProductionEditLog (
     LogId BIGINT NOT NULL AUTO_INCREMENT,
     EntryId CHAR(36) NOT NULL,

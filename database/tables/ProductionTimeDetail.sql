@@ -1,4 +1,4 @@
--- Delays booked against a batch's die production (M9): the reason and the time lost.
+-- Delays booked against a batch's die production: the reason and the time lost.
 CREATE TABLE IF NOT EXISTS ProductionTimeDetail (
     TimeDetailId BIGINT NOT NULL AUTO_INCREMENT,
     BatchId BIGINT NOT NULL,
