@@ -3,7 +3,7 @@
 # both on this machine only, serving 001's web folder (Web.config, Global.asax, bin/).
 #   scripts/host.sh start | stop | status
 # Env: PORT (nginx on 127.0.0.1, default 8080), WEB_DIR (web folder, default
-# 001_synoNorAPIControllersv1), RUN_DIR (config, logs, pids, socket; default <repo>/run),
+# synoNor.API), RUN_DIR (config, logs, pids, socket; default <repo>/run),
 # START_TIMEOUT (seconds to wait for the first answer, default 120). Also starts the order-intake
 # stand-in stubs/Nodeze on 127.0.0.1:8091.
 # Web.config's ApiConnection is "..\config", relative: the server is started from the web
@@ -12,7 +12,7 @@
 # the server's own domain can read the settings object the code keeps in the logical call context.
 set -euo pipefail
 ROOT=$(cd "$(dirname "$0")/.." && pwd)
-WEB_DIR=$(cd "${WEB_DIR:-$ROOT/001_synoNorAPIControllersv1}" && pwd)
+WEB_DIR=$(cd "${WEB_DIR:-$ROOT/synoNor.API}" && pwd)
 RUN=${RUN_DIR:-$ROOT/run}
 PORT=${PORT:-8080}
 URL=http://127.0.0.1:$PORT/

@@ -16,7 +16,7 @@ namespace synoNor.Tests
     [Collection("api")]
     public class PlatformJobTests
     {
-        private static readonly string WebFolder = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "001_synoNorAPIControllersv1"));
+        private static readonly string WebFolder = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "synoNor.API"));
         private readonly ApiFixture _Api;
 
         public PlatformJobTests(ApiFixture api)
