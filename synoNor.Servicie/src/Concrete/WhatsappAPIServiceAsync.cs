@@ -1249,17 +1249,10 @@ namespace synoNor.Servicie.Concrete
                             {
                                 string CastingName = dt.Rows[0]["CastingName"].ToString();
 
-                                string Weight = dt.Rows[0]["Weight"].ToString();
-
-                                // The first row supplies the casting name and weight and is then
-                                // removed. After that the row count is the number of other items.
-                                // For example, 4 rows give "X and 3 more items", and a single row
-                                // gives just "X".
-                                if (dt.Rows.Count > 0)
-                                {
-                                    dt.Rows.RemoveAt(0);
-                                }
-                                int excludeRowCount = dt.Rows.Count;
+                                // The first row supplies the casting name and weight; the rows
+                                // after it are the other items. For example, 4 rows give "X and
+                                // 3 more items", and a single row gives just "X".
+                                int excludeRowCount = dt.Rows.Count - 1;
 
                                 string parameters1 = "Sir";
                                 string parameters2 = "";
@@ -1272,8 +1265,7 @@ namespace synoNor.Servicie.Concrete
                                     parameters2 = CastingName;
                                 }
 
-                                // The weight comes from the same row that supplied the casting name.
-                                string parameters3 = Weight + " Ton";
+                                string parameters3 = dt.Rows[0]["Weight"].ToString() + " Ton";
                               
                                 HttpClient client = new HttpClient();
 
@@ -1364,15 +1356,8 @@ namespace synoNor.Servicie.Concrete
                                 string CastingName = dt.Rows[0]["CastingName"].ToString();
                                 
                                 // The pending-order table is the same object for every user, so
-                                // the first row is removed from a per-user copy and the shared
-                                // table keeps all its rows.
-                                DataTable dtOrder = dt.Copy();
-                                if (dtOrder.Rows.Count > 0)
-                                {
-                                    dtOrder.Rows.RemoveAt(0);
-                                }
-                                // The rows left in the copy are the other items.
-                                int excludeRowCount = dtOrder.Rows.Count;
+                                // it is left whole: the rows after the first are the other items.
+                                int excludeRowCount = dt.Rows.Count - 1;
 
                                 string parameters1 = userName;
                                 string parameters2 = "";
