@@ -61,7 +61,7 @@ namespace synoNor.Tests
         private object MoldFilter(Masters m) => new { EntityId = 1, PlantId = "1", PatternId = m.Pattern };
 
         /// <summary>A core production entry of the core box through its create (or update) route; stock lines are what it consumed.</summary>
-        private Task<JObject> SaveCores(Masters m, int shots, int okQty, int rejectedQty, object[] stock = null, Guid? masterId = null) =>
+        private Task<JObject> SaveCores(Masters m, int shots, int okQty, int rejectedQty, object[] stock = null, Guid? masterId = null, string coreName = null) =>
             _Api.Post(masterId == null ? "CoreProduction/CreateCoreProduction" : "CoreProduction/UpdateCoreProduction", new
             {
                 CoreProductionMasterId = masterId ?? Guid.Empty, IsInsert = masterId == null, CoreMakerId = 1, CoreBoxId = m.CoreBox, CoreBoxName = m.Name("core box"),
@@ -72,7 +72,7 @@ namespace synoNor.Tests
                 {
                     new
                     {
-                        CoreName = m.Name("core"), Cavity = 2, CoreQty = okQty + rejectedQty, Weight = 1.5, OkQty = okQty, RejectedQty = rejectedQty,
+                        CoreName = coreName ?? m.Name("core"), Cavity = 2, CoreQty = okQty + rejectedQty, Weight = 1.5, OkQty = okQty, RejectedQty = rejectedQty,
                         ReasonXML = rejectedQty > 0 ? "<DocumentElement />" : null, CoreMasterId = m.Core, CoreBoxId = m.CoreBox, StockDetails = stock
                     }
                 }
@@ -408,10 +408,13 @@ namespace synoNor.Tests
             await SaveCores(m, 4, 6, 0, masterId: eight);
             Assert.Equal(15.0, await CoreStock(m));
             Assert.Equal(6, (int)Rows(await _Api.Post("CoreProduction/FetchCoreEntryDetails", new { CoreProductionMasterId = eight })).Single()["QtyOk"]);
+            // A name with an angle bracket is sent as text, not as markup.
+            Assert.Equal("1", (await SaveCores(m, 2, 3, 0, coreName: "Core < 2 kg"))["responseModel"]["Data"].ToString());
+            Assert.Equal(18.0, await CoreStock(m));
 
             var refused = await SaveCores(m, 0, 3, 0);
             Assert.Equal("No. of Shots should be greater than zero", refused["responseModel"]["ErrorDetails"].Single()["Message"].ToString());
-            Assert.Equal(2, (await CoreEntries(m)).Count);
+            Assert.Equal(3, (await CoreEntries(m)).Count);
         }
 
         [Fact]

@@ -50,9 +50,13 @@ namespace synoNor.Tests
         {
             var response = await _Api.Client.GetAsync("api/v1/Users/GetUser/1");
             var deleted = await _Api.Client.DeleteAsync("api/v1/Users/DeleteUser/" + int.MaxValue);
+            var reason = await _Api.Client.PostAsync("api/v1/Planning/InsertPlanningReason", new StringContent("{\"Reason\":\"no token\",\"EntityId\":1}", Encoding.UTF8, "application/json"));
+            var query = await _Api.Client.PostAsync("api/v1/Bi/GetViewData", new StringContent("{\"CommandText\":\"SELECT 1\"}", Encoding.UTF8, "application/json"));
 
             Assert.Equal(HttpStatusCode.Unauthorized, response.StatusCode);
             Assert.Equal(HttpStatusCode.Unauthorized, deleted.StatusCode);
+            Assert.Equal(HttpStatusCode.Unauthorized, reason.StatusCode);
+            Assert.Equal(HttpStatusCode.Unauthorized, query.StatusCode);
         }
 
         [Fact]

@@ -72,6 +72,16 @@ namespace synoNor.Tests
             Assert.Contains(drawings["responseModel"], d => d["DrawingNo"].ToString() == "DRW-B" + u);
             var details = await _Api.Get("Casting/GetCastingMetalDetails/" + first);
             Assert.Equal("LA" + u + " name", details["responseModel"]["castingName"].ToString());
+
+            // Every file of one upload is recorded against the casting.
+            var upload = new HttpRequestMessage(HttpMethod.Post, "api/v1/Casting/UploadImages/" + first)
+            {
+                Content = new MultipartFormDataContent { { new ByteArrayContent(new byte[] { 1 }), "file", "a.pdf" }, { new ByteArrayContent(new byte[] { 2 }), "file", "b.pdf" } }
+            };
+            upload.Headers.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", JObject.Parse(await (await _Api.RequestToken("admin", "admin", "1")).Content.ReadAsStringAsync())["access_token"].ToString());
+            Assert.True((await _Api.Client.SendAsync(upload)).IsSuccessStatusCode);
+            var images = (await _Api.Get("Casting/GetCastingMetalDetails/" + first))["responseModel"]["castingImages"];
+            Assert.Equal(new[] { "a.pdf", "b.pdf" }, images.Select(i => i["filePath"].ToString()).Select(p => p.Substring(p.Length - 5)).OrderBy(n => n));
         }
 
         [Fact]
@@ -94,6 +104,37 @@ namespace synoNor.Tests
             await _Api.Post("CastingRegister/UnBlockCastingMaster", new { CastingId = first, UserId = 1 });
             var unblocked = await _Api.Post("CastingRegister/SearchingCastingRegister_ALL", filter);
             Assert.True((bool)unblocked["responseModel"].Single(c => c["CastingId"].ToString() == first)["IsActive"]);
+        }
+
+        [Fact]
+        public async Task DieProductionBatchGridAddsABatchAndKeepsTheEditedCastingsWithCastCodesOn()
+        {
+            string u = Unique();
+            long metalId = NewMetal("M9metal" + u);
+            string casting = await NewCasting("BG" + u, metalId, 3m);
+            Func<string, object[], object[], int, Task<JToken>> grid = async (button, batches, castings, qty) => (await _Api.Post("DieProduction/ProductionAddUpdate", new
+            {
+                FORMNAME = "PRODUCTION", ButtonAdd = button, ButtonSave = "Save", RowId = 0, batchno = "B" + u, Productiondate = new DateTime(2026, 3, 2), MetalId = metalId, MachineId = Machine,
+                EntityId = 1, PlantId = 1, rRs = new object[0], Diedt_batch = batches, Diedt_casting_detail = castings,
+                Diedgvitementry = new[] { new { CastingId = casting, NoOfCavity = 1, CastingnetWeight = 3, OKQty = qty, RejectedQty = 0, ProductionQty = qty, GrossWeight = 3 } }
+            }))["responseModel"];
+
+            var added = await grid("Add", new object[0], new object[0], 4);
+            var batch = added.First(t => t["Batch"] != null)["Batch"].Single();
+            Assert.Equal("12.000", added.First(t => t["CASTINGDETAIL"] != null)["CASTINGDETAIL"].Single()["OKQtyWeight"].ToString());
+
+            // Editing the batch with cast codes on gives back its casting with the edited quantity.
+            Sql("UPDATE ApplicationConfiguration SET CCE = 1");
+            try
+            {
+                var updated = await grid("Update", new[] { new { SrNo = 1, BatchNo = "B" + u, ProductionDate = new DateTime(2026, 3, 2), UniqueId = batch["UniqueId"].ToString() } },
+                    new[] { new { Casting_ID = casting, Batch_No = "B" + u, SerialNo = 1, OK_Qty = 4, ProductionQty = 4, GrossWeight = 3, UniqueId = batch["UniqueId"].ToString() } }, 5);
+                Assert.Equal("5", updated.First(t => t["CASTINGDETAIL"] != null)["CASTINGDETAIL"].Single()["OK_Qty"].ToString());
+            }
+            finally
+            {
+                Sql("UPDATE ApplicationConfiguration SET CCE = 0");
+            }
         }
 
         [Fact]
@@ -315,6 +356,11 @@ namespace synoNor.Tests
             var duration = await _Api.Post("InhouseProcessPerform/SetProcessTimeDuration", new { CastingID = casting, ProcessId = process, MetalID = metalId, Qty = 5, ProcessStartDate = new DateTime(2026, 3, 2), StartTime = new DateTime(2026, 3, 2, 8, 0, 0), ProcessEndDate = new DateTime(2026, 3, 2), EndTime = new DateTime(2026, 3, 2, 9, 0, 0) });
             Assert.Equal("OK", duration["status"].ToString());
             Assert.Equal("0", duration["responseModel"].Single()["ProdQtyValue"].ToString());
+            // The ideal process time is the scaled processing plus loading minutes: 10.5 * 4 / 2 + 2 * 4 = 29.
+            var timed = Guid.NewGuid();
+            Sql("INSERT INTO CastingProcessTime (CastingId, MetalId, ProcessId, Duration, DurationSec, LoadingUnloadingTime, NoofPartProduce) VALUES (@Casting, @Metal, @Process, 10, 30, 2, 2)", new { Casting = casting, Metal = metalId, Process = timed });
+            var ideal = await _Api.Post("InhouseProcessPerform/SetProcessTimeDuration", new { CastingID = casting, ProcessId = timed, MetalID = metalId, Qty = 4, ProcessStartDate = new DateTime(2026, 3, 2), StartTime = new DateTime(2026, 3, 2, 8, 0, 0), ProcessEndDate = new DateTime(2026, 3, 2), EndTime = new DateTime(2026, 3, 2, 9, 0, 0) });
+            Assert.Equal("00:29", ideal["responseModel"].Single()["ProcessIdealTime"].ToString());
         }
 
         /// <summary>No route writes transfers between plants: the test inserts two as its own data.</summary>

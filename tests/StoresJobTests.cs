@@ -48,8 +48,10 @@ namespace synoNor.Tests
             var lines = await _Api.Post("MaterialRequisition/GetMaterialRequisitionItemList", new { MRID = first });
             Assert.Equal(12, Rows(lines).Sum(r => (double)r["qty"]));
 
-            Assert.True((bool)(await _Api.Post("MaterialRequisition/ApproveMaterialRequisition", new { MRID = first, UserId = 1 }))["isSuccess"]);
-            Assert.True((bool)(await _Api.Post("MaterialRequisition/DisapproveMaterialRequisition", new { MRID = second, UserId = 1, Reason = "not needed" }))["isSuccess"]);
+            // The body names another user; the signed-in admin (user 1) is recorded.
+            Assert.True((bool)(await _Api.Post("MaterialRequisition/ApproveMaterialRequisition", new { MRID = first, UserId = 7 }))["isSuccess"]);
+            Assert.True((bool)(await _Api.Post("MaterialRequisition/DisapproveMaterialRequisition", new { MRID = second, UserId = 7, Reason = "not needed" }))["isSuccess"]);
+            Assert.All(Sql("SELECT ApprovedBy FROM MaterialRequisition WHERE MRID IN (@A, @B)", new { A = first, B = second }).Rows.Cast<System.Data.DataRow>(), r => Assert.Equal(1L, Convert.ToInt64(r[0])));
             var again = await _Api.Post("MaterialRequisition/ApproveMaterialRequisition", new { MRID = first, UserId = 1 });
             Assert.False((bool)again["isSuccess"]);
 

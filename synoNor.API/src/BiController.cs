@@ -5,10 +5,12 @@ using System;
 using System.Net.Http;
 using System.Threading.Tasks;
 using System.Web.Http;
+using synoNor.API.CustomAuthorization;
 
 namespace synoNor.API.Controllers.v1
 {
     [RoutePrefix("api/{namespace}/Bi")]
+    [CustomAuthorizationFilter]
     public class BiController : ControllerBase
     {
         private ISQLViewServiceAsync _SQLViewService;

@@ -5,10 +5,12 @@ using System.Threading.Tasks;
 using synoNor.Servicie.Interface;
 using synoNor.Common.Models.Response;
 using DAL.Models;
+using synoNor.API.CustomAuthorization;
 
 namespace synoNor.API.Controllers.v1
 {
     [RoutePrefix("api/{namespace}/Company")]
+    [CustomAuthorizationFilter]
     public class CompanyController : ControllerBase
     {
         private ICompanyServiceAsync _companyService;

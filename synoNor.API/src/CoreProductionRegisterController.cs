@@ -9,6 +9,7 @@ using synoNor.Common.Models.Request.CoreProduction;
 using static synoNor.Common.Models.Request.CoreProduction.CommonRequest;
 using synoNor.Common.Models.Response; 
 using synoNor.Common.Models.Response.CoreProduction;
+using synoNor.API.CustomAuthorization;
 
 namespace synoNor.API.Controllers.v1
 {
@@ -17,6 +18,7 @@ namespace synoNor.API.Controllers.v1
     /// position matches, so the same actions answer under every namespace segment a client sends.
     /// </summary>
     [RoutePrefix("api/{namespace}/CoreProduction")]
+    [CustomAuthorizationFilter]
     public class CoreProductionRegisterController : ControllerBase
     {
         /// <summary>

@@ -6,6 +6,7 @@ using System.Net.Http;
 using System.Net.Http.Formatting;
 using System.Threading.Tasks;
 using System.Web.Http;
+using synoNor.API.CustomAuthorization;
 
 namespace synoNor.API.Controllers.v1
 {
@@ -15,6 +16,7 @@ namespace synoNor.API.Controllers.v1
     /// each service call reads only the fields it needs from that shared request type.
     /// </summary>
     [RoutePrefix("api/{namespace}/InhouseProcessPerform")]
+    [CustomAuthorizationFilter]
     public class InhouseProcessPerformController : ControllerBase
     {
         private IInhouseProcessPerformService _IInhouseProcessPerformService;

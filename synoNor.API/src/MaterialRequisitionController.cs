@@ -84,7 +84,7 @@ namespace synoNor.API.Controllers.v1
         {
             try
             {
-                var response = await _MaterialRequisitionService.ApproveMaterialRequisition(MaterialRequisitionlist.MRID, MaterialRequisitionlist.UserId).ConfigureAwait(false);
+                var response = await _MaterialRequisitionService.ApproveMaterialRequisition(MaterialRequisitionlist.MRID, SignedInUserId).ConfigureAwait(false);
 
                 if (response > 0)
                     return GetHttpResponse(ResponseStatus.Success);
@@ -103,7 +103,7 @@ namespace synoNor.API.Controllers.v1
         {
             try
             {
-                var response = await _MaterialRequisitionService.DisapproveMaterialRequisition(MaterialRequisitionlist.MRID, MaterialRequisitionlist.UserId, MaterialRequisitionlist.Reason).ConfigureAwait(false);
+                var response = await _MaterialRequisitionService.DisapproveMaterialRequisition(MaterialRequisitionlist.MRID, SignedInUserId, MaterialRequisitionlist.Reason).ConfigureAwait(false);
                 if (response > 0)
                     return GetHttpResponse(ResponseStatus.Success);
                 else

@@ -7,6 +7,7 @@ using System;
 using System.Net.Http;
 using System.Threading.Tasks;
 using System.Web.Http;
+using synoNor.API.CustomAuthorization;
 
 namespace synoNor.API.Controllers.v1
 {
@@ -15,6 +16,7 @@ namespace synoNor.API.Controllers.v1
     /// the request context always travels in the body.
     /// </summary>
     [RoutePrefix("api/{namespace}/Planning")]
+    [CustomAuthorizationFilter]
     public class PlanningController : ControllerBase
     {
         #region Fields

@@ -4,9 +4,11 @@ using System.Web.Http;
 using synoNor.Common.Models.Request;
 using synoNor.Common.Models.Response;
 using synoNor.Servicie.Interface;
+using synoNor.API.CustomAuthorization;
 
 namespace synoNor.API.Controllers.v1
 {
+    [CustomAuthorizationFilter]
     public class ProductionController : ControllerBase
     {
         private readonly IProductionService _ProductionService;

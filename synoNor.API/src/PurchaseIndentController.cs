@@ -62,7 +62,7 @@ namespace synoNor.API.Controllers.v1
 
             try
             {
-                var responseAgent = await _PurchaseIndentService.ApprovePurchaseIndent(purchaseindentlist.IndentID, purchaseindentlist.UserId).ConfigureAwait(false);
+                var responseAgent = await _PurchaseIndentService.ApprovePurchaseIndent(purchaseindentlist.IndentID, SignedInUserId).ConfigureAwait(false);
                 int response = responseAgent;
                 if (response > 0)
                     return GetHttpResponse(Common.Models.Response.ResponseStatus.Success);
@@ -83,7 +83,7 @@ namespace synoNor.API.Controllers.v1
 
             try
             {
-                var responseAgent = await _PurchaseIndentService.DisapprovePurchaseIndent(purchaseIndentlist.IndentID, purchaseIndentlist.UserId, purchaseIndentlist.Reason).ConfigureAwait(false);
+                var responseAgent = await _PurchaseIndentService.DisapprovePurchaseIndent(purchaseIndentlist.IndentID, SignedInUserId, purchaseIndentlist.Reason).ConfigureAwait(false);
                 int response = responseAgent;
                 if (response > 0)
                     return GetHttpResponse(Common.Models.Response.ResponseStatus.Success);

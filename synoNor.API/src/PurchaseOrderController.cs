@@ -79,6 +79,7 @@ namespace synoNor.API.Controllers.v1
             }
         }
 
+        [CustomAuthorizationFilter]
         [HttpPost]
         [Route("ApprovePurchaseOrder")]
         public async Task<HttpResponseMessage> ApprovePurchaseOrder([FromBody] GetPurchaseOrderDetail purchaseorderlist)
@@ -89,7 +90,7 @@ namespace synoNor.API.Controllers.v1
                     purchaseorderlist.PurchaseOrderId,
                         purchaseorderlist.UserType,
                         purchaseorderlist.pageCon_ApproveLevel,
-                        purchaseorderlist.UserId
+                        SignedInUserId
                     ).ConfigureAwait(false);
                 if (response > 0)
                     return GetHttpResponse(ResponseStatus.Success);
@@ -102,6 +103,7 @@ namespace synoNor.API.Controllers.v1
             }
         }
 
+        [CustomAuthorizationFilter]
         [HttpPost]
         [Route("DisapprovePurchaseOrder")]
         public async Task<HttpResponseMessage> DisapprovePurchaseOrder([FromBody] GetPurchaseOrderDetail purchaseorderlist)
@@ -110,7 +112,7 @@ namespace synoNor.API.Controllers.v1
             {
                 var response = await _PurchaseOrderService.DisapprovePurchaseOrder(
                     purchaseorderlist.PurchaseOrderId,
-                    purchaseorderlist.UserId,
+                    SignedInUserId,
                     purchaseorderlist.Reason,
                     purchaseorderlist.pageCon_ApproveLevel
                     ).ConfigureAwait(false);

@@ -85,7 +85,7 @@ namespace synoNor.API.Controllers.v1
         {
             try
             {
-                var response = await _SalesInvoiceService.ApproveSalesInvoice(SalesInvoicelist.DispatchId, SalesInvoicelist.UserId, SalesInvoicelist.UserType, SalesInvoicelist.pageCon_ApproveLevel).ConfigureAwait(false);
+                var response = await _SalesInvoiceService.ApproveSalesInvoice(SalesInvoicelist.DispatchId, SignedInUserId, SalesInvoicelist.UserType, SalesInvoicelist.pageCon_ApproveLevel).ConfigureAwait(false);
 
                 if (response > 0)
                     return GetHttpResponse(ResponseStatus.Ok);
@@ -110,7 +110,7 @@ namespace synoNor.API.Controllers.v1
         {
             try
             {
-                var response = await _SalesInvoiceService.DisapproveSalesInvoice(SalesInvoicelist.DispatchId, SalesInvoicelist.UserId, SalesInvoicelist.Reason, SalesInvoicelist.pageCon_ApproveLevel).ConfigureAwait(false);
+                var response = await _SalesInvoiceService.DisapproveSalesInvoice(SalesInvoicelist.DispatchId, SignedInUserId, SalesInvoicelist.Reason, SalesInvoicelist.pageCon_ApproveLevel).ConfigureAwait(false);
                 if (response > 0)
                     return GetHttpResponse(ResponseStatus.Ok);
                 else

@@ -475,10 +475,9 @@ namespace synoNor.Servicie.Concrete
                         UF.OriginalName = file.FileName;
                         UF.type = 0;
                         savedFileDirectory.Add(filePath);
+                        var data = await _CastingDataProvider.UploadFiles(UF.ImagePathId, UF.SrNo, UF.Photo, UF.Id, UF.OriginalName, UF.type).ConfigureAwait(false);
                     }
                 }
-
-                var data = await _CastingDataProvider.UploadFiles(UF.ImagePathId, UF.SrNo, UF.Photo, UF.Id, UF.OriginalName, UF.type).ConfigureAwait(false);
 
                 return true;
             }

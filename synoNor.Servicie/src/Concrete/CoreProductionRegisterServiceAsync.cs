@@ -1138,7 +1138,7 @@ namespace synoNor.Servicie.Concrete
             using (StringWriter textWriter = new StringWriter())
             {
                 xmlSerializer.Serialize(textWriter, list);
-                return textWriter.ToString().Replace("&lt;", "<").Replace("&gt;", ">");
+                return textWriter.ToString();
             }
         }
 
@@ -1151,7 +1151,7 @@ namespace synoNor.Servicie.Concrete
             using (StringWriter textWriter = new StringWriter())
             {
                 xmlSerializer.Serialize(textWriter, root);
-                return textWriter.ToString().Replace("&lt;", "<").Replace("&gt;", ">");
+                return textWriter.ToString();
             }
         }
 

@@ -774,7 +774,7 @@ namespace synoNor.Servicie.Concrete
                     dt_batch.Rows[obj.RowId]["MachineID"] = obj.MachineId.ToString();
                     dt_batch.Rows[obj.RowId]["DieID"] = obj.DieID.ToString();
                     dt_batch.Rows[obj.RowId]["MetalID"] = obj.MetalId;
-                    if (!applicationConfiguration.IsCastCodeEnable)
+                    // The edited casting rows are added back whatever the cast-code setting.
                     {
                         if (obj.ButtonSave == "Update")
                         {

@@ -287,6 +287,10 @@ namespace synoNor.Servicie.Concrete
                     SubProcessSec -= (SubTotal * 60);
                     SubProcessMin += SubTotal;
                     SubProcessMin = (SubProcessMin * obj.Qty) / NoOfcastingProduce;
+                    // The ideal process time is the scaled processing minutes plus the load minutes.
+                    LLoadingMin = SubProcessMin + SLoadTimes;
+                    LLoadingHr = LLoadingMin > 0 ? Math.Floor(LLoadingMin / 60) : Math.Ceiling(LLoadingMin / 60);
+                    LLoadingMin -= LLoadingHr * 60;
                     // Ideal minutes per piece: scaled processing time plus scaled load time,
                     // divided by Qty. Example: Duration 10, DurationSec 30, Qty 4 and
                     // NoofPartProduce 2 give SubProcessMin 10.5 * 4 / 2 = 21. With 8 load minutes,

@@ -596,11 +596,10 @@ namespace synoNor.Servicie.Concrete
                 // above this is (150 + 125) / 100 = 2.75. Transfer_Qty must fit in an int here,
                 // and a quantity of 0 gives NaN.
                 double minutesPerPart = (cycleMinutes + loadingMinutes) / Convert.ToInt32(Transfer_Qty.ToString());
-                // By operator precedence, only the available minutes are divided by
-                // minutesPerPart, and the actual setup minutes are then added as a count. With a
-                // 480-minute run, 30 standard setup minutes and 0 actual setup minutes: 0 + 450 /
-                // 2.75 = 163.6, which floors to 163.
-                double targetValue = actualSetupMinutes + (availableMinutes > 0 ? availableMinutes : 0) / minutesPerPart;
+                // The actual setup minutes and the available minutes together are divided by
+                // minutesPerPart. With a 480-minute run, 30 standard setup minutes and 0 actual
+                // setup minutes: (0 + 450) / 2.75 = 163.6, which floors to 163.
+                double targetValue = (actualSetupMinutes + (availableMinutes > 0 ? availableMinutes : 0)) / minutesPerPart;
 
                 // Any value that cannot become a non-negative int gives a target of 0 instead of
                 // throwing.

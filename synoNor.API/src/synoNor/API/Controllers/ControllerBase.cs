@@ -8,6 +8,7 @@ using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Reflection;
+using System.Security.Claims;
 using System.Security.Principal;
 using System.Web.Http;
 
@@ -16,6 +17,11 @@ namespace synoNor.API.Controllers
     public abstract class ControllerBase: ApiController
     {
         #region "method(s) - protected"
+
+        /// <summary>
+        /// The signed-in user's id, from the name-identifier claim of the request's token.
+        /// </summary>
+        protected long SignedInUserId => Convert.ToInt64(((ClaimsIdentity)User.Identity).FindFirst(ClaimTypes.NameIdentifier).Value);
 
         /// <summary>
         /// Get http response .
