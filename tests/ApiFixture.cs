@@ -118,6 +118,19 @@ namespace synoNor.Tests
             return JObject.Parse(await response.Content.ReadAsStringAsync());
         }
 
+        /// <summary>
+        /// Posts files as a multipart form, as the seeded administrator, and reads the JSON answer.
+        /// </summary>
+        public async Task<JObject> Upload(string path, params (string Name, byte[] Data)[] files)
+        {
+            var form = new MultipartFormDataContent();
+            foreach (var file in files)
+                form.Add(new ByteArrayContent(file.Data), "file", file.Name);
+            var request = new HttpRequestMessage(HttpMethod.Post, path) { Content = form };
+            request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", JObject.Parse(await (await RequestToken("admin", "admin", "1")).Content.ReadAsStringAsync())["access_token"].ToString());
+            return JObject.Parse(await (await Client.SendAsync(request)).Content.ReadAsStringAsync());
+        }
+
         public Task<JObject> Post(string path, object body) => Call(HttpMethod.Post, "api/v1/" + path, body);
 
         public Task<JObject> Get(string path) => Call(HttpMethod.Get, "api/v1/" + path);

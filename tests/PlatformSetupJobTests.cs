@@ -38,16 +38,6 @@ namespace synoNor.Tests
             return (int)saved["responseModel"];
         }
 
-        private async Task<JObject> Upload(string path, params (string Name, byte[] Data)[] files)
-        {
-            var form = new MultipartFormDataContent();
-            foreach (var file in files)
-                form.Add(new ByteArrayContent(file.Data), "file", file.Name);
-            var request = new HttpRequestMessage(HttpMethod.Post, path) { Content = form };
-            request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", JObject.Parse(await (await _Api.RequestToken("admin", "admin", "1")).Content.ReadAsStringAsync())["access_token"].ToString());
-            return JObject.Parse(await (await _Api.Client.SendAsync(request)).Content.ReadAsStringAsync());
-        }
-
         private async Task<HttpResponseMessage> Post(string path, object body)
         {
             var request = new HttpRequestMessage(HttpMethod.Post, path) { Content = new StringContent(Newtonsoft.Json.JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json") };
@@ -168,11 +158,11 @@ namespace synoNor.Tests
             int entityId = NewEntityId();
             byte[] letterHead = Encoding.ASCII.GetBytes("letter-head-" + entityId), logo = Encoding.ASCII.GetBytes("logo-1"), newLogo = Encoding.ASCII.GetBytes("logo-2");
 
-            Assert.Equal("Letter Head File uploaded successfully.", (await Upload("api/v1/System/UploadLetterHead/" + entityId, ("head.png", letterHead)))["message"].ToString());
-            Assert.Equal("Logo File uploaded successfully.", (await Upload("api/v1/System/UploadLogo/" + entityId, ("logo.jpg", logo)))["message"].ToString());
-            await Upload("api/v1/System/UploadLogo/" + entityId, ("logo2.jpeg", newLogo));
-            Assert.Equal("Invalid file type.", (await Upload("api/v1/System/UploadLetterHead/" + entityId, ("head.pdf", letterHead)))["message"].ToString());
-            Assert.Equal("File is required.", (await Upload("api/v1/System/UploadLetterHead/" + entityId))["message"].ToString());
+            Assert.Equal("Letter Head File uploaded successfully.", (await _Api.Upload("api/v1/System/UploadLetterHead/" + entityId, ("head.png", letterHead)))["message"].ToString());
+            Assert.Equal("Logo File uploaded successfully.", (await _Api.Upload("api/v1/System/UploadLogo/" + entityId, ("logo.jpg", logo)))["message"].ToString());
+            await _Api.Upload("api/v1/System/UploadLogo/" + entityId, ("logo2.jpeg", newLogo));
+            Assert.Equal("Invalid file type.", (await _Api.Upload("api/v1/System/UploadLetterHead/" + entityId, ("head.pdf", letterHead)))["message"].ToString());
+            Assert.Equal("File is required.", (await _Api.Upload("api/v1/System/UploadLetterHead/" + entityId))["message"].ToString());
 
             var images = ApiFixture.Sql("SELECT ImageType, ImageData, FileName FROM CompanyImage WHERE EntityId = @EntityId ORDER BY ImageType", new { EntityId = entityId }).Rows;
             Assert.Equal(2, images.Count);
@@ -248,10 +238,10 @@ namespace synoNor.Tests
         public async Task ReferenceDocumentsAreStoredInPlainFoldersAndReturnedByName()
         {
             byte[] drawing = Encoding.ASCII.GetBytes("%PDF-1.4 drawing " + Guid.NewGuid()), report = Encoding.ASCII.GetBytes("%PDF-1.4 report " + Guid.NewGuid());
-            var uploaded = (await Upload("api/v1/Common/ReferenceDocUpload/RMIFiles/1", ("drawing.pdf", drawing), ("report.pdf", report)))["responseModel"];
+            var uploaded = (await _Api.Upload("api/v1/Common/ReferenceDocUpload/RMIFiles/1", ("drawing.pdf", drawing), ("report.pdf", report)))["responseModel"];
             Assert.Equal(new[] { "1:drawing.pdf", "2:report.pdf" }, uploaded.Select(f => f["srNo"] + ":" + f["originalName"]));
             Assert.EndsWith("report.pdf", uploaded[1]["photo"].ToString());
-            var withIcon = (await Upload("api/v1/Common/ReferenceDocUpload/CustomerFiles/1", ("drawing.pdf", drawing)))["responseModel"];
+            var withIcon = (await _Api.Upload("api/v1/Common/ReferenceDocUpload/CustomerFiles/1", ("drawing.pdf", drawing)))["responseModel"];
             Assert.Equal("drawing.pdf", withIcon.Single()["originalName"].ToString());
 
             var file = await Post("api/v1/Common/GetFile", new { Folder = "RMIFiles", FileName = uploaded[0]["photo"].ToString(), EntityId = 1 });
@@ -265,7 +255,7 @@ namespace synoNor.Tests
             Assert.Equal(HttpStatusCode.BadRequest, missing.StatusCode);
             Assert.Equal("File not found on server.", await missing.Content.ReadAsStringAsync());
             Assert.Contains("Invalid Photo or FolderName parameters.", await (await Post("api/v1/Common/GetFile", new { Folder = "RMIFiles", FileName = "../Web.config", EntityId = 1 })).Content.ReadAsStringAsync());
-            Assert.Equal("Invalid Image Data", (await Upload("api/v1/Common/ReferenceDocUpload/RMIFiles/1"))["message"].ToString());
+            Assert.Equal("Invalid Image Data", (await _Api.Upload("api/v1/Common/ReferenceDocUpload/RMIFiles/1"))["message"].ToString());
         }
 
         [Fact]

@@ -74,12 +74,7 @@ namespace synoNor.Tests
             Assert.Equal("LA" + u + " name", details["responseModel"]["castingName"].ToString());
 
             // Every file of one upload is recorded against the casting.
-            var upload = new HttpRequestMessage(HttpMethod.Post, "api/v1/Casting/UploadImages/" + first)
-            {
-                Content = new MultipartFormDataContent { { new ByteArrayContent(new byte[] { 1 }), "file", "a.pdf" }, { new ByteArrayContent(new byte[] { 2 }), "file", "b.pdf" } }
-            };
-            upload.Headers.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", JObject.Parse(await (await _Api.RequestToken("admin", "admin", "1")).Content.ReadAsStringAsync())["access_token"].ToString());
-            Assert.True((await _Api.Client.SendAsync(upload)).IsSuccessStatusCode);
+            Assert.True((bool)(await _Api.Upload("api/v1/Casting/UploadImages/" + first, ("a.pdf", new byte[] { 1 }), ("b.pdf", new byte[] { 2 })))["isSuccess"]);
             var images = (await _Api.Get("Casting/GetCastingMetalDetails/" + first))["responseModel"]["castingImages"];
             Assert.Equal(new[] { "a.pdf", "b.pdf" }, images.Select(i => i["filePath"].ToString()).Select(p => p.Substring(p.Length - 5)).OrderBy(n => n));
         }

@@ -258,8 +258,6 @@ namespace synoNor.Servicie.Concrete
                     else
                         TmpLodHr = Convert.ToInt32(Math.Ceiling(TmpLodHrValue));
                     TmpLodMin -= (TmpLodHr * 60);
-                    LLoadingHr = TmpLodHr;
-                    LLoadingMin = TmpLodMin;
                     var TmpSSetUpHr = 0;
                     var TmpSSetUpHrMin = Convert.ToDouble(StMin);
                     var TmpSSetUpSec = Convert.ToDouble(StSec);
